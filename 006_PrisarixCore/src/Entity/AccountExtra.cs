@@ -1,0 +1,8 @@
+namespace Prisarix.Core.Entity;
+
+/// <summary>
+/// AccountExtra
+/// </summary>
+public class AccountExtra
+{
+}

@@ -1,0 +1,8 @@
+namespace Prisarix.Core.Entity;
+
+/// <summary>
+/// RoleExtra
+/// </summary>
+public class RoleExtra
+{
+}

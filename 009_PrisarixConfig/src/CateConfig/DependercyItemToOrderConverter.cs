@@ -1,0 +1,39 @@
+using System;
+using System.Windows;
+using System.Windows.Data;
+using System.Windows.Markup;
+using Prisarix.Core.Cate;
+
+namespace Prisarix.Config.CateConfig
+{
+    /// <summary>
+    /// Turns a category id into that category's Order for display; usable directly in XAML as a
+    /// markup extension.
+    /// </summary>
+    public class DependercyItemToOrderConverter : MarkupExtension, IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            try
+            {
+                // Null gives an empty string; an unknown id or non-int value falls to the catch
+                // and yields UnsetValue.
+                if (value == null) return "";
+                int id = (int)value;
+
+                return CategoryMain.Instance.CategoryList[id].Order;
+            }
+            catch (Exception)
+            {
+                return DependencyProperty.UnsetValue;
+            }
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+            => DependencyProperty.UnsetValue;
+
+        public override object ProvideValue(IServiceProvider serviceProvider)
+            => this;
+
+    }
+}

@@ -1,0 +1,1200 @@
+using C1.Document;
+using C1.Document.Util;
+using C1.Interop;
+using C1.Report.Rendering;
+using System;
+using System.Collections.Generic;
+using System.Xml;
+
+namespace C1.Report
+{
+	public partial class FlexReport : C1DocumentSource, C1.Document.Serialization.IC1Serializable, IReportDefinition
+	{
+		private XmlNodeList LoadReportXml(C1.Document.Serialization.XmlDocumentWrapperBase document)
+		{
+			XmlNodeList val = document.Document.SelectNodes("Reports/Report");
+			foreach (XmlNode item in val)
+			{
+				string innerText = item.SelectSingleNode("Name")?.InnerText;
+				if (innerText != null)
+				{
+					customFieldsMap[innerText] = item.OuterXml;
+				}
+			}
+			return val;
+		}
+
+		private void ReplayDeferredSections(DeferredSectionQueue queue)
+		{
+			// The data position is saved and restored, because each deferred section moves to its
+			// own stored scope, bookmark and running values before it renders.
+			int bookmark = scriptContext.DataScope.DataHandler.GetBookmark();
+			foreach (DeferredSectionQueue.DeferredSection item in queue.p_a)
+			{
+				scriptContext.SetDataScope(item.g);
+				item.h.SetBookmark(item.i);
+				BookmarkState = item.j;
+				// The stored column count is clamped to the current columnSpecs count, which may
+				// have shrunk since the section was queued.
+				columnSpecs.a = System.Math.Min(item.k, columnSpecs.Count);
+				if (item.l != null)
+				{
+					foreach (Tuple<FieldBase, object> current2 in item.l)
+					{
+						current2.Item1.SetRunningValue(current2.Item2);
+					}
+				}
+				RenderSection(item.aby);
+			}
+			queue.p_a.Clear();
+			queue.b = SectionTypeEnum.Undefined;
+			scriptContext.DataScope.DataHandler.SetBookmark(bookmark);
+		}
+
+		/// <summary>Initializes a report.</summary>
+		protected virtual void InitializeRendering(IExecutionContext context)
+		{
+			lock (IReportContainer)
+			{
+				pagesHolder.m_a();
+			}
+			isFirstPass = false;
+			m_measureContext = new C1TextMeasurementContext();
+			pageNumberValue = 0;
+			ResetDataSources();
+			scriptEngine.Reset();
+			scriptContext.Reset();
+			formatter = new OutlineTracker
+			{
+				c = this
+			};
+			RunGlobalScripts();
+			List<ParameterValidationError> list = new List<ParameterValidationError>();
+			InternalValidateParameters(list, context);
+			if (list != null && list.Count > 0)
+			{
+				throw new Exception(Strings.InvalidReportParameters);
+			}
+			SortFields();
+			backgroundWatermark.iyw();
+			overlayValue.iyw();
+			foreach (Section item in sections)
+			{
+				item.BeforeRender();
+			}
+			foreach (Group item2 in groups)
+			{
+				item2.DeinitOutlineLabel();
+			}
+			foreach (DataSource item3 in dataSources)
+			{
+				item3.PrepareSortDefinitions();
+			}
+			foreach (C1.Document.Parameter item4 in Parameters)
+			{
+				((ReportParameter)item4).NotifyChanged();
+			}
+			OpenDataSource(null);
+			ScriptContext.ParseGlobalScripts();
+			context.LongOperationThrowIfCancelled(0.01);
+		}
+
+		/// <summary>Finalizes the report rendering.</summary>
+		protected virtual void FinalizeRendering()
+		{
+			scriptContext.Reset();
+			scriptEngine.Reset();
+			CloseDataSource();
+			formatter = new OutlineTracker
+			{
+				c = this
+			};
+			backgroundWatermark.ajr();
+			overlayValue.ajr();
+			foreach (Section item in sections)
+			{
+				item.AfterRender();
+			}
+			foreach (Group item2 in groups)
+			{
+				item2.DeinitOutlineLabelAgain();
+			}
+			foreach (DataSource item3 in dataSources)
+			{
+				item3.FinishSortDefinitions();
+			}
+			foreach (C1.Document.Parameter item4 in Parameters)
+			{
+				((ReportParameter)item4).DeinitValues();
+			}
+			if (m_measureContext != null)
+			{
+				((IDisposable)m_measureContext).Dispose();
+				m_measureContext = null;
+			}
+		}
+
+		private void RegisterRenderedSection(RenderedBrick brick)
+		{
+			// Page headers and footers are kept out of the group area range; each open group node
+			// on the stack has its end area extended to this fragment.
+			if (BookmarkState != null && brick.k != SectionTypeEnum.PageHeader && brick.k != SectionTypeEnum.PageFooter)
+			{
+				if (BookmarkState.StartArea == null)
+				{
+					BookmarkState.StartArea = brick.RenderFragment;
+				}
+				BookmarkState.EndArea = brick.RenderFragment;
+				for (GroupAreaNode node = BookmarkState.Next; node != null; node = node.Next)
+				{
+					node.EndArea = brick.RenderFragment;
+				}
+			}
+		}
+
+		private void PlaceSectionOnCanvas(RenderedBrick brick, double x, double y, double width)
+		{
+			formatter.m_g(brick);
+			brick.Bounds = new Rect(x, y, width, brick.Height);
+			double offset = 0.0;
+			LayoutBricks(brick, 0, brick.l.Count, ref offset);
+			currentPageLayout.l[0].g.Add(brick);
+			pageSizeValue.Width = System.Math.Max(pageSizeValue.Width, brick.Right);
+			pageSizeValue.Height = System.Math.Max(pageSizeValue.Height, brick.Bottom);
+			RegisterRenderedSection(brick);
+		}
+
+		/// <summary>
+		/// Places a brick without splitting it. When the layout mode changes on a multi-column
+		/// page, flow restarts at the left, below the tallest column.
+		/// </summary>
+		private bool RenderFlowSection(RenderedBrick brick)
+		{
+			if (currentPageLayout.e > 1 && columnMode != brick.m)
+			{
+				EmptyDataHandler = maxBottom;
+				currentX = currentPageLayout.l[0].e;
+				columnMode = brick.m;
+				currentColumnIndex = 1;
+			}
+			// Mode a spans every column, so its width is at least column width times column count.
+			// For example, 3 columns of 2.0 give 6.0, unless the brick is wider.
+			if (columnMode == LayoutMode.a)
+			{
+				PlaceSectionOnCanvas(brick, currentX, EmptyDataHandler, System.Math.Max(currentPageLayout.f * currentPageLayout.e, brick.Width));
+			}
+			else
+			{
+				PlaceSectionOnCanvas(brick, currentX, EmptyDataHandler, currentPageLayout.f);
+			}
+			// Snaking columns place the next brick beside the last one and wrap below the tallest
+			// one after the last column. Other modes stack bricks downward.
+			if (columnMode == LayoutMode.c && layout.Columns > 1)
+			{
+				maxBottom = System.Math.Max(maxBottom, brick.Bottom);
+				if (currentColumnIndex >= currentPageLayout.e)
+				{
+					currentColumnIndex = 1;
+					EmptyDataHandler = maxBottom;
+					currentX = currentPageLayout.l[0].e;
+					BreakMode = false;
+				}
+				else
+				{
+					currentColumnIndex++;
+					currentX += currentPageLayout.f;
+				}
+			}
+			else
+			{
+				EmptyDataHandler = brick.Bottom;
+				maxBottom = EmptyDataHandler;
+				if (columnMode == LayoutMode.a)
+				{
+					bottomPosition = EmptyDataHandler;
+				}
+			}
+			ApplyContainerOffsets(brick);
+			return true;
+		}
+
+		private bool RenderSectionElement(Section section)
+		{
+			RenderedBrick brick = GetSectionLayout(section);
+			if (brick == null)
+			{
+				return false;
+			}
+			ExecuteOnPrintScript(section);
+			section.m_g(brick);
+			return RenderFlowSection(brick);
+		}
+
+		private bool RenderHeaderFooter(Section section, HdrFtrEnum mode, bool withReportHeader, bool withReportFooter)
+		{
+			section.m_e(false, true);
+			if (!section.Visible)
+			{
+				return false;
+			}
+			ExecuteOnPrintScript(section);
+			if (withReportHeader && (mode == HdrFtrEnum.NotWithReportHdr || mode == HdrFtrEnum.NotWithReportHdrFtr))
+			{
+				return false;
+			}
+			if (withReportFooter && (mode == HdrFtrEnum.NotWithReportFtr || mode == HdrFtrEnum.NotWithReportHdrFtr))
+			{
+				return false;
+			}
+			RenderedBrick brick = section.m_f();
+			if (brick == null)
+			{
+				return false;
+			}
+			section.m_g(brick);
+			return RenderFlowSection(brick);
+		}
+
+		private void RenderGroup(IExecutionContext context, GroupCollection groupList, int level, GroupNode node, bool isLast, RecordProgress progress)
+		{
+			Group group = groupList[level];
+			group.ResetOutlineLabel();
+			progress.c.SetBookmark(node.List.GetFirstRecord());
+			GroupDataScope groupDataScope = new GroupDataScope(group, group.Name, node, progress.c);
+			scriptContext.PushDataScope(groupDataScope);
+			PushSectionStack(new GroupAreaNode
+			{
+				Group = group
+			});
+			group.SectionFooter.m_c();
+			OutlineInfo outlineInfo = OutlineInfo.Build(group.OutlineLabel, group.Name, group.OutlineParent);
+			if (outlineInfo != null)
+			{
+				formatter.m_e(outlineInfo, null);
+			}
+			RenderSectionElement(group.SectionHeader);
+			if (level < groupList.Count - 1)
+			{
+				GroupNodeList childNodes = (GroupNodeList)node.List;
+				for (int i = 0; i < childNodes.Count - 1; i++)
+				{
+					RenderGroup(context, groupList, level + 1, childNodes[i], false, progress);
+				}
+				RenderGroup(context, groupList, level + 1, childNodes[childNodes.Count - 1], isLast, progress);
+			}
+			else
+			{
+				RenderDetailRecords(context, groupDataScope.DataHandler, progress);
+			}
+			// Group levels map to section type values from level*2+6. Running sums in fields at
+			// this level or deeper, and in Detail fields, are reset once the group's footer data
+			// is complete.
+			int num = level * 2 + 6;
+			foreach (FieldBase item in fields)
+			{
+				if ((int)item.Section >= num || item.Section == SectionTypeEnum.Detail)
+				{
+					item.ResetRunningSum();
+				}
+			}
+			// The footer is rendered on the group's last record so that its fields see the closing
+			// values.
+			groupDataScope.DataHandler.MoveLast();
+			RenderSectionElement(group.SectionFooter);
+			if (outlineInfo != null)
+			{
+				formatter.m_f();
+			}
+			PopSectionStack();
+			scriptContext.PopDataScope();
+		}
+
+		private void RenderDetailRecords(IExecutionContext context, DataHandler handler, RecordProgress progress)
+		{
+			int num = 0;
+			int num2 = RecordsPerPage;
+			Section detail = sections.Detail;
+			handler.MoveFirst();
+			// Keeps rendering while records remain or until RecordsPerPage rows exist, so blank
+			// detail rows pad out the count when data runs short.
+			while (!handler.EOF() || num < num2)
+			{
+				RenderSectionElement(detail);
+				num++;
+				progress.a++;
+				// Progress is reported only within the known record count; it maps to 0.1 to 0.9
+				// of the whole operation.
+				if (progress.a <= progress.b)
+				{
+					context.LongOperationThrowIfCancelled(0.1 + 0.8 * ((double)progress.a / (double)progress.b));
+				}
+				handler.MoveNext();
+			}
+		}
+
+		private void BuildRenderPage()
+		{
+			lock (IReportContainer)
+			{
+				PageDescriptor descriptor = currentPageLayout.l[0];
+				C1Page c1Page;
+				RenderSection renderSection;
+				RenderSectionFragment val;
+				if (pagesHolder.b.Count <= 0)
+				{
+					c1Page = new C1Page(RenderDocument);
+					c1Page.Owner = (IC1PageOwner)this;
+					c1Page.PageIndex = 0;
+					c1Page.X = 0;
+					c1Page.Y = 0;
+					c1Page.PageNo = descriptor.b;
+					c1Page.PageCount = descriptor.c;
+					c1Page.Margins = new Thickness(0.0, 0.0, 0.0, 0.0);
+					renderSection = new RenderSection();
+					pagesHolder.a.Body.Sections.Add(renderSection);
+					val = new RenderSectionFragment(renderSection);
+					c1Page.Fragments.Add(val);
+				}
+				else
+				{
+					c1Page = pagesHolder.b[0];
+					renderSection = pagesHolder.a.Body.Sections[0];
+					val = (RenderSectionFragment)c1Page.Fragments[0];
+				}
+				c1Page.FullWidth = System.Math.Max(pageSizeValue.Width, currentDescriptor.d);
+				c1Page.FullHeight = pageSizeValue.Height;
+				val.Bounds = new Rect(0.0, 0.0, c1Page.FullWidth, c1Page.FullHeight);
+				foreach (RenderedBrick value in descriptor.g)
+				{
+					if (((RenderObject)value.RenderObject).Owner == null)
+					{
+						if (value.k == SectionTypeEnum.PageHeader)
+						{
+							renderSection.PageLayouts.Default.PageHeader = (RenderObject)value.RenderObject;
+						}
+						else if (value.k == SectionTypeEnum.PageFooter)
+						{
+							renderSection.PageLayouts.Default.PageFooter = (RenderObject)value.RenderObject;
+						}
+						else
+						{
+							renderSection.ChildObjects.Add((RenderObject)value.RenderObject);
+						}
+					}
+					val.ChildFragments.Add((RenderFragment)value.RenderFragment);
+				}
+				RenderFragment val2 = backgroundWatermark.m_c(c1Page, "Watermark");
+				if (val2 != null)
+				{
+					renderSection.PageLayouts.Default.Watermark = val2.RenderObject;
+				}
+				pagesHolder.b.Add(c1Page);
+			}
+			if (hasPagesLoaded)
+			{
+				base.PageCount = 1;
+				base.FirePageCountChanged();
+				OnPagesLoaded(0, 1);
+			}
+		}
+
+		private void RenderReport(IExecutionContext context)
+		{
+			try
+			{
+				postRenderSteps = new List<DeferredAction>();
+				InitializeRendering(context);
+				pageSizeValue = Utils.ZeroSize;
+				currentPageLayout = new PageLayout
+				{
+					a = 0
+				};
+				currentPageLayout.m_b(layout);
+				currentDescriptor = new PageDescriptor
+				{
+					a = 0,
+					b = 1,
+					c = currentGroupIndex
+				};
+				currentDescriptor.m_b(layout);
+				currentPageLayout.l.Add(currentDescriptor);
+				EmptyDataHandler = currentPageLayout.g;
+				bottomPosition = EmptyDataHandler;
+				maxBottom = currentPageLayout.g;
+				currentX = currentDescriptor.e;
+				currentColumnIndex = 1;
+				ExecuteOnPageScript();
+				currentPageLayout.m_b(layout);
+				currentDescriptor.m_b(layout);
+				EmptyDataHandler = currentPageLayout.g;
+				maxBottom = currentPageLayout.g;
+				currentX = currentDescriptor.e;
+				MoveDataToFirstRecord();
+				bool flag2 = false;
+				bool flag = RenderSectionElement(sections.Header);
+				context.LongOperationThrowIfCancelled(0.05);
+				// The report header result decides whether a page header marked NotWithReportHdr
+				// is suppressed.
+				RenderHeaderFooter(sections.PageHeader, layout.PageHeader, flag, flag2);
+				context.LongOperationThrowIfCancelled(0.1);
+				// With no data, Detail is rendered once so that static content still appears.
+				if (dataHandler == global::EmptyDataHandler.Instance)
+				{
+					RenderSectionElement(sections.Detail);
+				}
+				else
+				{
+					RecordProgress progress = new RecordProgress
+					{
+						b = dataHandler.Count,
+						c = dataHandler
+					};
+					if (groupNodeList != null)
+					{
+						// Only the final top-level group is passed isLast=true.
+						for (int i = 0; i < groupNodeList.Count - 1; i++)
+						{
+							RenderGroup(context, groups, 0, groupNodeList[i], false, progress);
+						}
+						RenderGroup(context, groups, 0, groupNodeList[groupNodeList.Count - 1], true, progress);
+					}
+					else
+					{
+						RenderDetailRecords(context, dataHandler, progress);
+					}
+				}
+				MoveDataToLastRecord();
+				flag2 = RenderSectionElement(sections.Footer);
+				RenderHeaderFooter(sections.PageFooter, layout.PageFooter, flag, flag2);
+				// The whole flow result is built as one page; deferred actions run only after it
+				// exists.
+				BuildRenderPage();
+				OnEndPage(1);
+				foreach (DeferredAction item in postRenderSteps)
+				{
+					item.ofz(this);
+				}
+				RenderDocument.DocumentInfo = reportInfo.m_c();
+			}
+			finally
+			{
+				CloseReportScripts();
+				FinalizeRendering();
+				currentPageLayout = null;
+				currentDescriptor = null;
+				BookmarkState = null;
+				postRenderSteps = null;
+				defaultStyle = null;
+				groupFooterStyle = null;
+				detailStyle = null;
+			}
+		}
+
+		private bool CanFitDeferredSections(List<DeferredSectionQueue.DeferredSection> items)
+		{
+			double num = 0.0;
+			double num2 = currentPageLayout.h - EmptyDataHandler;
+			int i = 0;
+			while (i < items.Count)
+			{
+				DeferredSectionQueue.DeferredSection a2 = items[i];
+				if (!a2.c)
+				{
+					i++;
+					continue;
+				}
+				num += a2.b;
+				if (FC.G(num, num2))
+				{
+					return false;
+				}
+				i++;
+				// Skips ahead to the next item with c set, so the checks below compare the item
+				// just added with the following counted item, if there is one.
+				for (; i < items.Count && !items[i].c; i++)
+				{
+				}
+				// The last counted item fails only when e is set without f; an earlier one fails
+				// when d or e is set, since more content must still follow it on the same page.
+				if (i >= items.Count)
+				{
+					if (a2.e && !a2.f)
+					{
+						return false;
+					}
+				}
+				else if (a2.d || a2.e)
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		private void ResetDataSources()
+		{
+			foreach (DataSource dataSource in dataSources)
+			{
+				dataSource.ClearCachedTable();
+			}
+			foreach (FieldBase current2 in fields)
+			{
+				Field field = current2 as Field;
+				if (field != null && field.Subreport != null)
+				{
+					field.Subreport.ResetDataSources();
+					continue;
+				}
+				SubreportField subreportField = current2 as SubreportField;
+				if (subreportField != null && subreportField.Subreport != null)
+				{
+					subreportField.Subreport.ResetDataSources();
+				}
+			}
+		}
+
+		private void OpenDataSource(string openArgument)
+		{
+			if (string.IsNullOrEmpty(dataSourceName))
+			{
+				activeDataSource = null;
+				dataHandler = global::EmptyDataHandler.Instance;
+				groupNodeList = null;
+				LicenseHelper = new ReportDataScope(this);
+				scriptContext.SetDataScope(LicenseHelper);
+				ExecuteOnOpenScript();
+			}
+			else
+			{
+				activeDataSource = dataSources.FindByName(dataSourceName);
+				if (activeDataSource == null)
+				{
+					DoOnError(new DataAccessException(string.Format(Strings.DataSourceNotFound, dataSourceName)), true);
+					dataHandler = global::EmptyDataHandler.Instance;
+					groupNodeList = null;
+					LicenseHelper = new ReportDataScope(this);
+					scriptContext.SetDataScope(LicenseHelper);
+					ExecuteOnOpenScript();
+				}
+				else
+				{
+					try
+					{
+						activeDataSource.Open(openArgument);
+						dataHandler = activeDataSource.DataHandler;
+						LicenseHelper = new ReportDataScope(this);
+						scriptContext.SetDataScope(LicenseHelper);
+						ExecuteOnOpenScript();
+						// Grouping errors that are not data errors are wrapped with a grouping
+						// message. The outer catch then reports every failure, falls back to an
+						// empty handler, and rendering carries on.
+						if (groups.Count > 0)
+						{
+							try
+							{
+								groupNodeList = dataHandler.Group(groups.NotifyChanged(), scriptContext);
+							}
+							catch (DataAccessException)
+							{
+								throw;
+							}
+							catch (Exception ex2)
+							{
+								throw new Exception(string.Format(Strings.DataSourceGroupingError, ex2.Message), ex2);
+							}
+						}
+					}
+					catch (Exception ex)
+					{
+						DoOnError(new DataAccessException(string.Format(Strings.DataSourceCanNotOpen, dataSourceName, ex.Message), ex), true);
+						dataHandler = global::EmptyDataHandler.Instance;
+						groupNodeList = null;
+						LicenseHelper = new ReportDataScope(this);
+						scriptContext.SetDataScope(LicenseHelper);
+					}
+				}
+			}
+			MoveDataToFirstRecord();
+			sections.Footer.m_c();
+			if (dataHandler.Empty)
+			{
+				NotifyNoReportData();
+			}
+		}
+
+		private void CloseDataSource()
+		{
+			if (activeDataSource != null)
+			{
+				activeDataSource.Close();
+				activeDataSource = null;
+			}
+			dataHandler = null;
+			groupNodeList = null;
+		}
+
+		private void PushSectionStack(GroupAreaNode node)
+		{
+			node.Next = BookmarkState;
+			BookmarkState = node;
+		}
+
+		private void PopSectionStack()
+		{
+			GroupAreaNode next = BookmarkState.Next;
+			BookmarkState.Next = null;
+			BookmarkState = next;
+		}
+
+		private void MoveDataToFirstRecord()
+		{
+			if (groupNodeList == null || groupNodeList.Count <= 0)
+			{
+				dataHandler.MoveFirst();
+			}
+			else
+			{
+				dataHandler.SetBookmark(groupNodeList.GetFirstRecord());
+			}
+		}
+
+		private void MoveDataToLastRecord()
+		{
+			if (groupNodeList == null || groupNodeList.Count <= 0)
+			{
+				dataHandler.MoveLast();
+			}
+			else
+			{
+				dataHandler.SetBookmark(groupNodeList.GetLastRecord());
+			}
+		}
+
+		/// <summary>
+		/// Ends the current page, or moves to the next column, and sets up a new page. In column
+		/// mode b with nextColumn set, it only moves to the next free column, keeping the page and
+		/// footers. It throws once MaxPages is reached.
+		/// </summary>
+		private void StartNewPage(bool nextColumn, RenderedBrick brick)
+		{
+			int pageIndex;
+			int pageNo;
+			if (currentPageLayout != null)
+			{
+				double num5;
+				if (currentPageLayout.e > 1 && columnMode == LayoutMode.b)
+				{
+					RenderBottomSections();
+					// A column move resets the top to bottomPosition, the level below full-width
+					// content, rather than to the page top.
+					if (nextColumn && currentColumnIndex < currentPageLayout.e)
+					{
+						currentColumnIndex++;
+						currentX += currentPageLayout.f;
+						EmptyDataHandler = bottomPosition;
+						RenderRepeatingHeaders(false, brick);
+						for (int i = 0; i < columnSpecs.Count; i++)
+						{
+							ColumnSpec spec = columnSpecs[i];
+							if (spec.c == ColumnSizing.c)
+							{
+								currentPageLayout.h = currentPageLayout.i - spec.d;
+							}
+						}
+						BreakMode = true;
+						return;
+					}
+					// For columns, the page footer goes below the tallest column (maxBottom), not
+					// the last one used.
+					num5 = maxBottom;
+				}
+				else
+				{
+					num5 = EmptyDataHandler;
+				}
+				RenderPageFooters(num5);
+				AddPages(currentPageLayout);
+				OnEndPage(currentPageLayout.l[currentPageLayout.l.Count - 1].b);
+				if (MaxPages > 0 && pagesHolder.b.Count >= MaxPages)
+				{
+					throw new MaxPagesExceededException();
+				}
+				pageIndex = currentPageLayout.a + 1;
+				pageNo = currentPageLayout.l[currentPageLayout.l.Count - 1].b + 1;
+				currentGroupIndex++;
+			}
+			else
+			{
+				pageIndex = 0;
+				pageNo = 1;
+				currentGroupIndex = 1;
+			}
+			currentPageLayout = new PageLayout
+			{
+				a = pageIndex
+			};
+			currentPageLayout.m_a(layout);
+			currentDescriptor = new PageDescriptor
+			{
+				a = 0,
+				b = pageNo,
+				c = currentGroupIndex
+			};
+			currentDescriptor.m_a(layout);
+			currentPageLayout.l.Add(currentDescriptor);
+			EmptyDataHandler = currentPageLayout.g;
+			bottomPosition = EmptyDataHandler;
+			maxBottom = currentPageLayout.g;
+			// Geometry is set up once before the OnPage script and again after it, because the
+			// script may change layout values or page settings.
+			currentX = currentDescriptor.e;
+			currentColumnIndex = 1;
+			ExecuteOnPageScript();
+			currentPageLayout.m_a(layout);
+			currentDescriptor.m_a(layout);
+			EmptyDataHandler = currentPageLayout.g;
+			maxBottom = currentPageLayout.g;
+			currentX = currentDescriptor.e;
+			if (!hasKeepTogether && (!isLastPage || layout.PageHeader == HdrFtrEnum.AllPages || layout.PageHeader == HdrFtrEnum.NotWithReportHdr))
+			{
+				sections.PageHeader.m_e(false, true);
+				if (sections.PageHeader.Visible)
+				{
+					double num4 = sections.PageHeader.RenderHeight;
+					if (BehaviorOptions.AllowHorizontalSplitting)
+					{
+						RenderFooterSection(sections.PageHeader, currentDescriptor.e, currentPageLayout.c, currentDescriptor.d - currentDescriptor.f, num4);
+					}
+					else
+					{
+						RenderFooterSection(sections.PageHeader, currentDescriptor.e, currentPageLayout.c, currentDescriptor.e + currentPageLayout.f * currentPageLayout.e, num4);
+					}
+					EmptyDataHandler += num4;
+					bottomPosition = EmptyDataHandler;
+					currentPageLayout.g += num4;
+				}
+			}
+			RenderRepeatingHeaders(true, brick);
+			Section pageFooter = sections.PageFooter;
+			Section footer = sections.Footer;
+			// The footer visibility script is evaluated in report scope, and the previous scope is
+			// restored afterward.
+			DataScope dataScope = scriptContext.SetDataScope(LicenseHelper);
+			pageFooter.m_e(false, true);
+			scriptContext.SetDataScope(dataScope);
+			// The page footer height and the repeating report footer height are reserved by
+			// lowering the limits h and i, so body content stops above them.
+			if (pageFooter.Visible && (!hasKeepTogether || layout.PageFooter == HdrFtrEnum.AllPages || layout.PageFooter == HdrFtrEnum.NotWithReportFtr) && (!isLastPage || layout.PageFooter == HdrFtrEnum.AllPages || layout.PageFooter == HdrFtrEnum.NotWithReportHdr))
+			{
+				currentPageLayout.k = true;
+				currentPageLayout.i -= pageFooter.RenderHeight;
+				currentPageLayout.h -= pageFooter.RenderHeight;
+			}
+			if (footer != null && footer.Visible && footer.Repeat)
+			{
+				currentPageLayout.abz = true;
+				currentPageLayout.i -= footer.RenderHeight;
+				currentPageLayout.h -= footer.RenderHeight;
+			}
+			// Column sizing kind b reserves its height from both limits, while kind c reserves it
+			// only from h.
+			foreach (ColumnSpec current in columnSpecs)
+			{
+				switch (current.c)
+				{
+				case ColumnSizing.b:
+					currentPageLayout.h -= current.d;
+					currentPageLayout.i -= current.d;
+					break;
+				case ColumnSizing.c:
+					currentPageLayout.h -= current.d;
+					break;
+				}
+			}
+			// BreakMode marks a fresh page or column; code that splits content relies on it to
+			// avoid opening another empty page.
+			BreakMode = true;
+		}
+
+		private void AdvanceSlice()
+		{
+			if (currentDescriptor.a < currentPageLayout.l.Count - 1)
+			{
+				currentDescriptor = currentPageLayout.l[currentDescriptor.a + 1];
+				return;
+			}
+			currentGroupIndex++;
+			int index = currentDescriptor.a + 1;
+			currentDescriptor = new PageDescriptor();
+			currentDescriptor.m_a(layout);
+			currentDescriptor.a = index;
+			currentDescriptor.b = currentPageLayout.l[currentPageLayout.l.Count - 1].b + 1;
+			currentDescriptor.c = currentGroupIndex;
+			currentPageLayout.l.Add(currentDescriptor);
+			ExecuteOnPageScript();
+			currentDescriptor.m_a(layout);
+			if (hasKeepTogether || (isLastPage && layout.PageHeader != HdrFtrEnum.AllPages && layout.PageHeader != HdrFtrEnum.NotWithReportHdr))
+			{
+				return;
+			}
+			sections.PageHeader.m_e(false, true);
+			if (sections.PageHeader.Visible)
+			{
+				double num = sections.PageHeader.RenderHeight;
+				RenderFooterSection(sections.PageHeader, currentDescriptor.e, currentPageLayout.c, currentDescriptor.d - currentDescriptor.f, num);
+			}
+		}
+
+		private RenderedBrick GetSectionLayout(Section section)
+		{
+			section.m_e(true, true);
+			if (!section.Visible)
+			{
+				return null;
+			}
+			return section.m_f();
+		}
+
+		private double GetSectionHeight(RenderedBrick brick)
+		{
+			if (brick.p_a)
+			{
+				return brick.Height;
+			}
+			double num = 0.0;
+			for (int i = 0; i < brick.l.Count; i++)
+			{
+				num += brick.l[i].Height;
+				if (brick.l[i].PrintAtPageBottom)
+				{
+					break;
+				}
+			}
+			return num;
+		}
+
+		private void LayoutBricks(RenderedBrick brick, int start, int end, ref double offset)
+		{
+			double clientWidth = brick.ClientWidth;
+			for (int i = start; i < end; i++)
+			{
+				SubSectionBrick subSectionBrick = brick.l[i];
+				subSectionBrick.Bounds = new Rect(0.0, offset, clientWidth, subSectionBrick.Height);
+				offset += subSectionBrick.Height;
+			}
+		}
+
+		private void PlaceSection(RenderedBrick brick, PageDescriptor descriptor, double left, double top, double right, double bottom)
+		{
+			// Bricks flagged p_a sit at the bottom of the area, cut to the space available.
+			// Otherwise any sub-brick marked PrintAtPageBottom and those after it are pushed down
+			// to the bottom of the client area when they fit.
+			if (brick.p_a)
+			{
+				double num2 = System.Math.Min(bottom - top, brick.Height);
+				brick.Bounds = new Rect(left, bottom - num2, right - left, num2);
+				double d2 = 0.0;
+				LayoutBricks(brick, 0, brick.l.Count, ref d2);
+			}
+			else
+			{
+				double num = 0.0;
+				int num3 = 0;
+				while (num3 < brick.l.Count && !brick.l[num3].PrintAtPageBottom)
+				{
+					num += brick.l[num3].Height;
+					num3++;
+				}
+				if (num3 >= brick.l.Count)
+				{
+					brick.Bounds = new Rect(left, top, right - left, brick.Height);
+					double d3 = 0.0;
+					LayoutBricks(brick, 0, brick.l.Count, ref d3);
+				}
+				else
+				{
+					brick.Bounds = new Rect(left, top, right - left, bottom - top);
+					double d4 = 0.0;
+					LayoutBricks(brick, 0, num3, ref d4);
+					double clientHeight = brick.ClientHeight;
+					// The bottom group moves down only when it is shorter than the space left, and
+					// it never moves up.
+					if (FC.L(brick.l[num3].Height, clientHeight - d4))
+					{
+						d4 = clientHeight - brick.l[num3].Height;
+					}
+					LayoutBricks(brick, num3, brick.l.Count, ref d4);
+				}
+			}
+			descriptor.g.Add(brick);
+			RegisterRenderedSection(brick);
+			if (brick.k != SectionTypeEnum.PageFooter && brick.k != SectionTypeEnum.PageHeader)
+			{
+				// After body content is placed, every column spec's e flag is cleared.
+				foreach (ColumnSpec spec in columnSpecs)
+				{
+					spec.e = false;
+				}
+			}
+		}
+
+		private void RenderSectionInColumns(RenderedBrick brick)
+		{
+			if (FC.G(GetSectionHeight(brick), currentPageLayout.h - EmptyDataHandler) && !BreakMode)
+			{
+				StartNewPage(false, brick);
+			}
+			ExecuteOnPrintScript(brick.j);
+			brick.j.m_g(brick);
+			pageDataScope = CurrentDataScope;
+			bookmarkIndex = dataHandler.GetBookmark();
+			PlaceSection(brick, currentPageLayout.l[0], currentX, EmptyDataHandler, currentX + currentPageLayout.f, currentPageLayout.h);
+			maxBottom = System.Math.Max(maxBottom, brick.Bottom);
+			if (currentColumnIndex >= currentPageLayout.e)
+			{
+				currentColumnIndex = 1;
+				EmptyDataHandler = maxBottom;
+				currentX = currentPageLayout.l[0].e;
+				BreakMode = false;
+			}
+			else
+			{
+				currentColumnIndex++;
+				currentX += currentPageLayout.f;
+			}
+		}
+
+		private void PlaceSectionAt(RenderedBrick brick, double top, double bottom)
+		{
+			if (columnMode == LayoutMode.a)
+			{
+				RenderBodySection(brick, top, bottom);
+			}
+			else
+			{
+				PlaceSection(brick, currentPageLayout.l[0], currentX, top, currentX + currentPageLayout.f, bottom);
+			}
+			// BreakMode is cleared only once content actually moves the top downward.
+			if (FC.G(brick.Bottom, EmptyDataHandler))
+			{
+				BreakMode = false;
+			}
+			EmptyDataHandler = brick.Bottom;
+			maxBottom = System.Math.Max(maxBottom, EmptyDataHandler);
+			if (columnMode == LayoutMode.a)
+			{
+				bottomPosition = EmptyDataHandler;
+			}
+		}
+
+		/// <summary>
+		/// Places a brick, splitting it across pages or columns as needed. Each pass measures the
+		/// room left as h minus the current top; the loop ends only by placing the whole brick or
+		/// the remainder.
+		/// </summary>
+		private void SplitAndRenderSection(RenderedBrick brick)
+		{
+			// Keeps the OnPrint script and the bookmark capture to one run per brick, however many
+			// pieces the brick is split into.
+			bool flag = true;
+			SplitContext splitContext = new SplitContext(this);
+			SplitPositionBase splitPositionBase;
+			while (true)
+			{
+				double num = currentPageLayout.h - EmptyDataHandler;
+				// Explicit breaks that fall inside the remaining room are tried first, in order,
+				// and the first one that gives a split position wins.
+				if (breaksList.Count > 0 && FC.LEQ(breaksList[0].Position, num))
+				{
+					int i = 0;
+					splitPositionBase = null;
+					for (; i < breaksList.Count && FC.LEQ(breaksList[i].Position, num); i++)
+					{
+						splitPositionBase = brick.VFindSplitPosition(new RequestedSplitPosition(breaksList[i], num - breaksList[i].Position), splitContext);
+						if (splitPositionBase != null)
+						{
+							break;
+						}
+					}
+					if (splitPositionBase != null)
+					{
+						if (flag)
+						{
+							ExecuteOnPrintScript(brick.j);
+							brick.j.m_g(brick);
+							flag = false;
+							pageDataScope = CurrentDataScope;
+							bookmarkIndex = dataHandler.GetBookmark();
+						}
+						RenderedBrick a2 = (RenderedBrick)brick.VSplit(splitPositionBase);
+						PlaceSectionAt(a2, EmptyDataHandler, currentPageLayout.h);
+						// A column break moves to the next column, while a page break starts a new
+						// page. The break list is then rebuilt against what is left of the brick,
+						// because positions are relative to its top.
+						StartNewPage(breaksList[i].BreakType == BreakType.Column, brick);
+						breaksList.Clear();
+						brick.VBuildBreaks(this, breaksList, brick.Height, 0.0, 0.0, brick.Height);
+						breaksList.RemoveMinAndMax(brick.Height);
+						continue;
+					}
+					// When the last usable break lands exactly on the available height and nothing
+					// split, the brick fits only if a fresh page or column was just begun;
+					// otherwise a new one is begun and the loop tries again.
+					if (FC.EQ(breaksList[i - 1].Position, num))
+					{
+						if (BreakMode)
+						{
+							if (flag)
+							{
+								ExecuteOnPrintScript(brick.j);
+								brick.j.m_g(brick);
+								flag = false;
+								pageDataScope = CurrentDataScope;
+								bookmarkIndex = dataHandler.GetBookmark();
+							}
+							PlaceSectionAt(brick, EmptyDataHandler, currentPageLayout.h);
+							return;
+						}
+						StartNewPage(true, brick);
+						continue;
+					}
+				}
+				if (brick.m_b(num))
+				{
+					if (flag)
+					{
+						ExecuteOnPrintScript(brick.j);
+						brick.j.m_g(brick);
+						flag = false;
+						pageDataScope = CurrentDataScope;
+						bookmarkIndex = dataHandler.GetBookmark();
+					}
+					PlaceSectionAt(brick, EmptyDataHandler, currentPageLayout.h);
+					return;
+				}
+				// With no explicit break, the brick is split at the available height.
+				splitPositionBase = brick.VFindSplitPosition(new RequestedSplitPosition(num, 0.0), splitContext);
+				if (splitPositionBase != null)
+				{
+					if (flag)
+					{
+						ExecuteOnPrintScript(brick.j);
+						brick.j.m_g(brick);
+						flag = false;
+						pageDataScope = CurrentDataScope;
+						bookmarkIndex = dataHandler.GetBookmark();
+					}
+					RenderedBrick a3 = (RenderedBrick)brick.VSplit(splitPositionBase);
+					PlaceSectionAt(a3, EmptyDataHandler, currentPageLayout.h);
+					StartNewPage(true, brick);
+					breaksList.Clear();
+					brick.VBuildBreaks(this, breaksList, brick.Height, 0.0, 0.0, brick.Height);
+					breaksList.RemoveMinAndMax(brick.Height);
+				}
+				else if (splitContext.HasKeepTogether())
+				{
+					if (BreakMode)
+					{
+						splitContext.DisableKeepTogether();
+					}
+					else
+					{
+						StartNewPage(true, brick);
+					}
+				}
+				else
+				{
+					// When nothing splits and a fresh page gives no more room, the loop stops to
+					// place the brick whole rather than repeat forever.
+					if (BreakMode)
+					{
+						break;
+					}
+					StartNewPage(true, brick);
+				}
+			}
+			if (flag)
+			{
+				ExecuteOnPrintScript(brick.j);
+				brick.j.m_g(brick);
+				flag = false;
+				pageDataScope = CurrentDataScope;
+				bookmarkIndex = dataHandler.GetBookmark();
+			}
+			PlaceSectionAt(brick, EmptyDataHandler, currentPageLayout.h);
+		}
+
+		private bool RenderSectionLayout(RenderedBrick brick)
+		{
+			formatter.m_g(brick);
+			if (currentPageLayout.e > 1 && columnMode != brick.m)
+			{
+				EmptyDataHandler = maxBottom;
+				currentX = currentPageLayout.l[0].e;
+				columnMode = brick.m;
+				currentColumnIndex = 1;
+			}
+			Break @break = null;
+			Break break2 = null;
+			// A break carried over from the previous section's trailing break is applied before
+			// this one. A page break still fires at the top of a page when the current column is
+			// past the first, so it can leave the column set.
+			if ((breakType == BreakType.Column && !BreakMode) || (breakType == BreakType.Page && (!BreakMode || currentColumnIndex > 1)))
+			{
+				StartNewPage(breakType == BreakType.Column, brick);
+			}
+			breaksList.Clear();
+			brick.VBuildBreaks(this, breaksList, brick.Height, 0.0, 0.0, brick.Height);
+			if (breaksList.Count > 0)
+			{
+				// A break at offset 0 marked Before, and a break at the full height not marked
+				// Before, are taken out of the split list. The first is applied here; the last is
+				// carried into breakType for the next section.
+				if (FC.EQ(breaksList[0].Position, 0.0) && breaksList[0].Before)
+				{
+					@break = breaksList[0];
+					breaksList.RemoveAt(0);
+				}
+				if (breaksList.Count > 0 && FC.EQ(breaksList[breaksList.Count - 1].Position, brick.Height) && !breaksList[breaksList.Count - 1].Before)
+				{
+					break2 = breaksList[breaksList.Count - 1];
+					breaksList.RemoveAt(breaksList.Count - 1);
+				}
+			}
+			if (@break != null && ((@break.BreakType == BreakType.Column && !BreakMode) || (@break.BreakType == BreakType.Page && (!BreakMode || currentColumnIndex > 1))))
+			{
+				StartNewPage(@break.BreakType == BreakType.Column, brick);
+			}
+			// Snaking columns in multi-column layouts place each section whole into the next
+			// column slot and never split it.
+			if (columnMode == LayoutMode.c && layout.Columns > 1)
+			{
+				RenderSectionInColumns(brick);
+			}
+			else
+			{
+				SplitAndRenderSection(brick);
+			}
+			if (break2 != null)
+			{
+				breakType = break2.BreakType;
+			}
+			else
+			{
+				breakType = BreakType.None;
+			}
+			ApplyContainerOffsets(brick);
+			return true;
+		}
+
+		private bool RenderSection(Section section)
+		{
+			RenderedBrick brick = GetSectionLayout(section);
+			if (brick == null)
+			{
+				return false;
+			}
+			return RenderSectionLayout(brick);
+		}
+	}
+}

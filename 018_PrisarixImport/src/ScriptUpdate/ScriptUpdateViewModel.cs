@@ -1,0 +1,100 @@
+using Prisarix.Core;
+using Prisarix.Core.Entity;
+using Prisarix.Core.Setting;
+using Prisarix.Core.Utils;
+using Reactive.Bindings;
+using System;
+using System.Reactive.Disposables;
+using System.Reactive.Linq;
+using System.Windows;
+
+namespace Prisarix.Import.ScriptUpdate;
+
+public class ScriptUpdateViewModel : NotifyBase, IDisposable
+{
+    public ScriptUpdateMain Model { get; }
+
+    public IAccountMain AccountMainInstance { get; }
+
+    public ReactivePropertySlim<Core.Entity.Table> SelectedTargetTable { get; set; }
+
+    public ReactiveCommand ExecuteUpdateCommand { get; }
+
+    public ReactiveProperty<string> Status { get; set; }
+
+    public ReactivePropertySlim<string> ScriptText { get; set; }
+
+    public ReactiveCommand<string> TryScriptCommand { get; }
+
+    public ReactiveCommand HelpCommand { get; } = new ReactiveCommand();
+
+    /// <summary>
+    /// Any exception from the model is shown in a dialog so the command never throws into the UI.
+    /// </summary>
+    private void TryScript()
+    {
+        try
+        {
+            Model.TryScript(ScriptText.Value);
+        }
+        catch (Exception ex)
+        {
+            Model.DialogService.ShowErrorDialogOnWindow("エラーが発生しました。", ex.ToString());
+        }
+    }
+
+    /// <summary>
+    /// Users whose role lacks Input permission get no update and no message.
+    /// </summary>
+    private void ExecuteUpdate()
+    {
+        try
+        {
+            if (!AccountMainInstance.LoginAccount.Role.Securables.Input)
+            {
+                return;
+            }
+
+            Model.ExecuteUpdate();
+        }
+        catch (Exception ex)
+        {
+            Model.DialogService.ShowErrorDialogOnWindow("エラーが発生しました。", ex.ToString());
+        }
+    }
+
+    private static void Help()
+    {
+        CoreUtil.OpenBrowser(@"https://docs.example/customer/help2/scriptupdate/");
+    }
+
+    private CompositeDisposable Disposable { get; }
+
+    #region IDiposable Support
+
+    private bool disposedValue;
+
+    /// <summary>
+    /// Disposes the reactive subscriptions before the model; guarded so a second call does nothing.
+    /// </summary>
+    protected virtual void Dispose(bool disposing)
+    {
+        if (!disposedValue)
+        {
+            if (disposing)
+            {
+                Disposable.Dispose();
+                Model.Dispose();
+            }
+            disposedValue = true;
+        }
+    }
+
+    public void Dispose()
+    {
+        Dispose(true);
+        GC.SuppressFinalize(this);
+    }
+
+    #endregion
+}

@@ -1,0 +1,12 @@
+/// <summary>
+/// State codes.
+/// </summary>
+internal enum StateCode
+{
+    /// <summary>
+    /// Initial is 0, the default for an unset field.
+    /// </summary>
+    Initial,
+    Active,
+    Expired
+}

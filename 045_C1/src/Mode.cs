@@ -1,0 +1,9 @@
+/// <summary>
+/// The members carry no values of their own; they number 0 to 2 by declaration order.
+/// </summary>
+internal enum Mode
+{
+    Option0,
+    Option1,
+    Option2,
+}

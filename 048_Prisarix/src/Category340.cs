@@ -1,0 +1,109 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+using System.Collections.Generic;
+using System.Windows.Media;
+
+namespace Prisarix
+{
+    /// <summary>
+    /// Lookup category row. Empty colour and style strings stand for the global defaults, so only
+    /// overrides are stored.
+    /// </summary>
+    [Table("public.Category340")]
+    public class Category340
+    {
+        private string _pickedColor;
+        private string _pickedColorBackgroundHeader;
+        private string _color;
+        [NotMapped]
+        public int IsUsedCount { get; set; }
+        [NotMapped]
+        public bool IsAvailable利用 { get; set; }
+        [NotMapped]
+        public string PickedColor
+        {
+            // The picker shows opaque black whenever no colour is stored.
+            get => Color == "" ? "#FF000000" : Color;
+            set
+            {
+                _pickedColor = value;
+                // Opaque black is stored as "", giving Global.ForgroundBrushText rather than
+                // literal black.
+                Color = value == "#FF000000" ? "" : value;
+            }
+        }
+        [NotMapped]
+        public string PickedColorBackgroundHeader
+        {
+            // Removes the prefix and bar, so "BackgroundHeader:#FF336699|" gives "#FF336699". An
+            // empty Style gives Global.HeaderColor.
+            get => Style == "" ? Global.HeaderColor : Style.Replace("BackgroundHeader:", "").Replace("|", "");
+            set
+            {
+                _pickedColorBackgroundHeader = value;
+                // The global header colour is stored as "" so later changes to Global.HeaderColor
+                // still apply.
+                Style = value == Global.HeaderColor ? "" : "BackgroundHeader:" + value + "|";
+            }
+        }
+        [NotMapped]
+        public SolidColorBrush ForegroundColor { get; set; }
+        
+        public Category340()
+        {
+            // Keeps the collection non-null on new rows.
+            InfoBs = new HashSet<InfoB>();
+        }
+
+        public int ID { get; set; }
+
+        public DateTime UpdatedAt { get; set; }
+
+        [StringLength(50)]
+        public string UpdatedBy { get; set; }
+
+        public DateTime CreatedAt { get; set; }
+
+        [StringLength(50)]
+        public string CreatedBy { get; set; }
+
+        public int 順番 { get; set; }
+
+        [StringLength(8000)]
+        public string 名前 { get; set; }
+
+        [StringLength(8000)]
+        public string ふりがな { get; set; }
+
+        [StringLength(8000)]
+        public string 説明 { get; set; }
+
+        public bool IsDefault { get; set; }
+
+        public bool IsEnable { get; set; }
+
+        [StringLength(50)]
+        public string Color {
+            get => _color;
+            set
+            {
+               _color = value;
+                // An empty or null value uses the global text brush. An unparseable string makes
+                // BrushConverter throw.
+                ForegroundColor = string.IsNullOrEmpty(value) ? Global.ForgroundBrushText : (SolidColorBrush)new BrushConverter().ConvertFrom(value);
+            }
+        }
+
+        [StringLength(8000)]
+        public string Style { get; set; }
+
+        public bool Is履歴表示除外 { get; set; }
+
+        public bool IsLocked { get; set; }
+
+        public virtual ICollection<InfoB> InfoBs { get; set; }
+
+        public string TimeStamp { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Prisarix.DataConvert
+{
+    /// <summary>
+    /// Declares no members, so it adds no behaviour yet.
+    /// </summary>
+    class FlowDocumentGenerator
+    {
+    }
+}

@@ -1,0 +1,169 @@
+using System.Collections.Generic;
+
+namespace Prisarix.Import
+{
+    /// <summary>
+    /// Holds the import column headers in a fixed order. A header's position in NameList is the
+    /// order of its Add call below.
+    /// </summary>
+    public static class HeaderNameList
+    {
+        // 列名のリスト
+        public static List<string> NameList  { get; set; } = new List<string>();
+
+        /// <summary>
+        /// Appends without clearing, so each call adds the full set again and leaves duplicate
+        /// header names. Inserting a header here shifts the index of every header after it.
+        /// </summary>
+        public static void SetHeaderNameList()
+        {
+            NameList.Add("No");
+            NameList.Add("団体種別");
+            NameList.Add("代表姓名");
+            NameList.Add("代表姓名フリガナ");
+            NameList.Add("団体名");
+            NameList.Add("団体名フリガナ");
+            NameList.Add("部署");
+            NameList.Add("役職");
+            NameList.Add("敬称");
+            NameList.Add("分類000");
+            NameList.Add("分類010");
+            NameList.Add("分類020");
+            NameList.Add("分類030");
+            NameList.Add("分類040");
+            NameList.Add("分類050");
+            NameList.Add("郵便番号");
+            NameList.Add("都道府県");
+            NameList.Add("市区町村");
+            NameList.Add("住所1");
+            NameList.Add("住所2");
+            NameList.Add("連名1");
+            NameList.Add("連名2");
+            NameList.Add("連名3");
+            NameList.Add("連名敬称1");
+            NameList.Add("連名敬称2");
+            NameList.Add("連名敬称3");
+            NameList.Add("TEL1");
+            NameList.Add("TEL2");
+            NameList.Add("携帯電話");
+            NameList.Add("FAX");
+            NameList.Add("URL");
+            NameList.Add("Email");
+            NameList.Add("SNS");
+            NameList.Add("TEL1memo");
+            NameList.Add("TEL2memo");
+            NameList.Add("携帯電話memo");
+            NameList.Add("FAXmemo");
+            NameList.Add("団体チェック1");
+            NameList.Add("団体チェック2");
+            NameList.Add("団体チェック3");
+            NameList.Add("団体チェック4");
+            NameList.Add("団体チェック5");
+            NameList.Add("団体日付1");
+            NameList.Add("団体日付2");
+            NameList.Add("団体日付3");
+            NameList.Add("団体数値1");
+            NameList.Add("団体数値2");
+            NameList.Add("団体数値3");
+            NameList.Add("団体テキスト1");
+            NameList.Add("団体テキスト2");
+            NameList.Add("団体テキスト3");
+            NameList.Add("団体テキスト4");
+            NameList.Add("団体テキスト5");
+            NameList.Add("団体テキスト6");
+            NameList.Add("団体テキスト7");
+            NameList.Add("個人順番");
+            NameList.Add("分類100");
+            NameList.Add("分類110");
+            NameList.Add("分類120");
+            NameList.Add("分類130");
+            NameList.Add("分類140");
+            NameList.Add("姓");
+            NameList.Add("名");
+            NameList.Add("姓フリガナ");
+            NameList.Add("名フリガナ");
+            NameList.Add("性別");
+            NameList.Add("個人チェック1");
+            NameList.Add("個人チェック2");
+            NameList.Add("個人チェック3");
+            NameList.Add("個人チェック4");
+            NameList.Add("個人日付1");
+            NameList.Add("個人日付2");
+            NameList.Add("個人日付3");
+            NameList.Add("個人日付4");
+            NameList.Add("個人数値1");
+            NameList.Add("個人数値2");
+            NameList.Add("個人数値3");
+            NameList.Add("個人数値4");
+            NameList.Add("個人TEL1");
+            NameList.Add("個人携帯電話");
+            NameList.Add("個人Email");
+            NameList.Add("個人URL");
+            NameList.Add("個人誕生日");
+            NameList.Add("個人誕生月");
+            NameList.Add("個人テキスト1");
+            NameList.Add("個人テキスト2");
+            NameList.Add("個人テキスト3");
+            NameList.Add("個人テキスト4");
+            NameList.Add("団体メモ名前");
+            NameList.Add("団体メモ分類400");
+            NameList.Add("団体メモ日付1");
+            NameList.Add("団体メモテキスト1");
+            NameList.Add("情報A名前");
+            NameList.Add("情報A分類200");
+            NameList.Add("情報A分類210");
+            NameList.Add("情報A分類220");
+            NameList.Add("情報A分類230");
+            NameList.Add("情報A分類240");
+            NameList.Add("情報A日付未設定");
+            NameList.Add("情報A該当年");
+            NameList.Add("情報Aチェック1");
+            NameList.Add("情報Aチェック2");
+            NameList.Add("情報Aチェック3");
+            NameList.Add("情報Aチェック4");
+            NameList.Add("情報A日付1");
+            NameList.Add("情報A日付2");
+            NameList.Add("情報A日付3");
+            NameList.Add("情報A日付4");
+            NameList.Add("情報A数値1");
+            NameList.Add("情報A数値2");
+            NameList.Add("情報A数値3");
+            NameList.Add("情報A数値4");
+            NameList.Add("情報Aテキスト1");
+            NameList.Add("情報Aテキスト2");
+            NameList.Add("情報Aテキスト3");
+            NameList.Add("情報Aテキスト4");
+            NameList.Add("情報Aテキスト5");
+            NameList.Add("情報Aテキスト6");
+            NameList.Add("情報B名前");
+            NameList.Add("情報B分類300");
+            NameList.Add("情報B分類310");
+            NameList.Add("情報B分類320");
+            NameList.Add("情報B分類330");
+            NameList.Add("情報B分類340");
+            NameList.Add("情報B日付未設定");
+            NameList.Add("情報B該当年");
+            NameList.Add("情報Bチェック1");
+            NameList.Add("情報Bチェック2");
+            NameList.Add("情報Bチェック3");
+            NameList.Add("情報Bチェック4");
+            NameList.Add("情報B日付1");
+            NameList.Add("情報B日付2");
+            NameList.Add("情報B日付3");
+            NameList.Add("情報B日付4");
+            NameList.Add("情報B数値1");
+            NameList.Add("情報B数値2");
+            NameList.Add("情報B数値3");
+            NameList.Add("情報B数値4");
+            NameList.Add("情報Bテキスト1");
+            NameList.Add("情報Bテキスト2");
+            NameList.Add("情報Bテキスト3");
+            NameList.Add("情報Bテキスト4");
+            NameList.Add("情報Bテキスト5");
+            NameList.Add("情報Bテキスト6");
+            NameList.Add("照合No");
+            NameList.Add("照合名前");
+            NameList.Add("個人照合No");
+        }
+    }
+}

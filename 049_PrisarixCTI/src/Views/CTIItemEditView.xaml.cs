@@ -1,0 +1,18 @@
+using System.Windows.Controls;
+
+namespace Prisarix.CTI.Views
+{
+    /// <summary>
+    /// CTIItemEditView.xaml の相互作用ロジック
+    /// </summary>
+    public partial class CTIItemEditView : UserControl
+    {
+        /// <summary>
+        /// Builds the controls declared in the XAML, including the connection-type panels.
+        /// </summary>
+        public CTIItemEditView()
+        {
+            InitializeComponent();
+        }
+    }
+}
