@@ -22,5 +22,5 @@ internal static class ResourceStrings
 
     internal static string AliasForAliasException => "An alias cannot be given to an alias.";
 
-    internal static string AliasAlreadyExistAsAliasException => "The field already has this alias.";
+    internal static string AliasAlreadyExistAsAliasException => "The alias already exists as an alias.";
 }
