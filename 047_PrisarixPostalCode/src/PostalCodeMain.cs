@@ -8,7 +8,6 @@ using DryIoc;
 using Prisarix.Core.Service;
 using Reactive.Bindings.Extensions;
 using System.Reactive.Linq;
-using Prisarix.InterfaceLibrary.Data;
 using Prisarix.Core.Utils;
 
 namespace Prisarix.PostalCode

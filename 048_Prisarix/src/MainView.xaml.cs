@@ -280,7 +280,7 @@ namespace Prisarix
                 {
                     var serverManager = _serverManagerFactory.Create(vm.Model.DialogService.WindowGuid);
 
-                    serverManager.PreBackup(isDirectBackup: false);
+                    serverManager.PreBackup(isBackupAs: false);
                 }
 
                 // CTIに関する処理
@@ -303,7 +303,7 @@ namespace Prisarix
                 if (messageBoxResult == MessageBoxResult.Yes)
                 {
                     var serverManager = _serverManagerFactory.Create(vm.Model.DialogService.WindowGuid);
-                    serverManager.PreBackup(isDirectBackup: false);
+                    serverManager.PreBackup(isBackupAs: false);
                 }
             }
         }

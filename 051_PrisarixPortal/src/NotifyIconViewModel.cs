@@ -183,13 +183,13 @@ public class NotifyIconViewModel : NotifyBase, IDisposable
     // ガンジスポータル（自アプレケーション）を終了する
     private void ExitApplication()
     {
-        // Backup runs before Shutdown, and with isExitPostgres true, so it can finish while the
+        // Backup runs before Shutdown, and with isWaitForExit true, so it can finish while the
         // database server is still running.
         if (_userSettingMain.UserSetting.IsBackupOnClose)
         {
             // バックアップする
             var m = _serverManagerFactory.Create();
-            m.PreBackup(forcibly: false, isExitPostgres: true);
+            m.PreBackup(isBackupAs: false, isWaitForExit: true);
         }
 
         // Prisarix.Portal が終了してもGanges.MainView が動いている？ようなのでShutdownする

@@ -8,7 +8,6 @@ using Prisarix.Core.Setting;
 using Prisarix.Core.Utils;
 using Prisarix.Export.DesignedExport;
 using Prisarix.InterfaceLibrary;
-using Prisarix.InterfaceLibrary.ExportImport;
 using Prisarix.Utilities;
 using Reactive.Bindings;
 using Reactive.Bindings.Extensions;
