@@ -861,7 +861,7 @@ internal class VCalendarFormat : SchedulePersisterBase
     }
     else if (input.Index != -1 && storage.Objects.Contains(input.Index))
     {
-      t = storage.Objects._getItemFromIndex(input.Index);
+      t = storage.Objects.GetItem(input.Index);
     }
     else
     {

@@ -75,10 +75,10 @@ namespace C1.Schedule
         [SecurityPermissionAttribute(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.SerializationFormatter)]
         void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
         {
-            // None writes only the style, and Solid also writes backColor. Every other style
+            // Transparent writes only the style, and Solid also writes backColor. Every other style
             // writes both colours. The reading constructor mirrors this order.
             info.AddValue("style", _style, typeof(C1BrushStyleEnum));
-            if (_style != C1BrushStyleEnum.None)
+            if (_style != C1BrushStyleEnum.Transparent)
             {
                 info.AddValue("backColor", GetARGBstring(_backColor));
                 if (_style != C1BrushStyleEnum.Solid)
@@ -91,7 +91,7 @@ namespace C1.Schedule
         {
             // Colours that were not stored keep their field defaults of transparent black.
             _style = (C1BrushStyleEnum)info.GetValue("style", typeof(C1BrushStyleEnum));
-            if (_style != C1BrushStyleEnum.None)
+            if (_style != C1BrushStyleEnum.Transparent)
             {
                 string s = info.GetString("backColor");
                 _backColor = ParseARGBString(s);

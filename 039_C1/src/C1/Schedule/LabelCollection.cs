@@ -56,45 +56,45 @@ namespace C1.Schedule
 			// None is added first so it sits at index 0, as the NoneLabelId documentation
 			// promises; keep it first when adding or reordering defaults.
 			this.Add(new Label(NoneLabelId,
-				C1Brush.m_a(0xFFFFFFFFu), C1Localizer.GetString("Labels", "None", "None")));
+				C1Brush.ColorFromArgb(0xFFFFFFFFu), C1Localizer.GetString("Labels", "None", "None")));
 
 			// The identifier is what stored appointments refer to; changing it orphans existing
 			// references, while the caption can change freely. The third argument to GetString is
 			// the fallback text used when no translation exists.
 			this.Add(new Label(new System.Guid("{9EFA1881-A29D-461d-BC50-E8027B12DD4C}"),
-				C1Brush.m_a(0xFFFFB6C1u), C1Localizer.GetString("Labels", "Important", "Important")));
+				C1Brush.ColorFromArgb(0xFFFFB6C1u), C1Localizer.GetString("Labels", "Important", "Important")));
 
 			this.Add(new Label(new System.Guid("{DA09A26C-5AB3-460a-BD2C-E992B9E86E2B}"),
-				C1Brush.m_a(0xFFB0C4DEu), C1Localizer.GetString("Labels", "Business", "Business")));
+				C1Brush.ColorFromArgb(0xFFB0C4DEu), C1Localizer.GetString("Labels", "Business", "Business")));
 
 			this.Add(new Label(new System.Guid("{7669CE0F-888C-4c50-BB4C-52E592310DDB}"),
-				C1Brush.m_a(0xFF9ACD32u), C1Localizer.GetString("Labels", "Personal", "Personal")));
+				C1Brush.ColorFromArgb(0xFF9ACD32u), C1Localizer.GetString("Labels", "Personal", "Personal")));
 
 			this.Add(new Label(new System.Guid("{BF0B75A3-031C-457a-9A21-6B0C095AF673}"),
-				C1Brush.m_a(0xFFF5F5DCu), C1Localizer.GetString("Labels", "Vacation", "Vacation")));
+				C1Brush.ColorFromArgb(0xFFF5F5DCu), C1Localizer.GetString("Labels", "Vacation", "Vacation")));
 
 			this.Add(new Label(new System.Guid("{002DFB0D-46D8-4b87-9B98-9B1D909B0249}"),
-				C1Brush.m_a(0xFFFF7F50u), C1Localizer.GetString("Labels", "Deadline", "Deadline")));
+				C1Brush.ColorFromArgb(0xFFFF7F50u), C1Localizer.GetString("Labels", "Deadline", "Deadline")));
 
 			this.Add(new Label(new System.Guid("{622D42F6-B114-4118-959A-E057DDD5C87E}"),
-				C1Brush.m_a(0xFFFFDEADu), C1Localizer.GetString("Labels", "MustAttend", "Must Attend")));
+				C1Brush.ColorFromArgb(0xFFFFDEADu), C1Localizer.GetString("Labels", "MustAttend", "Must Attend")));
 
 			this.Add(new Label(new System.Guid("{4AF15A3D-5D2E-4a3d-A3A0-F889DD7D3CAF}"),
-				C1Brush.m_a(0xFF00FFFFu), C1Localizer.GetString("Labels", "TravelRequired", "Travel Required")));
+				C1Brush.ColorFromArgb(0xFF00FFFFu), C1Localizer.GetString("Labels", "TravelRequired", "Travel Required")));
 
 			this.Add(new Label(new System.Guid("{3AD374E6-D019-4dc8-BC80-3B40DF854F3B}"),
-				C1Brush.m_a(0xFFEEE8AAu), C1Localizer.GetString("Labels", "NeedsPreparation", "Needs Preparation")));
+				C1Brush.ColorFromArgb(0xFFEEE8AAu), C1Localizer.GetString("Labels", "NeedsPreparation", "Needs Preparation")));
 			
 			this.Add(new Label(new System.Guid("{DE9AEF44-72B3-4787-97B8-FB6BC4AFF6A0}"),
-				C1Brush.m_a(0xFFDDA0DDu), C1Localizer.GetString("Labels", "Birthday", "Birthday")));
+				C1Brush.ColorFromArgb(0xFFDDA0DDu), C1Localizer.GetString("Labels", "Birthday", "Birthday")));
 
 			this.Add(new Label(new System.Guid("{79DC5773-4DA2-465c-8CA0-A5842014D01A}"),
-				C1Brush.m_a(0xFFB0E0E6u), C1Localizer.GetString("Labels", "Anniversary", "Anniversary")));
+				C1Brush.ColorFromArgb(0xFFB0E0E6u), C1Localizer.GetString("Labels", "Anniversary", "Anniversary")));
 
             // The final default; a new default label also needs a matching entry in
             // RefreshDefaults, or its caption will not follow language changes.
             this.Add(new Label(new System.Guid("{49A25D47-AFB1-4128-802C-371BFB18E65C}"),
-                C1Brush.m_a(0xFFFFD700u), C1Localizer.GetString("Labels", "PhoneCall", "Phone Call")));
+                C1Brush.ColorFromArgb(0xFFFFD700u), C1Localizer.GetString("Labels", "PhoneCall", "Phone Call")));
 		}
 
 		/// <summary>

@@ -135,7 +135,7 @@ namespace C1.Schedule
 				_ap = value;
 				// Both lists follow the new owner's collection, or null when the pattern is
 				// detached.
-				_exceptions.ParentCollectionInternal = _removed.ParentCollectionInternal = (_ap == null) ? null : _ap.ParentCollection;
+				_exceptions.OwnerCollection = _removed.OwnerCollection = (_ap == null) ? null : _ap.ParentCollection;
 				foreach (Appointment a in _exceptions)
 				{
 					a.ParentRecurrence = _ap;
@@ -622,7 +622,7 @@ namespace C1.Schedule
 			DayCollection days = list.Days;
 			// An occurrence already built for this day is reused. Otherwise an exception for the
 			// date is used, and only then is a new occurrence generated.
-			occurrence = days[start].GetAppointmentForRecurrence(ParentAppointment);
+			occurrence = days[start].FindRecurrenceInstance(ParentAppointment);
 
 			if (occurrence == null)
 			{
@@ -1335,8 +1335,8 @@ namespace C1.Schedule
 			// The shallow copy shares the weekday list until SetDirty rebuilds it. The exception
 			// lists are cloned, and the copy is detached from the owner.
 			RecurrencePattern rc = (RecurrencePattern)MemberwiseClone();
-			rc._exceptions = Exceptions.Clone();
-			rc._removed = RemovedOccurrences.Clone();
+			rc._exceptions = Exceptions.CreateCopy();
+			rc._removed = RemovedOccurrences.CreateCopy();
 			rc.Owner = null;
 			rc.SetDirty();
 			return rc;
@@ -1362,8 +1362,8 @@ namespace C1.Schedule
 			// The old exceptions are removed from the day cache before the source's clones replace
 			// them.
 			ClearExceptionsAndRemovals();
-			_exceptions = source.Exceptions.Clone();
-			_removed = source.RemovedOccurrences.Clone();
+			_exceptions = source.Exceptions.CreateCopy();
+			_removed = source.RemovedOccurrences.CreateCopy();
 			SetDirty();
 			OnPropertyChanged("Description");
 		}

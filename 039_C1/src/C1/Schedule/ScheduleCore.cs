@@ -1024,7 +1024,7 @@ namespace C1.Schedule
 		private Guid _id;
 		private int _index;
 		[NonSerialized]
-		private SourceItemMap _baseSourceItemMap;
+		private ItemRow _baseSourceItemMap;
 
 		[NonSerialized]
 		private bool _isEdit = false;
@@ -1282,11 +1282,11 @@ namespace C1.Schedule
 
        #endregion
 
-		internal SourceItemMap BaseSourceItemMap
+		internal ItemRow BaseSourceItemMap
 		{
 			get { return _baseSourceItemMap; }
 		}
-		internal void SetBaseSourceItemMap(SourceItemMap sourceItemMap)
+		internal void SetBaseSourceItemMap(ItemRow sourceItemMap)
 		{
 			_baseSourceItemMap = sourceItemMap;
 		}
@@ -1815,9 +1815,9 @@ namespace C1.Schedule
 			{
 				writer.WriteElementString("Color", C1Brush.GetARGBstring(Color));
 			}
-			// The brush is written only when its style is not None and at least one of its colours
+			// The brush is written only when its style is not Transparent and at least one of its colours
 			// is non-empty. BackColor is then always written; ForeColor only when non-empty.
-			if (_brush != null && _brush.Style != C1BrushStyleEnum.None)
+			if (_brush != null && _brush.Style != C1BrushStyleEnum.Transparent)
 			{
 				if (!(_brush.BackColor.IsEmpty && _brush.ForeColor.IsEmpty))
 				{

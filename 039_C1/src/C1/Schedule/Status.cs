@@ -70,7 +70,7 @@ namespace C1.Schedule
 			switch (type)
 			{
 				case StatusTypeEnum.Busy:
-					this.Color = C1.Schedule.C1Brush.m_a(0xFF0000FF);
+					this.Color = C1.Schedule.C1Brush.ColorFromArgb(0xFF0000FF);
 					this.Text = this.MenuCaption = C1Localizer.GetString("Statuses", "Busy", "Busy");
 					brush.BackColor = Color;
 					brush.Style = C1BrushStyleEnum.Solid;
@@ -79,33 +79,33 @@ namespace C1.Schedule
 					this.Id = new Guid("{ED87F852-8590-4aab-B728-A02203730791}");
 					break;
 				case StatusTypeEnum.Free:
-					Color = C1.Schedule.C1Brush.m_a(0xFFFFFFFF);
+					Color = C1.Schedule.C1Brush.ColorFromArgb(0xFFFFFFFF);
 					this.Text = this.MenuCaption = C1Localizer.GetString("Statuses", "Free", "Free");
 					brush.BackColor = Color;
 					brush.Style = C1BrushStyleEnum.Solid;
 					this.Id = new Guid("{BDA8B713-2EB9-4f34-AE9C-5D0C7ABC22D7}");
 					break;
 				case StatusTypeEnum.OutOfOffice:
-					this.Color = C1.Schedule.C1Brush.m_a(0xFFEE82EE);
+					this.Color = C1.Schedule.C1Brush.ColorFromArgb(0xFFEE82EE);
 					this.Text = this.MenuCaption = C1Localizer.GetString("Statuses", "OutOfOffice", "Out of Office");
 					brush.BackColor = Color;
 					brush.Style = C1BrushStyleEnum.Solid;
 					this.Id = new Guid("{7A18315F-8290-4c2c-AB0C-60FB527DC3E8}");
 					break;
 				case StatusTypeEnum.Tentative:
-					this.Color = C1.Schedule.C1Brush.m_a(0xFF0000FF);
+					this.Color = C1.Schedule.C1Brush.ColorFromArgb(0xFF0000FF);
 					this.Text = this.MenuCaption = C1Localizer.GetString("Statuses", "Tentative", "Tentative");
 					// Tentative and WorkingElsewhere draw a patterned brush in Color over a white
 					// background; the other types use a solid fill.
-					brush.BackColor = C1.Schedule.C1Brush.m_a(0xFFFFFFFF);
+					brush.BackColor = C1.Schedule.C1Brush.ColorFromArgb(0xFFFFFFFF);
 					brush.ForeColor = Color;
 					brush.Style = C1BrushStyleEnum.BackwardDiagonal;
 					this.Id = new Guid("{E6569EEF-845E-41fe-8772-C7A252D467F9}");
 					break;
 				case StatusTypeEnum.WorkingElsewhere:
-					this.Color = C1.Schedule.C1Brush.m_a(0xFF735BB1);
+					this.Color = C1.Schedule.C1Brush.ColorFromArgb(0xFF735BB1);
 					this.Text = this.MenuCaption = C1Localizer.GetString("Statuses", "WorkingElsewhere", "Working Elsewhere");
-					brush.BackColor = C1.Schedule.C1Brush.m_a(0xFFFFFFFF);
+					brush.BackColor = C1.Schedule.C1Brush.ColorFromArgb(0xFFFFFFFF);
 					brush.ForeColor = Color;
 					brush.Style = C1BrushStyleEnum.Percent20;
 					this.Id = new Guid("{7FF75614-AFB8-4967-BAF6-AD475626C8E6}");
@@ -120,7 +120,7 @@ namespace C1.Schedule
 		/// </summary>
 		/// <param name="text">The status name.</param>
 		public Status(string text)
-			: this(C1.Schedule.C1Brush.m_a(0u), text, string.Empty, C1BrushFactory.Get())
+			: this(C1.Schedule.C1Brush.ColorFromArgb(0u), text, string.Empty, C1BrushFactory.Get())
 		{
 		}
 
@@ -130,7 +130,7 @@ namespace C1.Schedule
 		/// <param name="text">The status text.</param>
 		/// <param name="menuCaption">The status menu caption.</param>
 		public Status(string text, string menuCaption)
-			: this(C1.Schedule.C1Brush.m_a(0u), text, menuCaption, C1BrushFactory.Get())
+			: this(C1.Schedule.C1Brush.ColorFromArgb(0u), text, menuCaption, C1BrushFactory.Get())
 		{
 		}
 
@@ -181,7 +181,7 @@ namespace C1.Schedule
 
 		#region internal
 
-		internal override bool SetColor(System.Drawing.Color color)
+		internal override bool SetColorInternal(System.Drawing.Color color)
 		{
 			// Changing the color replaces the brush with a solid one, so any pattern is lost. The
 			// return value tells whether anything changed.

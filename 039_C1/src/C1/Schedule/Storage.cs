@@ -263,7 +263,7 @@ namespace C1.Schedule
 					// become AddNew, existing ones are treated as an add from the source.
 					ItemRow mapRow = ItemsMap.ApplyListChangeTracked(e, List, out isNew);
 					if (mapRow != null)
-						ProcessChangeEvent(false, (T)mapRow.ItemObject, mapRow, isNew ? LinkAction.AddNew : LinkAction.Delete);
+						ProcessChangeEvent(false, (T)mapRow.ItemObject, mapRow, isNew ? LinkAction.Insert : LinkAction.Delete);
 					break;
 				case ListChangedType.ItemChanged:
 					mapRow = ItemsMap.ApplyListChange(e, List);
@@ -576,7 +576,7 @@ namespace C1.Schedule
 				for (int i = 0; i < SyncBatch.LinkCount && !SyncBatch.IsUpdating && !processed; i++)
 				{
 					LinkEntry syncItem = SyncBatch.GetLinkAt(i);
-					if (syncItem.Mode == LinkMode.Waiting)
+					if (syncItem.Mode == LinkMode.Idle)
 					{
 						ProcessChangeEvent(syncItem.Reversed, (T) syncItem.Item, syncItem.Row, syncItem.Kind);
 						processed = true;
@@ -589,12 +589,12 @@ namespace C1.Schedule
 		{
 			LinkAction action = currentAction;
 
-			// Empty on either side leaves the other action unchanged. After that, a remove always
+			// None on either side leaves the other action unchanged. After that, a remove always
 			// wins, a change keeps the earlier action, and a remove followed by an add becomes an
 			// add.
-			if (currentAction == LinkAction.Empty)
+			if (currentAction == LinkAction.None)
 				return newAction;
-			if (newAction == LinkAction.Empty)
+			if (newAction == LinkAction.None)
 				return currentAction;
 
 			switch (newAction)
