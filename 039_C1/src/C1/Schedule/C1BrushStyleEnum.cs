@@ -49,5 +49,33 @@ namespace C1.Schedule
         /// Diagonal stripes with in a 20 percent interval.
         /// </summary>
         Percent20,
+        /// <summary>
+        /// Forward diagonal gradient stripes.
+        /// </summary>
+        GradientForwardDiagonal,
+        /// <summary>
+        /// Backward diagonal gradient stripes.
+        /// </summary>
+        GradientBackwardDiagonal,
+        /// <summary>
+        /// Vertical gradient stripes.
+        /// </summary>
+        GradientVertical,
+        /// <summary>
+        /// Horizontal gradient stripes.
+        /// </summary>
+        GradientHorizontal,
+        /// <summary>
+        /// Dashes.
+        /// </summary>
+        Dash,
+        /// <summary>
+        /// Dots.
+        /// </summary>
+        Dot,
+        /// <summary>
+        /// Short hatch strokes.
+        /// </summary>
+        Hashing,
     }
 }

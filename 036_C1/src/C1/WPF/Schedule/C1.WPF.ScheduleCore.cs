@@ -258,7 +258,7 @@ namespace C1.WPF.Schedule
                     geometry = verticalGeometryGroup;
                     break;
 
-                case C1BrushStyleEnum.CrossDiagonal:
+                case C1BrushStyleEnum.DiagonalCross:
                     var crossDiagonalGeometryGroup = new GeometryGroup();
                     crossDiagonalGeometryGroup.Children.Add(
                         new LineGeometry(new Point(0, 0), new Point(brush.Viewport.Width, brush.Viewport.Height)));
