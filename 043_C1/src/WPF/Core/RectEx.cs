@@ -41,7 +41,7 @@ namespace C1.WPF.Core
 			rect.Height -= th.Top + th.Bottom;
 		}
 
-		internal static void Inflate(ref Rect rect, Thickness thickness)
+		internal static void Inflate(this ref Rect rect, Thickness thickness)
 		{
 			rect.X -= thickness.Left;
 			rect.Y -= thickness.Top;

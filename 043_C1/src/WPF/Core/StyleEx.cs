@@ -188,10 +188,10 @@ namespace C1.WPF.Core
     public static C1Font GetFont(this Style style)
     {
       return new C1Font(
-        fontSize: () => style.GetFontSize().GetValueOrDefault(double.NaN),
-        fontFamily: () => style.GetFontFamily(),
-        fontWeight: () => style.GetFontWeight() ?? FontWeights.Normal,
-        fontStyle: () => style.GetFontStyle() ?? FontStyleEx.Normal);
+        getFontSize: () => style.GetFontSize().GetValueOrDefault(double.NaN),
+        getFontFamily: () => style.GetFontFamily(),
+        getFontWeight: () => style.GetFontWeight() ?? FontWeights.Normal,
+        getFontStyle: () => style.GetFontStyle() ?? FontStyleEx.Normal);
     }
 
     /// <summary>

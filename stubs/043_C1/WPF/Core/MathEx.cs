@@ -1,0 +1,38 @@
+// Stand-in for C1.WPF.Core's own numeric helpers (DoubleEx, MathEx), with the members that its
+// files call.
+using System;
+
+namespace C1.WPF.Core
+{
+    internal static class DoubleEx
+    {
+        internal static bool IsFinite(this double value)
+        {
+            return !double.IsNaN(value) && !double.IsInfinity(value);
+        }
+    }
+
+    internal static class MathEx
+    {
+        internal static double Ceiling(double value) => Math.Ceiling(value);
+
+        internal static double Floor(double value) => Math.Floor(value);
+
+        /// <summary>
+        /// Clamps value into [min, max]. With ignoreInvalidRange a max below min gives min.
+        /// </summary>
+        internal static double Between(double min, double max, double value, bool ignoreInvalidRange = false)
+        {
+            if (!ignoreInvalidRange && max < min)
+                throw new ArgumentException("max is less than min.");
+            return Math.Max(min, Math.Min(max, value));
+        }
+
+        internal static int Between(int min, int max, int value, bool ignoreInvalidRange = false)
+        {
+            if (!ignoreInvalidRange && max < min)
+                throw new ArgumentException("max is less than min.");
+            return Math.Max(min, Math.Min(max, value));
+        }
+    }
+}
