@@ -1,12 +1,11 @@
 // Stand-in for the SA3 licence provider base of C1.WPF.Core (SA3NetFxLicenseProvider) and for
 // this assembly's LicenseHelper, written from their callers in src/SA3 and the controls. The
 // provider looks the licence up through SA3LicenseManager (src/SA3/SA3.cs); a licence that is not
-// Valid is refused: the dialog is shown and, at run time, the application is ended; with
-// exceptions allowed and no product to license, LicenseException is thrown. Nothing here grants
-// a licence.
+// Valid is refused: the dialog is shown, then the application is ended at run time and
+// LicenseException is thrown at design time; with no product to license, LicenseException is
+// thrown. Nothing here grants a licence.
 using System;
 using System.ComponentModel;
-using System.Linq;
 
 namespace SA3
 {
@@ -21,7 +20,10 @@ namespace SA3
         {
             // The instance is the feature name only when it is a string.
             string feature = instance as string ?? string.Empty;
-            bool isRuntime = context.UsageMode == LicenseUsageMode.Runtime && !SA3LicenseManager.VerifyDesignTimeEnvironment();
+            bool runtimeUsage = context.UsageMode == LicenseUsageMode.Runtime;
+            // A design-time host (or SA3LicenseMode=Design) looks the licence up as at design time;
+            // the refusal below still follows the real usage mode.
+            bool isRuntime = runtimeUsage && !SA3LicenseManager.VerifyDesignTimeEnvironment();
 
             var products = Products;
             if (products == null || products.Length == 0)
@@ -35,14 +37,22 @@ namespace SA3
                 ? SA3LicenseManager.GetRunTimeLicense(feature, products)
                 : SA3LicenseManager.GetDesignTimeLicense(feature, products);
 
-            if (context.UsageMode == LicenseUsageMode.Designtime)
+            if (!runtimeUsage)
                 SA3LicenseManager.WriteLicenseContext(context, feature, license.Product, license.CurrentInnerLicense as SA3DesignTimeLicense);
 
-            if ((license.State != ActivationState.Valid || license.Trial) && ShouldShowLicenseDialog(feature, license))
+            bool valid = license.State == ActivationState.Valid;
+            if ((!valid || license.Trial) && ShouldShowLicenseDialog(feature, license))
                 ShowLicenseDialogCore(feature, license);
 
-            if (license.State != ActivationState.Valid && ShouldEndApplication(feature, license))
-                EndApplication(feature, license);
+            // Not licensed: at run time the application is ended, at design time the licence is
+            // refused with LicenseException.
+            if (!valid && ShouldEndApplication(feature, license))
+            {
+                if (runtimeUsage)
+                    EndApplication(feature, license);
+                else if (allowExceptions)
+                    throw new LicenseException(type, instance);
+            }
 
             return license;
         }
@@ -60,11 +70,12 @@ namespace SA3
         }
 
         /// <summary>
-        /// Only a run-time check ends the application.
+        /// Whether a licence that is not Valid ends the application (refuses the licence at design
+        /// time).
         /// </summary>
         protected virtual bool ShouldEndApplication(string feature, SA3License license)
         {
-            return license.IsRuntime && license.State != ActivationState.Valid;
+            return license.State != ActivationState.Valid;
         }
 
         protected virtual void EndApplication(string feature, SA3License license)
