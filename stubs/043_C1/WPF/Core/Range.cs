@@ -34,11 +34,38 @@ namespace C1.WPF.Core
         }
 
         /// <summary>
-        /// Whether the two ranges form one run (they overlap or share a bound).
+        /// Whether the two ranges form one run: they overlap or, for whole numbers, one ends right
+        /// before the other begins (1-3 and 4-6).
         /// </summary>
         public bool IsContiguousWith(Range<T> other)
         {
-            return Overlaps(other);
+            if (Overlaps(other))
+                return true;
+            if (!IsWholeNumber)
+                return false;
+            return Convert.ToDecimal(UpperBound) + 1 == Convert.ToDecimal(other.LowerBound)
+                || Convert.ToDecimal(other.UpperBound) + 1 == Convert.ToDecimal(LowerBound);
+        }
+
+        private static bool IsWholeNumber
+        {
+            get
+            {
+                switch (Type.GetTypeCode(typeof(T)))
+                {
+                    case TypeCode.SByte:
+                    case TypeCode.Byte:
+                    case TypeCode.Int16:
+                    case TypeCode.UInt16:
+                    case TypeCode.Int32:
+                    case TypeCode.UInt32:
+                    case TypeCode.Int64:
+                    case TypeCode.UInt64:
+                        return true;
+                    default:
+                        return false;
+                }
+            }
         }
 
         /// <summary>
