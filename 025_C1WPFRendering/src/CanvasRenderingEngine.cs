@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
+using C1.WPF.Core;
 
 namespace C1.WPF.Rendering
 {

@@ -71,12 +71,11 @@ namespace C1.WPF.Rendering
             var isAntiClockwise = sweep >= 0 ? 1 : 0;
 
             var builder = new PathBuilder();
-            builder
-                .MoveTo(pt4.X, pt4.Y)
-                .LineTo(pt1.X, pt1.Y)
-                .ArcTo(radius, radius, 0, largeArc, isAntiClockwise, pt2.X, pt2.Y)
-                .LineTo(pt3.X, pt3.Y)
-                .ArcTo(innerRadius, innerRadius, 0, largeArc, 1 - isAntiClockwise, pt4.X, pt4.Y);
+            builder.MoveTo(pt4.X, pt4.Y);
+            builder.LineTo(pt1.X, pt1.Y);
+            builder.ArcTo(radius, radius, 0, largeArc, isAntiClockwise, pt2.X, pt2.Y);
+            builder.LineTo(pt3.X, pt3.Y);
+            builder.ArcTo(innerRadius, innerRadius, 0, largeArc, 1 - isAntiClockwise, pt4.X, pt4.Y);
             var geo = builder.CreatePath();
             DrawingContextEx.DrawPath(DrawingContext, geo, _fill, _pen.Value);
         }

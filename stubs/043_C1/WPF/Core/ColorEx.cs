@@ -1,5 +1,5 @@
 // Stand-in for C1.WPF.Core's ColorEx, FontStyleEx, CornerRadiusEx and TransformEx helpers, with
-// the members that its files call.
+// the members that its files (and C1.WPF.Rendering's engines) call.
 using System;
 using System.Windows;
 using System.Windows.Media;
@@ -20,6 +20,16 @@ namespace C1.WPF.Core
         public static Color Black => Colors.Black;
 
         public static Color FromArgb(byte a, byte r, byte g, byte b) => Color.FromArgb(a, r, g, b);
+
+        /// <summary>
+        /// A colour from a packed 0xAARRGGBB value.
+        /// </summary>
+        public static Color FromArgb(int argb) => Color.FromArgb((byte)(argb >> 24), (byte)(argb >> 16), (byte)(argb >> 8), (byte)argb);
+
+        /// <summary>
+        /// The colour packed as 0xAARRGGBB.
+        /// </summary>
+        public static int ToArgb(this Color color) => (color.A << 24) | (color.R << 16) | (color.G << 8) | color.B;
 
         /// <summary>
         /// Mixes <paramref name="color"/> over <paramref name="background"/>: amount 1 gives the

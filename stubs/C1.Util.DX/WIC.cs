@@ -1,0 +1,140 @@
+// Stand-in for the WIC (Windows Imaging Component) part of the suite's DirectX interop layer
+// (C1.Util.DX.WIC): imaging factory, bitmaps, decoder, format converter and encoder, with the
+// members that C1.WPF.Rendering calls. A plain stand-in: nothing is decoded or encoded.
+using System;
+using System.IO;
+
+namespace C1.Util.DX.WIC
+{
+    public class ImagingFactory2 : ComObject
+    {
+        public static ImagingFactory2 Create()
+        {
+            return new ImagingFactory2();
+        }
+    }
+
+    /// <summary>
+    /// The WIC pixel format identifiers (the Windows SDK's GUID_WICPixelFormat* values).
+    /// </summary>
+    public static class PixelFormat
+    {
+        public static readonly Guid Format32bppPBGRA = new Guid("6fddc324-4e03-4bfe-b185-3d77768dc910");
+    }
+
+    /// <summary>
+    /// The WIC container format identifiers (the Windows SDK's GUID_ContainerFormat* values).
+    /// </summary>
+    public static class ContainerFormatGuids
+    {
+        public static readonly Guid Bmp = new Guid("0af1d87e-fcfe-4188-bdeb-a7906471cbe3");
+        public static readonly Guid Png = new Guid("1b7cfaf4-713f-473c-bbcd-6137425faeaf");
+        public static readonly Guid Jpeg = new Guid("19e4a5aa-5662-4fc5-a0c0-1758028e1057");
+    }
+
+    public enum BitmapCreateCacheOption
+    {
+        CacheOnLoad = 2,
+    }
+
+    public enum DecodeOptions
+    {
+        CacheOnDemand = 0,
+    }
+
+    public enum BitmapDitherType
+    {
+        None = 0,
+    }
+
+    public enum BitmapPaletteType
+    {
+        Custom = 0,
+    }
+
+    public class Palette : ComObject
+    {
+    }
+
+    public class BitmapSource : ComObject
+    {
+    }
+
+    public class Bitmap : BitmapSource
+    {
+        public static Bitmap Create(ImagingFactory2 factory, int width, int height, Guid pixelFormat, BitmapCreateCacheOption option)
+        {
+            return new Bitmap();
+        }
+    }
+
+    public class BitmapFrameDecode : BitmapSource
+    {
+    }
+
+    public class BitmapDecoder : ComObject
+    {
+        public static BitmapDecoder Create(ImagingFactory2 factory, Stream stream, DecodeOptions options)
+        {
+            return new BitmapDecoder();
+        }
+
+        public BitmapFrameDecode GetFrame(int index)
+        {
+            return new BitmapFrameDecode();
+        }
+    }
+
+    public class FormatConverter : BitmapSource
+    {
+        public static FormatConverter Create(ImagingFactory2 factory)
+        {
+            return new FormatConverter();
+        }
+
+        public void Initialize(BitmapSource source, Guid destinationFormat, BitmapDitherType dither, Palette palette,
+            double alphaThresholdPercent, BitmapPaletteType paletteTranslate)
+        {
+        }
+    }
+
+    public class BitmapEncoder : ComObject
+    {
+        public static BitmapEncoder Create(ImagingFactory2 factory, Guid containerFormat)
+        {
+            return new BitmapEncoder();
+        }
+
+        public void Initialize(Stream stream)
+        {
+        }
+
+        public void Commit()
+        {
+        }
+    }
+
+    public class BitmapFrameEncode : ComObject
+    {
+        public static BitmapFrameEncode Create(BitmapEncoder encoder)
+        {
+            return new BitmapFrameEncode();
+        }
+
+        public void Initialize()
+        {
+        }
+
+        public void SetSize(int width, int height)
+        {
+        }
+
+        public void WriteSource(BitmapSource source)
+        {
+        }
+
+        public void Commit()
+        {
+        }
+    }
+}
