@@ -210,7 +210,7 @@ namespace C1.WPF.Calendar
         /// </summary>
         public static void SetSelectedBackground(this Style style, Brush brush)
         {
-            style.AddSetter(CalendarSlotPresenter.SelectedBrushProperty, brush, addOnlyDifferent: true);
+            style.AddSetter(CalendarSlotPresenter.SelectedBrushProperty, brush, replaceExisting: true);
         }
 
         #endregion
@@ -224,7 +224,7 @@ namespace C1.WPF.Calendar
 
         public static void SetMouseOverBrush(this Style style, Brush brush)
         {
-            style.AddSetter(CalendarSlotPresenter.MouseOverBrushProperty, brush, addOnlyDifferent: true);
+            style.AddSetter(CalendarSlotPresenter.MouseOverBrushProperty, brush, replaceExisting: true);
         }
 
         #endregion

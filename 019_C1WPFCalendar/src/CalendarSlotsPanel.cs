@@ -291,7 +291,7 @@ namespace C1.WPF.Calendar
             var maxHeight = 0.0;
             foreach (CalendarSlotPresenter item in this.Children())
             {
-                var slotSize = item.GetMeasureSize(new Size(slotWidth, slotHeight), keepSize: true, keepLayout: true);
+                var slotSize = item.GetMeasureSize(new Size(slotWidth, slotHeight));
                 maxWidth = Math.Max(maxWidth, slotSize.Width);
                 maxHeight = Math.Max(maxHeight, slotSize.Height);
             }

@@ -51,6 +51,8 @@ namespace C1.WPF.Core
             else if (e.Property == FontFamilyProperty || e.Property == FontSizeProperty || e.Property == FontStyleProperty
                 || e.Property == FontWeightProperty || e.Property == FontStretchProperty)
                 OnFontChanged();
+            else if (e.Property == FlowDirectionProperty)
+                OnFlowDirectionChanged();
         }
 
         protected virtual void OnBackgroundChanged() { }
@@ -66,6 +68,8 @@ namespace C1.WPF.Core
         protected virtual void OnCornerRadiusChanged() { }
 
         protected virtual void OnFontChanged() { }
+
+        protected virtual void OnFlowDirectionChanged() { }
 
         #region Dispose pattern
 

@@ -4,7 +4,7 @@ using System.Windows;
 
 namespace C1.WPF.Core
 {
-    internal static class DataTemplateEx
+    internal static partial class DataTemplateEx
     {
         /// <summary>
         /// A new instance of the template's visual tree, or null when it is not a

@@ -8,9 +8,9 @@ namespace C1.WPF.Core
     {
         private static ModifierKeys Modifiers(KeyEventArgs e) => e?.KeyboardDevice?.Modifiers ?? Keyboard.Modifiers;
 
-        public static bool IsCtrlPressed(KeyEventArgs e) => (Modifiers(e) & ModifierKeys.Control) != 0;
+        public static bool IsCtrlPressed(this KeyEventArgs e) => (Modifiers(e) & ModifierKeys.Control) != 0;
 
-        public static bool IsShiftPressed(KeyEventArgs e) => (Modifiers(e) & ModifierKeys.Shift) != 0;
+        public static bool IsShiftPressed(this KeyEventArgs e) => (Modifiers(e) & ModifierKeys.Shift) != 0;
 
         public static bool IsAltPressed(KeyEventArgs e) => (Modifiers(e) & ModifierKeys.Alt) != 0;
 
@@ -22,7 +22,7 @@ namespace C1.WPF.Core
         /// <summary>
         /// The key pressed, also when it comes with Alt (system key) or through the IME.
         /// </summary>
-        public static Key GetKey(KeyEventArgs e)
+        public static Key GetKey(this KeyEventArgs e)
         {
             switch (e.Key)
             {

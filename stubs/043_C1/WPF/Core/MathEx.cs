@@ -12,7 +12,7 @@ namespace C1.WPF.Core
         }
     }
 
-    internal static class MathEx
+    internal static partial class MathEx
     {
         internal static double Ceiling(double value) => Math.Ceiling(value);
 
