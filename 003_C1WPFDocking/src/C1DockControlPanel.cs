@@ -95,7 +95,7 @@ namespace C1.WPF.Docking
                     };
                 // The node is stored on the tab so measure, arrange and retained lengths can find
                 // its slot on this axis.
-                Isotropy.SetNode(orientation, tab, groupNode);
+                Isotropy.SetNode(orientation, tab, (LeafNode)groupNode);
             }
             else
             {

@@ -1,9 +1,8 @@
-// Stand-in for C1.WPF.Core's C1DragHelper, C1DragHelperMode and its drag event data
-// (C1DragEventArgs, C1DragStartedEventArgs, C1DragDeltaEventArgs, C1DragCompletedEventArgs): follows
-// mouse drags on one element and reports their start, each step (the translation since the button
-// was pressed and since the last step) and their end, as C1DragDropManager and the controls use
-// them. C1TapHelper and C1TappedEventArgs stand in for the tap helper: presses, releases, taps and
-// double taps of the left button on one element.
+// Stand-in for C1.WPF.Core's C1DragHelper, C1DragHelperMode, C1DragDirection and the drag event
+// data: follows pointer drags on one element (WPF promotes touch and pen to these mouse events)
+// and reports a preview on press, the start once the pointer passes the threshold, each step with
+// its translations, and the end, as C1DragDropManager, the list view, the grid, the calendar, the
+// window and the chart use them. No inertia is simulated: no step is inertial.
 using System;
 using System.Windows;
 using System.Windows.Input;
@@ -11,7 +10,7 @@ using System.Windows.Input;
 namespace C1.WPF.Core
 {
     /// <summary>
-    /// The axes along which a drag is reported.
+    /// The axes and the kind of a drag. X and Y report one axis only; the others report both.
     /// </summary>
     [Flags]
     public enum C1DragHelperMode
@@ -19,31 +18,65 @@ namespace C1.WPF.Core
         X = 1,
         Y = 2,
         Both = X | Y,
-        Horizontal = X,
-        Vertical = Y,
-        TranslateXY = X | Y
+        XY = X | Y,
+        TranslateXY = X | Y,
+        Horizontal = 4,
+        Vertical = 8,
+        Scrolling = 16,
+        Tearing = 32,
+        Hovering = 64
     }
 
     /// <summary>
-    /// The event data of a drag: the input event under it and its position.
+    /// The direction of the first movement of a drag.
     /// </summary>
-    public class C1DragEventArgs : C1InputEventArgs
+    public enum C1DragDirection
     {
-        internal C1DragEventArgs(FrameworkElement source, RoutedEventArgs originalEventArgs)
-            : base(source, originalEventArgs)
-        {
-        }
+        Left,
+        Right,
+        Up,
+        Down
     }
 
     /// <summary>
-    /// The event data of the start of a drag.
+    /// Raised on press, before a drag: the handler may change how the drag is followed or cancel it.
     /// </summary>
-    public class C1DragStartedEventArgs : C1DragEventArgs
+    public class C1DragPreviewEventArgs : C1InputEventArgs
     {
-        internal C1DragStartedEventArgs(FrameworkElement source, RoutedEventArgs originalEventArgs)
+        internal C1DragPreviewEventArgs(UIElement source, RoutedEventArgs originalEventArgs)
             : base(source, originalEventArgs)
         {
         }
+
+        public C1DragHelperMode Mode { get; set; }
+
+        public bool CaptureElementOnPointerPressed { get; set; }
+
+        /// <summary>
+        /// The distance that the pointer must move before the drag starts.
+        /// </summary>
+        public double InitialThreshold { get; set; }
+
+        /// <summary>
+        /// Starts the drag only after the pointer was held still for a moment.
+        /// </summary>
+        public bool StartByHolding { get; set; }
+
+        public bool Cancel { get; set; }
+    }
+
+    public class C1DragStartedEventArgs : C1InputEventArgs
+    {
+        internal C1DragStartedEventArgs(UIElement source, RoutedEventArgs originalEventArgs, C1DragDirection direction, Point cumulativeTranslation)
+            : base(source, originalEventArgs)
+        {
+            Direction = direction;
+            CumulativeTranslation = cumulativeTranslation;
+        }
+
+        public C1DragDirection Direction { get; }
+
+        public Point CumulativeTranslation { get; }
     }
 
     /// <summary>
@@ -51,12 +84,17 @@ namespace C1.WPF.Core
     /// </summary>
     public class C1DragDeltaEventArgs : C1DragEventArgs
     {
-        internal C1DragDeltaEventArgs(FrameworkElement source, RoutedEventArgs originalEventArgs, Point cumulativeTranslation, Point deltaTranslation)
+        internal C1DragDeltaEventArgs(UIElement source, RoutedEventArgs originalEventArgs, Point deltaTranslation, Point cumulativeTranslation)
             : base(source, originalEventArgs)
         {
-            CumulativeTranslation = cumulativeTranslation;
             DeltaTranslation = deltaTranslation;
+            CumulativeTranslation = cumulativeTranslation;
         }
+
+        /// <summary>
+        /// The translation since the previous step.
+        /// </summary>
+        public Point DeltaTranslation { get; }
 
         /// <summary>
         /// The translation since the drag began.
@@ -64,9 +102,9 @@ namespace C1.WPF.Core
         public Point CumulativeTranslation { get; }
 
         /// <summary>
-        /// The translation since the previous step.
+        /// True for a step made by inertia after the pointer was released.
         /// </summary>
-        public Point DeltaTranslation { get; }
+        public bool IsInertial => false;
 
         internal bool IsCompleted { get; private set; }
 
@@ -79,51 +117,54 @@ namespace C1.WPF.Core
         }
     }
 
-    /// <summary>
-    /// The event data of the end of a drag.
-    /// </summary>
     public class C1DragCompletedEventArgs : C1DragEventArgs
     {
-        internal C1DragCompletedEventArgs(FrameworkElement source, RoutedEventArgs originalEventArgs, Point cumulativeTranslation)
+        internal C1DragCompletedEventArgs(UIElement source, RoutedEventArgs originalEventArgs, Point cumulativeTranslation)
             : base(source, originalEventArgs)
         {
             CumulativeTranslation = cumulativeTranslation;
         }
 
-        /// <summary>
-        /// The translation of the whole drag.
-        /// </summary>
         public Point CumulativeTranslation { get; }
     }
 
     /// <summary>
-    /// Reports mouse drags on an element, with the element as sender: DragStarted once the
-    /// pointer has moved past the threshold, DragDelta at each move, DragCompleted when the button
-    /// is released (or the capture is lost) after a drag.
+    /// Reports pointer drags on an element; the events are raised with the element as sender.
     /// </summary>
     public class C1DragHelper
     {
+        private static readonly TimeSpan HoldingTime = TimeSpan.FromMilliseconds(500);
+
         private readonly FrameworkElement _element;
-        private readonly C1DragHelperMode _mode;
-        private readonly double _threshold;
-        private readonly bool _captureElementOnPointerPressed;
+        private readonly C1DragHelperMode _initialMode;
+        private readonly double _initialThreshold;
+        private readonly bool _initialCapture;
+        private readonly bool _initialStartByHolding;
+        private readonly bool _handledEventsToo;
+        private C1DragHelperMode _mode;
+        private double _threshold;
+        private bool _capture;
+        private bool _startByHolding;
         private bool _pressed;
         private bool _dragging;
         private Point _start;
         private Point _last;
+        private DateTime _pressTime;
 
-        /// <summary>
-        /// The last three flags are taken as the callers give them; the stand-in follows the
-        /// left button only and does not use them.
-        /// </summary>
+        /// <param name="useInertia">Accepted for the callers; no inertial steps follow a release here.</param>
+        /// <param name="startByHolding">The preview's StartByHolding to begin with.</param>
+        /// <param name="markEventsHandled">Marks the mouse moves of a started drag as handled.</param>
         public C1DragHelper(FrameworkElement element, C1DragHelperMode mode = C1DragHelperMode.Both, double? threshold = null,
-            bool captureElementOnPointerPressed = false, bool handledEventsToo = false,
-            bool unusedFlag1 = false, bool unusedFlag2 = false, bool unusedFlag3 = false)
+            bool captureElementOnPointerPressed = false, bool handledEventsToo = false, bool useInertia = false,
+            bool startByHolding = false, bool markEventsHandled = false)
         {
             _element = element;
-            _mode = mode;
-            _threshold = threshold ?? 0d;
-            _captureElementOnPointerPressed = captureElementOnPointerPressed;
+            _initialMode = mode;
+            _initialThreshold = threshold ?? 0d;
+            _initialCapture = captureElementOnPointerPressed;
+            _initialStartByHolding = startByHolding;
+            _handledEventsToo = handledEventsToo;
+            MarkEventsHandled = markEventsHandled;
             if (_element != null)
             {
                 _element.AddHandler(UIElement.MouseLeftButtonDownEvent, new MouseButtonEventHandler(OnMouseLeftButtonDown), handledEventsToo);
@@ -133,18 +174,25 @@ namespace C1.WPF.Core
             }
         }
 
+        private bool MarkEventsHandled { get; }
+
         /// <summary>
-        /// Occurs when the pointer has moved past the threshold with the button down.
+        /// Occurs when the button is pressed, before a drag can start.
+        /// </summary>
+        public event EventHandler<C1DragPreviewEventArgs> DragPreview;
+
+        /// <summary>
+        /// Occurs when the pointer has moved past the threshold.
         /// </summary>
         public event EventHandler<C1DragStartedEventArgs> DragStarted;
 
         /// <summary>
-        /// Occurs at each mouse move of a drag, once the pointer has moved past the threshold.
+        /// Occurs at each pointer move of a drag.
         /// </summary>
         public event EventHandler<C1DragDeltaEventArgs> DragDelta;
 
         /// <summary>
-        /// Occurs when a drag ends.
+        /// Occurs when a started drag ends.
         /// </summary>
         public event EventHandler<C1DragCompletedEventArgs> DragCompleted;
 
@@ -165,11 +213,37 @@ namespace C1.WPF.Core
 
         private void OnMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
+            _mode = _initialMode;
+            _threshold = _initialThreshold;
+            _capture = _initialCapture;
+            _startByHolding = _initialStartByHolding;
+            var preview = new C1DragPreviewEventArgs(_element, e)
+            {
+                Mode = _mode,
+                InitialThreshold = _threshold,
+                CaptureElementOnPointerPressed = _capture,
+                StartByHolding = _startByHolding
+            };
+            DragPreview?.Invoke(_element, preview);
+            if (preview.Cancel)
+                return;
+            _mode = preview.Mode;
+            _threshold = preview.InitialThreshold;
+            _capture = preview.CaptureElementOnPointerPressed;
+            _startByHolding = preview.StartByHolding;
             _pressed = true;
             _dragging = false;
+            _pressTime = DateTime.Now;
             _start = _last = e.GetPosition(null);
-            if (_captureElementOnPointerPressed)
+            if (_capture)
                 _element.CaptureMouse();
+        }
+
+        private Point Mask(Point translation)
+        {
+            bool x = _mode != C1DragHelperMode.Y && _mode != C1DragHelperMode.Vertical;
+            bool y = _mode != C1DragHelperMode.X && _mode != C1DragHelperMode.Horizontal;
+            return new Point(x ? translation.X : 0d, y ? translation.Y : 0d);
         }
 
         private void OnMouseMove(object sender, MouseEventArgs e)
@@ -182,26 +256,33 @@ namespace C1.WPF.Core
                 return;
             }
             var position = e.GetPosition(null);
-            var translation = Translation(_start, position);
+            var translation = Mask(new Point(position.X - _start.X, position.Y - _start.Y));
             if (!_dragging)
             {
                 if (Math.Abs(translation.X) + Math.Abs(translation.Y) < _threshold)
                     return;
+                if (_startByHolding && DateTime.Now - _pressTime < HoldingTime)
+                {
+                    // Moved before the hold: no drag for this press.
+                    End(e);
+                    return;
+                }
                 _dragging = true;
-                DragStarted?.Invoke(_element, new C1DragStartedEventArgs(_element, e));
+                var direction = Math.Abs(translation.X) >= Math.Abs(translation.Y)
+                    ? (translation.X < 0 ? C1DragDirection.Left : C1DragDirection.Right)
+                    : (translation.Y < 0 ? C1DragDirection.Up : C1DragDirection.Down);
+                DragStarted?.Invoke(_element, new C1DragStartedEventArgs(_element, e, direction, translation));
+                if (!_pressed)
+                    return;
             }
-            var args = new C1DragDeltaEventArgs(_element, e, translation, Translation(_last, position));
+            var delta = Mask(new Point(position.X - _last.X, position.Y - _last.Y));
             _last = position;
+            var args = new C1DragDeltaEventArgs(_element, e, delta, translation);
             DragDelta?.Invoke(_element, args);
+            if (MarkEventsHandled)
+                e.Handled = true;
             if (args.IsCompleted)
                 End(e);
-        }
-
-        private Point Translation(Point from, Point to)
-        {
-            return new Point(
-                _mode.HasFlag(C1DragHelperMode.X) ? to.X - from.X : 0d,
-                _mode.HasFlag(C1DragHelperMode.Y) ? to.Y - from.Y : 0d);
         }
 
         private void OnMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
@@ -211,104 +292,23 @@ namespace C1.WPF.Core
 
         private void OnLostMouseCapture(object sender, MouseEventArgs e)
         {
-            if (_captureElementOnPointerPressed)
+            if (_capture)
                 End(e);
         }
 
         private void End(MouseEventArgs e)
         {
-            bool captured = _captureElementOnPointerPressed && _element != null && _element.IsMouseCaptured;
-            bool dragged = _dragging;
+            bool captured = _capture && _element != null && _element.IsMouseCaptured;
+            bool dragging = _dragging;
             _pressed = false;
             _dragging = false;
             if (captured)
                 _element.ReleaseMouseCapture();
-            if (dragged && e != null)
-                DragCompleted?.Invoke(_element, new C1DragCompletedEventArgs(_element, e, Translation(_start, e.GetPosition(null))));
-        }
-    }
-
-    /// <summary>
-    /// The event data of a tap.
-    /// </summary>
-    public class C1TappedEventArgs : C1InputEventArgs
-    {
-        internal C1TappedEventArgs(FrameworkElement source, RoutedEventArgs originalEventArgs)
-            : base(source, originalEventArgs)
-        {
-        }
-    }
-
-    /// <summary>
-    /// Reports left-button input on an element, with the element as sender: ManipulationStarted
-    /// on a press, ManipulationCompleted on the release, Tapped on a release that has not moved
-    /// past a few pixels, DoubleTapped on the second press of a double click.
-    /// </summary>
-    public class C1TapHelper
-    {
-        private const double TapTolerance = 4d;
-        private readonly FrameworkElement _element;
-        private readonly bool _captureElementOnPointerPressed;
-        private bool _pressed;
-        private Point _start;
-
-        /// <summary>
-        /// The last flag is taken as the callers give it; the stand-in does not use it.
-        /// </summary>
-        public C1TapHelper(FrameworkElement element, bool handledEventsToo = false, bool captureElementOnPointerPressed = false, bool unusedFlag = false)
-        {
-            _element = element;
-            _captureElementOnPointerPressed = captureElementOnPointerPressed;
-            if (_element != null)
+            if (dragging)
             {
-                _element.AddHandler(UIElement.MouseLeftButtonDownEvent, new MouseButtonEventHandler(OnMouseLeftButtonDown), handledEventsToo);
-                _element.AddHandler(UIElement.MouseLeftButtonUpEvent, new MouseButtonEventHandler(OnMouseLeftButtonUp), handledEventsToo);
+                var position = e?.GetPosition(null) ?? _last;
+                DragCompleted?.Invoke(_element, new C1DragCompletedEventArgs(_element, e, Mask(new Point(position.X - _start.X, position.Y - _start.Y))));
             }
-        }
-
-        public event EventHandler<C1InputEventArgs> ManipulationStarted;
-
-        public event EventHandler<C1InputEventArgs> ManipulationCompleted;
-
-        public event EventHandler<C1TappedEventArgs> Tapped;
-
-        public event EventHandler<C1TappedEventArgs> DoubleTapped;
-
-        /// <summary>
-        /// Stops following the element.
-        /// </summary>
-        public void FinalizeHelper()
-        {
-            if (_element != null)
-            {
-                _element.RemoveHandler(UIElement.MouseLeftButtonDownEvent, new MouseButtonEventHandler(OnMouseLeftButtonDown));
-                _element.RemoveHandler(UIElement.MouseLeftButtonUpEvent, new MouseButtonEventHandler(OnMouseLeftButtonUp));
-            }
-            _pressed = false;
-        }
-
-        private void OnMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
-        {
-            _pressed = true;
-            _start = e.GetPosition(null);
-            if (_captureElementOnPointerPressed)
-                _element.CaptureMouse();
-            ManipulationStarted?.Invoke(_element, new C1InputEventArgs(_element, e));
-            if (e.ClickCount == 2)
-                DoubleTapped?.Invoke(_element, new C1TappedEventArgs(_element, e));
-        }
-
-        private void OnMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
-        {
-            if (!_pressed)
-                return;
-            _pressed = false;
-            if (_captureElementOnPointerPressed && _element.IsMouseCaptured)
-                _element.ReleaseMouseCapture();
-            ManipulationCompleted?.Invoke(_element, new C1InputEventArgs(_element, e));
-            var position = e.GetPosition(null);
-            if (Math.Abs(position.X - _start.X) + Math.Abs(position.Y - _start.Y) <= TapTolerance)
-                Tapped?.Invoke(_element, new C1TappedEventArgs(_element, e));
         }
     }
 }

@@ -1,98 +1,117 @@
-// Stand-in for C1.WPF.Core's C1InputEventArgs: the position of a mouse, touch or stylus event
-// relative to an element, as the drag/drop code reads it; and, for the tap and drag helpers, the
-// input event that they report (its position, the modifier keys, a hit test under the pointer).
+// Stand-in for C1.WPF.Core's C1InputEventArgs and C1PointerDeviceType: a pointer event (mouse,
+// touch or stylus) seen from an element, as the drag/drop code, the tap and drag helpers and their
+// callers read it: position, device, modifier keys, the element under the pointer.
 using System;
+using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 
 namespace C1.WPF.Core
 {
+    /// <summary>
+    /// The kind of device behind a pointer event.
+    /// </summary>
+    public enum C1PointerDeviceType
+    {
+        Touch,
+        Pen,
+        Mouse
+    }
+
     public class C1InputEventArgs : EventArgs
     {
-        public C1InputEventArgs()
-        {
-        }
-
-        internal C1InputEventArgs(FrameworkElement source, RoutedEventArgs originalEventArgs)
+        public C1InputEventArgs(UIElement source, RoutedEventArgs originalEventArgs)
         {
             Source = source;
             OriginalEventArgs = originalEventArgs;
-            IsCtrlPressed = (Keyboard.Modifiers & ModifierKeys.Control) != 0;
-            IsShiftPressed = (Keyboard.Modifiers & ModifierKeys.Shift) != 0;
         }
 
         /// <summary>
-        /// The element whose helper reports the event.
+        /// The element that the event is reported for.
         /// </summary>
-        internal FrameworkElement Source { get; }
+        public UIElement Source { get; }
 
         /// <summary>
-        /// The input event that caused this one.
+        /// The input event that this one is made from.
         /// </summary>
         public RoutedEventArgs OriginalEventArgs { get; }
 
         /// <summary>
-        /// Whether Ctrl was down when the event was raised.
-        /// </summary>
-        public bool IsCtrlPressed { get; }
-
-        /// <summary>
-        /// Whether Shift was down when the event was raised.
-        /// </summary>
-        public bool IsShiftPressed { get; }
-
-        /// <summary>
-        /// Marks the event (and the input event under it) as handled.
+        /// Setting it marks the original input event as handled too.
         /// </summary>
         public bool Handled
         {
-            get { return OriginalEventArgs?.Handled ?? _handled; }
+            get { return OriginalEventArgs?.Handled ?? false; }
             set
             {
-                _handled = value;
                 if (OriginalEventArgs != null)
                     OriginalEventArgs.Handled = value;
             }
         }
-        private bool _handled;
+
+        /// <summary>
+        /// Touch and pen input reach WPF's mouse events with a stylus device; the tablet's kind
+        /// tells them apart.
+        /// </summary>
+        public C1PointerDeviceType PointerDeviceType
+        {
+            get
+            {
+                StylusDevice stylus = null;
+                switch (OriginalEventArgs)
+                {
+                    case TouchEventArgs _:
+                        return C1PointerDeviceType.Touch;
+                    case StylusEventArgs s:
+                        stylus = s.StylusDevice;
+                        break;
+                    case MouseEventArgs m:
+                        stylus = m.StylusDevice;
+                        break;
+                }
+                if (stylus == null)
+                    return C1PointerDeviceType.Mouse;
+                return stylus.TabletDevice?.Type == TabletDeviceType.Touch ? C1PointerDeviceType.Touch : C1PointerDeviceType.Pen;
+            }
+        }
+
+        public bool IsCtrlPressed => (Keyboard.Modifiers & ModifierKeys.Control) != 0;
+
+        public bool IsShiftPressed => (Keyboard.Modifiers & ModifierKeys.Shift) != 0;
 
         /// <summary>
         /// The position of the pointer relative to <paramref name="relativeTo"/>.
         /// </summary>
-        public Point GetPosition(FrameworkElement relativeTo)
+        public Point GetPosition(UIElement relativeTo)
         {
-            return GetPosition(OriginalEventArgs, relativeTo);
+            return GetPosition(OriginalEventArgs, relativeTo as FrameworkElement);
         }
 
         /// <summary>
-        /// The nearest element of type <typeparamref name="T"/> (the hit element or one of its
-        /// parents inside the source element) within <paramref name="tolerance"/> of the pointer;
-        /// null when there is none.
+        /// The innermost element of type <typeparamref name="T"/> (the hit element or one of its
+        /// parents) under the pointer, inside <see cref="Source"/>; null when there is none. WPF's
+        /// hit test already takes the element's scale into account, so the zoom needs no use here.
         /// </summary>
-        public T HitTest<T>(double tolerance = 0d) where T : DependencyObject
+        public T HitTest<T>(double zoom = 1d) where T : class
         {
             if (Source == null)
                 return null;
             var position = GetPosition(Source);
-            T found = null;
-            HitTestResultCallback callback = result =>
+            DependencyObject hit = null;
+            VisualTreeHelper.HitTest(Source, null, r =>
             {
-                for (var element = result.VisualHit; element != null && element != Source; element = VisualTreeHelper.GetParent(element))
-                {
-                    if (element is T t)
-                    {
-                        found = t;
-                        return HitTestResultBehavior.Stop;
-                    }
-                }
-                return HitTestResultBehavior.Continue;
-            };
-            HitTestParameters parameters = tolerance > 0d
-                ? new GeometryHitTestParameters(new EllipseGeometry(position, tolerance, tolerance))
-                : new PointHitTestParameters(position);
-            VisualTreeHelper.HitTest(Source, null, callback, parameters);
-            return found;
+                hit = r.VisualHit;
+                return HitTestResultBehavior.Stop;
+            }, new PointHitTestParameters(position));
+            for (var element = hit; element != null; element = VisualTreeHelper.GetParent(element) ?? LogicalTreeHelper.GetParent(element))
+            {
+                if (element is T found)
+                    return found;
+                if (element == Source)
+                    break;
+            }
+            return null;
         }
 
         /// <summary>
@@ -113,6 +132,16 @@ namespace C1.WPF.Core
                 default:
                     return Mouse.GetPosition(relativeTo);
             }
+        }
+
+        /// <summary>
+        /// Whether a pen's barrel button is held during <paramref name="e"/>.
+        /// </summary>
+        public static bool GetIsBarrelButtonDown(RoutedEventArgs e)
+        {
+            StylusDevice stylus = (e as StylusEventArgs)?.StylusDevice ?? (e as MouseEventArgs)?.StylusDevice;
+            return stylus != null && stylus.StylusButtons.Any(b =>
+                b.Guid == StylusPointProperties.BarrelButton.Id && b.StylusButtonState == StylusButtonState.Down);
         }
     }
 }

@@ -1,10 +1,10 @@
 // Stand-in for C1.WPF.Core's KeyboardEx: reads modifier keys, the key and its character from a
-// key event, as C1KeyboardHelper calls it.
+// key event, as C1KeyboardHelper calls it (also as extensions of the key event).
 using System.Windows.Input;
 
 namespace C1.WPF.Core
 {
-    internal static class KeyboardEx
+    internal static partial class KeyboardEx
     {
         private static ModifierKeys Modifiers(KeyEventArgs e) => e?.KeyboardDevice?.Modifiers ?? Keyboard.Modifiers;
 

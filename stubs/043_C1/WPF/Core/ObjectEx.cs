@@ -14,7 +14,7 @@ namespace C1.WPF.Core
         /// passes it through the converter, if any, to <typeparamref name="T"/>. A null on the way
         /// gives null.
         /// </summary>
-        public static object GetPropertyValue<T>(object source, string path, IValueConverter converter, object converterParameter, CultureInfo culture)
+        public static object GetPropertyValue<T>(this object source, string path, IValueConverter converter = null, object converterParameter = null, CultureInfo culture = null)
         {
             object value = source;
             if (!string.IsNullOrEmpty(path) && path != ".")
