@@ -11,7 +11,6 @@ using C1.WPF.Input;
 using C1.CodeGeneration;
 
 using System.Windows.Automation.Peers;
-using C1.WPF.Converters;
 
 using SA3;
 using System.ComponentModel;
