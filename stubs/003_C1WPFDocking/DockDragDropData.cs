@@ -38,16 +38,17 @@ namespace C1.WPF.Docking
         public void DoDragDrop(MouseButtonEventArgs e)
         {
             _root = C1DockControl.GetRoot(_source);
-            if (_root == null || !_source.CaptureMouse())
+            // The capture keeps the pointer's moves and release coming to the tab control
+            // wherever the pointer goes, while the elements inside it still get their input.
+            if (_root == null || !Mouse.Capture(_source, CaptureMode.SubTree))
             {
                 _source.IsDragging = false;
                 return;
             }
             _start = e.GetPosition(_root);
-            _source.MouseMove += OnMouseMove;
-            _source.MouseLeftButtonUp += OnMouseLeftButtonUp;
-            _source.LostMouseCapture += OnLostMouseCapture;
-            e.Handled = true;
+            _source.AddHandler(UIElement.MouseMoveEvent, new MouseEventHandler(OnMouseMove), true);
+            _source.AddHandler(UIElement.MouseLeftButtonUpEvent, new MouseButtonEventHandler(OnMouseLeftButtonUp), true);
+            _source.AddHandler(UIElement.LostMouseCaptureEvent, new MouseEventHandler(OnLostMouseCapture), true);
         }
 
         private void OnMouseMove(object sender, MouseEventArgs e)
@@ -159,7 +160,9 @@ namespace C1.WPF.Docking
 
         private void OnLostMouseCapture(object sender, MouseEventArgs e)
         {
-            End(false);
+            // Only the loss of the drag's own capture ends it (not that of an element inside).
+            if (e.OriginalSource == _source)
+                End(false);
         }
 
         private void End(bool drop)
@@ -167,11 +170,11 @@ namespace C1.WPF.Docking
             if (_ended)
                 return;
             _ended = true;
-            _source.MouseMove -= OnMouseMove;
-            _source.MouseLeftButtonUp -= OnMouseLeftButtonUp;
-            _source.LostMouseCapture -= OnLostMouseCapture;
-            if (_source.IsMouseCaptured)
-                _source.ReleaseMouseCapture();
+            _source.RemoveHandler(UIElement.MouseMoveEvent, new MouseEventHandler(OnMouseMove));
+            _source.RemoveHandler(UIElement.MouseLeftButtonUpEvent, new MouseButtonEventHandler(OnMouseLeftButtonUp));
+            _source.RemoveHandler(UIElement.LostMouseCaptureEvent, new MouseEventHandler(OnLostMouseCapture));
+            if (Mouse.Captured == _source)
+                Mouse.Capture(null);
 
             var part = _part;
             var target = _target;
