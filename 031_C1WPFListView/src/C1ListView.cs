@@ -1458,12 +1458,12 @@ namespace C1.WPF.ListView
       switch (e.Action)
       {
         case NotifyCollectionChangedAction.Remove:
-          int[] removedIndexes = Enumerable.Range(e.OldStartingIndex, e.OldItems.Count).Where(oldIndex => SelectionManager.SelectedItems.Contains(oldIndex)).ToArray();
+          C1OrderedSet removedIndexes = Enumerable.Range(e.OldStartingIndex, e.OldItems.Count).Where(oldIndex => SelectionManager.SelectedItems.Contains(oldIndex)).ToArray();
 
           SelectionManager.ModifySelection(new C1OrderedSet(), removedIndexes);
           break;
         case NotifyCollectionChangedAction.Replace:
-          int[] replacedIndexes = Enumerable.Range(e.OldStartingIndex, e.OldItems.Count).Where(oldIndex => SelectionManager.SelectedItems.Contains(oldIndex)).ToArray();
+          C1OrderedSet replacedIndexes = Enumerable.Range(e.OldStartingIndex, e.OldItems.Count).Where(oldIndex => SelectionManager.SelectedItems.Contains(oldIndex)).ToArray();
 
           SelectionManager.ModifySelection(new C1OrderedSet(), replacedIndexes);
           break;
@@ -2276,7 +2276,7 @@ namespace C1.WPF.ListView
       this.BringIntoView(itemPosition, changeZoomIfNecessary, disableAnimation);
     }
 
-    public (int, int) VisibleRange
+    public (int start, int end) VisibleRange
     {
       get
       {

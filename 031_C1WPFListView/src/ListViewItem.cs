@@ -8,7 +8,7 @@ namespace C1.WPF.ListView
     /// <summary>
     /// Provides an item presentation for C1ListView
     /// </summary>
-    public class ListViewItem : INotifyPropertyChanged
+    public partial class ListViewItem : INotifyPropertyChanged
     {
         #region Fields
 

@@ -1,16 +1,16 @@
 // Stand-in for C1.WPF.Core's KeyboardEx: reads modifier keys, the key and its character from a
-// key event, as C1KeyboardHelper calls it.
+// key event, as C1KeyboardHelper calls it (also as extensions of the key event).
 using System.Windows.Input;
 
 namespace C1.WPF.Core
 {
-    internal static class KeyboardEx
+    internal static partial class KeyboardEx
     {
         private static ModifierKeys Modifiers(KeyEventArgs e) => e?.KeyboardDevice?.Modifiers ?? Keyboard.Modifiers;
 
-        public static bool IsCtrlPressed(KeyEventArgs e) => (Modifiers(e) & ModifierKeys.Control) != 0;
+        public static bool IsCtrlPressed(this KeyEventArgs e) => (Modifiers(e) & ModifierKeys.Control) != 0;
 
-        public static bool IsShiftPressed(KeyEventArgs e) => (Modifiers(e) & ModifierKeys.Shift) != 0;
+        public static bool IsShiftPressed(this KeyEventArgs e) => (Modifiers(e) & ModifierKeys.Shift) != 0;
 
         public static bool IsAltPressed(KeyEventArgs e) => (Modifiers(e) & ModifierKeys.Alt) != 0;
 

@@ -19,18 +19,19 @@ namespace C1.WPF.Core
         internal static double Floor(double value) => Math.Floor(value);
 
         /// <summary>
-        /// Clamps value into [min, max]. With ignoreInvalidRange a max below min gives min.
+        /// Clamps value into [min, max], both ends included. With included a max below min gives
+        /// min; without it that is an error.
         /// </summary>
-        internal static double Between(double min, double max, double value, bool ignoreInvalidRange = false)
+        internal static double Between(double min, double max, double value, bool included = false)
         {
-            if (!ignoreInvalidRange && max < min)
+            if (!included && max < min)
                 throw new ArgumentException("max is less than min.");
             return Math.Max(min, Math.Min(max, value));
         }
 
-        internal static int Between(int min, int max, int value, bool ignoreInvalidRange = false)
+        internal static int Between(int min, int max, int value, bool included = false)
         {
-            if (!ignoreInvalidRange && max < min)
+            if (!included && max < min)
                 throw new ArgumentException("max is less than min.");
             return Math.Max(min, Math.Min(max, value));
         }

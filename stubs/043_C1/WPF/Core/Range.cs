@@ -133,6 +133,8 @@ namespace C1.WPF.Core
         IReadOnlyList<Range<T>> Ranges { get; }
 
         bool Contains(T item);
+
+        void Clear();
     }
 
     /// <summary>
@@ -163,6 +165,8 @@ namespace C1.WPF.Core
         /// <summary>Several items, each click toggling one.</summary>
         Multiple,
         /// <summary>Several items, with Ctrl and Shift.</summary>
-        Extended
+        Extended,
+        /// <summary>Several items, each shown with a check box: Multiple's bit and one of its own.</summary>
+        MultipleBox = Multiple | 4
     }
 }
