@@ -159,7 +159,7 @@ namespace C1.WPF.Input
         {
             if (index >= 0 && index < ((ICollection<int>)_comboBox.SelectionManager.SelectedItems).Count)
             {
-                int selectedIndex = _comboBox.Items.IndexOf(_comboBox.SelectionManager.SelectedItems[index]);
+                int selectedIndex = _comboBox.SelectionManager.SelectedItems[index];
                 _comboBox.SelectionManager.HandleSelectionChange(selectedIndex, false, false, false);
             }
         }

@@ -14,7 +14,10 @@ namespace C1.WPF.ListView
                 field = (T)(object)items.IndexOf(this);
         }
 
-        private bool SetField<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
+        /// <summary>
+        /// Writes the field and raises PropertyChanged when the value changes; true then.
+        /// </summary>
+        protected internal virtual bool SetField<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
         {
             if (EqualityComparer<T>.Default.Equals(field, value))
                 return false;

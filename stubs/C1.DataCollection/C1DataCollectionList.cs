@@ -118,6 +118,8 @@ namespace C1.DataCollection
 
         public int IndexOf(T item) => Source?.IndexOf(item) ?? -1;
 
+        public int IndexOf(object item) => item is T typed ? IndexOf(typed) : -1;
+
         public bool Contains(T item) => IndexOf(item) >= 0;
 
         public void CopyTo(T[] array, int arrayIndex)

@@ -7,7 +7,7 @@ using System.Windows.Data;
 
 namespace C1.WPF.Core
 {
-    internal static class ObjectEx
+    internal static partial class ObjectEx
     {
         /// <summary>
         /// Reads the value at a dotted property path ("A.B.C") of <paramref name="source"/>, then
