@@ -38,6 +38,10 @@ namespace C1.WPF.Input
         /// When control is losing the focus, the <see cref="C1NumericBox.Value"/> is correcting depending on the value of the cursor position.
         /// </summary>
         OnLostFocus,
+        /// <summary>
+        /// When the value is out of range, the <see cref="C1NumericBox.Value"/> is changed to the nearest limit at once.
+        /// </summary>
+        ChangeValue,
     }
 
     /// <summary>

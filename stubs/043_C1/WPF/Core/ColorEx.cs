@@ -35,7 +35,7 @@ namespace C1.WPF.Core
         /// Mixes <paramref name="color"/> over <paramref name="background"/>: amount 1 gives the
         /// colour, 0 the background.
         /// </summary>
-        public static Color Blend(Color color, Color background, double amount)
+        public static Color Blend(this Color color, Color background, double amount)
         {
             amount = Math.Max(0d, Math.Min(1d, amount));
             byte Mix(byte c, byte b) => (byte)Math.Round(c * amount + b * (1d - amount));
