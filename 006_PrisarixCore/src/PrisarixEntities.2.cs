@@ -30,7 +30,6 @@ public partial class PrisarixEntities : DbContext
         // virtual navigation properties on first access.
         optionsBuilder.UseLazyLoadingProxies().UseNpgsql(_isUseOtherConnectionString ? _connectionStringForOneTime : ConnectionString)
             .LogTo(message => { }, Microsoft.Extensions.Logging.LogLevel.Information)
-            .EnableSensitiveDataLogging()
-            .ConfigureWarnings(w => w.Ignore(RelationalEventId.PendingModelChangesWarning));
+            .EnableSensitiveDataLogging();
     }
 }

@@ -1,6 +1,5 @@
 using System.Text.Json.Serialization;
 using Prisarix.Core.ControlProperties;
-using static Prisarix.Core.Entity.DisplaySetExtension;
 
 namespace Prisarix.Core.BaseTerm
 {

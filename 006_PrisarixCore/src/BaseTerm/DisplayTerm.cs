@@ -4,7 +4,6 @@ using Microsoft.CodeAnalysis.Scripting;
 
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
-using static Prisarix.Core.Entity.DisplaySetExtension;
 
 namespace Prisarix.Core.BaseTerm
 {

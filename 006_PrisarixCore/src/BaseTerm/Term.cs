@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
-using static Prisarix.Core.Entity.TermExtension;
 using Prisarix.Core.Entity;
 using Microsoft.CodeAnalysis.Scripting;
 

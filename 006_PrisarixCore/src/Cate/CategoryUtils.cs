@@ -380,7 +380,7 @@ public static class CategoryUtils
     /// the id is not listed. For order [7, 3, 9] and id 3 it returns 1. The info type comes from
     /// info.Type, not from a parameter.
     /// </summary>
-    public static int? GetCategoryOrder(int? categoryId, CategoryNames categoryName, InfoInterface info)
+    public static int? GetCategoryOrder(this int? categoryId, CategoryNames categoryName, InfoInterface info)
     {
         if (info?.Context == null) return null;
 

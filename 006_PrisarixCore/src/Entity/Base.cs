@@ -1,8 +1,6 @@
 using System;
 using System.Linq.Dynamic.Core;
 using DryIoc;
-using Prisarix.Core.Terminal.ControlHelper;
-using Prisarix.Core.Utility;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;

@@ -1,11 +1,8 @@
 using DryIoc;
 using Prisarix.Core.Entity;
-using Prisarix.Core.Extentions.ForBase;
-using Prisarix.Core.Extentions.ForInfo;
 using Prisarix.Core.Service;
 using Prisarix.Core.Setting;
 using Prisarix.Core.Utils;
-using Z.Expressions;
 
 namespace Prisarix.Core.Entity;
 
@@ -355,7 +352,7 @@ public class EntityAddRemove
         // One-to-one children are created without a table, so they never get one.
         if (table != null && table.Ex.AutoNumberSetting.Term != null)
         {
-            string autoNumber = _autoNumberUtils.GetAutoNumber(table, force: false);
+            string autoNumber = _autoNumberUtils.GetAutoNumber(table, IsRegisterTiming: false);
 
             // For an integer term, a number that does not parse is dropped and the field keeps its
             // default. Other term types take the string as it is.

@@ -1,11 +1,9 @@
 using Prisarix.Core.Cate;
 using Prisarix.Core.Interface;
 using Prisarix.Core.Utils;
-using Prisarix.DAO.Cate;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel.DataAnnotations.Schema;
-using static Prisarix.Workspaces.Settings.InterfaceSettingsEntity;
 
 namespace Prisarix.Core.Entity;
 

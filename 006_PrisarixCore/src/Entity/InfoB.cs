@@ -2956,7 +2956,7 @@ namespace Prisarix.Core.Entity
         {
             // The InfoTypes value and the CategoryNames entry must both match this slot. A copied
             // line left as Category1 in another slot would show slot 1's choices there.
-            get { return CategoryUtils.GetComboBoxItems(Entity.InfoTypes.B, CategoryNames.Category1, this); }
+            get { return CategoryUtils.GetComboBoxItems(InfoTypes.B, CategoryNames.Category1, this); }
         }
         int? _category2Id;
         [Column("cate2_id")]
@@ -2981,7 +2981,7 @@ namespace Prisarix.Core.Entity
         {
             // Pairs with case "2" in ChangeItemSourceBinding, which is the only place in this
             // class that announces a change to this list.
-            get { return CategoryUtils.GetComboBoxItems(Entity.InfoTypes.B, CategoryNames.Category2, this); }
+            get { return CategoryUtils.GetComboBoxItems(InfoTypes.B, CategoryNames.Category2, this); }
         }
         int? _category3Id;
         [Column("cate3_id")]
@@ -3002,7 +3002,7 @@ namespace Prisarix.Core.Entity
         [NotMapped]
         public ObservableCollection<Category> Category3Items
         {
-            get { return CategoryUtils.GetComboBoxItems(Entity.InfoTypes.B, CategoryNames.Category3, this); }
+            get { return CategoryUtils.GetComboBoxItems(InfoTypes.B, CategoryNames.Category3, this); }
         }
         int? _category4Id;
         [Column("cate4_id")]
@@ -3023,7 +3023,7 @@ namespace Prisarix.Core.Entity
         [NotMapped]
         public ObservableCollection<Category> Category4Items
         {
-            get { return CategoryUtils.GetComboBoxItems(Entity.InfoTypes.B, CategoryNames.Category4, this); }
+            get { return CategoryUtils.GetComboBoxItems(InfoTypes.B, CategoryNames.Category4, this); }
         }
         int? _category5Id;
         [Column("cate5_id")]
@@ -3048,7 +3048,7 @@ namespace Prisarix.Core.Entity
         [NotMapped]
         public ObservableCollection<Category> Category5Items
         {
-            get { return CategoryUtils.GetComboBoxItems(Entity.InfoTypes.B, CategoryNames.Category5, this); }
+            get { return CategoryUtils.GetComboBoxItems(InfoTypes.B, CategoryNames.Category5, this); }
         }
         int? _category6Id;
         [Column("cate6_id")]
@@ -3069,7 +3069,7 @@ namespace Prisarix.Core.Entity
         [NotMapped]
         public ObservableCollection<Category> Category6Items
         {
-            get { return CategoryUtils.GetComboBoxItems(Entity.InfoTypes.B, CategoryNames.Category6, this); }
+            get { return CategoryUtils.GetComboBoxItems(InfoTypes.B, CategoryNames.Category6, this); }
         }
         int? _category7Id;
         [Column("cate7_id")]
@@ -3090,7 +3090,7 @@ namespace Prisarix.Core.Entity
         [NotMapped]
         public ObservableCollection<Category> Category7Items
         {
-            get { return CategoryUtils.GetComboBoxItems(Entity.InfoTypes.B, CategoryNames.Category7, this); }
+            get { return CategoryUtils.GetComboBoxItems(InfoTypes.B, CategoryNames.Category7, this); }
         }
         int? _category8Id;
         [Column("cate8_id")]
@@ -3111,7 +3111,7 @@ namespace Prisarix.Core.Entity
         [NotMapped]
         public ObservableCollection<Category> Category8Items
         {
-            get { return CategoryUtils.GetComboBoxItems(Entity.InfoTypes.B, CategoryNames.Category8, this); }
+            get { return CategoryUtils.GetComboBoxItems(InfoTypes.B, CategoryNames.Category8, this); }
         }
         int? _category9Id;
         [Column("cate9_id")]
@@ -3132,7 +3132,7 @@ namespace Prisarix.Core.Entity
         [NotMapped]
         public ObservableCollection<Category> Category9Items
         {
-            get { return CategoryUtils.GetComboBoxItems(Entity.InfoTypes.B, CategoryNames.Category9, this); }
+            get { return CategoryUtils.GetComboBoxItems(InfoTypes.B, CategoryNames.Category9, this); }
         }
         int? _category10Id;
         [Column("cate10_id")]
@@ -3153,7 +3153,7 @@ namespace Prisarix.Core.Entity
         [NotMapped]
         public ObservableCollection<Category> Category10Items
         {
-            get { return CategoryUtils.GetComboBoxItems(Entity.InfoTypes.B, CategoryNames.Category10, this); }
+            get { return CategoryUtils.GetComboBoxItems(InfoTypes.B, CategoryNames.Category10, this); }
         }
         int? _category11Id;
         [Column("cate11_id")]
@@ -3174,7 +3174,7 @@ namespace Prisarix.Core.Entity
         [NotMapped]
         public ObservableCollection<Category> Category11Items
         {
-            get { return CategoryUtils.GetComboBoxItems(Entity.InfoTypes.B, CategoryNames.Category11, this); }
+            get { return CategoryUtils.GetComboBoxItems(InfoTypes.B, CategoryNames.Category11, this); }
         }
         int? _category12Id;
         [Column("cate12_id")]
@@ -3195,7 +3195,7 @@ namespace Prisarix.Core.Entity
         [NotMapped]
         public ObservableCollection<Category> Category12Items
         {
-            get { return CategoryUtils.GetComboBoxItems(Entity.InfoTypes.B, CategoryNames.Category12, this); }
+            get { return CategoryUtils.GetComboBoxItems(InfoTypes.B, CategoryNames.Category12, this); }
         }
         int? _category13Id;
         [Column("cate13_id")]
@@ -3216,7 +3216,7 @@ namespace Prisarix.Core.Entity
         [NotMapped]
         public ObservableCollection<Category> Category13Items
         {
-            get { return CategoryUtils.GetComboBoxItems(Entity.InfoTypes.B, CategoryNames.Category13, this); }
+            get { return CategoryUtils.GetComboBoxItems(InfoTypes.B, CategoryNames.Category13, this); }
         }
         int? _category14Id;
         [Column("cate14_id")]
@@ -3237,7 +3237,7 @@ namespace Prisarix.Core.Entity
         [NotMapped]
         public ObservableCollection<Category> Category14Items
         {
-            get { return CategoryUtils.GetComboBoxItems(Entity.InfoTypes.B, CategoryNames.Category14, this); }
+            get { return CategoryUtils.GetComboBoxItems(InfoTypes.B, CategoryNames.Category14, this); }
         }
         int? _category15Id;
         [Column("cate15_id")]
@@ -3258,7 +3258,7 @@ namespace Prisarix.Core.Entity
         [NotMapped]
         public ObservableCollection<Category> Category15Items
         {
-            get { return CategoryUtils.GetComboBoxItems(Entity.InfoTypes.B, CategoryNames.Category15, this); }
+            get { return CategoryUtils.GetComboBoxItems(InfoTypes.B, CategoryNames.Category15, this); }
         }
         int? _category16Id;
         [Column("cate16_id")]
@@ -3279,7 +3279,7 @@ namespace Prisarix.Core.Entity
         [NotMapped]
         public ObservableCollection<Category> Category16Items
         {
-            get { return CategoryUtils.GetComboBoxItems(Entity.InfoTypes.B, CategoryNames.Category16, this); }
+            get { return CategoryUtils.GetComboBoxItems(InfoTypes.B, CategoryNames.Category16, this); }
         }
         int? _category17Id;
         [Column("cate17_id")]
@@ -3300,7 +3300,7 @@ namespace Prisarix.Core.Entity
         [NotMapped]
         public ObservableCollection<Category> Category17Items
         {
-            get { return CategoryUtils.GetComboBoxItems(Entity.InfoTypes.B, CategoryNames.Category17, this); }
+            get { return CategoryUtils.GetComboBoxItems(InfoTypes.B, CategoryNames.Category17, this); }
         }
         int? _category18Id;
         [Column("cate18_id")]
@@ -3321,7 +3321,7 @@ namespace Prisarix.Core.Entity
         [NotMapped]
         public ObservableCollection<Category> Category18Items
         {
-            get { return CategoryUtils.GetComboBoxItems(Entity.InfoTypes.B, CategoryNames.Category18, this); }
+            get { return CategoryUtils.GetComboBoxItems(InfoTypes.B, CategoryNames.Category18, this); }
         }
         int? _category19Id;
         [Column("cate19_id")]
@@ -3342,7 +3342,7 @@ namespace Prisarix.Core.Entity
         [NotMapped]
         public ObservableCollection<Category> Category19Items
         {
-            get { return CategoryUtils.GetComboBoxItems(Entity.InfoTypes.B, CategoryNames.Category19, this); }
+            get { return CategoryUtils.GetComboBoxItems(InfoTypes.B, CategoryNames.Category19, this); }
         }
         int? _category20Id;
         [Column("cate20_id")]
@@ -3364,7 +3364,7 @@ namespace Prisarix.Core.Entity
         [NotMapped]
         public ObservableCollection<Category> Category20Items
         {
-            get { return CategoryUtils.GetComboBoxItems(Entity.InfoTypes.B, CategoryNames.Category20, this); }
+            get { return CategoryUtils.GetComboBoxItems(InfoTypes.B, CategoryNames.Category20, this); }
         }
         /// <summary>
         /// Period1 is both stored and derived from Date1. A direct write through this property

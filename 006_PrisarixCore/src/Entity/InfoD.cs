@@ -1,6 +1,4 @@
 using Prisarix.Core.Cate;
-using Prisarix.Core.Common;
-using Prisarix.Core.Document;
 using Prisarix.Core.Interface;
 using Prisarix.Core.Utils;
 using System;

@@ -299,13 +299,13 @@ namespace Prisarix.Core.Entity
         {
             // What is read is the GetValue result for _text1 under dictText1, not _text1 itself.
             // TextShort1 and anything bound to Text1 see this result.
-            get => TermUtils.GetValue(_text1, TermUtils.dictText1, this);
+            get => TermUtils.GetValue(_text1, 1500, this);
             set
             {
                 // The value kept is the ValueForSet result, not the value assigned. SetField's
                 // return value decides whether TextShort1 is raised too, so an assignment that
                 // changes nothing raises neither.
-                if (SetField(ref _text1, TermUtils.ValueForSet(value, TermUtils.dictText1, this)))
+                if (SetField(ref _text1, TermUtils.ValueForSet(value, 1500, this)))
                 {
                     // TextShort1 has no field or setter, so this is its only change notification.
                     // Every TextN setter raises its own TextShortN the same way, and any new text
@@ -317,10 +317,10 @@ namespace Prisarix.Core.Entity
         [Column("text2")]
         public string Text2
         {
-            get => TermUtils.GetValue(_text2, TermUtils.dictText2, this);
+            get => TermUtils.GetValue(_text2, 1501, this);
             set
             {
-                if (SetField(ref _text2, TermUtils.ValueForSet(value, TermUtils.dictText2, this)))
+                if (SetField(ref _text2, TermUtils.ValueForSet(value, 1501, this)))
                 {
                     OnPropertyChanged(nameof(TextShort2));//プロパティ変更した時にも実施する。
                 }
@@ -329,10 +329,10 @@ namespace Prisarix.Core.Entity
         [Column("text3")]
         public string Text3
         {
-            get => TermUtils.GetValue(_text3, TermUtils.dictText3, this);
+            get => TermUtils.GetValue(_text3, 1502, this);
             set
             {
-                if (SetField(ref _text3, TermUtils.ValueForSet(value, TermUtils.dictText3, this)))
+                if (SetField(ref _text3, TermUtils.ValueForSet(value, 1502, this)))
                 {
                     OnPropertyChanged(nameof(TextShort3));//プロパティ変更した時にも実施する。
                 }
@@ -341,10 +341,10 @@ namespace Prisarix.Core.Entity
         [Column("text4")]
         public string Text4
         {
-            get => TermUtils.GetValue(_text4, TermUtils.dictText4, this);
+            get => TermUtils.GetValue(_text4, 1503, this);
             set
             {
-                if (SetField(ref _text4, TermUtils.ValueForSet(value, TermUtils.dictText4, this)))
+                if (SetField(ref _text4, TermUtils.ValueForSet(value, 1503, this)))
                 {
                     OnPropertyChanged(nameof(TextShort4));//プロパティ変更した時にも実施する。
                 }
@@ -353,10 +353,10 @@ namespace Prisarix.Core.Entity
         [Column("text5")]
         public string Text5
         {
-            get => TermUtils.GetValue(_text5, TermUtils.dictText5, this);
+            get => TermUtils.GetValue(_text5, 1504, this);
             set
             {
-                if (SetField(ref _text5, TermUtils.ValueForSet(value, TermUtils.dictText5, this)))
+                if (SetField(ref _text5, TermUtils.ValueForSet(value, 1504, this)))
                 {
                     OnPropertyChanged(nameof(TextShort5));//プロパティ変更した時にも実施する。
                 }
@@ -365,10 +365,10 @@ namespace Prisarix.Core.Entity
         [Column("text6")]
         public string Text6
         {
-            get => TermUtils.GetValue(_text6, TermUtils.dictText6, this);
+            get => TermUtils.GetValue(_text6, 1505, this);
             set
             {
-                if (SetField(ref _text6, TermUtils.ValueForSet(value, TermUtils.dictText6, this)))
+                if (SetField(ref _text6, TermUtils.ValueForSet(value, 1505, this)))
                 {
                     OnPropertyChanged(nameof(TextShort6));//プロパティ変更した時にも実施する。
                 }
@@ -377,10 +377,10 @@ namespace Prisarix.Core.Entity
         [Column("text7")]
         public string Text7
         {
-            get => TermUtils.GetValue(_text7, TermUtils.dictText7, this);
+            get => TermUtils.GetValue(_text7, 1506, this);
             set
             {
-                if (SetField(ref _text7, TermUtils.ValueForSet(value, TermUtils.dictText7, this)))
+                if (SetField(ref _text7, TermUtils.ValueForSet(value, 1506, this)))
                 {
                     OnPropertyChanged(nameof(TextShort7));//プロパティ変更した時にも実施する。
                 }
@@ -389,10 +389,10 @@ namespace Prisarix.Core.Entity
         [Column("text8")]
         public string Text8
         {
-            get => TermUtils.GetValue(_text8, TermUtils.dictText8, this);
+            get => TermUtils.GetValue(_text8, 1507, this);
             set
             {
-                if (SetField(ref _text8, TermUtils.ValueForSet(value, TermUtils.dictText8, this)))
+                if (SetField(ref _text8, TermUtils.ValueForSet(value, 1507, this)))
                 {
                     OnPropertyChanged(nameof(TextShort8));//プロパティ変更した時にも実施する。
                 }
@@ -401,10 +401,10 @@ namespace Prisarix.Core.Entity
         [Column("text9")]
         public string Text9
         {
-            get => TermUtils.GetValue(_text9, TermUtils.dictText9, this);
+            get => TermUtils.GetValue(_text9, 1508, this);
             set
             {
-                if (SetField(ref _text9, TermUtils.ValueForSet(value, TermUtils.dictText9, this)))
+                if (SetField(ref _text9, TermUtils.ValueForSet(value, 1508, this)))
                 {
                     OnPropertyChanged(nameof(TextShort9));//プロパティ変更した時にも実施する。
                 }
@@ -413,10 +413,10 @@ namespace Prisarix.Core.Entity
         [Column("text10")]
         public string Text10
         {
-            get => TermUtils.GetValue(_text10, TermUtils.dictText10, this);
+            get => TermUtils.GetValue(_text10, 1509, this);
             set
             {
-                if (SetField(ref _text10, TermUtils.ValueForSet(value, TermUtils.dictText10, this)))
+                if (SetField(ref _text10, TermUtils.ValueForSet(value, 1509, this)))
                 {
                     OnPropertyChanged(nameof(TextShort10));//プロパティ変更した時にも実施する。
                 }
@@ -425,10 +425,10 @@ namespace Prisarix.Core.Entity
         [Column("text11")]
         public string Text11
         {
-            get => TermUtils.GetValue(_text11, TermUtils.dictText11, this);
+            get => TermUtils.GetValue(_text11, 1510, this);
             set
             {
-                if (SetField(ref _text11, TermUtils.ValueForSet(value, TermUtils.dictText11, this)))
+                if (SetField(ref _text11, TermUtils.ValueForSet(value, 1510, this)))
                 {
                     OnPropertyChanged(nameof(TextShort11));//プロパティ変更した時にも実施する。
                 }
@@ -437,10 +437,10 @@ namespace Prisarix.Core.Entity
         [Column("text12")]
         public string Text12
         {
-            get => TermUtils.GetValue(_text12, TermUtils.dictText12, this);
+            get => TermUtils.GetValue(_text12, 1511, this);
             set
             {
-                if (SetField(ref _text12, TermUtils.ValueForSet(value, TermUtils.dictText12, this)))
+                if (SetField(ref _text12, TermUtils.ValueForSet(value, 1511, this)))
                 {
                     OnPropertyChanged(nameof(TextShort12));//プロパティ変更した時にも実施する。
                 }
@@ -449,10 +449,10 @@ namespace Prisarix.Core.Entity
         [Column("text13")]
         public string Text13
         {
-            get => TermUtils.GetValue(_text13, TermUtils.dictText13, this);
+            get => TermUtils.GetValue(_text13, 1512, this);
             set
             {
-                if (SetField(ref _text13, TermUtils.ValueForSet(value, TermUtils.dictText13, this)))
+                if (SetField(ref _text13, TermUtils.ValueForSet(value, 1512, this)))
                 {
                     OnPropertyChanged(nameof(TextShort13));//プロパティ変更した時にも実施する。
                 }
@@ -461,10 +461,10 @@ namespace Prisarix.Core.Entity
         [Column("text14")]
         public string Text14
         {
-            get => TermUtils.GetValue(_text14, TermUtils.dictText14, this);
+            get => TermUtils.GetValue(_text14, 1513, this);
             set
             {
-                if (SetField(ref _text14, TermUtils.ValueForSet(value, TermUtils.dictText14, this)))
+                if (SetField(ref _text14, TermUtils.ValueForSet(value, 1513, this)))
                 {
                     OnPropertyChanged(nameof(TextShort14));//プロパティ変更した時にも実施する。
                 }
@@ -473,10 +473,10 @@ namespace Prisarix.Core.Entity
         [Column("text15")]
         public string Text15
         {
-            get => TermUtils.GetValue(_text15, TermUtils.dictText15, this);
+            get => TermUtils.GetValue(_text15, 1514, this);
             set
             {
-                if (SetField(ref _text15, TermUtils.ValueForSet(value, TermUtils.dictText15, this)))
+                if (SetField(ref _text15, TermUtils.ValueForSet(value, 1514, this)))
                 {
                     OnPropertyChanged(nameof(TextShort15));//プロパティ変更した時にも実施する。
                 }
@@ -485,10 +485,10 @@ namespace Prisarix.Core.Entity
         [Column("text16")]
         public string Text16
         {
-            get => TermUtils.GetValue(_text16, TermUtils.dictText16, this);
+            get => TermUtils.GetValue(_text16, 1515, this);
             set
             {
-                if (SetField(ref _text16, TermUtils.ValueForSet(value, TermUtils.dictText16, this)))
+                if (SetField(ref _text16, TermUtils.ValueForSet(value, 1515, this)))
                 {
                     OnPropertyChanged(nameof(TextShort16));//プロパティ変更した時にも実施する。
                 }
@@ -497,10 +497,10 @@ namespace Prisarix.Core.Entity
         [Column("text17")]
         public string Text17
         {
-            get => TermUtils.GetValue(_text17, TermUtils.dictText17, this);
+            get => TermUtils.GetValue(_text17, 1516, this);
             set
             {
-                if (SetField(ref _text17, TermUtils.ValueForSet(value, TermUtils.dictText17, this)))
+                if (SetField(ref _text17, TermUtils.ValueForSet(value, 1516, this)))
                 {
                     OnPropertyChanged(nameof(TextShort17));//プロパティ変更した時にも実施する。
                 }
@@ -509,10 +509,10 @@ namespace Prisarix.Core.Entity
         [Column("text18")]
         public string Text18
         {
-            get => TermUtils.GetValue(_text18, TermUtils.dictText18, this);
+            get => TermUtils.GetValue(_text18, 1517, this);
             set
             {
-                if (SetField(ref _text18, TermUtils.ValueForSet(value, TermUtils.dictText18, this)))
+                if (SetField(ref _text18, TermUtils.ValueForSet(value, 1517, this)))
                 {
                     OnPropertyChanged(nameof(TextShort18));//プロパティ変更した時にも実施する。
                 }
@@ -521,10 +521,10 @@ namespace Prisarix.Core.Entity
         [Column("text19")]
         public string Text19
         {
-            get => TermUtils.GetValue(_text19, TermUtils.dictText19, this);
+            get => TermUtils.GetValue(_text19, 1518, this);
             set
             {
-                if (SetField(ref _text19, TermUtils.ValueForSet(value, TermUtils.dictText19, this)))
+                if (SetField(ref _text19, TermUtils.ValueForSet(value, 1518, this)))
                 {
                     OnPropertyChanged(nameof(TextShort19));//プロパティ変更した時にも実施する。
                 }
@@ -533,10 +533,10 @@ namespace Prisarix.Core.Entity
         [Column("text20")]
         public string Text20
         {
-            get => TermUtils.GetValue(_text20, TermUtils.dictText20, this);
+            get => TermUtils.GetValue(_text20, 1519, this);
             set
             {
-                if (SetField(ref _text20, TermUtils.ValueForSet(value, TermUtils.dictText20, this)))
+                if (SetField(ref _text20, TermUtils.ValueForSet(value, 1519, this)))
                 {
                     OnPropertyChanged(nameof(TextShort20));//プロパティ変更した時にも実施する。
                 }
@@ -545,10 +545,10 @@ namespace Prisarix.Core.Entity
         [Column("text21")]
         public string Text21
         {
-            get => TermUtils.GetValue(_text21, TermUtils.dictText21, this);
+            get => TermUtils.GetValue(_text21, 1520, this);
             set
             {
-                if (SetField(ref _text21, TermUtils.ValueForSet(value, TermUtils.dictText21, this)))
+                if (SetField(ref _text21, TermUtils.ValueForSet(value, 1520, this)))
                 {
                     OnPropertyChanged(nameof(TextShort21));//プロパティ変更した時にも実施する。
                 }
@@ -557,10 +557,10 @@ namespace Prisarix.Core.Entity
         [Column("text22")]
         public string Text22
         {
-            get => TermUtils.GetValue(_text22, TermUtils.dictText22, this);
+            get => TermUtils.GetValue(_text22, 1521, this);
             set
             {
-                if (SetField(ref _text22, TermUtils.ValueForSet(value, TermUtils.dictText22, this)))
+                if (SetField(ref _text22, TermUtils.ValueForSet(value, 1521, this)))
                 {
                     OnPropertyChanged(nameof(TextShort22));//プロパティ変更した時にも実施する。
                 }
@@ -569,10 +569,10 @@ namespace Prisarix.Core.Entity
         [Column("text23")]
         public string Text23
         {
-            get => TermUtils.GetValue(_text23, TermUtils.dictText23, this);
+            get => TermUtils.GetValue(_text23, 1522, this);
             set
             {
-                if (SetField(ref _text23, TermUtils.ValueForSet(value, TermUtils.dictText23, this)))
+                if (SetField(ref _text23, TermUtils.ValueForSet(value, 1522, this)))
                 {
                     OnPropertyChanged(nameof(TextShort23));//プロパティ変更した時にも実施する。
                 }
@@ -581,10 +581,10 @@ namespace Prisarix.Core.Entity
         [Column("text24")]
         public string Text24
         {
-            get => TermUtils.GetValue(_text24, TermUtils.dictText24, this);
+            get => TermUtils.GetValue(_text24, 1523, this);
             set
             {
-                if (SetField(ref _text24, TermUtils.ValueForSet(value, TermUtils.dictText24, this)))
+                if (SetField(ref _text24, TermUtils.ValueForSet(value, 1523, this)))
                 {
                     OnPropertyChanged(nameof(TextShort24));//プロパティ変更した時にも実施する。
                 }
@@ -593,10 +593,10 @@ namespace Prisarix.Core.Entity
         [Column("text25")]
         public string Text25
         {
-            get => TermUtils.GetValue(_text25, TermUtils.dictText25, this);
+            get => TermUtils.GetValue(_text25, 1524, this);
             set
             {
-                if (SetField(ref _text25, TermUtils.ValueForSet(value, TermUtils.dictText25, this)))
+                if (SetField(ref _text25, TermUtils.ValueForSet(value, 1524, this)))
                 {
                     OnPropertyChanged(nameof(TextShort25));//プロパティ変更した時にも実施する。
                 }
@@ -605,10 +605,10 @@ namespace Prisarix.Core.Entity
         [Column("text26")]
         public string Text26
         {
-            get => TermUtils.GetValue(_text26, TermUtils.dictText26, this);
+            get => TermUtils.GetValue(_text26, 1525, this);
             set
             {
-                if (SetField(ref _text26, TermUtils.ValueForSet(value, TermUtils.dictText26, this)))
+                if (SetField(ref _text26, TermUtils.ValueForSet(value, 1525, this)))
                 {
                     OnPropertyChanged(nameof(TextShort26));//プロパティ変更した時にも実施する。
                 }
@@ -617,10 +617,10 @@ namespace Prisarix.Core.Entity
         [Column("text27")]
         public string Text27
         {
-            get => TermUtils.GetValue(_text27, TermUtils.dictText27, this);
+            get => TermUtils.GetValue(_text27, 1526, this);
             set
             {
-                if (SetField(ref _text27, TermUtils.ValueForSet(value, TermUtils.dictText27, this)))
+                if (SetField(ref _text27, TermUtils.ValueForSet(value, 1526, this)))
                 {
                     OnPropertyChanged(nameof(TextShort27));//プロパティ変更した時にも実施する。
                 }
@@ -629,10 +629,10 @@ namespace Prisarix.Core.Entity
         [Column("text28")]
         public string Text28
         {
-            get => TermUtils.GetValue(_text28, TermUtils.dictText28, this);
+            get => TermUtils.GetValue(_text28, 1527, this);
             set
             {
-                if (SetField(ref _text28, TermUtils.ValueForSet(value, TermUtils.dictText28, this)))
+                if (SetField(ref _text28, TermUtils.ValueForSet(value, 1527, this)))
                 {
                     OnPropertyChanged(nameof(TextShort28));//プロパティ変更した時にも実施する。
                 }
@@ -641,10 +641,10 @@ namespace Prisarix.Core.Entity
         [Column("text29")]
         public string Text29
         {
-            get => TermUtils.GetValue(_text29, TermUtils.dictText29, this);
+            get => TermUtils.GetValue(_text29, 1528, this);
             set
             {
-                if (SetField(ref _text29, TermUtils.ValueForSet(value, TermUtils.dictText29, this)))
+                if (SetField(ref _text29, TermUtils.ValueForSet(value, 1528, this)))
                 {
                     OnPropertyChanged(nameof(TextShort29));//プロパティ変更した時にも実施する。
                 }
@@ -653,10 +653,10 @@ namespace Prisarix.Core.Entity
         [Column("text30")]
         public string Text30
         {
-            get => TermUtils.GetValue(_text30, TermUtils.dictText30, this);
+            get => TermUtils.GetValue(_text30, 1529, this);
             set
             {
-                if (SetField(ref _text30, TermUtils.ValueForSet(value, TermUtils.dictText30, this)))
+                if (SetField(ref _text30, TermUtils.ValueForSet(value, 1529, this)))
                 {
                     OnPropertyChanged(nameof(TextShort30));//プロパティ変更した時にも実施する。
                 }
@@ -665,10 +665,10 @@ namespace Prisarix.Core.Entity
         [Column("text31")]
         public string Text31
         {
-            get => TermUtils.GetValue(_text31, TermUtils.dictText31, this);
+            get => TermUtils.GetValue(_text31, 1530, this);
             set
             {
-                if (SetField(ref _text31, TermUtils.ValueForSet(value, TermUtils.dictText31, this)))
+                if (SetField(ref _text31, TermUtils.ValueForSet(value, 1530, this)))
                 {
                     OnPropertyChanged(nameof(TextShort31));//プロパティ変更した時にも実施する。
                 }
@@ -677,10 +677,10 @@ namespace Prisarix.Core.Entity
         [Column("text32")]
         public string Text32
         {
-            get => TermUtils.GetValue(_text32, TermUtils.dictText32, this);
+            get => TermUtils.GetValue(_text32, 1531, this);
             set
             {
-                if (SetField(ref _text32, TermUtils.ValueForSet(value, TermUtils.dictText32, this)))
+                if (SetField(ref _text32, TermUtils.ValueForSet(value, 1531, this)))
                 {
                     OnPropertyChanged(nameof(TextShort32));//プロパティ変更した時にも実施する。
                 }
@@ -689,10 +689,10 @@ namespace Prisarix.Core.Entity
         [Column("text33")]
         public string Text33
         {
-            get => TermUtils.GetValue(_text33, TermUtils.dictText33, this);
+            get => TermUtils.GetValue(_text33, 1532, this);
             set
             {
-                if (SetField(ref _text33, TermUtils.ValueForSet(value, TermUtils.dictText33, this)))
+                if (SetField(ref _text33, TermUtils.ValueForSet(value, 1532, this)))
                 {
                     OnPropertyChanged(nameof(TextShort33));//プロパティ変更した時にも実施する。
                 }
@@ -701,10 +701,10 @@ namespace Prisarix.Core.Entity
         [Column("text34")]
         public string Text34
         {
-            get => TermUtils.GetValue(_text34, TermUtils.dictText34, this);
+            get => TermUtils.GetValue(_text34, 1533, this);
             set
             {
-                if (SetField(ref _text34, TermUtils.ValueForSet(value, TermUtils.dictText34, this)))
+                if (SetField(ref _text34, TermUtils.ValueForSet(value, 1533, this)))
                 {
                     OnPropertyChanged(nameof(TextShort34));//プロパティ変更した時にも実施する。
                 }
@@ -713,10 +713,10 @@ namespace Prisarix.Core.Entity
         [Column("text35")]
         public string Text35
         {
-            get => TermUtils.GetValue(_text35, TermUtils.dictText35, this);
+            get => TermUtils.GetValue(_text35, 1534, this);
             set
             {
-                if (SetField(ref _text35, TermUtils.ValueForSet(value, TermUtils.dictText35, this)))
+                if (SetField(ref _text35, TermUtils.ValueForSet(value, 1534, this)))
                 {
                     OnPropertyChanged(nameof(TextShort35));//プロパティ変更した時にも実施する。
                 }
@@ -725,10 +725,10 @@ namespace Prisarix.Core.Entity
         [Column("text36")]
         public string Text36
         {
-            get => TermUtils.GetValue(_text36, TermUtils.dictText36, this);
+            get => TermUtils.GetValue(_text36, 1535, this);
             set
             {
-                if (SetField(ref _text36, TermUtils.ValueForSet(value, TermUtils.dictText36, this)))
+                if (SetField(ref _text36, TermUtils.ValueForSet(value, 1535, this)))
                 {
                     OnPropertyChanged(nameof(TextShort36));//プロパティ変更した時にも実施する。
                 }
@@ -737,10 +737,10 @@ namespace Prisarix.Core.Entity
         [Column("text37")]
         public string Text37
         {
-            get => TermUtils.GetValue(_text37, TermUtils.dictText37, this);
+            get => TermUtils.GetValue(_text37, 1536, this);
             set
             {
-                if (SetField(ref _text37, TermUtils.ValueForSet(value, TermUtils.dictText37, this)))
+                if (SetField(ref _text37, TermUtils.ValueForSet(value, 1536, this)))
                 {
                     OnPropertyChanged(nameof(TextShort37));//プロパティ変更した時にも実施する。
                 }
@@ -749,10 +749,10 @@ namespace Prisarix.Core.Entity
         [Column("text38")]
         public string Text38
         {
-            get => TermUtils.GetValue(_text38, TermUtils.dictText38, this);
+            get => TermUtils.GetValue(_text38, 1537, this);
             set
             {
-                if (SetField(ref _text38, TermUtils.ValueForSet(value, TermUtils.dictText38, this)))
+                if (SetField(ref _text38, TermUtils.ValueForSet(value, 1537, this)))
                 {
                     OnPropertyChanged(nameof(TextShort38));//プロパティ変更した時にも実施する。
                 }
@@ -761,10 +761,10 @@ namespace Prisarix.Core.Entity
         [Column("text39")]
         public string Text39
         {
-            get => TermUtils.GetValue(_text39, TermUtils.dictText39, this);
+            get => TermUtils.GetValue(_text39, 1538, this);
             set
             {
-                if (SetField(ref _text39, TermUtils.ValueForSet(value, TermUtils.dictText39, this)))
+                if (SetField(ref _text39, TermUtils.ValueForSet(value, 1538, this)))
                 {
                     OnPropertyChanged(nameof(TextShort39));//プロパティ変更した時にも実施する。
                 }
@@ -773,10 +773,10 @@ namespace Prisarix.Core.Entity
         [Column("text40")]
         public string Text40
         {
-            get => TermUtils.GetValue(_text40, TermUtils.dictText40, this);
+            get => TermUtils.GetValue(_text40, 1539, this);
             set
             {
-                if (SetField(ref _text40, TermUtils.ValueForSet(value, TermUtils.dictText40, this)))
+                if (SetField(ref _text40, TermUtils.ValueForSet(value, 1539, this)))
                 {
                     OnPropertyChanged(nameof(TextShort40));//プロパティ変更した時にも実施する。
                 }
@@ -785,10 +785,10 @@ namespace Prisarix.Core.Entity
         [Column("text41")]
         public string Text41
         {
-            get => TermUtils.GetValue(_text41, TermUtils.dictText41, this);
+            get => TermUtils.GetValue(_text41, 1540, this);
             set
             {
-                if (SetField(ref _text41, TermUtils.ValueForSet(value, TermUtils.dictText41, this)))
+                if (SetField(ref _text41, TermUtils.ValueForSet(value, 1540, this)))
                 {
                     OnPropertyChanged(nameof(TextShort41));//プロパティ変更した時にも実施する。
                 }
@@ -797,10 +797,10 @@ namespace Prisarix.Core.Entity
         [Column("text42")]
         public string Text42
         {
-            get => TermUtils.GetValue(_text42, TermUtils.dictText42, this);
+            get => TermUtils.GetValue(_text42, 1541, this);
             set
             {
-                if (SetField(ref _text42, TermUtils.ValueForSet(value, TermUtils.dictText42, this)))
+                if (SetField(ref _text42, TermUtils.ValueForSet(value, 1541, this)))
                 {
                     OnPropertyChanged(nameof(TextShort42));//プロパティ変更した時にも実施する。
                 }
@@ -809,10 +809,10 @@ namespace Prisarix.Core.Entity
         [Column("text43")]
         public string Text43
         {
-            get => TermUtils.GetValue(_text43, TermUtils.dictText43, this);
+            get => TermUtils.GetValue(_text43, 1542, this);
             set
             {
-                if (SetField(ref _text43, TermUtils.ValueForSet(value, TermUtils.dictText43, this)))
+                if (SetField(ref _text43, TermUtils.ValueForSet(value, 1542, this)))
                 {
                     OnPropertyChanged(nameof(TextShort43));//プロパティ変更した時にも実施する。
                 }
@@ -821,10 +821,10 @@ namespace Prisarix.Core.Entity
         [Column("text44")]
         public string Text44
         {
-            get => TermUtils.GetValue(_text44, TermUtils.dictText44, this);
+            get => TermUtils.GetValue(_text44, 1543, this);
             set
             {
-                if (SetField(ref _text44, TermUtils.ValueForSet(value, TermUtils.dictText44, this)))
+                if (SetField(ref _text44, TermUtils.ValueForSet(value, 1543, this)))
                 {
                     OnPropertyChanged(nameof(TextShort44));//プロパティ変更した時にも実施する。
                 }
@@ -833,10 +833,10 @@ namespace Prisarix.Core.Entity
         [Column("text45")]
         public string Text45
         {
-            get => TermUtils.GetValue(_text45, TermUtils.dictText45, this);
+            get => TermUtils.GetValue(_text45, 1544, this);
             set
             {
-                if (SetField(ref _text45, TermUtils.ValueForSet(value, TermUtils.dictText45, this)))
+                if (SetField(ref _text45, TermUtils.ValueForSet(value, 1544, this)))
                 {
                     OnPropertyChanged(nameof(TextShort45));//プロパティ変更した時にも実施する。
                 }
@@ -845,10 +845,10 @@ namespace Prisarix.Core.Entity
         [Column("text46")]
         public string Text46
         {
-            get => TermUtils.GetValue(_text46, TermUtils.dictText46, this);
+            get => TermUtils.GetValue(_text46, 1545, this);
             set
             {
-                if (SetField(ref _text46, TermUtils.ValueForSet(value, TermUtils.dictText46, this)))
+                if (SetField(ref _text46, TermUtils.ValueForSet(value, 1545, this)))
                 {
                     OnPropertyChanged(nameof(TextShort46));//プロパティ変更した時にも実施する。
                 }
@@ -857,10 +857,10 @@ namespace Prisarix.Core.Entity
         [Column("text47")]
         public string Text47
         {
-            get => TermUtils.GetValue(_text47, TermUtils.dictText47, this);
+            get => TermUtils.GetValue(_text47, 1546, this);
             set
             {
-                if (SetField(ref _text47, TermUtils.ValueForSet(value, TermUtils.dictText47, this)))
+                if (SetField(ref _text47, TermUtils.ValueForSet(value, 1546, this)))
                 {
                     OnPropertyChanged(nameof(TextShort47));//プロパティ変更した時にも実施する。
                 }
@@ -869,10 +869,10 @@ namespace Prisarix.Core.Entity
         [Column("text48")]
         public string Text48
         {
-            get => TermUtils.GetValue(_text48, TermUtils.dictText48, this);
+            get => TermUtils.GetValue(_text48, 1547, this);
             set
             {
-                if (SetField(ref _text48, TermUtils.ValueForSet(value, TermUtils.dictText48, this)))
+                if (SetField(ref _text48, TermUtils.ValueForSet(value, 1547, this)))
                 {
                     OnPropertyChanged(nameof(TextShort48));//プロパティ変更した時にも実施する。
                 }
@@ -881,10 +881,10 @@ namespace Prisarix.Core.Entity
         [Column("text49")]
         public string Text49
         {
-            get => TermUtils.GetValue(_text49, TermUtils.dictText49, this);
+            get => TermUtils.GetValue(_text49, 1548, this);
             set
             {
-                if (SetField(ref _text49, TermUtils.ValueForSet(value, TermUtils.dictText49, this)))
+                if (SetField(ref _text49, TermUtils.ValueForSet(value, 1548, this)))
                 {
                     OnPropertyChanged(nameof(TextShort49));//プロパティ変更した時にも実施する。
                 }
@@ -893,10 +893,10 @@ namespace Prisarix.Core.Entity
         [Column("text50")]
         public string Text50
         {
-            get => TermUtils.GetValue(_text50, TermUtils.dictText50, this);
+            get => TermUtils.GetValue(_text50, 1549, this);
             set
             {
-                if (SetField(ref _text50, TermUtils.ValueForSet(value, TermUtils.dictText50, this)))
+                if (SetField(ref _text50, TermUtils.ValueForSet(value, 1549, this)))
                 {
                     OnPropertyChanged(nameof(TextShort50));//プロパティ変更した時にも実施する。
                 }
@@ -905,10 +905,10 @@ namespace Prisarix.Core.Entity
         [Column("text51")]
         public string Text51
         {
-            get => TermUtils.GetValue(_text51, TermUtils.dictText51, this);
+            get => TermUtils.GetValue(_text51, 1550, this);
             set
             {
-                if (SetField(ref _text51, TermUtils.ValueForSet(value, TermUtils.dictText51, this)))
+                if (SetField(ref _text51, TermUtils.ValueForSet(value, 1550, this)))
                 {
                     OnPropertyChanged(nameof(TextShort51));//プロパティ変更した時にも実施する。
                 }
@@ -917,10 +917,10 @@ namespace Prisarix.Core.Entity
         [Column("text52")]
         public string Text52
         {
-            get => TermUtils.GetValue(_text52, TermUtils.dictText52, this);
+            get => TermUtils.GetValue(_text52, 1551, this);
             set
             {
-                if (SetField(ref _text52, TermUtils.ValueForSet(value, TermUtils.dictText52, this)))
+                if (SetField(ref _text52, TermUtils.ValueForSet(value, 1551, this)))
                 {
                     OnPropertyChanged(nameof(TextShort52));//プロパティ変更した時にも実施する。
                 }
@@ -929,10 +929,10 @@ namespace Prisarix.Core.Entity
         [Column("text53")]
         public string Text53
         {
-            get => TermUtils.GetValue(_text53, TermUtils.dictText53, this);
+            get => TermUtils.GetValue(_text53, 1552, this);
             set
             {
-                if (SetField(ref _text53, TermUtils.ValueForSet(value, TermUtils.dictText53, this)))
+                if (SetField(ref _text53, TermUtils.ValueForSet(value, 1552, this)))
                 {
                     OnPropertyChanged(nameof(TextShort53));//プロパティ変更した時にも実施する。
                 }
@@ -941,10 +941,10 @@ namespace Prisarix.Core.Entity
         [Column("text54")]
         public string Text54
         {
-            get => TermUtils.GetValue(_text54, TermUtils.dictText54, this);
+            get => TermUtils.GetValue(_text54, 1553, this);
             set
             {
-                if (SetField(ref _text54, TermUtils.ValueForSet(value, TermUtils.dictText54, this)))
+                if (SetField(ref _text54, TermUtils.ValueForSet(value, 1553, this)))
                 {
                     OnPropertyChanged(nameof(TextShort54));//プロパティ変更した時にも実施する。
                 }
@@ -953,10 +953,10 @@ namespace Prisarix.Core.Entity
         [Column("text55")]
         public string Text55
         {
-            get => TermUtils.GetValue(_text55, TermUtils.dictText55, this);
+            get => TermUtils.GetValue(_text55, 1554, this);
             set
             {
-                if (SetField(ref _text55, TermUtils.ValueForSet(value, TermUtils.dictText55, this)))
+                if (SetField(ref _text55, TermUtils.ValueForSet(value, 1554, this)))
                 {
                     OnPropertyChanged(nameof(TextShort55));//プロパティ変更した時にも実施する。
                 }
@@ -965,10 +965,10 @@ namespace Prisarix.Core.Entity
         [Column("text56")]
         public string Text56
         {
-            get => TermUtils.GetValue(_text56, TermUtils.dictText56, this);
+            get => TermUtils.GetValue(_text56, 1555, this);
             set
             {
-                if (SetField(ref _text56, TermUtils.ValueForSet(value, TermUtils.dictText56, this)))
+                if (SetField(ref _text56, TermUtils.ValueForSet(value, 1555, this)))
                 {
                     OnPropertyChanged(nameof(TextShort56));//プロパティ変更した時にも実施する。
                 }
@@ -977,10 +977,10 @@ namespace Prisarix.Core.Entity
         [Column("text57")]
         public string Text57
         {
-            get => TermUtils.GetValue(_text57, TermUtils.dictText57, this);
+            get => TermUtils.GetValue(_text57, 1556, this);
             set
             {
-                if (SetField(ref _text57, TermUtils.ValueForSet(value, TermUtils.dictText57, this)))
+                if (SetField(ref _text57, TermUtils.ValueForSet(value, 1556, this)))
                 {
                     OnPropertyChanged(nameof(TextShort57));//プロパティ変更した時にも実施する。
                 }
@@ -989,10 +989,10 @@ namespace Prisarix.Core.Entity
         [Column("text58")]
         public string Text58
         {
-            get => TermUtils.GetValue(_text58, TermUtils.dictText58, this);
+            get => TermUtils.GetValue(_text58, 1557, this);
             set
             {
-                if (SetField(ref _text58, TermUtils.ValueForSet(value, TermUtils.dictText58, this)))
+                if (SetField(ref _text58, TermUtils.ValueForSet(value, 1557, this)))
                 {
                     OnPropertyChanged(nameof(TextShort58));//プロパティ変更した時にも実施する。
                 }
@@ -1001,10 +1001,10 @@ namespace Prisarix.Core.Entity
         [Column("text59")]
         public string Text59
         {
-            get => TermUtils.GetValue(_text59, TermUtils.dictText59, this);
+            get => TermUtils.GetValue(_text59, 1558, this);
             set
             {
-                if (SetField(ref _text59, TermUtils.ValueForSet(value, TermUtils.dictText59, this)))
+                if (SetField(ref _text59, TermUtils.ValueForSet(value, 1558, this)))
                 {
                     OnPropertyChanged(nameof(TextShort59));//プロパティ変更した時にも実施する。
                 }
@@ -1013,10 +1013,10 @@ namespace Prisarix.Core.Entity
         [Column("text60")]
         public string Text60
         {
-            get => TermUtils.GetValue(_text60, TermUtils.dictText60, this);
+            get => TermUtils.GetValue(_text60, 1559, this);
             set
             {
-                if (SetField(ref _text60, TermUtils.ValueForSet(value, TermUtils.dictText60, this)))
+                if (SetField(ref _text60, TermUtils.ValueForSet(value, 1559, this)))
                 {
                     OnPropertyChanged(nameof(TextShort60));//プロパティ変更した時にも実施する。
                 }
@@ -1025,10 +1025,10 @@ namespace Prisarix.Core.Entity
         [Column("text61")]
         public string Text61
         {
-            get => TermUtils.GetValue(_text61, TermUtils.dictText61, this);
+            get => TermUtils.GetValue(_text61, 1560, this);
             set
             {
-                if (SetField(ref _text61, TermUtils.ValueForSet(value, TermUtils.dictText61, this)))
+                if (SetField(ref _text61, TermUtils.ValueForSet(value, 1560, this)))
                 {
                     OnPropertyChanged(nameof(TextShort61));//プロパティ変更した時にも実施する。
                 }
@@ -1037,10 +1037,10 @@ namespace Prisarix.Core.Entity
         [Column("text62")]
         public string Text62
         {
-            get => TermUtils.GetValue(_text62, TermUtils.dictText62, this);
+            get => TermUtils.GetValue(_text62, 1561, this);
             set
             {
-                if (SetField(ref _text62, TermUtils.ValueForSet(value, TermUtils.dictText62, this)))
+                if (SetField(ref _text62, TermUtils.ValueForSet(value, 1561, this)))
                 {
                     OnPropertyChanged(nameof(TextShort62));//プロパティ変更した時にも実施する。
                 }
@@ -1049,10 +1049,10 @@ namespace Prisarix.Core.Entity
         [Column("text63")]
         public string Text63
         {
-            get => TermUtils.GetValue(_text63, TermUtils.dictText63, this);
+            get => TermUtils.GetValue(_text63, 1562, this);
             set
             {
-                if (SetField(ref _text63, TermUtils.ValueForSet(value, TermUtils.dictText63, this)))
+                if (SetField(ref _text63, TermUtils.ValueForSet(value, 1562, this)))
                 {
                     OnPropertyChanged(nameof(TextShort63));//プロパティ変更した時にも実施する。
                 }
@@ -1061,10 +1061,10 @@ namespace Prisarix.Core.Entity
         [Column("text64")]
         public string Text64
         {
-            get => TermUtils.GetValue(_text64, TermUtils.dictText64, this);
+            get => TermUtils.GetValue(_text64, 1563, this);
             set
             {
-                if (SetField(ref _text64, TermUtils.ValueForSet(value, TermUtils.dictText64, this)))
+                if (SetField(ref _text64, TermUtils.ValueForSet(value, 1563, this)))
                 {
                     OnPropertyChanged(nameof(TextShort64));//プロパティ変更した時にも実施する。
                 }
@@ -1073,10 +1073,10 @@ namespace Prisarix.Core.Entity
         [Column("text65")]
         public string Text65
         {
-            get => TermUtils.GetValue(_text65, TermUtils.dictText65, this);
+            get => TermUtils.GetValue(_text65, 1564, this);
             set
             {
-                if (SetField(ref _text65, TermUtils.ValueForSet(value, TermUtils.dictText65, this)))
+                if (SetField(ref _text65, TermUtils.ValueForSet(value, 1564, this)))
                 {
                     OnPropertyChanged(nameof(TextShort65));//プロパティ変更した時にも実施する。
                 }
@@ -1085,10 +1085,10 @@ namespace Prisarix.Core.Entity
         [Column("text66")]
         public string Text66
         {
-            get => TermUtils.GetValue(_text66, TermUtils.dictText66, this);
+            get => TermUtils.GetValue(_text66, 1565, this);
             set
             {
-                if (SetField(ref _text66, TermUtils.ValueForSet(value, TermUtils.dictText66, this)))
+                if (SetField(ref _text66, TermUtils.ValueForSet(value, 1565, this)))
                 {
                     OnPropertyChanged(nameof(TextShort66));//プロパティ変更した時にも実施する。
                 }
@@ -1097,10 +1097,10 @@ namespace Prisarix.Core.Entity
         [Column("text67")]
         public string Text67
         {
-            get => TermUtils.GetValue(_text67, TermUtils.dictText67, this);
+            get => TermUtils.GetValue(_text67, 1566, this);
             set
             {
-                if (SetField(ref _text67, TermUtils.ValueForSet(value, TermUtils.dictText67, this)))
+                if (SetField(ref _text67, TermUtils.ValueForSet(value, 1566, this)))
                 {
                     OnPropertyChanged(nameof(TextShort67));//プロパティ変更した時にも実施する。
                 }
@@ -1109,10 +1109,10 @@ namespace Prisarix.Core.Entity
         [Column("text68")]
         public string Text68
         {
-            get => TermUtils.GetValue(_text68, TermUtils.dictText68, this);
+            get => TermUtils.GetValue(_text68, 1567, this);
             set
             {
-                if (SetField(ref _text68, TermUtils.ValueForSet(value, TermUtils.dictText68, this)))
+                if (SetField(ref _text68, TermUtils.ValueForSet(value, 1567, this)))
                 {
                     OnPropertyChanged(nameof(TextShort68));//プロパティ変更した時にも実施する。
                 }
@@ -1121,10 +1121,10 @@ namespace Prisarix.Core.Entity
         [Column("text69")]
         public string Text69
         {
-            get => TermUtils.GetValue(_text69, TermUtils.dictText69, this);
+            get => TermUtils.GetValue(_text69, 1568, this);
             set
             {
-                if (SetField(ref _text69, TermUtils.ValueForSet(value, TermUtils.dictText69, this)))
+                if (SetField(ref _text69, TermUtils.ValueForSet(value, 1568, this)))
                 {
                     OnPropertyChanged(nameof(TextShort69));//プロパティ変更した時にも実施する。
                 }
@@ -1133,10 +1133,10 @@ namespace Prisarix.Core.Entity
         [Column("text70")]
         public string Text70
         {
-            get => TermUtils.GetValue(_text70, TermUtils.dictText70, this);
+            get => TermUtils.GetValue(_text70, 1569, this);
             set
             {
-                if (SetField(ref _text70, TermUtils.ValueForSet(value, TermUtils.dictText70, this)))
+                if (SetField(ref _text70, TermUtils.ValueForSet(value, 1569, this)))
                 {
                     OnPropertyChanged(nameof(TextShort70));//プロパティ変更した時にも実施する。
                 }
@@ -1145,10 +1145,10 @@ namespace Prisarix.Core.Entity
         [Column("text71")]
         public string Text71
         {
-            get => TermUtils.GetValue(_text71, TermUtils.dictText71, this);
+            get => TermUtils.GetValue(_text71, 1570, this);
             set
             {
-                if (SetField(ref _text71, TermUtils.ValueForSet(value, TermUtils.dictText71, this)))
+                if (SetField(ref _text71, TermUtils.ValueForSet(value, 1570, this)))
                 {
                     OnPropertyChanged(nameof(TextShort71));//プロパティ変更した時にも実施する。
                 }
@@ -1157,10 +1157,10 @@ namespace Prisarix.Core.Entity
         [Column("text72")]
         public string Text72
         {
-            get => TermUtils.GetValue(_text72, TermUtils.dictText72, this);
+            get => TermUtils.GetValue(_text72, 1571, this);
             set
             {
-                if (SetField(ref _text72, TermUtils.ValueForSet(value, TermUtils.dictText72, this)))
+                if (SetField(ref _text72, TermUtils.ValueForSet(value, 1571, this)))
                 {
                     OnPropertyChanged(nameof(TextShort72));//プロパティ変更した時にも実施する。
                 }
@@ -1169,10 +1169,10 @@ namespace Prisarix.Core.Entity
         [Column("text73")]
         public string Text73
         {
-            get => TermUtils.GetValue(_text73, TermUtils.dictText73, this);
+            get => TermUtils.GetValue(_text73, 1572, this);
             set
             {
-                if (SetField(ref _text73, TermUtils.ValueForSet(value, TermUtils.dictText73, this)))
+                if (SetField(ref _text73, TermUtils.ValueForSet(value, 1572, this)))
                 {
                     OnPropertyChanged(nameof(TextShort73));//プロパティ変更した時にも実施する。
                 }
@@ -1181,10 +1181,10 @@ namespace Prisarix.Core.Entity
         [Column("text74")]
         public string Text74
         {
-            get => TermUtils.GetValue(_text74, TermUtils.dictText74, this);
+            get => TermUtils.GetValue(_text74, 1573, this);
             set
             {
-                if (SetField(ref _text74, TermUtils.ValueForSet(value, TermUtils.dictText74, this)))
+                if (SetField(ref _text74, TermUtils.ValueForSet(value, 1573, this)))
                 {
                     OnPropertyChanged(nameof(TextShort74));//プロパティ変更した時にも実施する。
                 }
@@ -1193,10 +1193,10 @@ namespace Prisarix.Core.Entity
         [Column("text75")]
         public string Text75
         {
-            get => TermUtils.GetValue(_text75, TermUtils.dictText75, this);
+            get => TermUtils.GetValue(_text75, 1574, this);
             set
             {
-                if (SetField(ref _text75, TermUtils.ValueForSet(value, TermUtils.dictText75, this)))
+                if (SetField(ref _text75, TermUtils.ValueForSet(value, 1574, this)))
                 {
                     OnPropertyChanged(nameof(TextShort75));//プロパティ変更した時にも実施する。
                 }
@@ -1205,10 +1205,10 @@ namespace Prisarix.Core.Entity
         [Column("text76")]
         public string Text76
         {
-            get => TermUtils.GetValue(_text76, TermUtils.dictText76, this);
+            get => TermUtils.GetValue(_text76, 1575, this);
             set
             {
-                if (SetField(ref _text76, TermUtils.ValueForSet(value, TermUtils.dictText76, this)))
+                if (SetField(ref _text76, TermUtils.ValueForSet(value, 1575, this)))
                 {
                     OnPropertyChanged(nameof(TextShort76));//プロパティ変更した時にも実施する。
                 }
@@ -1217,10 +1217,10 @@ namespace Prisarix.Core.Entity
         [Column("text77")]
         public string Text77
         {
-            get => TermUtils.GetValue(_text77, TermUtils.dictText77, this);
+            get => TermUtils.GetValue(_text77, 1576, this);
             set
             {
-                if (SetField(ref _text77, TermUtils.ValueForSet(value, TermUtils.dictText77, this)))
+                if (SetField(ref _text77, TermUtils.ValueForSet(value, 1576, this)))
                 {
                     OnPropertyChanged(nameof(TextShort77));//プロパティ変更した時にも実施する。
                 }
@@ -1229,10 +1229,10 @@ namespace Prisarix.Core.Entity
         [Column("text78")]
         public string Text78
         {
-            get => TermUtils.GetValue(_text78, TermUtils.dictText78, this);
+            get => TermUtils.GetValue(_text78, 1577, this);
             set
             {
-                if (SetField(ref _text78, TermUtils.ValueForSet(value, TermUtils.dictText78, this)))
+                if (SetField(ref _text78, TermUtils.ValueForSet(value, 1577, this)))
                 {
                     OnPropertyChanged(nameof(TextShort78));//プロパティ変更した時にも実施する。
                 }
@@ -1241,10 +1241,10 @@ namespace Prisarix.Core.Entity
         [Column("text79")]
         public string Text79
         {
-            get => TermUtils.GetValue(_text79, TermUtils.dictText79, this);
+            get => TermUtils.GetValue(_text79, 1578, this);
             set
             {
-                if (SetField(ref _text79, TermUtils.ValueForSet(value, TermUtils.dictText79, this)))
+                if (SetField(ref _text79, TermUtils.ValueForSet(value, 1578, this)))
                 {
                     OnPropertyChanged(nameof(TextShort79));//プロパティ変更した時にも実施する。
                 }
@@ -1253,10 +1253,10 @@ namespace Prisarix.Core.Entity
         [Column("text80")]
         public string Text80
         {
-            get => TermUtils.GetValue(_text80, TermUtils.dictText80, this);
+            get => TermUtils.GetValue(_text80, 1579, this);
             set
             {
-                if (SetField(ref _text80, TermUtils.ValueForSet(value, TermUtils.dictText80, this)))
+                if (SetField(ref _text80, TermUtils.ValueForSet(value, 1579, this)))
                 {
                     OnPropertyChanged(nameof(TextShort80));//プロパティ変更した時にも実施する。
                 }
@@ -1265,10 +1265,10 @@ namespace Prisarix.Core.Entity
         [Column("text81")]
         public string Text81
         {
-            get => TermUtils.GetValue(_text81, TermUtils.dictText81, this);
+            get => TermUtils.GetValue(_text81, 1580, this);
             set
             {
-                if (SetField(ref _text81, TermUtils.ValueForSet(value, TermUtils.dictText81, this)))
+                if (SetField(ref _text81, TermUtils.ValueForSet(value, 1580, this)))
                 {
                     OnPropertyChanged(nameof(TextShort81));//プロパティ変更した時にも実施する。
                 }
@@ -1277,10 +1277,10 @@ namespace Prisarix.Core.Entity
         [Column("text82")]
         public string Text82
         {
-            get => TermUtils.GetValue(_text82, TermUtils.dictText82, this);
+            get => TermUtils.GetValue(_text82, 1581, this);
             set
             {
-                if (SetField(ref _text82, TermUtils.ValueForSet(value, TermUtils.dictText82, this)))
+                if (SetField(ref _text82, TermUtils.ValueForSet(value, 1581, this)))
                 {
                     OnPropertyChanged(nameof(TextShort82));//プロパティ変更した時にも実施する。
                 }
@@ -1289,10 +1289,10 @@ namespace Prisarix.Core.Entity
         [Column("text83")]
         public string Text83
         {
-            get => TermUtils.GetValue(_text83, TermUtils.dictText83, this);
+            get => TermUtils.GetValue(_text83, 1582, this);
             set
             {
-                if (SetField(ref _text83, TermUtils.ValueForSet(value, TermUtils.dictText83, this)))
+                if (SetField(ref _text83, TermUtils.ValueForSet(value, 1582, this)))
                 {
                     OnPropertyChanged(nameof(TextShort83));//プロパティ変更した時にも実施する。
                 }
@@ -1301,10 +1301,10 @@ namespace Prisarix.Core.Entity
         [Column("text84")]
         public string Text84
         {
-            get => TermUtils.GetValue(_text84, TermUtils.dictText84, this);
+            get => TermUtils.GetValue(_text84, 1583, this);
             set
             {
-                if (SetField(ref _text84, TermUtils.ValueForSet(value, TermUtils.dictText84, this)))
+                if (SetField(ref _text84, TermUtils.ValueForSet(value, 1583, this)))
                 {
                     OnPropertyChanged(nameof(TextShort84));//プロパティ変更した時にも実施する。
                 }
@@ -1313,10 +1313,10 @@ namespace Prisarix.Core.Entity
         [Column("text85")]
         public string Text85
         {
-            get => TermUtils.GetValue(_text85, TermUtils.dictText85, this);
+            get => TermUtils.GetValue(_text85, 1584, this);
             set
             {
-                if (SetField(ref _text85, TermUtils.ValueForSet(value, TermUtils.dictText85, this)))
+                if (SetField(ref _text85, TermUtils.ValueForSet(value, 1584, this)))
                 {
                     OnPropertyChanged(nameof(TextShort85));//プロパティ変更した時にも実施する。
                 }
@@ -1325,10 +1325,10 @@ namespace Prisarix.Core.Entity
         [Column("text86")]
         public string Text86
         {
-            get => TermUtils.GetValue(_text86, TermUtils.dictText86, this);
+            get => TermUtils.GetValue(_text86, 1585, this);
             set
             {
-                if (SetField(ref _text86, TermUtils.ValueForSet(value, TermUtils.dictText86, this)))
+                if (SetField(ref _text86, TermUtils.ValueForSet(value, 1585, this)))
                 {
                     OnPropertyChanged(nameof(TextShort86));//プロパティ変更した時にも実施する。
                 }
@@ -1337,10 +1337,10 @@ namespace Prisarix.Core.Entity
         [Column("text87")]
         public string Text87
         {
-            get => TermUtils.GetValue(_text87, TermUtils.dictText87, this);
+            get => TermUtils.GetValue(_text87, 1586, this);
             set
             {
-                if (SetField(ref _text87, TermUtils.ValueForSet(value, TermUtils.dictText87, this)))
+                if (SetField(ref _text87, TermUtils.ValueForSet(value, 1586, this)))
                 {
                     OnPropertyChanged(nameof(TextShort87));//プロパティ変更した時にも実施する。
                 }
@@ -1349,10 +1349,10 @@ namespace Prisarix.Core.Entity
         [Column("text88")]
         public string Text88
         {
-            get => TermUtils.GetValue(_text88, TermUtils.dictText88, this);
+            get => TermUtils.GetValue(_text88, 1587, this);
             set
             {
-                if (SetField(ref _text88, TermUtils.ValueForSet(value, TermUtils.dictText88, this)))
+                if (SetField(ref _text88, TermUtils.ValueForSet(value, 1587, this)))
                 {
                     OnPropertyChanged(nameof(TextShort88));//プロパティ変更した時にも実施する。
                 }
@@ -1361,10 +1361,10 @@ namespace Prisarix.Core.Entity
         [Column("text89")]
         public string Text89
         {
-            get => TermUtils.GetValue(_text89, TermUtils.dictText89, this);
+            get => TermUtils.GetValue(_text89, 1588, this);
             set
             {
-                if (SetField(ref _text89, TermUtils.ValueForSet(value, TermUtils.dictText89, this)))
+                if (SetField(ref _text89, TermUtils.ValueForSet(value, 1588, this)))
                 {
                     OnPropertyChanged(nameof(TextShort89));//プロパティ変更した時にも実施する。
                 }
@@ -1373,10 +1373,10 @@ namespace Prisarix.Core.Entity
         [Column("text90")]
         public string Text90
         {
-            get => TermUtils.GetValue(_text90, TermUtils.dictText90, this);
+            get => TermUtils.GetValue(_text90, 1589, this);
             set
             {
-                if (SetField(ref _text90, TermUtils.ValueForSet(value, TermUtils.dictText90, this)))
+                if (SetField(ref _text90, TermUtils.ValueForSet(value, 1589, this)))
                 {
                     OnPropertyChanged(nameof(TextShort90));//プロパティ変更した時にも実施する。
                 }
@@ -1385,10 +1385,10 @@ namespace Prisarix.Core.Entity
         [Column("text91")]
         public string Text91
         {
-            get => TermUtils.GetValue(_text91, TermUtils.dictText91, this);
+            get => TermUtils.GetValue(_text91, 1590, this);
             set
             {
-                if (SetField(ref _text91, TermUtils.ValueForSet(value, TermUtils.dictText91, this)))
+                if (SetField(ref _text91, TermUtils.ValueForSet(value, 1590, this)))
                 {
                     OnPropertyChanged(nameof(TextShort91));//プロパティ変更した時にも実施する。
                 }
@@ -1397,10 +1397,10 @@ namespace Prisarix.Core.Entity
         [Column("text92")]
         public string Text92
         {
-            get => TermUtils.GetValue(_text92, TermUtils.dictText92, this);
+            get => TermUtils.GetValue(_text92, 1591, this);
             set
             {
-                if (SetField(ref _text92, TermUtils.ValueForSet(value, TermUtils.dictText92, this)))
+                if (SetField(ref _text92, TermUtils.ValueForSet(value, 1591, this)))
                 {
                     OnPropertyChanged(nameof(TextShort92));//プロパティ変更した時にも実施する。
                 }
@@ -1409,10 +1409,10 @@ namespace Prisarix.Core.Entity
         [Column("text93")]
         public string Text93
         {
-            get => TermUtils.GetValue(_text93, TermUtils.dictText93, this);
+            get => TermUtils.GetValue(_text93, 1592, this);
             set
             {
-                if (SetField(ref _text93, TermUtils.ValueForSet(value, TermUtils.dictText93, this)))
+                if (SetField(ref _text93, TermUtils.ValueForSet(value, 1592, this)))
                 {
                     OnPropertyChanged(nameof(TextShort93));//プロパティ変更した時にも実施する。
                 }
@@ -1421,10 +1421,10 @@ namespace Prisarix.Core.Entity
         [Column("text94")]
         public string Text94
         {
-            get => TermUtils.GetValue(_text94, TermUtils.dictText94, this);
+            get => TermUtils.GetValue(_text94, 1593, this);
             set
             {
-                if (SetField(ref _text94, TermUtils.ValueForSet(value, TermUtils.dictText94, this)))
+                if (SetField(ref _text94, TermUtils.ValueForSet(value, 1593, this)))
                 {
                     OnPropertyChanged(nameof(TextShort94));//プロパティ変更した時にも実施する。
                 }
@@ -1433,10 +1433,10 @@ namespace Prisarix.Core.Entity
         [Column("text95")]
         public string Text95
         {
-            get => TermUtils.GetValue(_text95, TermUtils.dictText95, this);
+            get => TermUtils.GetValue(_text95, 1594, this);
             set
             {
-                if (SetField(ref _text95, TermUtils.ValueForSet(value, TermUtils.dictText95, this)))
+                if (SetField(ref _text95, TermUtils.ValueForSet(value, 1594, this)))
                 {
                     OnPropertyChanged(nameof(TextShort95));//プロパティ変更した時にも実施する。
                 }
@@ -1445,10 +1445,10 @@ namespace Prisarix.Core.Entity
         [Column("text96")]
         public string Text96
         {
-            get => TermUtils.GetValue(_text96, TermUtils.dictText96, this);
+            get => TermUtils.GetValue(_text96, 1595, this);
             set
             {
-                if (SetField(ref _text96, TermUtils.ValueForSet(value, TermUtils.dictText96, this)))
+                if (SetField(ref _text96, TermUtils.ValueForSet(value, 1595, this)))
                 {
                     OnPropertyChanged(nameof(TextShort96));//プロパティ変更した時にも実施する。
                 }
@@ -1457,10 +1457,10 @@ namespace Prisarix.Core.Entity
         [Column("text97")]
         public string Text97
         {
-            get => TermUtils.GetValue(_text97, TermUtils.dictText97, this);
+            get => TermUtils.GetValue(_text97, 1596, this);
             set
             {
-                if (SetField(ref _text97, TermUtils.ValueForSet(value, TermUtils.dictText97, this)))
+                if (SetField(ref _text97, TermUtils.ValueForSet(value, 1596, this)))
                 {
                     OnPropertyChanged(nameof(TextShort97));//プロパティ変更した時にも実施する。
                 }
@@ -1469,10 +1469,10 @@ namespace Prisarix.Core.Entity
         [Column("text98")]
         public string Text98
         {
-            get => TermUtils.GetValue(_text98, TermUtils.dictText98, this);
+            get => TermUtils.GetValue(_text98, 1597, this);
             set
             {
-                if (SetField(ref _text98, TermUtils.ValueForSet(value, TermUtils.dictText98, this)))
+                if (SetField(ref _text98, TermUtils.ValueForSet(value, 1597, this)))
                 {
                     OnPropertyChanged(nameof(TextShort98));//プロパティ変更した時にも実施する。
                 }
@@ -1481,10 +1481,10 @@ namespace Prisarix.Core.Entity
         [Column("text99")]
         public string Text99
         {
-            get => TermUtils.GetValue(_text99, TermUtils.dictText99, this);
+            get => TermUtils.GetValue(_text99, 1598, this);
             set
             {
-                if (SetField(ref _text99, TermUtils.ValueForSet(value, TermUtils.dictText99, this)))
+                if (SetField(ref _text99, TermUtils.ValueForSet(value, 1598, this)))
                 {
                     OnPropertyChanged(nameof(TextShort99));//プロパティ変更した時にも実施する。
                 }
@@ -1493,10 +1493,10 @@ namespace Prisarix.Core.Entity
         [Column("text100")]
         public string Text100
         {
-            get => TermUtils.GetValue(_text100, TermUtils.dictText100, this);
+            get => TermUtils.GetValue(_text100, 1599, this);
             set
             {
-                if (SetField(ref _text100, TermUtils.ValueForSet(value, TermUtils.dictText100, this)))
+                if (SetField(ref _text100, TermUtils.ValueForSet(value, 1599, this)))
                 {
                     OnPropertyChanged(nameof(TextShort100));//プロパティ変更した時にも実施する。
                 }
@@ -1715,122 +1715,122 @@ namespace Prisarix.Core.Entity
         [Column("num1")]
         public decimal? Num1
         {
-            get => TermUtils.GetValue(_num1, TermUtils.dictNum1, this);
-            set => SetField(ref _num1, TermUtils.ValueForSet(value, TermUtils.dictNum1, this));
+            get => TermUtils.GetValue(_num1, 1600, this);
+            set => SetField(ref _num1, TermUtils.ValueForSet(value, 1600, this));
         }
         [Column("num2")]
         public decimal? Num2
         {
-            get => TermUtils.GetValue(_num2, TermUtils.dictNum2, this);
-            set => SetField(ref _num2, TermUtils.ValueForSet(value, TermUtils.dictNum2, this));
+            get => TermUtils.GetValue(_num2, 1601, this);
+            set => SetField(ref _num2, TermUtils.ValueForSet(value, 1601, this));
         }
         [Column("num3")]
         public decimal? Num3
         {
-            get => TermUtils.GetValue(_num3, TermUtils.dictNum3, this);
-            set => SetField(ref _num3, TermUtils.ValueForSet(value, TermUtils.dictNum3, this));
+            get => TermUtils.GetValue(_num3, 1602, this);
+            set => SetField(ref _num3, TermUtils.ValueForSet(value, 1602, this));
         }
         [Column("num4")]
         public decimal? Num4
         {
-            get => TermUtils.GetValue(_num4, TermUtils.dictNum4, this);
-            set => SetField(ref _num4, TermUtils.ValueForSet(value, TermUtils.dictNum4, this));
+            get => TermUtils.GetValue(_num4, 1603, this);
+            set => SetField(ref _num4, TermUtils.ValueForSet(value, 1603, this));
         }
         [Column("num5")]
         public decimal? Num5
         {
-            get => TermUtils.GetValue(_num5, TermUtils.dictNum5, this);
-            set => SetField(ref _num5, TermUtils.ValueForSet(value, TermUtils.dictNum5, this));
+            get => TermUtils.GetValue(_num5, 1604, this);
+            set => SetField(ref _num5, TermUtils.ValueForSet(value, 1604, this));
         }
         [Column("num6")]
         public decimal? Num6
         {
-            get => TermUtils.GetValue(_num6, TermUtils.dictNum6, this);
-            set => SetField(ref _num6, TermUtils.ValueForSet(value, TermUtils.dictNum6, this));
+            get => TermUtils.GetValue(_num6, 1605, this);
+            set => SetField(ref _num6, TermUtils.ValueForSet(value, 1605, this));
         }
         [Column("num7")]
         public decimal? Num7
         {
-            get => TermUtils.GetValue(_num7, TermUtils.dictNum7, this);
-            set => SetField(ref _num7, TermUtils.ValueForSet(value, TermUtils.dictNum7, this));
+            get => TermUtils.GetValue(_num7, 1606, this);
+            set => SetField(ref _num7, TermUtils.ValueForSet(value, 1606, this));
         }
         [Column("num8")]
         public decimal? Num8
         {
-            get => TermUtils.GetValue(_num8, TermUtils.dictNum8, this);
-            set => SetField(ref _num8, TermUtils.ValueForSet(value, TermUtils.dictNum8, this));
+            get => TermUtils.GetValue(_num8, 1607, this);
+            set => SetField(ref _num8, TermUtils.ValueForSet(value, 1607, this));
         }
         [Column("num9")]
         public decimal? Num9
         {
-            get => TermUtils.GetValue(_num9, TermUtils.dictNum9, this);
-            set => SetField(ref _num9, TermUtils.ValueForSet(value, TermUtils.dictNum9, this));
+            get => TermUtils.GetValue(_num9, 1608, this);
+            set => SetField(ref _num9, TermUtils.ValueForSet(value, 1608, this));
         }
         [Column("num10")]
         public decimal? Num10
         {
-            get => TermUtils.GetValue(_num10, TermUtils.dictNum10, this);
-            set => SetField(ref _num10, TermUtils.ValueForSet(value, TermUtils.dictNum10, this));
+            get => TermUtils.GetValue(_num10, 1609, this);
+            set => SetField(ref _num10, TermUtils.ValueForSet(value, 1609, this));
         }
         [Column("num11")]
         public decimal? Num11
         {
-            get => TermUtils.GetValue(_num11, TermUtils.dictNum11, this);
-            set => SetField(ref _num11, TermUtils.ValueForSet(value, TermUtils.dictNum11, this));
+            get => TermUtils.GetValue(_num11, 1610, this);
+            set => SetField(ref _num11, TermUtils.ValueForSet(value, 1610, this));
         }
         [Column("num12")]
         public decimal? Num12
         {
-            get => TermUtils.GetValue(_num12, TermUtils.dictNum12, this);
-            set => SetField(ref _num12, TermUtils.ValueForSet(value, TermUtils.dictNum12, this));
+            get => TermUtils.GetValue(_num12, 1611, this);
+            set => SetField(ref _num12, TermUtils.ValueForSet(value, 1611, this));
         }
         [Column("num13")]
         public decimal? Num13
         {
-            get => TermUtils.GetValue(_num13, TermUtils.dictNum13, this);
-            set => SetField(ref _num13, TermUtils.ValueForSet(value, TermUtils.dictNum13, this));
+            get => TermUtils.GetValue(_num13, 1612, this);
+            set => SetField(ref _num13, TermUtils.ValueForSet(value, 1612, this));
         }
         [Column("num14")]
         public decimal? Num14
         {
-            get => TermUtils.GetValue(_num14, TermUtils.dictNum14, this);
-            set => SetField(ref _num14, TermUtils.ValueForSet(value, TermUtils.dictNum14, this));
+            get => TermUtils.GetValue(_num14, 1613, this);
+            set => SetField(ref _num14, TermUtils.ValueForSet(value, 1613, this));
         }
         [Column("num15")]
         public decimal? Num15
         {
-            get => TermUtils.GetValue(_num15, TermUtils.dictNum15, this);
-            set => SetField(ref _num15, TermUtils.ValueForSet(value, TermUtils.dictNum15, this));
+            get => TermUtils.GetValue(_num15, 1614, this);
+            set => SetField(ref _num15, TermUtils.ValueForSet(value, 1614, this));
         }
         [Column("num16")]
         public decimal? Num16
         {
-            get => TermUtils.GetValue(_num16, TermUtils.dictNum16, this);
-            set => SetField(ref _num16, TermUtils.ValueForSet(value, TermUtils.dictNum16, this));
+            get => TermUtils.GetValue(_num16, 1615, this);
+            set => SetField(ref _num16, TermUtils.ValueForSet(value, 1615, this));
         }
         [Column("num17")]
         public decimal? Num17
         {
-            get => TermUtils.GetValue(_num17, TermUtils.dictNum17, this);
-            set => SetField(ref _num17, TermUtils.ValueForSet(value, TermUtils.dictNum17, this));
+            get => TermUtils.GetValue(_num17, 1616, this);
+            set => SetField(ref _num17, TermUtils.ValueForSet(value, 1616, this));
         }
         [Column("num18")]
         public decimal? Num18
         {
-            get => TermUtils.GetValue(_num18, TermUtils.dictNum18, this);
-            set => SetField(ref _num18, TermUtils.ValueForSet(value, TermUtils.dictNum18, this));
+            get => TermUtils.GetValue(_num18, 1617, this);
+            set => SetField(ref _num18, TermUtils.ValueForSet(value, 1617, this));
         }
         [Column("num19")]
         public decimal? Num19
         {
-            get => TermUtils.GetValue(_num19, TermUtils.dictNum19, this);
-            set => SetField(ref _num19, TermUtils.ValueForSet(value, TermUtils.dictNum19, this));
+            get => TermUtils.GetValue(_num19, 1618, this);
+            set => SetField(ref _num19, TermUtils.ValueForSet(value, 1618, this));
         }
         [Column("num20")]
         public decimal? Num20
         {
-            get => TermUtils.GetValue(_num20, TermUtils.dictNum20, this);
-            set => SetField(ref _num20, TermUtils.ValueForSet(value, TermUtils.dictNum20, this));
+            get => TermUtils.GetValue(_num20, 1619, this);
+            set => SetField(ref _num20, TermUtils.ValueForSet(value, 1619, this));
         }
         /// <summary>
         /// Integer slots use the same read and write path as the number slots, with dictInt1 to
@@ -1839,122 +1839,122 @@ namespace Prisarix.Core.Entity
         [Column("int1")]
         public int? Int1
         {
-            get => TermUtils.GetValue(_int1, TermUtils.dictInt1, this);
-            set => SetField(ref _int1, TermUtils.ValueForSet(value, TermUtils.dictInt1, this));
+            get => TermUtils.GetValue(_int1, 1620, this);
+            set => SetField(ref _int1, TermUtils.ValueForSet(value, 1620, this));
         }
         [Column("int2")]
         public int? Int2
         {
-            get => TermUtils.GetValue(_int2, TermUtils.dictInt2, this);
-            set => SetField(ref _int2, TermUtils.ValueForSet(value, TermUtils.dictInt2, this));
+            get => TermUtils.GetValue(_int2, 1621, this);
+            set => SetField(ref _int2, TermUtils.ValueForSet(value, 1621, this));
         }
         [Column("int3")]
         public int? Int3
         {
-            get => TermUtils.GetValue(_int3, TermUtils.dictInt3, this);
-            set => SetField(ref _int3, TermUtils.ValueForSet(value, TermUtils.dictInt3, this));
+            get => TermUtils.GetValue(_int3, 1622, this);
+            set => SetField(ref _int3, TermUtils.ValueForSet(value, 1622, this));
         }
         [Column("int4")]
         public int? Int4
         {
-            get => TermUtils.GetValue(_int4, TermUtils.dictInt4, this);
-            set => SetField(ref _int4, TermUtils.ValueForSet(value, TermUtils.dictInt4, this));
+            get => TermUtils.GetValue(_int4, 1623, this);
+            set => SetField(ref _int4, TermUtils.ValueForSet(value, 1623, this));
         }
         [Column("int5")]
         public int? Int5
         {
-            get => TermUtils.GetValue(_int5, TermUtils.dictInt5, this);
-            set => SetField(ref _int5, TermUtils.ValueForSet(value, TermUtils.dictInt5, this));
+            get => TermUtils.GetValue(_int5, 1624, this);
+            set => SetField(ref _int5, TermUtils.ValueForSet(value, 1624, this));
         }
         [Column("int6")]
         public int? Int6
         {
-            get => TermUtils.GetValue(_int6, TermUtils.dictInt6, this);
-            set => SetField(ref _int6, TermUtils.ValueForSet(value, TermUtils.dictInt6, this));
+            get => TermUtils.GetValue(_int6, 1625, this);
+            set => SetField(ref _int6, TermUtils.ValueForSet(value, 1625, this));
         }
         [Column("int7")]
         public int? Int7
         {
-            get => TermUtils.GetValue(_int7, TermUtils.dictInt7, this);
-            set => SetField(ref _int7, TermUtils.ValueForSet(value, TermUtils.dictInt7, this));
+            get => TermUtils.GetValue(_int7, 1626, this);
+            set => SetField(ref _int7, TermUtils.ValueForSet(value, 1626, this));
         }
         [Column("int8")]
         public int? Int8
         {
-            get => TermUtils.GetValue(_int8, TermUtils.dictInt8, this);
-            set => SetField(ref _int8, TermUtils.ValueForSet(value, TermUtils.dictInt8, this));
+            get => TermUtils.GetValue(_int8, 1627, this);
+            set => SetField(ref _int8, TermUtils.ValueForSet(value, 1627, this));
         }
         [Column("int9")]
         public int? Int9
         {
-            get => TermUtils.GetValue(_int9, TermUtils.dictInt9, this);
-            set => SetField(ref _int9, TermUtils.ValueForSet(value, TermUtils.dictInt9, this));
+            get => TermUtils.GetValue(_int9, 1628, this);
+            set => SetField(ref _int9, TermUtils.ValueForSet(value, 1628, this));
         }
         [Column("int10")]
         public int? Int10
         {
-            get => TermUtils.GetValue(_int10, TermUtils.dictInt10, this);
-            set => SetField(ref _int10, TermUtils.ValueForSet(value, TermUtils.dictInt10, this));
+            get => TermUtils.GetValue(_int10, 1629, this);
+            set => SetField(ref _int10, TermUtils.ValueForSet(value, 1629, this));
         }
         [Column("int11")]
         public int? Int11
         {
-            get => TermUtils.GetValue(_int11, TermUtils.dictInt11, this);
-            set => SetField(ref _int11, TermUtils.ValueForSet(value, TermUtils.dictInt11, this));
+            get => TermUtils.GetValue(_int11, 1630, this);
+            set => SetField(ref _int11, TermUtils.ValueForSet(value, 1630, this));
         }
         [Column("int12")]
         public int? Int12
         {
-            get => TermUtils.GetValue(_int12, TermUtils.dictInt12, this);
-            set => SetField(ref _int12, TermUtils.ValueForSet(value, TermUtils.dictInt12, this));
+            get => TermUtils.GetValue(_int12, 1631, this);
+            set => SetField(ref _int12, TermUtils.ValueForSet(value, 1631, this));
         }
         [Column("int13")]
         public int? Int13
         {
-            get => TermUtils.GetValue(_int13, TermUtils.dictInt13, this);
-            set => SetField(ref _int13, TermUtils.ValueForSet(value, TermUtils.dictInt13, this));
+            get => TermUtils.GetValue(_int13, 1632, this);
+            set => SetField(ref _int13, TermUtils.ValueForSet(value, 1632, this));
         }
         [Column("int14")]
         public int? Int14
         {
-            get => TermUtils.GetValue(_int14, TermUtils.dictInt14, this);
-            set => SetField(ref _int14, TermUtils.ValueForSet(value, TermUtils.dictInt14, this));
+            get => TermUtils.GetValue(_int14, 1633, this);
+            set => SetField(ref _int14, TermUtils.ValueForSet(value, 1633, this));
         }
         [Column("int15")]
         public int? Int15
         {
-            get => TermUtils.GetValue(_int15, TermUtils.dictInt15, this);
-            set => SetField(ref _int15, TermUtils.ValueForSet(value, TermUtils.dictInt15, this));
+            get => TermUtils.GetValue(_int15, 1634, this);
+            set => SetField(ref _int15, TermUtils.ValueForSet(value, 1634, this));
         }
         [Column("int16")]
         public int? Int16
         {
-            get => TermUtils.GetValue(_int16, TermUtils.dictInt16, this);
-            set => SetField(ref _int16, TermUtils.ValueForSet(value, TermUtils.dictInt16, this));
+            get => TermUtils.GetValue(_int16, 1635, this);
+            set => SetField(ref _int16, TermUtils.ValueForSet(value, 1635, this));
         }
         [Column("int17")]
         public int? Int17
         {
-            get => TermUtils.GetValue(_int17, TermUtils.dictInt17, this);
-            set => SetField(ref _int17, TermUtils.ValueForSet(value, TermUtils.dictInt17, this));
+            get => TermUtils.GetValue(_int17, 1636, this);
+            set => SetField(ref _int17, TermUtils.ValueForSet(value, 1636, this));
         }
         [Column("int18")]
         public int? Int18
         {
-            get => TermUtils.GetValue(_int18, TermUtils.dictInt18, this);
-            set => SetField(ref _int18, TermUtils.ValueForSet(value, TermUtils.dictInt18, this));
+            get => TermUtils.GetValue(_int18, 1637, this);
+            set => SetField(ref _int18, TermUtils.ValueForSet(value, 1637, this));
         }
         [Column("int19")]
         public int? Int19
         {
-            get => TermUtils.GetValue(_int19, TermUtils.dictInt19, this);
-            set => SetField(ref _int19, TermUtils.ValueForSet(value, TermUtils.dictInt19, this));
+            get => TermUtils.GetValue(_int19, 1638, this);
+            set => SetField(ref _int19, TermUtils.ValueForSet(value, 1638, this));
         }
         [Column("int20")]
         public int? Int20
         {
-            get => TermUtils.GetValue(_int20, TermUtils.dictInt20, this);
-            set => SetField(ref _int20, TermUtils.ValueForSet(value, TermUtils.dictInt20, this));
+            get => TermUtils.GetValue(_int20, 1639, this);
+            set => SetField(ref _int20, TermUtils.ValueForSet(value, 1639, this));
         }
         /// <summary>
         /// Check1 to Check20 are stored per record and pass through TermUtils. They are separate
@@ -1964,136 +1964,136 @@ namespace Prisarix.Core.Entity
         [Column("check1")]
         public bool Check1
         {
-            get => TermUtils.GetValue(_check1, TermUtils.dictCheck1, this);
-            set => SetField(ref _check1, TermUtils.ValueForSet(value, TermUtils.dictCheck1, this));
+            get => TermUtils.GetValue(_check1, 1640, this);
+            set => SetField(ref _check1, TermUtils.ValueForSet(value, 1640, this));
         }
         [Column("check2")]
         public bool Check2
         {
-            get => TermUtils.GetValue(_check2, TermUtils.dictCheck2, this);
-            set => SetField(ref _check2, TermUtils.ValueForSet(value, TermUtils.dictCheck2, this));
+            get => TermUtils.GetValue(_check2, 1641, this);
+            set => SetField(ref _check2, TermUtils.ValueForSet(value, 1641, this));
         }
         [Column("check3")]
         public bool Check3
         {
-            get => TermUtils.GetValue(_check3, TermUtils.dictCheck3, this);
-            set => SetField(ref _check3, TermUtils.ValueForSet(value, TermUtils.dictCheck3, this));
+            get => TermUtils.GetValue(_check3, 1642, this);
+            set => SetField(ref _check3, TermUtils.ValueForSet(value, 1642, this));
         }
         [Column("check4")]
         public bool Check4
         {
-            get => TermUtils.GetValue(_check4, TermUtils.dictCheck4, this);
-            set => SetField(ref _check4, TermUtils.ValueForSet(value, TermUtils.dictCheck4, this));
+            get => TermUtils.GetValue(_check4, 1643, this);
+            set => SetField(ref _check4, TermUtils.ValueForSet(value, 1643, this));
         }
         [Column("check5")]
         public bool Check5
         {
-            get => TermUtils.GetValue(_check5, TermUtils.dictCheck5, this);
-            set => SetField(ref _check5, TermUtils.ValueForSet(value, TermUtils.dictCheck5, this));
+            get => TermUtils.GetValue(_check5, 1644, this);
+            set => SetField(ref _check5, TermUtils.ValueForSet(value, 1644, this));
         }
         [Column("check6")]
         public bool Check6
         {
-            get => TermUtils.GetValue(_check6, TermUtils.dictCheck6, this);
-            set => SetField(ref _check6, TermUtils.ValueForSet(value, TermUtils.dictCheck6, this));
+            get => TermUtils.GetValue(_check6, 1645, this);
+            set => SetField(ref _check6, TermUtils.ValueForSet(value, 1645, this));
         }
         [Column("check7")]
         public bool Check7
         {
-            get => TermUtils.GetValue(_check7, TermUtils.dictCheck7, this);
-            set => SetField(ref _check7, TermUtils.ValueForSet(value, TermUtils.dictCheck7, this));
+            get => TermUtils.GetValue(_check7, 1646, this);
+            set => SetField(ref _check7, TermUtils.ValueForSet(value, 1646, this));
         }
         [Column("check8")]
         public bool Check8
         {
-            get => TermUtils.GetValue(_check8, TermUtils.dictCheck8, this);
-            set => SetField(ref _check8, TermUtils.ValueForSet(value, TermUtils.dictCheck8, this));
+            get => TermUtils.GetValue(_check8, 1647, this);
+            set => SetField(ref _check8, TermUtils.ValueForSet(value, 1647, this));
         }
         [Column("check9")]
         public bool Check9
         {
-            get => TermUtils.GetValue(_check9, TermUtils.dictCheck9, this);
-            set => SetField(ref _check9, TermUtils.ValueForSet(value, TermUtils.dictCheck9, this));
+            get => TermUtils.GetValue(_check9, 1648, this);
+            set => SetField(ref _check9, TermUtils.ValueForSet(value, 1648, this));
         }
         [Column("check10")]
         public bool Check10
         {
-            get => TermUtils.GetValue(_check10, TermUtils.dictCheck10, this);
-            set => SetField(ref _check10, TermUtils.ValueForSet(value, TermUtils.dictCheck10, this));
+            get => TermUtils.GetValue(_check10, 1649, this);
+            set => SetField(ref _check10, TermUtils.ValueForSet(value, 1649, this));
         }
         [Column("check11")]
         public bool Check11
         {
-            get => TermUtils.GetValue(_check11, TermUtils.dictCheck11, this);
-            set => SetField(ref _check11, TermUtils.ValueForSet(value, TermUtils.dictCheck11, this));
+            get => TermUtils.GetValue(_check11, 1650, this);
+            set => SetField(ref _check11, TermUtils.ValueForSet(value, 1650, this));
         }
         [Column("check12")]
         public bool Check12
         {
-            get => TermUtils.GetValue(_check12, TermUtils.dictCheck12, this);
-            set => SetField(ref _check12, TermUtils.ValueForSet(value, TermUtils.dictCheck12, this));
+            get => TermUtils.GetValue(_check12, 1651, this);
+            set => SetField(ref _check12, TermUtils.ValueForSet(value, 1651, this));
         }
         [Column("check13")]
         public bool Check13
         {
-            get => TermUtils.GetValue(_check13, TermUtils.dictCheck13, this);
-            set => SetField(ref _check13, TermUtils.ValueForSet(value, TermUtils.dictCheck13, this));
+            get => TermUtils.GetValue(_check13, 1652, this);
+            set => SetField(ref _check13, TermUtils.ValueForSet(value, 1652, this));
         }
         [Column("check14")]
         public bool Check14
         {
-            get => TermUtils.GetValue(_check14, TermUtils.dictCheck14, this);
-            set => SetField(ref _check14, TermUtils.ValueForSet(value, TermUtils.dictCheck14, this));
+            get => TermUtils.GetValue(_check14, 1653, this);
+            set => SetField(ref _check14, TermUtils.ValueForSet(value, 1653, this));
         }
         [Column("check15")]
         public bool Check15
         {
-            get => TermUtils.GetValue(_check15, TermUtils.dictCheck15, this);
-            set => SetField(ref _check15, TermUtils.ValueForSet(value, TermUtils.dictCheck15, this));
+            get => TermUtils.GetValue(_check15, 1654, this);
+            set => SetField(ref _check15, TermUtils.ValueForSet(value, 1654, this));
         }
         [Column("check16")]
         public bool Check16
         {
-            get => TermUtils.GetValue(_check16, TermUtils.dictCheck16, this);
-            set => SetField(ref _check16, TermUtils.ValueForSet(value, TermUtils.dictCheck16, this));
+            get => TermUtils.GetValue(_check16, 1655, this);
+            set => SetField(ref _check16, TermUtils.ValueForSet(value, 1655, this));
         }
         [Column("check17")]
         public bool Check17
         {
-            get => TermUtils.GetValue(_check17, TermUtils.dictCheck17, this);
-            set => SetField(ref _check17, TermUtils.ValueForSet(value, TermUtils.dictCheck17, this));
+            get => TermUtils.GetValue(_check17, 1656, this);
+            set => SetField(ref _check17, TermUtils.ValueForSet(value, 1656, this));
         }
         [Column("check18")]
         public bool Check18
         {
-            get => TermUtils.GetValue(_check18, TermUtils.dictCheck18, this);
-            set => SetField(ref _check18, TermUtils.ValueForSet(value, TermUtils.dictCheck18, this));
+            get => TermUtils.GetValue(_check18, 1657, this);
+            set => SetField(ref _check18, TermUtils.ValueForSet(value, 1657, this));
         }
         [Column("check19")]
         public bool Check19
         {
-            get => TermUtils.GetValue(_check19, TermUtils.dictCheck19, this);
-            set => SetField(ref _check19, TermUtils.ValueForSet(value, TermUtils.dictCheck19, this));
+            get => TermUtils.GetValue(_check19, 1658, this);
+            set => SetField(ref _check19, TermUtils.ValueForSet(value, 1658, this));
         }
         [Column("check20")]
         public bool Check20
         {
-            get => TermUtils.GetValue(_check20, TermUtils.dictCheck20, this);
-            set => SetField(ref _check20, TermUtils.ValueForSet(value, TermUtils.dictCheck20, this));
+            get => TermUtils.GetValue(_check20, 1659, this);
+            set => SetField(ref _check20, TermUtils.ValueForSet(value, 1659, this));
         }
         [Column("date1")]
         public DateTime? Date1
         {
             // Date1 is the only date that drives other state: its setter updates Period1 and
             // Base.Date.
-            get => TermUtils.GetValue(_date1, TermUtils.dictDate1, this);
+            get => TermUtils.GetValue(_date1, 1660, this);
             set
             {
                 // Period1 and Base.Date are recomputed only when SetField reports a change.
                 // Assigning the value already stored leaves a Period1 that was set directly
                 // untouched. By EF Core's default field access, a row loaded from the database
                 // fills _date1 without running this setter, so neither side effect runs on load.
-                if (SetField(ref _date1, TermUtils.ValueForSet(value, TermUtils.dictDate1, this)))
+                if (SetField(ref _date1, TermUtils.ValueForSet(value, 1660, this)))
                 {
                     // Period1 is taken from the stored field _date1, which holds the ValueForSet
                     // result, and not from the Date1 getter. It therefore follows what was kept,
@@ -2112,118 +2112,118 @@ namespace Prisarix.Core.Entity
         [Column("date2")]
         public DateTime? Date2
         {
-            get => TermUtils.GetValue(_date2, TermUtils.dictDate2, this);
+            get => TermUtils.GetValue(_date2, 1661, this);
             // Date2 to Date20 only store their value. Unlike Date1, they update neither Period1
             // nor Base.Date.
-            set => SetField(ref _date2, TermUtils.ValueForSet(value, TermUtils.dictDate2, this));
+            set => SetField(ref _date2, TermUtils.ValueForSet(value, 1661, this));
         }
         [Column("date3")]
         public DateTime? Date3
         {
-            get => TermUtils.GetValue(_date3, TermUtils.dictDate3, this);
-            set => SetField(ref _date3, TermUtils.ValueForSet(value, TermUtils.dictDate3, this));
+            get => TermUtils.GetValue(_date3, 1662, this);
+            set => SetField(ref _date3, TermUtils.ValueForSet(value, 1662, this));
         }
         [Column("date4")]
         public DateTime? Date4
         {
-            get => TermUtils.GetValue(_date4, TermUtils.dictDate4, this);
-            set => SetField(ref _date4, TermUtils.ValueForSet(value, TermUtils.dictDate4, this));
+            get => TermUtils.GetValue(_date4, 1663, this);
+            set => SetField(ref _date4, TermUtils.ValueForSet(value, 1663, this));
         }
         [Column("date5")]
         public DateTime? Date5
         {
-            get => TermUtils.GetValue(_date5, TermUtils.dictDate5, this);
-            set => SetField(ref _date5, TermUtils.ValueForSet(value, TermUtils.dictDate5, this));
+            get => TermUtils.GetValue(_date5, 1664, this);
+            set => SetField(ref _date5, TermUtils.ValueForSet(value, 1664, this));
         }
         [Column("date6")]
         public DateTime? Date6
         {
-            get => TermUtils.GetValue(_date6, TermUtils.dictDate6, this);
-            set => SetField(ref _date6, TermUtils.ValueForSet(value, TermUtils.dictDate6, this));
+            get => TermUtils.GetValue(_date6, 1665, this);
+            set => SetField(ref _date6, TermUtils.ValueForSet(value, 1665, this));
         }
         [Column("date7")]
         public DateTime? Date7
         {
-            get => TermUtils.GetValue(_date7, TermUtils.dictDate7, this);
-            set => SetField(ref _date7, TermUtils.ValueForSet(value, TermUtils.dictDate7, this));
+            get => TermUtils.GetValue(_date7, 1666, this);
+            set => SetField(ref _date7, TermUtils.ValueForSet(value, 1666, this));
         }
         [Column("date8")]
         public DateTime? Date8
         {
-            get => TermUtils.GetValue(_date8, TermUtils.dictDate8, this);
-            set => SetField(ref _date8, TermUtils.ValueForSet(value, TermUtils.dictDate8, this));
+            get => TermUtils.GetValue(_date8, 1667, this);
+            set => SetField(ref _date8, TermUtils.ValueForSet(value, 1667, this));
         }
         [Column("date9")]
         public DateTime? Date9
         {
-            get => TermUtils.GetValue(_date9, TermUtils.dictDate9, this);
-            set => SetField(ref _date9, TermUtils.ValueForSet(value, TermUtils.dictDate9, this));
+            get => TermUtils.GetValue(_date9, 1668, this);
+            set => SetField(ref _date9, TermUtils.ValueForSet(value, 1668, this));
         }
         [Column("date10")]
         public DateTime? Date10
         {
-            get => TermUtils.GetValue(_date10, TermUtils.dictDate10, this);
-            set => SetField(ref _date10, TermUtils.ValueForSet(value, TermUtils.dictDate10, this));
+            get => TermUtils.GetValue(_date10, 1669, this);
+            set => SetField(ref _date10, TermUtils.ValueForSet(value, 1669, this));
         }
         [Column("date11")]
         public DateTime? Date11
         {
-            get => TermUtils.GetValue(_date11, TermUtils.dictDate11, this);
-            set => SetField(ref _date11, TermUtils.ValueForSet(value, TermUtils.dictDate11, this));
+            get => TermUtils.GetValue(_date11, 1670, this);
+            set => SetField(ref _date11, TermUtils.ValueForSet(value, 1670, this));
         }
         [Column("date12")]
         public DateTime? Date12
         {
-            get => TermUtils.GetValue(_date12, TermUtils.dictDate12, this);
-            set => SetField(ref _date12, TermUtils.ValueForSet(value, TermUtils.dictDate12, this));
+            get => TermUtils.GetValue(_date12, 1671, this);
+            set => SetField(ref _date12, TermUtils.ValueForSet(value, 1671, this));
         }
         [Column("date13")]
         public DateTime? Date13
         {
-            get => TermUtils.GetValue(_date13, TermUtils.dictDate13, this);
-            set => SetField(ref _date13, TermUtils.ValueForSet(value, TermUtils.dictDate13, this));
+            get => TermUtils.GetValue(_date13, 1672, this);
+            set => SetField(ref _date13, TermUtils.ValueForSet(value, 1672, this));
         }
         [Column("date14")]
         public DateTime? Date14
         {
-            get => TermUtils.GetValue(_date14, TermUtils.dictDate14, this);
-            set => SetField(ref _date14, TermUtils.ValueForSet(value, TermUtils.dictDate14, this));
+            get => TermUtils.GetValue(_date14, 1673, this);
+            set => SetField(ref _date14, TermUtils.ValueForSet(value, 1673, this));
         }
         [Column("date15")]
         public DateTime? Date15
         {
-            get => TermUtils.GetValue(_date15, TermUtils.dictDate15, this);
-            set => SetField(ref _date15, TermUtils.ValueForSet(value, TermUtils.dictDate15, this));
+            get => TermUtils.GetValue(_date15, 1674, this);
+            set => SetField(ref _date15, TermUtils.ValueForSet(value, 1674, this));
         }
         [Column("date16")]
         public DateTime? Date16
         {
-            get => TermUtils.GetValue(_date16, TermUtils.dictDate16, this);
-            set => SetField(ref _date16, TermUtils.ValueForSet(value, TermUtils.dictDate16, this));
+            get => TermUtils.GetValue(_date16, 1675, this);
+            set => SetField(ref _date16, TermUtils.ValueForSet(value, 1675, this));
         }
         [Column("date17")]
         public DateTime? Date17
         {
-            get => TermUtils.GetValue(_date17, TermUtils.dictDate17, this);
-            set => SetField(ref _date17, TermUtils.ValueForSet(value, TermUtils.dictDate17, this));
+            get => TermUtils.GetValue(_date17, 1676, this);
+            set => SetField(ref _date17, TermUtils.ValueForSet(value, 1676, this));
         }
         [Column("date18")]
         public DateTime? Date18
         {
-            get => TermUtils.GetValue(_date18, TermUtils.dictDate18, this);
-            set => SetField(ref _date18, TermUtils.ValueForSet(value, TermUtils.dictDate18, this));
+            get => TermUtils.GetValue(_date18, 1677, this);
+            set => SetField(ref _date18, TermUtils.ValueForSet(value, 1677, this));
         }
         [Column("date19")]
         public DateTime? Date19
         {
-            get => TermUtils.GetValue(_date19, TermUtils.dictDate19, this);
-            set => SetField(ref _date19, TermUtils.ValueForSet(value, TermUtils.dictDate19, this));
+            get => TermUtils.GetValue(_date19, 1678, this);
+            set => SetField(ref _date19, TermUtils.ValueForSet(value, 1678, this));
         }
         [Column("date20")]
         public DateTime? Date20
         {
-            get => TermUtils.GetValue(_date20, TermUtils.dictDate20, this);
-            set => SetField(ref _date20, TermUtils.ValueForSet(value, TermUtils.dictDate20, this));
+            get => TermUtils.GetValue(_date20, 1679, this);
+            set => SetField(ref _date20, TermUtils.ValueForSet(value, 1679, this));
         }
         /// <summary>
         /// Time slots use the same read and write path, with dictTime1 to dictTime20; no other
@@ -2232,122 +2232,122 @@ namespace Prisarix.Core.Entity
         [Column("time1")]
         public TimeSpan? Time1
         {
-            get => TermUtils.GetValue(_time1, TermUtils.dictTime1, this);
-            set => SetField(ref _time1, TermUtils.ValueForSet(value, TermUtils.dictTime1, this));
+            get => TermUtils.GetValue(_time1, 1680, this);
+            set => SetField(ref _time1, TermUtils.ValueForSet(value, 1680, this));
         }
         [Column("time2")]
         public TimeSpan? Time2
         {
-            get => TermUtils.GetValue(_time2, TermUtils.dictTime2, this);
-            set => SetField(ref _time2, TermUtils.ValueForSet(value, TermUtils.dictTime2, this));
+            get => TermUtils.GetValue(_time2, 1681, this);
+            set => SetField(ref _time2, TermUtils.ValueForSet(value, 1681, this));
         }
         [Column("time3")]
         public TimeSpan? Time3
         {
-            get => TermUtils.GetValue(_time3, TermUtils.dictTime3, this);
-            set => SetField(ref _time3, TermUtils.ValueForSet(value, TermUtils.dictTime3, this));
+            get => TermUtils.GetValue(_time3, 1682, this);
+            set => SetField(ref _time3, TermUtils.ValueForSet(value, 1682, this));
         }
         [Column("time4")]
         public TimeSpan? Time4
         {
-            get => TermUtils.GetValue(_time4, TermUtils.dictTime4, this);
-            set => SetField(ref _time4, TermUtils.ValueForSet(value, TermUtils.dictTime4, this));
+            get => TermUtils.GetValue(_time4, 1683, this);
+            set => SetField(ref _time4, TermUtils.ValueForSet(value, 1683, this));
         }
         [Column("time5")]
         public TimeSpan? Time5
         {
-            get => TermUtils.GetValue(_time5, TermUtils.dictTime5, this);
-            set => SetField(ref _time5, TermUtils.ValueForSet(value, TermUtils.dictTime5, this));
+            get => TermUtils.GetValue(_time5, 1684, this);
+            set => SetField(ref _time5, TermUtils.ValueForSet(value, 1684, this));
         }
         [Column("time6")]
         public TimeSpan? Time6
         {
-            get => TermUtils.GetValue(_time6, TermUtils.dictTime6, this);
-            set => SetField(ref _time6, TermUtils.ValueForSet(value, TermUtils.dictTime6, this));
+            get => TermUtils.GetValue(_time6, 1685, this);
+            set => SetField(ref _time6, TermUtils.ValueForSet(value, 1685, this));
         }
         [Column("time7")]
         public TimeSpan? Time7
         {
-            get => TermUtils.GetValue(_time7, TermUtils.dictTime7, this);
-            set => SetField(ref _time7, TermUtils.ValueForSet(value, TermUtils.dictTime7, this));
+            get => TermUtils.GetValue(_time7, 1686, this);
+            set => SetField(ref _time7, TermUtils.ValueForSet(value, 1686, this));
         }
         [Column("time8")]
         public TimeSpan? Time8
         {
-            get => TermUtils.GetValue(_time8, TermUtils.dictTime8, this);
-            set => SetField(ref _time8, TermUtils.ValueForSet(value, TermUtils.dictTime8, this));
+            get => TermUtils.GetValue(_time8, 1687, this);
+            set => SetField(ref _time8, TermUtils.ValueForSet(value, 1687, this));
         }
         [Column("time9")]
         public TimeSpan? Time9
         {
-            get => TermUtils.GetValue(_time9, TermUtils.dictTime9, this);
-            set => SetField(ref _time9, TermUtils.ValueForSet(value, TermUtils.dictTime9, this));
+            get => TermUtils.GetValue(_time9, 1688, this);
+            set => SetField(ref _time9, TermUtils.ValueForSet(value, 1688, this));
         }
         [Column("time10")]
         public TimeSpan? Time10
         {
-            get => TermUtils.GetValue(_time10, TermUtils.dictTime10, this);
-            set => SetField(ref _time10, TermUtils.ValueForSet(value, TermUtils.dictTime10, this));
+            get => TermUtils.GetValue(_time10, 1689, this);
+            set => SetField(ref _time10, TermUtils.ValueForSet(value, 1689, this));
         }
         [Column("time11")]
         public TimeSpan? Time11
         {
-            get => TermUtils.GetValue(_time11, TermUtils.dictTime11, this);
-            set => SetField(ref _time11, TermUtils.ValueForSet(value, TermUtils.dictTime11, this));
+            get => TermUtils.GetValue(_time11, 1690, this);
+            set => SetField(ref _time11, TermUtils.ValueForSet(value, 1690, this));
         }
         [Column("time12")]
         public TimeSpan? Time12
         {
-            get => TermUtils.GetValue(_time12, TermUtils.dictTime12, this);
-            set => SetField(ref _time12, TermUtils.ValueForSet(value, TermUtils.dictTime12, this));
+            get => TermUtils.GetValue(_time12, 1691, this);
+            set => SetField(ref _time12, TermUtils.ValueForSet(value, 1691, this));
         }
         [Column("time13")]
         public TimeSpan? Time13
         {
-            get => TermUtils.GetValue(_time13, TermUtils.dictTime13, this);
-            set => SetField(ref _time13, TermUtils.ValueForSet(value, TermUtils.dictTime13, this));
+            get => TermUtils.GetValue(_time13, 1692, this);
+            set => SetField(ref _time13, TermUtils.ValueForSet(value, 1692, this));
         }
         [Column("time14")]
         public TimeSpan? Time14
         {
-            get => TermUtils.GetValue(_time14, TermUtils.dictTime14, this);
-            set => SetField(ref _time14, TermUtils.ValueForSet(value, TermUtils.dictTime14, this));
+            get => TermUtils.GetValue(_time14, 1693, this);
+            set => SetField(ref _time14, TermUtils.ValueForSet(value, 1693, this));
         }
         [Column("time15")]
         public TimeSpan? Time15
         {
-            get => TermUtils.GetValue(_time15, TermUtils.dictTime15, this);
-            set => SetField(ref _time15, TermUtils.ValueForSet(value, TermUtils.dictTime15, this));
+            get => TermUtils.GetValue(_time15, 1694, this);
+            set => SetField(ref _time15, TermUtils.ValueForSet(value, 1694, this));
         }
         [Column("time16")]
         public TimeSpan? Time16
         {
-            get => TermUtils.GetValue(_time16, TermUtils.dictTime16, this);
-            set => SetField(ref _time16, TermUtils.ValueForSet(value, TermUtils.dictTime16, this));
+            get => TermUtils.GetValue(_time16, 1695, this);
+            set => SetField(ref _time16, TermUtils.ValueForSet(value, 1695, this));
         }
         [Column("time17")]
         public TimeSpan? Time17
         {
-            get => TermUtils.GetValue(_time17, TermUtils.dictTime17, this);
-            set => SetField(ref _time17, TermUtils.ValueForSet(value, TermUtils.dictTime17, this));
+            get => TermUtils.GetValue(_time17, 1696, this);
+            set => SetField(ref _time17, TermUtils.ValueForSet(value, 1696, this));
         }
         [Column("time18")]
         public TimeSpan? Time18
         {
-            get => TermUtils.GetValue(_time18, TermUtils.dictTime18, this);
-            set => SetField(ref _time18, TermUtils.ValueForSet(value, TermUtils.dictTime18, this));
+            get => TermUtils.GetValue(_time18, 1697, this);
+            set => SetField(ref _time18, TermUtils.ValueForSet(value, 1697, this));
         }
         [Column("time19")]
         public TimeSpan? Time19
         {
-            get => TermUtils.GetValue(_time19, TermUtils.dictTime19, this);
-            set => SetField(ref _time19, TermUtils.ValueForSet(value, TermUtils.dictTime19, this));
+            get => TermUtils.GetValue(_time19, 1698, this);
+            set => SetField(ref _time19, TermUtils.ValueForSet(value, 1698, this));
         }
         [Column("time20")]
         public TimeSpan? Time20
         {
-            get => TermUtils.GetValue(_time20, TermUtils.dictTime20, this);
-            set => SetField(ref _time20, TermUtils.ValueForSet(value, TermUtils.dictTime20, this));
+            get => TermUtils.GetValue(_time20, 1699, this);
+            set => SetField(ref _time20, TermUtils.ValueForSet(value, 1699, this));
         }
         /// <summary>
         /// Only the column name is fixed here, as cate1_id. Category1Id and the navigation
@@ -2357,11 +2357,11 @@ namespace Prisarix.Core.Entity
         [Column("cate1_id")]
         public int? Category1Id
         {
-            get => TermUtils.GetValue(_category1Id, TermUtils.dictCategory1, this);
+            get => TermUtils.GetValue(_category1Id, 1700, this);
             // The id passes through ValueForSet with dictCategory1, and the navigation Category1
             // is not touched. This class never sets the id from the navigation or the navigation
             // from the id, so the two can disagree until something else brings them into line.
-            set => SetField(ref _category1Id, TermUtils.ValueForSet(value, TermUtils.dictCategory1, this));
+            set => SetField(ref _category1Id, TermUtils.ValueForSet(value, 1700, this));
         }
         public virtual Category? Category1
         {
@@ -2380,8 +2380,8 @@ namespace Prisarix.Core.Entity
         [Column("cate2_id")]
         public int? Category2Id
         {
-            get => TermUtils.GetValue(_category2Id, TermUtils.dictCategory2, this);
-            set => SetField(ref _category2Id, TermUtils.ValueForSet(value, TermUtils.dictCategory2, this));
+            get => TermUtils.GetValue(_category2Id, 1701, this);
+            set => SetField(ref _category2Id, TermUtils.ValueForSet(value, 1701, this));
         }
         public virtual Category? Category2
         {
@@ -2398,8 +2398,8 @@ namespace Prisarix.Core.Entity
         [Column("cate3_id")]
         public int? Category3Id
         {
-            get => TermUtils.GetValue(_category3Id, TermUtils.dictCategory3, this);
-            set => SetField(ref _category3Id, TermUtils.ValueForSet(value, TermUtils.dictCategory3, this));
+            get => TermUtils.GetValue(_category3Id, 1702, this);
+            set => SetField(ref _category3Id, TermUtils.ValueForSet(value, 1702, this));
         }
         public virtual Category? Category3
         {
@@ -2415,8 +2415,8 @@ namespace Prisarix.Core.Entity
         [Column("cate4_id")]
         public int? Category4Id
         {
-            get => TermUtils.GetValue(_category4Id, TermUtils.dictCategory4, this);
-            set => SetField(ref _category4Id, TermUtils.ValueForSet(value, TermUtils.dictCategory4, this));
+            get => TermUtils.GetValue(_category4Id, 1703, this);
+            set => SetField(ref _category4Id, TermUtils.ValueForSet(value, 1703, this));
         }
         public virtual Category? Category4
         {
@@ -2432,8 +2432,8 @@ namespace Prisarix.Core.Entity
         [Column("cate5_id")]
         public int? Category5Id
         {
-            get => TermUtils.GetValue(_category5Id, TermUtils.dictCategory5, this);
-            set => SetField(ref _category5Id, TermUtils.ValueForSet(value, TermUtils.dictCategory5, this));
+            get => TermUtils.GetValue(_category5Id, 1704, this);
+            set => SetField(ref _category5Id, TermUtils.ValueForSet(value, 1704, this));
         }
         public virtual Category? Category5
         {
@@ -2449,8 +2449,8 @@ namespace Prisarix.Core.Entity
         [Column("cate6_id")]
         public int? Category6Id
         {
-            get => TermUtils.GetValue(_category6Id, TermUtils.dictCategory6, this);
-            set => SetField(ref _category6Id, TermUtils.ValueForSet(value, TermUtils.dictCategory6, this));
+            get => TermUtils.GetValue(_category6Id, 1705, this);
+            set => SetField(ref _category6Id, TermUtils.ValueForSet(value, 1705, this));
         }
         public virtual Category? Category6
         {
@@ -2466,8 +2466,8 @@ namespace Prisarix.Core.Entity
         [Column("cate7_id")]
         public int? Category7Id
         {
-            get => TermUtils.GetValue(_category7Id, TermUtils.dictCategory7, this);
-            set => SetField(ref _category7Id, TermUtils.ValueForSet(value, TermUtils.dictCategory7, this));
+            get => TermUtils.GetValue(_category7Id, 1706, this);
+            set => SetField(ref _category7Id, TermUtils.ValueForSet(value, 1706, this));
         }
         public virtual Category? Category7
         {
@@ -2483,8 +2483,8 @@ namespace Prisarix.Core.Entity
         [Column("cate8_id")]
         public int? Category8Id
         {
-            get => TermUtils.GetValue(_category8Id, TermUtils.dictCategory8, this);
-            set => SetField(ref _category8Id, TermUtils.ValueForSet(value, TermUtils.dictCategory8, this));
+            get => TermUtils.GetValue(_category8Id, 1707, this);
+            set => SetField(ref _category8Id, TermUtils.ValueForSet(value, 1707, this));
         }
         public virtual Category? Category8
         {
@@ -2500,8 +2500,8 @@ namespace Prisarix.Core.Entity
         [Column("cate9_id")]
         public int? Category9Id
         {
-            get => TermUtils.GetValue(_category9Id, TermUtils.dictCategory9, this);
-            set => SetField(ref _category9Id, TermUtils.ValueForSet(value, TermUtils.dictCategory9, this));
+            get => TermUtils.GetValue(_category9Id, 1708, this);
+            set => SetField(ref _category9Id, TermUtils.ValueForSet(value, 1708, this));
         }
         public virtual Category? Category9
         {
@@ -2517,8 +2517,8 @@ namespace Prisarix.Core.Entity
         [Column("cate10_id")]
         public int? Category10Id
         {
-            get => TermUtils.GetValue(_category10Id, TermUtils.dictCategory10, this);
-            set => SetField(ref _category10Id, TermUtils.ValueForSet(value, TermUtils.dictCategory10, this));
+            get => TermUtils.GetValue(_category10Id, 1709, this);
+            set => SetField(ref _category10Id, TermUtils.ValueForSet(value, 1709, this));
         }
         public virtual Category? Category10
         {
@@ -2534,8 +2534,8 @@ namespace Prisarix.Core.Entity
         [Column("cate11_id")]
         public int? Category11Id
         {
-            get => TermUtils.GetValue(_category11Id, TermUtils.dictCategory11, this);
-            set => SetField(ref _category11Id, TermUtils.ValueForSet(value, TermUtils.dictCategory11, this));
+            get => TermUtils.GetValue(_category11Id, 1710, this);
+            set => SetField(ref _category11Id, TermUtils.ValueForSet(value, 1710, this));
         }
         public virtual Category? Category11
         {
@@ -2551,8 +2551,8 @@ namespace Prisarix.Core.Entity
         [Column("cate12_id")]
         public int? Category12Id
         {
-            get => TermUtils.GetValue(_category12Id, TermUtils.dictCategory12, this);
-            set => SetField(ref _category12Id, TermUtils.ValueForSet(value, TermUtils.dictCategory12, this));
+            get => TermUtils.GetValue(_category12Id, 1711, this);
+            set => SetField(ref _category12Id, TermUtils.ValueForSet(value, 1711, this));
         }
         public virtual Category? Category12
         {
@@ -2568,8 +2568,8 @@ namespace Prisarix.Core.Entity
         [Column("cate13_id")]
         public int? Category13Id
         {
-            get => TermUtils.GetValue(_category13Id, TermUtils.dictCategory13, this);
-            set => SetField(ref _category13Id, TermUtils.ValueForSet(value, TermUtils.dictCategory13, this));
+            get => TermUtils.GetValue(_category13Id, 1712, this);
+            set => SetField(ref _category13Id, TermUtils.ValueForSet(value, 1712, this));
         }
         public virtual Category? Category13
         {
@@ -2585,8 +2585,8 @@ namespace Prisarix.Core.Entity
         [Column("cate14_id")]
         public int? Category14Id
         {
-            get => TermUtils.GetValue(_category14Id, TermUtils.dictCategory14, this);
-            set => SetField(ref _category14Id, TermUtils.ValueForSet(value, TermUtils.dictCategory14, this));
+            get => TermUtils.GetValue(_category14Id, 1713, this);
+            set => SetField(ref _category14Id, TermUtils.ValueForSet(value, 1713, this));
         }
         public virtual Category? Category14
         {
@@ -2602,8 +2602,8 @@ namespace Prisarix.Core.Entity
         [Column("cate15_id")]
         public int? Category15Id
         {
-            get => TermUtils.GetValue(_category15Id, TermUtils.dictCategory15, this);
-            set => SetField(ref _category15Id, TermUtils.ValueForSet(value, TermUtils.dictCategory15, this));
+            get => TermUtils.GetValue(_category15Id, 1714, this);
+            set => SetField(ref _category15Id, TermUtils.ValueForSet(value, 1714, this));
         }
         public virtual Category? Category15
         {
@@ -2619,8 +2619,8 @@ namespace Prisarix.Core.Entity
         [Column("cate16_id")]
         public int? Category16Id
         {
-            get => TermUtils.GetValue(_category16Id, TermUtils.dictCategory16, this);
-            set => SetField(ref _category16Id, TermUtils.ValueForSet(value, TermUtils.dictCategory16, this));
+            get => TermUtils.GetValue(_category16Id, 1715, this);
+            set => SetField(ref _category16Id, TermUtils.ValueForSet(value, 1715, this));
         }
         public virtual Category? Category16
         {
@@ -2636,8 +2636,8 @@ namespace Prisarix.Core.Entity
         [Column("cate17_id")]
         public int? Category17Id
         {
-            get => TermUtils.GetValue(_category17Id, TermUtils.dictCategory17, this);
-            set => SetField(ref _category17Id, TermUtils.ValueForSet(value, TermUtils.dictCategory17, this));
+            get => TermUtils.GetValue(_category17Id, 1716, this);
+            set => SetField(ref _category17Id, TermUtils.ValueForSet(value, 1716, this));
         }
         public virtual Category? Category17
         {
@@ -2653,8 +2653,8 @@ namespace Prisarix.Core.Entity
         [Column("cate18_id")]
         public int? Category18Id
         {
-            get => TermUtils.GetValue(_category18Id, TermUtils.dictCategory18, this);
-            set => SetField(ref _category18Id, TermUtils.ValueForSet(value, TermUtils.dictCategory18, this));
+            get => TermUtils.GetValue(_category18Id, 1717, this);
+            set => SetField(ref _category18Id, TermUtils.ValueForSet(value, 1717, this));
         }
         public virtual Category? Category18
         {
@@ -2670,8 +2670,8 @@ namespace Prisarix.Core.Entity
         [Column("cate19_id")]
         public int? Category19Id
         {
-            get => TermUtils.GetValue(_category19Id, TermUtils.dictCategory19, this);
-            set => SetField(ref _category19Id, TermUtils.ValueForSet(value, TermUtils.dictCategory19, this));
+            get => TermUtils.GetValue(_category19Id, 1718, this);
+            set => SetField(ref _category19Id, TermUtils.ValueForSet(value, 1718, this));
         }
         public virtual Category? Category19
         {
@@ -2687,8 +2687,8 @@ namespace Prisarix.Core.Entity
         [Column("cate20_id")]
         public int? Category20Id
         {
-            get => TermUtils.GetValue(_category20Id, TermUtils.dictCategory20, this);
-            set => SetField(ref _category20Id, TermUtils.ValueForSet(value, TermUtils.dictCategory20, this));
+            get => TermUtils.GetValue(_category20Id, 1719, this);
+            set => SetField(ref _category20Id, TermUtils.ValueForSet(value, 1719, this));
         }
         public virtual Category? Category20
         {
@@ -2707,8 +2707,8 @@ namespace Prisarix.Core.Entity
             // Period1 is normally written by the Date1 setter. It can also be assigned directly,
             // and it then keeps that value until Date1 next changes, because nothing here checks
             // it against Date1.
-            get => TermUtils.GetValue(_period1, TermUtils.dictPeriod1, this);
-            set => SetField(ref _period1, TermUtils.ValueForSet(value, TermUtils.dictPeriod1, this));
+            get => TermUtils.GetValue(_period1, 1720, this);
+            set => SetField(ref _period1, TermUtils.ValueForSet(value, 1720, this));
         }
 
         /// <summary>

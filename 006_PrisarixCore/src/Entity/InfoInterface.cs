@@ -1,4 +1,3 @@
-using Prisarix.Core.Context;
 
 namespace Prisarix.Core.Entity;
 

@@ -1,11 +1,8 @@
-using Prisarix.Core.Base;
 using Prisarix.Core.Cate;
 using Prisarix.Core.Interface;
-using Prisarix.Core.Job;
 using System;
 using System.Collections.ObjectModel;
 using Prisarix.Core.Utils;
-using Prisarix.Core.Unit;
 using System.ComponentModel.DataAnnotations.Schema;
 
 namespace Prisarix.Core.Entity
@@ -1822,7 +1819,7 @@ namespace Prisarix.Core.Entity
         /// [分類1]項目リスト
         /// </summary>
         [NotMapped]
-        public ObservableCollection<Category> Category1Items { get { return CategoryUtils.GetComboBoxItems(Core.Entity.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category1, this); } }
+        public ObservableCollection<Category> Category1Items { get { return CategoryUtils.GetComboBoxItems(Core.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category1, this); } }
         /// <summary>
         /// [分類2]タグ
         /// </summary>
@@ -1843,7 +1840,7 @@ namespace Prisarix.Core.Entity
         /// [分類2]項目リスト
         /// </summary>
         [NotMapped]
-        public ObservableCollection<Category> Category2Items { get { return CategoryUtils.GetComboBoxItems(Core.Entity.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category2, this); } }
+        public ObservableCollection<Category> Category2Items { get { return CategoryUtils.GetComboBoxItems(Core.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category2, this); } }
         /// <summary>
         /// [分類3]タグ
         /// </summary>
@@ -1859,7 +1856,7 @@ namespace Prisarix.Core.Entity
         /// [分類3]項目リスト
         /// </summary>
         [NotMapped]
-        public ObservableCollection<Category> Category3Items { get { return CategoryUtils.GetComboBoxItems(Core.Entity.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category3, this); } }
+        public ObservableCollection<Category> Category3Items { get { return CategoryUtils.GetComboBoxItems(Core.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category3, this); } }
         /// <summary>
         /// [分類4]タグ
         /// </summary>
@@ -1875,7 +1872,7 @@ namespace Prisarix.Core.Entity
         /// [分類4]項目リスト
         /// </summary>
         [NotMapped]
-        public ObservableCollection<Category> Category4Items { get { return CategoryUtils.GetComboBoxItems(Core.Entity.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category4, this); } }
+        public ObservableCollection<Category> Category4Items { get { return CategoryUtils.GetComboBoxItems(Core.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category4, this); } }
         /// <summary>
         /// [分類5]タグ
         /// </summary>
@@ -1891,7 +1888,7 @@ namespace Prisarix.Core.Entity
         /// [分類5]項目リスト
         /// </summary>
         [NotMapped]
-        public ObservableCollection<Category> Category5Items { get { return CategoryUtils.GetComboBoxItems(Core.Entity.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category5, this); } }
+        public ObservableCollection<Category> Category5Items { get { return CategoryUtils.GetComboBoxItems(Core.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category5, this); } }
         /// <summary>
         /// [分類6]タグ
         /// </summary>
@@ -1907,7 +1904,7 @@ namespace Prisarix.Core.Entity
         /// [分類6]項目リスト
         /// </summary>
         [NotMapped]
-        public ObservableCollection<Category> Category6Items { get { return CategoryUtils.GetComboBoxItems(Core.Entity.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category6, this); } }
+        public ObservableCollection<Category> Category6Items { get { return CategoryUtils.GetComboBoxItems(Core.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category6, this); } }
         /// <summary>
         /// [分類7]タグ
         /// </summary>
@@ -1923,7 +1920,7 @@ namespace Prisarix.Core.Entity
         /// [分類7]項目リスト
         /// </summary>
         [NotMapped]
-        public ObservableCollection<Category> Category7Items { get { return CategoryUtils.GetComboBoxItems(Core.Entity.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category7, this); } }
+        public ObservableCollection<Category> Category7Items { get { return CategoryUtils.GetComboBoxItems(Core.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category7, this); } }
         /// <summary>
         /// [分類8]タグ
         /// </summary>
@@ -1939,7 +1936,7 @@ namespace Prisarix.Core.Entity
         /// [分類8]項目リスト
         /// </summary>
         [NotMapped]
-        public ObservableCollection<Category> Category8Items { get { return CategoryUtils.GetComboBoxItems(Core.Entity.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category8, this); } }
+        public ObservableCollection<Category> Category8Items { get { return CategoryUtils.GetComboBoxItems(Core.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category8, this); } }
         /// <summary>
         /// [分類9]タグ
         /// </summary>
@@ -1955,7 +1952,7 @@ namespace Prisarix.Core.Entity
         /// [分類9]項目リスト
         /// </summary>
         [NotMapped]
-        public ObservableCollection<Category> Category9Items { get { return CategoryUtils.GetComboBoxItems(Core.Entity.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category9, this); } }
+        public ObservableCollection<Category> Category9Items { get { return CategoryUtils.GetComboBoxItems(Core.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category9, this); } }
         /// <summary>
         /// [分類10]タグ
         /// </summary>
@@ -1971,7 +1968,7 @@ namespace Prisarix.Core.Entity
         /// [分類10]項目リスト
         /// </summary>
         [NotMapped]
-        public ObservableCollection<Category> Category10Items { get { return CategoryUtils.GetComboBoxItems(Core.Entity.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category10, this); } }
+        public ObservableCollection<Category> Category10Items { get { return CategoryUtils.GetComboBoxItems(Core.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category10, this); } }
         /// <summary>
         /// [分類11]タグ
         /// </summary>
@@ -1987,7 +1984,7 @@ namespace Prisarix.Core.Entity
         /// [分類11]項目リスト
         /// </summary>
         [NotMapped]
-        public ObservableCollection<Category> Category11Items { get { return CategoryUtils.GetComboBoxItems(Core.Entity.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category11, this); } }
+        public ObservableCollection<Category> Category11Items { get { return CategoryUtils.GetComboBoxItems(Core.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category11, this); } }
         /// <summary>
         /// [分類12]タグ
         /// </summary>
@@ -2003,7 +2000,7 @@ namespace Prisarix.Core.Entity
         /// [分類12]項目リスト
         /// </summary>
         [NotMapped]
-        public ObservableCollection<Category> Category12Items { get { return CategoryUtils.GetComboBoxItems(Core.Entity.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category12, this); } }
+        public ObservableCollection<Category> Category12Items { get { return CategoryUtils.GetComboBoxItems(Core.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category12, this); } }
         /// <summary>
         /// [分類13]タグ
         /// </summary>
@@ -2019,7 +2016,7 @@ namespace Prisarix.Core.Entity
         /// [分類13]項目リスト
         /// </summary>
         [NotMapped]
-        public ObservableCollection<Category> Category13Items { get { return CategoryUtils.GetComboBoxItems(Core.Entity.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category13, this); } }
+        public ObservableCollection<Category> Category13Items { get { return CategoryUtils.GetComboBoxItems(Core.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category13, this); } }
         /// <summary>
         /// [分類14]タグ
         /// </summary>
@@ -2035,7 +2032,7 @@ namespace Prisarix.Core.Entity
         /// [分類14]項目リスト
         /// </summary>
         [NotMapped]
-        public ObservableCollection<Category> Category14Items { get { return CategoryUtils.GetComboBoxItems(Core.Entity.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category14, this); } }
+        public ObservableCollection<Category> Category14Items { get { return CategoryUtils.GetComboBoxItems(Core.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category14, this); } }
         /// <summary>
         /// [分類15]タグ
         /// </summary>
@@ -2051,7 +2048,7 @@ namespace Prisarix.Core.Entity
         /// [分類15]項目リスト
         /// </summary>
         [NotMapped]
-        public ObservableCollection<Category> Category15Items { get { return CategoryUtils.GetComboBoxItems(Core.Entity.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category15, this); } }
+        public ObservableCollection<Category> Category15Items { get { return CategoryUtils.GetComboBoxItems(Core.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category15, this); } }
         /// <summary>
         /// [分類16]タグ
         /// </summary>
@@ -2067,7 +2064,7 @@ namespace Prisarix.Core.Entity
         /// [分類16]項目リスト
         /// </summary>
         [NotMapped]
-        public ObservableCollection<Category> Category16Items { get { return CategoryUtils.GetComboBoxItems(Core.Entity.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category16, this); } }
+        public ObservableCollection<Category> Category16Items { get { return CategoryUtils.GetComboBoxItems(Core.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category16, this); } }
         /// <summary>
         /// [分類17]タグ
         /// </summary>
@@ -2083,7 +2080,7 @@ namespace Prisarix.Core.Entity
         /// [分類17]項目リスト
         /// </summary>
         [NotMapped]
-        public ObservableCollection<Category> Category17Items { get { return CategoryUtils.GetComboBoxItems(Core.Entity.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category17, this); } }
+        public ObservableCollection<Category> Category17Items { get { return CategoryUtils.GetComboBoxItems(Core.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category17, this); } }
         /// <summary>
         /// [分類18]タグ
         /// </summary>
@@ -2099,7 +2096,7 @@ namespace Prisarix.Core.Entity
         /// [分類18]項目リスト
         /// </summary>
         [NotMapped]
-        public ObservableCollection<Category> Category18Items { get { return CategoryUtils.GetComboBoxItems(Core.Entity.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category18, this); } }
+        public ObservableCollection<Category> Category18Items { get { return CategoryUtils.GetComboBoxItems(Core.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category18, this); } }
         /// <summary>
         /// [分類19]タグ
         /// </summary>
@@ -2115,7 +2112,7 @@ namespace Prisarix.Core.Entity
         /// [分類19]項目リスト
         /// </summary>
         [NotMapped]
-        public ObservableCollection<Category> Category19Items { get { return CategoryUtils.GetComboBoxItems(Core.Entity.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category19, this); } }
+        public ObservableCollection<Category> Category19Items { get { return CategoryUtils.GetComboBoxItems(Core.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category19, this); } }
         /// <summary>
         /// [分類20]タグ
         /// </summary>
@@ -2136,7 +2133,7 @@ namespace Prisarix.Core.Entity
         /// [分類20]項目リスト
         /// </summary>
         [NotMapped]
-        public ObservableCollection<Category> Category20Items { get { return CategoryUtils.GetComboBoxItems(Core.Entity.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category20, this); } }
+        public ObservableCollection<Category> Category20Items { get { return CategoryUtils.GetComboBoxItems(Core.InfoTypes.K, Prisarix.Core.Cate.CategoryNames.Category20, this); } }
         /// <summary>
         /// 日付
         /// </summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel.DataAnnotations.Schema;
 using Prisarix.Core.Cate;
-using Prisarix.Core.Class;
 using Prisarix.Core.Interface;
 using Prisarix.Core.Utils;
 

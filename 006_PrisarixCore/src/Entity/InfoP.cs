@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Text.Json;
 using Prisarix.Core.Cate;
 using Prisarix.Core.Utils;
-using Prisarix.Core.Static;
 using Prisarix.Core.Interface;
 using System.ComponentModel.DataAnnotations.Schema;
 

@@ -53,12 +53,12 @@ namespace Prisarix.Core.Entity {
             // Callers, bindings and EF's change tracking through the property all see the result
             // of GetValue for R_TEXT_1, not _text1 itself. Code inside this class that needs the
             // stored value reads the field.
-            get => TermUtils.GetValue<string>(_text1, Prisarix.TermPropertyKey.R_TEXT_1, this);
+            get => TermUtils.GetValue<string>(_text1, 5100, this);
             set {
                 // A null value reaches ValueForSet without throwing at this line, because an
                 // extension method call does not dereference its receiver. The ValueForSet result,
                 // not the raw input, is what SetField stores.
-                if (SetField(ref _text1, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_1, this))) {
+                if (SetField(ref _text1, value.ValueForSet(5100, this))) {
                     // TextShort1 has no setter and is computed from Text1, so this is the only
                     // place that tells bindings it changed. Dropping it leaves shortened text
                     // stale on screen after Text1 is edited. It only fires when SetField reports
@@ -75,9 +75,9 @@ namespace Prisarix.Core.Entity {
         /// </summary>
         [Column("text2")]
         public string Text2 {
-            get => TermUtils.GetValue<string>(_text2, Prisarix.TermPropertyKey.R_TEXT_2, this);
+            get => TermUtils.GetValue<string>(_text2, 5101, this);
             set {
-                if (SetField(ref _text2, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_2, this))) {
+                if (SetField(ref _text2, value.ValueForSet(5101, this))) {
                     OnPropertyChanged(nameof(TextShort2));
                 }
             }
@@ -87,9 +87,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text3")]
         public string Text3 {
-            get => TermUtils.GetValue<string>(_text3, Prisarix.TermPropertyKey.R_TEXT_3, this);
+            get => TermUtils.GetValue<string>(_text3, 5102, this);
             set {
-                if (SetField(ref _text3, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_3, this))) {
+                if (SetField(ref _text3, value.ValueForSet(5102, this))) {
                     OnPropertyChanged(nameof(TextShort3));
                 }
             }
@@ -99,9 +99,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text4")]
         public string Text4 {
-            get => TermUtils.GetValue<string>(_text4, Prisarix.TermPropertyKey.R_TEXT_4, this);
+            get => TermUtils.GetValue<string>(_text4, 5103, this);
             set {
-                if (SetField(ref _text4, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_4, this))) {
+                if (SetField(ref _text4, value.ValueForSet(5103, this))) {
                     OnPropertyChanged(nameof(TextShort4));
                 }
             }
@@ -111,9 +111,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text5")]
         public string Text5 {
-            get => TermUtils.GetValue<string>(_text5, Prisarix.TermPropertyKey.R_TEXT_5, this);
+            get => TermUtils.GetValue<string>(_text5, 5104, this);
             set {
-                if (SetField(ref _text5, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_5, this))) {
+                if (SetField(ref _text5, value.ValueForSet(5104, this))) {
                     OnPropertyChanged(nameof(TextShort5));
                 }
             }
@@ -123,9 +123,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text6")]
         public string Text6 {
-            get => TermUtils.GetValue<string>(_text6, Prisarix.TermPropertyKey.R_TEXT_6, this);
+            get => TermUtils.GetValue<string>(_text6, 5105, this);
             set {
-                if (SetField(ref _text6, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_6, this))) {
+                if (SetField(ref _text6, value.ValueForSet(5105, this))) {
                     OnPropertyChanged(nameof(TextShort6));
                 }
             }
@@ -135,9 +135,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text7")]
         public string Text7 {
-            get => TermUtils.GetValue<string>(_text7, Prisarix.TermPropertyKey.R_TEXT_7, this);
+            get => TermUtils.GetValue<string>(_text7, 5106, this);
             set {
-                if (SetField(ref _text7, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_7, this))) {
+                if (SetField(ref _text7, value.ValueForSet(5106, this))) {
                     OnPropertyChanged(nameof(TextShort7));
                 }
             }
@@ -147,9 +147,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text8")]
         public string Text8 {
-            get => TermUtils.GetValue<string>(_text8, Prisarix.TermPropertyKey.R_TEXT_8, this);
+            get => TermUtils.GetValue<string>(_text8, 5107, this);
             set {
-                if (SetField(ref _text8, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_8, this))) {
+                if (SetField(ref _text8, value.ValueForSet(5107, this))) {
                     OnPropertyChanged(nameof(TextShort8));
                 }
             }
@@ -159,9 +159,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text9")]
         public string Text9 {
-            get => TermUtils.GetValue<string>(_text9, Prisarix.TermPropertyKey.R_TEXT_9, this);
+            get => TermUtils.GetValue<string>(_text9, 5108, this);
             set {
-                if (SetField(ref _text9, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_9, this))) {
+                if (SetField(ref _text9, value.ValueForSet(5108, this))) {
                     OnPropertyChanged(nameof(TextShort9));
                 }
             }
@@ -171,9 +171,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text10")]
         public string Text10 {
-            get => TermUtils.GetValue<string>(_text10, Prisarix.TermPropertyKey.R_TEXT_10, this);
+            get => TermUtils.GetValue<string>(_text10, 5109, this);
             set {
-                if (SetField(ref _text10, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_10, this))) {
+                if (SetField(ref _text10, value.ValueForSet(5109, this))) {
                     OnPropertyChanged(nameof(TextShort10));
                 }
             }
@@ -183,9 +183,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text11")]
         public string Text11 {
-            get => TermUtils.GetValue<string>(_text11, Prisarix.TermPropertyKey.R_TEXT_11, this);
+            get => TermUtils.GetValue<string>(_text11, 5110, this);
             set {
-                if (SetField(ref _text11, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_11, this))) {
+                if (SetField(ref _text11, value.ValueForSet(5110, this))) {
                     OnPropertyChanged(nameof(TextShort11));
                 }
             }
@@ -195,9 +195,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text12")]
         public string Text12 {
-            get => TermUtils.GetValue<string>(_text12, Prisarix.TermPropertyKey.R_TEXT_12, this);
+            get => TermUtils.GetValue<string>(_text12, 5111, this);
             set {
-                if (SetField(ref _text12, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_12, this))) {
+                if (SetField(ref _text12, value.ValueForSet(5111, this))) {
                     OnPropertyChanged(nameof(TextShort12));
                 }
             }
@@ -207,9 +207,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text13")]
         public string Text13 {
-            get => TermUtils.GetValue<string>(_text13, Prisarix.TermPropertyKey.R_TEXT_13, this);
+            get => TermUtils.GetValue<string>(_text13, 5112, this);
             set {
-                if (SetField(ref _text13, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_13, this))) {
+                if (SetField(ref _text13, value.ValueForSet(5112, this))) {
                     OnPropertyChanged(nameof(TextShort13));
                 }
             }
@@ -219,9 +219,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text14")]
         public string Text14 {
-            get => TermUtils.GetValue<string>(_text14, Prisarix.TermPropertyKey.R_TEXT_14, this);
+            get => TermUtils.GetValue<string>(_text14, 5113, this);
             set {
-                if (SetField(ref _text14, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_14, this))) {
+                if (SetField(ref _text14, value.ValueForSet(5113, this))) {
                     OnPropertyChanged(nameof(TextShort14));
                 }
             }
@@ -231,9 +231,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text15")]
         public string Text15 {
-            get => TermUtils.GetValue<string>(_text15, Prisarix.TermPropertyKey.R_TEXT_15, this);
+            get => TermUtils.GetValue<string>(_text15, 5114, this);
             set {
-                if (SetField(ref _text15, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_15, this))) {
+                if (SetField(ref _text15, value.ValueForSet(5114, this))) {
                     OnPropertyChanged(nameof(TextShort15));
                 }
             }
@@ -243,9 +243,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text16")]
         public string Text16 {
-            get => TermUtils.GetValue<string>(_text16, Prisarix.TermPropertyKey.R_TEXT_16, this);
+            get => TermUtils.GetValue<string>(_text16, 5115, this);
             set {
-                if (SetField(ref _text16, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_16, this))) {
+                if (SetField(ref _text16, value.ValueForSet(5115, this))) {
                     OnPropertyChanged(nameof(TextShort16));
                 }
             }
@@ -255,9 +255,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text17")]
         public string Text17 {
-            get => TermUtils.GetValue<string>(_text17, Prisarix.TermPropertyKey.R_TEXT_17, this);
+            get => TermUtils.GetValue<string>(_text17, 5116, this);
             set {
-                if (SetField(ref _text17, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_17, this))) {
+                if (SetField(ref _text17, value.ValueForSet(5116, this))) {
                     OnPropertyChanged(nameof(TextShort17));
                 }
             }
@@ -267,9 +267,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text18")]
         public string Text18 {
-            get => TermUtils.GetValue<string>(_text18, Prisarix.TermPropertyKey.R_TEXT_18, this);
+            get => TermUtils.GetValue<string>(_text18, 5117, this);
             set {
-                if (SetField(ref _text18, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_18, this))) {
+                if (SetField(ref _text18, value.ValueForSet(5117, this))) {
                     OnPropertyChanged(nameof(TextShort18));
                 }
             }
@@ -279,9 +279,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text19")]
         public string Text19 {
-            get => TermUtils.GetValue<string>(_text19, Prisarix.TermPropertyKey.R_TEXT_19, this);
+            get => TermUtils.GetValue<string>(_text19, 5118, this);
             set {
-                if (SetField(ref _text19, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_19, this))) {
+                if (SetField(ref _text19, value.ValueForSet(5118, this))) {
                     OnPropertyChanged(nameof(TextShort19));
                 }
             }
@@ -291,9 +291,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text20")]
         public string Text20 {
-            get => TermUtils.GetValue<string>(_text20, Prisarix.TermPropertyKey.R_TEXT_20, this);
+            get => TermUtils.GetValue<string>(_text20, 5119, this);
             set {
-                if (SetField(ref _text20, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_20, this))) {
+                if (SetField(ref _text20, value.ValueForSet(5119, this))) {
                     OnPropertyChanged(nameof(TextShort20));
                 }
             }
@@ -303,9 +303,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text21")]
         public string Text21 {
-            get => TermUtils.GetValue<string>(_text21, Prisarix.TermPropertyKey.R_TEXT_21, this);
+            get => TermUtils.GetValue<string>(_text21, 5120, this);
             set {
-                if (SetField(ref _text21, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_21, this))) {
+                if (SetField(ref _text21, value.ValueForSet(5120, this))) {
                     OnPropertyChanged(nameof(TextShort21));
                 }
             }
@@ -315,9 +315,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text22")]
         public string Text22 {
-            get => TermUtils.GetValue<string>(_text22, Prisarix.TermPropertyKey.R_TEXT_22, this);
+            get => TermUtils.GetValue<string>(_text22, 5121, this);
             set {
-                if (SetField(ref _text22, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_22, this))) {
+                if (SetField(ref _text22, value.ValueForSet(5121, this))) {
                     OnPropertyChanged(nameof(TextShort22));
                 }
             }
@@ -327,9 +327,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text23")]
         public string Text23 {
-            get => TermUtils.GetValue<string>(_text23, Prisarix.TermPropertyKey.R_TEXT_23, this);
+            get => TermUtils.GetValue<string>(_text23, 5122, this);
             set {
-                if (SetField(ref _text23, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_23, this))) {
+                if (SetField(ref _text23, value.ValueForSet(5122, this))) {
                     OnPropertyChanged(nameof(TextShort23));
                 }
             }
@@ -339,9 +339,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text24")]
         public string Text24 {
-            get => TermUtils.GetValue<string>(_text24, Prisarix.TermPropertyKey.R_TEXT_24, this);
+            get => TermUtils.GetValue<string>(_text24, 5123, this);
             set {
-                if (SetField(ref _text24, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_24, this))) {
+                if (SetField(ref _text24, value.ValueForSet(5123, this))) {
                     OnPropertyChanged(nameof(TextShort24));
                 }
             }
@@ -351,9 +351,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text25")]
         public string Text25 {
-            get => TermUtils.GetValue<string>(_text25, Prisarix.TermPropertyKey.R_TEXT_25, this);
+            get => TermUtils.GetValue<string>(_text25, 5124, this);
             set {
-                if (SetField(ref _text25, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_25, this))) {
+                if (SetField(ref _text25, value.ValueForSet(5124, this))) {
                     OnPropertyChanged(nameof(TextShort25));
                 }
             }
@@ -363,9 +363,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text26")]
         public string Text26 {
-            get => TermUtils.GetValue<string>(_text26, Prisarix.TermPropertyKey.R_TEXT_26, this);
+            get => TermUtils.GetValue<string>(_text26, 5125, this);
             set {
-                if (SetField(ref _text26, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_26, this))) {
+                if (SetField(ref _text26, value.ValueForSet(5125, this))) {
                     OnPropertyChanged(nameof(TextShort26));
                 }
             }
@@ -375,9 +375,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text27")]
         public string Text27 {
-            get => TermUtils.GetValue<string>(_text27, Prisarix.TermPropertyKey.R_TEXT_27, this);
+            get => TermUtils.GetValue<string>(_text27, 5126, this);
             set {
-                if (SetField(ref _text27, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_27, this))) {
+                if (SetField(ref _text27, value.ValueForSet(5126, this))) {
                     OnPropertyChanged(nameof(TextShort27));
                 }
             }
@@ -387,9 +387,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text28")]
         public string Text28 {
-            get => TermUtils.GetValue<string>(_text28, Prisarix.TermPropertyKey.R_TEXT_28, this);
+            get => TermUtils.GetValue<string>(_text28, 5127, this);
             set {
-                if (SetField(ref _text28, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_28, this))) {
+                if (SetField(ref _text28, value.ValueForSet(5127, this))) {
                     OnPropertyChanged(nameof(TextShort28));
                 }
             }
@@ -399,9 +399,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text29")]
         public string Text29 {
-            get => TermUtils.GetValue<string>(_text29, Prisarix.TermPropertyKey.R_TEXT_29, this);
+            get => TermUtils.GetValue<string>(_text29, 5128, this);
             set {
-                if (SetField(ref _text29, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_29, this))) {
+                if (SetField(ref _text29, value.ValueForSet(5128, this))) {
                     OnPropertyChanged(nameof(TextShort29));
                 }
             }
@@ -411,9 +411,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text30")]
         public string Text30 {
-            get => TermUtils.GetValue<string>(_text30, Prisarix.TermPropertyKey.R_TEXT_30, this);
+            get => TermUtils.GetValue<string>(_text30, 5129, this);
             set {
-                if (SetField(ref _text30, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_30, this))) {
+                if (SetField(ref _text30, value.ValueForSet(5129, this))) {
                     OnPropertyChanged(nameof(TextShort30));
                 }
             }
@@ -423,9 +423,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text31")]
         public string Text31 {
-            get => TermUtils.GetValue<string>(_text31, Prisarix.TermPropertyKey.R_TEXT_31, this);
+            get => TermUtils.GetValue<string>(_text31, 5130, this);
             set {
-                if (SetField(ref _text31, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_31, this))) {
+                if (SetField(ref _text31, value.ValueForSet(5130, this))) {
                     OnPropertyChanged(nameof(TextShort31));
                 }
             }
@@ -435,9 +435,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text32")]
         public string Text32 {
-            get => TermUtils.GetValue<string>(_text32, Prisarix.TermPropertyKey.R_TEXT_32, this);
+            get => TermUtils.GetValue<string>(_text32, 5131, this);
             set {
-                if (SetField(ref _text32, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_32, this))) {
+                if (SetField(ref _text32, value.ValueForSet(5131, this))) {
                     OnPropertyChanged(nameof(TextShort32));
                 }
             }
@@ -447,9 +447,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text33")]
         public string Text33 {
-            get => TermUtils.GetValue<string>(_text33, Prisarix.TermPropertyKey.R_TEXT_33, this);
+            get => TermUtils.GetValue<string>(_text33, 5132, this);
             set {
-                if (SetField(ref _text33, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_33, this))) {
+                if (SetField(ref _text33, value.ValueForSet(5132, this))) {
                     OnPropertyChanged(nameof(TextShort33));
                 }
             }
@@ -459,9 +459,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text34")]
         public string Text34 {
-            get => TermUtils.GetValue<string>(_text34, Prisarix.TermPropertyKey.R_TEXT_34, this);
+            get => TermUtils.GetValue<string>(_text34, 5133, this);
             set {
-                if (SetField(ref _text34, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_34, this))) {
+                if (SetField(ref _text34, value.ValueForSet(5133, this))) {
                     OnPropertyChanged(nameof(TextShort34));
                 }
             }
@@ -471,9 +471,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text35")]
         public string Text35 {
-            get => TermUtils.GetValue<string>(_text35, Prisarix.TermPropertyKey.R_TEXT_35, this);
+            get => TermUtils.GetValue<string>(_text35, 5134, this);
             set {
-                if (SetField(ref _text35, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_35, this))) {
+                if (SetField(ref _text35, value.ValueForSet(5134, this))) {
                     OnPropertyChanged(nameof(TextShort35));
                 }
             }
@@ -483,9 +483,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text36")]
         public string Text36 {
-            get => TermUtils.GetValue<string>(_text36, Prisarix.TermPropertyKey.R_TEXT_36, this);
+            get => TermUtils.GetValue<string>(_text36, 5135, this);
             set {
-                if (SetField(ref _text36, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_36, this))) {
+                if (SetField(ref _text36, value.ValueForSet(5135, this))) {
                     OnPropertyChanged(nameof(TextShort36));
                 }
             }
@@ -495,9 +495,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text37")]
         public string Text37 {
-            get => TermUtils.GetValue<string>(_text37, Prisarix.TermPropertyKey.R_TEXT_37, this);
+            get => TermUtils.GetValue<string>(_text37, 5136, this);
             set {
-                if (SetField(ref _text37, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_37, this))) {
+                if (SetField(ref _text37, value.ValueForSet(5136, this))) {
                     OnPropertyChanged(nameof(TextShort37));
                 }
             }
@@ -507,9 +507,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text38")]
         public string Text38 {
-            get => TermUtils.GetValue<string>(_text38, Prisarix.TermPropertyKey.R_TEXT_38, this);
+            get => TermUtils.GetValue<string>(_text38, 5137, this);
             set {
-                if (SetField(ref _text38, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_38, this))) {
+                if (SetField(ref _text38, value.ValueForSet(5137, this))) {
                     OnPropertyChanged(nameof(TextShort38));
                 }
             }
@@ -519,9 +519,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text39")]
         public string Text39 {
-            get => TermUtils.GetValue<string>(_text39, Prisarix.TermPropertyKey.R_TEXT_39, this);
+            get => TermUtils.GetValue<string>(_text39, 5138, this);
             set {
-                if (SetField(ref _text39, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_39, this))) {
+                if (SetField(ref _text39, value.ValueForSet(5138, this))) {
                     OnPropertyChanged(nameof(TextShort39));
                 }
             }
@@ -531,9 +531,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text40")]
         public string Text40 {
-            get => TermUtils.GetValue<string>(_text40, Prisarix.TermPropertyKey.R_TEXT_40, this);
+            get => TermUtils.GetValue<string>(_text40, 5139, this);
             set {
-                if (SetField(ref _text40, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_40, this))) {
+                if (SetField(ref _text40, value.ValueForSet(5139, this))) {
                     OnPropertyChanged(nameof(TextShort40));
                 }
             }
@@ -543,9 +543,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text41")]
         public string Text41 {
-            get => TermUtils.GetValue<string>(_text41, Prisarix.TermPropertyKey.R_TEXT_41, this);
+            get => TermUtils.GetValue<string>(_text41, 5140, this);
             set {
-                if (SetField(ref _text41, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_41, this))) {
+                if (SetField(ref _text41, value.ValueForSet(5140, this))) {
                     OnPropertyChanged(nameof(TextShort41));
                 }
             }
@@ -555,9 +555,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text42")]
         public string Text42 {
-            get => TermUtils.GetValue<string>(_text42, Prisarix.TermPropertyKey.R_TEXT_42, this);
+            get => TermUtils.GetValue<string>(_text42, 5141, this);
             set {
-                if (SetField(ref _text42, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_42, this))) {
+                if (SetField(ref _text42, value.ValueForSet(5141, this))) {
                     OnPropertyChanged(nameof(TextShort42));
                 }
             }
@@ -567,9 +567,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text43")]
         public string Text43 {
-            get => TermUtils.GetValue<string>(_text43, Prisarix.TermPropertyKey.R_TEXT_43, this);
+            get => TermUtils.GetValue<string>(_text43, 5142, this);
             set {
-                if (SetField(ref _text43, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_43, this))) {
+                if (SetField(ref _text43, value.ValueForSet(5142, this))) {
                     OnPropertyChanged(nameof(TextShort43));
                 }
             }
@@ -579,9 +579,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text44")]
         public string Text44 {
-            get => TermUtils.GetValue<string>(_text44, Prisarix.TermPropertyKey.R_TEXT_44, this);
+            get => TermUtils.GetValue<string>(_text44, 5143, this);
             set {
-                if (SetField(ref _text44, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_44, this))) {
+                if (SetField(ref _text44, value.ValueForSet(5143, this))) {
                     OnPropertyChanged(nameof(TextShort44));
                 }
             }
@@ -591,9 +591,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text45")]
         public string Text45 {
-            get => TermUtils.GetValue<string>(_text45, Prisarix.TermPropertyKey.R_TEXT_45, this);
+            get => TermUtils.GetValue<string>(_text45, 5144, this);
             set {
-                if (SetField(ref _text45, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_45, this))) {
+                if (SetField(ref _text45, value.ValueForSet(5144, this))) {
                     OnPropertyChanged(nameof(TextShort45));
                 }
             }
@@ -603,9 +603,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text46")]
         public string Text46 {
-            get => TermUtils.GetValue<string>(_text46, Prisarix.TermPropertyKey.R_TEXT_46, this);
+            get => TermUtils.GetValue<string>(_text46, 5145, this);
             set {
-                if (SetField(ref _text46, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_46, this))) {
+                if (SetField(ref _text46, value.ValueForSet(5145, this))) {
                     OnPropertyChanged(nameof(TextShort46));
                 }
             }
@@ -615,9 +615,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text47")]
         public string Text47 {
-            get => TermUtils.GetValue<string>(_text47, Prisarix.TermPropertyKey.R_TEXT_47, this);
+            get => TermUtils.GetValue<string>(_text47, 5146, this);
             set {
-                if (SetField(ref _text47, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_47, this))) {
+                if (SetField(ref _text47, value.ValueForSet(5146, this))) {
                     OnPropertyChanged(nameof(TextShort47));
                 }
             }
@@ -627,9 +627,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text48")]
         public string Text48 {
-            get => TermUtils.GetValue<string>(_text48, Prisarix.TermPropertyKey.R_TEXT_48, this);
+            get => TermUtils.GetValue<string>(_text48, 5147, this);
             set {
-                if (SetField(ref _text48, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_48, this))) {
+                if (SetField(ref _text48, value.ValueForSet(5147, this))) {
                     OnPropertyChanged(nameof(TextShort48));
                 }
             }
@@ -639,9 +639,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text49")]
         public string Text49 {
-            get => TermUtils.GetValue<string>(_text49, Prisarix.TermPropertyKey.R_TEXT_49, this);
+            get => TermUtils.GetValue<string>(_text49, 5148, this);
             set {
-                if (SetField(ref _text49, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_49, this))) {
+                if (SetField(ref _text49, value.ValueForSet(5148, this))) {
                     OnPropertyChanged(nameof(TextShort49));
                 }
             }
@@ -651,9 +651,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text50")]
         public string Text50 {
-            get => TermUtils.GetValue<string>(_text50, Prisarix.TermPropertyKey.R_TEXT_50, this);
+            get => TermUtils.GetValue<string>(_text50, 5149, this);
             set {
-                if (SetField(ref _text50, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_50, this))) {
+                if (SetField(ref _text50, value.ValueForSet(5149, this))) {
                     OnPropertyChanged(nameof(TextShort50));
                 }
             }
@@ -663,9 +663,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text51")]
         public string Text51 {
-            get => TermUtils.GetValue<string>(_text51, Prisarix.TermPropertyKey.R_TEXT_51, this);
+            get => TermUtils.GetValue<string>(_text51, 5150, this);
             set {
-                if (SetField(ref _text51, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_51, this))) {
+                if (SetField(ref _text51, value.ValueForSet(5150, this))) {
                     OnPropertyChanged(nameof(TextShort51));
                 }
             }
@@ -675,9 +675,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text52")]
         public string Text52 {
-            get => TermUtils.GetValue<string>(_text52, Prisarix.TermPropertyKey.R_TEXT_52, this);
+            get => TermUtils.GetValue<string>(_text52, 5151, this);
             set {
-                if (SetField(ref _text52, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_52, this))) {
+                if (SetField(ref _text52, value.ValueForSet(5151, this))) {
                     OnPropertyChanged(nameof(TextShort52));
                 }
             }
@@ -687,9 +687,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text53")]
         public string Text53 {
-            get => TermUtils.GetValue<string>(_text53, Prisarix.TermPropertyKey.R_TEXT_53, this);
+            get => TermUtils.GetValue<string>(_text53, 5152, this);
             set {
-                if (SetField(ref _text53, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_53, this))) {
+                if (SetField(ref _text53, value.ValueForSet(5152, this))) {
                     OnPropertyChanged(nameof(TextShort53));
                 }
             }
@@ -699,9 +699,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text54")]
         public string Text54 {
-            get => TermUtils.GetValue<string>(_text54, Prisarix.TermPropertyKey.R_TEXT_54, this);
+            get => TermUtils.GetValue<string>(_text54, 5153, this);
             set {
-                if (SetField(ref _text54, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_54, this))) {
+                if (SetField(ref _text54, value.ValueForSet(5153, this))) {
                     OnPropertyChanged(nameof(TextShort54));
                 }
             }
@@ -711,9 +711,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text55")]
         public string Text55 {
-            get => TermUtils.GetValue<string>(_text55, Prisarix.TermPropertyKey.R_TEXT_55, this);
+            get => TermUtils.GetValue<string>(_text55, 5154, this);
             set {
-                if (SetField(ref _text55, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_55, this))) {
+                if (SetField(ref _text55, value.ValueForSet(5154, this))) {
                     OnPropertyChanged(nameof(TextShort55));
                 }
             }
@@ -723,9 +723,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text56")]
         public string Text56 {
-            get => TermUtils.GetValue<string>(_text56, Prisarix.TermPropertyKey.R_TEXT_56, this);
+            get => TermUtils.GetValue<string>(_text56, 5155, this);
             set {
-                if (SetField(ref _text56, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_56, this))) {
+                if (SetField(ref _text56, value.ValueForSet(5155, this))) {
                     OnPropertyChanged(nameof(TextShort56));
                 }
             }
@@ -735,9 +735,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text57")]
         public string Text57 {
-            get => TermUtils.GetValue<string>(_text57, Prisarix.TermPropertyKey.R_TEXT_57, this);
+            get => TermUtils.GetValue<string>(_text57, 5156, this);
             set {
-                if (SetField(ref _text57, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_57, this))) {
+                if (SetField(ref _text57, value.ValueForSet(5156, this))) {
                     OnPropertyChanged(nameof(TextShort57));
                 }
             }
@@ -747,9 +747,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text58")]
         public string Text58 {
-            get => TermUtils.GetValue<string>(_text58, Prisarix.TermPropertyKey.R_TEXT_58, this);
+            get => TermUtils.GetValue<string>(_text58, 5157, this);
             set {
-                if (SetField(ref _text58, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_58, this))) {
+                if (SetField(ref _text58, value.ValueForSet(5157, this))) {
                     OnPropertyChanged(nameof(TextShort58));
                 }
             }
@@ -759,9 +759,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text59")]
         public string Text59 {
-            get => TermUtils.GetValue<string>(_text59, Prisarix.TermPropertyKey.R_TEXT_59, this);
+            get => TermUtils.GetValue<string>(_text59, 5158, this);
             set {
-                if (SetField(ref _text59, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_59, this))) {
+                if (SetField(ref _text59, value.ValueForSet(5158, this))) {
                     OnPropertyChanged(nameof(TextShort59));
                 }
             }
@@ -771,9 +771,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text60")]
         public string Text60 {
-            get => TermUtils.GetValue<string>(_text60, Prisarix.TermPropertyKey.R_TEXT_60, this);
+            get => TermUtils.GetValue<string>(_text60, 5159, this);
             set {
-                if (SetField(ref _text60, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_60, this))) {
+                if (SetField(ref _text60, value.ValueForSet(5159, this))) {
                     OnPropertyChanged(nameof(TextShort60));
                 }
             }
@@ -783,9 +783,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text61")]
         public string Text61 {
-            get => TermUtils.GetValue<string>(_text61, Prisarix.TermPropertyKey.R_TEXT_61, this);
+            get => TermUtils.GetValue<string>(_text61, 5160, this);
             set {
-                if (SetField(ref _text61, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_61, this))) {
+                if (SetField(ref _text61, value.ValueForSet(5160, this))) {
                     OnPropertyChanged(nameof(TextShort61));
                 }
             }
@@ -795,9 +795,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text62")]
         public string Text62 {
-            get => TermUtils.GetValue<string>(_text62, Prisarix.TermPropertyKey.R_TEXT_62, this);
+            get => TermUtils.GetValue<string>(_text62, 5161, this);
             set {
-                if (SetField(ref _text62, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_62, this))) {
+                if (SetField(ref _text62, value.ValueForSet(5161, this))) {
                     OnPropertyChanged(nameof(TextShort62));
                 }
             }
@@ -807,9 +807,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text63")]
         public string Text63 {
-            get => TermUtils.GetValue<string>(_text63, Prisarix.TermPropertyKey.R_TEXT_63, this);
+            get => TermUtils.GetValue<string>(_text63, 5162, this);
             set {
-                if (SetField(ref _text63, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_63, this))) {
+                if (SetField(ref _text63, value.ValueForSet(5162, this))) {
                     OnPropertyChanged(nameof(TextShort63));
                 }
             }
@@ -819,9 +819,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text64")]
         public string Text64 {
-            get => TermUtils.GetValue<string>(_text64, Prisarix.TermPropertyKey.R_TEXT_64, this);
+            get => TermUtils.GetValue<string>(_text64, 5163, this);
             set {
-                if (SetField(ref _text64, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_64, this))) {
+                if (SetField(ref _text64, value.ValueForSet(5163, this))) {
                     OnPropertyChanged(nameof(TextShort64));
                 }
             }
@@ -831,9 +831,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text65")]
         public string Text65 {
-            get => TermUtils.GetValue<string>(_text65, Prisarix.TermPropertyKey.R_TEXT_65, this);
+            get => TermUtils.GetValue<string>(_text65, 5164, this);
             set {
-                if (SetField(ref _text65, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_65, this))) {
+                if (SetField(ref _text65, value.ValueForSet(5164, this))) {
                     OnPropertyChanged(nameof(TextShort65));
                 }
             }
@@ -843,9 +843,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text66")]
         public string Text66 {
-            get => TermUtils.GetValue<string>(_text66, Prisarix.TermPropertyKey.R_TEXT_66, this);
+            get => TermUtils.GetValue<string>(_text66, 5165, this);
             set {
-                if (SetField(ref _text66, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_66, this))) {
+                if (SetField(ref _text66, value.ValueForSet(5165, this))) {
                     OnPropertyChanged(nameof(TextShort66));
                 }
             }
@@ -855,9 +855,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text67")]
         public string Text67 {
-            get => TermUtils.GetValue<string>(_text67, Prisarix.TermPropertyKey.R_TEXT_67, this);
+            get => TermUtils.GetValue<string>(_text67, 5166, this);
             set {
-                if (SetField(ref _text67, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_67, this))) {
+                if (SetField(ref _text67, value.ValueForSet(5166, this))) {
                     OnPropertyChanged(nameof(TextShort67));
                 }
             }
@@ -867,9 +867,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text68")]
         public string Text68 {
-            get => TermUtils.GetValue<string>(_text68, Prisarix.TermPropertyKey.R_TEXT_68, this);
+            get => TermUtils.GetValue<string>(_text68, 5167, this);
             set {
-                if (SetField(ref _text68, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_68, this))) {
+                if (SetField(ref _text68, value.ValueForSet(5167, this))) {
                     OnPropertyChanged(nameof(TextShort68));
                 }
             }
@@ -879,9 +879,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text69")]
         public string Text69 {
-            get => TermUtils.GetValue<string>(_text69, Prisarix.TermPropertyKey.R_TEXT_69, this);
+            get => TermUtils.GetValue<string>(_text69, 5168, this);
             set {
-                if (SetField(ref _text69, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_69, this))) {
+                if (SetField(ref _text69, value.ValueForSet(5168, this))) {
                     OnPropertyChanged(nameof(TextShort69));
                 }
             }
@@ -891,9 +891,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text70")]
         public string Text70 {
-            get => TermUtils.GetValue<string>(_text70, Prisarix.TermPropertyKey.R_TEXT_70, this);
+            get => TermUtils.GetValue<string>(_text70, 5169, this);
             set {
-                if (SetField(ref _text70, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_70, this))) {
+                if (SetField(ref _text70, value.ValueForSet(5169, this))) {
                     OnPropertyChanged(nameof(TextShort70));
                 }
             }
@@ -903,9 +903,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text71")]
         public string Text71 {
-            get => TermUtils.GetValue<string>(_text71, Prisarix.TermPropertyKey.R_TEXT_71, this);
+            get => TermUtils.GetValue<string>(_text71, 5170, this);
             set {
-                if (SetField(ref _text71, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_71, this))) {
+                if (SetField(ref _text71, value.ValueForSet(5170, this))) {
                     OnPropertyChanged(nameof(TextShort71));
                 }
             }
@@ -915,9 +915,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text72")]
         public string Text72 {
-            get => TermUtils.GetValue<string>(_text72, Prisarix.TermPropertyKey.R_TEXT_72, this);
+            get => TermUtils.GetValue<string>(_text72, 5171, this);
             set {
-                if (SetField(ref _text72, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_72, this))) {
+                if (SetField(ref _text72, value.ValueForSet(5171, this))) {
                     OnPropertyChanged(nameof(TextShort72));
                 }
             }
@@ -927,9 +927,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text73")]
         public string Text73 {
-            get => TermUtils.GetValue<string>(_text73, Prisarix.TermPropertyKey.R_TEXT_73, this);
+            get => TermUtils.GetValue<string>(_text73, 5172, this);
             set {
-                if (SetField(ref _text73, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_73, this))) {
+                if (SetField(ref _text73, value.ValueForSet(5172, this))) {
                     OnPropertyChanged(nameof(TextShort73));
                 }
             }
@@ -939,9 +939,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text74")]
         public string Text74 {
-            get => TermUtils.GetValue<string>(_text74, Prisarix.TermPropertyKey.R_TEXT_74, this);
+            get => TermUtils.GetValue<string>(_text74, 5173, this);
             set {
-                if (SetField(ref _text74, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_74, this))) {
+                if (SetField(ref _text74, value.ValueForSet(5173, this))) {
                     OnPropertyChanged(nameof(TextShort74));
                 }
             }
@@ -951,9 +951,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text75")]
         public string Text75 {
-            get => TermUtils.GetValue<string>(_text75, Prisarix.TermPropertyKey.R_TEXT_75, this);
+            get => TermUtils.GetValue<string>(_text75, 5174, this);
             set {
-                if (SetField(ref _text75, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_75, this))) {
+                if (SetField(ref _text75, value.ValueForSet(5174, this))) {
                     OnPropertyChanged(nameof(TextShort75));
                 }
             }
@@ -963,9 +963,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text76")]
         public string Text76 {
-            get => TermUtils.GetValue<string>(_text76, Prisarix.TermPropertyKey.R_TEXT_76, this);
+            get => TermUtils.GetValue<string>(_text76, 5175, this);
             set {
-                if (SetField(ref _text76, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_76, this))) {
+                if (SetField(ref _text76, value.ValueForSet(5175, this))) {
                     OnPropertyChanged(nameof(TextShort76));
                 }
             }
@@ -975,9 +975,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text77")]
         public string Text77 {
-            get => TermUtils.GetValue<string>(_text77, Prisarix.TermPropertyKey.R_TEXT_77, this);
+            get => TermUtils.GetValue<string>(_text77, 5176, this);
             set {
-                if (SetField(ref _text77, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_77, this))) {
+                if (SetField(ref _text77, value.ValueForSet(5176, this))) {
                     OnPropertyChanged(nameof(TextShort77));
                 }
             }
@@ -987,9 +987,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text78")]
         public string Text78 {
-            get => TermUtils.GetValue<string>(_text78, Prisarix.TermPropertyKey.R_TEXT_78, this);
+            get => TermUtils.GetValue<string>(_text78, 5177, this);
             set {
-                if (SetField(ref _text78, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_78, this))) {
+                if (SetField(ref _text78, value.ValueForSet(5177, this))) {
                     OnPropertyChanged(nameof(TextShort78));
                 }
             }
@@ -999,9 +999,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text79")]
         public string Text79 {
-            get => TermUtils.GetValue<string>(_text79, Prisarix.TermPropertyKey.R_TEXT_79, this);
+            get => TermUtils.GetValue<string>(_text79, 5178, this);
             set {
-                if (SetField(ref _text79, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_79, this))) {
+                if (SetField(ref _text79, value.ValueForSet(5178, this))) {
                     OnPropertyChanged(nameof(TextShort79));
                 }
             }
@@ -1011,9 +1011,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text80")]
         public string Text80 {
-            get => TermUtils.GetValue<string>(_text80, Prisarix.TermPropertyKey.R_TEXT_80, this);
+            get => TermUtils.GetValue<string>(_text80, 5179, this);
             set {
-                if (SetField(ref _text80, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_80, this))) {
+                if (SetField(ref _text80, value.ValueForSet(5179, this))) {
                     OnPropertyChanged(nameof(TextShort80));
                 }
             }
@@ -1023,9 +1023,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text81")]
         public string Text81 {
-            get => TermUtils.GetValue<string>(_text81, Prisarix.TermPropertyKey.R_TEXT_81, this);
+            get => TermUtils.GetValue<string>(_text81, 5180, this);
             set {
-                if (SetField(ref _text81, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_81, this))) {
+                if (SetField(ref _text81, value.ValueForSet(5180, this))) {
                     OnPropertyChanged(nameof(TextShort81));
                 }
             }
@@ -1035,9 +1035,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text82")]
         public string Text82 {
-            get => TermUtils.GetValue<string>(_text82, Prisarix.TermPropertyKey.R_TEXT_82, this);
+            get => TermUtils.GetValue<string>(_text82, 5181, this);
             set {
-                if (SetField(ref _text82, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_82, this))) {
+                if (SetField(ref _text82, value.ValueForSet(5181, this))) {
                     OnPropertyChanged(nameof(TextShort82));
                 }
             }
@@ -1047,9 +1047,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text83")]
         public string Text83 {
-            get => TermUtils.GetValue<string>(_text83, Prisarix.TermPropertyKey.R_TEXT_83, this);
+            get => TermUtils.GetValue<string>(_text83, 5182, this);
             set {
-                if (SetField(ref _text83, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_83, this))) {
+                if (SetField(ref _text83, value.ValueForSet(5182, this))) {
                     OnPropertyChanged(nameof(TextShort83));
                 }
             }
@@ -1059,9 +1059,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text84")]
         public string Text84 {
-            get => TermUtils.GetValue<string>(_text84, Prisarix.TermPropertyKey.R_TEXT_84, this);
+            get => TermUtils.GetValue<string>(_text84, 5183, this);
             set {
-                if (SetField(ref _text84, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_84, this))) {
+                if (SetField(ref _text84, value.ValueForSet(5183, this))) {
                     OnPropertyChanged(nameof(TextShort84));
                 }
             }
@@ -1071,9 +1071,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text85")]
         public string Text85 {
-            get => TermUtils.GetValue<string>(_text85, Prisarix.TermPropertyKey.R_TEXT_85, this);
+            get => TermUtils.GetValue<string>(_text85, 5184, this);
             set {
-                if (SetField(ref _text85, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_85, this))) {
+                if (SetField(ref _text85, value.ValueForSet(5184, this))) {
                     OnPropertyChanged(nameof(TextShort85));
                 }
             }
@@ -1083,9 +1083,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text86")]
         public string Text86 {
-            get => TermUtils.GetValue<string>(_text86, Prisarix.TermPropertyKey.R_TEXT_86, this);
+            get => TermUtils.GetValue<string>(_text86, 5185, this);
             set {
-                if (SetField(ref _text86, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_86, this))) {
+                if (SetField(ref _text86, value.ValueForSet(5185, this))) {
                     OnPropertyChanged(nameof(TextShort86));
                 }
             }
@@ -1095,9 +1095,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text87")]
         public string Text87 {
-            get => TermUtils.GetValue<string>(_text87, Prisarix.TermPropertyKey.R_TEXT_87, this);
+            get => TermUtils.GetValue<string>(_text87, 5186, this);
             set {
-                if (SetField(ref _text87, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_87, this))) {
+                if (SetField(ref _text87, value.ValueForSet(5186, this))) {
                     OnPropertyChanged(nameof(TextShort87));
                 }
             }
@@ -1107,9 +1107,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text88")]
         public string Text88 {
-            get => TermUtils.GetValue<string>(_text88, Prisarix.TermPropertyKey.R_TEXT_88, this);
+            get => TermUtils.GetValue<string>(_text88, 5187, this);
             set {
-                if (SetField(ref _text88, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_88, this))) {
+                if (SetField(ref _text88, value.ValueForSet(5187, this))) {
                     OnPropertyChanged(nameof(TextShort88));
                 }
             }
@@ -1119,9 +1119,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text89")]
         public string Text89 {
-            get => TermUtils.GetValue<string>(_text89, Prisarix.TermPropertyKey.R_TEXT_89, this);
+            get => TermUtils.GetValue<string>(_text89, 5188, this);
             set {
-                if (SetField(ref _text89, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_89, this))) {
+                if (SetField(ref _text89, value.ValueForSet(5188, this))) {
                     OnPropertyChanged(nameof(TextShort89));
                 }
             }
@@ -1131,9 +1131,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text90")]
         public string Text90 {
-            get => TermUtils.GetValue<string>(_text90, Prisarix.TermPropertyKey.R_TEXT_90, this);
+            get => TermUtils.GetValue<string>(_text90, 5189, this);
             set {
-                if (SetField(ref _text90, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_90, this))) {
+                if (SetField(ref _text90, value.ValueForSet(5189, this))) {
                     OnPropertyChanged(nameof(TextShort90));
                 }
             }
@@ -1143,9 +1143,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text91")]
         public string Text91 {
-            get => TermUtils.GetValue<string>(_text91, Prisarix.TermPropertyKey.R_TEXT_91, this);
+            get => TermUtils.GetValue<string>(_text91, 5190, this);
             set {
-                if (SetField(ref _text91, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_91, this))) {
+                if (SetField(ref _text91, value.ValueForSet(5190, this))) {
                     OnPropertyChanged(nameof(TextShort91));
                 }
             }
@@ -1155,9 +1155,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text92")]
         public string Text92 {
-            get => TermUtils.GetValue<string>(_text92, Prisarix.TermPropertyKey.R_TEXT_92, this);
+            get => TermUtils.GetValue<string>(_text92, 5191, this);
             set {
-                if (SetField(ref _text92, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_92, this))) {
+                if (SetField(ref _text92, value.ValueForSet(5191, this))) {
                     OnPropertyChanged(nameof(TextShort92));
                 }
             }
@@ -1167,9 +1167,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text93")]
         public string Text93 {
-            get => TermUtils.GetValue<string>(_text93, Prisarix.TermPropertyKey.R_TEXT_93, this);
+            get => TermUtils.GetValue<string>(_text93, 5192, this);
             set {
-                if (SetField(ref _text93, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_93, this))) {
+                if (SetField(ref _text93, value.ValueForSet(5192, this))) {
                     OnPropertyChanged(nameof(TextShort93));
                 }
             }
@@ -1179,9 +1179,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text94")]
         public string Text94 {
-            get => TermUtils.GetValue<string>(_text94, Prisarix.TermPropertyKey.R_TEXT_94, this);
+            get => TermUtils.GetValue<string>(_text94, 5193, this);
             set {
-                if (SetField(ref _text94, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_94, this))) {
+                if (SetField(ref _text94, value.ValueForSet(5193, this))) {
                     OnPropertyChanged(nameof(TextShort94));
                 }
             }
@@ -1191,9 +1191,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text95")]
         public string Text95 {
-            get => TermUtils.GetValue<string>(_text95, Prisarix.TermPropertyKey.R_TEXT_95, this);
+            get => TermUtils.GetValue<string>(_text95, 5194, this);
             set {
-                if (SetField(ref _text95, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_95, this))) {
+                if (SetField(ref _text95, value.ValueForSet(5194, this))) {
                     OnPropertyChanged(nameof(TextShort95));
                 }
             }
@@ -1203,9 +1203,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text96")]
         public string Text96 {
-            get => TermUtils.GetValue<string>(_text96, Prisarix.TermPropertyKey.R_TEXT_96, this);
+            get => TermUtils.GetValue<string>(_text96, 5195, this);
             set {
-                if (SetField(ref _text96, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_96, this))) {
+                if (SetField(ref _text96, value.ValueForSet(5195, this))) {
                     OnPropertyChanged(nameof(TextShort96));
                 }
             }
@@ -1215,9 +1215,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text97")]
         public string Text97 {
-            get => TermUtils.GetValue<string>(_text97, Prisarix.TermPropertyKey.R_TEXT_97, this);
+            get => TermUtils.GetValue<string>(_text97, 5196, this);
             set {
-                if (SetField(ref _text97, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_97, this))) {
+                if (SetField(ref _text97, value.ValueForSet(5196, this))) {
                     OnPropertyChanged(nameof(TextShort97));
                 }
             }
@@ -1227,9 +1227,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text98")]
         public string Text98 {
-            get => TermUtils.GetValue<string>(_text98, Prisarix.TermPropertyKey.R_TEXT_98, this);
+            get => TermUtils.GetValue<string>(_text98, 5197, this);
             set {
-                if (SetField(ref _text98, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_98, this))) {
+                if (SetField(ref _text98, value.ValueForSet(5197, this))) {
                     OnPropertyChanged(nameof(TextShort98));
                 }
             }
@@ -1239,9 +1239,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text99")]
         public string Text99 {
-            get => TermUtils.GetValue<string>(_text99, Prisarix.TermPropertyKey.R_TEXT_99, this);
+            get => TermUtils.GetValue<string>(_text99, 5198, this);
             set {
-                if (SetField(ref _text99, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_99, this))) {
+                if (SetField(ref _text99, value.ValueForSet(5198, this))) {
                     OnPropertyChanged(nameof(TextShort99));
                 }
             }
@@ -1251,9 +1251,9 @@ namespace Prisarix.Core.Entity {
 
         [Column("text100")]
         public string Text100 {
-            get => TermUtils.GetValue<string>(_text100, Prisarix.TermPropertyKey.R_TEXT_100, this);
+            get => TermUtils.GetValue<string>(_text100, 5199, this);
             set {
-                if (SetField(ref _text100, value.ValueForSet(Prisarix.TermPropertyKey.R_TEXT_100, this))) {
+                if (SetField(ref _text100, value.ValueForSet(5199, this))) {
                     OnPropertyChanged(nameof(TextShort100));
                 }
             }
@@ -1573,162 +1573,162 @@ namespace Prisarix.Core.Entity {
         /// </summary>
         [Column("num1")]
         public decimal? Num1 {
-            get => TermUtils.GetValue<decimal?>(_num1, Prisarix.TermPropertyKey.R_NUM_1, this);
+            get => TermUtils.GetValue<decimal?>(_num1, 5200, this);
             // null is a valid value and means no number. Whether ValueForSet changes it is up to
             // the key's handling, not this property.
-            set => SetField(ref _num1, value.ValueForSet(Prisarix.TermPropertyKey.R_NUM_1, this));
+            set => SetField(ref _num1, value.ValueForSet(5200, this));
         }
 
         private decimal? _num2;
 
         [Column("num2")]
         public decimal? Num2 {
-            get => TermUtils.GetValue<decimal?>(_num2, Prisarix.TermPropertyKey.R_NUM_2, this);
-            set => SetField(ref _num2, value.ValueForSet(Prisarix.TermPropertyKey.R_NUM_2, this));
+            get => TermUtils.GetValue<decimal?>(_num2, 5201, this);
+            set => SetField(ref _num2, value.ValueForSet(5201, this));
         }
 
         private decimal? _num3;
 
         [Column("num3")]
         public decimal? Num3 {
-            get => TermUtils.GetValue<decimal?>(_num3, Prisarix.TermPropertyKey.R_NUM_3, this);
-            set => SetField(ref _num3, value.ValueForSet(Prisarix.TermPropertyKey.R_NUM_3, this));
+            get => TermUtils.GetValue<decimal?>(_num3, 5202, this);
+            set => SetField(ref _num3, value.ValueForSet(5202, this));
         }
 
         private decimal? _num4;
 
         [Column("num4")]
         public decimal? Num4 {
-            get => TermUtils.GetValue<decimal?>(_num4, Prisarix.TermPropertyKey.R_NUM_4, this);
-            set => SetField(ref _num4, value.ValueForSet(Prisarix.TermPropertyKey.R_NUM_4, this));
+            get => TermUtils.GetValue<decimal?>(_num4, 5203, this);
+            set => SetField(ref _num4, value.ValueForSet(5203, this));
         }
 
         private decimal? _num5;
 
         [Column("num5")]
         public decimal? Num5 {
-            get => TermUtils.GetValue<decimal?>(_num5, Prisarix.TermPropertyKey.R_NUM_5, this);
-            set => SetField(ref _num5, value.ValueForSet(Prisarix.TermPropertyKey.R_NUM_5, this));
+            get => TermUtils.GetValue<decimal?>(_num5, 5204, this);
+            set => SetField(ref _num5, value.ValueForSet(5204, this));
         }
 
         private decimal? _num6;
 
         [Column("num6")]
         public decimal? Num6 {
-            get => TermUtils.GetValue<decimal?>(_num6, Prisarix.TermPropertyKey.R_NUM_6, this);
-            set => SetField(ref _num6, value.ValueForSet(Prisarix.TermPropertyKey.R_NUM_6, this));
+            get => TermUtils.GetValue<decimal?>(_num6, 5205, this);
+            set => SetField(ref _num6, value.ValueForSet(5205, this));
         }
 
         private decimal? _num7;
 
         [Column("num7")]
         public decimal? Num7 {
-            get => TermUtils.GetValue<decimal?>(_num7, Prisarix.TermPropertyKey.R_NUM_7, this);
-            set => SetField(ref _num7, value.ValueForSet(Prisarix.TermPropertyKey.R_NUM_7, this));
+            get => TermUtils.GetValue<decimal?>(_num7, 5206, this);
+            set => SetField(ref _num7, value.ValueForSet(5206, this));
         }
 
         private decimal? _num8;
 
         [Column("num8")]
         public decimal? Num8 {
-            get => TermUtils.GetValue<decimal?>(_num8, Prisarix.TermPropertyKey.R_NUM_8, this);
-            set => SetField(ref _num8, value.ValueForSet(Prisarix.TermPropertyKey.R_NUM_8, this));
+            get => TermUtils.GetValue<decimal?>(_num8, 5207, this);
+            set => SetField(ref _num8, value.ValueForSet(5207, this));
         }
 
         private decimal? _num9;
 
         [Column("num9")]
         public decimal? Num9 {
-            get => TermUtils.GetValue<decimal?>(_num9, Prisarix.TermPropertyKey.R_NUM_9, this);
-            set => SetField(ref _num9, value.ValueForSet(Prisarix.TermPropertyKey.R_NUM_9, this));
+            get => TermUtils.GetValue<decimal?>(_num9, 5208, this);
+            set => SetField(ref _num9, value.ValueForSet(5208, this));
         }
 
         private decimal? _num10;
 
         [Column("num10")]
         public decimal? Num10 {
-            get => TermUtils.GetValue<decimal?>(_num10, Prisarix.TermPropertyKey.R_NUM_10, this);
-            set => SetField(ref _num10, value.ValueForSet(Prisarix.TermPropertyKey.R_NUM_10, this));
+            get => TermUtils.GetValue<decimal?>(_num10, 5209, this);
+            set => SetField(ref _num10, value.ValueForSet(5209, this));
         }
 
         private decimal? _num11;
 
         [Column("num11")]
         public decimal? Num11 {
-            get => TermUtils.GetValue<decimal?>(_num11, Prisarix.TermPropertyKey.R_NUM_11, this);
-            set => SetField(ref _num11, value.ValueForSet(Prisarix.TermPropertyKey.R_NUM_11, this));
+            get => TermUtils.GetValue<decimal?>(_num11, 5210, this);
+            set => SetField(ref _num11, value.ValueForSet(5210, this));
         }
 
         private decimal? _num12;
 
         [Column("num12")]
         public decimal? Num12 {
-            get => TermUtils.GetValue<decimal?>(_num12, Prisarix.TermPropertyKey.R_NUM_12, this);
-            set => SetField(ref _num12, value.ValueForSet(Prisarix.TermPropertyKey.R_NUM_12, this));
+            get => TermUtils.GetValue<decimal?>(_num12, 5211, this);
+            set => SetField(ref _num12, value.ValueForSet(5211, this));
         }
 
         private decimal? _num13;
 
         [Column("num13")]
         public decimal? Num13 {
-            get => TermUtils.GetValue<decimal?>(_num13, Prisarix.TermPropertyKey.R_NUM_13, this);
-            set => SetField(ref _num13, value.ValueForSet(Prisarix.TermPropertyKey.R_NUM_13, this));
+            get => TermUtils.GetValue<decimal?>(_num13, 5212, this);
+            set => SetField(ref _num13, value.ValueForSet(5212, this));
         }
 
         private decimal? _num14;
 
         [Column("num14")]
         public decimal? Num14 {
-            get => TermUtils.GetValue<decimal?>(_num14, Prisarix.TermPropertyKey.R_NUM_14, this);
-            set => SetField(ref _num14, value.ValueForSet(Prisarix.TermPropertyKey.R_NUM_14, this));
+            get => TermUtils.GetValue<decimal?>(_num14, 5213, this);
+            set => SetField(ref _num14, value.ValueForSet(5213, this));
         }
 
         private decimal? _num15;
 
         [Column("num15")]
         public decimal? Num15 {
-            get => TermUtils.GetValue<decimal?>(_num15, Prisarix.TermPropertyKey.R_NUM_15, this);
-            set => SetField(ref _num15, value.ValueForSet(Prisarix.TermPropertyKey.R_NUM_15, this));
+            get => TermUtils.GetValue<decimal?>(_num15, 5214, this);
+            set => SetField(ref _num15, value.ValueForSet(5214, this));
         }
 
         private decimal? _num16;
 
         [Column("num16")]
         public decimal? Num16 {
-            get => TermUtils.GetValue<decimal?>(_num16, Prisarix.TermPropertyKey.R_NUM_16, this);
-            set => SetField(ref _num16, value.ValueForSet(Prisarix.TermPropertyKey.R_NUM_16, this));
+            get => TermUtils.GetValue<decimal?>(_num16, 5215, this);
+            set => SetField(ref _num16, value.ValueForSet(5215, this));
         }
 
         private decimal? _num17;
 
         [Column("num17")]
         public decimal? Num17 {
-            get => TermUtils.GetValue<decimal?>(_num17, Prisarix.TermPropertyKey.R_NUM_17, this);
-            set => SetField(ref _num17, value.ValueForSet(Prisarix.TermPropertyKey.R_NUM_17, this));
+            get => TermUtils.GetValue<decimal?>(_num17, 5216, this);
+            set => SetField(ref _num17, value.ValueForSet(5216, this));
         }
 
         private decimal? _num18;
 
         [Column("num18")]
         public decimal? Num18 {
-            get => TermUtils.GetValue<decimal?>(_num18, Prisarix.TermPropertyKey.R_NUM_18, this);
-            set => SetField(ref _num18, value.ValueForSet(Prisarix.TermPropertyKey.R_NUM_18, this));
+            get => TermUtils.GetValue<decimal?>(_num18, 5217, this);
+            set => SetField(ref _num18, value.ValueForSet(5217, this));
         }
 
         private decimal? _num19;
 
         [Column("num19")]
         public decimal? Num19 {
-            get => TermUtils.GetValue<decimal?>(_num19, Prisarix.TermPropertyKey.R_NUM_19, this);
-            set => SetField(ref _num19, value.ValueForSet(Prisarix.TermPropertyKey.R_NUM_19, this));
+            get => TermUtils.GetValue<decimal?>(_num19, 5218, this);
+            set => SetField(ref _num19, value.ValueForSet(5218, this));
         }
 
         private decimal? _num20;
 
         [Column("num20")]
         public decimal? Num20 {
-            get => TermUtils.GetValue<decimal?>(_num20, Prisarix.TermPropertyKey.R_NUM_20, this);
-            set => SetField(ref _num20, value.ValueForSet(Prisarix.TermPropertyKey.R_NUM_20, this));
+            get => TermUtils.GetValue<decimal?>(_num20, 5219, this);
+            set => SetField(ref _num20, value.ValueForSet(5219, this));
         }
 
         private int? _int1;
@@ -1739,160 +1739,160 @@ namespace Prisarix.Core.Entity {
         /// </summary>
         [Column("int1")]
         public int? Int1 {
-            get => TermUtils.GetValue<int?>(_int1, Prisarix.TermPropertyKey.R_INT_1, this);
-            set => SetField(ref _int1, value.ValueForSet(Prisarix.TermPropertyKey.R_INT_1, this));
+            get => TermUtils.GetValue<int?>(_int1, 5220, this);
+            set => SetField(ref _int1, value.ValueForSet(5220, this));
         }
 
         private int? _int2;
 
         [Column("int2")]
         public int? Int2 {
-            get => TermUtils.GetValue<int?>(_int2, Prisarix.TermPropertyKey.R_INT_2, this);
-            set => SetField(ref _int2, value.ValueForSet(Prisarix.TermPropertyKey.R_INT_2, this));
+            get => TermUtils.GetValue<int?>(_int2, 5221, this);
+            set => SetField(ref _int2, value.ValueForSet(5221, this));
         }
 
         private int? _int3;
 
         [Column("int3")]
         public int? Int3 {
-            get => TermUtils.GetValue<int?>(_int3, Prisarix.TermPropertyKey.R_INT_3, this);
-            set => SetField(ref _int3, value.ValueForSet(Prisarix.TermPropertyKey.R_INT_3, this));
+            get => TermUtils.GetValue<int?>(_int3, 5222, this);
+            set => SetField(ref _int3, value.ValueForSet(5222, this));
         }
 
         private int? _int4;
 
         [Column("int4")]
         public int? Int4 {
-            get => TermUtils.GetValue<int?>(_int4, Prisarix.TermPropertyKey.R_INT_4, this);
-            set => SetField(ref _int4, value.ValueForSet(Prisarix.TermPropertyKey.R_INT_4, this));
+            get => TermUtils.GetValue<int?>(_int4, 5223, this);
+            set => SetField(ref _int4, value.ValueForSet(5223, this));
         }
 
         private int? _int5;
 
         [Column("int5")]
         public int? Int5 {
-            get => TermUtils.GetValue<int?>(_int5, Prisarix.TermPropertyKey.R_INT_5, this);
-            set => SetField(ref _int5, value.ValueForSet(Prisarix.TermPropertyKey.R_INT_5, this));
+            get => TermUtils.GetValue<int?>(_int5, 5224, this);
+            set => SetField(ref _int5, value.ValueForSet(5224, this));
         }
 
         private int? _int6;
 
         [Column("int6")]
         public int? Int6 {
-            get => TermUtils.GetValue<int?>(_int6, Prisarix.TermPropertyKey.R_INT_6, this);
-            set => SetField(ref _int6, value.ValueForSet(Prisarix.TermPropertyKey.R_INT_6, this));
+            get => TermUtils.GetValue<int?>(_int6, 5225, this);
+            set => SetField(ref _int6, value.ValueForSet(5225, this));
         }
 
         private int? _int7;
 
         [Column("int7")]
         public int? Int7 {
-            get => TermUtils.GetValue<int?>(_int7, Prisarix.TermPropertyKey.R_INT_7, this);
-            set => SetField(ref _int7, value.ValueForSet(Prisarix.TermPropertyKey.R_INT_7, this));
+            get => TermUtils.GetValue<int?>(_int7, 5226, this);
+            set => SetField(ref _int7, value.ValueForSet(5226, this));
         }
 
         private int? _int8;
 
         [Column("int8")]
         public int? Int8 {
-            get => TermUtils.GetValue<int?>(_int8, Prisarix.TermPropertyKey.R_INT_8, this);
-            set => SetField(ref _int8, value.ValueForSet(Prisarix.TermPropertyKey.R_INT_8, this));
+            get => TermUtils.GetValue<int?>(_int8, 5227, this);
+            set => SetField(ref _int8, value.ValueForSet(5227, this));
         }
 
         private int? _int9;
 
         [Column("int9")]
         public int? Int9 {
-            get => TermUtils.GetValue<int?>(_int9, Prisarix.TermPropertyKey.R_INT_9, this);
-            set => SetField(ref _int9, value.ValueForSet(Prisarix.TermPropertyKey.R_INT_9, this));
+            get => TermUtils.GetValue<int?>(_int9, 5228, this);
+            set => SetField(ref _int9, value.ValueForSet(5228, this));
         }
 
         private int? _int10;
 
         [Column("int10")]
         public int? Int10 {
-            get => TermUtils.GetValue<int?>(_int10, Prisarix.TermPropertyKey.R_INT_10, this);
-            set => SetField(ref _int10, value.ValueForSet(Prisarix.TermPropertyKey.R_INT_10, this));
+            get => TermUtils.GetValue<int?>(_int10, 5229, this);
+            set => SetField(ref _int10, value.ValueForSet(5229, this));
         }
 
         private int? _int11;
 
         [Column("int11")]
         public int? Int11 {
-            get => TermUtils.GetValue<int?>(_int11, Prisarix.TermPropertyKey.R_INT_11, this);
-            set => SetField(ref _int11, value.ValueForSet(Prisarix.TermPropertyKey.R_INT_11, this));
+            get => TermUtils.GetValue<int?>(_int11, 5230, this);
+            set => SetField(ref _int11, value.ValueForSet(5230, this));
         }
 
         private int? _int12;
 
         [Column("int12")]
         public int? Int12 {
-            get => TermUtils.GetValue<int?>(_int12, Prisarix.TermPropertyKey.R_INT_12, this);
-            set => SetField(ref _int12, value.ValueForSet(Prisarix.TermPropertyKey.R_INT_12, this));
+            get => TermUtils.GetValue<int?>(_int12, 5231, this);
+            set => SetField(ref _int12, value.ValueForSet(5231, this));
         }
 
         private int? _int13;
 
         [Column("int13")]
         public int? Int13 {
-            get => TermUtils.GetValue<int?>(_int13, Prisarix.TermPropertyKey.R_INT_13, this);
-            set => SetField(ref _int13, value.ValueForSet(Prisarix.TermPropertyKey.R_INT_13, this));
+            get => TermUtils.GetValue<int?>(_int13, 5232, this);
+            set => SetField(ref _int13, value.ValueForSet(5232, this));
         }
 
         private int? _int14;
 
         [Column("int14")]
         public int? Int14 {
-            get => TermUtils.GetValue<int?>(_int14, Prisarix.TermPropertyKey.R_INT_14, this);
-            set => SetField(ref _int14, value.ValueForSet(Prisarix.TermPropertyKey.R_INT_14, this));
+            get => TermUtils.GetValue<int?>(_int14, 5233, this);
+            set => SetField(ref _int14, value.ValueForSet(5233, this));
         }
 
         private int? _int15;
 
         [Column("int15")]
         public int? Int15 {
-            get => TermUtils.GetValue<int?>(_int15, Prisarix.TermPropertyKey.R_INT_15, this);
-            set => SetField(ref _int15, value.ValueForSet(Prisarix.TermPropertyKey.R_INT_15, this));
+            get => TermUtils.GetValue<int?>(_int15, 5234, this);
+            set => SetField(ref _int15, value.ValueForSet(5234, this));
         }
 
         private int? _int16;
 
         [Column("int16")]
         public int? Int16 {
-            get => TermUtils.GetValue<int?>(_int16, Prisarix.TermPropertyKey.R_INT_16, this);
-            set => SetField(ref _int16, value.ValueForSet(Prisarix.TermPropertyKey.R_INT_16, this));
+            get => TermUtils.GetValue<int?>(_int16, 5235, this);
+            set => SetField(ref _int16, value.ValueForSet(5235, this));
         }
 
         private int? _int17;
 
         [Column("int17")]
         public int? Int17 {
-            get => TermUtils.GetValue<int?>(_int17, Prisarix.TermPropertyKey.R_INT_17, this);
-            set => SetField(ref _int17, value.ValueForSet(Prisarix.TermPropertyKey.R_INT_17, this));
+            get => TermUtils.GetValue<int?>(_int17, 5236, this);
+            set => SetField(ref _int17, value.ValueForSet(5236, this));
         }
 
         private int? _int18;
 
         [Column("int18")]
         public int? Int18 {
-            get => TermUtils.GetValue<int?>(_int18, Prisarix.TermPropertyKey.R_INT_18, this);
-            set => SetField(ref _int18, value.ValueForSet(Prisarix.TermPropertyKey.R_INT_18, this));
+            get => TermUtils.GetValue<int?>(_int18, 5237, this);
+            set => SetField(ref _int18, value.ValueForSet(5237, this));
         }
 
         private int? _int19;
 
         [Column("int19")]
         public int? Int19 {
-            get => TermUtils.GetValue<int?>(_int19, Prisarix.TermPropertyKey.R_INT_19, this);
-            set => SetField(ref _int19, value.ValueForSet(Prisarix.TermPropertyKey.R_INT_19, this));
+            get => TermUtils.GetValue<int?>(_int19, 5238, this);
+            set => SetField(ref _int19, value.ValueForSet(5238, this));
         }
 
         private int? _int20;
 
         [Column("int20")]
         public int? Int20 {
-            get => TermUtils.GetValue<int?>(_int20, Prisarix.TermPropertyKey.R_INT_20, this);
-            set => SetField(ref _int20, value.ValueForSet(Prisarix.TermPropertyKey.R_INT_20, this));
+            get => TermUtils.GetValue<int?>(_int20, 5239, this);
+            set => SetField(ref _int20, value.ValueForSet(5239, this));
         }
 
         private bool _check1;
@@ -1903,160 +1903,160 @@ namespace Prisarix.Core.Entity {
         /// </summary>
         [Column("check1")]
         public bool Check1 {
-            get => TermUtils.GetValue<bool>(_check1, Prisarix.TermPropertyKey.R_CHECK_1, this);
-            set => SetField(ref _check1, value.ValueForSet(Prisarix.TermPropertyKey.R_CHECK_1, this));
+            get => TermUtils.GetValue<bool>(_check1, 5240, this);
+            set => SetField(ref _check1, value.ValueForSet(5240, this));
         }
 
         private bool _check2;
 
         [Column("check2")]
         public bool Check2 {
-            get => TermUtils.GetValue<bool>(_check2, Prisarix.TermPropertyKey.R_CHECK_2, this);
-            set => SetField(ref _check2, value.ValueForSet(Prisarix.TermPropertyKey.R_CHECK_2, this));
+            get => TermUtils.GetValue<bool>(_check2, 5241, this);
+            set => SetField(ref _check2, value.ValueForSet(5241, this));
         }
 
         private bool _check3;
 
         [Column("check3")]
         public bool Check3 {
-            get => TermUtils.GetValue<bool>(_check3, Prisarix.TermPropertyKey.R_CHECK_3, this);
-            set => SetField(ref _check3, value.ValueForSet(Prisarix.TermPropertyKey.R_CHECK_3, this));
+            get => TermUtils.GetValue<bool>(_check3, 5242, this);
+            set => SetField(ref _check3, value.ValueForSet(5242, this));
         }
 
         private bool _check4;
 
         [Column("check4")]
         public bool Check4 {
-            get => TermUtils.GetValue<bool>(_check4, Prisarix.TermPropertyKey.R_CHECK_4, this);
-            set => SetField(ref _check4, value.ValueForSet(Prisarix.TermPropertyKey.R_CHECK_4, this));
+            get => TermUtils.GetValue<bool>(_check4, 5243, this);
+            set => SetField(ref _check4, value.ValueForSet(5243, this));
         }
 
         private bool _check5;
 
         [Column("check5")]
         public bool Check5 {
-            get => TermUtils.GetValue<bool>(_check5, Prisarix.TermPropertyKey.R_CHECK_5, this);
-            set => SetField(ref _check5, value.ValueForSet(Prisarix.TermPropertyKey.R_CHECK_5, this));
+            get => TermUtils.GetValue<bool>(_check5, 5244, this);
+            set => SetField(ref _check5, value.ValueForSet(5244, this));
         }
 
         private bool _check6;
 
         [Column("check6")]
         public bool Check6 {
-            get => TermUtils.GetValue<bool>(_check6, Prisarix.TermPropertyKey.R_CHECK_6, this);
-            set => SetField(ref _check6, value.ValueForSet(Prisarix.TermPropertyKey.R_CHECK_6, this));
+            get => TermUtils.GetValue<bool>(_check6, 5245, this);
+            set => SetField(ref _check6, value.ValueForSet(5245, this));
         }
 
         private bool _check7;
 
         [Column("check7")]
         public bool Check7 {
-            get => TermUtils.GetValue<bool>(_check7, Prisarix.TermPropertyKey.R_CHECK_7, this);
-            set => SetField(ref _check7, value.ValueForSet(Prisarix.TermPropertyKey.R_CHECK_7, this));
+            get => TermUtils.GetValue<bool>(_check7, 5246, this);
+            set => SetField(ref _check7, value.ValueForSet(5246, this));
         }
 
         private bool _check8;
 
         [Column("check8")]
         public bool Check8 {
-            get => TermUtils.GetValue<bool>(_check8, Prisarix.TermPropertyKey.R_CHECK_8, this);
-            set => SetField(ref _check8, value.ValueForSet(Prisarix.TermPropertyKey.R_CHECK_8, this));
+            get => TermUtils.GetValue<bool>(_check8, 5247, this);
+            set => SetField(ref _check8, value.ValueForSet(5247, this));
         }
 
         private bool _check9;
 
         [Column("check9")]
         public bool Check9 {
-            get => TermUtils.GetValue<bool>(_check9, Prisarix.TermPropertyKey.R_CHECK_9, this);
-            set => SetField(ref _check9, value.ValueForSet(Prisarix.TermPropertyKey.R_CHECK_9, this));
+            get => TermUtils.GetValue<bool>(_check9, 5248, this);
+            set => SetField(ref _check9, value.ValueForSet(5248, this));
         }
 
         private bool _check10;
 
         [Column("check10")]
         public bool Check10 {
-            get => TermUtils.GetValue<bool>(_check10, Prisarix.TermPropertyKey.R_CHECK_10, this);
-            set => SetField(ref _check10, value.ValueForSet(Prisarix.TermPropertyKey.R_CHECK_10, this));
+            get => TermUtils.GetValue<bool>(_check10, 5249, this);
+            set => SetField(ref _check10, value.ValueForSet(5249, this));
         }
 
         private bool _check11;
 
         [Column("check11")]
         public bool Check11 {
-            get => TermUtils.GetValue<bool>(_check11, Prisarix.TermPropertyKey.R_CHECK_11, this);
-            set => SetField(ref _check11, value.ValueForSet(Prisarix.TermPropertyKey.R_CHECK_11, this));
+            get => TermUtils.GetValue<bool>(_check11, 5250, this);
+            set => SetField(ref _check11, value.ValueForSet(5250, this));
         }
 
         private bool _check12;
 
         [Column("check12")]
         public bool Check12 {
-            get => TermUtils.GetValue<bool>(_check12, Prisarix.TermPropertyKey.R_CHECK_12, this);
-            set => SetField(ref _check12, value.ValueForSet(Prisarix.TermPropertyKey.R_CHECK_12, this));
+            get => TermUtils.GetValue<bool>(_check12, 5251, this);
+            set => SetField(ref _check12, value.ValueForSet(5251, this));
         }
 
         private bool _check13;
 
         [Column("check13")]
         public bool Check13 {
-            get => TermUtils.GetValue<bool>(_check13, Prisarix.TermPropertyKey.R_CHECK_13, this);
-            set => SetField(ref _check13, value.ValueForSet(Prisarix.TermPropertyKey.R_CHECK_13, this));
+            get => TermUtils.GetValue<bool>(_check13, 5252, this);
+            set => SetField(ref _check13, value.ValueForSet(5252, this));
         }
 
         private bool _check14;
 
         [Column("check14")]
         public bool Check14 {
-            get => TermUtils.GetValue<bool>(_check14, Prisarix.TermPropertyKey.R_CHECK_14, this);
-            set => SetField(ref _check14, value.ValueForSet(Prisarix.TermPropertyKey.R_CHECK_14, this));
+            get => TermUtils.GetValue<bool>(_check14, 5253, this);
+            set => SetField(ref _check14, value.ValueForSet(5253, this));
         }
 
         private bool _check15;
 
         [Column("check15")]
         public bool Check15 {
-            get => TermUtils.GetValue<bool>(_check15, Prisarix.TermPropertyKey.R_CHECK_15, this);
-            set => SetField(ref _check15, value.ValueForSet(Prisarix.TermPropertyKey.R_CHECK_15, this));
+            get => TermUtils.GetValue<bool>(_check15, 5254, this);
+            set => SetField(ref _check15, value.ValueForSet(5254, this));
         }
 
         private bool _check16;
 
         [Column("check16")]
         public bool Check16 {
-            get => TermUtils.GetValue<bool>(_check16, Prisarix.TermPropertyKey.R_CHECK_16, this);
-            set => SetField(ref _check16, value.ValueForSet(Prisarix.TermPropertyKey.R_CHECK_16, this));
+            get => TermUtils.GetValue<bool>(_check16, 5255, this);
+            set => SetField(ref _check16, value.ValueForSet(5255, this));
         }
 
         private bool _check17;
 
         [Column("check17")]
         public bool Check17 {
-            get => TermUtils.GetValue<bool>(_check17, Prisarix.TermPropertyKey.R_CHECK_17, this);
-            set => SetField(ref _check17, value.ValueForSet(Prisarix.TermPropertyKey.R_CHECK_17, this));
+            get => TermUtils.GetValue<bool>(_check17, 5256, this);
+            set => SetField(ref _check17, value.ValueForSet(5256, this));
         }
 
         private bool _check18;
 
         [Column("check18")]
         public bool Check18 {
-            get => TermUtils.GetValue<bool>(_check18, Prisarix.TermPropertyKey.R_CHECK_18, this);
-            set => SetField(ref _check18, value.ValueForSet(Prisarix.TermPropertyKey.R_CHECK_18, this));
+            get => TermUtils.GetValue<bool>(_check18, 5257, this);
+            set => SetField(ref _check18, value.ValueForSet(5257, this));
         }
 
         private bool _check19;
 
         [Column("check19")]
         public bool Check19 {
-            get => TermUtils.GetValue<bool>(_check19, Prisarix.TermPropertyKey.R_CHECK_19, this);
-            set => SetField(ref _check19, value.ValueForSet(Prisarix.TermPropertyKey.R_CHECK_19, this));
+            get => TermUtils.GetValue<bool>(_check19, 5258, this);
+            set => SetField(ref _check19, value.ValueForSet(5258, this));
         }
 
         private bool _check20;
 
         [Column("check20")]
         public bool Check20 {
-            get => TermUtils.GetValue<bool>(_check20, Prisarix.TermPropertyKey.R_CHECK_20, this);
-            set => SetField(ref _check20, value.ValueForSet(Prisarix.TermPropertyKey.R_CHECK_20, this));
+            get => TermUtils.GetValue<bool>(_check20, 5259, this);
+            set => SetField(ref _check20, value.ValueForSet(5259, this));
         }
 
         private DateTime? _date1;
@@ -2067,12 +2067,12 @@ namespace Prisarix.Core.Entity {
         /// </summary>
         [Column("date1")]
         public DateTime? Date1 {
-            get => TermUtils.GetValue<DateTime?>(_date1, Prisarix.TermPropertyKey.R_DATE_1, this);
+            get => TermUtils.GetValue<DateTime?>(_date1, 5260, this);
             set {
                 // The follow-up updates run only when SetField reports a change. Attaching Base
                 // later does not by itself bring Base.Date into line; the next change to Date1
                 // does.
-                if (SetField(ref _date1, value.ValueForSet(Prisarix.TermPropertyKey.R_DATE_1, this))) {
+                if (SetField(ref _date1, value.ValueForSet(5260, this))) {
                     // This derives from _date1, the value ValueForSet produced, not the GetValue
                     // result. It assigns through the Period1 property, so Period1 also passes
                     // through ValueForSet for R_PERIOD_1 and raises its own change. Clearing Date1
@@ -2093,152 +2093,152 @@ namespace Prisarix.Core.Entity {
         /// </summary>
         [Column("date2")]
         public DateTime? Date2 {
-            get => TermUtils.GetValue<DateTime?>(_date2, Prisarix.TermPropertyKey.R_DATE_2, this);
-            set => SetField(ref _date2, value.ValueForSet(Prisarix.TermPropertyKey.R_DATE_2, this));
+            get => TermUtils.GetValue<DateTime?>(_date2, 5261, this);
+            set => SetField(ref _date2, value.ValueForSet(5261, this));
         }
 
         private DateTime? _date3;
 
         [Column("date3")]
         public DateTime? Date3 {
-            get => TermUtils.GetValue<DateTime?>(_date3, Prisarix.TermPropertyKey.R_DATE_3, this);
-            set => SetField(ref _date3, value.ValueForSet(Prisarix.TermPropertyKey.R_DATE_3, this));
+            get => TermUtils.GetValue<DateTime?>(_date3, 5262, this);
+            set => SetField(ref _date3, value.ValueForSet(5262, this));
         }
 
         private DateTime? _date4;
 
         [Column("date4")]
         public DateTime? Date4 {
-            get => TermUtils.GetValue<DateTime?>(_date4, Prisarix.TermPropertyKey.R_DATE_4, this);
-            set => SetField(ref _date4, value.ValueForSet(Prisarix.TermPropertyKey.R_DATE_4, this));
+            get => TermUtils.GetValue<DateTime?>(_date4, 5263, this);
+            set => SetField(ref _date4, value.ValueForSet(5263, this));
         }
 
         private DateTime? _date5;
 
         [Column("date5")]
         public DateTime? Date5 {
-            get => TermUtils.GetValue<DateTime?>(_date5, Prisarix.TermPropertyKey.R_DATE_5, this);
-            set => SetField(ref _date5, value.ValueForSet(Prisarix.TermPropertyKey.R_DATE_5, this));
+            get => TermUtils.GetValue<DateTime?>(_date5, 5264, this);
+            set => SetField(ref _date5, value.ValueForSet(5264, this));
         }
 
         private DateTime? _date6;
 
         [Column("date6")]
         public DateTime? Date6 {
-            get => TermUtils.GetValue<DateTime?>(_date6, Prisarix.TermPropertyKey.R_DATE_6, this);
-            set => SetField(ref _date6, value.ValueForSet(Prisarix.TermPropertyKey.R_DATE_6, this));
+            get => TermUtils.GetValue<DateTime?>(_date6, 5265, this);
+            set => SetField(ref _date6, value.ValueForSet(5265, this));
         }
 
         private DateTime? _date7;
 
         [Column("date7")]
         public DateTime? Date7 {
-            get => TermUtils.GetValue<DateTime?>(_date7, Prisarix.TermPropertyKey.R_DATE_7, this);
-            set => SetField(ref _date7, value.ValueForSet(Prisarix.TermPropertyKey.R_DATE_7, this));
+            get => TermUtils.GetValue<DateTime?>(_date7, 5266, this);
+            set => SetField(ref _date7, value.ValueForSet(5266, this));
         }
 
         private DateTime? _date8;
 
         [Column("date8")]
         public DateTime? Date8 {
-            get => TermUtils.GetValue<DateTime?>(_date8, Prisarix.TermPropertyKey.R_DATE_8, this);
-            set => SetField(ref _date8, value.ValueForSet(Prisarix.TermPropertyKey.R_DATE_8, this));
+            get => TermUtils.GetValue<DateTime?>(_date8, 5267, this);
+            set => SetField(ref _date8, value.ValueForSet(5267, this));
         }
 
         private DateTime? _date9;
 
         [Column("date9")]
         public DateTime? Date9 {
-            get => TermUtils.GetValue<DateTime?>(_date9, Prisarix.TermPropertyKey.R_DATE_9, this);
-            set => SetField(ref _date9, value.ValueForSet(Prisarix.TermPropertyKey.R_DATE_9, this));
+            get => TermUtils.GetValue<DateTime?>(_date9, 5268, this);
+            set => SetField(ref _date9, value.ValueForSet(5268, this));
         }
 
         private DateTime? _date10;
 
         [Column("date10")]
         public DateTime? Date10 {
-            get => TermUtils.GetValue<DateTime?>(_date10, Prisarix.TermPropertyKey.R_DATE_10, this);
-            set => SetField(ref _date10, value.ValueForSet(Prisarix.TermPropertyKey.R_DATE_10, this));
+            get => TermUtils.GetValue<DateTime?>(_date10, 5269, this);
+            set => SetField(ref _date10, value.ValueForSet(5269, this));
         }
 
         private DateTime? _date11;
 
         [Column("date11")]
         public DateTime? Date11 {
-            get => TermUtils.GetValue<DateTime?>(_date11, Prisarix.TermPropertyKey.R_DATE_11, this);
-            set => SetField(ref _date11, value.ValueForSet(Prisarix.TermPropertyKey.R_DATE_11, this));
+            get => TermUtils.GetValue<DateTime?>(_date11, 5270, this);
+            set => SetField(ref _date11, value.ValueForSet(5270, this));
         }
 
         private DateTime? _date12;
 
         [Column("date12")]
         public DateTime? Date12 {
-            get => TermUtils.GetValue<DateTime?>(_date12, Prisarix.TermPropertyKey.R_DATE_12, this);
-            set => SetField(ref _date12, value.ValueForSet(Prisarix.TermPropertyKey.R_DATE_12, this));
+            get => TermUtils.GetValue<DateTime?>(_date12, 5271, this);
+            set => SetField(ref _date12, value.ValueForSet(5271, this));
         }
 
         private DateTime? _date13;
 
         [Column("date13")]
         public DateTime? Date13 {
-            get => TermUtils.GetValue<DateTime?>(_date13, Prisarix.TermPropertyKey.R_DATE_13, this);
-            set => SetField(ref _date13, value.ValueForSet(Prisarix.TermPropertyKey.R_DATE_13, this));
+            get => TermUtils.GetValue<DateTime?>(_date13, 5272, this);
+            set => SetField(ref _date13, value.ValueForSet(5272, this));
         }
 
         private DateTime? _date14;
 
         [Column("date14")]
         public DateTime? Date14 {
-            get => TermUtils.GetValue<DateTime?>(_date14, Prisarix.TermPropertyKey.R_DATE_14, this);
-            set => SetField(ref _date14, value.ValueForSet(Prisarix.TermPropertyKey.R_DATE_14, this));
+            get => TermUtils.GetValue<DateTime?>(_date14, 5273, this);
+            set => SetField(ref _date14, value.ValueForSet(5273, this));
         }
 
         private DateTime? _date15;
 
         [Column("date15")]
         public DateTime? Date15 {
-            get => TermUtils.GetValue<DateTime?>(_date15, Prisarix.TermPropertyKey.R_DATE_15, this);
-            set => SetField(ref _date15, value.ValueForSet(Prisarix.TermPropertyKey.R_DATE_15, this));
+            get => TermUtils.GetValue<DateTime?>(_date15, 5274, this);
+            set => SetField(ref _date15, value.ValueForSet(5274, this));
         }
 
         private DateTime? _date16;
 
         [Column("date16")]
         public DateTime? Date16 {
-            get => TermUtils.GetValue<DateTime?>(_date16, Prisarix.TermPropertyKey.R_DATE_16, this);
-            set => SetField(ref _date16, value.ValueForSet(Prisarix.TermPropertyKey.R_DATE_16, this));
+            get => TermUtils.GetValue<DateTime?>(_date16, 5275, this);
+            set => SetField(ref _date16, value.ValueForSet(5275, this));
         }
 
         private DateTime? _date17;
 
         [Column("date17")]
         public DateTime? Date17 {
-            get => TermUtils.GetValue<DateTime?>(_date17, Prisarix.TermPropertyKey.R_DATE_17, this);
-            set => SetField(ref _date17, value.ValueForSet(Prisarix.TermPropertyKey.R_DATE_17, this));
+            get => TermUtils.GetValue<DateTime?>(_date17, 5276, this);
+            set => SetField(ref _date17, value.ValueForSet(5276, this));
         }
 
         private DateTime? _date18;
 
         [Column("date18")]
         public DateTime? Date18 {
-            get => TermUtils.GetValue<DateTime?>(_date18, Prisarix.TermPropertyKey.R_DATE_18, this);
-            set => SetField(ref _date18, value.ValueForSet(Prisarix.TermPropertyKey.R_DATE_18, this));
+            get => TermUtils.GetValue<DateTime?>(_date18, 5277, this);
+            set => SetField(ref _date18, value.ValueForSet(5277, this));
         }
 
         private DateTime? _date19;
 
         [Column("date19")]
         public DateTime? Date19 {
-            get => TermUtils.GetValue<DateTime?>(_date19, Prisarix.TermPropertyKey.R_DATE_19, this);
-            set => SetField(ref _date19, value.ValueForSet(Prisarix.TermPropertyKey.R_DATE_19, this));
+            get => TermUtils.GetValue<DateTime?>(_date19, 5278, this);
+            set => SetField(ref _date19, value.ValueForSet(5278, this));
         }
 
         private DateTime? _date20;
 
         [Column("date20")]
         public DateTime? Date20 {
-            get => TermUtils.GetValue<DateTime?>(_date20, Prisarix.TermPropertyKey.R_DATE_20, this);
-            set => SetField(ref _date20, value.ValueForSet(Prisarix.TermPropertyKey.R_DATE_20, this));
+            get => TermUtils.GetValue<DateTime?>(_date20, 5279, this);
+            set => SetField(ref _date20, value.ValueForSet(5279, this));
         }
 
         private TimeSpan? _time1;
@@ -2249,160 +2249,160 @@ namespace Prisarix.Core.Entity {
         /// </summary>
         [Column("time1")]
         public TimeSpan? Time1 {
-            get => TermUtils.GetValue<TimeSpan?>(_time1, Prisarix.TermPropertyKey.R_TIME_1, this);
-            set => SetField(ref _time1, value.ValueForSet(Prisarix.TermPropertyKey.R_TIME_1, this));
+            get => TermUtils.GetValue<TimeSpan?>(_time1, 5280, this);
+            set => SetField(ref _time1, value.ValueForSet(5280, this));
         }
 
         private TimeSpan? _time2;
 
         [Column("time2")]
         public TimeSpan? Time2 {
-            get => TermUtils.GetValue<TimeSpan?>(_time2, Prisarix.TermPropertyKey.R_TIME_2, this);
-            set => SetField(ref _time2, value.ValueForSet(Prisarix.TermPropertyKey.R_TIME_2, this));
+            get => TermUtils.GetValue<TimeSpan?>(_time2, 5281, this);
+            set => SetField(ref _time2, value.ValueForSet(5281, this));
         }
 
         private TimeSpan? _time3;
 
         [Column("time3")]
         public TimeSpan? Time3 {
-            get => TermUtils.GetValue<TimeSpan?>(_time3, Prisarix.TermPropertyKey.R_TIME_3, this);
-            set => SetField(ref _time3, value.ValueForSet(Prisarix.TermPropertyKey.R_TIME_3, this));
+            get => TermUtils.GetValue<TimeSpan?>(_time3, 5282, this);
+            set => SetField(ref _time3, value.ValueForSet(5282, this));
         }
 
         private TimeSpan? _time4;
 
         [Column("time4")]
         public TimeSpan? Time4 {
-            get => TermUtils.GetValue<TimeSpan?>(_time4, Prisarix.TermPropertyKey.R_TIME_4, this);
-            set => SetField(ref _time4, value.ValueForSet(Prisarix.TermPropertyKey.R_TIME_4, this));
+            get => TermUtils.GetValue<TimeSpan?>(_time4, 5283, this);
+            set => SetField(ref _time4, value.ValueForSet(5283, this));
         }
 
         private TimeSpan? _time5;
 
         [Column("time5")]
         public TimeSpan? Time5 {
-            get => TermUtils.GetValue<TimeSpan?>(_time5, Prisarix.TermPropertyKey.R_TIME_5, this);
-            set => SetField(ref _time5, value.ValueForSet(Prisarix.TermPropertyKey.R_TIME_5, this));
+            get => TermUtils.GetValue<TimeSpan?>(_time5, 5284, this);
+            set => SetField(ref _time5, value.ValueForSet(5284, this));
         }
 
         private TimeSpan? _time6;
 
         [Column("time6")]
         public TimeSpan? Time6 {
-            get => TermUtils.GetValue<TimeSpan?>(_time6, Prisarix.TermPropertyKey.R_TIME_6, this);
-            set => SetField(ref _time6, value.ValueForSet(Prisarix.TermPropertyKey.R_TIME_6, this));
+            get => TermUtils.GetValue<TimeSpan?>(_time6, 5285, this);
+            set => SetField(ref _time6, value.ValueForSet(5285, this));
         }
 
         private TimeSpan? _time7;
 
         [Column("time7")]
         public TimeSpan? Time7 {
-            get => TermUtils.GetValue<TimeSpan?>(_time7, Prisarix.TermPropertyKey.R_TIME_7, this);
-            set => SetField(ref _time7, value.ValueForSet(Prisarix.TermPropertyKey.R_TIME_7, this));
+            get => TermUtils.GetValue<TimeSpan?>(_time7, 5286, this);
+            set => SetField(ref _time7, value.ValueForSet(5286, this));
         }
 
         private TimeSpan? _time8;
 
         [Column("time8")]
         public TimeSpan? Time8 {
-            get => TermUtils.GetValue<TimeSpan?>(_time8, Prisarix.TermPropertyKey.R_TIME_8, this);
-            set => SetField(ref _time8, value.ValueForSet(Prisarix.TermPropertyKey.R_TIME_8, this));
+            get => TermUtils.GetValue<TimeSpan?>(_time8, 5287, this);
+            set => SetField(ref _time8, value.ValueForSet(5287, this));
         }
 
         private TimeSpan? _time9;
 
         [Column("time9")]
         public TimeSpan? Time9 {
-            get => TermUtils.GetValue<TimeSpan?>(_time9, Prisarix.TermPropertyKey.R_TIME_9, this);
-            set => SetField(ref _time9, value.ValueForSet(Prisarix.TermPropertyKey.R_TIME_9, this));
+            get => TermUtils.GetValue<TimeSpan?>(_time9, 5288, this);
+            set => SetField(ref _time9, value.ValueForSet(5288, this));
         }
 
         private TimeSpan? _time10;
 
         [Column("time10")]
         public TimeSpan? Time10 {
-            get => TermUtils.GetValue<TimeSpan?>(_time10, Prisarix.TermPropertyKey.R_TIME_10, this);
-            set => SetField(ref _time10, value.ValueForSet(Prisarix.TermPropertyKey.R_TIME_10, this));
+            get => TermUtils.GetValue<TimeSpan?>(_time10, 5289, this);
+            set => SetField(ref _time10, value.ValueForSet(5289, this));
         }
 
         private TimeSpan? _time11;
 
         [Column("time11")]
         public TimeSpan? Time11 {
-            get => TermUtils.GetValue<TimeSpan?>(_time11, Prisarix.TermPropertyKey.R_TIME_11, this);
-            set => SetField(ref _time11, value.ValueForSet(Prisarix.TermPropertyKey.R_TIME_11, this));
+            get => TermUtils.GetValue<TimeSpan?>(_time11, 5290, this);
+            set => SetField(ref _time11, value.ValueForSet(5290, this));
         }
 
         private TimeSpan? _time12;
 
         [Column("time12")]
         public TimeSpan? Time12 {
-            get => TermUtils.GetValue<TimeSpan?>(_time12, Prisarix.TermPropertyKey.R_TIME_12, this);
-            set => SetField(ref _time12, value.ValueForSet(Prisarix.TermPropertyKey.R_TIME_12, this));
+            get => TermUtils.GetValue<TimeSpan?>(_time12, 5291, this);
+            set => SetField(ref _time12, value.ValueForSet(5291, this));
         }
 
         private TimeSpan? _time13;
 
         [Column("time13")]
         public TimeSpan? Time13 {
-            get => TermUtils.GetValue<TimeSpan?>(_time13, Prisarix.TermPropertyKey.R_TIME_13, this);
-            set => SetField(ref _time13, value.ValueForSet(Prisarix.TermPropertyKey.R_TIME_13, this));
+            get => TermUtils.GetValue<TimeSpan?>(_time13, 5292, this);
+            set => SetField(ref _time13, value.ValueForSet(5292, this));
         }
 
         private TimeSpan? _time14;
 
         [Column("time14")]
         public TimeSpan? Time14 {
-            get => TermUtils.GetValue<TimeSpan?>(_time14, Prisarix.TermPropertyKey.R_TIME_14, this);
-            set => SetField(ref _time14, value.ValueForSet(Prisarix.TermPropertyKey.R_TIME_14, this));
+            get => TermUtils.GetValue<TimeSpan?>(_time14, 5293, this);
+            set => SetField(ref _time14, value.ValueForSet(5293, this));
         }
 
         private TimeSpan? _time15;
 
         [Column("time15")]
         public TimeSpan? Time15 {
-            get => TermUtils.GetValue<TimeSpan?>(_time15, Prisarix.TermPropertyKey.R_TIME_15, this);
-            set => SetField(ref _time15, value.ValueForSet(Prisarix.TermPropertyKey.R_TIME_15, this));
+            get => TermUtils.GetValue<TimeSpan?>(_time15, 5294, this);
+            set => SetField(ref _time15, value.ValueForSet(5294, this));
         }
 
         private TimeSpan? _time16;
 
         [Column("time16")]
         public TimeSpan? Time16 {
-            get => TermUtils.GetValue<TimeSpan?>(_time16, Prisarix.TermPropertyKey.R_TIME_16, this);
-            set => SetField(ref _time16, value.ValueForSet(Prisarix.TermPropertyKey.R_TIME_16, this));
+            get => TermUtils.GetValue<TimeSpan?>(_time16, 5295, this);
+            set => SetField(ref _time16, value.ValueForSet(5295, this));
         }
 
         private TimeSpan? _time17;
 
         [Column("time17")]
         public TimeSpan? Time17 {
-            get => TermUtils.GetValue<TimeSpan?>(_time17, Prisarix.TermPropertyKey.R_TIME_17, this);
-            set => SetField(ref _time17, value.ValueForSet(Prisarix.TermPropertyKey.R_TIME_17, this));
+            get => TermUtils.GetValue<TimeSpan?>(_time17, 5296, this);
+            set => SetField(ref _time17, value.ValueForSet(5296, this));
         }
 
         private TimeSpan? _time18;
 
         [Column("time18")]
         public TimeSpan? Time18 {
-            get => TermUtils.GetValue<TimeSpan?>(_time18, Prisarix.TermPropertyKey.R_TIME_18, this);
-            set => SetField(ref _time18, value.ValueForSet(Prisarix.TermPropertyKey.R_TIME_18, this));
+            get => TermUtils.GetValue<TimeSpan?>(_time18, 5297, this);
+            set => SetField(ref _time18, value.ValueForSet(5297, this));
         }
 
         private TimeSpan? _time19;
 
         [Column("time19")]
         public TimeSpan? Time19 {
-            get => TermUtils.GetValue<TimeSpan?>(_time19, Prisarix.TermPropertyKey.R_TIME_19, this);
-            set => SetField(ref _time19, value.ValueForSet(Prisarix.TermPropertyKey.R_TIME_19, this));
+            get => TermUtils.GetValue<TimeSpan?>(_time19, 5298, this);
+            set => SetField(ref _time19, value.ValueForSet(5298, this));
         }
 
         private TimeSpan? _time20;
 
         [Column("time20")]
         public TimeSpan? Time20 {
-            get => TermUtils.GetValue<TimeSpan?>(_time20, Prisarix.TermPropertyKey.R_TIME_20, this);
-            set => SetField(ref _time20, value.ValueForSet(Prisarix.TermPropertyKey.R_TIME_20, this));
+            get => TermUtils.GetValue<TimeSpan?>(_time20, 5299, this);
+            set => SetField(ref _time20, value.ValueForSet(5299, this));
         }
 
         private int? _category1Id;
@@ -2413,11 +2413,11 @@ namespace Prisarix.Core.Entity {
         /// </summary>
         [Column("cate1_id")]
         public int? Category1Id {
-            get => TermUtils.GetValue<int?>(_category1Id, Prisarix.TermPropertyKey.R_CATE_1, this);
+            get => TermUtils.GetValue<int?>(_category1Id, 5300, this);
             // Only the id changes here. Category1 is not touched, so the id and the navigation can
             // disagree until something reconciles them, such as EF Core's relationship fix-up on a
             // tracked entity.
-            set => SetField(ref _category1Id, value.ValueForSet(Prisarix.TermPropertyKey.R_CATE_1, this));
+            set => SetField(ref _category1Id, value.ValueForSet(5300, this));
         }
 
         private Category _category1;
@@ -2436,8 +2436,8 @@ namespace Prisarix.Core.Entity {
 
         [Column("cate2_id")]
         public int? Category2Id {
-            get => TermUtils.GetValue<int?>(_category2Id, Prisarix.TermPropertyKey.R_CATE_2, this);
-            set => SetField(ref _category2Id, value.ValueForSet(Prisarix.TermPropertyKey.R_CATE_2, this));
+            get => TermUtils.GetValue<int?>(_category2Id, 5301, this);
+            set => SetField(ref _category2Id, value.ValueForSet(5301, this));
         }
 
         private Category _category2;
@@ -2451,8 +2451,8 @@ namespace Prisarix.Core.Entity {
 
         [Column("cate3_id")]
         public int? Category3Id {
-            get => TermUtils.GetValue<int?>(_category3Id, Prisarix.TermPropertyKey.R_CATE_3, this);
-            set => SetField(ref _category3Id, value.ValueForSet(Prisarix.TermPropertyKey.R_CATE_3, this));
+            get => TermUtils.GetValue<int?>(_category3Id, 5302, this);
+            set => SetField(ref _category3Id, value.ValueForSet(5302, this));
         }
 
         private Category _category3;
@@ -2466,8 +2466,8 @@ namespace Prisarix.Core.Entity {
 
         [Column("cate4_id")]
         public int? Category4Id {
-            get => TermUtils.GetValue<int?>(_category4Id, Prisarix.TermPropertyKey.R_CATE_4, this);
-            set => SetField(ref _category4Id, value.ValueForSet(Prisarix.TermPropertyKey.R_CATE_4, this));
+            get => TermUtils.GetValue<int?>(_category4Id, 5303, this);
+            set => SetField(ref _category4Id, value.ValueForSet(5303, this));
         }
 
         private Category _category4;
@@ -2481,8 +2481,8 @@ namespace Prisarix.Core.Entity {
 
         [Column("cate5_id")]
         public int? Category5Id {
-            get => TermUtils.GetValue<int?>(_category5Id, Prisarix.TermPropertyKey.R_CATE_5, this);
-            set => SetField(ref _category5Id, value.ValueForSet(Prisarix.TermPropertyKey.R_CATE_5, this));
+            get => TermUtils.GetValue<int?>(_category5Id, 5304, this);
+            set => SetField(ref _category5Id, value.ValueForSet(5304, this));
         }
 
         private Category _category5;
@@ -2496,8 +2496,8 @@ namespace Prisarix.Core.Entity {
 
         [Column("cate6_id")]
         public int? Category6Id {
-            get => TermUtils.GetValue<int?>(_category6Id, Prisarix.TermPropertyKey.R_CATE_6, this);
-            set => SetField(ref _category6Id, value.ValueForSet(Prisarix.TermPropertyKey.R_CATE_6, this));
+            get => TermUtils.GetValue<int?>(_category6Id, 5305, this);
+            set => SetField(ref _category6Id, value.ValueForSet(5305, this));
         }
 
         private Category _category6;
@@ -2511,8 +2511,8 @@ namespace Prisarix.Core.Entity {
 
         [Column("cate7_id")]
         public int? Category7Id {
-            get => TermUtils.GetValue<int?>(_category7Id, Prisarix.TermPropertyKey.R_CATE_7, this);
-            set => SetField(ref _category7Id, value.ValueForSet(Prisarix.TermPropertyKey.R_CATE_7, this));
+            get => TermUtils.GetValue<int?>(_category7Id, 5306, this);
+            set => SetField(ref _category7Id, value.ValueForSet(5306, this));
         }
 
         private Category _category7;
@@ -2526,8 +2526,8 @@ namespace Prisarix.Core.Entity {
 
         [Column("cate8_id")]
         public int? Category8Id {
-            get => TermUtils.GetValue<int?>(_category8Id, Prisarix.TermPropertyKey.R_CATE_8, this);
-            set => SetField(ref _category8Id, value.ValueForSet(Prisarix.TermPropertyKey.R_CATE_8, this));
+            get => TermUtils.GetValue<int?>(_category8Id, 5307, this);
+            set => SetField(ref _category8Id, value.ValueForSet(5307, this));
         }
 
         private Category _category8;
@@ -2541,8 +2541,8 @@ namespace Prisarix.Core.Entity {
 
         [Column("cate9_id")]
         public int? Category9Id {
-            get => TermUtils.GetValue<int?>(_category9Id, Prisarix.TermPropertyKey.R_CATE_9, this);
-            set => SetField(ref _category9Id, value.ValueForSet(Prisarix.TermPropertyKey.R_CATE_9, this));
+            get => TermUtils.GetValue<int?>(_category9Id, 5308, this);
+            set => SetField(ref _category9Id, value.ValueForSet(5308, this));
         }
 
         private Category _category9;
@@ -2556,8 +2556,8 @@ namespace Prisarix.Core.Entity {
 
         [Column("cate10_id")]
         public int? Category10Id {
-            get => TermUtils.GetValue<int?>(_category10Id, Prisarix.TermPropertyKey.R_CATE_10, this);
-            set => SetField(ref _category10Id, value.ValueForSet(Prisarix.TermPropertyKey.R_CATE_10, this));
+            get => TermUtils.GetValue<int?>(_category10Id, 5309, this);
+            set => SetField(ref _category10Id, value.ValueForSet(5309, this));
         }
 
         private Category _category10;
@@ -2571,8 +2571,8 @@ namespace Prisarix.Core.Entity {
 
         [Column("cate11_id")]
         public int? Category11Id {
-            get => TermUtils.GetValue<int?>(_category11Id, Prisarix.TermPropertyKey.R_CATE_11, this);
-            set => SetField(ref _category11Id, value.ValueForSet(Prisarix.TermPropertyKey.R_CATE_11, this));
+            get => TermUtils.GetValue<int?>(_category11Id, 5310, this);
+            set => SetField(ref _category11Id, value.ValueForSet(5310, this));
         }
 
         private Category _category11;
@@ -2586,8 +2586,8 @@ namespace Prisarix.Core.Entity {
 
         [Column("cate12_id")]
         public int? Category12Id {
-            get => TermUtils.GetValue<int?>(_category12Id, Prisarix.TermPropertyKey.R_CATE_12, this);
-            set => SetField(ref _category12Id, value.ValueForSet(Prisarix.TermPropertyKey.R_CATE_12, this));
+            get => TermUtils.GetValue<int?>(_category12Id, 5311, this);
+            set => SetField(ref _category12Id, value.ValueForSet(5311, this));
         }
 
         private Category _category12;
@@ -2601,8 +2601,8 @@ namespace Prisarix.Core.Entity {
 
         [Column("cate13_id")]
         public int? Category13Id {
-            get => TermUtils.GetValue<int?>(_category13Id, Prisarix.TermPropertyKey.R_CATE_13, this);
-            set => SetField(ref _category13Id, value.ValueForSet(Prisarix.TermPropertyKey.R_CATE_13, this));
+            get => TermUtils.GetValue<int?>(_category13Id, 5312, this);
+            set => SetField(ref _category13Id, value.ValueForSet(5312, this));
         }
 
         private Category _category13;
@@ -2616,8 +2616,8 @@ namespace Prisarix.Core.Entity {
 
         [Column("cate14_id")]
         public int? Category14Id {
-            get => TermUtils.GetValue<int?>(_category14Id, Prisarix.TermPropertyKey.R_CATE_14, this);
-            set => SetField(ref _category14Id, value.ValueForSet(Prisarix.TermPropertyKey.R_CATE_14, this));
+            get => TermUtils.GetValue<int?>(_category14Id, 5313, this);
+            set => SetField(ref _category14Id, value.ValueForSet(5313, this));
         }
 
         private Category _category14;
@@ -2631,8 +2631,8 @@ namespace Prisarix.Core.Entity {
 
         [Column("cate15_id")]
         public int? Category15Id {
-            get => TermUtils.GetValue<int?>(_category15Id, Prisarix.TermPropertyKey.R_CATE_15, this);
-            set => SetField(ref _category15Id, value.ValueForSet(Prisarix.TermPropertyKey.R_CATE_15, this));
+            get => TermUtils.GetValue<int?>(_category15Id, 5314, this);
+            set => SetField(ref _category15Id, value.ValueForSet(5314, this));
         }
 
         private Category _category15;
@@ -2646,8 +2646,8 @@ namespace Prisarix.Core.Entity {
 
         [Column("cate16_id")]
         public int? Category16Id {
-            get => TermUtils.GetValue<int?>(_category16Id, Prisarix.TermPropertyKey.R_CATE_16, this);
-            set => SetField(ref _category16Id, value.ValueForSet(Prisarix.TermPropertyKey.R_CATE_16, this));
+            get => TermUtils.GetValue<int?>(_category16Id, 5315, this);
+            set => SetField(ref _category16Id, value.ValueForSet(5315, this));
         }
 
         private Category _category16;
@@ -2661,8 +2661,8 @@ namespace Prisarix.Core.Entity {
 
         [Column("cate17_id")]
         public int? Category17Id {
-            get => TermUtils.GetValue<int?>(_category17Id, Prisarix.TermPropertyKey.R_CATE_17, this);
-            set => SetField(ref _category17Id, value.ValueForSet(Prisarix.TermPropertyKey.R_CATE_17, this));
+            get => TermUtils.GetValue<int?>(_category17Id, 5316, this);
+            set => SetField(ref _category17Id, value.ValueForSet(5316, this));
         }
 
         private Category _category17;
@@ -2676,8 +2676,8 @@ namespace Prisarix.Core.Entity {
 
         [Column("cate18_id")]
         public int? Category18Id {
-            get => TermUtils.GetValue<int?>(_category18Id, Prisarix.TermPropertyKey.R_CATE_18, this);
-            set => SetField(ref _category18Id, value.ValueForSet(Prisarix.TermPropertyKey.R_CATE_18, this));
+            get => TermUtils.GetValue<int?>(_category18Id, 5317, this);
+            set => SetField(ref _category18Id, value.ValueForSet(5317, this));
         }
 
         private Category _category18;
@@ -2691,8 +2691,8 @@ namespace Prisarix.Core.Entity {
 
         [Column("cate19_id")]
         public int? Category19Id {
-            get => TermUtils.GetValue<int?>(_category19Id, Prisarix.TermPropertyKey.R_CATE_19, this);
-            set => SetField(ref _category19Id, value.ValueForSet(Prisarix.TermPropertyKey.R_CATE_19, this));
+            get => TermUtils.GetValue<int?>(_category19Id, 5318, this);
+            set => SetField(ref _category19Id, value.ValueForSet(5318, this));
         }
 
         private Category _category19;
@@ -2706,8 +2706,8 @@ namespace Prisarix.Core.Entity {
 
         [Column("cate20_id")]
         public int? Category20Id {
-            get => TermUtils.GetValue<int?>(_category20Id, Prisarix.TermPropertyKey.R_CATE_20, this);
-            set => SetField(ref _category20Id, value.ValueForSet(Prisarix.TermPropertyKey.R_CATE_20, this));
+            get => TermUtils.GetValue<int?>(_category20Id, 5319, this);
+            set => SetField(ref _category20Id, value.ValueForSet(5319, this));
         }
 
         private Category _category20;
@@ -2970,11 +2970,11 @@ namespace Prisarix.Core.Entity {
         /// </summary>
         [Column("period1")]
         public int? Period1 {
-            get => TermUtils.GetValue<int?>(_period1, Prisarix.TermPropertyKey.R_PERIOD_1, this);
+            get => TermUtils.GetValue<int?>(_period1, 5320, this);
             // Both the Date1 setter and direct writes pass through ValueForSet for R_PERIOD_1. The
             // stored value is therefore the result of that call, not necessarily GetPeriod's
             // output as it was.
-            set => SetField(ref _period1, value.ValueForSet(Prisarix.TermPropertyKey.R_PERIOD_1, this));
+            set => SetField(ref _period1, value.ValueForSet(5320, this));
         }
     }
 }

@@ -4999,7 +4999,7 @@ namespace Prisarix.Core.Entity
         {
             get
             {
-                return GetCategoryOrder(Category1Id, CategoryNames.Category1, this);
+                return CategoryUtils.GetCategoryOrder(Category1Id, CategoryNames.Category1, this);
             }
         }
         [NotMapped]
@@ -5007,7 +5007,7 @@ namespace Prisarix.Core.Entity
         {
             get
             {
-                return GetCategoryOrder(Category2Id, CategoryNames.Category2, this);
+                return CategoryUtils.GetCategoryOrder(Category2Id, CategoryNames.Category2, this);
             }
         }
         [NotMapped]
@@ -5015,7 +5015,7 @@ namespace Prisarix.Core.Entity
         {
             get
             {
-                return GetCategoryOrder(Category3Id, CategoryNames.Category3, this);
+                return CategoryUtils.GetCategoryOrder(Category3Id, CategoryNames.Category3, this);
             }
         }
         [NotMapped]
@@ -5023,7 +5023,7 @@ namespace Prisarix.Core.Entity
         {
             get
             {
-                return GetCategoryOrder(Category4Id, CategoryNames.Category4, this);
+                return CategoryUtils.GetCategoryOrder(Category4Id, CategoryNames.Category4, this);
             }
         }
         [NotMapped]
@@ -5031,7 +5031,7 @@ namespace Prisarix.Core.Entity
         {
             get
             {
-                return GetCategoryOrder(Category5Id, CategoryNames.Category5, this);
+                return CategoryUtils.GetCategoryOrder(Category5Id, CategoryNames.Category5, this);
             }
         }
         [NotMapped]
@@ -5039,7 +5039,7 @@ namespace Prisarix.Core.Entity
         {
             get
             {
-                return GetCategoryOrder(Category6Id, CategoryNames.Category6, this);
+                return CategoryUtils.GetCategoryOrder(Category6Id, CategoryNames.Category6, this);
             }
         }
         [NotMapped]
@@ -5047,7 +5047,7 @@ namespace Prisarix.Core.Entity
         {
             get
             {
-                return GetCategoryOrder(Category7Id, CategoryNames.Category7, this);
+                return CategoryUtils.GetCategoryOrder(Category7Id, CategoryNames.Category7, this);
             }
         }
         [NotMapped]
@@ -5055,7 +5055,7 @@ namespace Prisarix.Core.Entity
         {
             get
             {
-                return GetCategoryOrder(Category8Id, CategoryNames.Category8, this);
+                return CategoryUtils.GetCategoryOrder(Category8Id, CategoryNames.Category8, this);
             }
         }
         [NotMapped]
@@ -5063,7 +5063,7 @@ namespace Prisarix.Core.Entity
         {
             get
             {
-                return GetCategoryOrder(Category9Id, CategoryNames.Category9, this);
+                return CategoryUtils.GetCategoryOrder(Category9Id, CategoryNames.Category9, this);
             }
         }
         [NotMapped]
@@ -5071,7 +5071,7 @@ namespace Prisarix.Core.Entity
         {
             get
             {
-                return GetCategoryOrder(Category10Id, CategoryNames.Category10, this);
+                return CategoryUtils.GetCategoryOrder(Category10Id, CategoryNames.Category10, this);
             }
         }
         [NotMapped]
@@ -5079,7 +5079,7 @@ namespace Prisarix.Core.Entity
         {
             get
             {
-                return GetCategoryOrder(Category11Id, CategoryNames.Category11, this);
+                return CategoryUtils.GetCategoryOrder(Category11Id, CategoryNames.Category11, this);
             }
         }
         [NotMapped]
@@ -5087,7 +5087,7 @@ namespace Prisarix.Core.Entity
         {
             get
             {
-                return GetCategoryOrder(Category12Id, CategoryNames.Category12, this);
+                return CategoryUtils.GetCategoryOrder(Category12Id, CategoryNames.Category12, this);
             }
         }
         [NotMapped]
@@ -5095,7 +5095,7 @@ namespace Prisarix.Core.Entity
         {
             get
             {
-                return GetCategoryOrder(Category13Id, CategoryNames.Category13, this);
+                return CategoryUtils.GetCategoryOrder(Category13Id, CategoryNames.Category13, this);
             }
         }
         [NotMapped]
@@ -5103,7 +5103,7 @@ namespace Prisarix.Core.Entity
         {
             get
             {
-                return GetCategoryOrder(Category14Id, CategoryNames.Category14, this);
+                return CategoryUtils.GetCategoryOrder(Category14Id, CategoryNames.Category14, this);
             }
         }
         [NotMapped]
@@ -5111,7 +5111,7 @@ namespace Prisarix.Core.Entity
         {
             get
             {
-                return GetCategoryOrder(Category15Id, CategoryNames.Category15, this);
+                return CategoryUtils.GetCategoryOrder(Category15Id, CategoryNames.Category15, this);
             }
         }
         [NotMapped]
@@ -5119,7 +5119,7 @@ namespace Prisarix.Core.Entity
         {
             get
             {
-                return GetCategoryOrder(Category16Id, CategoryNames.Category16, this);
+                return CategoryUtils.GetCategoryOrder(Category16Id, CategoryNames.Category16, this);
             }
         }
         [NotMapped]
@@ -5127,7 +5127,7 @@ namespace Prisarix.Core.Entity
         {
             get
             {
-                return GetCategoryOrder(Category17Id, CategoryNames.Category17, this);
+                return CategoryUtils.GetCategoryOrder(Category17Id, CategoryNames.Category17, this);
             }
         }
         [NotMapped]
@@ -5135,7 +5135,7 @@ namespace Prisarix.Core.Entity
         {
             get
             {
-                return GetCategoryOrder(Category18Id, CategoryNames.Category18, this);
+                return CategoryUtils.GetCategoryOrder(Category18Id, CategoryNames.Category18, this);
             }
         }
         [NotMapped]
@@ -5143,7 +5143,7 @@ namespace Prisarix.Core.Entity
         {
             get
             {
-                return GetCategoryOrder(Category19Id, CategoryNames.Category19, this);
+                return CategoryUtils.GetCategoryOrder(Category19Id, CategoryNames.Category19, this);
             }
         }
         [NotMapped]
@@ -5151,7 +5151,7 @@ namespace Prisarix.Core.Entity
         {
             get
             {
-                return GetCategoryOrder(Category20Id, CategoryNames.Category20, this);
+                return CategoryUtils.GetCategoryOrder(Category20Id, CategoryNames.Category20, this);
             }
         }
 

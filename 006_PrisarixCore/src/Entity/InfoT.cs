@@ -1,6 +1,5 @@
 using Prisarix.Core.Cate;
 using Prisarix.Core.Interface;
-using Prisarix.Core.Share;
 using Prisarix.Core.Utils;
 using System;
 using System.Collections.ObjectModel;

@@ -1,7 +1,6 @@
 using Prisarix.Core.Cate;
 using Prisarix.Core.Interface;
 using Prisarix.Core.Utils;
-using Prisarix.Core.ViewModel;
 using System;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Collections.ObjectModel;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel.DataAnnotations.Schema;
 using Prisarix.Core.Cate;
-using Prisarix.Core.Ctrl;
-using Prisarix.Core.Helpers;
 using Prisarix.Core.Interface;
 using Prisarix.Core.Utils;
 

@@ -5,7 +5,6 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Collections.ObjectModel;
-using Prisarix.Core.Manager;
 
 namespace Prisarix.Core.Entity
 {

@@ -208,7 +208,7 @@ public static class UserScripts
         return RunOnInfo(script, 11, ScriptTimingTypes.TermNew, p);
     }
 
-    public static object? Run<T>(Microsoft.CodeAnalysis.Scripting.Script script_DELETE, T infoAZ, int termNo, ScriptTimingTypes scriptTimingType, object value, PrisarixEntities context)
+    public static object? Run<T>(Microsoft.CodeAnalysis.Scripting.Script script_DELETE, T infoAZ, int termNo, ScriptTimingTypes scriptTimingType, object value, PrisarixEntities context = null)
         where T : InfoInterface
     {
         // With scripting off or in safe mode the input value is returned unchanged, so callers can
@@ -497,7 +497,7 @@ public static class UserScripts
     /// 戻りobj
     /// </summary>
     /// <returns></returns>
-    public static object? RunDetail(int no, ScriptTimingTypes scriptTimingType, object value, PrisarixEntities context)
+    public static object? RunDetail(int no, ScriptTimingTypes scriptTimingType, object value, PrisarixEntities context = null)
     {
         if (!Globals.IsUseScript || Globals.IsSafeMode)
         {

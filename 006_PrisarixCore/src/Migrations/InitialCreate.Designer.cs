@@ -43,12 +43,6 @@ namespace Prisarix.Core.Migrations
                     b.Property<int>("bb_flags")
                         .HasColumnType("integer");
 
-                    NpgsqlPropertyBuilderExtensions.UseXminAsConcurrencyToken(
-                        b.Property<uint>("xid")
-                            .IsConcurrencyToken()
-                            .ValueGeneratedOnAddOrUpdate()
-                            .HasColumnType("xid"));
-
                     b.HasKey("bb_l_id", "bb_r_id");
 
                     b.HasIndex("bb_r_id");

@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace Prisarix.Core.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(PrisarixEntities))]
-    [Migration("20230518040822_InitialCreate")]
     public partial class InitialCreate : Migration
     {
         /// <inheritdoc />

@@ -13,5 +13,8 @@ namespace Prisarix.Core.Migrations
     [DbContext(typeof(PrisarixEntities))]
     partial class PrisarixEntitiesModelSnapshot : ModelSnapshot
     {
+        protected override void BuildModel(ModelBuilder modelBuilder)
+        {
+        }
     }
 }

@@ -1,6 +1,5 @@
 using System.Text.Json.Serialization;
 using System.Windows.Media;
-using Prisarix.Core.Data;
 using Prisarix.Core.Service;
 using Prisarix.Core.Setting;
 using Prisarix.Core.Utils;

@@ -8,7 +8,6 @@ using NCalc;
 using System.Diagnostics; // 追加
 using System.Runtime.InteropServices; // 追加
 using Prisarix.Core.Entity; // 共通メソッドのため追加
-using Prisarix.Core.C1Utils;
 using Prisarix.Core.ControlProperties;
 using System.Xml.Linq;
 

@@ -5,9 +5,9 @@ namespace Prisarix.Core.Utils
 {
     public static class DateUtils
     {
-        public static int GetPeriod(DateTime d)
+        public static int GetPeriod(this DateTime d)
         {
-            if (Globals.PeriodType == PeriodTypes.Year)
+            if (Globals.PeriodType == PeriodTypes.YearOnly)
             {
                 return d.Year;
             }

@@ -5,7 +5,7 @@ using System.Linq.Dynamic.Core;
 
 namespace Prisarix.Core.Utils;
 
-public static class EntityUtils
+public static partial class EntityUtils
 {
     /// <summary>
     /// Reads every BaseId of the kind, unfiltered and in no defined order.

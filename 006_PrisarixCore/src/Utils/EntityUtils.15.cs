@@ -1,9 +1,7 @@
 using System.Linq.Expressions;
-using Prisarix.Core.BaseObject;
 using System;
 using System.ComponentModel.DataAnnotations;
 using Prisarix.Core.Entity;
-using static Prisarix.Core.Utils.MyUtils;
 
 namespace Prisarix.Core.Utils
 {

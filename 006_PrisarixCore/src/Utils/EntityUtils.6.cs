@@ -1,5 +1,4 @@
 using Prisarix.Core.BaseTerm;
-using Prisarix.Core.Database;
 using Prisarix.Core.Entity;
 using System.Collections.Generic;
 using System.Linq;

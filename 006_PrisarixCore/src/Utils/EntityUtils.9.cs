@@ -1,9 +1,6 @@
 using Prisarix.Core.Entity;
-using Prisarix.Core.Extensions;
 using Prisarix.Core.Interface;
 using Prisarix.Core.Utils;
-using Prisarix.Core.Utils.Exporting;
-using Prisarix.Core.ViewModel.Param;
 using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;
 using System.Linq;

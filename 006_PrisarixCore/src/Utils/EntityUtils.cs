@@ -12,7 +12,7 @@ namespace Prisarix.Core.Utils;
 /// <summary>
 /// Shared helpers for audit stamping and for reading record fields by short name.
 /// </summary>
-public static class EntityUtils
+public static partial class EntityUtils
 {
     /// <summary>
     /// Stamps audit fields on every added or modified entity that implements ISystemProperty, so it

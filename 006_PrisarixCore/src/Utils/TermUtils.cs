@@ -12,7 +12,7 @@ public static class TermUtils
     /// Returns the value unchanged unless the term at termNo has a get-side expression or script.
     /// termNo indexes TermListFixed.
     /// </summary>
-    public static T GetValue<T>(T value, int termNo, InfoInterface infoAZ)
+    public static T GetValue<T>(this T value, int termNo, InfoInterface infoAZ)
     {
         if (TermMain.Instance.TermListFixed[termNo].IsExpressionOrScriptOrOtherOfGet)
         {
@@ -27,7 +27,7 @@ public static class TermUtils
     /// <summary>
     /// Set-side counterpart of GetValue, driven by the term's set flags.
     /// </summary>
-    public static T ValueForSet<T>(T value, int termNo, InfoInterface infoAZ)
+    public static T ValueForSet<T>(this T value, int termNo, InfoInterface infoAZ)
     {
         if (TermMain.Instance.TermListFixed[termNo].IsExpressionOrScriptOrOtherOfSet)
         {
@@ -39,7 +39,7 @@ public static class TermUtils
         }
     }
 
-    public static string GetTextShort(string text)
+    public static string GetTextShort(this string text)
     {
         if (text == null)
             return "";
