@@ -249,9 +249,8 @@ namespace Prisarix.Core.BaseTerm
         public virtual CategorySet CategorySet { get; set; }
 
         /// <summary>
-        /// Not mapped; EF Core never loads or saves these.
+        /// The totals on this term, loaded by TermMain together with the terms.
         /// </summary>
-        [NotMapped]
         public virtual List<Total> Totals { get; set; }
 
 
