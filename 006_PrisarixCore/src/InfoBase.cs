@@ -110,7 +110,7 @@ public abstract class InfoBase : INotifyPropertyChanged
     /// Stored as jsonb. ExString returns the same object as JSON text.
     /// </summary>
     [Column("ex", TypeName = "jsonb")]
-    public InfoExtra Ex { get; set; }
+    public InfoExtra? Ex { get; set; }
 
     /// <summary>
     /// BaseId is a non-nullable int and so always has a value. BaseManyId and BaseOneId may be

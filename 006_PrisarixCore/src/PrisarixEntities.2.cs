@@ -1,5 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Diagnostics;
+using Npgsql;
 using Npgsql.EntityFrameworkCore.PostgreSQL;
 using Prisarix.Core.BaseTerm;
 using Prisarix.Core.Entity;
@@ -8,6 +9,18 @@ namespace Prisarix.Core;
 
 public partial class PrisarixEntities : DbContext
 {
+    /// <summary>
+    /// The program stores local times (DateTime.Now), which Npgsql 8 writes only with its legacy
+    /// timestamp behaviour; and the jsonb columns hold whole objects (TableExtra, UIDisplaySet ...),
+    /// which it writes and reads only when dynamic JSON is enabled. Both are set before the first
+    /// connection.
+    /// </summary>
+    static PrisarixEntities()
+    {
+        AppContext.SetSwitch("Npgsql.EnableLegacyTimestampBehavior", true);
+        NpgsqlConnection.GlobalTypeMapper.EnableDynamicJson();
+    }
+
     public PrisarixEntities()
     {
     }

@@ -395,7 +395,7 @@ namespace Prisarix.Core.Migrations
                     NpgsqlPropertyBuilderExtensions.UseIdentityByDefaultColumn(b.Property<int>("Id"));
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -440,7 +440,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnOrder(6);
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -533,7 +533,7 @@ namespace Prisarix.Core.Migrations
                     NpgsqlPropertyBuilderExtensions.UseIdentityByDefaultColumn(b.Property<int>("Id"));
 
                     b.Property<DateTime>("Date")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date");
 
                     b.Property<int>("Type")
@@ -637,7 +637,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("color");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -661,7 +661,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("title");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -689,7 +689,7 @@ namespace Prisarix.Core.Migrations
                     NpgsqlPropertyBuilderExtensions.UseIdentityByDefaultColumn(b.Property<int>("Id"));
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -715,7 +715,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("title");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -983,7 +983,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -991,87 +991,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -1720,7 +1719,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -1972,7 +1971,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -1980,87 +1979,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -2809,7 +2807,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -3061,7 +3059,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -3069,87 +3067,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -3898,7 +3895,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -4150,7 +4147,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -4158,87 +4155,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -4887,7 +4883,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -5139,7 +5135,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -5147,87 +5143,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -5976,7 +5971,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -6228,7 +6223,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -6236,87 +6231,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -7065,7 +7059,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -7317,7 +7311,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -7325,87 +7319,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -8154,7 +8147,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -8406,7 +8399,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -8414,87 +8407,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -9143,7 +9135,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -9395,7 +9387,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -9403,87 +9395,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -10232,7 +10223,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -10484,7 +10475,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -10492,87 +10483,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -11221,7 +11211,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -11473,7 +11463,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -11481,87 +11471,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -12210,7 +12199,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -12462,7 +12451,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -12470,87 +12459,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -13199,7 +13187,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -13451,7 +13439,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -13459,87 +13447,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -14188,7 +14175,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -14440,7 +14427,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -14448,87 +14435,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -15277,7 +15263,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -15529,7 +15515,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -15537,87 +15523,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -16266,7 +16251,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -16518,7 +16503,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -16526,87 +16511,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -17255,7 +17239,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -17507,7 +17491,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -17515,87 +17499,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -18244,7 +18227,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -18496,7 +18479,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -18504,87 +18487,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -19333,7 +19315,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -19585,7 +19567,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -19593,87 +19575,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -20422,7 +20403,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -20674,7 +20655,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -20682,87 +20663,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -21411,7 +21391,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -21663,7 +21643,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -21671,87 +21651,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -22400,7 +22379,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -22652,7 +22631,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -22660,87 +22639,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -23389,7 +23367,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -23641,7 +23619,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -23649,87 +23627,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -24378,7 +24355,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -24630,7 +24607,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -24638,87 +24615,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -25467,7 +25443,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -25719,7 +25695,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -25727,87 +25703,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -26556,7 +26531,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -26808,7 +26783,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -26816,87 +26791,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -27645,7 +27619,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -27725,7 +27699,7 @@ namespace Prisarix.Core.Migrations
                     NpgsqlPropertyBuilderExtensions.UseIdentityByDefaultColumn(b.Property<int>("Id"));
 
                     b.Property<DateTime>("LastLogin")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("last_login");
 
                     b.Property<string>("Name")
@@ -27754,7 +27728,7 @@ namespace Prisarix.Core.Migrations
                     NpgsqlPropertyBuilderExtensions.UseIdentityByDefaultColumn(b.Property<int>("Id"));
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -27789,7 +27763,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("type");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -27824,7 +27798,7 @@ namespace Prisarix.Core.Migrations
                     NpgsqlPropertyBuilderExtensions.UseIdentityByDefaultColumn(b.Property<int>("Id"));
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -27880,7 +27854,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnOrder(4);
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -27908,7 +27882,7 @@ namespace Prisarix.Core.Migrations
                     NpgsqlPropertyBuilderExtensions.UseIdentityByDefaultColumn(b.Property<int>("Id"));
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -27944,7 +27918,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("title");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -27972,7 +27946,7 @@ namespace Prisarix.Core.Migrations
                     NpgsqlPropertyBuilderExtensions.UseIdentityByDefaultColumn(b.Property<int>("Id"));
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -28003,7 +27977,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("title");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")

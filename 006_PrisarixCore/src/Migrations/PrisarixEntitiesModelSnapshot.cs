@@ -394,7 +394,7 @@ namespace Prisarix.Core.Migrations
                     NpgsqlPropertyBuilderExtensions.UseIdentityByDefaultColumn(b.Property<int>("Id"));
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -439,7 +439,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnOrder(6);
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -532,7 +532,7 @@ namespace Prisarix.Core.Migrations
                     NpgsqlPropertyBuilderExtensions.UseIdentityByDefaultColumn(b.Property<int>("Id"));
 
                     b.Property<DateTime>("Date")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date");
 
                     b.Property<int>("Type")
@@ -636,7 +636,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("color");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -660,7 +660,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("title");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -688,7 +688,7 @@ namespace Prisarix.Core.Migrations
                     NpgsqlPropertyBuilderExtensions.UseIdentityByDefaultColumn(b.Property<int>("Id"));
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -714,7 +714,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("title");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -982,7 +982,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -990,87 +990,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -1719,7 +1718,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -1971,7 +1970,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -1979,87 +1978,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -2808,7 +2806,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -3060,7 +3058,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -3068,87 +3066,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -3897,7 +3894,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -4149,7 +4146,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -4157,87 +4154,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -4886,7 +4882,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -5138,7 +5134,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -5146,87 +5142,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -5975,7 +5970,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -6227,7 +6222,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -6235,87 +6230,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -7064,7 +7058,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -7316,7 +7310,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -7324,87 +7318,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -8153,7 +8146,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -8405,7 +8398,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -8413,87 +8406,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -9142,7 +9134,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -9394,7 +9386,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -9402,87 +9394,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -10231,7 +10222,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -10483,7 +10474,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -10491,87 +10482,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -11220,7 +11210,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -11472,7 +11462,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -11480,87 +11470,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -12209,7 +12198,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -12461,7 +12450,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -12469,87 +12458,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -13198,7 +13186,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -13450,7 +13438,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -13458,87 +13446,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -14187,7 +14174,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -14439,7 +14426,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -14447,87 +14434,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -15276,7 +15262,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -15528,7 +15514,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -15536,87 +15522,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -16265,7 +16250,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -16517,7 +16502,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -16525,87 +16510,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -17254,7 +17238,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -17506,7 +17490,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -17514,87 +17498,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -18243,7 +18226,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -18495,7 +18478,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -18503,87 +18486,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -19332,7 +19314,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -19584,7 +19566,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -19592,87 +19574,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -20421,7 +20402,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -20673,7 +20654,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -20681,87 +20662,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -21410,7 +21390,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -21662,7 +21642,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -21670,87 +21650,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -22399,7 +22378,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -22651,7 +22630,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -22659,87 +22638,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -23388,7 +23366,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -23640,7 +23618,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -23648,87 +23626,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -24377,7 +24354,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -24629,7 +24606,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -24637,87 +24614,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -25466,7 +25442,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -25718,7 +25694,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -25726,87 +25702,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -26555,7 +26530,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -26807,7 +26782,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("check9");
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -26815,87 +26790,86 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<DateTime?>("Date1")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date1");
 
                     b.Property<DateTime?>("Date10")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date10");
 
                     b.Property<DateTime?>("Date11")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date11");
 
                     b.Property<DateTime?>("Date12")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date12");
 
                     b.Property<DateTime?>("Date13")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date13");
 
                     b.Property<DateTime?>("Date14")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date14");
 
                     b.Property<DateTime?>("Date15")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date15");
 
                     b.Property<DateTime?>("Date16")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date16");
 
                     b.Property<DateTime?>("Date17")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date17");
 
                     b.Property<DateTime?>("Date18")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date18");
 
                     b.Property<DateTime?>("Date19")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date19");
 
                     b.Property<DateTime?>("Date2")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date2");
 
                     b.Property<DateTime?>("Date20")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date20");
 
                     b.Property<DateTime?>("Date3")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date3");
 
                     b.Property<DateTime?>("Date4")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date4");
 
                     b.Property<DateTime?>("Date5")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date5");
 
                     b.Property<DateTime?>("Date6")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date6");
 
                     b.Property<DateTime?>("Date7")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date7");
 
                     b.Property<DateTime?>("Date8")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date8");
 
                     b.Property<DateTime?>("Date9")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("date9");
 
                     b.Property<InfoExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -27644,7 +27618,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("time9");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -27724,7 +27698,7 @@ namespace Prisarix.Core.Migrations
                     NpgsqlPropertyBuilderExtensions.UseIdentityByDefaultColumn(b.Property<int>("Id"));
 
                     b.Property<DateTime>("LastLogin")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("last_login");
 
                     b.Property<string>("Name")
@@ -27753,7 +27727,7 @@ namespace Prisarix.Core.Migrations
                     NpgsqlPropertyBuilderExtensions.UseIdentityByDefaultColumn(b.Property<int>("Id"));
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -27788,7 +27762,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("type");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -27823,7 +27797,7 @@ namespace Prisarix.Core.Migrations
                     NpgsqlPropertyBuilderExtensions.UseIdentityByDefaultColumn(b.Property<int>("Id"));
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -27879,7 +27853,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnOrder(4);
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -27907,7 +27881,7 @@ namespace Prisarix.Core.Migrations
                     NpgsqlPropertyBuilderExtensions.UseIdentityByDefaultColumn(b.Property<int>("Id"));
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -27943,7 +27917,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("title");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
@@ -27971,7 +27945,7 @@ namespace Prisarix.Core.Migrations
                     NpgsqlPropertyBuilderExtensions.UseIdentityByDefaultColumn(b.Property<int>("Id"));
 
                     b.Property<DateTime>("CreatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("created_at");
 
                     b.Property<int>("CreatedBy")
@@ -28002,7 +27976,7 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("title");
 
                     b.Property<DateTime>("UpdatedAt")
-                        .HasColumnType("timestamp with time zone")
+                        .HasColumnType("timestamp without time zone")
                         .HasColumnName("updated_at");
 
                     b.Property<int>("UpdatedBy")
