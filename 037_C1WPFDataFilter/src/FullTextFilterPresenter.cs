@@ -112,9 +112,9 @@ namespace C1.WPF.DataFilter
             // InvalidCastException.
             if (_elementTxtSearchBox != null)
             {
-                ((C1TextBox)_elementTxtSearchBox).Placeholder = Resources.Resources.FilterPlaceholderText;
-                _elementChkBoxMatchCase.Content = Resources.Resources.MatchCase;
-                _elementChkBoxMatchWholeWord.Content = Resources.Resources.MatchWholeWord;
+                ((C1TextBox)_elementTxtSearchBox).Placeholder = C1.WPF.DataFilter.Resources.Resources.FilterPlaceholderText;
+                _elementChkBoxMatchCase.Content = C1.WPF.DataFilter.Resources.Resources.MatchCase;
+                _elementChkBoxMatchWholeWord.Content = C1.WPF.DataFilter.Resources.Resources.MatchWholeWord;
             }
         }
 

@@ -43,8 +43,8 @@ namespace C1.WPF.DataFilter
 		/// </summary>
 		public void ImplementLocalization()
 		{
-			this.From = Resources.Resources.From;
-			this.To = Resources.Resources.To;
+			this.From = C1.WPF.DataFilter.Resources.Resources.From;
+			this.To = C1.WPF.DataFilter.Resources.Resources.To;
 		}
 
 		/// <summary>

@@ -1,0 +1,5 @@
+// Stand-in for C1.WPF.Core's assembly attribute that opens its internal helpers to
+// C1.WPF.DateTimeEditors (its SA3 licensing base classes).
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("C1.WPF.DateTimeEditors")]
