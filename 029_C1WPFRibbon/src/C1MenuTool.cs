@@ -135,7 +135,7 @@ namespace C1.WPF.Ribbon
         {
             _elementToolMenuList.ItemsSource = Tools;
             _elementToolMenuList.ItemClick += OnItemClick;
-            BindingEx.SetBinding(_elementToolMenuList, C1MenuList.PopupStyleProperty, this, nameof(PopupStyle), needValidateLicense: false);
+            BindingEx.SetBinding(_elementToolMenuList, C1MenuList.PopupStyleProperty, this, nameof(PopupStyle));
         }
     }
 

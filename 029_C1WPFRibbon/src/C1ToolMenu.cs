@@ -181,7 +181,7 @@ namespace C1.WPF.Ribbon
             }
             else if (tool is C1SelectTool select)
             {
-                BindingEx.SetBinding(menuItem, C1MenuItem.PopupStyleProperty, select, "PopupStyle", needValidateLicense: false);
+                BindingEx.SetBinding(menuItem, C1MenuItem.PopupStyleProperty, select, "PopupStyle");
             }
 
             // This is kept separate from the chain above so a select tool gets both the popup
