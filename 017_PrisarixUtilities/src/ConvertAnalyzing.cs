@@ -312,7 +312,7 @@ namespace Prisarix.Utilities
                 else
                 {
                     // Only the record is used, and the type element is discarded.
-                    var (infoParent, infoParentType) = infoAZ.GetParentInfo();
+                    var (infoParent, infoParentType) = EntityUtils.GetParentInfo(infoAZ);
 
                     if (infoParent == null)
                     {
@@ -340,7 +340,7 @@ namespace Prisarix.Utilities
                 }
                 else
                 {
-                    var (infoParent, infoParentType) = infoAZ.GetParentOneInfo();
+                    var (infoParent, infoParentType) = EntityUtils.GetParentOneInfo(infoAZ);
 
                     if (infoParent == null)
                     {
@@ -461,7 +461,7 @@ namespace Prisarix.Utilities
             if (hasParsed)
             {
                 // Once the name parses, the result is true whatever content the lookup gives.
-                contentString = info.GetContentFromShortName(termName).ToString();
+                contentString = EntityUtils.GetContentFromShortName(info, termName).ToString();
                 return true;
             }
             return false;
@@ -487,7 +487,7 @@ namespace Prisarix.Utilities
             //True、列挙子なのでオブジェクトに置き換える
             if (hasParsed)
             {
-                contentObject = info.GetContentObjectFromShortName(termName);
+                contentObject = EntityUtils.GetContentObjectFromShortName(info, termName);
                 return true;
             }
             return false;

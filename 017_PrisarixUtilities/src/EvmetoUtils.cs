@@ -6,6 +6,8 @@ using Prisarix.Core.Service;
 using Prisarix.Core.Setting;
 using Prisarix.Core.Utils;
 using Prisarix.Evmeto.Resource;
+using Prisarix.Utility;
+using System.IO;
 using System.Diagnostics;
 using System.Globalization;
 using System.Linq;
@@ -195,7 +197,7 @@ public class EvmetoUtils
                       orderby x.Int20
                       select x).ToList();
         // First() throws if no table of InfoH type is registered.
-        var table = _tableMain.TableOrderedList.Where(x => x.InfoType == InfoTypes.InfoH).First();
+        var table = _tableMain.TableOrderedList.Where(x => x.InfoType == InfoTypes.H).First();
         // The calculated flag is cleared before the loop and set again only after every type is
         // processed. If an exception occurs partway, the status check still reports that the table
         // needs rebuilding.
@@ -545,7 +547,7 @@ public class EvmetoUtils
                           where x.Check1
                           orderby x.Int20
                           select x).ToList();
-        var table = _tableMain.TableOrderedList.Where(x => x.InfoType == InfoTypes.InfoI).First();
+        var table = _tableMain.TableOrderedList.Where(x => x.InfoType == InfoTypes.I).First();
 
         kozin.z_IsCalculated_年忌 = false;
         kozin.z_計算方法 = null;
@@ -753,7 +755,7 @@ public class EvmetoUtils
             GetWarekiandGregorianonSelector(yearCalc, int.Parse(monthWarekiParsed), dayWareki.Value, false, isSouthPriority);
         // guessGregorian is yyyyMMdd, so the tuple is sliced as day from the last two characters,
         // month from characters 5–6 and year from the first four.
-        return (resultWareki, guessGregorian.Right(2).ToInt32(), guessGregorian.Mid(5, 2).ToInt32(), guessGregorian.Left(4).ToInt32(), yearCalc);
+        return (resultWareki, guessGregorian.Right(2).ToInt(), guessGregorian.Mid(5, 2).ToInt(), guessGregorian.Left(4).ToInt(), yearCalc);
     }
 
     [Conditional("EVMETO")]

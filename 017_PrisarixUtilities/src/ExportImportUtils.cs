@@ -190,7 +190,7 @@ namespace Prisarix.Utilities
             cs.Context.RegisterClassMap<DisplayTermMap>();
             cs.WriteRecords(displayTerms);
         }
-        public void ExportTerm(string filename, bool isSingle = false, InfoTypes infoType = InfoTypes.E1)
+        public void ExportTerm(string filename, bool isSingle = false, InfoTypes infoType = InfoTypes.E)
         {
             using var c = new PrisarixEntities();
             var term = isSingle
@@ -781,8 +781,8 @@ namespace Prisarix.Utilities
                     // Only plain terms without a relation, and line breaks, are forced to the
                     // set's InfoType. Related terms keep their own InfoType.
                     if (item.InfoType != displaySet.InfoType &&
-                        (item.DisplayTermType == DisplayTermTypes.Term && item.RelationType == RelationTypes.None
-                         || item.DisplayTermType == DisplayTermTypes.LineBreak))
+                        (item.DisplayTermType == DisplayTermTypes.Term && item.RelationType == RelationTypes.Normal
+                         || item.DisplayTermType == DisplayTermTypes.XAML && item.XAMLControlType == XAMLControlTypes.NewLine))
                     {
                         // The warning is shown once, for the first term that does not match. Later
                         // mismatches are changed without a message.

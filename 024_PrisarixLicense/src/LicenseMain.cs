@@ -4,15 +4,12 @@ using System.Windows;
 using System.Windows.Media;
 using DryIoc;
 using Prisarix.Core;
-using Prisarix.Core.Attribute.ValidationRules;
-using Prisarix.Core.Data;
 using Prisarix.Core.Service;
 using Prisarix.Core.Setting;
 using Prisarix.Core.Utils;
 using Prisarix.InterfaceLibrary;
 using Prisarix.Utilities;
 using Prisarix.Validation;
-using WindowInfo = Prisarix.Core.Flags.WindowInfo;
 
 namespace Prisarix.License
 {

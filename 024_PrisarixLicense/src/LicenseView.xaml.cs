@@ -1,10 +1,8 @@
-using Prisarix.Core.View;
 using Prisarix.Utilities;
 using Prisarix.Validation;
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using WindowInfo = Prisarix.Core.Flags.WindowInfo;
 
 namespace Prisarix.License
 {

@@ -1,5 +1,4 @@
 using Prisarix.Core;
-using Prisarix.Core.View;
 using Prisarix.Utilities;
 using Microsoft.Win32;
 using Reactive.Bindings;

@@ -1,4 +1,8 @@
 using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Threading;
 using System.Windows.Interop;
 using System.Windows.Forms;
 using System.Windows;
@@ -81,6 +85,35 @@ namespace Prisarix.Utility {
             w.Height = Math.Min(w.Height , screen.WorkingArea.Height);
             w.Left = ( screen.WorkingArea.Width / 2 ) - ( w.Width / 2.0 ) + screen.Bounds.X;
             w.Top = ( screen.WorkingArea.Height / 2 ) - ( w.Height / 2.0 ) + screen.Bounds.Y;
+        }
+
+        /// <summary>
+        /// Tag が windowGuid と一致する、開いているウィンドウ（無い場合はnull）
+        /// </summary>
+        public static Window GetWindow(string windowGuid) {
+            if( string.IsNullOrEmpty(windowGuid) || System.Windows.Application.Current == null ) {
+                return null;
+            }
+            return System.Windows.Application.Current.Windows.OfType<Window>().FirstOrDefault(w => w.Tag?.ToString() == windowGuid);
+        }
+
+        /// <summary>
+        /// 待機中の描画などを、ディスパッチャーで処理させる
+        /// </summary>
+        public static void DoEvents() {
+            var frame = new DispatcherFrame();
+            Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background, new DispatcherOperationCallback(f => {
+                ( (DispatcherFrame)f ).Continue = false;
+                return null;
+            }), frame);
+            Dispatcher.PushFrame(frame);
+        }
+
+        /// <summary>
+        /// 実行ファイル名（例: xxx.exe）のプロセスが起動しているかどうか
+        /// </summary>
+        public static bool IsProcessActive(string exeName) {
+            return Process.GetProcessesByName(Path.GetFileNameWithoutExtension(exeName)).Length > 0;
         }
     }
 }
