@@ -390,15 +390,14 @@ public class EvmetoUtils
             yearCalcCheck = yearCalc;
             isLeapCheck = true;
         }
-        // Only a day-1 row flagged as month-final counts as a hit here. When no such row exists,
-        // the else branch below moves on one month instead.
+        // The first day of the month searched for tells whether that month exists. When it does
+        // not, the else branch below moves on one month instead.
         var warekiInfo = WarekiItems
             .Where(x =>
                 x.計算用年 == yearCalcCheck
                 && x.月 == monthCheck
                 && x.日 == 1
                 && x.閏月 == isLeapCheck
-                && x.月最終
                 )
             .FirstOrDefault();
 
