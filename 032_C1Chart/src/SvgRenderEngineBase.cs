@@ -398,7 +398,7 @@ namespace C1.Chart
         /// <param name="s">String to draw.</param>
         /// <param name="area">Area to draw.</param>
         /// <param name="textWrapping">Specifies whether the text is allowed to wrap.</param>
-        public void DrawString(string s, _Rect area, TextWrapping textWrapping = TextWrapping.None)
+        public void DrawString(string s, _Rect area, TextWrapping textWrapping = TextWrapping.NoWrap)
         {
             if (string.IsNullOrEmpty(s))
             {

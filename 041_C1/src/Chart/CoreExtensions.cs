@@ -1,6 +1,6 @@
 namespace C1.Chart
 {
-    static class CoreExtensions
+    static partial class CoreExtensions
     {
         /// <summary>
         /// Falls back to the default when the option is missing or holds a different type.

@@ -3,7 +3,7 @@ using SmartAssembly.Attributes;
 namespace C1.Chart
 {
     [DoNotObfuscateType]
-    class FinItem
+    public class FinItem
     {
         /// <summary>
         /// Holds one financial data point: its X position and open, close, high and low prices.

@@ -7,7 +7,7 @@ namespace C1.Chart
     /// <summary>
     /// Node of the parsed tree: a name and value, child nodes, and the source objects it came from.
     /// </summary>
-    class TreeItem
+    public class TreeItem
     {
         private bool _isSelected;
         private int _rootIndex;

@@ -24,7 +24,7 @@ namespace C1.WPF.Chart
 
         public void DrawString(string s, Rect area, TextWrapping textWrapping = default(TextWrapping))
         {
-            DrawString(s, area.ToRect(), textWrapping);
+            DrawString(s, area.ToRect(), (C1TextWrapping)textWrapping);
         }
 
         public void DrawStringRotated(string s, Point pos, Point center, double angle)

@@ -18,7 +18,7 @@ namespace C1.WPF.Chart
 
         public void DrawString(string s, _Rect area, C1.Chart.TextWrapping textWrapping = C1.Chart.TextWrapping.NoWrap)
         {
-            base.DrawString(s, area.ToRect(), textWrapping);
+            base.DrawString(s, area.ToRect(), (C1TextWrapping)textWrapping);
         }
 
         public void DrawStringRotated(string s, _Point pos, _Point center, double angle)

@@ -16,6 +16,7 @@ using C1.Chart;
 using C1.WPF;
 using C1.WPF.Rendering;
 using C1.WPF.Input;
+using Orientation = System.Windows.Controls.Orientation;
 
 namespace C1.WPF.Chart
 {
@@ -632,7 +633,7 @@ namespace C1.WPF.Chart
             var ds = axisSeries != null && axisSeries.GroupInfo != null ? axisSeries.GroupInfo.Data : ItemsSource;
 
             if (axisSeries != null && axisSeries.GroupInfo != null && axisSeries.GroupInfo.AxisGroupedLabels.Any())
-                return axisSeries.GroupInfo.AxisGroupedLabels[0].Select(p => p.Name).ToList();
+                return axisSeries.GroupInfo.AxisGroupedLabels[0].Select(p => (object)p.Name).ToList();
             
             string bindingX = this.BindingX;
             // The chart's BindingX takes precedence. The series' BindingX is only a fallback when

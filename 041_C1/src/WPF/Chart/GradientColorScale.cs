@@ -63,7 +63,7 @@ namespace C1.WPF.Chart
         /// When overridden in a derived class, returns the list of colors.
         /// </summary>
         /// <returns>List of colors.</returns>
-        public override IList<int> GetColors()
+        protected internal override IList<int> GetColors()
         {
             return iclrs;
         } 

@@ -194,7 +194,7 @@ namespace C1.WPF.Chart
                 rendering = true;
                 // Drawing is redirected into legCanvas. The returned canvas is the previous target
                 // and is restored below.
-                var prnt = cnvRenderEngine.SetCanvas(legCanvas);
+                var prnt = cnvRenderEngine.SetCanvas(legCanvas, true);
                 _renderer.Render(engine, pos, rect);
                 // Kept so InvalidateLegend can redraw the legend with the same position and
                 // bounds.

@@ -7,6 +7,7 @@ using C1.Chart;
 using C1.WPF.Core;
 using System.Windows.Controls.Primitives;
 using C1.WPF.Input;
+using Orientation = System.Windows.Controls.Orientation;
 
 namespace C1.WPF.Chart.Interaction
 {
