@@ -14,5 +14,9 @@ internal enum Stage
     Step8,
     Step9,
     Step10,
+    Rectangle2,
+    Rounded,
+    Stadium,
+    Circle2,
     Unspecified,
 }

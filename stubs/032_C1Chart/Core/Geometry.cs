@@ -19,6 +19,48 @@ namespace C1.Chart
             Y = y;
         }
 
+        /// <summary>
+        /// The length of the point as a vector.
+        /// </summary>
+        public double Length
+        {
+            get { return Math.Sqrt(X * X + Y * Y); }
+        }
+
+        /// <summary>
+        /// The vector of length 1 in the same direction.
+        /// </summary>
+        public _Point Normalize()
+        {
+            var length = Length;
+            return new _Point(X / length, Y / length);
+        }
+
+        public static _Point operator +(_Point a, _Point b)
+        {
+            return new _Point(a.X + b.X, a.Y + b.Y);
+        }
+
+        public static _Point operator -(_Point a, _Point b)
+        {
+            return new _Point(a.X - b.X, a.Y - b.Y);
+        }
+
+        public static _Point operator *(_Point p, double f)
+        {
+            return new _Point(p.X * f, p.Y * f);
+        }
+
+        public static _Point operator *(double f, _Point p)
+        {
+            return new _Point(p.X * f, p.Y * f);
+        }
+
+        public static _Point operator /(_Point p, double f)
+        {
+            return new _Point(p.X / f, p.Y / f);
+        }
+
         public static bool operator ==(_Point a, _Point b)
         {
             return a.X == b.X && a.Y == b.Y;

@@ -13,14 +13,24 @@ namespace C1.Chart
     /// </summary>
     public interface IChartBase : IStyleProvider
     {
-        string Header { get; }
+        string Header { get; set; }
         string Footer { get; }
         ILegend Legend { get; }
+        int SelectedIndex { get; }
         object GetColor(int index);
         _Margin GetMargin();
         void Paint(IRenderEngine engine, double x, double y, double width, double height);
         void OnRendering(IRenderEngine engine, double width, double height);
         void OnRendered(IRenderEngine engine, double width, double height);
+    }
+
+    /// <summary>
+    /// A chart whose changes can be batched: it is not redrawn between BeginUpdate and EndUpdate.
+    /// </summary>
+    public interface ISupportBatchUpdate
+    {
+        void BeginUpdate();
+        void EndUpdate();
     }
 
     /// <summary>
@@ -245,7 +255,6 @@ namespace C1.Chart
         double InnerRadius { get; }
         double Offset { get; }
         ChartSelectionMode SelectionMode { get; }
-        int SelectedIndex { get; }
         double SelectedItemOffset { get; }
         Position SelectedItemPosition { get; }
         double[] GetValues();
@@ -423,16 +432,27 @@ namespace C1.Chart
         _Size Measure(IRenderEngine engine);
     }
 
+    /// <summary>
+    /// A chart whose palette colors are drawn with an opacity.
+    /// </summary>
     public interface IPalette
     {
+        double Alpha { get; }
     }
 
+    /// <summary>
+    /// A chart whose styles may hold brushes of its own (written by StyleSerializer).
+    /// </summary>
     public interface IBrushConverter
     {
     }
 
+    /// <summary>
+    /// A chart that provides its renderer.
+    /// </summary>
     public interface IRendererProvider
     {
+        ChartRendererBase CreateRenderer();
     }
 
     public interface IWaterfall : ISeries

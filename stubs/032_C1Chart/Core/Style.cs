@@ -79,6 +79,6 @@ namespace C1.Chart
     public interface IStyleProvider
     {
         _Style GetStyle(string name = null);
-        void SetStyle(_Style style, string name);
+        void SetStyle(_Style style, string name = null);
     }
 }

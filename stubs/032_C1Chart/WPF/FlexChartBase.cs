@@ -201,24 +201,6 @@ namespace C1.WPF.Chart
         public event EventHandler<LegendItemFormatEventArgs> LegendItemFormat;
 
         /// <summary>
-        /// Stops redrawing until EndUpdate.
-        /// </summary>
-        public void BeginUpdate()
-        {
-            _updating++;
-        }
-
-        public void EndUpdate()
-        {
-            if (_updating > 0)
-            {
-                _updating--;
-                if (_updating == 0)
-                    Invalidate();
-            }
-        }
-
-        /// <summary>
         /// Redraws the chart.
         /// </summary>
         public virtual void Invalidate()

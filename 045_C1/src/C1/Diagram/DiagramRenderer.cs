@@ -191,21 +191,21 @@ namespace C1.Diagram
                     break;
             }
 
-            settings.EdgeRoutingSettings.EdgeRoutingMode = diagram.EdgeRouting;
+            settings.EdgeRoutingSettings.EdgeRoutingMode = (Microsoft.Msagl.Core.Routing.EdgeRoutingMode)diagram.EdgeRouting;
 
             // pin/minzero
             if (diagram.LayoutSettings != null)
             {
                 // Every pinned node must already be in _nodeMap, so GetGeomGraph has to run before
                 // this; a missing node throws KeyNotFoundException.
-                var frontNodes = diagram.LayoutSettings.PinnedNodesToMinLayer.Select(n => _nodeMap[n]);
+                var frontNodes = diagram.LayoutSettings.MinLayerNodes.Select(n => _nodeMap[n]);
 
                 if (frontNodes.Count() > 0)
                 {
                     settings.PinNodesToMinLayer(frontNodes.ToArray());
                 }
 
-                var backNodes = diagram.LayoutSettings.PinnedNodesToMaxLayer.Select(n => _nodeMap[n]);
+                var backNodes = diagram.LayoutSettings.MaxLayerNodes.Select(n => _nodeMap[n]);
 
                 if (backNodes.Count() > 0)
                 {

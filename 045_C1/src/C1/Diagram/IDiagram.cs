@@ -26,7 +26,7 @@ namespace C1.Diagram
         EdgeRouting EdgeRouting { get; set; }
 
         // data
-        INode CreateNode(object data, INode parent);
+        INode CreateNode(object data = null, INode parent = null);
         IEdge CreateEdge(INode source, INode target);
         /// <summary>
         /// A true bound flag means the element came from DataSource and the Nodes and Edges

@@ -73,7 +73,7 @@ namespace C1.Diagram.Serialization
         {
             // Vertical and Rectilinear are the defaults, so only values that differ from them are
             // written.
-            return Direction != DiagramDirection.Vertical;
+            return Direction != DiagramDirection.TopBottom;
         }
 
         /// <summary>

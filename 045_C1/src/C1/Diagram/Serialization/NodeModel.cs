@@ -116,7 +116,7 @@ namespace C1.Diagram.Serialization
         /// <summary>
         /// Determines whether the title direction for the node needs to be saved.
         /// </summary>
-        public bool ShouldSerializeTitleDirection() => TitleDirection != Direction.Auto;
+        public bool ShouldSerializeTitleDirection() => TitleDirection != Direction.Horizontal;
         /// <summary>
         /// Gets or sets the label layout order for title.
         /// The default value is <see cref="C1.Chart.LabelOrder.TextImage"/>.
@@ -179,7 +179,7 @@ namespace C1.Diagram.Serialization
         /// <summary>
         /// Determines whether the content direction for the node needs to be saved.
         /// </summary>
-        public bool ShouldSerializeContentDirection() => ContentDirection != Direction.Auto;
+        public bool ShouldSerializeContentDirection() => ContentDirection != Direction.Horizontal;
         /// <summary>
         /// Gets or sets the label layout order for content.
         /// The default value is <see cref="C1.Chart.LabelOrder.TextImage"/>.
