@@ -410,21 +410,15 @@ namespace C1.Chart
     }
 
     /// <summary>
-    /// The values of one box of a box-and-whisker series.
+    /// The values of one box of a box-and-whisker series (of one category).
     /// </summary>
     public class BoxData
     {
         public BoxData(object category, List<double> values, QuartileCalculation quartileCalculation, bool showOutliers)
         {
-            Category = category;
             Values = values;
-            QuartileCalculation = quartileCalculation;
-            ShowOutliers = showOutliers;
         }
 
-        public object Category { get; }
         public List<double> Values { get; }
-        public QuartileCalculation QuartileCalculation { get; }
-        public bool ShowOutliers { get; }
     }
 }

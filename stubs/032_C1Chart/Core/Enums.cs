@@ -98,13 +98,11 @@ namespace C1.Chart
         Visible,
         Legend,
         Plot,
-        Hidden,
     }
 
     public enum SymbolMarker
     {
         Dot,
-        Box,
     }
 
     public enum TickMark
@@ -172,7 +170,6 @@ namespace C1.Chart
     {
         Squarified,
         Horizontal,
-        Vertical,
     }
 
     public enum PieLabelPosition
@@ -209,14 +206,11 @@ namespace C1.Chart
     {
         None,
         PlotArea,
-        AxisX,
-        AxisY,
         ChartArea,
         Legend,
         Header,
         Footer,
         SeriesSymbol,
-        DataLabel,
     }
 
     public enum ChartSelectionMode
@@ -253,7 +247,6 @@ namespace C1.Chart
     public enum ErrorBarEndStyle
     {
         Cap,
-        NoCap,
     }
 
     public enum FitType
@@ -263,14 +256,11 @@ namespace C1.Chart
 
     public enum QuartileCalculation
     {
-        Inclusive,
         Exclusive,
     }
 
     public enum LegendScrollBars
     {
-        None,
-        Vertical,
     }
 
     public enum HistogramBinning
@@ -289,18 +279,14 @@ namespace C1.Chart
         Bottom,
         Left,
         Right,
-        Center,
     }
 
     public enum LabelOverlapping
     {
-        Show,
-        Hide,
     }
 
     [Flags]
     public enum ContentOptions
     {
-        None = 0,
     }
 }

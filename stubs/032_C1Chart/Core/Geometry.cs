@@ -61,25 +61,6 @@ namespace C1.Chart
             return new _Point(p.X / f, p.Y / f);
         }
 
-        public static bool operator ==(_Point a, _Point b)
-        {
-            return a.X == b.X && a.Y == b.Y;
-        }
-
-        public static bool operator !=(_Point a, _Point b)
-        {
-            return !(a == b);
-        }
-
-        public override bool Equals(object obj)
-        {
-            return obj is _Point p && p == this;
-        }
-
-        public override int GetHashCode()
-        {
-            return X.GetHashCode() ^ (Y.GetHashCode() * 397);
-        }
     }
 
     /// <summary>
@@ -149,11 +130,6 @@ namespace C1.Chart
         public bool Contains(double x, double y)
         {
             return x >= Left && x <= Right && y >= Top && y <= Bottom;
-        }
-
-        public bool Contains(_Point pt)
-        {
-            return Contains(pt.X, pt.Y);
         }
 
         /// <summary>

@@ -16,14 +16,12 @@ namespace C1.Chart
     public class HitTestInfo
     {
         readonly IChartBase _chart;
-        readonly _Point _point;
         object _item;
         bool _itemSet;
 
         public HitTestInfo(IChartBase chart, _Point point, ChartElement element)
         {
             _chart = chart;
-            _point = point;
             ChartElement = element;
             PointIndex = -1;
             Distance = double.NaN;
@@ -39,14 +37,6 @@ namespace C1.Chart
         public ISeries Series { get; private set; }
 
         public int PointIndex { get; private set; }
-
-        /// <summary>
-        /// The point that was tested.
-        /// </summary>
-        public _Point Point
-        {
-            get { return _point; }
-        }
 
         /// <summary>
         /// The x value of the data point (its index when the series has no x values).
@@ -137,11 +127,6 @@ namespace C1.Chart
             }
         }
 
-        public IChartBase Chart
-        {
-            get { return _chart; }
-        }
-
         public void SetData(ISeries series, int pointIndex)
         {
             Series = series;
@@ -206,18 +191,17 @@ namespace C1.Chart
     /// </summary>
     public class DataPoint
     {
+        /// <summary>
+        /// The data values are those the point was drawn for.
+        /// </summary>
         public DataPoint(int seriesIndex, int pointIndex, double dataX, double dataY)
         {
             SeriesIndex = seriesIndex;
             PointIndex = pointIndex;
-            DataX = dataX;
-            DataY = dataY;
         }
 
         public int SeriesIndex { get; }
         public int PointIndex { get; }
-        public double DataX { get; }
-        public double DataY { get; }
     }
 
     /// <summary>

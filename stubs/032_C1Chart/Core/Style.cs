@@ -81,4 +81,32 @@ namespace C1.Chart
         _Style GetStyle(string name = null);
         void SetStyle(_Style style, string name = null);
     }
+
+    /// <summary>
+    /// The names of the parts of an axis whose styles are asked for.
+    /// </summary>
+    public static class ChartPart
+    {
+        public const string MajorGrid = "MajorGrid";
+        public const string MinorGrid = "MinorGrid";
+        public const string Title = "Title";
+    }
+
+    /// <summary>
+    /// The palettes of chart colors.
+    /// </summary>
+    public enum Palette
+    {
+    }
+
+    public static class Extensions
+    {
+        /// <summary>
+        /// Draws a chart into an area.
+        /// </summary>
+        public static void Render(IChartBase chart, IRenderEngine engine, double x, double y, double width, double height)
+        {
+            chart.Paint(engine, x, y, width, height);
+        }
+    }
 }

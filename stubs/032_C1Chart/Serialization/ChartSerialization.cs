@@ -9,7 +9,10 @@ using System.Dynamic;
 using System.Globalization;
 using System.Linq;
 using System.Runtime.Serialization;
+using System.IO;
 using System.Text;
+using System.Xml;
+using System.Xml.Serialization;
 
 namespace C1.Chart.Serialization
 {
@@ -103,9 +106,9 @@ namespace C1.Chart.Serialization
             var result = new List<ItemModel>();
             foreach (var item in items)
             {
-                var model = new ItemModel { Values = new Dictionary<string, string>() };
+                var model = new ItemModel { Values = new List<ValueModel>() };
                 foreach (var binding in bindings)
-                    model.Values[binding] = Convert.ToString(DataUtils.GetValue(item, binding), CultureInfo.InvariantCulture);
+                    model.Values.Add(new ValueModel { Name = binding, Value = Convert.ToString(DataUtils.GetValue(item, binding), CultureInfo.InvariantCulture) });
                 if (!string.IsNullOrEmpty(childItemsPath))
                     model.Children = Copy(DataUtils.GetValue(item, childItemsPath), bindings, childItemsPath);
                 result.Add(model);
@@ -123,8 +126,8 @@ namespace C1.Chart.Serialization
                 IDictionary<string, object> item = new ExpandoObject();
                 if (model.Values != null)
                 {
-                    foreach (var pair in model.Values)
-                        item[pair.Key] = pair.Value;
+                    foreach (var value in model.Values)
+                        item[value.Name] = value.Value;
                 }
                 if (!string.IsNullOrEmpty(childItemsPath) && model.Children != null)
                     item[childItemsPath] = Restore(model.Children, childItemsPath);
@@ -133,15 +136,59 @@ namespace C1.Chart.Serialization
             return result;
         }
 
+        /// <summary>
+        /// One item: its values by binding, and its children.
+        /// </summary>
         [Serializable]
         [DataContract]
         public class ItemModel
         {
             [DataMember]
-            public Dictionary<string, string> Values { get; set; }
+            public List<ValueModel> Values { get; set; }
 
             [DataMember]
             public List<ItemModel> Children { get; set; }
+        }
+
+        [Serializable]
+        [DataContract]
+        public class ValueModel
+        {
+            [DataMember]
+            public string Name { get; set; }
+
+            [DataMember]
+            public string Value { get; set; }
+        }
+    }
+
+    /// <summary>
+    /// Writes a chart's model (IChartSerializer) as XML and sets a chart from such XML.
+    /// </summary>
+    public static class Serializer
+    {
+        public static string SerializeToXml(IChartSerializer chart, bool format = false, XmlWriterSettings settings = null)
+        {
+            var model = chart.GetModel(format);
+            var serializer = new XmlSerializer(chart.GetModelType());
+            var sb = new StringBuilder();
+            using (var writer = XmlWriter.Create(sb, settings ?? new XmlWriterSettings { Indent = format, OmitXmlDeclaration = true }))
+            {
+                serializer.Serialize(writer, model);
+            }
+            return sb.ToString();
+        }
+
+        public static void DeserializeFromXml(IChartSerializer chart, string xml)
+        {
+            if (string.IsNullOrEmpty(xml))
+                return;
+            var serializer = new XmlSerializer(chart.GetModelType());
+            using (var reader = new StringReader(xml))
+            {
+                var model = serializer.Deserialize(reader) as ChartBaseModel;
+                model?.Load((IChartBase)chart);
+            }
         }
     }
 

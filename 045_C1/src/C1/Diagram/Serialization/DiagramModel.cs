@@ -71,7 +71,7 @@ namespace C1.Diagram.Serialization
         /// <summary>Returns whether to serialize the <see cref="Direction"/> property.</summary>
         public bool ShouldSerializeDirection()
         {
-            // Vertical and Rectilinear are the defaults, so only values that differ from them are
+            // TopBottom and Rectilinear are the defaults, so only values that differ from them are
             // written.
             return Direction != DiagramDirection.TopBottom;
         }

@@ -109,7 +109,7 @@ namespace C1.Diagram.Serialization
         public bool ShouldSerializeTitleText() => !string.IsNullOrEmpty(TitleText);
         /// <summary>
         /// Gets or sets the text direction for title.
-        /// The default value is <see cref="C1.Chart.Direction.Auto"/>.
+        /// The default value is <see cref="C1.Chart.Direction.Horizontal"/>.
         /// </summary>
         [DataMember]
         public Direction TitleDirection { get; set; }
@@ -172,7 +172,7 @@ namespace C1.Diagram.Serialization
         public bool ShouldSerializeContentText() => !string.IsNullOrEmpty(ContentText);
         /// <summary>
         /// Gets or sets the text direction for content.
-        /// The default value is <see cref="C1.Chart.Direction.Auto"/>.
+        /// The default value is <see cref="C1.Chart.Direction.Horizontal"/>.
         /// </summary>
         [DataMember]
         public Direction ContentDirection { get; set; }
