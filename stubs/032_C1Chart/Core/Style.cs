@@ -1,5 +1,6 @@
-// Stand-in for the chart core's style types (C1.Chart _Style, IStyleProvider, HAlign): the
-// drawing attributes that the renderers read and combine, written from their callers.
+// Stand-in for the chart core's style types (C1.Chart _Style, IStyleProvider, HAlign, ChartPart)
+// and two small types that C1.Document names (Palette, Extensions.Render): the drawing attributes
+// that the renderers read and combine, written from their callers.
 namespace C1.Chart
 {
     /// <summary>
