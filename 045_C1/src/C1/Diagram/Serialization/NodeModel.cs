@@ -109,14 +109,14 @@ namespace C1.Diagram.Serialization
         public bool ShouldSerializeTitleText() => !string.IsNullOrEmpty(TitleText);
         /// <summary>
         /// Gets or sets the text direction for title.
-        /// The default value is <see cref="C1.Chart.Direction.Auto"/>.
+        /// The default value is <see cref="C1.Chart.Direction.Horizontal"/>.
         /// </summary>
         [DataMember]
         public Direction TitleDirection { get; set; }
         /// <summary>
         /// Determines whether the title direction for the node needs to be saved.
         /// </summary>
-        public bool ShouldSerializeTitleDirection() => TitleDirection != Direction.Auto;
+        public bool ShouldSerializeTitleDirection() => TitleDirection != Direction.Horizontal;
         /// <summary>
         /// Gets or sets the label layout order for title.
         /// The default value is <see cref="C1.Chart.LabelOrder.TextImage"/>.
@@ -172,14 +172,14 @@ namespace C1.Diagram.Serialization
         public bool ShouldSerializeContentText() => !string.IsNullOrEmpty(ContentText);
         /// <summary>
         /// Gets or sets the text direction for content.
-        /// The default value is <see cref="C1.Chart.Direction.Auto"/>.
+        /// The default value is <see cref="C1.Chart.Direction.Horizontal"/>.
         /// </summary>
         [DataMember]
         public Direction ContentDirection { get; set; }
         /// <summary>
         /// Determines whether the content direction for the node needs to be saved.
         /// </summary>
-        public bool ShouldSerializeContentDirection() => ContentDirection != Direction.Auto;
+        public bool ShouldSerializeContentDirection() => ContentDirection != Direction.Horizontal;
         /// <summary>
         /// Gets or sets the label layout order for content.
         /// The default value is <see cref="C1.Chart.LabelOrder.TextImage"/>.
