@@ -121,10 +121,23 @@ namespace C1.WPF.Docking
             if (_body.Content != TempContent)
             {
                 TempContent.RemoveFromParent();
+                if (TempContent.Parent is ContentControl owner)
+                    owner.Content = null;
                 _body.Content = TempContent;
             }
             if (base.Content != _root)
                 base.Content = _root;
+        }
+
+        /// <summary>
+        /// Emptying the window (AsControl.Content = null) also lets go of the item, so that it can
+        /// be placed elsewhere.
+        /// </summary>
+        protected override void OnContentChanged(object oldContent, object newContent)
+        {
+            base.OnContentChanged(oldContent, newContent);
+            if (newContent == null)
+                _body.Content = null;
         }
     }
 
