@@ -1,9 +1,10 @@
-<<<<<<< HEAD
 // Stand-in for C1.WPF.Input's C1RangeSlider: a slider with a lower and an upper thumb between a
-// minimum and a maximum, as the data filter's range presenters use it. No template for it can be
-// had here.
+// minimum and a maximum, as the data filter's range presenters and the chart's axis scrollbar
+// (C1AxisScrollbar) use it. The values are kept in order and inside the range; a change raises
+// LowerValueChanged or UpperValueChanged, and ValueChanged. No template for it can be had here.
 using System;
 using System.Windows;
+using System.Windows.Controls;
 using C1.WPF.Core;
 
 namespace C1.WPF.Input
@@ -11,50 +12,28 @@ namespace C1.WPF.Input
     [System.ComponentModel.LicenseProvider(typeof(SA3.SA3LicenseProvider))]
     public class C1RangeSlider : C1View
     {
-        public static readonly DependencyProperty MinimumProperty = DependencyPropertyEx.Register<C1RangeSlider, double>(nameof(Minimum), 0d);
-
-        public static readonly DependencyProperty MaximumProperty = DependencyPropertyEx.Register<C1RangeSlider, double>(nameof(Maximum), 1d);
-
-        public static readonly DependencyProperty LowerValueProperty = DependencyPropertyEx.Register<C1RangeSlider, double>(
-            nameof(LowerValue), 0d, null, (c, o, n) => c.LowerValueChanged?.Invoke(c, EventArgs.Empty), null, true);
-
-        public static readonly DependencyProperty UpperValueProperty = DependencyPropertyEx.Register<C1RangeSlider, double>(
-            nameof(UpperValue), 1d, null, (c, o, n) => c.UpperValueChanged?.Invoke(c, EventArgs.Empty), null, true);
-
-        public C1RangeSlider()
-        {
-            SA3.LicenseHelper.Validate(typeof(C1RangeSlider), this);
-        }
-=======
-// Stand-in for C1.WPF.Input's C1RangeSlider: a slider with a selected range between LowerValue and
-// UpperValue inside Minimum..Maximum, as the chart's axis scrollbar (C1AxisScrollbar) uses it.
-// The values are kept in order and inside the range; a change raises ValueChanged.
-using System;
-using System.Windows;
-using System.Windows.Controls;
-
-namespace C1.WPF.Input
-{
-    public class C1RangeSlider : Control
-    {
         public static readonly DependencyProperty MinimumProperty = DependencyProperty.Register(nameof(Minimum), typeof(double), typeof(C1RangeSlider),
             new PropertyMetadata(0d, (d, e) => ((C1RangeSlider)d).OnRangeChanged()));
 
         public static readonly DependencyProperty MaximumProperty = DependencyProperty.Register(nameof(Maximum), typeof(double), typeof(C1RangeSlider),
-            new PropertyMetadata(100d, (d, e) => ((C1RangeSlider)d).OnRangeChanged()));
+            new PropertyMetadata(1d, (d, e) => ((C1RangeSlider)d).OnRangeChanged()));
 
         public static readonly DependencyProperty LowerValueProperty = DependencyProperty.Register(nameof(LowerValue), typeof(double), typeof(C1RangeSlider),
-            new PropertyMetadata(0d, (d, e) => ((C1RangeSlider)d).OnValueChanged(EventArgs.Empty), (d, v) => ((C1RangeSlider)d).CoerceLower((double)v)));
+            new PropertyMetadata(0d, (d, e) => ((C1RangeSlider)d).OnLowerValueChanged(), (d, v) => ((C1RangeSlider)d).CoerceLower((double)v)));
 
         public static readonly DependencyProperty UpperValueProperty = DependencyProperty.Register(nameof(UpperValue), typeof(double), typeof(C1RangeSlider),
-            new PropertyMetadata(100d, (d, e) => ((C1RangeSlider)d).OnValueChanged(EventArgs.Empty), (d, v) => ((C1RangeSlider)d).CoerceUpper((double)v)));
+            new PropertyMetadata(1d, (d, e) => ((C1RangeSlider)d).OnUpperValueChanged(), (d, v) => ((C1RangeSlider)d).CoerceUpper((double)v)));
 
         public static readonly DependencyProperty ValueChangeProperty = DependencyProperty.Register(nameof(ValueChange), typeof(double), typeof(C1RangeSlider),
             new PropertyMetadata(0d));
 
         public static readonly DependencyProperty OrientationProperty = DependencyProperty.Register(nameof(Orientation), typeof(Orientation), typeof(C1RangeSlider),
             new PropertyMetadata(Orientation.Horizontal));
->>>>>>> chart
+
+        public C1RangeSlider()
+        {
+            SA3.LicenseHelper.Validate(typeof(C1RangeSlider), this);
+        }
 
         public double Minimum
         {
@@ -68,35 +47,24 @@ namespace C1.WPF.Input
             set { SetValue(MaximumProperty, value); }
         }
 
-<<<<<<< HEAD
-=======
         /// <summary>
         /// The start of the selected range, between Minimum and UpperValue.
         /// </summary>
->>>>>>> chart
         public double LowerValue
         {
             get { return (double)GetValue(LowerValueProperty); }
             set { SetValue(LowerValueProperty, value); }
         }
 
-<<<<<<< HEAD
-=======
         /// <summary>
         /// The end of the selected range, between LowerValue and Maximum.
         /// </summary>
->>>>>>> chart
         public double UpperValue
         {
             get { return (double)GetValue(UpperValueProperty); }
             set { SetValue(UpperValueProperty, value); }
         }
 
-<<<<<<< HEAD
-        public event EventHandler LowerValueChanged;
-
-        public event EventHandler UpperValueChanged;
-=======
         /// <summary>
         /// The width of the selected range that a drag of the range keeps.
         /// </summary>
@@ -112,6 +80,10 @@ namespace C1.WPF.Input
             set { SetValue(OrientationProperty, value); }
         }
 
+        public event EventHandler LowerValueChanged;
+
+        public event EventHandler UpperValueChanged;
+
         /// <summary>
         /// Occurs when LowerValue or UpperValue changes.
         /// </summary>
@@ -120,6 +92,18 @@ namespace C1.WPF.Input
         protected virtual void OnValueChanged(EventArgs e)
         {
             ValueChanged?.Invoke(this, e);
+        }
+
+        void OnLowerValueChanged()
+        {
+            LowerValueChanged?.Invoke(this, EventArgs.Empty);
+            OnValueChanged(EventArgs.Empty);
+        }
+
+        void OnUpperValueChanged()
+        {
+            UpperValueChanged?.Invoke(this, EventArgs.Empty);
+            OnValueChanged(EventArgs.Empty);
         }
 
         object CoerceLower(double value)
@@ -137,6 +121,5 @@ namespace C1.WPF.Input
             CoerceValue(LowerValueProperty);
             CoerceValue(UpperValueProperty);
         }
->>>>>>> chart
     }
 }
