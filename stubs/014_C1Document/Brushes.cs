@@ -1,0 +1,122 @@
+// Stand-in for the brushes of the suite's document engine (C1.Document: C1Brush, C1SolidBrush,
+// C1LinearBrush, C1RadialBrush, GradientStop), written from the report engine's calls; they
+// serialize their colours, and a renderer would fill with them.
+using System.Collections.Generic;
+using System.Drawing;
+using C1.Document.Serialization;
+
+namespace C1.Document
+{
+    public abstract class C1Brush : IC1Serializable
+    {
+        public abstract C1Brush Clone();
+
+        public abstract void Serialize(C1WriterBase writer);
+
+        public abstract void Deserialize(C1ReaderBase reader);
+
+        public virtual void ReadProp(C1ReaderBase reader)
+        {
+        }
+    }
+
+    public class C1SolidBrush : C1Brush
+    {
+        static readonly C1PropsTable<C1SolidBrush> s_props = new C1PropsTable<C1SolidBrush>();
+
+        static C1SolidBrush()
+        {
+            s_props.RegisterProp("Color", (w, o) => w.WriteColor("Color", o.Color), (r, o) => o.Color = r.ReadColor());
+        }
+
+        public C1SolidBrush()
+        {
+        }
+
+        public C1SolidBrush(Color color)
+        {
+            Color = color;
+        }
+
+        public Color Color { get; set; }
+
+        public override C1Brush Clone() => new C1SolidBrush(Color);
+
+        public override void Serialize(C1WriterBase writer) => s_props.Serialize(writer, this);
+
+        public override void Deserialize(C1ReaderBase reader) => s_props.Deserialize(reader, this);
+    }
+
+    public class GradientStop : IC1Serializable
+    {
+        static readonly C1PropsTable<GradientStop> s_props = new C1PropsTable<GradientStop>();
+
+        static GradientStop()
+        {
+            s_props.RegisterProp("Color", (w, o) => w.WriteColor("Color", o.Color), (r, o) => o.Color = r.ReadColor());
+            s_props.RegisterProp("Offset", (w, o) => w.WriteDouble("Offset", o.Offset), (r, o) => o.Offset = r.ReadDouble());
+        }
+
+        public Color Color { get; set; }
+
+        public double Offset { get; set; }
+
+        public void Serialize(C1WriterBase writer) => s_props.Serialize(writer, this);
+
+        public void Deserialize(C1ReaderBase reader) => s_props.Deserialize(reader, this);
+
+        public void ReadProp(C1ReaderBase reader)
+        {
+        }
+    }
+
+    public abstract class C1GradientBrush : C1Brush
+    {
+        public List<GradientStop> GradientStops { get; } = new List<GradientStop>();
+    }
+
+    public class C1LinearBrush : C1GradientBrush
+    {
+        static readonly C1PropsTable<C1LinearBrush> s_props = new C1PropsTable<C1LinearBrush>();
+
+        static C1LinearBrush()
+        {
+            s_props.RegisterProp("Angle", (w, o) => w.WriteDouble("Angle", o.Angle, 0), (r, o) => o.Angle = r.ReadDouble());
+            s_props.RegisterProp("GradientStops", (w, o) => w.WriteCollection("GradientStops", o.GradientStops), (r, o) => r.ReadCollection(o.GradientStops));
+        }
+
+        public double Angle { get; set; }
+
+        public override C1Brush Clone()
+        {
+            var b = new C1LinearBrush { Angle = Angle };
+            b.GradientStops.AddRange(GradientStops);
+            return b;
+        }
+
+        public override void Serialize(C1WriterBase writer) => s_props.Serialize(writer, this);
+
+        public override void Deserialize(C1ReaderBase reader) => s_props.Deserialize(reader, this);
+    }
+
+    public class C1RadialBrush : C1GradientBrush
+    {
+        static readonly C1PropsTable<C1RadialBrush> s_props = new C1PropsTable<C1RadialBrush>();
+
+        static C1RadialBrush()
+        {
+            s_props.RegisterProp("GradientStops", (w, o) => w.WriteCollection("GradientStops", o.GradientStops), (r, o) => r.ReadCollection(o.GradientStops));
+        }
+
+        public override C1Brush Clone()
+        {
+            var b = new C1RadialBrush();
+            b.GradientStops.AddRange(GradientStops);
+            return b;
+        }
+
+        public override void Serialize(C1WriterBase writer) => s_props.Serialize(writer, this);
+
+        public override void Deserialize(C1ReaderBase reader) => s_props.Deserialize(reader, this);
+    }
+}

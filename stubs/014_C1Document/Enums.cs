@@ -1,0 +1,109 @@
+// Stand-in for enumerations of the suite's document engine (C1.Document) that the document and
+// report engines use and no file of part 014 holds; members as their callers name them.
+using System;
+
+namespace C1.Document
+{
+    public enum AlignHorzEnum
+    {
+        Left,
+        Center,
+        Right,
+        Justify,
+        JustifyChars,
+        Near = Left,
+        Far = Right,
+    }
+
+    public enum AlignVertEnum
+    {
+        Top,
+        Center,
+        Bottom,
+        Justify,
+        Middle = Center,
+    }
+
+    public enum WritingMode
+    {
+        Horizontal,
+        VerticalRightToLeft,
+        VerticalLeftToRight,
+        Default = Horizontal,
+    }
+
+    public enum TextFitMode
+    {
+        None,
+        AutoFontSize,
+        Default = None,
+    }
+
+    public enum BordersSplitMode
+    {
+        None,
+        DoNotSplit,
+    }
+
+    public enum DashStyle
+    {
+        Solid,
+        Dash,
+        Dot,
+        DashDot,
+        DashDotDot,
+        None,
+    }
+
+    public enum ShapeType
+    {
+        Line,
+        Rectangle,
+        Ellipse,
+        Arc,
+        Pie,
+        Polygon,
+    }
+
+    /// <summary>
+    /// Paper sizes; values up to the last PaperKind member match System.Drawing.Printing.PaperKind.
+    /// </summary>
+    public enum C1PaperSize
+    {
+        Default = 0,
+    }
+
+    /// <summary>
+    /// Units of measurement. Twip, Report and Document are 1/1440 inch; Pixel is 1/96 inch.
+    /// </summary>
+    public enum UnitTypeEnum
+    {
+        Twip,
+        Inch,
+        Point,
+        Pixel,
+        Millimeter,
+        Document,
+        Report,
+        Twips = Twip,
+        Mm = Millimeter,
+    }
+
+    public enum BarCodeEnum
+    {
+        None,
+        QRCode,
+        ECLevelQRCode,
+    }
+
+    public enum ParameterType
+    {
+        String,
+        Integer,
+        Double,
+        Boolean,
+        Date,
+        Time,
+        DateTime,
+    }
+}

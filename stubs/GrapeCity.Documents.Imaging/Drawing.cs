@@ -1,0 +1,54 @@
+// Stand-in for the image types of GcImaging's GrapeCity.Documents.Drawing namespace, written from
+// the calls of the suite's document and report engines. An image keeps the bytes it was made
+// from (so that a report definition can write it back); it decodes and draws nothing, and its
+// size is unknown (0).
+using System;
+using System.IO;
+
+namespace GrapeCity.Documents.Drawing
+{
+    public interface IImage : IDisposable
+    {
+        int Width { get; }
+        int Height { get; }
+        float HorizontalResolution { get; }
+        float VerticalResolution { get; }
+    }
+
+    public class Image : IImage
+    {
+        readonly byte[] _bytes;
+
+        protected Image(byte[] bytes)
+        {
+            _bytes = bytes;
+        }
+
+        /// <summary>
+        /// The encoded bytes the image was made from.
+        /// </summary>
+        public byte[] Bytes => _bytes;
+
+        public int Width => 0;
+        public int Height => 0;
+        public float HorizontalResolution => 96f;
+        public float VerticalResolution => 96f;
+
+        public static Image FromBytes(byte[] bytes) => new Image(bytes);
+
+        public static Image FromStream(Stream stream)
+        {
+            using (var ms = new MemoryStream())
+            {
+                stream.CopyTo(ms);
+                return new Image(ms.ToArray());
+            }
+        }
+
+        public static Image FromFile(string fileName) => new Image(File.ReadAllBytes(fileName));
+
+        public void Dispose()
+        {
+        }
+    }
+}
