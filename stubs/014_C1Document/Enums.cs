@@ -71,6 +71,25 @@ namespace C1.Document
     public enum C1PaperSize
     {
         Default = 0,
+        Letter = 1,
+        A3 = 8,
+        A4 = 9,
+        A5 = 11,
+        B4 = 12,
+        B5 = 13,
+        DLEnvelope = 27,
+        C5Envelope = 28,
+        C3Envelope = 29,
+        C4Envelope = 30,
+        C6Envelope = 31,
+        JapanesePostcard = 43,
+        A2 = 66,
+        JapaneseDoublePostcard = 69,
+        A6 = 70,
+        JapaneseEnvelopeKakuNumber2 = 71,
+        JapaneseEnvelopeKakuNumber3 = 72,
+        JapaneseEnvelopeChouNumber3 = 73,
+        JapaneseEnvelopeChouNumber4 = 74,
     }
 
     /// <summary>

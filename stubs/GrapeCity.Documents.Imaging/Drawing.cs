@@ -52,3 +52,15 @@ namespace GrapeCity.Documents.Drawing
         }
     }
 }
+
+namespace GrapeCity.Documents.Text
+{
+    public enum TextAlignment
+    {
+        Leading,
+        Trailing,
+        Center,
+        Justified,
+        Distributed,
+    }
+}

@@ -1,0 +1,211 @@
+// Stand-in for the document-source layer of the suite's document engine (C1.Document:
+// C1DocumentSource and the types of its contract), written from the report engine (FlexReport
+// derives from C1DocumentSource) and its callers. Generation runs the source's own
+// InternalGenerate; the pages it makes are plain (nothing is drawn).
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Net;
+using System.Threading.Tasks;
+using C1.Document.Export;
+
+namespace C1.Document
+{
+    /// <summary>
+    /// The progress and cancellation of a long operation.
+    /// </summary>
+    public interface IExecutionContext
+    {
+        bool CancellationPending { get; }
+        void ReportProgress(double progress);
+    }
+
+    public interface IAsyncActionWithProgress<TProgress>
+    {
+        Task AsTask();
+    }
+
+    public class C1DocumentSourceException : Exception
+    {
+        public C1DocumentSourceException(string message) : base(message)
+        {
+        }
+
+        public C1DocumentSourceException(string message, Exception inner) : base(message, inner)
+        {
+        }
+    }
+
+    /// <summary>
+    /// What a document source can do.
+    /// </summary>
+    public class C1DocumentSourceFeatures
+    {
+        public virtual bool SupportsPaginated => true;
+        public virtual bool SupportsNonPaginated => false;
+        public virtual bool SupportsTextSearchInPaginatedMode => true;
+        public virtual bool SupportsTextSelectionInPaginatedMode => true;
+    }
+
+    public class ParameterValidationError
+    {
+        public ParameterValidationError(Parameter parameter, string message)
+        {
+            Parameter = parameter;
+            Message = message;
+        }
+
+        public Parameter Parameter { get; }
+        public string Message { get; }
+    }
+
+    /// <summary>
+    /// A position in a generated document: a page and an area of it.
+    /// </summary>
+    public class C1BookmarkPosition
+    {
+        public C1BookmarkPosition(int pageIndex, C1.Interop.Rect bounds)
+        {
+            PageIndex = pageIndex;
+            Bounds = bounds;
+        }
+
+        public int PageIndex { get; }
+        public C1.Interop.Rect Bounds { get; }
+    }
+
+    public abstract class C1DocumentAction
+    {
+    }
+
+    public abstract class C1LinkTargetBase
+    {
+    }
+
+    /// <summary>
+    /// Document properties (title, author ...).
+    /// </summary>
+    public class DocumentInfo
+    {
+        public string Title { get; set; }
+        public string Author { get; set; }
+        public string Subject { get; set; }
+        public string Keywords { get; set; }
+        public string Creator { get; set; }
+        public string Producer { get; set; }
+        public string Manager { get; set; }
+        public string Company { get; set; }
+        public string Comment { get; set; }
+        public DateTime CreationTime { get; set; }
+        public DateTime RevisionTime { get; set; }
+    }
+
+    /// <summary>
+    /// The base of the document sources: a report or a document that generates pages.
+    /// </summary>
+    public abstract class C1DocumentSource : Component
+    {
+        ParameterCollection _parameters;
+
+        protected C1DocumentSource()
+        {
+            Init();
+        }
+
+        protected virtual void Init()
+        {
+        }
+
+        public ParameterCollection Parameters => _parameters ?? (_parameters = CreateParametersCollection());
+
+        protected virtual ParameterCollection CreateParametersCollection() => new ParameterCollection(this);
+
+        public bool IsBusy { get; protected set; }
+
+        public bool IsDisposed { get; private set; }
+
+        public virtual string DocumentName => string.Empty;
+
+        public virtual C1DocumentSourceFeatures Features => new C1DocumentSourceFeatures();
+
+        public virtual ExportProvider[] SupportedExportProviders => new ExportProvider[0];
+
+        public virtual NetworkCredential Credential { get; set; }
+
+        public virtual C1PageSettings PageSettings { get; set; }
+
+        public virtual C1Document Document => null;
+
+        protected virtual List<C1Page> Pages => new List<C1Page>();
+
+        public int PageCount => Pages.Count;
+
+        public virtual C1Page GetLoadedPage(int pageIndex) => pageIndex >= 0 && pageIndex < Pages.Count ? Pages[pageIndex] : null;
+
+        public virtual bool OnLongOperation(double complete, bool canCancel) => true;
+
+        public virtual void BeginGenerate()
+        {
+        }
+
+        protected abstract void InternalGenerate(IExecutionContext context);
+
+        protected virtual void InternalClearContent()
+        {
+        }
+
+        protected virtual void InternalValidateParameters(List<ParameterValidationError> errors, IExecutionContext context)
+        {
+        }
+
+        protected virtual C1Page InternalGetPage(int pageIndex, IExecutionContext context) => GetLoadedPage(pageIndex);
+
+        protected virtual C1BookmarkPosition InternalExecuteAction(C1DocumentAction action, IExecutionContext context) => null;
+
+        protected virtual C1BookmarkPosition InternalGetLinkTargetPosition(C1LinkTargetBase linkTarget, IExecutionContext context) => null;
+
+        protected virtual void InternalSetupExporter(ExportFilter exporter)
+        {
+        }
+
+        protected virtual void InternalExport(ExportFilter exporter, IExecutionContext context)
+        {
+        }
+
+        /// <summary>
+        /// Generates the document: validates the parameters, then runs InternalGenerate.
+        /// </summary>
+        public void Generate()
+        {
+            var errors = new List<ParameterValidationError>();
+            InternalValidateParameters(errors, null);
+            if (errors.Count > 0)
+                throw new C1DocumentSourceException(errors[0].Message);
+            IsBusy = true;
+            try
+            {
+                InternalGenerate(null);
+            }
+            finally
+            {
+                IsBusy = false;
+            }
+        }
+
+        public Task GenerateAsync() => Task.Run(Generate);
+
+        public void ClearContent() => InternalClearContent();
+
+        public void Export(ExportFilter exporter)
+        {
+            InternalSetupExporter(exporter);
+            InternalExport(exporter, null);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            IsDisposed = true;
+            base.Dispose(disposing);
+        }
+    }
+}

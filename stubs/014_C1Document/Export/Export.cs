@@ -1,0 +1,44 @@
+// Stand-in for the export layer of the suite's document engine (C1.Document.Export: ExportFilter
+// and ExportProvider), written from the report engine's calls. Exporters are renderers: a filter
+// receives the document and its pages, and writes nothing.
+using System.Collections.Generic;
+
+namespace C1.Document.Export
+{
+    public abstract class ExportFilter
+    {
+        public C1Document Document { get; set; }
+        public List<C1Page> Pages { get; set; }
+        public C1PageSettings PageSettings { get; set; }
+        public int MaxPageNumber { get; set; }
+        public bool IsPaginated { get; set; } = true;
+    }
+
+    /// <summary>
+    /// An export format that a document source offers.
+    /// </summary>
+    public class ExportProvider
+    {
+        ExportProvider(string formatName, string defaultExtension)
+        {
+            FormatName = formatName;
+            DefaultExtension = defaultExtension;
+        }
+
+        public string FormatName { get; }
+        public string DefaultExtension { get; }
+
+        public static readonly ExportProvider PdfExportProviderC1Pdf = new ExportProvider("PDF", "pdf");
+        public static readonly ExportProvider PdfExportProvider = new ExportProvider("PDF", "pdf");
+        public static readonly ExportProvider HtmlExportProvider = new ExportProvider("HTML", "html");
+        public static readonly ExportProvider DocxExportProvider = new ExportProvider("Word", "docx");
+        public static readonly ExportProvider RtfExportProvider = new ExportProvider("RTF", "rtf");
+        public static readonly ExportProvider XlsxExportProvider = new ExportProvider("Excel", "xlsx");
+        public static readonly ExportProvider XlsExportProvider = new ExportProvider("Excel 97", "xls");
+        public static readonly ExportProvider BmpExportProvider = new ExportProvider("BMP", "bmp");
+        public static readonly ExportProvider PngExportProvider = new ExportProvider("PNG", "png");
+        public static readonly ExportProvider JpegExportProvider = new ExportProvider("JPEG", "jpg");
+        public static readonly ExportProvider GifExportProvider = new ExportProvider("GIF", "gif");
+        public static readonly ExportProvider CsvExportProvider = new ExportProvider("CSV", "csv");
+    }
+}

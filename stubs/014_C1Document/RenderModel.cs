@@ -1,0 +1,379 @@
+// Stand-in for the render-object model of the suite's document engine (C1.Document: the document,
+// its pages, render objects and the fragments that lay them out), written from the report
+// engine's calls. It is a renderer: objects keep the properties set on them; nothing is measured
+// or drawn, and a fragment's bounds are the ones given to it.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using C1.Interop;
+using Rect = C1.Interop.Rect;
+using Size = C1.Interop.Size;
+
+namespace C1.Document
+{
+    /// <summary>
+    /// The base of the document's objects: an owner and a style.
+    /// </summary>
+    public abstract class DocumentObject
+    {
+        object _owner;
+
+        public object Owner => _owner;
+
+        protected virtual void SetOwner(object value)
+        {
+            _owner = value;
+        }
+
+        internal void SetOwnerInternal(object value) => SetOwner(value);
+
+        public virtual void AssignFrom(object source)
+        {
+        }
+
+        public abstract object CreateSame();
+
+        public virtual object Clone()
+        {
+            var o = (DocumentObject)CreateSame();
+            o.AssignFrom(this);
+            return o;
+        }
+    }
+
+    /// <summary>
+    /// An object of the document tree.
+    /// </summary>
+    public abstract class RenderObject : DocumentObject
+    {
+        Style _style;
+
+        public Style Style => _style ?? (_style = new Style());
+
+        public string Name { get; set; }
+        public object Tag { get; set; }
+        public string ToolTip { get; set; }
+        public string Bookmark { get; set; }
+        public int ZOrder { get; set; }
+        public C1Hyperlink Hyperlink { get; set; }
+        public BordersSplitMode BordersSplitHorzMode { get; set; }
+        public BordersSplitMode BordersSplitVertMode { get; set; }
+        public SpecialInfo SpecialInfo { get; set; }
+        public double? X { get; set; }
+        public double? Y { get; set; }
+        public double? Width { get; set; }
+        public double? Height { get; set; }
+
+        public RenderObjectCollection Children { get; } = new RenderObjectCollection();
+
+        public override void AssignFrom(object source)
+        {
+            base.AssignFrom(source);
+            if (source is RenderObject s)
+            {
+                Name = s.Name;
+                Tag = s.Tag;
+                ToolTip = s.ToolTip;
+                Bookmark = s.Bookmark;
+                ZOrder = s.ZOrder;
+                Hyperlink = s.Hyperlink;
+                BordersSplitHorzMode = s.BordersSplitHorzMode;
+                BordersSplitVertMode = s.BordersSplitVertMode;
+                X = s.X;
+                Y = s.Y;
+                Width = s.Width;
+                Height = s.Height;
+                if (s._style != null)
+                    Style.AssignFrom(s._style);
+            }
+        }
+    }
+
+    public class RenderObjectCollection : List<RenderObject>
+    {
+    }
+
+    public class RenderArea : RenderObject
+    {
+        public override object CreateSame() => new RenderArea();
+    }
+
+    public class RenderSection : RenderArea
+    {
+        public override object CreateSame() => new RenderSection();
+    }
+
+    public class RenderValue : RenderObject
+    {
+        public RenderValue()
+        {
+        }
+
+        public RenderValue(object value)
+        {
+            Value = value;
+        }
+
+        public object Value { get; set; }
+        public string Text { get; set; }
+        public string Format { get; set; }
+
+        public override object CreateSame() => new RenderValue();
+    }
+
+    public class RenderImage : RenderObject
+    {
+        public GrapeCity.Documents.Drawing.IImage Image { get; set; }
+        public string ImageName { get; set; }
+
+        public override object CreateSame() => new RenderImage();
+    }
+
+    public class RenderShape : RenderObject
+    {
+        public ShapeBase Shape { get; set; }
+
+        public override object CreateSame() => new RenderShape();
+    }
+
+    public class RenderBarCode : RenderObject
+    {
+        public string Text { get; set; }
+        public BarCodeEnum BarCode { get; set; }
+        public BarcodeOptions Options { get; } = new BarcodeOptions();
+
+        public override object CreateSame() => new RenderBarCode();
+    }
+
+    public class RenderRtf : RenderObject
+    {
+        public string Rtf { get; set; }
+
+        public override object CreateSame() => new RenderRtf();
+    }
+
+    public class RenderParagraph : RenderObject
+    {
+        public List<RenderParagraphObject> Content { get; } = new List<RenderParagraphObject>();
+
+        public override object CreateSame() => new RenderParagraph();
+    }
+
+    /// <summary>
+    /// A part (text, value, image) of a paragraph.
+    /// </summary>
+    public abstract class RenderParagraphObject
+    {
+        Style _style;
+
+        public Style Style => _style ?? (_style = new Style());
+        public C1Hyperlink Hyperlink { get; set; }
+    }
+
+    public class RenderParagraphText : RenderParagraphObject
+    {
+        public RenderParagraphText()
+        {
+        }
+
+        public RenderParagraphText(string text)
+        {
+            Text = text;
+        }
+
+        public string Text { get; set; }
+    }
+
+    public class RenderParagraphValue : RenderParagraphObject
+    {
+        public object Value { get; set; }
+        public string Format { get; set; }
+    }
+
+    /// <summary>
+    /// The laid-out piece of a render object on a page.
+    /// </summary>
+    public abstract class RenderFragment
+    {
+        protected RenderFragment(RenderObject renderObject)
+        {
+            RenderObject = renderObject;
+        }
+
+        public RenderObject RenderObject { get; }
+        public RenderFragment Parent { get; private set; }
+        public List<RenderFragment> Children { get; } = new List<RenderFragment>();
+        public Rect Bounds { get; set; }
+        public C1Page Page { get; set; }
+
+        public void AddChild(RenderFragment fragment)
+        {
+            fragment.Parent = this;
+            Children.Add(fragment);
+        }
+
+        /// <summary>
+        /// The bounds of the fragment on its page.
+        /// </summary>
+        public Rect GetPageBounds()
+        {
+            var b = Bounds;
+            for (var p = Parent; p != null; p = p.Parent)
+                b.Offset(p.Bounds.X, p.Bounds.Y);
+            return b;
+        }
+    }
+
+    public class RenderAreaFragment : RenderFragment
+    {
+        public RenderAreaFragment(RenderObject renderObject) : base(renderObject)
+        {
+        }
+    }
+
+    public class RenderSectionFragment : RenderAreaFragment
+    {
+        public RenderSectionFragment(RenderObject renderObject) : base(renderObject)
+        {
+        }
+    }
+
+    public class RenderTextFragment : RenderFragment
+    {
+        public RenderTextFragment(RenderObject renderObject) : base(renderObject)
+        {
+        }
+    }
+
+    public class RenderValueFragment : RenderTextFragment
+    {
+        public RenderValueFragment(RenderObject renderObject) : base(renderObject)
+        {
+        }
+    }
+
+    public class RenderParagraphFragment : RenderTextFragment
+    {
+        public RenderParagraphFragment(RenderObject renderObject) : base(renderObject)
+        {
+        }
+    }
+
+    public class RenderImageFragment : RenderFragment
+    {
+        public RenderImageFragment(RenderObject renderObject) : base(renderObject)
+        {
+        }
+    }
+
+    public class RenderShapeFragment : RenderFragment
+    {
+        public RenderShapeFragment(RenderObject renderObject) : base(renderObject)
+        {
+        }
+    }
+
+    public class RenderBarCodeFragment : RenderFragment
+    {
+        public RenderBarCodeFragment(RenderObject renderObject) : base(renderObject)
+        {
+        }
+    }
+
+    public class RenderRtfFragment : RenderFragment
+    {
+        public RenderRtfFragment(RenderObject renderObject) : base(renderObject)
+        {
+        }
+    }
+
+    public class RenderFlexChartFragment : RenderFragment
+    {
+        public RenderFlexChartFragment(RenderObject renderObject) : base(renderObject)
+        {
+        }
+    }
+
+    /// <summary>
+    /// A generated page: its size, margins and the fragments laid out on it.
+    /// </summary>
+    public class C1Page
+    {
+        public C1Page(C1Document document, int pageIndex)
+        {
+            Document = document;
+            PageIndex = pageIndex;
+        }
+
+        public C1Document Document { get; }
+        public int PageIndex { get; set; }
+        public double FullWidth { get; set; }
+        public double FullHeight { get; set; }
+        public Thickness Margins { get; set; }
+        public List<RenderFragment> Fragments { get; } = new List<RenderFragment>();
+    }
+
+    /// <summary>
+    /// A document: its root style, its images and its pages.
+    /// </summary>
+    public class C1Document
+    {
+        public Style Style { get; } = new Style();
+        public Dictionary Dictionary { get; } = new Dictionary();
+        public DocumentInfo DocumentInfo { get; } = new DocumentInfo();
+        public List<C1Page> Pages { get; } = new List<C1Page>();
+        public RenderArea Root { get; } = new RenderArea();
+    }
+
+    /// <summary>
+    /// The images of a document, by name.
+    /// </summary>
+    public class Dictionary
+    {
+        readonly Dictionary<string, DictionaryImage> _items = new Dictionary<string, DictionaryImage>();
+
+        public void Add(DictionaryImage item) => _items[item.Name] = item;
+
+        public bool Contains(string name) => _items.ContainsKey(name);
+
+        public DictionaryImage this[string name] => _items.TryGetValue(name, out DictionaryImage i) ? i : null;
+
+        public void Clear() => _items.Clear();
+    }
+
+    public class DictionaryImage
+    {
+        public DictionaryImage(string name, GrapeCity.Documents.Drawing.IImage image)
+        {
+            Name = name;
+            Image = image;
+        }
+
+        public string Name { get; }
+        public GrapeCity.Documents.Drawing.IImage Image { get; }
+    }
+
+    /// <summary>
+    /// A hyperlink of a render object.
+    /// </summary>
+    public class C1Hyperlink
+    {
+        public C1Hyperlink()
+        {
+        }
+
+        public C1Hyperlink(C1LinkTargetBase linkTarget)
+        {
+            LinkTarget = linkTarget;
+        }
+
+        public C1Hyperlink(C1LinkTargetBase linkTarget, string statusText)
+        {
+            LinkTarget = linkTarget;
+            StatusText = statusText;
+        }
+
+        public C1LinkTargetBase LinkTarget { get; set; }
+        public string StatusText { get; set; }
+    }
+}

@@ -1,0 +1,129 @@
+// Stand-in for the measurement and page types of the suite's document engine (C1.Document.Unit,
+// C1PageSettings, C1PaperSizeConverter), written from the report engine's layout and
+// Prisarix.Report. Unit conversion is done for real.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+
+namespace C1.Document
+{
+    /// <summary>
+    /// A length with its unit.
+    /// </summary>
+    public struct Unit : IEquatable<Unit>
+    {
+        public Unit(double value, UnitTypeEnum units)
+        {
+            Value = value;
+            Units = units;
+        }
+
+        public double Value { get; }
+
+        public UnitTypeEnum Units { get; }
+
+        /// <summary>
+        /// The length of one unit, in inches.
+        /// </summary>
+        static double Inches(UnitTypeEnum units)
+        {
+            switch (units)
+            {
+                case UnitTypeEnum.Inch:
+                    return 1;
+                case UnitTypeEnum.Point:
+                    return 1 / 72d;
+                case UnitTypeEnum.Pixel:
+                    return 1 / 96d;
+                case UnitTypeEnum.Millimeter:
+                    return 1 / 25.4;
+                default:
+                    // Twip, Report and Document
+                    return 1 / 1440d;
+            }
+        }
+
+        public static double Convert(double value, UnitTypeEnum from, UnitTypeEnum to)
+        {
+            return from == to ? value : value * Inches(from) / Inches(to);
+        }
+
+        public double Convert(UnitTypeEnum to) => Convert(Value, Units, to);
+
+        public bool Equals(Unit other) => Convert(Units) == other.Convert(Units);
+        public override bool Equals(object obj) => obj is Unit u && Equals(u);
+        public override int GetHashCode() => Convert(UnitTypeEnum.Twip).GetHashCode();
+        public override string ToString() => Value.ToString(CultureInfo.InvariantCulture) + Units.ToString().ToLowerInvariant();
+    }
+
+    /// <summary>
+    /// The paper, orientation and margins of the pages.
+    /// </summary>
+    public class C1PageSettings
+    {
+        public C1PageSettings(Unit width, Unit height, C1PaperSize paperSize, bool landscape)
+        {
+            Width = width;
+            Height = height;
+            PaperSize = paperSize;
+            Landscape = landscape;
+        }
+
+        public Unit Width { get; set; }
+        public Unit Height { get; set; }
+        public C1PaperSize PaperSize { get; set; }
+        public bool Landscape { get; set; }
+        public Unit LeftMargin { get; set; }
+        public Unit TopMargin { get; set; }
+        public Unit RightMargin { get; set; }
+        public Unit BottomMargin { get; set; }
+    }
+
+    /// <summary>
+    /// The sizes of the named papers.
+    /// </summary>
+    public class C1PaperSizeConverter
+    {
+        public class Paper
+        {
+            public Paper(C1PaperSize size, double widthMm, double heightMm)
+            {
+                Size = size;
+                Width = new Unit(widthMm, UnitTypeEnum.Millimeter);
+                Height = new Unit(heightMm, UnitTypeEnum.Millimeter);
+            }
+
+            public C1PaperSize Size { get; }
+            public Unit Width { get; }
+            public Unit Height { get; }
+        }
+
+        public class PaperList : List<Paper>
+        {
+            public Paper FindPaper(C1PaperSize size) => Find(p => p.Size == size);
+        }
+
+        public static readonly PaperList PaperSizes = new PaperList
+        {
+            new Paper(C1PaperSize.Letter, 215.9, 279.4),
+            new Paper(C1PaperSize.A2, 420, 594),
+            new Paper(C1PaperSize.A3, 297, 420),
+            new Paper(C1PaperSize.A4, 210, 297),
+            new Paper(C1PaperSize.A5, 148, 210),
+            new Paper(C1PaperSize.A6, 105, 148),
+            new Paper(C1PaperSize.B4, 250, 353),
+            new Paper(C1PaperSize.B5, 176, 250),
+            new Paper(C1PaperSize.JapanesePostcard, 100, 148),
+            new Paper(C1PaperSize.JapaneseDoublePostcard, 200, 148),
+            new Paper(C1PaperSize.JapaneseEnvelopeKakuNumber2, 240, 332),
+            new Paper(C1PaperSize.JapaneseEnvelopeKakuNumber3, 216, 277),
+            new Paper(C1PaperSize.JapaneseEnvelopeChouNumber3, 120, 235),
+            new Paper(C1PaperSize.JapaneseEnvelopeChouNumber4, 90, 205),
+            new Paper(C1PaperSize.DLEnvelope, 110, 220),
+            new Paper(C1PaperSize.C3Envelope, 324, 458),
+            new Paper(C1PaperSize.C4Envelope, 229, 324),
+            new Paper(C1PaperSize.C5Envelope, 162, 229),
+            new Paper(C1PaperSize.C6Envelope, 114, 162),
+        };
+    }
+}
