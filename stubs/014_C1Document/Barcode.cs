@@ -10,7 +10,7 @@ namespace C1.Document
         /// <summary>
         /// The object told when an option changes; null while options are loaded.
         /// </summary>
-        public object Notify { get; set; }
+        public INotify Notify { get; set; }
 
         public BarCodeDirection BarCodeDirection { get; set; }
         public bool CaptionGrouping { get; set; }

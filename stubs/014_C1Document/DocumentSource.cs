@@ -16,8 +16,12 @@ namespace C1.Document
     /// </summary>
     public interface IExecutionContext
     {
-        bool CancellationPending { get; }
-        void ReportProgress(double progress);
+        System.Threading.CancellationToken CancellationToken { get; }
+
+        /// <summary>
+        /// Reports the progress (0..1) of a long operation; false asks it to stop.
+        /// </summary>
+        bool OnLongOperation(double complete, bool canCancel);
     }
 
     public interface IAsyncActionWithProgress<TProgress>

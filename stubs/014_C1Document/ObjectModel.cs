@@ -10,9 +10,12 @@ using System.ComponentModel;
 
 namespace C1.Document
 {
+    /// <summary>
+    /// An object that makes an empty object of its own type and copies another one's values.
+    /// </summary>
     public interface ICloneableObject
     {
-        object Clone();
+        object CreateSame();
         void AssignFrom(object source);
     }
 
@@ -48,8 +51,16 @@ namespace C1.Document
     /// <summary>
     /// An owned object with a name.
     /// </summary>
-    public abstract class NamedObject : OwnedObject, INamedObject
+    public abstract class NamedObject : OwnedObject, INamedObject, ICloneableObject
     {
+        public virtual object CreateSame() => Activator.CreateInstance(GetType(), true);
+
+        public virtual void AssignFrom(object source)
+        {
+            if (source is NamedObject n)
+                _name = n._name;
+        }
+
         string _name;
 
         public string Name
@@ -107,7 +118,11 @@ namespace C1.Document
             if (source == null)
                 return;
             foreach (var item in source)
-                Add((TItem)item.Clone());
+            {
+                var copy = (TItem)item.CreateSame();
+                copy.AssignFrom(item);
+                Add(copy);
+            }
         }
     }
 

@@ -38,8 +38,19 @@ namespace C1.Document
     /// <summary>
     /// A named, typed parameter of a document source.
     /// </summary>
-    public class Parameter : NamedObject, ICloneableObject
+    public class Parameter : NamedObject
     {
+        static readonly PropsTable<Parameter> s_props = new PropsTable<Parameter>();
+
+        /// <summary>
+        /// The table of the properties that the parameter writes and reads.
+        /// </summary>
+        protected virtual IC1PropsTable GetPropsTable() => s_props;
+
+        protected virtual void OnPropertyChanged()
+        {
+        }
+
         public ParameterType DataType { get; set; }
         public object Value { get; set; }
         public string Prompt { get; set; }
@@ -49,17 +60,11 @@ namespace C1.Document
         public bool Hidden { get; set; }
         public LabeledValues AllowedValues { get; set; } = LabeledValues.Empty;
 
-        public virtual object Clone()
+        public override void AssignFrom(object source)
         {
-            var p = (Parameter)MemberwiseClone();
-            return p;
-        }
-
-        public virtual void AssignFrom(object source)
-        {
+            base.AssignFrom(source);
             if (source is Parameter p)
             {
-                Name = p.Name;
                 DataType = p.DataType;
                 Value = p.Value;
                 Prompt = p.Prompt;

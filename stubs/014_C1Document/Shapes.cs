@@ -34,18 +34,25 @@ namespace C1.Document
         public Color Color { get; set; } = Color.Black;
         public DashStyle DashStyle { get; set; }
 
-        public virtual DashStyle GetDefStyle() => DashStyle.Solid;
-
         public Line Clone() => new Line(Width, Color, DashStyle);
 
+        /// <summary>
+        /// The properties of a line; a value equal to the table's default is not written.
+        /// </summary>
         public class PropsTable : C1PropsTable<Line>
         {
             public PropsTable()
             {
-                RegisterProp("Width", (w, o) => w.WriteDouble("Width", o.Width, 0), (r, o) => o.Width = r.ReadDouble());
-                RegisterProp("Color", (w, o) => w.WriteColor("Color", o.Color, Color.Black), (r, o) => o.Color = r.ReadColor());
-                RegisterProp("DashStyle", (w, o) => w.WriteEnum("DashStyle", o.DashStyle, o.GetDefStyle()), (r, o) => o.DashStyle = r.ReadEnum<DashStyle>());
+                RegisterProp("Width", (w, o) => w.WriteDouble("Width", o.Width, GetDefWidth()), (r, o) => o.Width = r.ReadDouble());
+                RegisterProp("Color", (w, o) => w.WriteColor("Color", o.Color, GetDefColor()), (r, o) => o.Color = r.ReadColor());
+                RegisterProp("DashStyle", (w, o) => w.WriteEnum("DashStyle", o.DashStyle, GetDefStyle()), (r, o) => o.DashStyle = r.ReadEnum<DashStyle>());
             }
+
+            public virtual DashStyle GetDefStyle() => DashStyle.Solid;
+
+            public virtual double GetDefWidth() => 0;
+
+            public virtual Color GetDefColor() => Color.Black;
         }
 
         static readonly PropsTable s_props = new PropsTable();

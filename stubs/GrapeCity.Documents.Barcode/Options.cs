@@ -84,3 +84,14 @@ namespace GrapeCity.Documents.Barcode
         public string Value { get; set; }
     }
 }
+
+namespace GrapeCity.Documents.Barcode
+{
+    /// <summary>
+    /// Told by an options object when one of its values changes.
+    /// </summary>
+    public interface INotify
+    {
+        void ChangeValue(object obj);
+    }
+}

@@ -9,10 +9,16 @@ namespace GrapeCity.Documents.Drawing
 {
     public interface IImage : IDisposable
     {
+        bool Disposed { get; }
         int Width { get; }
         int Height { get; }
         float HorizontalResolution { get; }
         float VerticalResolution { get; }
+        GrapeCity.Documents.Imaging.FlipRotateAction Rotation { get; }
+        GrapeCity.Documents.Imaging.Exif.ExifProfile ExifProfile { get; }
+        GrapeCity.Documents.Imaging.GcBitmap ToGcBitmap(out bool isNew);
+        GrapeCity.Documents.Imaging.GcBitmap ToGcBitmap(bool applyRotation, out bool isNew);
+        void ToGcBitmap(GrapeCity.Documents.Imaging.GcBitmap bitmap);
     }
 
     public class Image : IImage
@@ -29,10 +35,28 @@ namespace GrapeCity.Documents.Drawing
         /// </summary>
         public byte[] Bytes => _bytes;
 
+        public bool Disposed { get; private set; }
         public int Width => 0;
         public int Height => 0;
         public float HorizontalResolution => 96f;
         public float VerticalResolution => 96f;
+        public GrapeCity.Documents.Imaging.FlipRotateAction Rotation => GrapeCity.Documents.Imaging.FlipRotateAction.None;
+        public GrapeCity.Documents.Imaging.Exif.ExifProfile ExifProfile => null;
+
+        /// <summary>
+        /// No image is decoded here: the bitmap is empty.
+        /// </summary>
+        public GrapeCity.Documents.Imaging.GcBitmap ToGcBitmap(out bool isNew)
+        {
+            isNew = true;
+            return new GrapeCity.Documents.Imaging.GcBitmap();
+        }
+
+        public GrapeCity.Documents.Imaging.GcBitmap ToGcBitmap(bool applyRotation, out bool isNew) => ToGcBitmap(out isNew);
+
+        public void ToGcBitmap(GrapeCity.Documents.Imaging.GcBitmap bitmap)
+        {
+        }
 
         public static Image FromBytes(byte[] bytes) => new Image(bytes);
 
@@ -49,6 +73,7 @@ namespace GrapeCity.Documents.Drawing
 
         public void Dispose()
         {
+            Disposed = true;
         }
     }
 }

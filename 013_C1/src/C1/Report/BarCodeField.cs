@@ -6,7 +6,6 @@ using C1.Report.Serialization;
 using C1.Document;
 using C1.Document.Serialization;
 using Interop = C1.Interop;
-using C1.Report.Constraints;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;

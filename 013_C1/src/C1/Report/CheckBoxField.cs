@@ -21,7 +21,7 @@ namespace C1.Report
         /// Maps each persisted property name to a writer and a reader. The names are the keys in
         /// saved reports, so renaming one stops older files from loading that property.
         /// </summary>
-        private class CheckBoxPropsTable : TextFieldBase.a<CheckBoxField>
+        private class CheckBoxPropsTable : TextFieldBase.TextFieldPropsTable<CheckBoxField>
         {
             private const string c_Value = "Value";
             private const string c_ThreeState = "ThreeState";
@@ -729,7 +729,7 @@ namespace C1.Report
             public TextFitMode FitMode;
             public Color ForeColor;
             public byte[] FontData;
-            public Util.Font TextFont;
+            public C1.Util.Font TextFont;
 
             /// <summary>
             /// The label's alignment, rotation, spacing, wrapping, color and font are all part of
@@ -793,7 +793,7 @@ namespace C1.Report
             public PictureAlignEnum CheckAlign2;
             public Color ForeColor;
             public byte[] FontData;
-            public Util.Font CheckFont;
+            public C1.Util.Font CheckFont;
 
             /// <summary>
             /// Any alignment not listed keeps the Left/Top fallback.

@@ -45,7 +45,7 @@ namespace C1.Report
 			/// </summary>
 			static Font _defaultFont = new Font(DEFVAL_FONT_NAME, DEFVAL_FONT_SIZE);
 
-			internal override Font GetFont()
+			internal override Font GetFontDef()
 			{
 				return _defaultFont;
 			}

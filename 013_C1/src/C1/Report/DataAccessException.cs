@@ -1,5 +1,4 @@
 using System;
-using C1.Util.Data;
 
 namespace C1.Report
 {

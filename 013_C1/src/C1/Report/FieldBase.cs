@@ -361,6 +361,10 @@ namespace C1.Report
 		/// Clears the per-render values of the outline label, hyperlink and bookmark so that
 		/// nothing carries over between renders.
 		/// </summary>
+		internal virtual object GetRunningValue() => null;
+		internal virtual void SetRunningValue(object value) { }
+		internal virtual void ResetRunningSum() { }
+
 		protected internal virtual void ResetState()
 		{
 			OutlineLabel.ResetValue();

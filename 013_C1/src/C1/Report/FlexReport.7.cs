@@ -5,12 +5,9 @@ using System.Linq;
 #if WPF
 using System.Windows.Forms;
 #else
-using ctools=C1.Util.ContainerTools;
-using layout=C1.Document.ControlLayoutBinder;
 using C1.Util;
 #endif
 using C1.Document;
-using C1.Reports;
 using C1.Interop;
 using C1.Document.Serialization;
 using C1.Report.Rendering;
@@ -21,6 +18,7 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace C1.Report {
   public partial class FlexReport : C1DocumentSource, IC1Serializable, IReportDefinition {
+#if FLEXREPORT7_PROPSCACHE // a second copy of PropsCache; the one in FlexReport.6.cs is built
     internal partial class PropsCache<T0> : C1PropsTable<T0> where T0 : FlexReport {
       public PropsCache() {
         base.RegisterProp("Name", ((C1WriterBase w, T0 rep) => {
@@ -221,6 +219,7 @@ namespace C1.Report {
         }));
       }
     }
+#endif
 
     private class FieldOrderComparer : IComparer<FieldBase> {
       public static readonly FieldOrderComparer Instance = new FieldOrderComparer();
@@ -614,24 +613,24 @@ internal class FieldCollection2 : C1.Report.FieldCollection {
     _report = report;
   }
 
-  internal override void tng(object item) {
+  internal override void AddSerialized(object item) {
     C1.Report.FieldBase info = (C1.Report.FieldBase) item;
     info.ParentReport = _report;
     _fields.Add(info);
     info.NotifySerializeAdded();
   }
 
-  internal override void avy(C1.Report.FieldBase item) {
+  internal override void AddItem(C1.Report.FieldBase item) {
     item.ParentReport = Report;
     _fields.Add(item);
   }
 
-  internal override void ruz(int index) {
+  internal override void RemoveItemAt(int index) {
     _fields[index].ParentReport = null;
     _fields.RemoveAt(index);
   }
 
-  internal override void m_e() {
+  internal override void ClearItems() {
     foreach (C1.Report.FieldBase info in _fields) {
       info.ParentReport = null;
     }

@@ -38,7 +38,6 @@ namespace C1.Report
 		#region ** fields
 
 		private const string FormatVersionValue = "1.0";
-		private const string FormatVersion = "FormatVersion";
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public const string c_ScriptNameReportOnError = "Report.OnError";

@@ -81,7 +81,7 @@ namespace C1.Report
         /// <param name="font">The font to save into the collection.</param>
         /// <param name="strictly">Value indicating whether to strictly compare the font name with the font name in the collection. If true, search for a font with exact name match. If false, search for a font that contains the specified font name. </param>
         [System.CLSCompliant(false)]
-        public FontData FindFont(Util.Font font, bool strictly = false)
+        public FontData FindFont(C1.Util.Font font, bool strictly = false)
         {
             if (font == null && this.Count > 0)
             {

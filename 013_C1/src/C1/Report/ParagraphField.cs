@@ -76,7 +76,7 @@ namespace C1.Report
 
         #region Serialization
 
-        private class ParagraphFieldProps : TextFieldBase.ReportObjList<ParagraphField>
+        private class ParagraphFieldProps : TextFieldBase.TextFieldPropsTable<ParagraphField>
         {
             const string ContentProperty = "Content";
 
@@ -98,7 +98,7 @@ namespace C1.Report
 
         #region Private & internal
 
-        internal override void SetForeColorRecursive(Color color)
+        internal override void SetForeColor(Color color)
         {
             foreach (var item in Content)
             {
@@ -110,10 +110,10 @@ namespace C1.Report
                     p.ResetStyle();
                 }
             }
-            base.SetForeColorRecursive(color);
+            base.SetForeColor(color);
         }
 
-        internal override void OnFontChangedRecursive(object sender, PropertyChangedEventArgs e)
+        internal override void OnFontPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             foreach (var item in Content)
             {
@@ -125,7 +125,7 @@ namespace C1.Report
                     p.ResetStyle();
                 }
             }
-            base.OnFontChangedRecursive(sender, e);
+            base.OnFontPropertyChanged(sender, e);
         }
 
         /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using C1.Document;
 using C1.Document.Serialization;
-using C1.Report.Script.Parser;
 using ScriptParamsTable = System.Collections.Generic.Dictionary<string, C1.Document.ICloneableObject>;
 
 namespace C1.Report

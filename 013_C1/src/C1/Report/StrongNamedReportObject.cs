@@ -10,7 +10,7 @@ namespace C1.Report {
 		/// Empty names are refused; a name held by another object in the same index is refused, but
 		/// the object's own current name is accepted.
 		/// </summary>
-		internal override void ValidateName(string a) {
+		internal override void OnNameChanging(string a) {
 			if (string.IsNullOrEmpty(a)) {
 				throw new Exception(string.Format(C1.Document.Strings.NameCantBeNullOrEmpty, GetType().Name));
 			}

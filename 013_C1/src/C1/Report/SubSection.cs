@@ -109,6 +109,7 @@ namespace C1.Report
         public override FlexReport ParentReport
         {
             get { return _section == null ? null : _section.ParentReport; }
+            set { }
         }
         /// <summary>
         /// Gets or sets the height of the sub-section.

@@ -4,8 +4,6 @@ using C1.Document.Serialization;
 using C1.Report.Rendering;
 using C1.Report.Serialization;
 using C1.Report.Legacy;
-using FlexReport;
-using C1.Document.Serialization.Xml;
 using C1.Report.ScriptEngine;
 using System.Numerics;
 using System.Drawing;

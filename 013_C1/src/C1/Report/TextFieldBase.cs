@@ -1,14 +1,12 @@
 using System;
 using C1.Document;
 using C1.Document.Serialization;
-using C1.Document.Text;
 using System.Security.Cryptography;
 using System.Drawing.Imaging;
 using System.Drawing;
 using System.Xml.Serialization;
 using System.Security;
 using System.ComponentModel;
-using static C1.Document.Serialization.C1Xml;
 using C1.Report.Serialization;
 
 namespace C1.Report

@@ -1,0 +1,134 @@
+// Stand-in for classes of the suite's report engine (C1.Report) that part 013 uses and no file of
+// the part holds, written from their callers.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+
+namespace C1.Report
+{
+    public interface IScriptContextProvider
+    {
+        C1.Report.ScriptEngine.ReportScriptContextBase ScriptContext { get; }
+        void OnChanged(object sender);
+    }
+
+    public interface IValueProvider
+    {
+        object GetValue();
+    }
+
+    public interface IValueSource
+    {
+    }
+
+    public interface IObjectHasProvisional
+    {
+    }
+
+    public interface IScriptValue
+    {
+        void SetValue(object value, C1.Report.ScriptEngine.ScriptEngine engine);
+    }
+
+    public interface IReportScriptContext
+    {
+    }
+
+    /// <summary>
+    /// The IReportHost of another build of the engine: an object that implements only IReportHost
+    /// answers through it.
+    /// </summary>
+    public interface IReportDefinition
+    {
+        DataScope HostDataScope => (this as IReportHost)?.HostDataScope;
+
+        Section FooterSection => (this as IReportHost)?.FooterSection;
+    }
+
+    public interface IReportHost
+    {
+        DataScope HostDataScope { get; }
+        Section FooterSection { get; }
+    }
+
+    public interface IReportParameterValuesOwner
+    {
+        FlexReport Report { get; }
+    }
+
+    public interface INamedIndex
+    {
+        int IndexOfName(string name);
+        object this[int index] { get; }
+    }
+
+    public interface IGroupNodeList
+    {
+    }
+
+    /// <summary>
+    /// A recordset that the report reads its data from.
+    /// </summary>
+    public interface IC1FlexReportRecordset
+    {
+        string[] GetFieldNames();
+        Type[] GetFieldTypes();
+        object GetFieldValue(int fieldIndex);
+        bool BOF();
+        bool EOF();
+        void MoveFirst();
+        void MoveLast();
+        void MovePrevious();
+        void MoveNext();
+        int GetBookmark();
+        void SetBookmark(int bkmk);
+    }
+
+    public delegate void ReportEventHandler(object sender, ReportEventArgs e);
+
+    public delegate void ReportErrorEventHandler(object sender, ReportErrorEventArgs e);
+
+    public delegate void ReportGetScriptObjectEventHandler(object sender, ReportGetScriptObjectEventArgs e);
+
+    public enum BreakType
+    {
+        None,
+        Page,
+        Column,
+    }
+
+    public enum PageColumnMode
+    {
+        Default,
+        PageBreak,
+    }
+
+    public enum PictureHolderType
+    {
+        Empty,
+        Image,
+        File,
+        Url,
+        Expression,
+        UnparsedString,
+    }
+
+    /// <summary>
+    /// What a field renders.
+    /// </summary>
+    internal enum RenderKind
+    {
+        b,
+        c,
+        d,
+        e,
+        f,
+        g,
+        h,
+        i,
+    }
+
+    public class ReportExpandableObjectConverter : ExpandableObjectConverter
+    {
+    }
+}
