@@ -48,10 +48,21 @@ namespace C1.Report
         Auto,
     }
 
+    /// <summary>
+    /// Text alignment in a field; General puts text left and numbers right, at the top.
+    /// </summary>
     public enum FieldAlignEnum
     {
         General,
+        LeftTop,
+        CenterTop,
+        RightTop,
+        LeftMiddle,
         CenterMiddle,
+        RightMiddle,
+        LeftBottom,
+        CenterBottom,
+        RightBottom,
     }
 
     public enum FilterExpressionSyntax

@@ -102,11 +102,11 @@ namespace C1.Report
         /// </summary>
         protected internal override void Import(XmlNodeWrapperBase node)
         {
-            Name = Utils.ReadString(node, "Name", null);
-            _groupBy = Utils.ReadString(node, "GroupBy", null);
-            _sort = Utils.ReadEnum(node, "Sort", SortEnum.Ascending);
-            _keepTogether = Utils.ReadEnum(node, "KeepTogether", KeepTogetherEnum.KeepNothing);
-            _outlineLabel.Expression = Utils.ReadString(node, "OutlineLabel", null);
+            Name = Legacy.Utils.ReadString(node, "Name", null);
+            _groupBy = Legacy.Utils.ReadString(node, "GroupBy", null);
+            _sort = Legacy.Utils.ReadEnum(node, "Sort", SortEnum.Ascending);
+            _keepTogether = Legacy.Utils.ReadEnum(node, "KeepTogether", KeepTogetherEnum.KeepNothing);
+            _outlineLabel.Expression = Legacy.Utils.ReadString(node, "OutlineLabel", null);
         }
 
         static readonly GroupPropsTable s_props = new GroupPropsTable();

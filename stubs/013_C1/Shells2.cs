@@ -85,8 +85,31 @@ namespace C1.Report
         Descending,
     }
 
+    /// <summary>
+    /// The brick of a whole section: its sub-section bricks stacked.
+    /// </summary>
     public class SectionRenderBrick : C1.Report.Rendering.RenderedBrick
     {
+        public SectionRenderBrick(Section section)
+        {
+            j = section;
+            k = section.Type;
+        }
+
+        public double TopOffset { get; set; }
+        public double BottomOffset { get; set; }
+        public bool Repeat { get; set; }
+        public bool PrintAtPageBottom { get; set; }
+        public SectionTypeEnum SectionType { get => k; set => k = value; }
+        public SplitBehavior SplitBehavior { get; set; }
+        public C1.Report.Rendering.OutlineInfo Outline { get; set; }
+        internal readonly List<C1.Report.Rendering.SubSectionBrick> m_bricks = new List<C1.Report.Rendering.SubSectionBrick>();
+        internal object m_region;
+
+        public void SetBorder(Border border)
+        {
+            RenderObject.Style.Borders = border;
+        }
     }
 
     public class DataLinkBase
@@ -105,116 +128,6 @@ namespace C1.Report
     {
     }
 
-}
-
-namespace C1.Report.Rendering
-{
-    using C1.Document;
-
-    public abstract class BrickBase
-    {
-    }
-
-    public abstract class RenderedBrick : BrickBase
-    {
-    }
-
-    public abstract class FieldBrickBase : RenderedBrick
-    {
-    }
-
-    public class SubSectionBrick : RenderedBrick
-    {
-    }
-
-    /// <summary>
-    /// A field brick that holds other bricks (a check box's mark and text).
-    /// </summary>
-    public class ek : FieldBrickBase
-    {
-    }
-
-    public class StyleCache
-    {
-    }
-
-    /// <summary>
-    /// The key of a cached style: equal keys share one document style.
-    /// </summary>
-    public abstract class StyleKeyBase
-    {
-        public abstract void BuildStyle(Style style);
-    }
-
-    public class StyleKey : StyleKeyBase
-    {
-        public override void BuildStyle(Style style)
-        {
-        }
-    }
-
-    public class SectionBrick : FieldBrickBase
-    {
-    }
-
-    public class TextBrick : FieldBrickBase
-    {
-    }
-
-    public class ImageBrick : FieldBrickBase
-    {
-    }
-
-    public class ValueBrick : FieldBrickBase
-    {
-    }
-
-    public class ShapeBrick : FieldBrickBase
-    {
-    }
-
-    public class BarCodeBrick : FieldBrickBase
-    {
-    }
-
-    public class FlexChartFieldBrick : FieldBrickBase
-    {
-    }
-
-    public class BrickCollection<T> : List<T> where T : BrickBase
-    {
-    }
-
-    public class OutlineInfo
-    {
-    }
-
-    /// <summary>
-    /// Receives the bricks of a subreport or a field's section. Two builds of the engine name
-    /// these members differently (ParentReport/IsRightToLeft/AddBrick/AddOutlineInfo/FlushOutlines
-    /// and gww/m_ao/m_ap/m_aq); each name forwards to the other, so an implementation gives one
-    /// set and callers may use either.
-    /// </summary>
-    public interface IBrickSink
-    {
-        FlexReport ParentReport { get; }
-
-        bool IsRightToLeft => gww;
-
-        bool gww => IsRightToLeft;
-
-        void AddBrick(BrickBase brick) => m_ao(brick);
-
-        void m_ao(BrickBase brick) => AddBrick(brick);
-
-        void AddOutlineInfo(OutlineInfo outline) => m_ap(outline);
-
-        void m_ap(OutlineInfo outline) => AddOutlineInfo(outline);
-
-        void FlushOutlines() => m_aq();
-
-        void m_aq() => FlushOutlines();
-    }
 }
 
 namespace C1.Report.ScriptEngine
@@ -251,14 +164,6 @@ namespace C1.Report.ScriptEngine
 
 namespace C1.Document
 {
-    public static class Utils
-    {
-    }
-
-    internal static class Strings
-    {
-    }
-
     public class RenderContainer : RenderArea
     {
         public override object CreateSame() => new RenderContainer();

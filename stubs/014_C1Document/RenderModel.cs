@@ -64,7 +64,7 @@ namespace C1.Document
         public double? Width { get; set; }
         public double? Height { get; set; }
 
-        public RenderObjectCollection Children { get; } = new RenderObjectCollection();
+        public RenderObjectCollection ChildObjects { get; } = new RenderObjectCollection();
 
         public override void AssignFrom(object source)
         {
@@ -103,7 +103,24 @@ namespace C1.Document
         public override object CreateSame() => new RenderSection();
     }
 
-    public class RenderValue : RenderObject
+    /// <summary>
+    /// An object that shows a text: a value or a paragraph.
+    /// </summary>
+    public abstract class RenderTextBase : RenderObject
+    {
+        public object Value { get; set; }
+        public string Text { get; set; }
+        public string Format { get; set; }
+
+        public void SetValue(object value, string text, string format)
+        {
+            Value = value;
+            Text = text;
+            Format = format;
+        }
+    }
+
+    public class RenderValue : RenderTextBase
     {
         public RenderValue()
         {
@@ -113,10 +130,6 @@ namespace C1.Document
         {
             Value = value;
         }
-
-        public object Value { get; set; }
-        public string Text { get; set; }
-        public string Format { get; set; }
 
         public override object CreateSame() => new RenderValue();
     }
@@ -152,7 +165,7 @@ namespace C1.Document
         public override object CreateSame() => new RenderRtf();
     }
 
-    public class RenderParagraph : RenderObject
+    public class RenderParagraph : RenderTextBase
     {
         public List<RenderParagraphObject> Content { get; } = new List<RenderParagraphObject>();
 
@@ -202,14 +215,14 @@ namespace C1.Document
 
         public RenderObject RenderObject { get; }
         public RenderFragment Parent { get; private set; }
-        public List<RenderFragment> Children { get; } = new List<RenderFragment>();
+        public List<RenderFragment> ChildFragments { get; } = new List<RenderFragment>();
         public Rect Bounds { get; set; }
         public C1Page Page { get; set; }
 
         public void AddChild(RenderFragment fragment)
         {
             fragment.Parent = this;
-            Children.Add(fragment);
+            ChildFragments.Add(fragment);
         }
 
         /// <summary>
@@ -247,9 +260,11 @@ namespace C1.Document
 
     public class RenderValueFragment : RenderTextFragment
     {
-        public RenderValueFragment(RenderObject renderObject) : base(renderObject)
+        public RenderValueFragment(RenderTextBase renderObject) : base(renderObject)
         {
         }
+
+        public new RenderTextBase RenderObject => (RenderTextBase)base.RenderObject;
     }
 
     public class RenderParagraphFragment : RenderTextFragment

@@ -18,14 +18,13 @@ namespace C1.Document
 
         public Style(Style parent)
         {
-            if (parent != null)
-                Parents.Add(parent);
+            Parents = parent;
         }
 
         /// <summary>
-        /// The styles that this style takes the values it does not set from.
+        /// The style that this style takes the values it does not set from.
         /// </summary>
-        public StyleList Parents { get; } = new StyleList();
+        public Style Parents { get; set; }
 
         /// <summary>
         /// The styles made for this document, whose parent this style is.
@@ -36,24 +35,12 @@ namespace C1.Document
         {
             if (_values.TryGetValue(name, out object v))
                 return (T)v;
-            foreach (var p in Parents)
-            {
-                if (p.Has(name))
-                    return p.Get(name, defaultValue);
-            }
-            return defaultValue;
+            return Parents != null ? Parents.Get(name, defaultValue) : defaultValue;
         }
 
         bool Has(string name)
         {
-            if (_values.ContainsKey(name))
-                return true;
-            foreach (var p in Parents)
-            {
-                if (p.Has(name))
-                    return true;
-            }
-            return false;
+            return _values.ContainsKey(name) || Parents != null && Parents.Has(name);
         }
 
         void Set(string name, object value) => _values[name] = value;
@@ -85,8 +72,7 @@ namespace C1.Document
                 return;
             foreach (var kv in source._values)
                 _values[kv.Key] = kv.Value;
-            Parents.Clear();
-            Parents.AddRange(source.Parents);
+            Parents = source.Parents;
         }
 
         public void ResetStyle()

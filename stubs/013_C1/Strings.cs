@@ -1,0 +1,95 @@
+// Stand-in for the message resources of the suite's report engine (C1.Report.Strings): the
+// messages that the engine formats into its exceptions, in English.
+namespace C1.Report
+{
+    internal static class Strings
+    {
+        internal static string Busy => "The report is busy.";
+        internal static string DataSourceCanNotOpen => "Cannot open the data source \"{0}\": {1}";
+        internal static string DataSourceGroupingError => "Error while grouping the data: {0}";
+        internal static string DataSourceIListSourceCannotUsed1 => "An IListSource of type {0} cannot be used as a recordset.";
+        internal static string DataSourceIListSourceCannotUsed2 => "An IListSource of type {0} gives no list to use as a recordset.";
+        internal static string DataSourceIListSourceCannotUsed3 => "An IListSource of type {0} has no table named \"{1}\".";
+        internal static string DataSourceNotFound => "Data source \"{0}\" was not found.";
+        internal static string DataSourceObjectCannotUsed => "The object {0} cannot be used as a recordset.";
+        internal static string ExceptionCapacityNonNegative => "Capacity must not be negative.";
+        internal static string ExceptionIndexNonNegative => "Index must not be negative.";
+        internal static string ExceptionKeyType => "The key must be of type {0}.";
+        internal static string ExceptionValueType => "The value must be of type {0}.";
+        internal static string ExceptionWhileBuildingListOfAllowedValues => "Error while building the list of allowed values: {0}";
+        internal static string FailedToCreateCustomField => "Failed to create the custom field {0} ({1}, {2}).";
+        internal static string FailedToLoadCustomFieldAssembly => "Failed to load the custom field assembly {0}.";
+        internal static string FieldNotFound => "Field \"{0}\" was not found.";
+        internal static string FlexChartCanNotRender => "The chart \"{0}\" cannot be rendered.";
+        internal static string FlexChartDataSourceNotFound => "Chart data source \"{0}\" was not found.";
+        internal static string FlexChartFieldInvalidDataLabelExpression => "Invalid data label expression: {0}";
+        internal static string FlexChartFieldInvalidSeriesXExpression => "Invalid X expression \"{0}\" of series \"{1}\".";
+        internal static string FlexChartFieldInvalidSeriesYExpression => "Invalid Y expression \"{0}\" (#{1}) of series \"{2}\".";
+        internal static string FlexChartSeriesDataSourceNotFound => "Data source \"{0}\" of series \"{1}\" was not found.";
+        internal static string FlexChartSeriesYExpressionsNotSpecified => "Series \"{0}\" has no Y expressions.";
+        internal static string GetNoneInBrackets => "(none)";
+        internal static string GetPictureInBrackets => "(picture)";
+        internal static string IndexOutOfRange => "Index {0} is out of range.";
+        internal static string InvalidColumnCount => "The number of columns must be positive.";
+        internal static string InvalidFieldDimensions => "Invalid field dimensions.";
+        internal static string InvalidPictureHolderParameter => "Invalid picture parameter.";
+        internal static string InvalidReportDefinition => "Invalid report definition.";
+        internal static string InvalidReportParameters => "Invalid report parameters.";
+        internal static string InvalidString => "Invalid string \"{0}\" for {1}.";
+        internal static string InvalidValue => "Invalid value {0} for {1}.";
+        internal static string InvalidValueForReportParameter => "Invalid value for report parameter \"{0}\".";
+        internal static string ItemAlreadyHasOwner => "The item already has an owner.";
+        internal static string ItemNotFound => "Item \"{0}\" was not found.";
+        internal static string LabelOffsetCannotBeNegative => "The label offset cannot be negative.";
+        internal static string MarginsCannotBeNegative => "Margins cannot be negative.";
+        internal static string NameAlreadyExists => "A {0} named \"{1}\" already exists.";
+        internal static string NameCantBeNullOrEmpty => "The name of a {0} cannot be null or empty.";
+        internal static string NoReportDefinitions => "No report definitions were found in \"{0}\".";
+        internal static string Null => "(null)";
+        internal static string ParagraphItemAlreadyHasParentParagraphField => "The paragraph item already belongs to a paragraph field.";
+        internal static string ParameterCanNotBeEmpty => "Parameter \"{0}\" cannot be empty.";
+        internal static string ParameterCanNotBeNull => "Parameter \"{0}\" cannot be null.";
+        internal static string ReportLinkTagetUrlToStringFmt => "URL: {0}";
+        internal static string ReportNotFound => "Report \"{0}\" was not found in \"{1}\".";
+        internal static string ScriptEngineAssignmentAfterForExpected => "Assignment expected after For.";
+        internal static string ScriptEngineDataScopeNotFound => "Data scope not found.";
+        internal static string ScriptEngineEndFunctionExpected => "End Function expected.";
+        internal static string ScriptEngineEndIfExpected => "End If expected.";
+        internal static string ScriptEngineEndSubExpected => "End Sub expected.";
+        internal static string ScriptEngineExceptionEvaluateExpression => "Error evaluating expression \"{0}\": {1}";
+        internal static string ScriptEngineExceptionExpression => "Error in expression \"{0}\": {1}";
+        internal static string ScriptEngineExceptionInvalidHEXNumber => "Invalid hexadecimal number.";
+        internal static string ScriptEngineExceptionMatchDateDelimiter => "Unmatched date delimiter.";
+        internal static string ScriptEngineExceptionMatchQuote => "Unmatched quote.";
+        internal static string ScriptEngineExceptionMissingParameters => "Missing parameters.";
+        internal static string ScriptEngineExceptionParseExpression => "Error parsing expression \"{0}\": {1}";
+        internal static string ScriptEngineExceptionTooManyParameters => "Too many parameters.";
+        internal static string ScriptEngineExpressionExpected => "Expression expected.";
+        internal static string ScriptEngineGroupNotFoundForGroupPageValue => "Group \"{0}\" was not found.";
+        internal static string ScriptEngineInvalidConstantDeclaration => "Invalid constant declaration.";
+        internal static string ScriptEngineInvalidGroupIdentifierUsedInGroupPageValue => "Invalid group identifier {0}.";
+        internal static string ScriptEngineInvalidUsingOfGroupPageValue => "Group page values can only be used in a group.";
+        internal static string ScriptEngineInvalidValueNotDateTime => "{0} is not a date.";
+        internal static string ScriptEngineInvalidValueNotNumber => "{0} is not a number.";
+        internal static string ScriptEngineNameOfFunctionExpected => "Function name expected.";
+        internal static string ScriptEngineNameOfSubExpected => "Sub name expected.";
+        internal static string ScriptEngineNextExpected => "Next expected.";
+        internal static string ScriptEngineNotGroupDataScope => "Not a group data scope.";
+        internal static string ScriptEngineScriptFailedToExecute => "Script \"{0}\" failed: {1}";
+        internal static string ScriptEngineSyntaxError => "Syntax error.";
+        internal static string ScriptEngineThenExpected => "Then expected.";
+        internal static string ScriptEngineToExpected => "To expected.";
+        internal static string ScriptEngineUnbalancedParenthesis => "Unbalanced parenthesis.";
+        internal static string ScriptEngineUnexpectedEndOfExpression => "Unexpected end of expression.";
+        internal static string ScriptEngineUnnamedScriptFailedToExecute => "Script failed: {0}";
+        internal static string ScriptEngineWendExpected => "Wend expected.";
+        internal static string ScriptEnginelvalueExpected => "Assignable expression expected.";
+        internal static string SectionHeightCanNotBeSet => "The section height cannot be set.";
+        internal static string SubSectionAlreadyHasParentSection => "The sub-section already belongs to a section.";
+        internal static string SubSectionCollectionCanNotBeEmpty => "A section needs at least one sub-section.";
+        internal static string SubSectionRenderHeightNotCalculated => "The render height of sub-section {0} was not calculated.";
+        internal static string SubreportCanNotRender => "Subreport \"{0}\" cannot be rendered.";
+        internal static string SubreportParameterNotFound => "Subreport \"{0}\" has no parameter \"{1}\".";
+        internal static string UnsupportedFieldType => "Unsupported field type {0}.";
+    }
+}

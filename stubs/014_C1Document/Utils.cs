@@ -1,0 +1,166 @@
+// Stand-in for the value helpers of the suite's document engine (C1.Document.Utils), written from
+// the report engine's calls: null/number/enum tests, comparison, formatting with report formats,
+// flags, geometry constants and image loading.
+using System;
+using System.Globalization;
+using System.IO;
+using C1.Interop;
+
+namespace C1.Document
+{
+    public static class Utils
+    {
+        public static readonly Point ZeroPoint = new Point();
+        public static readonly Size ZeroSize = new Size();
+        public static readonly Rect ZeroRect = new Rect();
+
+        public static bool IsNull(object value) => value == null || value is DBNull;
+
+        public static bool IsEmpty(object value) => IsNull(value) || value is string s && s.Length == 0;
+
+        public static bool IsEnum(Type type) => type != null && (Nullable.GetUnderlyingType(type) ?? type).IsEnum;
+
+        public static bool IsNumber(object value)
+        {
+            switch (value)
+            {
+                case byte _:
+                case sbyte _:
+                case short _:
+                case ushort _:
+                case int _:
+                case uint _:
+                case long _:
+                case ulong _:
+                case float _:
+                case double _:
+                case decimal _:
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
+        public static bool TryAsNumber(object value, out double number)
+        {
+            if (IsNumber(value))
+            {
+                number = Convert.ToDouble(value, CultureInfo.InvariantCulture);
+                return true;
+            }
+            number = 0;
+            return false;
+        }
+
+        /// <summary>
+        /// The value as a number: a number as it is, a bool as 1/0, a string parsed, otherwise 0.
+        /// </summary>
+        public static double AsNumber(object value)
+        {
+            if (TryAsNumber(value, out double d))
+                return d;
+            if (value is bool b)
+                return b ? 1 : 0;
+            return TryObjectAsDouble(value, CultureInfo.CurrentCulture, out d) ? d : 0;
+        }
+
+        public static bool TryObjectAsDouble(object value, CultureInfo culture, out double number)
+        {
+            if (TryAsNumber(value, out number))
+                return true;
+            if (value is string s)
+                return double.TryParse(s, NumberStyles.Any, culture, out number);
+            if (value is DateTime dt)
+            {
+                number = dt.ToOADate();
+                return true;
+            }
+            number = 0;
+            return false;
+        }
+
+        public static bool AreObjectsEqual(object a, object b)
+        {
+            if (IsNull(a))
+                return IsNull(b);
+            if (IsNull(b))
+                return false;
+            if (TryAsNumber(a, out double da) && TryAsNumber(b, out double db))
+                return da == db;
+            return a.Equals(b);
+        }
+
+        public static bool IsCulturesSame(CultureInfo a, CultureInfo b) => a == null ? b == null : b != null && a.Name == b.Name;
+
+        public static string ValueToString(object value) => IsNull(value) ? Strings.Null : Convert.ToString(value, CultureInfo.InvariantCulture);
+
+        /// <summary>
+        /// Formats <paramref name="value"/> with a report format: a .NET format string or one of
+        /// the named formats (Currency, Percent, Fixed, Standard, General Number, Short/Long Date,
+        /// Short/Long Time, Yes/No, True/False, On/Off).
+        /// </summary>
+        public static string FormatValueC1Report(string format, CultureInfo culture, object value)
+        {
+            if (IsNull(value))
+                return string.Empty;
+            culture = culture ?? CultureInfo.CurrentCulture;
+            if (string.IsNullOrEmpty(format))
+                return Convert.ToString(value, culture);
+            switch (format.Trim().ToLowerInvariant())
+            {
+                case "currency": format = "C"; break;
+                case "percent": format = "P"; break;
+                case "fixed": format = "F"; break;
+                case "standard": format = "N"; break;
+                case "general number": format = "G"; break;
+                case "short date": format = "d"; break;
+                case "long date": format = "D"; break;
+                case "short time": format = "t"; break;
+                case "long time": format = "T"; break;
+                case "yes/no": return AsNumber(value) != 0 ? "Yes" : "No";
+                case "true/false": return AsNumber(value) != 0 ? "True" : "False";
+                case "on/off": return AsNumber(value) != 0 ? "On" : "Off";
+            }
+            return value is IFormattable f ? f.ToString(format, culture) : Convert.ToString(value, culture);
+        }
+
+        public static void Swap<T>(ref T a, ref T b)
+        {
+            T t = a;
+            a = b;
+            b = t;
+        }
+
+        public static bool GetFlag(int flags, int flag) => (flags & flag) != 0;
+
+        public static void SetFlag(ref int flags, int flag, bool value)
+        {
+            if (value)
+                flags |= flag;
+            else
+                flags &= ~flag;
+        }
+
+        public static void CopyStream(Stream source, Stream target) => source.CopyTo(target);
+
+        /// <summary>
+        /// An image from bytes, a stream or a file name; null for anything else.
+        /// </summary>
+        public static GrapeCity.Documents.Drawing.IImage IImageFromObjectProc(object value)
+        {
+            switch (value)
+            {
+                case GrapeCity.Documents.Drawing.IImage i:
+                    return i;
+                case byte[] b:
+                    return GrapeCity.Documents.Drawing.Image.FromBytes(b);
+                case Stream s:
+                    return GrapeCity.Documents.Drawing.Image.FromStream(s);
+                case string f when File.Exists(f):
+                    return GrapeCity.Documents.Drawing.Image.FromFile(f);
+                default:
+                    return null;
+            }
+        }
+    }
+}
