@@ -66,6 +66,13 @@ namespace C1.Document
 
         public RenderObjectCollection ChildObjects { get; } = new RenderObjectCollection();
 
+        /// <summary>
+        /// The object that contains this one, or null.
+        /// </summary>
+        public RenderObject Parent => Owner as RenderObject;
+
+        public C1PositionBase Position { get; set; }
+
         public override void AssignFrom(object source)
         {
             base.AssignFrom(source);
@@ -181,6 +188,7 @@ namespace C1.Document
 
         public Style Style => _style ?? (_style = new Style());
         public C1Hyperlink Hyperlink { get; set; }
+        public SpecialInfo SpecialInfo { get; set; }
     }
 
     public class RenderParagraphText : RenderParagraphObject
@@ -200,7 +208,15 @@ namespace C1.Document
     public class RenderParagraphValue : RenderParagraphObject
     {
         public object Value { get; set; }
+        public string Text { get; set; }
         public string Format { get; set; }
+
+        public void SetValue(object value, string text, string format)
+        {
+            Value = value;
+            Text = text;
+            Format = format;
+        }
     }
 
     /// <summary>
@@ -272,6 +288,18 @@ namespace C1.Document
         public RenderParagraphFragment(RenderObject renderObject) : base(renderObject)
         {
         }
+
+        /// <summary>
+        /// The first character of the paragraph that this fragment shows.
+        /// </summary>
+        public int FirstCharIndex { get; set; }
+    }
+
+    public class RenderPdfFragment : RenderFragment
+    {
+        public RenderPdfFragment(RenderObject renderObject) : base(renderObject)
+        {
+        }
     }
 
     public class RenderImageFragment : RenderFragment
@@ -322,6 +350,12 @@ namespace C1.Document
 
         public C1Document Document { get; }
         public int PageIndex { get; set; }
+
+        /// <summary>
+        /// The number of the page (PageIndex + 1) and the number of pages of its document.
+        /// </summary>
+        public int PageNo => PageIndex + 1;
+        public int PageCount => Document?.Pages.Count ?? 0;
         public double FullWidth { get; set; }
         public double FullHeight { get; set; }
         public Thickness Margins { get; set; }
@@ -338,6 +372,11 @@ namespace C1.Document
         public DocumentInfo DocumentInfo { get; } = new DocumentInfo();
         public List<C1Page> Pages { get; } = new List<C1Page>();
         public RenderArea Root { get; } = new RenderArea();
+
+        /// <summary>
+        /// The unit of the document's measurements.
+        /// </summary>
+        public UnitTypeEnum MeasurementUnits { get; set; } = UnitTypeEnum.Twip;
     }
 
     /// <summary>
@@ -390,5 +429,80 @@ namespace C1.Document
 
         public C1LinkTargetBase LinkTarget { get; set; }
         public string StatusText { get; set; }
+
+        /// <summary>
+        /// The state the link is shown in.
+        /// </summary>
+        public LocationEnum LinkState { get; set; }
+    }
+
+    /// <summary>
+    /// A link to a bookmark of the document.
+    /// </summary>
+    public class C1LinkTarget : C1LinkTargetBase
+    {
+        public string Bookmark { get; set; }
+    }
+
+    /// <summary>
+    /// A link to a file or URL.
+    /// </summary>
+    public class C1LinkTargetFile : C1LinkTargetBase
+    {
+        public string FileName { get; set; }
+    }
+}
+
+namespace C1.Document
+{
+    /// <summary>
+    /// The position of a render object.
+    /// </summary>
+    public abstract class C1PositionBase
+    {
+    }
+
+    /// <summary>
+    /// A position given by a rectangle.
+    /// </summary>
+    public class C1Position : C1PositionBase
+    {
+        public Unit X { get; set; }
+        public Unit Y { get; set; }
+        public Unit Width { get; set; }
+        public Unit Height { get; set; }
+    }
+
+    /// <summary>
+    /// The pages of a document to output.
+    /// </summary>
+    public class OutputRange
+    {
+        public OutputRange(int from, int to)
+        {
+            From = from;
+            To = to;
+        }
+
+        public int From { get; }
+        public int To { get; }
+
+        public bool Contains(int pageNo) => pageNo >= From && pageNo <= To;
+
+        /// <summary>
+        /// Whether the pages are output from last to first.
+        /// </summary>
+        public bool Inverted { get; set; }
+    }
+
+    /// <summary>
+    /// The states of a hyperlink.
+    /// </summary>
+    public enum LocationEnum
+    {
+        Normal,
+        Active,
+        Hover,
+        Visited,
     }
 }

@@ -15,9 +15,30 @@ namespace C1.Document
     }
 
     /// <summary>
+    /// A line as a renderer reads it.
+    /// </summary>
+    public interface ILine
+    {
+        double Width { get; }
+        Color Color { get; }
+        DashStyle Style { get; }
+    }
+
+    /// <summary>
+    /// The four lines around an object.
+    /// </summary>
+    public interface IBorder
+    {
+        ILine Left { get; }
+        ILine Top { get; }
+        ILine Right { get; }
+        ILine Bottom { get; }
+    }
+
+    /// <summary>
     /// A line: width (in document units), colour and dash style.
     /// </summary>
-    public class Line : IC1Serializable
+    public class Line : IC1Serializable, ILine
     {
         public Line()
         {
@@ -27,14 +48,19 @@ namespace C1.Document
         {
             Width = width;
             Color = color;
-            DashStyle = dashStyle;
+            Style = dashStyle;
         }
 
         public double Width { get; set; }
         public Color Color { get; set; } = Color.Black;
-        public DashStyle DashStyle { get; set; }
+        public DashStyle Style { get; set; }
 
-        public Line Clone() => new Line(Width, Color, DashStyle);
+        /// <summary>
+        /// The width that is drawn: none for an invisible line.
+        /// </summary>
+        public double ActualWidth => Style == DashStyle.None || Color.A == 0 ? 0 : Width;
+
+        public Line Clone() => new Line(Width, Color, Style);
 
         /// <summary>
         /// The properties of a line; a value equal to the table's default is not written.
@@ -45,7 +71,7 @@ namespace C1.Document
             {
                 RegisterProp("Width", (w, o) => w.WriteDouble("Width", o.Width, GetDefWidth()), (r, o) => o.Width = r.ReadDouble());
                 RegisterProp("Color", (w, o) => w.WriteColor("Color", o.Color, GetDefColor()), (r, o) => o.Color = r.ReadColor());
-                RegisterProp("DashStyle", (w, o) => w.WriteEnum("DashStyle", o.DashStyle, GetDefStyle()), (r, o) => o.DashStyle = r.ReadEnum<DashStyle>());
+                RegisterProp("Style", (w, o) => w.WriteEnum("Style", o.Style, GetDefStyle()), (r, o) => o.Style = r.ReadEnum<DashStyle>());
             }
 
             public virtual DashStyle GetDefStyle() => DashStyle.Solid;
@@ -69,11 +95,20 @@ namespace C1.Document
     /// <summary>
     /// The four lines around an object.
     /// </summary>
-    public class Border : IC1Serializable
+    public class Border : IC1Serializable, IBorder
     {
+        internal static readonly Border Empty = new Border();
+
         public Border()
         {
         }
+
+        ILine IBorder.Left => Left ?? s_none;
+        ILine IBorder.Top => Top ?? s_none;
+        ILine IBorder.Right => Right ?? s_none;
+        ILine IBorder.Bottom => Bottom ?? s_none;
+
+        static readonly Line s_none = new Line(0, Color.Transparent, DashStyle.None);
 
         public Border(Line all)
         {

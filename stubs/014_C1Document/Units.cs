@@ -10,7 +10,7 @@ namespace C1.Document
     /// <summary>
     /// A length with its unit.
     /// </summary>
-    public struct Unit : IEquatable<Unit>
+    public sealed class Unit : IEquatable<Unit>
     {
         public Unit(double value, UnitTypeEnum units)
         {
@@ -48,9 +48,19 @@ namespace C1.Document
             return from == to ? value : value * Inches(from) / Inches(to);
         }
 
+        /// <summary>
+        /// Converts to device pixels at <paramref name="dpi"/> dots per inch.
+        /// </summary>
+        public static double Convert(double value, UnitTypeEnum from, double dpi) => value * Inches(from) * dpi;
+
+        /// <summary>
+        /// Converts from device pixels at <paramref name="dpi"/> dots per inch.
+        /// </summary>
+        public static double Convert(double value, double dpi, UnitTypeEnum to) => value / dpi / Inches(to);
+
         public double Convert(UnitTypeEnum to) => Convert(Value, Units, to);
 
-        public bool Equals(Unit other) => Convert(Units) == other.Convert(Units);
+        public bool Equals(Unit other) => other is object && Convert(Units) == other.Convert(Units);
         public override bool Equals(object obj) => obj is Unit u && Equals(u);
         public override int GetHashCode() => Convert(UnitTypeEnum.Twip).GetHashCode();
         public override string ToString() => Value.ToString(CultureInfo.InvariantCulture) + Units.ToString().ToLowerInvariant();

@@ -10,6 +10,16 @@ namespace C1.Document
 {
     public static class Utils
     {
+        /// <summary>
+        /// The licence key handed to the GcWord library; none can be had here.
+        /// </summary>
+        public static string Licensing => null;
+
+        /// <summary>
+        /// Device pixels at <paramref name="dpi"/> to twips.
+        /// </summary>
+        public static double ToTwips(double value, double dpi) => value * 1440d / dpi;
+
         public static readonly Point ZeroPoint = new Point();
         public static readonly Size ZeroSize = new Size();
         public static readonly Rect ZeroRect = new Rect();

@@ -7,6 +7,12 @@ using System.IO;
 
 namespace GrapeCity.Documents.Drawing
 {
+    public enum ImageEncoding
+    {
+        Png,
+        Jpeg,
+    }
+
     public interface IImage : IDisposable
     {
         bool Disposed { get; }
@@ -59,6 +65,15 @@ namespace GrapeCity.Documents.Drawing
         }
 
         public static Image FromBytes(byte[] bytes) => new Image(bytes);
+
+        /// <summary>
+        /// The format of the encoded bytes: PNG unless they start as a JPEG does.
+        /// </summary>
+        public ImageEncoding Encoding => _bytes != null && _bytes.Length > 2 && _bytes[0] == 0xFF && _bytes[1] == 0xD8 ? ImageEncoding.Jpeg : ImageEncoding.Png;
+
+        public MemoryStream ToStream() => new MemoryStream(_bytes ?? new byte[0]);
+
+        public static Image FromStream(Stream stream, bool disposeStream, int frameIndex) => FromStream(stream);
 
         public static Image FromStream(Stream stream)
         {

@@ -11,8 +11,25 @@ namespace GrapeCity.Documents.Imaging
 
     public class GcBitmap : IDisposable
     {
+        public GcBitmap()
+        {
+        }
+
+        public GcBitmap(int pixelWidth, int pixelHeight, bool opaque, float dpiX, float dpiY, bool premultiplied)
+        {
+            PixelWidth = pixelWidth;
+            PixelHeight = pixelHeight;
+        }
+
         public int PixelWidth { get; }
         public int PixelHeight { get; }
+
+        /// <summary>
+        /// Writes the bitmap as PNG; the stand-in holds no pixels and writes nothing.
+        /// </summary>
+        public void SaveAsPng(System.IO.Stream stream)
+        {
+        }
 
         public void Dispose()
         {

@@ -14,6 +14,7 @@ using Image = GrapeCity.Documents.Word.Picture;
 using Font = GrapeCity.Documents.Word.Font;
 using Shape = GrapeCity.Documents.Word.Shape;
 using II = GrapeCity.Documents.Drawing.IImage;
+using Range = GrapeCity.Documents.Word.Range;
 
 namespace C1.Document.Export
 {
@@ -101,7 +102,7 @@ namespace C1.Document.Export
         internal void CreateFromImplementation()
         {
             m_document = new GcWordDocument(Utils.Licensing);
-            Section a = m_document.Body.Sections.First();
+            Section a = m_document.Body.Sections.First;
             m_range = a.GetRange();
 
             m_objMap = new Dictionary<RenderObject, int>();
@@ -2344,13 +2345,13 @@ namespace C1.Document.Export
             {
                 // Header and footer content is written to the FirstPage header/footer of the
                 // single section. All fields are restored in finally once the subtree is done.
-                m_headerAndFooter = m_document.Body.Sections.First()
+                m_headerAndFooter = m_document.Body.Sections.First
                     .Headers[GrapeCity.Documents.Word.HeaderFooterType.FirstPage]
                     .Body;
             }
             else if (node.Kind == StructureTree.NodeKind.Footer)
             {
-                m_headerAndFooter = m_document.Body.Sections.First()
+                m_headerAndFooter = m_document.Body.Sections.First
                       .Footers[GrapeCity.Documents.Word.HeaderFooterType.FirstPage]
                       .Body;
             }

@@ -1,7 +1,8 @@
 // Stand-in for the export layer of the suite's document engine (C1.Document.Export: ExportFilter
-// and ExportProvider), written from the report engine's calls. Exporters are renderers: a filter
-// receives the document and its pages, and writes nothing.
+// and ExportProvider), written from the report engine's calls and the Word export filter.
+// Exporters are renderers: a filter receives the document and its pages, and writes nothing.
 using System.Collections.Generic;
+using System.IO;
 
 namespace C1.Document.Export
 {
@@ -10,8 +11,35 @@ namespace C1.Document.Export
         public C1Document Document { get; set; }
         public List<C1Page> Pages { get; set; }
         public C1PageSettings PageSettings { get; set; }
+        public DocumentInfo DocumentInfo { get; set; }
         public int MaxPageNumber { get; set; }
         public bool IsPaginated { get; set; } = true;
+        public bool Paged { get; set; } = true;
+        public bool Preview { get; set; }
+        public string FileName { get; set; }
+        public OutputRange Range { get; set; }
+
+        /// <summary>
+        /// The files that the export wrote.
+        /// </summary>
+        public List<string> OutputFiles { get; } = new List<string>();
+
+        /// <summary>
+        /// The stream of the main output file; exporters here write nothing, so it is a memory
+        /// stream.
+        /// </summary>
+        protected Stream GetMainStream() => new MemoryStream();
+
+        /// <summary>
+        /// Writes the document; an exporter without output writes nothing.
+        /// </summary>
+        protected virtual void InternalExport(IExecutionContext context)
+        {
+        }
+
+        public void FinishExport()
+        {
+        }
     }
 
     /// <summary>
