@@ -30,8 +30,13 @@ namespace C1.Report
         void SetValue(object value, C1.Report.ScriptEngine.ScriptEngine engine);
     }
 
+    /// <summary>
+    /// Names that a caller adds to the report's expressions.
+    /// </summary>
     public interface IReportScriptContext
     {
+        bool IsNameDefined(string name);
+        object GetObjectByName(string name);
     }
 
     /// <summary>
@@ -43,6 +48,13 @@ namespace C1.Report
         DataScope HostDataScope => (this as IReportHost)?.HostDataScope;
 
         Section FooterSection => (this as IReportHost)?.FooterSection;
+
+        /// <summary>
+        /// The section printed for each data row, and the data scope of that row.
+        /// </summary>
+        Section DataRowSection => null;
+
+        DataScope DataRowScope => null;
     }
 
     public interface IReportHost
@@ -62,8 +74,14 @@ namespace C1.Report
         object this[int index] { get; }
     }
 
+    /// <summary>
+    /// The records of a group node: a list of sub-groups or a run of records.
+    /// </summary>
     public interface IGroupNodeList
     {
+        int GetFirstRecord();
+        int GetLastRecord();
+        int GetRecordCount();
     }
 
     /// <summary>

@@ -11,8 +11,23 @@ namespace C1.Report
     /// <summary>
     /// Reads the records of a data source.
     /// </summary>
-    public abstract class DataHandler
+    public abstract class DataHandler : IDisposable
     {
+        /// <summary>
+        /// Whether the data has no records.
+        /// </summary>
+        public bool Empty => Count == 0;
+
+        /// <summary>
+        /// The records in groups: one node for each value of the first group's expression,
+        /// with the nodes of the next group under it.
+        /// </summary>
+        public virtual GroupNodeList Group(GroupDefList groups, C1.Report.ScriptEngine.ReportScriptContextBase context) => new GroupNodeList();
+
+        public virtual void Dispose()
+        {
+        }
+
         public abstract bool BOF();
         public abstract bool EOF();
         public abstract int GetBookmark();
@@ -29,6 +44,48 @@ namespace C1.Report
     /// </summary>
     public class DataScope
     {
+        readonly Dictionary<object, object> _functionValues = new Dictionary<object, object>();
+
+        public DataScope(DataScope parent, DataHandler dataHandler, string name, object source)
+        {
+            Parent = parent;
+            DataHandler = dataHandler;
+            Name = name;
+            Source = source;
+        }
+
+        public DataScope Parent { get; }
+        public DataHandler DataHandler { get; }
+        public string Name { get; }
+
+        /// <summary>
+        /// The object (a group, a data source) that the scope was made for.
+        /// </summary>
+        public object Source { get; }
+
+        /// <summary>
+        /// The cached value of an aggregate in this scope.
+        /// </summary>
+        public bool GetFunctionDefinitionValue(object key, out object value) => _functionValues.TryGetValue(key, out value);
+
+        public void SetFunctionDefinitionValue(object key, object value) => _functionValues[key] = value;
+    }
+
+    /// <summary>
+    /// Keeps the current record of a data handler and restores it when disposed.
+    /// </summary>
+    internal class BookmarkHolder : IDisposable
+    {
+        readonly DataHandler _handler;
+        readonly int _bookmark;
+
+        public BookmarkHolder(DataHandler handler)
+        {
+            _handler = handler;
+            _bookmark = handler?.GetBookmark() ?? 0;
+        }
+
+        public void Dispose() => _handler?.SetBookmark(_bookmark);
     }
 
     /// <summary>
@@ -36,6 +93,49 @@ namespace C1.Report
     /// </summary>
     public class GroupAreaNode
     {
+        public Group Group { get; set; }
+        public GroupAreaNode Next { get; set; }
+        public GroupAreaNode Parent { get; set; }
+        public List<GroupAreaNode> Children { get; } = new List<GroupAreaNode>();
+        public RenderFragment StartArea { get; set; }
+        public RenderFragment EndArea { get; set; }
+
+        public GroupAreaNode FindByGroup(Group group)
+        {
+            for (var n = this; n != null; n = n.Parent)
+            {
+                if (n.Group == group)
+                    return n;
+            }
+            return null;
+        }
+
+        public GroupAreaNode FindByName(string name)
+        {
+            for (var n = this; n != null; n = n.Parent)
+            {
+                if (n.Group != null && string.Equals(n.Group.Name, name, StringComparison.OrdinalIgnoreCase))
+                    return n;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The page of <paramref name="fragment"/> counted from the group area's first page.
+        /// </summary>
+        public int PagesFromStart(RenderFragment fragment)
+        {
+            int start = StartArea?.Page?.PageIndex ?? 0;
+            int at = fragment?.Page?.PageIndex ?? start;
+            return at - start + 1;
+        }
+
+        public int PageCount(RenderFragment fragment)
+        {
+            int start = StartArea?.Page?.PageIndex ?? 0;
+            int end = EndArea?.Page?.PageIndex ?? start;
+            return end - start + 1;
+        }
     }
 
     public class GroupDefList : List<GroupDef>
@@ -47,16 +147,71 @@ namespace C1.Report
     /// </summary>
     internal abstract class DeferredAction
     {
+        /// <summary>
+        /// Runs the action on the report; ofz is the same step as another build names it.
+        /// </summary>
+        public abstract void Execute(FlexReport report);
+
+        public void ofz(FlexReport report) => Execute(report);
     }
 
-    internal class Breaks
+    /// <summary>
+    /// A place where a brick may be split over pages.
+    /// </summary>
+    internal class Break
     {
+        public double Position;
+        public BreakType BreakType;
+        public bool Before;
     }
 
+    /// <summary>
+    /// The possible page breaks of a brick, in order of position.
+    /// </summary>
+    internal class Breaks : List<Break>
+    {
+        /// <summary>
+        /// Drops the breaks at or before 0 and at or after <paramref name="max"/>.
+        /// </summary>
+        public void RemoveMinAndMax(double max)
+        {
+            RemoveAll(b => b.Position <= 0 || b.Position >= max);
+        }
+    }
+
+    /// <summary>
+    /// Builds the document outline while the bricks are placed (AddNode/EndNode, or m_e/m_f as
+    /// another build names them); m_g notes a placed brick.
+    /// </summary>
     internal class RenderFormatter
     {
+        readonly Stack<C1.Report.Rendering.OutlineInfo> _open = new Stack<C1.Report.Rendering.OutlineInfo>();
+
+        public void AddNode(C1.Report.Rendering.OutlineInfo outline, object parent)
+        {
+            if (outline != null)
+                _open.Push(outline);
+        }
+
+        public void EndNode()
+        {
+            if (_open.Count > 0)
+                _open.Pop();
+        }
+
+        public void m_e(C1.Report.Rendering.OutlineInfo outline, object parent) => AddNode(outline, parent);
+
+        public void m_f() => EndNode();
+
+        public void m_g(C1.Report.Rendering.BrickBase brick)
+        {
+        }
     }
 
+    /// <summary>
+    /// Helpers for names in expressions: bracketed identifiers ([My Field]) and the test whether an
+    /// expression names an identifier.
+    /// </summary>
     internal static class StringParser
     {
         /// <summary>
@@ -64,11 +219,84 @@ namespace C1.Report
         /// </summary>
         internal class Params
         {
+            public char IdentOpenBracket { get; set; } = '[';
+            public char IdentCloseBracket { get; set; } = ']';
+            public bool IgnoreCase { get; set; } = true;
+            public char? QuotesChar { get; set; } = '"';
+        }
+
+        public static bool IsBracket(string s) => s != null && s.Length >= 2 && s[0] == '[' && s[s.Length - 1] == ']';
+
+        public static string Unbracket(string s) => IsBracket(s) ? s.Substring(1, s.Length - 2) : s;
+
+        public static string Bracket(string s)
+        {
+            if (string.IsNullOrEmpty(s) || IsBracket(s))
+                return s;
+            foreach (char c in s)
+            {
+                if (!char.IsLetterOrDigit(c) && c != '_')
+                    return "[" + s + "]";
+            }
+            return s;
+        }
+
+        /// <summary>
+        /// Whether <paramref name="expression"/> names <paramref name="ident"/> (outside string
+        /// literals, as a whole word or in brackets).
+        /// </summary>
+        public static bool ContainsIdent(string expression, string ident)
+        {
+            if (string.IsNullOrEmpty(expression) || string.IsNullOrEmpty(ident))
+                return false;
+            ident = Unbracket(ident);
+            bool inString = false;
+            for (int i = 0; i < expression.Length; i++)
+            {
+                char c = expression[i];
+                if (c == '"')
+                {
+                    inString = !inString;
+                    continue;
+                }
+                if (inString)
+                    continue;
+                if (c == '[')
+                {
+                    int end = expression.IndexOf(']', i + 1);
+                    if (end < 0)
+                        return false;
+                    if (string.Equals(expression.Substring(i + 1, end - i - 1), ident, StringComparison.OrdinalIgnoreCase))
+                        return true;
+                    i = end;
+                    continue;
+                }
+                if ((char.IsLetter(c) || c == '_') && (i == 0 || !(char.IsLetterOrDigit(expression[i - 1]) || expression[i - 1] == '_' || expression[i - 1] == '.')))
+                {
+                    int j = i;
+                    while (j < expression.Length && (char.IsLetterOrDigit(expression[j]) || expression[j] == '_'))
+                        j++;
+                    if (string.Equals(expression.Substring(i, j - i), ident, StringComparison.OrdinalIgnoreCase))
+                        return true;
+                    i = j - 1;
+                }
+            }
+            return false;
         }
     }
 
+    /// <summary>
+    /// A grouping level: the group's name and expressions.
+    /// </summary>
     public class GroupDef
     {
+        public object Source { get; set; }
+        public string GroupName { get; set; }
+        public string Expression { get; set; }
+        public SortEnum Sorting { get; set; }
+        public string SortExpression { get; set; }
+        public string FilterExpression { get; set; }
+        public object FilterOutValue { get; set; }
     }
 
     public enum KeepTogetherEnum
@@ -170,16 +398,6 @@ namespace C1.Document
     }
 }
 
-namespace C1.Document.Util
-{
-    public class C1TextFormat
-    {
-    }
-
-    public interface IC1TextMeasurementContext
-    {
-    }
-}
 
 /// <summary>
 /// A licence as the provider finds it.

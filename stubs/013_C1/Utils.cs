@@ -111,3 +111,19 @@ namespace C1.Report
         }
     }
 }
+
+namespace C1.Report
+{
+    /// <summary>
+    /// Line settings from the report's border style (the older format's borders).
+    /// </summary>
+    internal static class LineExtensions
+    {
+        public static void SetProperties(this C1.Document.Line line, BorderStyleEnum style, double width, System.Drawing.Color color)
+        {
+            line.Style = style == BorderStyleEnum.None ? C1.Document.DashStyle.None : C1.Document.DashStyle.Solid;
+            line.Width = width;
+            line.Color = color;
+        }
+    }
+}

@@ -27,6 +27,13 @@ namespace C1.Document
         public MicroPDF417Options MicroPDF417 { get; } = new MicroPDF417Options();
         public GS1CompositeOptions GS1Composite { get; } = new GS1CompositeOptions();
 
+        public bool ShouldSerialize() => CaptionGrouping || CheckSumEnabled || !string.IsNullOrEmpty(SupplementNumber);
+
+        public void Reset()
+        {
+            AssignFrom(new BarcodeOptions());
+        }
+
         public void AssignFrom(BarcodeOptions source)
         {
             if (source == null)

@@ -7,8 +7,17 @@ using C1.Document.Serialization;
 
 namespace C1.Document
 {
-    public abstract class C1Brush : IC1Serializable
+    public abstract class C1Brush : IC1Serializable, System.ComponentModel.INotifyPropertyChanged
     {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        protected void OnPropertyChanged(string name) => PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
+
+        /// <summary>
+        /// A hash of the brush's values.
+        /// </summary>
+        public virtual int GetHashCodeInt() => GetType().GetHashCode();
+
         public abstract C1Brush Clone();
 
         public abstract void Serialize(C1WriterBase writer);
@@ -38,7 +47,17 @@ namespace C1.Document
             Color = color;
         }
 
-        public Color Color { get; set; }
+        Color _color;
+
+        public Color Color
+        {
+            get => _color;
+            set { _color = value; OnPropertyChanged(nameof(Color)); }
+        }
+
+        public void SetColor(Color color) => Color = color;
+
+        public override int GetHashCodeInt() => _color.ToArgb();
 
         public override C1Brush Clone() => new C1SolidBrush(Color);
 
@@ -86,10 +105,14 @@ namespace C1.Document
         }
 
         public double Angle { get; set; }
+        public Color StartColor { get; set; }
+        public Color EndColor { get; set; }
+        public C1.Interop.Point StartPoint { get; set; }
+        public C1.Interop.Point EndPoint { get; set; }
 
         public override C1Brush Clone()
         {
-            var b = new C1LinearBrush { Angle = Angle };
+            var b = new C1LinearBrush { Angle = Angle, StartColor = StartColor, EndColor = EndColor, StartPoint = StartPoint, EndPoint = EndPoint };
             b.GradientStops.AddRange(GradientStops);
             return b;
         }

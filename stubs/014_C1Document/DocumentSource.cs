@@ -19,6 +19,16 @@ namespace C1.Document
         System.Threading.CancellationToken CancellationToken { get; }
 
         /// <summary>
+        /// Reports progress and throws when the operation was cancelled.
+        /// </summary>
+        void LongOperationThrowIfCancelled(double complete)
+        {
+            if (!OnLongOperation(complete, true))
+                throw new OperationCanceledException();
+            CancellationToken.ThrowIfCancellationRequested();
+        }
+
+        /// <summary>
         /// Reports the progress (0..1) of a long operation; false asks it to stop.
         /// </summary>
         bool OnLongOperation(double complete, bool canCancel);
@@ -100,6 +110,8 @@ namespace C1.Document
         public string Manager { get; set; }
         public string Company { get; set; }
         public string Comment { get; set; }
+
+        public void SetKeywordsAsText(string keywords) => Keywords = keywords;
         public DateTime CreationTime { get; set; }
         public DateTime RevisionTime { get; set; }
     }
@@ -125,6 +137,20 @@ namespace C1.Document
         protected virtual ParameterCollection CreateParametersCollection() => new ParameterCollection(this);
 
         public bool IsBusy { get; protected set; }
+
+        /// <summary>
+        /// Whether the document is generated as pages.
+        /// </summary>
+        public bool Paginated { get; set; } = true;
+
+        public event EventHandler PageCountChanged;
+
+        protected void FirePageCountChanged() => PageCountChanged?.Invoke(this, EventArgs.Empty);
+
+        /// <summary>
+        /// An image from bytes, a stream or a file.
+        /// </summary>
+        public virtual GrapeCity.Documents.Drawing.IImage IImageFromObject(object value) => Utils.IImageFromObjectProc(value);
 
         public bool IsDisposed { get; private set; }
 

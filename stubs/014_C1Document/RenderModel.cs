@@ -8,6 +8,7 @@ using System.Drawing;
 using C1.Interop;
 using Rect = C1.Interop.Rect;
 using Size = C1.Interop.Size;
+using Point = C1.Interop.Point;
 
 namespace C1.Document
 {
@@ -17,6 +18,9 @@ namespace C1.Document
     public abstract class DocumentObject
     {
         object _owner;
+        Style _style;
+
+        public Style Style => _style ?? (_style = new Style());
 
         public object Owner => _owner;
 
@@ -46,10 +50,6 @@ namespace C1.Document
     /// </summary>
     public abstract class RenderObject : DocumentObject
     {
-        Style _style;
-
-        public Style Style => _style ?? (_style = new Style());
-
         public string Name { get; set; }
         public object Tag { get; set; }
         public string ToolTip { get; set; }
@@ -90,8 +90,7 @@ namespace C1.Document
                 Y = s.Y;
                 Width = s.Width;
                 Height = s.Height;
-                if (s._style != null)
-                    Style.AssignFrom(s._style);
+                Style.AssignFrom(s.Style);
             }
         }
     }
@@ -107,7 +106,23 @@ namespace C1.Document
 
     public class RenderSection : RenderArea
     {
+        public PageLayouts PageLayouts { get; } = new PageLayouts();
+
         public override object CreateSame() => new RenderSection();
+    }
+
+    public class PageLayouts
+    {
+        public PageLayout Default { get; } = new PageLayout();
+    }
+
+    /// <summary>
+    /// The objects repeated on the pages of a section.
+    /// </summary>
+    public class PageLayout
+    {
+        public RenderObject PageHeader { get; set; }
+        public RenderObject PageFooter { get; set; }
     }
 
     /// <summary>
@@ -159,7 +174,7 @@ namespace C1.Document
     public class RenderBarCode : RenderObject
     {
         public string Text { get; set; }
-        public BarCodeEnum BarCode { get; set; }
+        public BarCodeEnum BarCodeType { get; set; }
         public BarcodeOptions Options { get; } = new BarcodeOptions();
 
         public override object CreateSame() => new RenderBarCode();
@@ -234,6 +249,8 @@ namespace C1.Document
         public List<RenderFragment> ChildFragments { get; } = new List<RenderFragment>();
         public Rect Bounds { get; set; }
         public C1Page Page { get; set; }
+        public Point BackgroundOffset { get; set; }
+        public Point ContentOffset { get; set; }
 
         public void AddChild(RenderFragment fragment)
         {
@@ -258,6 +275,11 @@ namespace C1.Document
         public RenderAreaFragment(RenderObject renderObject) : base(renderObject)
         {
         }
+
+        /// <summary>
+        /// The area that the fragment's content is clipped to.
+        /// </summary>
+        public Rect ClipRectangle { get; set; }
     }
 
     public class RenderSectionFragment : RenderAreaFragment
@@ -271,6 +293,18 @@ namespace C1.Document
     {
         public RenderTextFragment(RenderObject renderObject) : base(renderObject)
         {
+        }
+
+        /// <summary>
+        /// Fills <paramref name="layout"/> with the fragment's text; nothing is measured here.
+        /// </summary>
+        public void BuildTextLayout(C1.Document.Util.IC1TextMeasurementContext context, C1.Document.Util.C1TextLayout layout, double? maxWidth, double? maxHeight, object highlight, bool gdiCompatible, UnitTypeEnum unit)
+        {
+            layout.Clear();
+            layout.MaxWidth = maxWidth;
+            layout.MaxHeight = maxHeight;
+            if (RenderObject is RenderTextBase t)
+                layout.AddText(t.Text, new C1.Document.Util.C1TextFormat());
         }
     }
 
@@ -340,6 +374,38 @@ namespace C1.Document
     /// <summary>
     /// A generated page: its size, margins and the fragments laid out on it.
     /// </summary>
+    /// <summary>
+    /// The object (a document or a document source) that a page belongs to.
+    /// </summary>
+    public interface IC1PageOwner
+    {
+    }
+
+    public enum DrawAttrs
+    {
+        None,
+        Whiten,
+    }
+
+    public static class FragmentListExtensions
+    {
+        /// <summary>
+        /// The fragment whose object has <paramref name="bookmark"/>, searching the children too.
+        /// </summary>
+        public static RenderFragment FindBookmark(this List<RenderFragment> fragments, string bookmark)
+        {
+            foreach (var f in fragments)
+            {
+                if (f.RenderObject?.Bookmark == bookmark)
+                    return f;
+                var c = f.ChildFragments.FindBookmark(bookmark);
+                if (c != null)
+                    return c;
+            }
+            return null;
+        }
+    }
+
     public class C1Page
     {
         public C1Page(C1Document document, int pageIndex)
@@ -350,6 +416,17 @@ namespace C1.Document
 
         public C1Document Document { get; }
         public int PageIndex { get; set; }
+        public IC1PageOwner Owner { get; set; }
+        public double X { get; set; }
+        public double Y { get; set; }
+        public bool HasFragments => Fragments.Count > 0;
+
+        /// <summary>
+        /// Draws the page on a graphics; nothing is drawn here.
+        /// </summary>
+        public void Draw(object graphics, Point offset, object clip, object highlighter, DrawAttrs drawAttrs)
+        {
+        }
 
         /// <summary>
         /// The number of the page (PageIndex + 1) and the number of pages of its document.
@@ -372,11 +449,39 @@ namespace C1.Document
         public DocumentInfo DocumentInfo { get; } = new DocumentInfo();
         public List<C1Page> Pages { get; } = new List<C1Page>();
         public RenderArea Root { get; } = new RenderArea();
+        public CompatibilityOptions CompatibilityOptions { get; } = new CompatibilityOptions();
+        public DocumentBody Body { get; } = new DocumentBody();
+
+        public void Clear()
+        {
+            Pages.Clear();
+            Body.Sections.Clear();
+            Dictionary.Clear();
+        }
 
         /// <summary>
         /// The unit of the document's measurements.
         /// </summary>
         public UnitTypeEnum MeasurementUnits { get; set; } = UnitTypeEnum.Twip;
+    }
+
+    public enum BordersModeEnum
+    {
+        Default,
+        Ignore,
+    }
+
+    public class CompatibilityOptions
+    {
+        public BordersModeEnum BordersMode { get; set; }
+    }
+
+    /// <summary>
+    /// The content of a document: its sections.
+    /// </summary>
+    public class DocumentBody
+    {
+        public List<RenderSection> Sections { get; } = new List<RenderSection>();
     }
 
     /// <summary>
@@ -385,6 +490,19 @@ namespace C1.Document
     public class Dictionary
     {
         readonly Dictionary<string, DictionaryImage> _items = new Dictionary<string, DictionaryImage>();
+
+        public int Count => _items.Count;
+
+        /// <summary>
+        /// <paramref name="key"/>, or it with a number added when the name is taken.
+        /// </summary>
+        public string GetUniqueName(string key)
+        {
+            string name = key;
+            for (int i = 1; _items.ContainsKey(name); i++)
+                name = key + i;
+            return name;
+        }
 
         public void Add(DictionaryImage item) => _items[item.Name] = item;
 
@@ -397,6 +515,11 @@ namespace C1.Document
 
     public class DictionaryImage
     {
+        public DictionaryImage(string name)
+        {
+            Name = name;
+        }
+
         public DictionaryImage(string name, GrapeCity.Documents.Drawing.IImage image)
         {
             Name = name;
@@ -404,7 +527,7 @@ namespace C1.Document
         }
 
         public string Name { get; }
-        public GrapeCity.Documents.Drawing.IImage Image { get; }
+        public GrapeCity.Documents.Drawing.IImage Image { get; set; }
     }
 
     /// <summary>

@@ -38,8 +38,24 @@ namespace C1.Document
     /// <summary>
     /// A line: width (in document units), colour and dash style.
     /// </summary>
-    public class Line : IC1Serializable, ILine
+    public class Line : IC1Serializable, ILine, System.ComponentModel.INotifyPropertyChanged
     {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        public int GetHashCodeInt() => HashCode.Combine(Width, Color.ToArgb(), Style);
+
+        public bool Compare(Line other) => other != null && other.Width == Width && other.Color.ToArgb() == Color.ToArgb() && other.Style == Style;
+
+        public void AssignFrom(Line source)
+        {
+            if (source == null)
+                return;
+            Width = source.Width;
+            Color = source.Color;
+            Style = source.Style;
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(null));
+        }
+
         public Line()
         {
         }
@@ -95,8 +111,42 @@ namespace C1.Document
     /// <summary>
     /// The four lines around an object.
     /// </summary>
-    public class Border : IC1Serializable, IBorder
+    public class Border : IC1Serializable, IBorder, System.ComponentModel.INotifyPropertyChanged
     {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// The line style, width and colour set on all four sides (null where the sides differ).
+        /// </summary>
+        public DashStyle Style { get; set; }
+        public double? Width { get; set; }
+        public Color Color { get; set; }
+        public CornerRadius CornerRadius { get; set; }
+
+        public bool ShouldSerialize() => Left != null || Top != null || Right != null || Bottom != null || CornerRadius != CornerRadius.Default;
+
+        public void Reset()
+        {
+            Left = Top = Right = Bottom = null;
+            CornerRadius = CornerRadius.Default;
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(null));
+        }
+
+        public void AssignFrom(Border source)
+        {
+            if (source == null)
+                return;
+            Left = source.Left?.Clone();
+            Top = source.Top?.Clone();
+            Right = source.Right?.Clone();
+            Bottom = source.Bottom?.Clone();
+            Style = source.Style;
+            Width = source.Width;
+            Color = source.Color;
+            CornerRadius = source.CornerRadius;
+            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(null));
+        }
+
         internal static readonly Border Empty = new Border();
 
         public Border()
@@ -173,8 +223,38 @@ namespace C1.Document
     /// <summary>
     /// The base of the shapes; a shape serializes its geometry.
     /// </summary>
-    public abstract class ShapeBase : IC1Serializable
+    public abstract class ShapeBase : IC1Serializable, System.ComponentModel.INotifyPropertyChanged
     {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        public virtual void AssignFrom(ShapeBase source)
+        {
+        }
+
+        /// <summary>
+        /// Copies <paramref name="source"/> into <paramref name="target"/>: in place when they are of
+        /// one type (the handler stays subscribed), otherwise as a new shape.
+        /// </summary>
+        public static void Assign(ref ShapeBase target, ShapeBase source, System.ComponentModel.PropertyChangedEventHandler handler)
+        {
+            if (source == null)
+            {
+                if (target != null)
+                    target.PropertyChanged -= handler;
+                target = null;
+                return;
+            }
+            if (target != null && target.GetType() == source.GetType())
+            {
+                target.AssignFrom(source);
+                return;
+            }
+            if (target != null)
+                target.PropertyChanged -= handler;
+            target = source.Clone();
+            target.PropertyChanged += handler;
+        }
+
         public abstract ShapeType ShapeType { get; }
 
         public virtual ShapeBase Clone() => (ShapeBase)MemberwiseClone();
@@ -217,14 +297,20 @@ namespace C1.Document
     {
         public override ShapeType ShapeType => ShapeType.Line;
 
-        public LineSlantEnum Slant { get; set; }
+        public LineSlantEnum LineSlant { get; set; }
 
-        public override void Serialize(C1WriterBase writer) => writer.WriteEnum("Slant", Slant, LineSlantEnum.NoSlant);
+        public override void AssignFrom(ShapeBase source)
+        {
+            if (source is LineShape l)
+                LineSlant = l.LineSlant;
+        }
+
+        public override void Serialize(C1WriterBase writer) => writer.WriteEnum("LineSlant", LineSlant, LineSlantEnum.NoSlant);
 
         public override void ReadProp(C1ReaderBase reader)
         {
-            if (reader.PropName == "Slant")
-                Slant = reader.ReadEnum<LineSlantEnum>();
+            if (reader.PropName == "LineSlant")
+                LineSlant = reader.ReadEnum<LineSlantEnum>();
         }
     }
 
@@ -233,6 +319,12 @@ namespace C1.Document
         public override ShapeType ShapeType => ShapeType.Rectangle;
 
         public double Radius { get; set; }
+
+        public override void AssignFrom(ShapeBase source)
+        {
+            if (source is RectangleShape r)
+                Radius = r.Radius;
+        }
 
         public override void Serialize(C1WriterBase writer) => writer.WriteDouble("Radius", Radius, 0);
 
@@ -252,21 +344,35 @@ namespace C1.Document
     {
         public override ShapeType ShapeType => ShapeType.Arc;
 
-        public double Start { get; set; }
-        public double Sweep { get; set; }
+        public float StartAngle { get; set; }
+        public float SweepAngle { get; set; }
+        public bool Closed { get; set; }
+
+        public override void AssignFrom(ShapeBase source)
+        {
+            if (source is ArcShape a)
+            {
+                StartAngle = a.StartAngle;
+                SweepAngle = a.SweepAngle;
+                Closed = a.Closed;
+            }
+        }
 
         public override void Serialize(C1WriterBase writer)
         {
-            writer.WriteDouble("Start", Start, 0);
-            writer.WriteDouble("Sweep", Sweep, 0);
+            writer.WriteFloat("StartAngle", StartAngle, 0);
+            writer.WriteFloat("SweepAngle", SweepAngle, 0);
+            writer.WriteBool("Closed", Closed, false);
         }
 
         public override void ReadProp(C1ReaderBase reader)
         {
-            if (reader.PropName == "Start")
-                Start = reader.ReadDouble();
-            else if (reader.PropName == "Sweep")
-                Sweep = reader.ReadDouble();
+            if (reader.PropName == "StartAngle")
+                StartAngle = reader.ReadFloat();
+            else if (reader.PropName == "SweepAngle")
+                SweepAngle = reader.ReadFloat();
+            else if (reader.PropName == "Closed")
+                Closed = reader.ReadBool();
         }
     }
 

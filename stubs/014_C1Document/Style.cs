@@ -134,11 +134,13 @@ namespace C1.Document
         ExtraBold,
     }
 
+    [Flags]
     public enum C1TextDecoration
     {
-        None,
-        Underline,
-        Strikeout,
+        None = 0,
+        Underline = 1,
+        Strikethrough = 2,
+        Strikeout = Strikethrough,
     }
 
     public enum TextPositionEnum

@@ -40,6 +40,8 @@ namespace C1.Document.Export
         public void FinishExport()
         {
         }
+
+        public void Export(IExecutionContext context) => InternalExport(context);
     }
 
     /// <summary>

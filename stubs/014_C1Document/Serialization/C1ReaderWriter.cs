@@ -61,6 +61,10 @@ namespace C1.Document.Serialization
 
         public int ReadInt() => int.Parse(ReadString(), NumberStyles.Integer, CultureInfo.InvariantCulture);
 
+        public byte ReadByte() => byte.Parse(ReadString(), NumberStyles.Integer, CultureInfo.InvariantCulture);
+
+        public byte[] ReadBytes() => Convert.FromBase64String(ReadString());
+
         public bool ReadBool() => (bool)C1Serializer.FromText(ReadString(), typeof(bool));
 
         public bool? ReadNullableBool()
@@ -370,6 +374,18 @@ namespace C1.Document.Serialization
         {
             if (value != defaultValue)
                 WriteInt(name, value);
+        }
+
+        public void WriteByte(string name, byte value, byte defaultValue)
+        {
+            if (value != defaultValue)
+                XmlWriter.WriteElementString(name, C1Serializer.ToText(value));
+        }
+
+        public void WriteBytes(string name, byte[] value)
+        {
+            if (value != null)
+                XmlWriter.WriteElementString(name, Convert.ToBase64String(value));
         }
 
         public void WriteBool(string name, bool value) => XmlWriter.WriteElementString(name, C1Serializer.ToText(value));

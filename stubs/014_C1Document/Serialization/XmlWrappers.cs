@@ -32,6 +32,31 @@ namespace C1.Document.Serialization
         /// </summary>
         public abstract IList<XmlNodeWrapperBase> GetChildNodes();
 
+        /// <summary>
+        /// The document the node belongs to.
+        /// </summary>
+        public XmlDocumentWrapperBase GetOwnerDocument()
+        {
+            var n = this;
+            while (n.GetParent() is XmlNodeWrapperBase p)
+                n = p;
+            return new NodeDocument(n);
+        }
+
+        sealed class NodeDocument : XmlDocumentWrapperBase
+        {
+            readonly XmlNodeWrapperBase _root;
+
+            public NodeDocument(XmlNodeWrapperBase root)
+            {
+                _root = root;
+            }
+
+            public override string BaseURI => string.Empty;
+            public override XmlNodeWrapperBase Root => _root;
+            public override XmlDocument Document => (_root as XmlNodeWrapper)?.Node as XmlDocument;
+        }
+
         public XmlNodeWrapperBase GetFirstChild()
         {
             var children = GetChildNodes();
@@ -138,6 +163,8 @@ namespace C1.Document.Serialization
         {
             _node = node;
         }
+
+        public XmlNode Node => _node;
 
         public override string Name => _node is XmlElement ? _node.LocalName : string.Empty;
 

@@ -2604,7 +2604,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
     public C1.Document.RenderValueFragment Fragment;
     public string FormatString;
 
-    public void Execute(FlexReport report)
+    public override void Execute(FlexReport report)
     {
       object value;
       // If the evaluation fails, the first-pass text stays in place.

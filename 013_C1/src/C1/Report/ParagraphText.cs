@@ -362,7 +362,7 @@ namespace C1.Report
             public RenderParagraphValue renderValue;
             public string pageNumberFormat;
 
-            public void ApplyPageNumbering(FlexReport report)
+            public override void Execute(FlexReport report)
             {
                 // If the second-pass evaluation fails, the first-pass value stays in the output.
                 if (!report.ScriptContext.Evaluate(textExpression, null, out var value))

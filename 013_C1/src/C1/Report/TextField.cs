@@ -75,7 +75,7 @@ namespace C1.Report
             /// Runs after the document is laid out, when page counts are known. If evaluation fails
             /// it returns early and the fragment keeps its first-pass value.
             /// </summary>
-            public void Render(FlexReport report)
+            public override void Execute(FlexReport report)
             {
                 object value;
                 if (!report.ScriptContext.Evaluate(ScriptExpression, null, out value))
@@ -311,7 +311,7 @@ namespace C1.Report
             GetFormattedValue(out t, out v);
 
             // This is the first-pass value. For page-dependent expressions it is a placeholder
-            // until ExpressionFragment.Render replaces it.
+            // until ExpressionFragment.Execute replaces it.
             p.RenderObject.SetValue(v, t, Format);
 
             UpdateStyle(p, v, true);
