@@ -212,6 +212,20 @@ namespace C1.Report
     /// Helpers for names in expressions: bracketed identifiers ([My Field]) and the test whether an
     /// expression names an identifier.
     /// </summary>
+    /// <summary>
+    /// Comparisons of layout sizes that ignore differences below a thousandth of a twip.
+    /// </summary>
+    internal static class FC
+    {
+        const double Epsilon = 1e-3;
+
+        public static bool EQ(double a, double b) => Math.Abs(a - b) < Epsilon;
+        public static bool L(double a, double b) => a < b - Epsilon;
+        public static bool LEQ(double a, double b) => a < b + Epsilon;
+        public static bool G(double a, double b) => a > b + Epsilon;
+        public static bool GEQ(double a, double b) => a > b - Epsilon;
+    }
+
     internal static class StringParser
     {
         /// <summary>
@@ -376,8 +390,158 @@ namespace C1.Report.ScriptEngine
     {
     }
 
-    public class Token
+    public enum TKTYPE
     {
+        GROUP,
+        LIT,
+        USER,
+        BUILTIN,
+        EQUAL,
+        COMPARE,
+        ADDSUB,
+        MULDIV,
+        POWER,
+    }
+
+    public enum TKID
+    {
+        END,
+        OPEN,
+        CLOSE,
+        COMMA,
+        MEMBER,
+        LINECONT,
+        NUMBER,
+        STRING,
+        DATE,
+        USER,
+        EQ,
+        NE,
+        LT,
+        LE,
+        GT,
+        GE,
+        LIKE,
+        AND,
+        OR,
+        XOR,
+        NOT,
+        ADD,
+        SUBTRACT,
+        CONCAT,
+        MUL,
+        DIV,
+        IDIV,
+        MOD,
+        POWER,
+        TRUE,
+        FALSE,
+        NULL,
+        IF,
+        THEN,
+        ELSE,
+        ELSEIF,
+        ENDIF,
+        WHILE,
+        WEND,
+        FOR,
+        TO,
+        STEP,
+        NEXT,
+        DIM,
+        CONST,
+        CALL,
+        SUB,
+        ENDSUB,
+        FUNCTION,
+        ENDFUNCTION,
+        BYVAL,
+        BYREF,
+        MSGBOX,
+    }
+
+    /// <summary>
+    /// A token of the script language: its kind, its id and, for a literal or a name, its value
+    /// (a copy is taken from the tables, so the parser may change it).
+    /// </summary>
+    public struct Token
+    {
+        public TKTYPE type;
+        public TKID id;
+        public object userObject;
+        public int minParms;
+        public int maxParms;
+
+        Token(TKTYPE type, TKID id, object value = null)
+        {
+            this.type = type;
+            this.id = id;
+            userObject = value;
+            minParms = -1;
+            maxParms = -1;
+        }
+
+        /// <summary>
+        /// Operators and punctuation, by their characters.
+        /// </summary>
+        public static Dictionary<string, Token> SymbolTbl => new Dictionary<string, Token>
+        {
+            { "(", new Token(TKTYPE.GROUP, TKID.OPEN) },
+            { ")", new Token(TKTYPE.GROUP, TKID.CLOSE) },
+            { ",", new Token(TKTYPE.GROUP, TKID.COMMA) },
+            { ".", new Token(TKTYPE.GROUP, TKID.MEMBER) },
+            { "_", new Token(TKTYPE.GROUP, TKID.LINECONT) },
+            { "=", new Token(TKTYPE.EQUAL, TKID.EQ) },
+            { "<>", new Token(TKTYPE.EQUAL, TKID.NE) },
+            { "<", new Token(TKTYPE.COMPARE, TKID.LT) },
+            { "<=", new Token(TKTYPE.COMPARE, TKID.LE) },
+            { ">", new Token(TKTYPE.COMPARE, TKID.GT) },
+            { ">=", new Token(TKTYPE.COMPARE, TKID.GE) },
+            { "+", new Token(TKTYPE.ADDSUB, TKID.ADD) },
+            { "-", new Token(TKTYPE.ADDSUB, TKID.SUBTRACT) },
+            { "&", new Token(TKTYPE.ADDSUB, TKID.CONCAT) },
+            { "*", new Token(TKTYPE.MULDIV, TKID.MUL) },
+            { "/", new Token(TKTYPE.MULDIV, TKID.DIV) },
+            { "\\", new Token(TKTYPE.MULDIV, TKID.IDIV) },
+            { "^", new Token(TKTYPE.POWER, TKID.POWER) },
+        };
+
+        /// <summary>
+        /// Keywords and word operators, case-insensitively.
+        /// </summary>
+        public static Dictionary<string, Token> KeywordTbl => new Dictionary<string, Token>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "and", new Token(TKTYPE.COMPARE, TKID.AND) },
+            { "or", new Token(TKTYPE.COMPARE, TKID.OR) },
+            { "xor", new Token(TKTYPE.COMPARE, TKID.XOR) },
+            { "not", new Token(TKTYPE.ADDSUB, TKID.NOT) },
+            { "like", new Token(TKTYPE.COMPARE, TKID.LIKE) },
+            { "mod", new Token(TKTYPE.MULDIV, TKID.MOD) },
+            { "true", new Token(TKTYPE.LIT, TKID.TRUE, true) },
+            { "false", new Token(TKTYPE.LIT, TKID.FALSE, false) },
+            { "null", new Token(TKTYPE.LIT, TKID.NULL, null) },
+            { "if", new Token(TKTYPE.GROUP, TKID.IF) },
+            { "then", new Token(TKTYPE.GROUP, TKID.THEN) },
+            { "else", new Token(TKTYPE.GROUP, TKID.ELSE) },
+            { "elseif", new Token(TKTYPE.GROUP, TKID.ELSEIF) },
+            { "endif", new Token(TKTYPE.GROUP, TKID.ENDIF) },
+            { "while", new Token(TKTYPE.GROUP, TKID.WHILE) },
+            { "wend", new Token(TKTYPE.GROUP, TKID.WEND) },
+            { "for", new Token(TKTYPE.GROUP, TKID.FOR) },
+            { "to", new Token(TKTYPE.GROUP, TKID.TO) },
+            { "step", new Token(TKTYPE.GROUP, TKID.STEP) },
+            { "next", new Token(TKTYPE.GROUP, TKID.NEXT) },
+            { "dim", new Token(TKTYPE.GROUP, TKID.DIM) },
+            { "const", new Token(TKTYPE.GROUP, TKID.CONST) },
+            { "call", new Token(TKTYPE.GROUP, TKID.CALL) },
+            { "sub", new Token(TKTYPE.GROUP, TKID.SUB) },
+            { "endsub", new Token(TKTYPE.GROUP, TKID.ENDSUB) },
+            { "function", new Token(TKTYPE.GROUP, TKID.FUNCTION) },
+            { "endfunction", new Token(TKTYPE.GROUP, TKID.ENDFUNCTION) },
+            { "byval", new Token(TKTYPE.GROUP, TKID.BYVAL) },
+            { "byref", new Token(TKTYPE.GROUP, TKID.BYREF) },
+            { "msgbox", new Token(TKTYPE.GROUP, TKID.MSGBOX) },
+        };
     }
 
     public class Symbol
