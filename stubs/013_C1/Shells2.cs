@@ -372,23 +372,56 @@ namespace C1.Report
 
 }
 
+
+
+namespace C1.Document
+{
+    public class RenderContainer : RenderArea
+    {
+        public override object CreateSame() => new RenderContainer();
+    }
+}
+
+
+/// <summary>
+/// A licence as the provider finds it.
+/// </summary>
+internal class LicenseInfo : System.ComponentModel.License
+{
+    public override string LicenseKey => string.Empty;
+
+    public override void Dispose()
+    {
+    }
+}
+
+internal class LicenseFeature
+{
+}
+
+/// <summary>
+/// The base of the licence providers. No licence store or key can be had here: it finds no
+/// licence and never grants one.
+/// </summary>
+internal abstract class LicenseProviderBase : System.ComponentModel.LicenseProvider
+{
+    public abstract LicenseFeature[] LicenseFeatures { get; }
+
+    protected abstract bool IsKeyValid(string key, LicenseInfo info);
+
+    protected abstract bool IsRuntimeKeyValid(string key, LicenseInfo info);
+
+    public override System.ComponentModel.License GetLicense(System.ComponentModel.LicenseContext context, Type type, object instance, bool allowExceptions)
+    {
+        if (allowExceptions)
+            throw new System.ComponentModel.LicenseException(type, instance);
+        return null;
+    }
+}
+
 namespace C1.Report.ScriptEngine
 {
-    public class Expression
-    {
-    }
-
-    public class UserExpression : Expression
-    {
-    }
-
-    public class ParmExpression : UserExpression
-    {
-    }
-
-    public class Statement
-    {
-    }
+    using System.Collections.Generic;
 
     public enum TKTYPE
     {
@@ -544,57 +577,4 @@ namespace C1.Report.ScriptEngine
         };
     }
 
-    public class Symbol
-    {
-    }
-
-    public class ProcedureEntry
-    {
-    }
-}
-
-
-namespace C1.Document
-{
-    public class RenderContainer : RenderArea
-    {
-        public override object CreateSame() => new RenderContainer();
-    }
-}
-
-
-/// <summary>
-/// A licence as the provider finds it.
-/// </summary>
-internal class LicenseInfo : System.ComponentModel.License
-{
-    public override string LicenseKey => string.Empty;
-
-    public override void Dispose()
-    {
-    }
-}
-
-internal class LicenseFeature
-{
-}
-
-/// <summary>
-/// The base of the licence providers. No licence store or key can be had here: it finds no
-/// licence and never grants one.
-/// </summary>
-internal abstract class LicenseProviderBase : System.ComponentModel.LicenseProvider
-{
-    public abstract LicenseFeature[] LicenseFeatures { get; }
-
-    protected abstract bool IsKeyValid(string key, LicenseInfo info);
-
-    protected abstract bool IsRuntimeKeyValid(string key, LicenseInfo info);
-
-    public override System.ComponentModel.License GetLicense(System.ComponentModel.LicenseContext context, Type type, object instance, bool allowExceptions)
-    {
-        if (allowExceptions)
-            throw new System.ComponentModel.LicenseException(type, instance);
-        return null;
-    }
 }
