@@ -61,6 +61,7 @@ namespace C1.Report.Rendering
         public ForcePageBreakEnum ForcePageBreak { get; set; }
         public int GroupOffset { get; set; }
         public bool IsRepeated { get; set; }
+        public bool PrintAtPageBottom { get => p_a; set => p_a = value; }
 
         /// <summary>
         /// Whether the brick can be split at <paramref name="position"/>; bricks split nowhere here.
@@ -233,6 +234,7 @@ namespace C1.Report.Rendering
     public class SectionContainer : BrickBase
     {
         public readonly List<BrickBase> r = new List<BrickBase>();
+        public readonly List<BrickBase> m_subreports = new List<BrickBase>();
     }
 
     /// <summary>
@@ -251,6 +253,12 @@ namespace C1.Report.Rendering
         }
 
         public void m_e(OutlineInfo outline, object parent) => _items.Add(outline);
+
+        public void AddOutline(OutlineInfo outline, object parent) => m_e(outline, parent);
+
+        public void EnterBookmark()
+        {
+        }
 
         public void m_f()
         {
@@ -305,6 +313,10 @@ namespace C1.Report.Rendering
         void FlushOutlines() => m_aq();
 
         void m_aq() => FlushOutlines();
+
+        void BeginOutline(OutlineInfo outline) => AddOutlineInfo(outline);
+
+        void EndOutline() => FlushOutlines();
     }
 
     /// <summary>

@@ -355,6 +355,21 @@ namespace C1.Report.ScriptEngine
         public VariableSymbol(string name) : base(name)
         {
         }
+
+        /// <summary>
+        /// Set for a name declared with Const: it is not assigned again.
+        /// </summary>
+        public bool IsConstant { get; set; }
+    }
+
+    /// <summary>
+    /// Value tests used by the engine.
+    /// </summary>
+    public static class ObjectExtensions
+    {
+        public static bool IsNull(this object o) => C1.Document.Utils.IsNull(o);
+
+        public static string FormatValue(this object o) => ScriptEngine.FormatValue(o);
     }
 
     public class ConstantSymbol : Symbol

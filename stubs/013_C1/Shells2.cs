@@ -358,14 +358,109 @@ namespace C1.Report
     {
     }
 
-    public class BehaviorOptions
+    /// <summary>
+    /// Switches of the report engine's behaviour, kept in the report definition.
+    /// </summary>
+    public class BehaviorOptions : C1.Document.Serialization.IC1Serializable
     {
+        readonly FlexReport _report;
+
+        public BehaviorOptions(FlexReport report)
+        {
+            _report = report;
+        }
+
+        public bool AllowHorizontalSplitting { get; set; }
+        public bool EnableAggregatesOnReportFields { get; set; } = true;
+        public bool IgnoreMarginsForEmptyFields { get; set; }
+        public bool IgnoreInvisibleFieldsInGrowShrinkSections { get; set; }
+        public bool IncreaseSubSectionHeightToFitFields { get; set; }
+        public bool FireOnFormatForEachInstanceOfRepeatedGroupSection { get; set; }
+
+        static readonly C1.Document.Serialization.C1PropsTable<BehaviorOptions> s_props = new C1.Document.Serialization.C1PropsTable<BehaviorOptions>();
+
+        static BehaviorOptions()
+        {
+            s_props.RegisterProp(nameof(AllowHorizontalSplitting), (w, o) => w.WriteBool(nameof(AllowHorizontalSplitting), o.AllowHorizontalSplitting, false), (r, o) => o.AllowHorizontalSplitting = r.ReadBool());
+            s_props.RegisterProp(nameof(EnableAggregatesOnReportFields), (w, o) => w.WriteBool(nameof(EnableAggregatesOnReportFields), o.EnableAggregatesOnReportFields, true), (r, o) => o.EnableAggregatesOnReportFields = r.ReadBool());
+            s_props.RegisterProp(nameof(IgnoreMarginsForEmptyFields), (w, o) => w.WriteBool(nameof(IgnoreMarginsForEmptyFields), o.IgnoreMarginsForEmptyFields, false), (r, o) => o.IgnoreMarginsForEmptyFields = r.ReadBool());
+            s_props.RegisterProp(nameof(IgnoreInvisibleFieldsInGrowShrinkSections), (w, o) => w.WriteBool(nameof(IgnoreInvisibleFieldsInGrowShrinkSections), o.IgnoreInvisibleFieldsInGrowShrinkSections, false), (r, o) => o.IgnoreInvisibleFieldsInGrowShrinkSections = r.ReadBool());
+            s_props.RegisterProp(nameof(IncreaseSubSectionHeightToFitFields), (w, o) => w.WriteBool(nameof(IncreaseSubSectionHeightToFitFields), o.IncreaseSubSectionHeightToFitFields, false), (r, o) => o.IncreaseSubSectionHeightToFitFields = r.ReadBool());
+            s_props.RegisterProp(nameof(FireOnFormatForEachInstanceOfRepeatedGroupSection), (w, o) => w.WriteBool(nameof(FireOnFormatForEachInstanceOfRepeatedGroupSection), o.FireOnFormatForEachInstanceOfRepeatedGroupSection, false), (r, o) => o.FireOnFormatForEachInstanceOfRepeatedGroupSection = r.ReadBool());
+        }
+
+        public bool ShouldSerialize() => AllowHorizontalSplitting || !EnableAggregatesOnReportFields || IgnoreMarginsForEmptyFields || IgnoreInvisibleFieldsInGrowShrinkSections || IncreaseSubSectionHeightToFitFields || FireOnFormatForEachInstanceOfRepeatedGroupSection;
+
+        public void Reset() => AssignFrom(new BehaviorOptions(_report));
+
+        public void AssignFrom(BehaviorOptions source)
+        {
+            AllowHorizontalSplitting = source.AllowHorizontalSplitting;
+            EnableAggregatesOnReportFields = source.EnableAggregatesOnReportFields;
+            IgnoreMarginsForEmptyFields = source.IgnoreMarginsForEmptyFields;
+            IgnoreInvisibleFieldsInGrowShrinkSections = source.IgnoreInvisibleFieldsInGrowShrinkSections;
+            IncreaseSubSectionHeightToFitFields = source.IncreaseSubSectionHeightToFitFields;
+            FireOnFormatForEachInstanceOfRepeatedGroupSection = source.FireOnFormatForEachInstanceOfRepeatedGroupSection;
+        }
+
+        /// <summary>
+        /// Reads the options of the older format.
+        /// </summary>
+        internal void Import(C1.Document.Serialization.XmlNodeWrapperBase node)
+        {
+            AllowHorizontalSplitting = Legacy.Utils.ReadBool(node, nameof(AllowHorizontalSplitting), AllowHorizontalSplitting);
+            EnableAggregatesOnReportFields = Legacy.Utils.ReadBool(node, nameof(EnableAggregatesOnReportFields), EnableAggregatesOnReportFields);
+            IgnoreMarginsForEmptyFields = Legacy.Utils.ReadBool(node, nameof(IgnoreMarginsForEmptyFields), IgnoreMarginsForEmptyFields);
+            IgnoreInvisibleFieldsInGrowShrinkSections = Legacy.Utils.ReadBool(node, nameof(IgnoreInvisibleFieldsInGrowShrinkSections), IgnoreInvisibleFieldsInGrowShrinkSections);
+            IncreaseSubSectionHeightToFitFields = Legacy.Utils.ReadBool(node, nameof(IncreaseSubSectionHeightToFitFields), IncreaseSubSectionHeightToFitFields);
+            FireOnFormatForEachInstanceOfRepeatedGroupSection = Legacy.Utils.ReadBool(node, nameof(FireOnFormatForEachInstanceOfRepeatedGroupSection), FireOnFormatForEachInstanceOfRepeatedGroupSection);
+        }
+
+        void C1.Document.Serialization.IC1Serializable.Serialize(C1.Document.Serialization.C1WriterBase writer) => s_props.Serialize(writer, this);
+
+        void C1.Document.Serialization.IC1Serializable.Deserialize(C1.Document.Serialization.C1ReaderBase reader) => s_props.Deserialize(reader, this);
+
+        void C1.Document.Serialization.IC1Serializable.ReadProp(C1.Document.Serialization.C1ReaderBase reader)
+        {
+        }
     }
 
-    public class FontData
+    /// <summary>
+    /// A font of the report's font list: the font, and its file data when it is embedded.
+    /// </summary>
+    public class FontData : FontHolder
     {
-    }
+        public FontData() : base(null)
+        {
+        }
 
+        public FontData(FontHolder font, FontEmbedType embed) : base(null, font?.Font)
+        {
+            Embed = embed;
+        }
+
+        public FontEmbedType Embed { get; set; }
+        public byte[] Data { get; set; }
+        public string UnicodeRanges { get; set; }
+
+        public void ResetData()
+        {
+            Data = null;
+            UnicodeRanges = null;
+        }
+
+        /// <summary>
+        /// Notes the characters of <paramref name="text"/> as used; nothing is embedded here.
+        /// </summary>
+        internal void m_b(string text)
+        {
+        }
+
+        /// <summary>
+        /// Reads a font of the older format.
+        /// </summary>
+        internal void Import(C1.Document.Serialization.XmlNodeWrapperBase node) => LoadLegacy(node);
+    }
     public class SectionFieldCollection
     {
     }
@@ -383,12 +478,32 @@ namespace C1.Document
 }
 
 
+internal enum LicenseStatus
+{
+    Unknown,
+    Valid,
+    Invalid,
+    Expired,
+}
+
+internal enum LogEntrySeverity
+{
+    Info,
+    Warning,
+    Error,
+}
+
 /// <summary>
-/// A licence as the provider finds it.
+/// A licence as the provider finds it: the product and version licensed and its state.
 /// </summary>
 internal class LicenseInfo : System.ComponentModel.License
 {
     public override string LicenseKey => string.Empty;
+
+    public LicenseStatus Status { get; set; }
+    public string Version { get; set; }
+    public bool IsExpired { get; set; }
+    public System.Reflection.AssemblyName Product { get; set; }
 
     public override void Dispose()
     {

@@ -14,6 +14,21 @@ namespace C1.Report
         public static Size ZeroSize => C1.Document.Utils.ZeroSize;
 
         public static bool IsEmpty(object value) => C1.Document.Utils.IsEmpty(value);
+
+        public static bool ReadBool(C1.Document.Serialization.XmlNodeWrapperBase node, string name, bool defaultValue) => Legacy.Utils.ReadBool(node, name, defaultValue);
+        public static bool? ReadNullableBool(C1.Document.Serialization.XmlNodeWrapperBase node, string name, bool? defaultValue) => Legacy.Utils.ReadNullableBool(node, name, defaultValue);
+        public static object ReadTag(C1.Document.Serialization.XmlNodeWrapperBase node, string name, object defaultValue) => Legacy.Utils.ReadTag(node, name, defaultValue);
+        public static void ReadFont(FontHolder font, C1.Document.Serialization.XmlNodeWrapperBase node, string name) => Legacy.Utils.ReadFont(font, node, name);
+
+        /// <summary>
+        /// A string without its enclosing quotes (single or double).
+        /// </summary>
+        public static string Unquote(string s)
+        {
+            if (s != null && s.Length >= 2 && (s[0] == '"' || s[0] == '\'') && s[s.Length - 1] == s[0])
+                return s.Substring(1, s.Length - 2);
+            return s;
+        }
         public static bool IsNumber(object value) => C1.Document.Utils.IsNumber(value);
         public static double AsNumber(object value) => C1.Document.Utils.AsNumber(value);
         public static bool GetFlag(int flags, int flag) => C1.Document.Utils.GetFlag(flags, flag);

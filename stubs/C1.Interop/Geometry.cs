@@ -82,6 +82,7 @@ namespace C1.Interop
         public bool IsEmpty => Width <= 0 || Height <= 0;
         public double Left => X;
         public double Top => Y;
+        public Point TopLeft => new Point(X, Y);
         public double Right => X + Width;
         public double Bottom => Y + Height;
 
