@@ -13,6 +13,13 @@ namespace C1.Report
     /// </summary>
     public abstract class DataHandler : IDisposable
     {
+        static readonly DataFieldCollection s_noFields = new DataFieldCollection(new List<DataField>());
+
+        /// <summary>
+        /// The fields (columns) of the records.
+        /// </summary>
+        public DataFieldCollection Fields { get; protected set; } = s_noFields;
+
         /// <summary>
         /// Whether the data has no records.
         /// </summary>
@@ -22,7 +29,80 @@ namespace C1.Report
         /// The records in groups: one node for each value of the first group's expression,
         /// with the nodes of the next group under it.
         /// </summary>
-        public virtual GroupNodeList Group(GroupDefList groups, C1.Report.ScriptEngine.ReportScriptContextBase context) => new GroupNodeList();
+        public virtual GroupNodeList Group(GroupDefList groups, C1.Report.ScriptEngine.ReportScriptContextBase context)
+        {
+            var all = new List<int>();
+            for (MoveFirst(); !EOF(); MoveNext())
+                all.Add(GetBookmark());
+            var result = (GroupNodeList)GroupLevel(groups, 0, all, context, null);
+            MoveFirst();
+            return result;
+        }
+
+        /// <summary>
+        /// The records of <paramref name="records"/> in groups of the values of group
+        /// <paramref name="level"/>, sorted as that group says; below the last level, the records.
+        /// </summary>
+        IGroupNodeList GroupLevel(GroupDefList groups, int level, List<int> records, C1.Report.ScriptEngine.ReportScriptContextBase context, GroupNodeList parent)
+        {
+            if (level >= groups.Count)
+            {
+                var list = new BookmarkList();
+                list.AddRange(records);
+                return list;
+            }
+            var def = groups[level];
+            var nodes = new GroupNodeList();
+            var members = new List<List<int>>();
+            foreach (int b in records)
+            {
+                SetBookmark(b);
+                object value = Evaluate(context, def.Expression);
+                int i = nodes.FindIndex(n => C1.Document.Utils.AreObjectsEqual(n.Value, value));
+                if (i < 0)
+                {
+                    var node = new GroupNode(nodes) { Value = value };
+                    node.SortExpressionValue = string.IsNullOrEmpty(def.SortExpression) || def.SortExpression == def.Expression ? value : Evaluate(context, def.SortExpression);
+                    nodes.Add(node);
+                    members.Add(new List<int>());
+                    i = nodes.Count - 1;
+                }
+                members[i].Add(b);
+            }
+            for (int i = 0; i < nodes.Count; i++)
+                nodes[i].List = GroupLevel(groups, level + 1, members[i], context, nodes);
+            if (def.Sorting != SortEnum.None)
+            {
+                var order = new List<GroupNode>(nodes);
+                order.Sort((x, y) => CompareValues(x.SortExpressionValue, y.SortExpressionValue));
+                if (def.Sorting == SortEnum.Descending)
+                    order.Reverse();
+                nodes.Clear();
+                nodes.AddRange(order);
+            }
+            return nodes;
+        }
+
+        static object Evaluate(C1.Report.ScriptEngine.ReportScriptContextBase context, string expression)
+        {
+            if (string.IsNullOrEmpty(expression) || context == null)
+                return null;
+            context.Evaluate(expression, null, out object value);
+            return value;
+        }
+
+        static int CompareValues(object a, object b)
+        {
+            if (C1.Document.Utils.IsNull(a))
+                return C1.Document.Utils.IsNull(b) ? 0 : -1;
+            if (C1.Document.Utils.IsNull(b))
+                return 1;
+            if (C1.Document.Utils.TryAsNumber(a, out double da) && C1.Document.Utils.TryAsNumber(b, out double db))
+                return da.CompareTo(db);
+            if (a is IComparable ca && a.GetType() == b.GetType())
+                return ca.CompareTo(b);
+            return string.Compare(Convert.ToString(a), Convert.ToString(b), StringComparison.CurrentCulture);
+        }
 
         public virtual void Dispose()
         {

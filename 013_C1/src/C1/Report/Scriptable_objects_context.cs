@@ -443,7 +443,7 @@ namespace C1.Report
         // Data fields of the current scope are checked before the cache and before object model
         // names. This way a column wins over a property with the same name. Fields are never
         // cached, because the scope changes.
-        if (_dataScope != null && _dataScope.DataHandler.Fields.__fields.TryGetValue(name, out dataField))
+        if (_dataScope != null && _dataScope.DataHandler.Fields.fieldsByName.TryGetValue(name, out dataField))
         {
           // all column names in the current scope should take precedence
           // over object model property with the same name (e.g. issue 150840);
