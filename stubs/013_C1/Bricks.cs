@@ -67,6 +67,17 @@ namespace C1.Report.Rendering
         /// Whether the brick can be split at <paramref name="position"/>; bricks split nowhere here.
         /// </summary>
         public bool m_b(double position) => false;
+
+        /// <summary>
+        /// The places where the brick may split; none here.
+        /// </summary>
+        internal void VBuildBreaks(FlexReport report, Breaks breaks, double height, double top, double bottom, double maxHeight)
+        {
+        }
+
+        internal SplitPositionBase VFindSplitPosition(SplitPositionBase requested, SplitContext context) => null;
+
+        internal BrickBase VSplit(SplitPositionBase position) => null;
     }
 
     public abstract class FieldBrickBase : RenderedBrick

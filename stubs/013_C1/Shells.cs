@@ -115,9 +115,14 @@ namespace C1.Report
         Column,
     }
 
+    /// <summary>
+    /// How the sections of a page are laid out: across the page, in the layout's columns, or
+    /// starting a new page.
+    /// </summary>
     public enum PageColumnMode
     {
-        Default,
+        Normal,
+        Columns,
         PageBreak,
     }
 

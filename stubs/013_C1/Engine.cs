@@ -1,0 +1,156 @@
+// Stand-in for helpers of the suite's report engine (C1.Report) that part 013 uses and no file of
+// the part holds, written from their callers: data scopes of the report and of group values,
+// the data-scope switch, the outline tracker, layout enums, the text measurement context, page
+// splitting (bricks split nowhere here), the field's rich-text helpers and designer strings.
+using System;
+using System.Collections.Generic;
+using C1.Document;
+using C1.Document.Util;
+using C1.Report.Rendering;
+using C1.Report.ScriptEngine;
+
+namespace C1.Report
+{
+    /// <summary>
+    /// The data scope of a whole report: its main data source's records.
+    /// </summary>
+    public class ReportDataScope : DataScope
+    {
+        public ReportDataScope(FlexReport report) : base(null, report?.DataSource?.DataHandler, report?.ReportName, report)
+        {
+        }
+    }
+
+    /// <summary>
+    /// The data scope of one value of a group: the records of that group node.
+    /// </summary>
+    public class GroupDataScope : DataScope
+    {
+        public GroupDataScope(Group group, string name, GroupNode node, DataHandler dataHandler) : base(null, dataHandler, name, group)
+        {
+            Node = node;
+        }
+
+        public GroupNode Node { get; }
+    }
+
+    /// <summary>
+    /// Makes a data scope current and puts the previous one back when disposed.
+    /// </summary>
+    internal class DataScopeHolder : IDisposable
+    {
+        readonly ReportScriptContextBase _context;
+        readonly DataScope _previous;
+
+        public DataScopeHolder(ReportScriptContextBase context, DataScope scope)
+        {
+            _context = context;
+            _previous = context.SetDataScope(scope);
+        }
+
+        public void Dispose() => _context.SetDataScope(_previous);
+    }
+
+    /// <summary>
+    /// The outline builder of a report being rendered (c: the report).
+    /// </summary>
+    internal class OutlineTracker : RenderFormatter
+    {
+        public FlexReport c;
+    }
+
+    /// <summary>
+    /// The page column modes under the names that the other build of the engine gives them.
+    /// </summary>
+    internal static class LayoutMode
+    {
+        public const PageColumnMode Normal = PageColumnMode.Normal;
+        public const PageColumnMode Columns = PageColumnMode.Columns;
+        public const PageColumnMode a = PageColumnMode.Normal;
+        public const PageColumnMode b = PageColumnMode.Columns;
+        public const PageColumnMode c = PageColumnMode.PageBreak;
+    }
+
+    internal enum SectionColumnMode
+    {
+        None,
+        Down,
+        Across,
+    }
+
+    internal enum TextDirectionEnum
+    {
+        Normal,
+        Up,
+        Down,
+    }
+
+    /// <summary>
+    /// The place where a brick is asked to split, and the one found.
+    /// </summary>
+    internal abstract class SplitPositionBase
+    {
+        public double Position;
+    }
+
+    internal class RequestedSplitPosition : SplitPositionBase
+    {
+        public RequestedSplitPosition(double position, double offset)
+        {
+            Position = position;
+        }
+
+        public RequestedSplitPosition(Break @break, double offset)
+        {
+            Position = @break.Position;
+        }
+    }
+
+    internal class SplitContext
+    {
+        public SplitContext(FlexReport report)
+        {
+            Report = report;
+        }
+
+        public FlexReport Report { get; }
+    }
+}
+
+namespace C1.Report
+{
+    /// <summary>
+    /// The resources of the designer attributes' texts; the texts are given in the attributes.
+    /// </summary>
+    internal static class DesignStrings
+    {
+    }
+}
+
+namespace C1.Document
+{
+    public enum C1DocumentSourceBusyState
+    {
+        None,
+        Generating,
+        Calculating,
+        Rendering,
+        Render,
+        Measure,
+    }
+}
+
+namespace C1.Document.Util
+{
+    /// <summary>
+    /// A text measurement context at 96 dpi over twips; nothing is measured here.
+    /// </summary>
+    public class C1TextMeasurementContext : IC1TextMeasurementContext
+    {
+        public C1TextLayout TextLayout { get; } = new C1TextLayout();
+        public double ToPixelsX(double value, UnitTypeEnum unit) => Unit.Convert(value, unit, UnitTypeEnum.Pixel);
+        public double ToPixelsY(double value, UnitTypeEnum unit) => Unit.Convert(value, unit, UnitTypeEnum.Pixel);
+        public double FromPixelsX(double value, UnitTypeEnum unit) => Unit.Convert(value, UnitTypeEnum.Pixel, unit);
+        public double FromPixelsY(double value, UnitTypeEnum unit) => Unit.Convert(value, UnitTypeEnum.Pixel, unit);
+    }
+}
