@@ -369,7 +369,7 @@ xmlns:x=""http://schemas.microsoft.com/winfx/2006/xaml"">");
             int tgtBaseId = baseItem.Id;
             // The short title comes from the table's compiled notation expression evaluated
             // against this Info. A null result renders as an empty title.
-            object valueShort = CalcExpression.GetValue(null, baseItem.Table.Ex.NotationSetting.CompiledNotationExpression2, info);
+            object valueShort = CalcExpression.GetValue(null, baseItem.Table.Ex.NotationSetting.CompiledNotationExpression2, info, null);
             // Escaped the same way as ReplaceSpecialChar because the value is placed inside
             // element content. "&" is replaced first so the entities added afterwards are not
             // escaped a second time.
@@ -509,7 +509,7 @@ xmlns:x=""http://schemas.microsoft.com/winfx/2006/xaml"">");
             for (int i = 0; i < termList.Count; i++)
             {
                 // Category terms are section headings in other views and produce no row here.
-                if (termList[i].DisplayTermType == DisplayTermTypes.Category)
+                if (termList[i].DisplayTermType == DisplayTermTypes.XAML)
                 {
                     continue;
                 }
@@ -529,21 +529,21 @@ xmlns:x=""http://schemas.microsoft.com/winfx/2006/xaml"">");
                 bool isThreeColumns = false;
                 // A term that is not whole-line looks ahead for a partner. A whole-line term
                 // always gets a row to itself, with its value spanning three columns.
-                if (termList[i].Common.FieldSizeType != FieldSizeTypes.UseWholeLine)
+                if (termList[i].Common.FieldSizeType != FieldSizeTypes.Large)
                 {
                     // 次を見て同じ幅タイプがあい続くようであればTableCellを一つ作る処理
                     for (int j = i + 1; j < termList.Count; j++)
                     {
                         // Category terms between two half-width terms are skipped over, so the two
                         // terms can still pair.
-                        if (termList[j].DisplayTermType == DisplayTermTypes.Category)
+                        if (termList[j].DisplayTermType == DisplayTermTypes.XAML)
                         {
                             continue;
                         }
 
                         // If the next real term is whole-line, the current term renders alone and
                         // spans three columns. The whole-line term gets the next row.
-                        if (termList[j].Common.FieldSizeType == FieldSizeTypes.UseWholeLine)
+                        if (termList[j].Common.FieldSizeType == FieldSizeTypes.Large)
                         {
                             break;
                         }
@@ -678,7 +678,7 @@ Background=""{backgroundColorRow}""
             // リレーションの種類により取得先が変わるのでまず取得
             switch (displayTerm.RelationType)
             {
-                case RelationTypes.Own:
+                case RelationTypes.Normal:
                     tgtInfo = info;
                     break;
 
@@ -686,7 +686,7 @@ Background=""{backgroundColorRow}""
                     tgtInfo = GetTargetInfoOfOne(displayTerm.InfoType, tgtBase);
                     break;
 
-                case RelationTypes.POne:
+                case RelationTypes.ParentOne:
                     tgtInfo = EntityUtils.GetTargetInfoOfPOne(displayTerm.InfoType, info);
                     break;
 
@@ -694,7 +694,7 @@ Background=""{backgroundColorRow}""
                     tgtInfo = GetTargetInfoOfMany(displayTerm.InfoType, tgtBase, displayTerm.RelationIndex);
                     break;
 
-                case RelationTypes.PMany:
+                case RelationTypes.ParentMany:
                     tgtInfo = EntityUtils.GetTargetInfoOfPMany(displayTerm.InfoType, info);
                     break;
 
@@ -702,7 +702,7 @@ Background=""{backgroundColorRow}""
                     tgtInfo = GetTargetInfoOfManyMany(displayTerm.InfoType, tgtBase, displayTerm.RelationIndex);
                     break;
 
-                case RelationTypes.PManyMany:
+                case RelationTypes.ParentManyMany:
                     tgtInfo = GetTargetInfoOfPManyMany(displayTerm.InfoType, tgtBase, displayTerm.RelationIndex);
                     break;
             }
@@ -1607,7 +1607,7 @@ Background=""{backgroundColorRow}""
                     content = GetCategoryRun(info.Category20Id);
                     break;
 
-                case TermNames.Period:
+                case TermNames.Period1:
                     // Period1 has no format setting and uses its default ToString.
                     content = info.Period1.ToString();
                     break;

@@ -88,8 +88,8 @@ namespace Prisarix.PostalCode
 
             // The API client is built only when one of the two directions uses the postal API;
             // otherwise japanPostApiHelper stays null.
-            if (_userSettingMain.UserSetting.PostalCodeToAddressType == PostalCodeToAddressTypes.PostalAPI ||
-                _userSettingMain.UserSetting.AddressToPostalCodeType == AddressToPostalCodeTypes.PostalAPI)
+            if (_userSettingMain.UserSetting.PostalCodeToAddressType == PostalCodeToAddressTypes.JapanPostAPI ||
+                _userSettingMain.UserSetting.AddressToPostalCodeType == AddressToPostalCodeTypes.JapanPostAPI)
             {
                 InitialzeApi();
             }
@@ -244,7 +244,7 @@ namespace Prisarix.PostalCode
         private async Task<ResultPostal> GetPostalCodeOrAddressAsync(string postalCode, string prefecture, string city, string address1, string address2)
         {
             List<PostalCodeItem> postalCodeList = new List<PostalCodeItem>();
-            if (_userSettingMain.UserSetting.AddressToPostalCodeType == AddressToPostalCodeTypes.PostalAPI)
+            if (_userSettingMain.UserSetting.AddressToPostalCodeType == AddressToPostalCodeTypes.JapanPostAPI)
             {
                 postalCodeList = await GetPostalCodeListFromAddressOnPostalAPIAsync(prefecture, city, address1);
             }
@@ -253,7 +253,7 @@ namespace Prisarix.PostalCode
                 postalCodeList = GetPostalCodeListFromAddressOnExternalAPI(prefecture, city, address1);
             }
             List<PostalCodeItem> addressList;
-            if (_userSettingMain.UserSetting.PostalCodeToAddressType == PostalCodeToAddressTypes.PostalAPI)
+            if (_userSettingMain.UserSetting.PostalCodeToAddressType == PostalCodeToAddressTypes.JapanPostAPI)
             {
                 addressList = await GetAddressListFromPostalCodeOnPostalAPIAsync(postalCode);
             }
@@ -312,7 +312,7 @@ namespace Prisarix.PostalCode
             try
             {
                 List<PostalCodeItem> addressList;
-                if (_userSettingMain.UserSetting.PostalCodeToAddressType == PostalCodeToAddressTypes.PostalAPI)
+                if (_userSettingMain.UserSetting.PostalCodeToAddressType == PostalCodeToAddressTypes.JapanPostAPI)
                 {
                     addressList = await GetAddressListFromPostalCodeOnPostalAPIAsync(postalCode);
                     return SelectAddress(postalCode, addressList);
@@ -459,7 +459,7 @@ namespace Prisarix.PostalCode
             try
             {
                 string address = prefecture + city + address1;
-                if (_userSettingMain.UserSetting.AddressToPostalCodeType == AddressToPostalCodeTypes.PostalAPI)
+                if (_userSettingMain.UserSetting.AddressToPostalCodeType == AddressToPostalCodeTypes.JapanPostAPI)
                 {
                     var postalCodeList = await GetPostalCodeListFromAddressOnPostalAPIAsync(prefecture, city, address1);
                     return SelectPostalCode(address, postalCodeList);

@@ -19,9 +19,13 @@ namespace Prisarix.PostalCode.JapanPostAPIHelper
         public string Token { get; set; } = "";
         public string IPAddress { get; set; } = "";
 
-        public JapanPostApiClient()
+        /// <summary>
+        /// The address of the service comes from the program's settings; an empty one keeps the
+        /// public service.
+        /// </summary>
+        public JapanPostApiClient(string baseUrl = "")
         {
-            var options = new RestClientOptions(_baseUrl);
+            var options = new RestClientOptions(string.IsNullOrEmpty(baseUrl) ? _baseUrl : baseUrl);
             _client = new RestClient(options);
         }
 

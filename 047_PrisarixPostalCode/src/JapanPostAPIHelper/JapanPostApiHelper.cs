@@ -13,12 +13,14 @@ namespace Prisarix.PostalCode.JapanPostAPIHelper
         readonly string _client_id = "";
         readonly string _secret_key = "";
         readonly string _ipAddress = "";
+        readonly string _baseUrl = "";
 
-        public JapanPostApiHelper(string clientId, string secretKey, string ipAddress)
+        public JapanPostApiHelper(string clientId, string secretKey, string ipAddress, string baseUrl = "")
         {
             this._client_id = clientId;
             this._secret_key = secretKey;
             this._ipAddress = ipAddress;
+            this._baseUrl = baseUrl;
         }
 
         /// <summary>
@@ -28,7 +30,7 @@ namespace Prisarix.PostalCode.JapanPostAPIHelper
         public void InitializeClient()
         {
             client?.Dispose();
-            client = new JapanPostApiClient
+            client = new JapanPostApiClient(_baseUrl)
             {
                 ClientId = _client_id,
                 SecretKey = _secret_key,
