@@ -80,9 +80,9 @@ public class CalendarConfigMain : NotifyBase, IDisposable
             IsEnabled = true,
             Order = counter,
             Foreground = "#FF000000",
-            TitleTermName = TermNames.NOTHING,
-            TitleTermType = TermTypes.NOTHING,
-            DateTermName = TermNames.ORDER_DATE,
+            TitleTermName = TermNames.Text1,
+            TitleTermType = TermTypes.Text,
+            DateTermName = TermNames.Date1,
             TableId = _tableMain.TableOrderedList.First().Id,
         };
 

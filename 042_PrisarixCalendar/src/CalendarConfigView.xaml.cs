@@ -1,6 +1,7 @@
 using Prisarix.Core;
 using Prisarix.Core.BaseTerm;
 using Prisarix.Core.Utils;
+using BaseTerm = Prisarix.Core.BaseTerm;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -74,167 +75,22 @@ namespace Prisarix.Calendar
         }
 
         /// <summary>
-        /// A fixed list of terms for the title column, and its order is the order the grid offers
-        /// them. A TermNames value is only selectable as a title if it is listed here. A key listed
-        /// twice makes the collection initializer throw when the dictionary is built.
+        /// The terms offered for the title column: every term name, in TermNames order.
         /// </summary>
         public static Dictionary<BaseTerm.TermNames , string> CreateTermNameDictDictionary()
         {
-            return new Dictionary<BaseTerm.TermNames , string>
-            {
-                { BaseTerm.TermNames.ProjectName, BaseTerm.TermNames.ProjectName.ToString() },
-                { BaseTerm.TermNames.Id, BaseTerm.TermNames.Id.ToString() },
-                { BaseTerm.TermNames.AliasId, BaseTerm.TermNames.AliasId.ToString() },
-                { BaseTerm.TermNames.Result, BaseTerm.TermNames.Result.ToString() },
-                { BaseTerm.TermNames.Distributed, BaseTerm.TermNames.Distributed.ToString() },
-                { BaseTerm.TermNames.Delivered, BaseTerm.TermNames.Delivered.ToString() },
-                { BaseTerm.TermNames.YearYear, BaseTerm.TermNames.YearYear.ToString() },
-                { BaseTerm.TermNames.YearMonth, BaseTerm.TermNames.YearMonth.ToString() },
-                { BaseTerm.TermNames.ResultPrefDate, BaseTerm.TermNames.ResultPrefDate.ToString() },
-                { BaseTerm.TermNames.CurrentUsersFullName, BaseTerm.TermNames.CurrentUsersFullName.ToString() },
-                { BaseTerm.TermNames.Dealing, BaseTerm.TermNames.Dealing.ToString() },
-                { BaseTerm.TermNames.DealingUser, BaseTerm.TermNames.DealingUser.ToString() },
-                { BaseTerm.TermNames.Location, BaseTerm.TermNames.Location.ToString() },
-                { BaseTerm.TermNames.LocationColor, BaseTerm.TermNames.LocationColor.ToString() },
-                { BaseTerm.TermNames.RsClass, BaseTerm.TermNames.RsClass.ToString() },
-                { BaseTerm.TermNames.RsSlotColor, BaseTerm.TermNames.RsSlotColor.ToString() },
-                { BaseTerm.TermNames.RsMachineColor, BaseTerm.TermNames.RsMachineColor.ToString() },
-                { BaseTerm.TermNames.RsProcess, BaseTerm.TermNames.RsProcess.ToString() },
-                { BaseTerm.TermNames.RsMachine, BaseTerm.TermNames.RsMachine.ToString() },
-                { BaseTerm.TermNames.RsPeriod, BaseTerm.TermNames.RsPeriod.ToString() },
-                { BaseTerm.TermNames.RsProcessSingle, BaseTerm.TermNames.RsProcessSingle.ToString() },
-                { BaseTerm.TermNames.RsMachineSingle, BaseTerm.TermNames.RsMachineSingle.ToString() },
-                { BaseTerm.TermNames.RsMachineAssign, BaseTerm.TermNames.RsMachineAssign.ToString() },
-                { BaseTerm.TermNames.Maker, BaseTerm.TermNames.Maker.ToString() },
-                { BaseTerm.TermNames.MakerCountControl, BaseTerm.TermNames.MakerCountControl.ToString() },
-                { BaseTerm.TermNames.ItemType, BaseTerm.TermNames.ItemType.ToString() },
-                { BaseTerm.TermNames.Undelivered, BaseTerm.TermNames.Undelivered.ToString() },
-                { BaseTerm.TermNames.UnDistributed, BaseTerm.TermNames.UnDistributed.ToString() },
-                { BaseTerm.TermNames.UnDelivered, BaseTerm.TermNames.UnDelivered.ToString() },
-                { BaseTerm.TermNames.Primary, BaseTerm.TermNames.Primary.ToString() },
-                { BaseTerm.TermNames.Secondary, BaseTerm.TermNames.Secondary.ToString() },
-                { BaseTerm.TermNames.Tertiary, BaseTerm.TermNames.Tertiary.ToString() },
-                { BaseTerm.TermNames.Member, BaseTerm.TermNames.Member.ToString() },
-                { BaseTerm.TermNames.UnDeliveredResult, BaseTerm.TermNames.UnDeliveredResult.ToString() },
-                { BaseTerm.TermNames.UnDistributedResult, BaseTerm.TermNames.UnDistributedResult.ToString() },
-                { BaseTerm.TermNames.KojiYosankinntou, BaseTerm.TermNames.KojiYosankinntou.ToString() },
-                { BaseTerm.TermNames.KojiYosanspin, BaseTerm.TermNames.KojiYosanspin.ToString() },
-                { BaseTerm.TermNames.KojiYosanbetu, BaseTerm.TermNames.KojiYosanbetu.ToString() },
-                { BaseTerm.TermNames.KojiSotikinntou, BaseTerm.TermNames.KojiSotikinntou.ToString() },
-                { BaseTerm.TermNames.KojiSotispin, BaseTerm.TermNames.KojiSotispin.ToString() },
-                { BaseTerm.TermNames.KojiSotibetu, BaseTerm.TermNames.KojiSotibetu.ToString() },
-                { BaseTerm.TermNames.KojiJissikinntou, BaseTerm.TermNames.KojiJissikinntou.ToString() },
-                { BaseTerm.TermNames.KojiJissispin, BaseTerm.TermNames.KojiJissispin.ToString() },
-                { BaseTerm.TermNames.KojiJissibetu, BaseTerm.TermNames.KojiJissibetu.ToString() },
-                { BaseTerm.TermNames.TantousyaCode, BaseTerm.TermNames.TantousyaCode.ToString() },
-                { BaseTerm.TermNames.DealingUserShikibetuCode, BaseTerm.TermNames.DealingUserShikibetuCode.ToString() },
-                { BaseTerm.TermNames.DealingUserKaitoKengen, BaseTerm.TermNames.DealingUserKaitoKengen.ToString() },
-                { BaseTerm.TermNames.DealingUserYoyaKengen, BaseTerm.TermNames.DealingUserYoyaKengen.ToString() },
-                { BaseTerm.TermNames.DealingUserYosankeisankiKengen, BaseTerm.TermNames.DealingUserYosankeisankiKengen.ToString() },
-                { BaseTerm.TermNames.DealingUserYosancomodoupdate, BaseTerm.TermNames.DealingUserYosancomodoupdate.ToString() },
-                { BaseTerm.TermNames.DealingUserYosancaljudge, BaseTerm.TermNames.DealingUserYosancaljudge.ToString() },
-                { BaseTerm.TermNames.DealingUserComment, BaseTerm.TermNames.DealingUserComment.ToString() },
-                { BaseTerm.TermNames.DealingUserJyutyuKengen, BaseTerm.TermNames.DealingUserJyutyuKengen.ToString() },
-                { BaseTerm.TermNames.DealingUserHattyu, BaseTerm.TermNames.DealingUserHattyu.ToString() },
-                { BaseTerm.TermNames.DealingUserHacchakubi, BaseTerm.TermNames.DealingUserHacchakubi.ToString() },
-                { BaseTerm.TermNames.DealingUserChousei, BaseTerm.TermNames.DealingUserChousei.ToString() },
-                { BaseTerm.TermNames.DealingUserKeikaku, BaseTerm.TermNames.DealingUserKeikaku.ToString() },
-                { BaseTerm.TermNames.DealingUserSousanKetsugyou, BaseTerm.TermNames.DealingUserSousanKetsugyou.ToString() },
-                { BaseTerm.TermNames.DealingUserKetsugyou, BaseTerm.TermNames.DealingUserKetsugyou.ToString() },
-                { BaseTerm.TermNames.DealingUserSetsuzoku, BaseTerm.TermNames.DealingUserSetsuzoku.ToString() },
-                { BaseTerm.TermNames.DealingUserAuthor, BaseTerm.TermNames.DealingUserAuthor.ToString() },
-                { BaseTerm.TermNames.DealingUserTukuKaihatu, BaseTerm.TermNames.DealingUserTukuKaihatu.ToString() },
-                { BaseTerm.TermNames.DealingUserHinsitu, BaseTerm.TermNames.DealingUserHinsitu.ToString() },
-                { BaseTerm.TermNames.KigouKanzenItemMidasi, BaseTerm.TermNames.KigouKanzenItemMidasi.ToString() },
-                { BaseTerm.TermNames.KigouKanzenItemGroupMidasi, BaseTerm.TermNames.KigouKanzenItemGroupMidasi.ToString() },
-                { BaseTerm.TermNames.PlanningItemId, BaseTerm.TermNames.PlanningItemId.ToString() },
-                { BaseTerm.TermNames.PlanningItemGroupFullName, BaseTerm.TermNames.PlanningItemGroupFullName.ToString() },
-                { BaseTerm.TermNames.HinsituItemMidasi, BaseTerm.TermNames.HinsituItemMidasi.ToString() },
-                { BaseTerm.TermNames.FixedAssetId, BaseTerm.TermNames.FixedAssetId.ToString() },
-                { BaseTerm.TermNames.JisousumNormal, BaseTerm.TermNames.JisousumNormal.ToString() },
-                { BaseTerm.TermNames.JisousumOvertime, BaseTerm.TermNames.JisousumOvertime.ToString() },
-                { BaseTerm.TermNames.JisousumPerson, BaseTerm.TermNames.JisousumPerson.ToString() },
-                { BaseTerm.TermNames.JisousumTanniCode, BaseTerm.TermNames.JisousumTanniCode.ToString() },
-                { BaseTerm.TermNames.JisousumProcess, BaseTerm.TermNames.JisousumProcess.ToString() },
-                { BaseTerm.TermNames.ProjectCode, BaseTerm.TermNames.ProjectCode.ToString() },
-                { BaseTerm.TermNames.ProjectShortName, BaseTerm.TermNames.ProjectShortName.ToString() },
-                { BaseTerm.TermNames.Remarks, BaseTerm.TermNames.Remarks.ToString() },
-                { BaseTerm.TermNames.Quantity, BaseTerm.TermNames.Quantity.ToString() },
-                { BaseTerm.TermNames.UnitPrice, BaseTerm.TermNames.UnitPrice.ToString() },
-                { BaseTerm.TermNames.Amount, BaseTerm.TermNames.Amount.ToString() },
-                { BaseTerm.TermNames.Unit, BaseTerm.TermNames.Unit.ToString() },
-                { BaseTerm.TermNames.Category, BaseTerm.TermNames.Category.ToString() },
-                { BaseTerm.TermNames.SubCategory, BaseTerm.TermNames.SubCategory.ToString() },
-                { BaseTerm.TermNames.Status, BaseTerm.TermNames.Status.ToString() },
-                { BaseTerm.TermNames.Progress, BaseTerm.TermNames.Progress.ToString() },
-                { BaseTerm.TermNames.Priority, BaseTerm.TermNames.Priority.ToString() },
-                { BaseTerm.TermNames.CreatedUser, BaseTerm.TermNames.CreatedUser.ToString() },
-                { BaseTerm.TermNames.UpdatedUser, BaseTerm.TermNames.UpdatedUser.ToString() },
-                { BaseTerm.TermNames.Department, BaseTerm.TermNames.Department.ToString() },
-                { BaseTerm.TermNames.Section, BaseTerm.TermNames.Section.ToString() },
-                { BaseTerm.TermNames.Supplier, BaseTerm.TermNames.Supplier.ToString() },
-                { BaseTerm.TermNames.SupplierCode, BaseTerm.TermNames.SupplierCode.ToString() },
-                { BaseTerm.TermNames.OrderNumber, BaseTerm.TermNames.OrderNumber.ToString() },
-                { BaseTerm.TermNames.ContractNumber, BaseTerm.TermNames.ContractNumber.ToString() },
-                { BaseTerm.TermNames.Note, BaseTerm.TermNames.Note.ToString() },
-                { BaseTerm.TermNames.Tag, BaseTerm.TermNames.Tag.ToString() },
-                { BaseTerm.TermNames.GroupName, BaseTerm.TermNames.GroupName.ToString() },
-                { BaseTerm.TermNames.ItemName, BaseTerm.TermNames.ItemName.ToString() },
-                { BaseTerm.TermNames.ItemCode, BaseTerm.TermNames.ItemCode.ToString() },
-                { BaseTerm.TermNames.Customer, BaseTerm.TermNames.Customer.ToString() },
-                { BaseTerm.TermNames.MachineClass, BaseTerm.TermNames.MachineClass.ToString() },
-                { BaseTerm.TermNames.MakerJyutyusakiHimodukemishi, BaseTerm.TermNames.MakerJyutyusakiHimodukemishi.ToString() },
-                { BaseTerm.TermNames.MakerHattyusakiHimodukemishi, BaseTerm.TermNames.MakerHattyusakiHimodukemishi.ToString() },
-                { BaseTerm.TermNames.MakerInchargeUser, BaseTerm.TermNames.MakerInchargeUser.ToString() },
-                { BaseTerm.TermNames.MakerHattyu, BaseTerm.TermNames.MakerHattyu.ToString() },
-                { BaseTerm.TermNames.InspectionType, BaseTerm.TermNames.InspectionType.ToString() },
-                { BaseTerm.TermNames.InspectionKind, BaseTerm.TermNames.InspectionKind.ToString() },
-                { BaseTerm.TermNames.Inspection, BaseTerm.TermNames.Inspection.ToString() },
-                { BaseTerm.TermNames.ProcessSpotGyo, BaseTerm.TermNames.ProcessSpotGyo.ToString() },
-                { BaseTerm.TermNames.ProcessSpotSideGyo, BaseTerm.TermNames.ProcessSpotSideGyo.ToString() },
-                { BaseTerm.TermNames.ProcessSpotCol, BaseTerm.TermNames.ProcessSpotCol.ToString() },
-                { BaseTerm.TermNames.ProcessSpotComment, BaseTerm.TermNames.ProcessSpotComment.ToString() },
-                { BaseTerm.TermNames.SpotUserComment, BaseTerm.TermNames.SpotUserComment.ToString() },
-                { BaseTerm.TermNames.ProcessSpotCommentOrigin, BaseTerm.TermNames.ProcessSpotCommentOrigin.ToString() },
-                { BaseTerm.TermNames.ProcessSpotInspectionItem, BaseTerm.TermNames.ProcessSpotInspectionItem.ToString() },
-                { BaseTerm.TermNames.ProcessSpotDueDate, BaseTerm.TermNames.ProcessSpotDueDate.ToString() },
-                { BaseTerm.TermNames.ProcessSpotScheduleSetting, BaseTerm.TermNames.ProcessSpotScheduleSetting.ToString() },
-                { BaseTerm.TermNames.ProcessSpotChangeSettingFlag, BaseTerm.TermNames.ProcessSpotChangeSettingFlag.ToString() },
-                { BaseTerm.TermNames.ProcessSpotRsGyo, BaseTerm.TermNames.ProcessSpotRsGyo.ToString() },
-                { BaseTerm.TermNames.ProcessSpotRsComment, BaseTerm.TermNames.ProcessSpotRsComment.ToString() },
-            };
+            return CreateEnumDictionary<BaseTerm.TermNames>();
         }
 
         /// <summary>
-        /// A fixed list of terms for the date column, kept apart from the title list so that the
-        /// date column can only store these terms. A key listed twice makes the collection
-        /// initializer throw.
+        /// The terms offered for the date column, kept apart from the title list so that the
+        /// date column can only store the date fields.
         /// </summary>
         public static Dictionary<BaseTerm.TermNames , string> CreateEnumDateDictionary()
         {
-            return new Dictionary<BaseTerm.TermNames , string>
-            {
-                { BaseTerm.TermNames.DeliveredSchedule, BaseTerm.TermNames.DeliveredSchedule.ToString() },
-                { BaseTerm.TermNames.DeliveredResult, BaseTerm.TermNames.DeliveredResult.ToString() },
-                { BaseTerm.TermNames.ResultFinalResponseDate, BaseTerm.TermNames.ResultFinalResponseDate.ToString() },
-                { BaseTerm.TermNames.KojiTukuKoujibi, BaseTerm.TermNames.KojiTukuKoujibi.ToString() },
-                { BaseTerm.TermNames.KojiTukuJyutyubi, BaseTerm.TermNames.KojiTukuJyutyubi.ToString() },
-                { BaseTerm.TermNames.KojiTukuHanniyoteibi, BaseTerm.TermNames.KojiTukuHanniyoteibi.ToString() },
-                { BaseTerm.TermNames.KojiTukuHanntei, BaseTerm.TermNames.KojiTukuHanntei.ToString() },
-                { BaseTerm.TermNames.KojiTukuHannteite, BaseTerm.TermNames.KojiTukuHannteite.ToString() },
-                { BaseTerm.TermNames.KojiNouki, BaseTerm.TermNames.KojiNouki.ToString() },
-                { BaseTerm.TermNames.KojiSihaari, BaseTerm.TermNames.KojiSihaari.ToString() },
-                { BaseTerm.TermNames.KojiSiharaitukiwake, BaseTerm.TermNames.KojiSiharaitukiwake.ToString() },
-                { BaseTerm.TermNames.KeiyakuTukuHakoubi, BaseTerm.TermNames.KeiyakuTukuHakoubi.ToString() },
-                { BaseTerm.TermNames.KeiyakuTukuHankytubi, BaseTerm.TermNames.KeiyakuTukuHankytubi.ToString() },
-                { BaseTerm.TermNames.KeiyakuTukuHanniyoteibi, BaseTerm.TermNames.KeiyakuTukuHanniyoteibi.ToString() },
-                { BaseTerm.TermNames.KeiyakuTukuHanntei, BaseTerm.TermNames.KeiyakuTukuHanntei.ToString() },
-                { BaseTerm.TermNames.KeiyakuTukuHannteite, BaseTerm.TermNames.KeiyakuTukuHannteite.ToString() },
-                { BaseTerm.TermNames.KeiyakuTukuHattyuubiJissimiteizure, BaseTerm.TermNames.KeiyakuTukuHattyuubiJissimiteizure.ToString() },
-                { BaseTerm.TermNames.KeiyakuTukuJyutyubiJissimiteizure, BaseTerm.TermNames.KeiyakuTukuJyutyubiJissimiteizure.ToString() },
-                { BaseTerm.TermNames.KeiyakuTukuHanntyumiteizure, BaseTerm.TermNames.KeiyakuTukuHanntyumiteizure.ToString() },
-                { BaseTerm.TermNames.ScheduleCompletionDate, BaseTerm.TermNames.ScheduleCompletionDate.ToString() },
-            };
+            return CreateEnumDictionary<BaseTerm.TermNames>()
+                       .Where(x => x.Key >= BaseTerm.TermNames.Date1 && x.Key <= BaseTerm.TermNames.Date20)
+                       .ToDictionary(x => x.Key, x => x.Value);
         }
 
         private void ButtonClose_Click(object sender, RoutedEventArgs e)

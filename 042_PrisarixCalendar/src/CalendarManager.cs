@@ -114,85 +114,85 @@ public class CalendarManager : NotifyBase, ICalendarManager
                 // InfoType with no matching case loads nothing for that setting.
                 switch (_tableMain.TableDict[item.TableId].InfoType)
                 {
-                    case InfoTypes.InfoA:
+                    case InfoTypes.A:
                         // The dates are embedded as text from DateTime.ToString and read back with
                         // DateTime.Parse, so both depend on the same current culture being able to
                         // round-trip the value.
                         Context.InfoAs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoB:
+                    case InfoTypes.B:
                         Context.InfoBs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoC:
+                    case InfoTypes.C:
                         Context.InfoCs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoD:
+                    case InfoTypes.D:
                         Context.InfoDs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoE:
+                    case InfoTypes.E:
                         Context.InfoEs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoF:
+                    case InfoTypes.F:
                         Context.InfoFs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoG:
+                    case InfoTypes.G:
                         Context.InfoGs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoH:
+                    case InfoTypes.H:
                         Context.InfoHs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoI:
+                    case InfoTypes.I:
                         Context.InfoIs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoJ:
+                    case InfoTypes.J:
                         Context.InfoJs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoK:
+                    case InfoTypes.K:
                         Context.InfoKs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoL:
+                    case InfoTypes.L:
                         Context.InfoLs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoM:
+                    case InfoTypes.M:
                         Context.InfoMs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoN:
+                    case InfoTypes.N:
                         Context.InfoNs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoO:
+                    case InfoTypes.O:
                         Context.InfoOs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoP:
+                    case InfoTypes.P:
                         Context.InfoPs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoQ:
+                    case InfoTypes.Q:
                         Context.InfoQs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoR:
+                    case InfoTypes.R:
                         Context.InfoRs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoS:
+                    case InfoTypes.S:
                         Context.InfoSs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoT:
+                    case InfoTypes.T:
                         Context.InfoTs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoU:
+                    case InfoTypes.U:
                         Context.InfoUs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoV:
+                    case InfoTypes.V:
                         Context.InfoVs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoW:
+                    case InfoTypes.W:
                         Context.InfoWs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoX:
+                    case InfoTypes.X:
                         Context.InfoXs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoY:
+                    case InfoTypes.Y:
                         Context.InfoYs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
-                    case InfoTypes.InfoZ:
+                    case InfoTypes.Z:
                         Context.InfoZs.WhereDynamic(x => $"(DateTime)x.{dateName} >= DateTime.Parse(\"{startDate}\") && (DateTime)x.{dateName} < DateTime.Parse(\"{endDate}\")").Load();
                         break;
                 }
@@ -224,7 +224,7 @@ public class CalendarManager : NotifyBase, ICalendarManager
                 string title;
                 // For category terms the title is looked up by the term's Id column in
                 // CategoryList; other terms use the value's ToString.
-                if (item.TitleTermType == TermTypes.CATE)
+                if (item.TitleTermType == TermTypes.Category)
                 {
                     title = $"item.{titleName}Id is null ? \"\" : CategoryMain.Instance.CategoryList[(int)item.{titleName}Id].Title";
                 }
@@ -416,4 +416,13 @@ public class CalendarManager : NotifyBase, ICalendarManager
             dataItemList.Add(new CalendarDataItem() { BaseId = item.BaseId, Date = (DateTime)item.Date1!, Title = string.IsNullOrEmpty(s) ? "タイトル未設定" : s, Foreground = "Red" });
         }
     }
+}
+
+/// <summary>
+/// Carries a context and a date together as one pair: the globals of the calendar script.
+/// </summary>
+public class GlobalParamsCalendarItem
+{
+    public Prisarix.Core.PrisarixEntities context;
+    public DateTime date;
 }

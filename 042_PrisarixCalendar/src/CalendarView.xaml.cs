@@ -3,20 +3,11 @@ using Prisarix.Core.Setting;
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using static Prisarix.Core.Service.ContainerLocator;
+using Prisarix.Core.Service;
 using ILogger = NLog.ILogger;
 
 namespace Prisarix.Calendar
 {
-    /// <summary>
-    /// Carries a context and a date together as one pair.
-    /// </summary>
-    public class GlobalParamsCalendarItem
-    {
-        public Prisarix.Core.PrisarixEntities context;
-        public DateTime date;
-    }
-
     /// <summary>
     ///     カレンダーメインページ
     /// </summary>
@@ -26,8 +17,8 @@ namespace Prisarix.Calendar
         /// Resolved from the shared container when the field initializes, so the container must be
         /// set up before this view is created.
         /// </summary>
-        private readonly ICalendarManager _calendarManager = Container.Resolve<ICalendarManager>();
-        private readonly ILogger _logger = Container.Resolve<ILogger>();
+        private readonly ICalendarManager _calendarManager = ContainerLocator.Container.Resolve<ICalendarManager>();
+        private readonly ILogger _logger = ContainerLocator.Container.Resolve<ILogger>();
         private CalendarViewModel vm;
 
         /// <summary>

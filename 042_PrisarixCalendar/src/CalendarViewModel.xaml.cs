@@ -7,7 +7,7 @@ using Reactive.Bindings.Extensions;
 using System;
 using System.Collections.ObjectModel;
 using System.Reactive.Disposables;
-using static Prisarix.Core.Service.ContainerLocator;
+using Prisarix.Core.Service;
 
 namespace Prisarix.Calendar
 {
@@ -22,7 +22,7 @@ namespace Prisarix.Calendar
         public ReactivePropertySlim<DateTime?> SelectedDate { get; set; } = new();
         public ObservableCollection<CalendarDataItem> DataItemList { get; set; } = new();
         public ReactivePropertySlim<DateTime> DisplayDate { get; set; } = new();
-        public IAccountMain AccountMainInstance { get; } = Container.Resolve<IAccountMain>();
+        public IAccountMain AccountMainInstance { get; } = ContainerLocator.Container.Resolve<IAccountMain>();
         private CompositeDisposable Disposable { get; } = new();
 
 
@@ -45,6 +45,28 @@ namespace Prisarix.Calendar
 
         }
 
+
+        /// <summary>
+        /// Lists the entries of the day given, a date, in DataItemList and selects the day.
+        /// </summary>
+        public void ShowCalendarDataItemList(object x)
+        {
+            try
+            {
+                var date = ((DateTime)x).Date;
+                SelectedDate.Value = date;
+                DataItemList.Clear();
+                foreach (var item in ContainerLocator.Container.Resolve<ICalendarManager>().GetRecordOfDate(date))
+                {
+                    DataItemList.Add(item);
+                }
+            }
+            catch (Exception ex)
+            {
+                Model.DialogService.ShowErrorDialogOnWindow("エラーが発生しました。",
+                    ex.Message);
+            }
+        }
 
         /// <summary>
         /// Public and also reachable through ButtonShowCalendarDataItem. The argument must be a

@@ -2,7 +2,6 @@ using Microsoft.CodeAnalysis.Scripting;
 using System;
 using System.Collections.Generic;
 using System.Runtime.ExceptionServices;
-using Z.Expressions;
 
 namespace Prisarix.Calendar
 {

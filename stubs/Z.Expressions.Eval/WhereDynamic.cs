@@ -16,10 +16,14 @@ namespace System.Linq
             CustomTypeProvider = new RegexTypeProvider()
         };
 
+        private static readonly Regex CastPattern = new(@"\((?<type>[A-Za-z_][\w.]*)\)(?<operand>[A-Za-z_][\w.]*)");
+
         public static IQueryable<T> WhereDynamic<T>(this IQueryable<T> source, Expression<Func<T, string>> predicate)
         {
             var parameterName = predicate.Parameters[0].Name;
-            var condition = predicate.Compile()(default);
+            // A C# cast, (DateTime)x.Date1, is written as the conversion the parser knows,
+            // DateTime(x.Date1).
+            var condition = CastPattern.Replace(predicate.Compile()(default), "${type}(${operand})");
             return source.Where(Config, $"{parameterName} => {condition}");
         }
 
