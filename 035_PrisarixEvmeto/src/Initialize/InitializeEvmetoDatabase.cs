@@ -90,13 +90,13 @@ namespace Prisarix.Evmeto.Initialize
             // still open; the enumerable must not be used after this method returns.
             IEnumerable<TyuuinTypeItem> TyuuinTypes = csvReader.GetRecords<TyuuinTypeItem>();
             // First() throws if TableMain has no table registered for this info type.
-            Table table = TableMainInstance.TableOrderedList.Where(x => x.InfoType == InfoTypes.TyuuinType).First();
+            Table table = TableMainInstance.TableOrderedList.Where(x => x.InfoType == InfoTypes.H).First();
             //解析した情報を更新する。
             foreach (TyuuinTypeItem item in TyuuinTypes)
             {
                 // The new row is added to the context through EntityAddRemove and only wrapped
                 // here; tmp is not read again, and the added entity is what gets saved.
-                TyuuinType tmp = new(new EntityAddRemove(context).AddAndWithoutSave(table, InfoTypes.TyuuinType))
+                TyuuinType tmp = new(new EntityAddRemove(context).AddAndWithoutSave(table, InfoTypes.H))
                 {
                     順番 = item.順番,
                     名称 = item.名称,
@@ -139,11 +139,11 @@ namespace Prisarix.Evmeto.Initialize
             using CsvReader csvReader = new(streamReader, csvConfiguration);
             IEnumerable<NenkiTypeItem> NenkiTypes = csvReader.GetRecords<NenkiTypeItem>();
             // NenkiTypeInfo is the info type used both to find the table and to create each row.
-            Table table = TableMainInstance.TableOrderedList.Where(x => x.InfoType == InfoTypes.NenkiTypeInfo).First();
+            Table table = TableMainInstance.TableOrderedList.Where(x => x.InfoType == InfoTypes.I).First();
             //解析した情報を更新する。
             foreach (NenkiTypeItem item in NenkiTypes)
             {
-                NenkiType tmp = new(new EntityAddRemove(context).AddAndWithoutSave(table, InfoTypes.NenkiTypeInfo))
+                NenkiType tmp = new(new EntityAddRemove(context).AddAndWithoutSave(table, InfoTypes.I))
                 {
                     順番 = item.順番,
                     名称 = item.名称,
@@ -179,13 +179,13 @@ namespace Prisarix.Evmeto.Initialize
             using CsvReader csvReader = new(streamReader, csvConfiguration);
             IEnumerable<WarekiItem> warekis = csvReader.GetRecords<WarekiItem>();
             // First() throws when no era table is registered.
-            Table table = TableMainInstance.TableOrderedList.Where(x => x.InfoType == InfoTypes.WarekiItem).First();
+            Table table = TableMainInstance.TableOrderedList.Where(x => x.InfoType == InfoTypes.J).First();
             EntityAddRemove entityAddRemove = new(context);
             foreach (WarekiItem item in warekis)
             {
                 // The CSV columns go into the generic Int, Text and Check slots; this slot order
                 // is what later readers of the table depend on.
-                InfoInterface tmp = entityAddRemove.AddAndWithoutSave(table, InfoTypes.WarekiItem);
+                InfoInterface tmp = entityAddRemove.AddAndWithoutSave(table, InfoTypes.J);
 
                 tmp.Int1 = item.ユリウス日;
                 tmp.Int2 = item.グレゴリオ暦;
