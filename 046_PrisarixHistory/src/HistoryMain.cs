@@ -497,7 +497,7 @@ xmlns:x=""http://schemas.microsoft.com/winfx/2006/xaml"">");
                     <TableRowGroup>");
 
             // Starts at 1, so the first field row uses backgroundColor and rows alternate from
-            // there. Category terms are skipped and do not count toward the alternation.
+            // there. XAML terms are skipped and do not count toward the alternation.
             int tableRowCount = 1;
             // Only terms enabled for history are used, in their configured Order. Changing Order
             // changes how terms pair up into two-field rows.
@@ -508,7 +508,7 @@ xmlns:x=""http://schemas.microsoft.com/winfx/2006/xaml"">");
             // category, half b, whole c] renders as row 1 with a and b, then row 2 with c.
             for (int i = 0; i < termList.Count; i++)
             {
-                // Category terms are section headings in other views and produce no row here.
+                // XAML terms (borders, buttons) are layout in other views and produce no row here.
                 if (termList[i].DisplayTermType == DisplayTermTypes.XAML)
                 {
                     continue;
@@ -534,7 +534,7 @@ xmlns:x=""http://schemas.microsoft.com/winfx/2006/xaml"">");
                     // 次を見て同じ幅タイプがあい続くようであればTableCellを一つ作る処理
                     for (int j = i + 1; j < termList.Count; j++)
                     {
-                        // Category terms between two half-width terms are skipped over, so the two
+                        // XAML terms between two half-width terms are skipped over, so the two
                         // terms can still pair.
                         if (termList[j].DisplayTermType == DisplayTermTypes.XAML)
                         {
