@@ -366,7 +366,7 @@ namespace Prisarix.PostalCode
                         Address1 = result["address1"].ToString(),
                         Address2 = result["address2"].ToString(),
                         Address3 = result["address3"].ToString(),
-                        Furigana = (result["kana2"].ToString() + " " + result["kana3"].ToString()).ToZenkakuKana()
+                        Furigana = KanaEx.ToZenkakuKana(result["kana2"].ToString() + " " + result["kana3"].ToString())
                     });
                 }
             }
@@ -381,7 +381,7 @@ namespace Prisarix.PostalCode
             {
                 // Only digits are kept, so "123-4567" becomes "1234567"; input with no digits
                 // skips the call.
-                var postalCode1 = postalCode.GetdigitFromString();
+                var postalCode1 = OtherUtils.GetdigitFromString(postalCode);
                 if (postalCode1 == "")
                 {
                     return addressList;
