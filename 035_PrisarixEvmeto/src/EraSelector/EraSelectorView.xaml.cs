@@ -53,8 +53,8 @@ namespace Prisarix.Evmeto.EraSelector
         /// <param name="e"></param>
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            var screen = Prisarix.Utilities.WindowsUtils.GetScreenOfWindow(this);
-            Prisarix.Utilities.WindowsUtils.SetWindowCenterAndModifySize(this, screen);
+            var screen = Prisarix.Utility.WindowsUtils.GetScreenOfWindow(this);
+            Prisarix.Utility.WindowsUtils.SetWindowCenterAndModifySize(this, screen);
             Visibility = Visibility.Visible;
         }
 
