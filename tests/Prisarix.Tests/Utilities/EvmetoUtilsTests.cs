@@ -11,6 +11,7 @@ namespace Prisarix.Tests.Utilities;
 /// Era dates and memorial dates through EvmetoUtils: from Meiji 6 (1873) on through the
 /// Japanese calendar, before it through the embedded day table (Wareki.csv, EraCalcYear.csv).
 /// </summary>
+[Collection("Core database")]
 public class EvmetoUtilsTests
 {
     public EvmetoUtilsTests()
