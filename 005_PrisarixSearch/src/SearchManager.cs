@@ -274,7 +274,7 @@ namespace Prisarix.Search
                         // of Equal and NotEqual.
                         value = conditionItem.ParameterText ?? "";
                         break;
-                    case TermTypes.IntNumber:
+                    case TermTypes.Int:
                         if (!double.IsNaN(conditionItem.ParameterNumber))
                         {
                             // The cast truncates toward zero, so 3.9 becomes 3 and -3.9 becomes
@@ -287,7 +287,7 @@ namespace Prisarix.Search
                             value = null;
                         }
                         break;
-                    case TermTypes.FloatNumber:
+                    case TermTypes.Decimal:
                         if (!double.IsNaN(conditionItem.ParameterNumber))
                         {
                             // Emitted later with a "(decimal)" prefix so it compares against
@@ -313,15 +313,15 @@ namespace Prisarix.Search
 
                         switch (conditionItem.ExpressionDateType)
                         {
-                            case ExpressionDateTypes.Destignated:
+                            case ExpressionDateTypes.SpecifiedDate:
                                 dt = conditionItem.ParameterDatePicked;
                                 break;
-                            case ExpressionDateTypes.Year:
-                            case ExpressionDateTypes.Month:
-                            case ExpressionDateTypes.Day:
+                            case ExpressionDateTypes.SpecifiedYear:
+                            case ExpressionDateTypes.SpecifiedMonth:
+                            case ExpressionDateTypes.SpecifiedDay:
                                 value = conditionItem.ParameterDateNumber;
                                 break;
-                            case ExpressionDateTypes.BeforeTheDayBeforeYesterday:
+                            case ExpressionDateTypes.DayBeforeYesterday:
                                 dt = dtToday.AddDays(-2);
                                 break;
                             case ExpressionDateTypes.Yesterday:
@@ -333,86 +333,86 @@ namespace Prisarix.Search
                             case ExpressionDateTypes.Tomorrow:
                                 dt = dtToday.AddDays(1);
                                 break;
-                            case ExpressionDateTypes.TheDayAfterTomorrow:
+                            case ExpressionDateTypes.DayAfterTomorrow:
                                 dt = dtToday.AddDays(2);
                                 break;
 
-                            case ExpressionDateTypes.BeforeLastWeek:
+                            case ExpressionDateTypes.FirstDayTwoWeeksBefore:
                                 // The shift is applied before BeginOfWeek, so the anchor is taken
                                 // from the week that contains the date 14 days back.
                                 dt = dateTimeNow
                                     .AddDays(-14)
                                     .BeginOfWeek();
                                 break;
-                            case ExpressionDateTypes.LastWeek:
+                            case ExpressionDateTypes.FirstDayLastWeek:
                                 dt = dateTimeNow
                                     .AddDays(-7)
                                     .BeginOfWeek();
                                 break;
-                            case ExpressionDateTypes.ThisWeek:
+                            case ExpressionDateTypes.FirstDayThisWeek:
                                 dt = dateTimeNow
                                     .BeginOfWeek();
                                 break;
-                            case ExpressionDateTypes.NextWeek:
+                            case ExpressionDateTypes.FirstDayNextWeek:
                                 dt = dateTimeNow
                                     .AddDays(+7)
                                     .BeginOfWeek();
                                 break;
-                            case ExpressionDateTypes.WeekAfterNextWeek:
+                            case ExpressionDateTypes.FirstDayTwoWeeksAfter:
                                 dt = dateTimeNow
                                     .AddDays(+14)
                                     .BeginOfWeek();
                                 break;
-                            case ExpressionDateTypes.BeforeLastMonth:
+                            case ExpressionDateTypes.FirstDayTwoMonthsBefore:
                                 dt = dateTimeNow
                                     .AddMonths(-2)
                                     .BeginOfMonth();
                                 break;
-                            case ExpressionDateTypes.LastMonth:
+                            case ExpressionDateTypes.FirstDayLastMonth:
                                 dt = dateTimeNow
                                     .AddMonths(-1)
                                     .BeginOfMonth();
                                 break;
-                            case ExpressionDateTypes.ThisMonth:
+                            case ExpressionDateTypes.FirstDayThisMonth:
                                 dt = dateTimeNow
                                     .BeginOfMonth();
                                 break;
-                            case ExpressionDateTypes.NextMonth:
+                            case ExpressionDateTypes.FirstDayNextMonth:
                                 dt = dateTimeNow
                                     .AddMonths(+1)
                                     .BeginOfMonth();
                                 break;
-                            case ExpressionDateTypes.MonthAfterNextMonth:
+                            case ExpressionDateTypes.FirstDayTwoMonthsAfter:
                                 dt = dateTimeNow
                                     .AddMonths(+2)
                                     .BeginOfMonth();
                                 break;
-                            case ExpressionDateTypes.BeforeLastYear:
+                            case ExpressionDateTypes.FirstDayTwoYearsBefore:
                                 dt = dateTimeNow
                                     .AddYears(-2)
                                     .BeginOfYear();
                                 break;
-                            case ExpressionDateTypes.LastYear:
+                            case ExpressionDateTypes.FirstDayLastYear:
                                 dt = dateTimeNow
                                     .AddYears(-1)
                                     .BeginOfYear();
                                 break;
-                            case ExpressionDateTypes.ThisYear:
+                            case ExpressionDateTypes.FirstDayThisYear:
                                 dt = dateTimeNow
                                     .BeginOfYear();
                                 break;
-                            case ExpressionDateTypes.NextYear:
+                            case ExpressionDateTypes.FirstDayNextYear:
                                 dt = dateTimeNow
                                     .AddYears(+1)
                                     .BeginOfYear();
                                 break;
-                            case ExpressionDateTypes.YearAfterNextYear:
+                            case ExpressionDateTypes.FirstDayTwoYearsAfter:
                                 dt = dateTimeNow
                                     .AddYears(+2)
                                     .BeginOfYear();
                                 break;
 
-                            case ExpressionDateTypes.BeforeLastFiscalYear:
+                            case ExpressionDateTypes.FirstDayTwoFiscalYearsBefore:
                                 // The fiscal-year anchor takes its month and day from the period
                                 // setting resolved at construction, so changing that setting
                                 // changes what "last fiscal year" means in every search.
@@ -420,59 +420,59 @@ namespace Prisarix.Search
                                     .AddYears(-2)
                                     .BeginOfNendo(_periodMain.PeriodSetting.Month, _periodMain.PeriodSetting.Day);
                                 break;
-                            case ExpressionDateTypes.LastFiscalYear:
+                            case ExpressionDateTypes.FirstDayLastFiscalYear:
                                 dt = dateTimeNow
                                     .AddYears(-1)
                                     .BeginOfNendo(_periodMain.PeriodSetting.Month, _periodMain.PeriodSetting.Day);
                                 break;
-                            case ExpressionDateTypes.ThisFiscalYear:
+                            case ExpressionDateTypes.FirstDayThisFiscalYear:
                                 dt = dateTimeNow
                                     .BeginOfNendo(_periodMain.PeriodSetting.Month, _periodMain.PeriodSetting.Day);
                                 break;
-                            case ExpressionDateTypes.NextFiscalYear:
+                            case ExpressionDateTypes.FirstDayNextFiscalYear:
                                 dt = dateTimeNow
                                     .AddYears(+1)
                                     .BeginOfNendo(_periodMain.PeriodSetting.Month, _periodMain.PeriodSetting.Day);
                                 break;
-                            case ExpressionDateTypes.FiscalYearAfterNextFiscalYear:
+                            case ExpressionDateTypes.FirstDayTwoFiscalYearsAfter:
                                 dt = dateTimeNow
                                     .AddYears(+2)
                                     .BeginOfNendo(_periodMain.PeriodSetting.Month, _periodMain.PeriodSetting.Day);
                                 break;
 
-                            case ExpressionDateTypes.NumberingDaysAgo:
+                            case ExpressionDateTypes.NDaysBefore:
                                 int pdn1 = (int)conditionItem.ParameterDateNumber;
                                 dt = dtToday.AddDays(-pdn1);
                                 break;
-                            case ExpressionDateTypes.NumberingDaysLater:
+                            case ExpressionDateTypes.NDaysAfter:
                                 int pdn2 = (int)conditionItem.ParameterDateNumber;
                                 dt = dtToday.AddDays(pdn2);
                                 break;
-                            case ExpressionDateTypes.NumberingWeeksAgo:
+                            case ExpressionDateTypes.NWeeksBefore:
                                 int pdn3 = conditionItem.ParameterDateNumber;
                                 // Week offsets are turned into days. Example: ParameterDateNumber
                                 // 3 with NumberingWeeksAgo moves today back 21 days.
                                 dt = dtToday.AddDays(-pdn3 * 7);
                                 break;
-                            case ExpressionDateTypes.NumberingWeeksLater:
+                            case ExpressionDateTypes.NWeeksAfter:
                                 int pdn4 = conditionItem.ParameterDateNumber;
                                 dt = dtToday.AddDays(+pdn4 * 7);
                                 break;
-                            case ExpressionDateTypes.NumberingMonthsAgo:
+                            case ExpressionDateTypes.NMonthsBefore:
                                 int pdn5 = conditionItem.ParameterDateNumber;
                                 // AddMonths clamps to the month's last day, so 31 March minus one
                                 // month is 29 or 28 February.
                                 dt = dtToday.AddMonths(-pdn5);
                                 break;
-                            case ExpressionDateTypes.NumberingMonthsLater:
+                            case ExpressionDateTypes.NMonthsAfter:
                                 int pdn6 = conditionItem.ParameterDateNumber;
                                 dt = dtToday.AddMonths(pdn6);
                                 break;
-                            case ExpressionDateTypes.NumberingYearsAgo:
+                            case ExpressionDateTypes.NYearsBefore:
                                 int pdn7 = conditionItem.ParameterDateNumber;
                                 dt = dtToday.AddYears(-pdn7);
                                 break;
-                            case ExpressionDateTypes.NumberingYearsLater:
+                            case ExpressionDateTypes.NYearsAfter:
                                 int pdn8 = conditionItem.ParameterDateNumber;
                                 dt = dtToday.AddYears(pdn8);
                                 break;
@@ -484,7 +484,7 @@ namespace Prisarix.Search
                         // this block, so their number is compared directly with the DateTime part.
                         // Every other date type is written into the script as a DateTime
                         // constructor with ".Date", so only the calendar day reaches the query.
-                        if (conditionItem.ExpressionDateType != ExpressionDateTypes.Year && conditionItem.ExpressionDateType != ExpressionDateTypes.Month && conditionItem.ExpressionDateType != ExpressionDateTypes.Day)
+                        if (conditionItem.ExpressionDateType != ExpressionDateTypes.SpecifiedYear && conditionItem.ExpressionDateType != ExpressionDateTypes.SpecifiedMonth && conditionItem.ExpressionDateType != ExpressionDateTypes.SpecifiedDay)
                         {
                             if (dt.HasValue)
                             {
@@ -561,7 +561,7 @@ namespace Prisarix.Search
             if (item.Term == null)
             {
                 InfoTypes type;
-                if (item.SearchRelationType == SearchRelationTypes.Just)
+                if (item.SearchRelationType == SearchRelationTypes.None)
                 {
                     type = rootInfoType;
 
@@ -599,12 +599,12 @@ namespace Prisarix.Search
                     GetTextExpression(conditionItem, tableName, termName, ref leftString, ref leftLeftString, rightString, ref leftOperatorRightString);
                     break;
 
-                case TermTypes.IntNumber:
-                case TermTypes.FloatNumber:
+                case TermTypes.Int:
+                case TermTypes.Decimal:
                     GetNumberExpression(conditionItem, term, tableName, termName, ref leftString, ref leftLeftString, ref rightString, ref leftOperatorRightString);
                     break;
 
-                case TermTypes.Boolean:
+                case TermTypes.Check:
                     GetCheckExpression(conditionItem, tableName, termName, ref leftString, ref leftLeftString, ref leftOperatorRightString);
                     break;
 
@@ -636,25 +636,25 @@ namespace Prisarix.Search
             // column of the same name.
             string name = termName switch
             {
-                TermNames.UpdatedAccountName => "UpdatedAccount.Name",
-                TermNames.CreatedAccountName => "CreatedAccount.Name",
+                TermNames.UpdatedBy => "UpdatedAccount.Name",
+                TermNames.CreatedBy => "CreatedAccount.Name",
                 _ => termName.ToString(),
             };
             switch (conditionItem.SearchRelationType)
             {
-                case SearchRelationTypes.Just:
+                case SearchRelationTypes.None:
                     leftString = $"x.{name}";
                     break;
-                case SearchRelationTypes.OneOfOne:
+                case SearchRelationTypes.ChildOne:
                     leftLeftString = $"";
                     leftString = $"x.Base.{type}One.{name}";
                     break;
-                case SearchRelationTypes.PieceOfN:
+                case SearchRelationTypes.ChildMany:
                     // The "Where(b => " prefix is left open; GetLeftOperatorRightString adds the
                     // closing ").Any()" or ").Count()".
                     leftLeftString = $"x.Base.{type}s.Where(b => ";
                     leftString = $"b.{name}";
-                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.TheyAreNot)
+                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.NotContains)
                     {
                         leftLeftString = $"!x.Base.{type}s.Where(b => ";
                     }
@@ -663,12 +663,12 @@ namespace Prisarix.Search
                         leftString = $"x.Base.{type}s";
                     }
                     break;
-                case SearchRelationTypes.PieceOfRightN:
+                case SearchRelationTypes.ChildManyMany:
                     // Rights and Lefts are filtered to the rows that carry the target type before
                     // the condition runs on it.
                     leftLeftString = $"x.Base.Rights.Where(x => x.{type} != null).Where(b => ";
                     leftString = $"b.{type}.{name}";
-                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.TheyAreNot)
+                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.NotContains)
                     {
                         leftLeftString = $"!x.Base.Rights.Where(x => x.{type} != null).Where(b => ";
                     }
@@ -677,18 +677,18 @@ namespace Prisarix.Search
                         leftString = $"x.Base.Rights.Where(x => x.{type} != null)";
                     }
                     break;
-                case SearchRelationTypes.OneOfBaseOne:
+                case SearchRelationTypes.ParentOne:
                     leftLeftString = $"";
                     leftString = $"x.BaseOne.{type}.{name}";
                     break;
-                case SearchRelationTypes.PieceOfBaseN:
+                case SearchRelationTypes.ParentMany:
                     leftLeftString = $"";
                     leftString = $"x.BaseMany.{type}.{name}";
                     break;
-                case SearchRelationTypes.PieceOfLeftN:
+                case SearchRelationTypes.ParentManyMany:
                     leftLeftString = $"x.Base.Lefts.Where(x => x.{type} != null).Where(b => ";
                     leftString = $"b.{type}.{name}";
-                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.TheyAreNot)
+                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.NotContains)
                     {
                         leftLeftString = $"!x.Base.Lefts.Where(x => x.{type} != null).Where(b => ";
                     }
@@ -761,18 +761,18 @@ namespace Prisarix.Search
             var oAggregateString = GetMidAggregateString(conditionItem);
             switch (conditionItem.SearchRelationType)
             {
-                case SearchRelationTypes.Just:
+                case SearchRelationTypes.None:
                     leftString = $"x.{termName}";
                     break;
-                case SearchRelationTypes.OneOfOne:
+                case SearchRelationTypes.ChildOne:
                     leftLeftString = $"";
                     leftString = $"x.Base.{type}One.{termName}";
                     break;
-                case SearchRelationTypes.PieceOfN:
+                case SearchRelationTypes.ChildMany:
                     // For PieceOfN the aggregate name comes from GetMidAggregateString: Average,
                     // Max, Min, Sum, or Where for the other operators, and the call is left open.
                     leftString = $"x.Base.{type}s.{oAggregateString}(b => b.{termName}";
-                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.TheyAreNot)
+                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.NotContains)
                     {
                         leftString = $"!" + leftString;
                     }
@@ -781,9 +781,9 @@ namespace Prisarix.Search
                         leftString = $"x.Base.{type}s";
                     }
                     break;
-                case SearchRelationTypes.PieceOfRightN:
+                case SearchRelationTypes.ChildManyMany:
                     leftString = $"x.Base.Rights.Where(x => x.{type} != null).{oAggregateString}(b => b.{type}.{termName}";
-                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.TheyAreNot)
+                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.NotContains)
                     {
                         leftString = $"!" + leftString;
                     }
@@ -792,17 +792,17 @@ namespace Prisarix.Search
                         leftString = $"x.Base.Rights.Where(x => x.{type} != null)";
                     }
                     break;
-                case SearchRelationTypes.OneOfBaseOne:
+                case SearchRelationTypes.ParentOne:
                     leftLeftString = $"";
                     leftString = $"x.BaseOne.{type}.{termName}";
                     break;
-                case SearchRelationTypes.PieceOfBaseN:
+                case SearchRelationTypes.ParentMany:
                     leftLeftString = $"";
                     leftString = $"x.BaseMany.{type}.{termName}";
                     break;
-                case SearchRelationTypes.PieceOfLeftN:
+                case SearchRelationTypes.ParentManyMany:
                     leftString = $"x.Base.Lefts.Where(x => x.{type} != null).{oAggregateString}(b => b.{type}.{termName}";
-                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.TheyAreNot)
+                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.NotContains)
                     {
                         leftString = $"!" + leftString;
                     }
@@ -815,7 +815,7 @@ namespace Prisarix.Search
                     break;
             }
 
-            if (term.TermType == TermTypes.FloatNumber)
+            if (term.TermType == TermTypes.Decimal)
             {
                 // An empty right side means the number was unset, so it becomes the literal null.
                 rightString = rightString != "" ? "(decimal)" + rightString : $"null";
@@ -828,7 +828,7 @@ namespace Prisarix.Search
             // Only these operators carry a per-item comparison. For the aggregates and Number this
             // stays empty and GetLeftOperatorRightString builds the comparison against the
             // many-parameter instead.
-            if (conditionItem.ManyOperatorType == ManyOperatorTypes.Single || conditionItem.ManyOperatorType == ManyOperatorTypes.TheyAreNot || conditionItem.ManyOperatorType == ManyOperatorTypes.AmountOf)
+            if (conditionItem.ManyOperatorType == ManyOperatorTypes.Contains || conditionItem.ManyOperatorType == ManyOperatorTypes.NotContains || conditionItem.ManyOperatorType == ManyOperatorTypes.Count)
             {
                 leftOperatorRightString = GetComparisonString(conditionItem.NumberComparisonType, leftString, rightString);
             }
@@ -838,26 +838,26 @@ namespace Prisarix.Search
         {
             string piece = conditionItem.ExpressionDateType switch
             {
-                ExpressionDateTypes.Year => "Year",
-                ExpressionDateTypes.Month => "Month",
-                ExpressionDateTypes.Day => "Day",
+                ExpressionDateTypes.SpecifiedYear => "Year",
+                ExpressionDateTypes.SpecifiedMonth => "Month",
+                ExpressionDateTypes.SpecifiedDay => "Day",
                 _ => "Date",
             };
 
             switch (conditionItem.SearchRelationType)
             {
-                case SearchRelationTypes.Just:
+                case SearchRelationTypes.None:
                     // The column is cast to DateTime before taking Year, Month, Day or Date, so
                     // the comparison is against that part only.
                     leftString = $"((DateTime)x.{termName}).{piece}";
                     break;
-                case SearchRelationTypes.OneOfOne:
+                case SearchRelationTypes.ChildOne:
                     leftLeftString = $"";
                     leftString = $"((DateTime)x.Base.{type}One.{termName}).{piece}";
                     break;
-                case SearchRelationTypes.PieceOfN:
+                case SearchRelationTypes.ChildMany:
                     leftString = $"x.Base.{type}s.Where(b => ((DateTime)b.{termName}).{piece}";
-                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.TheyAreNot)
+                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.NotContains)
                     {
                         leftString = $"!" + leftString;
                     }
@@ -866,9 +866,9 @@ namespace Prisarix.Search
                         leftString = $"x.Base.{type}s";
                     }
                     break;
-                case SearchRelationTypes.PieceOfRightN:
+                case SearchRelationTypes.ChildManyMany:
                     leftString = $"x.Base.Rights.Where(x => x.{type} != null).Where(b => ((DateTime)b.{type}.{termName}).{piece}";
-                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.TheyAreNot)
+                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.NotContains)
                     {
                         leftString = $"!" + leftString;
                     }
@@ -877,17 +877,17 @@ namespace Prisarix.Search
                         leftString = $"x.Base.Rights.Where(x => x.{type} != null)";
                     }
                     break;
-                case SearchRelationTypes.OneOfBaseOne:
+                case SearchRelationTypes.ParentOne:
                     leftLeftString = $"";
                     leftString = $"((DateTime)x.BaseOne.{type}.{termName}).{piece}";
                     break;
-                case SearchRelationTypes.PieceOfBaseN:
+                case SearchRelationTypes.ParentMany:
                     leftLeftString = $"";
                     leftString = $"((DateTime)x.BaseMany.{type}.{termName}).{piece}";
                     break;
-                case SearchRelationTypes.PieceOfLeftN:
+                case SearchRelationTypes.ParentManyMany:
                     leftString = $"x.Base.Lefts.Where(x => x.{type} != null).Where(b => ((DateTime)b.{type}.{termName}).{piece}";
-                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.TheyAreNot)
+                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.NotContains)
                     {
                         leftString = $"!" + leftString;
                     }
@@ -918,47 +918,47 @@ namespace Prisarix.Search
             string aggregateString = GetMidAggregateString(conditionItem);
             switch (conditionItem.SearchRelationType)
             {
-                case SearchRelationTypes.Just:
+                case SearchRelationTypes.None:
                     leftString = $"x.{termName}";
                     switch (conditionItem.CheckComparisonType)
                     {
-                        case ComparisonTypes.Checked:
+                        case ComparisonTypes.IsTrue:
                             // A Boolean condition needs no right side; the column itself or its
                             // negation is the condition.
                             leftOperatorRightString = leftString ?? "";
                             break;
-                        case ComparisonTypes.NotChecked:
+                        case ComparisonTypes.IsFalse:
                             leftOperatorRightString = $"!" + leftString;
                             break;
                     }
                     break;
-                case SearchRelationTypes.OneOfOne:
+                case SearchRelationTypes.ChildOne:
                     leftLeftString = $"";
                     leftString = $"x.Base.{type}One.{termName}";
                     switch (conditionItem.CheckComparisonType)
                     {
-                        case ComparisonTypes.Checked:
+                        case ComparisonTypes.IsTrue:
                             leftOperatorRightString = leftString ?? "";
                             break;
-                        case ComparisonTypes.NotChecked:
+                        case ComparisonTypes.IsFalse:
                             leftOperatorRightString = $"!" + leftString;
                             break;
                     }
                     break;
-                case SearchRelationTypes.PieceOfN:
+                case SearchRelationTypes.ChildMany:
                     switch (conditionItem.CheckComparisonType)
                     {
-                        case ComparisonTypes.Checked:
+                        case ComparisonTypes.IsTrue:
                             leftString = $"x.Base.{type}s.{aggregateString}(b => b.{termName}";
                             break;
-                        case ComparisonTypes.NotChecked:
+                        case ComparisonTypes.IsFalse:
                             // NotChecked negates the flag inside the lambda, so with Single it
                             // means "at least one related row is unchecked", not "none are
                             // checked".
                             leftString = $"x.Base.{type}s.{aggregateString}(b => !b.{termName}";
                             break;
                     }
-                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.TheyAreNot)
+                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.NotContains)
                     {
                         leftString = $"!" + leftString;
                     }
@@ -968,17 +968,17 @@ namespace Prisarix.Search
                     }
                     leftOperatorRightString = leftString;
                     break;
-                case SearchRelationTypes.PieceOfRightN:
+                case SearchRelationTypes.ChildManyMany:
                     switch (conditionItem.CheckComparisonType)
                     {
-                        case ComparisonTypes.Checked:
+                        case ComparisonTypes.IsTrue:
                             leftString = $"x.Base.Rights.Where(x => x.{type} != null).{aggregateString}(b => b.{type}.{termName}";
                             break;
-                        case ComparisonTypes.NotChecked:
+                        case ComparisonTypes.IsFalse:
                             leftString = $"x.Base.Rights.Where(x => x.{type} != null).{aggregateString}(b => !b.{type}.{termName}";
                             break;
                     }
-                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.TheyAreNot)
+                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.NotContains)
                     {
                         leftString = $"!" + leftString;
                     }
@@ -988,43 +988,43 @@ namespace Prisarix.Search
                     }
                     leftOperatorRightString = leftString;
                     break;
-                case SearchRelationTypes.OneOfBaseOne:
+                case SearchRelationTypes.ParentOne:
                     leftLeftString = $"";
                     leftString = $"x.BaseOne.{type}.{termName}";
                     switch (conditionItem.CheckComparisonType)
                     {
-                        case ComparisonTypes.Checked:
+                        case ComparisonTypes.IsTrue:
                             leftOperatorRightString = leftString ?? "";
                             break;
-                        case ComparisonTypes.NotChecked:
+                        case ComparisonTypes.IsFalse:
                             leftOperatorRightString = $"!" + leftString;
                             break;
                     }
                     break;
-                case SearchRelationTypes.PieceOfBaseN:
+                case SearchRelationTypes.ParentMany:
                     leftLeftString = $"";
                     leftString = $"x.BaseMany.{type}.{termName}";
                     switch (conditionItem.CheckComparisonType)
                     {
-                        case ComparisonTypes.Checked:
+                        case ComparisonTypes.IsTrue:
                             leftOperatorRightString = leftString ?? "";
                             break;
-                        case ComparisonTypes.NotChecked:
+                        case ComparisonTypes.IsFalse:
                             leftOperatorRightString = $"!" + leftString;
                             break;
                     }
                     break;
-                case SearchRelationTypes.PieceOfLeftN:
+                case SearchRelationTypes.ParentManyMany:
                     switch (conditionItem.CheckComparisonType)
                     {
-                        case ComparisonTypes.Checked:
+                        case ComparisonTypes.IsTrue:
                             leftString = $"x.Base.Lefts.Where(x => x.{type} != null).{aggregateString}(b => b.{type}.{termName}";
                             break;
-                        case ComparisonTypes.NotChecked:
+                        case ComparisonTypes.IsFalse:
                             leftString = $"x.Base.Lefts.Where(x => x.{type} != null).{aggregateString}(b => !b.{type}.{termName}";
                             break;
                     }
-                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.TheyAreNot)
+                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.NotContains)
                     {
                         leftString = $"!" + leftString;
                     }
@@ -1050,17 +1050,17 @@ namespace Prisarix.Search
         {
             switch (conditionItem.SearchRelationType)
             {
-                case SearchRelationTypes.Just:
+                case SearchRelationTypes.None:
                     leftString = $"x.{termName}Id";
                     break;
-                case SearchRelationTypes.OneOfOne:
+                case SearchRelationTypes.ChildOne:
                     leftLeftString = $"";
                     leftString = $"x.Base.{type}One.{termName}Id";
                     break;
-                case SearchRelationTypes.PieceOfN:
+                case SearchRelationTypes.ChildMany:
                     leftLeftString = $"x.Base.{type}s.Where(b => ";
                     leftString = $"b.{termName}Id";
-                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.TheyAreNot)
+                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.NotContains)
                     {
                         leftLeftString = $"!x.Base.{type}s.Where(b => ";
                     }
@@ -1069,10 +1069,10 @@ namespace Prisarix.Search
                         leftString = $"x.Base.{type}s";
                     }
                     break;
-                case SearchRelationTypes.PieceOfRightN:
+                case SearchRelationTypes.ChildManyMany:
                     leftLeftString = $"x.Base.Rights.Where(x => x.{type} != null).Where(b =>";
                     leftString = $"b.{type}.{termName}Id";
-                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.TheyAreNot)
+                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.NotContains)
                     {
                         leftLeftString = $"!x.Base.Rights.Where(x => x.{type} != null).Where(b => ";
                     }
@@ -1081,18 +1081,18 @@ namespace Prisarix.Search
                         leftString = $"x.Base.Rights.Where(x => x.{type} != null)";
                     }
                     break;
-                case SearchRelationTypes.OneOfBaseOne:
+                case SearchRelationTypes.ParentOne:
                     leftLeftString = $"";
                     leftString = $"x.BaseOne.{type}.{termName}Id";
                     break;
-                case SearchRelationTypes.PieceOfBaseN:
+                case SearchRelationTypes.ParentMany:
                     leftLeftString = $"";
                     leftString = $"x.BaseMany.{type}.{termName}Id";
                     break;
-                case SearchRelationTypes.PieceOfLeftN:
+                case SearchRelationTypes.ParentManyMany:
                     leftLeftString = $"x.Base.Lefts.Where(x => x.{type} != null).Where(b => ";
                     leftString = $"b.{type}.{termName}Id";
-                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.TheyAreNot)
+                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.NotContains)
                     {
                         leftLeftString = $"!x.Base.Lefts.Where(x => x.{type} != null).Where(b => ";
                     }
@@ -1172,16 +1172,16 @@ namespace Prisarix.Search
         {
             switch (conditionItem.SearchRelationType)
             {
-                case SearchRelationTypes.Just:
+                case SearchRelationTypes.None:
                     leftString = $"x.{termName}";
                     break;
-                case SearchRelationTypes.OneOfOne:
+                case SearchRelationTypes.ChildOne:
                     leftLeftString = $"";
                     leftString = $"x.Base.{type}One.{termName}";
                     break;
-                case SearchRelationTypes.PieceOfN:
+                case SearchRelationTypes.ChildMany:
                     leftString = $"x.Base.{type}s.Where(b => b.{termName}";
-                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.TheyAreNot)
+                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.NotContains)
                     {
                         leftString = $"!" + leftString;
                     }
@@ -1190,9 +1190,9 @@ namespace Prisarix.Search
                         leftString = $"x.Base.{type}s";
                     }
                     break;
-                case SearchRelationTypes.PieceOfRightN:
+                case SearchRelationTypes.ChildManyMany:
                     leftString = $"x.Base.Rights.Where(x => x.{type} != null).Where(b => b.{type}.{termName}";
-                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.TheyAreNot)
+                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.NotContains)
                     {
                         leftString = $"!" + leftString;
                     }
@@ -1201,17 +1201,17 @@ namespace Prisarix.Search
                         leftString = $"x.Base.Rights.Where(x => x.{type} != null)";
                     }
                     break;
-                case SearchRelationTypes.OneOfBaseOne:
+                case SearchRelationTypes.ParentOne:
                     leftLeftString = $"";
                     leftString = $"x.BaseOne.{type}.{termName}";
                     break;
-                case SearchRelationTypes.PieceOfBaseN:
+                case SearchRelationTypes.ParentMany:
                     leftLeftString = $"";
                     leftString = $"x.BaseMany.{type}.{termName}";
                     break;
-                case SearchRelationTypes.PieceOfLeftN:
+                case SearchRelationTypes.ParentManyMany:
                     leftString = $"x.Base.Lefts.Where(x => x.{type} != null).Where(b => b.{type}.{termName}";
-                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.TheyAreNot)
+                    if (conditionItem.ManyOperatorType == ManyOperatorTypes.NotContains)
                     {
                         leftString = $"!" + leftString;
                     }
@@ -1226,7 +1226,7 @@ namespace Prisarix.Search
 
             // Time reuses NumberComparisonType for its comparison and compares against a TimeSpan
             // constructor or the literal null.
-            if (conditionItem.ManyOperatorType == ManyOperatorTypes.Single || conditionItem.ManyOperatorType == ManyOperatorTypes.TheyAreNot || conditionItem.ManyOperatorType == ManyOperatorTypes.AmountOf)
+            if (conditionItem.ManyOperatorType == ManyOperatorTypes.Contains || conditionItem.ManyOperatorType == ManyOperatorTypes.NotContains || conditionItem.ManyOperatorType == ManyOperatorTypes.Count)
             {
                 leftOperatorRightString = GetComparisonString(conditionItem.NumberComparisonType, leftString, rightString);
             }
@@ -1239,7 +1239,7 @@ namespace Prisarix.Search
         private InfoTypes GetTable(ConditionItem conditionItem, InfoTypes rootInfoType)
         {
             InfoTypes type;
-            if (conditionItem.SearchRelationType == SearchRelationTypes.Just)
+            if (conditionItem.SearchRelationType == SearchRelationTypes.None)
             {
                 type = rootInfoType;
             }
@@ -1285,14 +1285,14 @@ namespace Prisarix.Search
         {
             // Only the many-side relations get an aggregate call; the others return "" so nothing
             // is inserted.
-            if (conditionItem.SearchRelationType == SearchRelationTypes.PieceOfN || conditionItem.SearchRelationType == SearchRelationTypes.PieceOfRightN || conditionItem.SearchRelationType == SearchRelationTypes.PieceOfLeftN)
+            if (conditionItem.SearchRelationType == SearchRelationTypes.ChildMany || conditionItem.SearchRelationType == SearchRelationTypes.ChildManyMany || conditionItem.SearchRelationType == SearchRelationTypes.ParentManyMany)
             {
                 return conditionItem.ManyOperatorType switch
                 {
                     ManyOperatorTypes.Average => "Average",
-                    ManyOperatorTypes.Maximum => "Max",
-                    ManyOperatorTypes.Minimum => "Min",
-                    ManyOperatorTypes.Total => "Sum",
+                    ManyOperatorTypes.Max => "Max",
+                    ManyOperatorTypes.Min => "Min",
+                    ManyOperatorTypes.Sum => "Sum",
                     _ => "Where",
                 };
             }
@@ -1312,17 +1312,17 @@ namespace Prisarix.Search
         /// </summary>
         private string GetLeftOperatorRightString(ConditionItem conditionItem, string leftOperatorRightString, string joinedLeftString)
         {
-            if (conditionItem.SearchRelationType == SearchRelationTypes.PieceOfN || conditionItem.SearchRelationType == SearchRelationTypes.PieceOfRightN || conditionItem.SearchRelationType == SearchRelationTypes.PieceOfLeftN)
+            if (conditionItem.SearchRelationType == SearchRelationTypes.ChildMany || conditionItem.SearchRelationType == SearchRelationTypes.ChildManyMany || conditionItem.SearchRelationType == SearchRelationTypes.ParentManyMany)
             {
                 switch (conditionItem.ManyOperatorType)
                 {
-                    case ManyOperatorTypes.Single:
+                    case ManyOperatorTypes.Contains:
                         leftOperatorRightString += $").Any()";
                         break;
-                    case ManyOperatorTypes.TheyAreNot:
+                    case ManyOperatorTypes.NotContains:
                         leftOperatorRightString += $").Any()";
                         break;
-                    case ManyOperatorTypes.AmountOf:
+                    case ManyOperatorTypes.Count:
                         // The comparison is appended right after the text of the inner filter, so
                         // the ")" here closes the Where( that the builder left open.
                         var s1 = $").Count()";
@@ -1338,13 +1338,13 @@ namespace Prisarix.Search
                         // with no comparison, so ")" closes the aggregate call before comparing.
                         leftOperatorRightString += GetComparisonString(conditionItem.ManyNumberComparisonType, (joinedLeftString + ")"), FormatManyParameter(conditionItem.ManyParameterText));
                         break;
-                    case ManyOperatorTypes.Maximum:
+                    case ManyOperatorTypes.Max:
                         leftOperatorRightString += GetComparisonString(conditionItem.ManyNumberComparisonType, (joinedLeftString + ")"), FormatManyParameter(conditionItem.ManyParameterText));
                         break;
-                    case ManyOperatorTypes.Minimum:
+                    case ManyOperatorTypes.Min:
                         leftOperatorRightString += GetComparisonString(conditionItem.ManyNumberComparisonType, (joinedLeftString + ")"), FormatManyParameter(conditionItem.ManyParameterText));
                         break;
-                    case ManyOperatorTypes.Total:
+                    case ManyOperatorTypes.Sum:
                         leftOperatorRightString += GetComparisonString(conditionItem.ManyNumberComparisonType, (joinedLeftString + ")"), FormatManyParameter(conditionItem.ManyParameterText));
                         break;
                     default:

@@ -25,9 +25,10 @@ namespace Prisarix.Search.Base
 
         public void Search(ConditionRoot conditionRoot)
         {
-            // ExecuteSearch runs with no argument, so the selection has to be set before it.
+            // ExecuteSearch runs on the current selection (with no grid model), so the selection
+            // has to be set before it.
             this.ConditionMainInstance.SelectedConditionRoot = conditionRoot;
-            this.ConditionMainInstance.ExecuteSearch();
+            this.ConditionMainInstance.ExecuteSearch(null);
         }
 
         public void Edit(ConditionRoot conditionRoot)

@@ -82,49 +82,49 @@ public class ConditionHelper
         // here is the order the user sees in the dropdown.
         AndOrExpressionOperatorList.Clear();
         AndOrExpressionOperatorList.Add(new()
-            { Type = ComparisonTypes.AndEquals, Title = "かつ" });
+            { Type = ComparisonTypes.And, Title = "かつ" });
         AndOrExpressionOperatorList.Add(new()
-            { Type = ComparisonTypes.OrEquals, Title = "または" });
+            { Type = ComparisonTypes.Or, Title = "または" });
 
         CategoryComparisonList.Clear();
         // Categories only offer equality, because a category value is picked from a fixed list
         // rather than typed.
         CategoryComparisonList.Add(new()
-            { Type = ComparisonTypes.ExpressionEquals, Title = "と等しい" });
+            { Type = ComparisonTypes.Equal, Title = "と等しい" });
         CategoryComparisonList.Add(new()
-            { Type = ComparisonTypes.ExpressionNotEquals, Title = "と等しくない" });
+            { Type = ComparisonTypes.NotEqual, Title = "と等しくない" });
 
         CheckComparisonList.Clear();
         CheckComparisonList.Add(new()
-            { Type = ComparisonTypes.Checked, Title = "チェックがある" });
+            { Type = ComparisonTypes.IsTrue, Title = "チェックがある" });
         CheckComparisonList.Add(new()
-            { Type = ComparisonTypes.NotChecked, Title = "チェックが無い" });
+            { Type = ComparisonTypes.IsFalse, Title = "チェックが無い" });
 
         DateComparisonList.Clear();
         // Dates pair strict and inclusive bounds: Smaller/Greater are "before/after", while the
         // Expression variants are "on or before/on or after".
         DateComparisonList.Add(new()
-            { Type = ComparisonTypes.ExpressionEquals, Title = "である" });
+            { Type = ComparisonTypes.Equal, Title = "である" });
         DateComparisonList.Add(new()
-            { Type = ComparisonTypes.ExpressionNotEquals, Title = "ではない" });
+            { Type = ComparisonTypes.NotEqual, Title = "ではない" });
         DateComparisonList.Add(new()
-            { Type = ComparisonTypes.Smaller, Title = "より前" });
+            { Type = ComparisonTypes.LessThan, Title = "より前" });
         DateComparisonList.Add(new()
-            { Type = ComparisonTypes.Greater, Title = "より後" });
+            { Type = ComparisonTypes.GreaterThan, Title = "より後" });
         DateComparisonList.Add(new()
-            { Type = ComparisonTypes.ExpressionSmaller, Title = "以前" });
+            { Type = ComparisonTypes.LessThanOrEqual, Title = "以前" });
         DateComparisonList.Add(new()
-            { Type = ComparisonTypes.ExpressionGreater, Title = "以降" });
+            { Type = ComparisonTypes.GreaterThanOrEqual, Title = "以降" });
         
         TextComparisonList.Clear();
         TextComparisonList.Add(new()
-            { Type = ComparisonTypes.ExpressionEquals, Title = "と等しい" });
+            { Type = ComparisonTypes.Equal, Title = "と等しい" });
         TextComparisonList.Add(new()
-            { Type = ComparisonTypes.ExpressionNotEquals, Title = "と等しくない" });
+            { Type = ComparisonTypes.NotEqual, Title = "と等しくない" });
         TextComparisonList.Add(new()
-            { Type = ComparisonTypes.ExpressionContains, Title = "を含む" });
+            { Type = ComparisonTypes.Contains, Title = "を含む" });
         TextComparisonList.Add(new()
-            { Type = ComparisonTypes.ExpressionNotContains, Title = "を含まない" });
+            { Type = ComparisonTypes.NotContains, Title = "を含まない" });
         TextComparisonList.Add(new()
             { Type = ComparisonTypes.StartsWith, Title = "で始まる" });
         TextComparisonList.Add(new()
@@ -138,17 +138,17 @@ public class ConditionHelper
         // Numbers reuse the same ComparisonTypes as dates, but Greater is listed before Smaller
         // here, so the two lists do not share an order.
         NumberComparisonList.Add(new()
-            { Type = ComparisonTypes.ExpressionEquals, Title = "と等しい" });
+            { Type = ComparisonTypes.Equal, Title = "と等しい" });
         NumberComparisonList.Add(new()
-            { Type = ComparisonTypes.ExpressionNotEquals, Title = "と等しくない" });
+            { Type = ComparisonTypes.NotEqual, Title = "と等しくない" });
         NumberComparisonList.Add(new()
-            { Type = ComparisonTypes.Greater, Title = "より大きい" });
+            { Type = ComparisonTypes.GreaterThan, Title = "より大きい" });
         NumberComparisonList.Add(new()
-            { Type = ComparisonTypes.Smaller, Title = "より小さい" });
+            { Type = ComparisonTypes.LessThan, Title = "より小さい" });
         NumberComparisonList.Add(new()
-            { Type = ComparisonTypes.ExpressionGreater, Title = "以上" });
+            { Type = ComparisonTypes.GreaterThanOrEqual, Title = "以上" });
         NumberComparisonList.Add(new()
-            { Type = ComparisonTypes.ExpressionSmaller, Title = "以下" });
+            { Type = ComparisonTypes.LessThanOrEqual, Title = "以下" });
     }
 
     /// <summary>
@@ -161,44 +161,44 @@ public class ConditionHelper
         // months, years before or after).
         var parameters = new[]
         {
-            (ExpressionDateTypes.Date, "日付指定"),
+            (ExpressionDateTypes.SpecifiedDate, "日付指定"),
             (ExpressionDateTypes.SpecifiedYear, "年（指定）"),
             (ExpressionDateTypes.SpecifiedMonth, "月（指定）"),
             (ExpressionDateTypes.SpecifiedDay, "日（指定）"),
-            (ExpressionDateTypes.Blank, "日付未設定"),
+            (ExpressionDateTypes.UnsetDate, "日付未設定"),
             (ExpressionDateTypes.DayBeforeYesterday, "一昨日"),
             (ExpressionDateTypes.Yesterday, "昨日"),
             (ExpressionDateTypes.Today, "今日"),
             (ExpressionDateTypes.Tomorrow, "明日"),
             (ExpressionDateTypes.DayAfterTomorrow, "明後日"),
-            (ExpressionDateTypes.WeekBeforeLastFirstDay, "先々週の初日"),
-            (ExpressionDateTypes.LastWeekFirstDay, "先週の初日"),
-            (ExpressionDateTypes.ThisWeekFirstDay, "今週の初日"),
-            (ExpressionDateTypes.NextWeekFirstDay, "来週の初日"),
-            (ExpressionDateTypes.WeekAfterNextFirstDay, "再来週の初日"),
-            (ExpressionDateTypes.MonthBeforeLastFirstDay, "先々月の初日"),
-            (ExpressionDateTypes.LastMonthFirstDay, "先月の初日"),
-            (ExpressionDateTypes.ThisMonthFirstDay, "今月の初日"),
-            (ExpressionDateTypes.NextMonthFirstDay, "来月の初日"),
-            (ExpressionDateTypes.MonthAfterNextFirstDay, "再来月の初日"),
-            (ExpressionDateTypes.YearBeforeLastFirstDay, "一昨年の初日"),
-            (ExpressionDateTypes.LastYearFirstDay, "去年の初日"),
-            (ExpressionDateTypes.ThisYearFirstDay, "今年の初日"),
-            (ExpressionDateTypes.NextYearFirstDay, "来年の初日"),
-            (ExpressionDateTypes.YearAfterNextFirstDay, "再来年の初日"),
-            (ExpressionDateTypes.FiscalYearBeforeLastFirstDay, "一昨年度の初日"),
-            (ExpressionDateTypes.LastFiscalYearFirstDay, "昨年度の初日"),
-            (ExpressionDateTypes.ThisFiscalYearFirstDay, "今年度の初日"),
-            (ExpressionDateTypes.NextFiscalYearFirstDay, "来年度の初日"),
-            (ExpressionDateTypes.FiscalYearAfterNextFirstDay, "再来年度の初日"),
-            (ExpressionDateTypes.DayBefore, "日前"),
-            (ExpressionDateTypes.DayAfter, "日後"),
-            (ExpressionDateTypes.WeekBefore, "週前"),
-            (ExpressionDateTypes.WeekAfter, "週後"),
-            (ExpressionDateTypes.MonthBefore, "月前"),
-            (ExpressionDateTypes.MonthAfter, "月後"),
-            (ExpressionDateTypes.YearBefore, "年前"),
-            (ExpressionDateTypes.YearAfter, "年後")
+            (ExpressionDateTypes.FirstDayTwoWeeksBefore, "先々週の初日"),
+            (ExpressionDateTypes.FirstDayLastWeek, "先週の初日"),
+            (ExpressionDateTypes.FirstDayThisWeek, "今週の初日"),
+            (ExpressionDateTypes.FirstDayNextWeek, "来週の初日"),
+            (ExpressionDateTypes.FirstDayTwoWeeksAfter, "再来週の初日"),
+            (ExpressionDateTypes.FirstDayTwoMonthsBefore, "先々月の初日"),
+            (ExpressionDateTypes.FirstDayLastMonth, "先月の初日"),
+            (ExpressionDateTypes.FirstDayThisMonth, "今月の初日"),
+            (ExpressionDateTypes.FirstDayNextMonth, "来月の初日"),
+            (ExpressionDateTypes.FirstDayTwoMonthsAfter, "再来月の初日"),
+            (ExpressionDateTypes.FirstDayTwoYearsBefore, "一昨年の初日"),
+            (ExpressionDateTypes.FirstDayLastYear, "去年の初日"),
+            (ExpressionDateTypes.FirstDayThisYear, "今年の初日"),
+            (ExpressionDateTypes.FirstDayNextYear, "来年の初日"),
+            (ExpressionDateTypes.FirstDayTwoYearsAfter, "再来年の初日"),
+            (ExpressionDateTypes.FirstDayTwoFiscalYearsBefore, "一昨年度の初日"),
+            (ExpressionDateTypes.FirstDayLastFiscalYear, "昨年度の初日"),
+            (ExpressionDateTypes.FirstDayThisFiscalYear, "今年度の初日"),
+            (ExpressionDateTypes.FirstDayNextFiscalYear, "来年度の初日"),
+            (ExpressionDateTypes.FirstDayTwoFiscalYearsAfter, "再来年度の初日"),
+            (ExpressionDateTypes.NDaysBefore, "日前"),
+            (ExpressionDateTypes.NDaysAfter, "日後"),
+            (ExpressionDateTypes.NWeeksBefore, "週前"),
+            (ExpressionDateTypes.NWeeksAfter, "週後"),
+            (ExpressionDateTypes.NMonthsBefore, "月前"),
+            (ExpressionDateTypes.NMonthsAfter, "月後"),
+            (ExpressionDateTypes.NYearsBefore, "年前"),
+            (ExpressionDateTypes.NYearsAfter, "年後")
         };
 
         // The list is appended without clearing, so calling this a second time would duplicate
@@ -220,17 +220,17 @@ public class ConditionHelper
         SearchRelationList.Add(new()
             { Type = SearchRelationTypes.None, Title = "関連テーブル無し" });
         SearchRelationList.Add(new()
-            { Type = SearchRelationTypes.IDChildOneToOne, Title = "1 to 1 の子" });
+            { Type = SearchRelationTypes.ChildOne, Title = "1 to 1 の子" });
         SearchRelationList.Add(new()
-            { Type = SearchRelationTypes.IDChildOneToMany, Title = "1 - 複 の子" });
+            { Type = SearchRelationTypes.ChildMany, Title = "1 - 複 の子" });
         SearchRelationList.Add(new()
-            { Type = SearchRelationTypes.IDChildManyToMany, Title = "複 - 複 の子" });
+            { Type = SearchRelationTypes.ChildManyMany, Title = "複 - 複 の子" });
         SearchRelationList.Add(new()
-            { Type = SearchRelationTypes.IDParentOneToOne, Title = "1 to 1 の親" });
+            { Type = SearchRelationTypes.ParentOne, Title = "1 to 1 の親" });
         SearchRelationList.Add(new()
-            { Type = SearchRelationTypes.IDParentOneToMany, Title = "1 - 複 の親" });
+            { Type = SearchRelationTypes.ParentMany, Title = "1 - 複 の親" });
         SearchRelationList.Add(new()
-            { Type = SearchRelationTypes.IDParentManyToMany, Title = "複 - 複 の親" });
+            { Type = SearchRelationTypes.ParentManyMany, Title = "複 - 複 の親" });
     }
 
     /// <summary>
@@ -241,13 +241,13 @@ public class ConditionHelper
         // Set1 has all eight operators including Avg and Sum; it is used for Category and
         // Calculation terms.
         ManyOperatorSet1List.Add(new()
-            { Type = ManyOperatorTypes.EqualWith, Title = "を含む" });
+            { Type = ManyOperatorTypes.Contains, Title = "を含む" });
         ManyOperatorSet1List.Add(new()
-            { Type = ManyOperatorTypes.NotEqualWith, Title = "を含まない" });
+            { Type = ManyOperatorTypes.NotContains, Title = "を含まない" });
         ManyOperatorSet1List.Add(new()
             { Type = ManyOperatorTypes.Count, Title = "の数" });
         ManyOperatorSet1List.Add(new()
-            { Type = ManyOperatorTypes.Avg, Title = "の平均" });
+            { Type = ManyOperatorTypes.Average, Title = "の平均" });
         ManyOperatorSet1List.Add(new()
             { Type = ManyOperatorTypes.Max, Title = "の最大値" });
         ManyOperatorSet1List.Add(new()
@@ -255,13 +255,13 @@ public class ConditionHelper
         ManyOperatorSet1List.Add(new()
             { Type = ManyOperatorTypes.Sum, Title = "合計" });
         ManyOperatorSet1List.Add(new()
-            { Type = ManyOperatorTypes.Any, Title = "全体の個数" });
+            { Type = ManyOperatorTypes.Number, Title = "全体の個数" });
 
         // SubSet1 leaves out Avg and Sum.
         ManyOperatorSubSet1List.Add(new()
-            { Type = ManyOperatorTypes.EqualWith, Title = "を含む" });
+            { Type = ManyOperatorTypes.Contains, Title = "を含む" });
         ManyOperatorSubSet1List.Add(new()
-            { Type = ManyOperatorTypes.NotEqualWith, Title = "を含まない" });
+            { Type = ManyOperatorTypes.NotContains, Title = "を含まない" });
         ManyOperatorSubSet1List.Add(new()
             { Type = ManyOperatorTypes.Count, Title = "の数" });
         ManyOperatorSubSet1List.Add(new()
@@ -269,17 +269,17 @@ public class ConditionHelper
         ManyOperatorSubSet1List.Add(new()
             { Type = ManyOperatorTypes.Min, Title = "最小値" });
         ManyOperatorSubSet1List.Add(new()
-            { Type = ManyOperatorTypes.Any, Title = "全体の個数" });
+            { Type = ManyOperatorTypes.Number, Title = "全体の個数" });
 
         // SubSet2 has only contain, not contain, count and any, with no numeric aggregates; it is
         // used for plain value terms.
         ManyOperatorSubSet2List.Add(new()
-            { Type = ManyOperatorTypes.EqualWith, Title = "を含む" });
+            { Type = ManyOperatorTypes.Contains, Title = "を含む" });
         ManyOperatorSubSet2List.Add(new()
-            { Type = ManyOperatorTypes.NotEqualWith, Title = "を含まない" });
+            { Type = ManyOperatorTypes.NotContains, Title = "を含まない" });
         ManyOperatorSubSet2List.Add(new()
             { Type = ManyOperatorTypes.Count, Title = "の数" });
         ManyOperatorSubSet2List.Add(new()
-            { Type = ManyOperatorTypes.Any, Title = "全体の個数" });
+            { Type = ManyOperatorTypes.Number, Title = "全体の個数" });
     }
 }

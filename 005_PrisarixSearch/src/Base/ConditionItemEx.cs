@@ -110,17 +110,17 @@ public class ConditionItemEx : ConditionItem
 
         switch (term?.TermType)
         {
-            case TermTypes.String:
+            case TermTypes.Text:
             case TermTypes.Date:
-            case TermTypes.Number:
-            case TermTypes.CheckBox:
-            case TermTypes.Color:
+            case TermTypes.Int:
+            case TermTypes.Check:
+            case TermTypes.Time:
                 // The shared helper items are added themselves, not copies, so every row holds the
                 // same ManyOperatorItem objects.
                 _conditionHelper.ManyOperatorSubSet2List.ForEach(x => { ManyOperatorList.Add(x); });
                 break;
             case TermTypes.Category:
-            case TermTypes.Calculation:
+            case TermTypes.Decimal:
                 // Category and calculation terms get the full set, including Avg and Sum.
                 _conditionHelper.ManyOperatorSet1List.ForEach(x => { ManyOperatorList.Add(x); });
                 break;

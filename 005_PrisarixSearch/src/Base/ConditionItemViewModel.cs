@@ -20,6 +20,9 @@ using Microsoft.CodeAnalysis.Scripting;
 using Microsoft.EntityFrameworkCore;
 using Prisarix.InterfaceLibrary;
 using Reactive.Bindings;
+using Reactive.Bindings.Extensions;
+using System.Reactive.Linq;
+using Prisarix.Core.Service;
 
 namespace Prisarix.Search.Base
 {
@@ -49,7 +52,7 @@ namespace Prisarix.Search.Base
         /// <summary>
         /// Defaults to a specific-date comparison, which matches the picker being visible at start.
         /// </summary>
-        public ReactiveProperty<ComparisonTypes> DateComparisonType { get; set; } = new ReactiveProperty<ComparisonTypes>(ComparisonTypes.SpecificDateEqual);
+        public ReactiveProperty<ComparisonTypes> DateComparisonType { get; set; } = new ReactiveProperty<ComparisonTypes>(ComparisonTypes.Equal);
         public ReactivePropertySlim<ExpressionDateTypes> ExpressionDateType { get; set; } = new ReactivePropertySlim<ExpressionDateTypes>();
         public ReactiveProperty<DateTime> ParameterDatePicked { get; set; } = new ReactiveProperty<DateTime>(DateTime.Now);
         public ReactiveProperty<int> ParameterDateNumber { get; set; } = new ReactiveProperty<int>();
@@ -72,30 +75,74 @@ namespace Prisarix.Search.Base
         public ObservableCollection<ConditionInfoTypeTables> InfoTypeTitleList { get; set; } =
             new ObservableCollection<ConditionInfoTypeTables>();
 
+        public ConditionItemViewModel(ConditionItemEx model)
+        {
+            Model = model;
+            TableMainInstance = ContainerLocator.Container.Resolve<TableMain>();
+            Main = _conditionHelper = ContainerLocator.Container.Resolve<ConditionHelper>();
+
+            // Each property is two-way with the row's model, so the search reads what the screen
+            // shows.
+            No = Model.ToReactivePropertyAsSynchronized(x => x.No).AddTo(Disposable);
+            IsFirstExpression = Model.ToReactivePropertyAsSynchronized(x => x.IsFirstExpression).AddTo(Disposable);
+            IsRootExpressionAfterSecondGroup = Model.ToReactivePropertyAsSynchronized(x => x.IsRootExpressionAfterSecondGroup).AddTo(Disposable);
+            BackgroundColor = Model.ToReactivePropertyAsSynchronized(x => x.BackgroundColor).AddTo(Disposable);
+            RootExpressionAndOrType = Model.ToReactivePropertyAsSynchronized(x => x.RootExpressionAndOrType).AddTo(Disposable);
+            ParameterAndOrType = Model.ToReactivePropertyAsSynchronized(x => x.ParameterAndOrType).AddTo(Disposable);
+            RootInfoType = Model.ToReactivePropertySlimAsSynchronized(x => x.RootInfoType).AddTo(Disposable);
+            IsShowTableRelation = Model.ToReactivePropertySlimAsSynchronized(x => x.IsShowTableRelation).AddTo(Disposable);
+            SearchRelationType = Model.ToReactivePropertySlimAsSynchronized(x => x.SearchRelationType).AddTo(Disposable);
+            TgtInfoType = Model.ToReactivePropertySlimAsSynchronized(x => x.TgtInfoType).AddTo(Disposable);
+            TextComparisonType = Model.ToReactivePropertyAsSynchronized(x => x.TextComparisonType).AddTo(Disposable);
+            NumberComparisonType = Model.ToReactivePropertyAsSynchronized(x => x.NumberComparisonType).AddTo(Disposable);
+            CategoryComparisonType = Model.ToReactivePropertyAsSynchronized(x => x.CategoryComparisonType).AddTo(Disposable);
+            CheckComparisonType = Model.ToReactivePropertyAsSynchronized(x => x.CheckComparisonType).AddTo(Disposable);
+            DateComparisonType = Model.ToReactivePropertyAsSynchronized(x => x.DateComparisonType).AddTo(Disposable);
+            ExpressionDateType = Model.ToReactivePropertySlimAsSynchronized(x => x.ExpressionDateType).AddTo(Disposable);
+            ParameterDatePicked = Model.ToReactivePropertyAsSynchronized(x => x.ParameterDatePicked).AddTo(Disposable);
+            ParameterDateNumber = Model.ToReactivePropertyAsSynchronized(x => x.ParameterDateNumber).AddTo(Disposable);
+            ParameterText = Model.ToReactivePropertyAsSynchronized(x => x.ParameterText).AddTo(Disposable);
+            ParameterNumber = Model.ToReactivePropertyAsSynchronized(x => x.ParameterNumber).AddTo(Disposable);
+            ParameterTime = Model.ToReactivePropertyAsSynchronized(x => x.ParameterTime).AddTo(Disposable);
+            ManyOperatorType = Model.ToReactivePropertySlimAsSynchronized(x => x.ManyOperatorType).AddTo(Disposable);
+            ManyParameterText = Model.ToReactivePropertySlimAsSynchronized(x => x.ManyParameterText).AddTo(Disposable);
+            ManyNumberComparisonType = Model.ToReactivePropertySlimAsSynchronized(x => x.ManyNumberComparisonType).AddTo(Disposable);
+
+            // The date inputs follow the date type from the start; the other handlers run only on
+            // a change.
+            ExpressionDateType.Subscribe(_ => ChangeVisibilityDateOnParameterDateTerm()).AddTo(Disposable);
+            RootInfoType.Skip(1).Subscribe(_ => ChangeRootInfoType()).AddTo(Disposable);
+            TgtInfoType.Skip(1).Subscribe(_ => ChangeTgtInfoType()).AddTo(Disposable);
+            SearchRelationType.Skip(1).Subscribe(_ => ChangeSearchRelationType()).AddTo(Disposable);
+            ExpressionFieldItem.Skip(1).Subscribe(_ => ExpressionFieldItemSelected()).AddTo(Disposable);
+            ButtonRemoveExpression = new ReactiveCommand().WithSubscribe(RemoveExpression).AddTo(Disposable);
+        }
+
         void ChangeVisibilityDateOnParameterDateTerm()
         {
             // The date picker is shown only for a specific date; every other date type collapses
             // it.
-            ParameterDatePickedVisibility.Value = ExpressionDateType.Value == ExpressionDateTypes.SpecificDate
+            ParameterDatePickedVisibility.Value = ExpressionDateType.Value == ExpressionDateTypes.SpecifiedDate
                 ? System.Windows.Visibility.Visible
                 : System.Windows.Visibility.Collapsed;
-            // The number box is shown for the relative "this date/month/year" types and their
-            // ranges, where the number is the offset. Other types, including SpecificDate,
-            // collapse it, so at most one of the two inputs is visible.
-            ParameterDateNumberVisibility.Value = ExpressionDateType.Value == ExpressionDateTypes.ThisMonthDate ||
-                                                  ExpressionDateType.Value == ExpressionDateTypes.ThisYearDate ||
-                                                  ExpressionDateType.Value == ExpressionDateTypes.ThisDateDateRange ||
+            // The number box is shown for the specified year, month or day and for the "N days,
+            // weeks, months or years before/after" types, where the number is the value or the
+            // offset. Other types, including SpecifiedDate, collapse it, so at most one of the two
+            // inputs is visible.
+            ParameterDateNumberVisibility.Value = ExpressionDateType.Value == ExpressionDateTypes.SpecifiedYear ||
+                                                  ExpressionDateType.Value == ExpressionDateTypes.SpecifiedMonth ||
+                                                  ExpressionDateType.Value == ExpressionDateTypes.SpecifiedDay ||
                                                   ExpressionDateType.Value ==
-                                                  ExpressionDateTypes.ThisDateMonthRangeDate ||
-                                                  ExpressionDateType.Value == ExpressionDateTypes.ThisDateYearRange ||
-                                                  ExpressionDateType.Value == ExpressionDateTypes.ThisMonthDateRange ||
+                                                  ExpressionDateTypes.NDaysBefore ||
+                                                  ExpressionDateType.Value == ExpressionDateTypes.NDaysAfter ||
+                                                  ExpressionDateType.Value == ExpressionDateTypes.NWeeksBefore ||
                                                   ExpressionDateType.Value ==
-                                                  ExpressionDateTypes.ThisMonthMonthRangeDate ||
-                                                  ExpressionDateType.Value == ExpressionDateTypes.ThisMonthYearRange ||
-                                                  ExpressionDateType.Value == ExpressionDateTypes.ThisYearDateRange ||
+                                                  ExpressionDateTypes.NWeeksAfter ||
+                                                  ExpressionDateType.Value == ExpressionDateTypes.NMonthsBefore ||
+                                                  ExpressionDateType.Value == ExpressionDateTypes.NMonthsAfter ||
                                                   ExpressionDateType.Value ==
-                                                  ExpressionDateTypes.ThisYearMonthRangeDate ||
-                                                  ExpressionDateType.Value == ExpressionDateTypes.ThisYearYearRange
+                                                  ExpressionDateTypes.NYearsBefore ||
+                                                  ExpressionDateType.Value == ExpressionDateTypes.NYearsAfter
                 ? System.Windows.Visibility.Visible
                 : System.Windows.Visibility.Collapsed;
         }
@@ -156,7 +203,7 @@ namespace Prisarix.Search.Base
         {
             // The category list is loaded only when the second term is a code term; the pattern
             // match is false when any link in the chain is null.
-            if (ExpressionFieldItem?.Value?.Term2?.TermType is TermTypes.Code)
+            if (ExpressionFieldItem?.Value?.Term2?.TermType is TermTypes.Category)
             {
                 Model.SetExpressionCategoryList(ExpressionFieldItem.Value.Term2);
             }

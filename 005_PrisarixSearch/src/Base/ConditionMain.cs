@@ -6,12 +6,10 @@ using Prisarix.Core.Interface;
 using Prisarix.InterfaceLibrary;
 using Prisarix.Core.Service;
 using Prisarix.Core.Setting;
-using Prisarix.Core.User;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
 using System.Windows.Media;
-using Prisarix.Core.IO;
 using System.Text.Json;
 using System.Windows;
 using System;
@@ -115,12 +113,12 @@ namespace Prisarix.Search.Base
             var ane = new (SearchRelationTypes Type, string Title, SolidColorBrush Color)[]
             {
                 (SearchRelationTypes.None, "関連テーブル無し", Brushes.Black),
-                (SearchRelationTypes.OneRelationChild, "1 to 1 の子", Brushes.Gray),
-                (SearchRelationTypes.ManyRelationChild, "1 - 複 の子", Brushes.Gray),
-                (SearchRelationTypes.ManyManyRelationChild, "複 - 複 の子", Brushes.Gray),
-                (SearchRelationTypes.OneRelationParent, "1 to 1 の親",Brushes.Gray),
-                (SearchRelationTypes.ManyRelationParent, "1 - 複 の親",Brushes.Gray),
-                (SearchRelationTypes.ManyManyRelationParent, "複 - 複 の親",Brushes.Gray)
+                (SearchRelationTypes.ChildOne, "1 to 1 の子", Brushes.Gray),
+                (SearchRelationTypes.ChildMany, "1 - 複 の子", Brushes.Gray),
+                (SearchRelationTypes.ChildManyMany, "複 - 複 の子", Brushes.Gray),
+                (SearchRelationTypes.ParentOne, "1 to 1 の親",Brushes.Gray),
+                (SearchRelationTypes.ParentMany, "1 - 複 の親",Brushes.Gray),
+                (SearchRelationTypes.ParentManyMany, "複 - 複 の親",Brushes.Gray)
             };
             foreach (var item in ane)
             {
@@ -196,14 +194,14 @@ namespace Prisarix.Search.Base
                 // children is highlighted, because the loop breaks.
                 if (table.Ex.OneRelationTableList.Count > 0)
                 {
-                    SearchRelationList.First(x => x.Type == SearchRelationTypes.OneRelationChild).Color = Brushes.Black;
+                    SearchRelationList.First(x => x.Type == SearchRelationTypes.ChildOne).Color = Brushes.Black;
                     isEnabled = true;
                     OneInfoTypeTitleList.First(x => x.InfoType == table.Ex.OneRelationTableList.First().InfoType).Color = Brushes.Black;
                     break;
                 }
             }
             if (!isEnabled)
-                SearchRelationList.First(x => x.Type == SearchRelationTypes.OneRelationChild).Color = Brushes.Gray;
+                SearchRelationList.First(x => x.Type == SearchRelationTypes.ChildOne).Color = Brushes.Gray;
 
             // 1 - 複 の子テーブル
             isEnabled = false;
@@ -211,14 +209,14 @@ namespace Prisarix.Search.Base
             {
                 if (table.Ex.ManyRelationTableList.Count > 0)
                 {
-                    SearchRelationList.First(x => x.Type == SearchRelationTypes.ManyRelationChild).Color = Brushes.Black;
+                    SearchRelationList.First(x => x.Type == SearchRelationTypes.ChildMany).Color = Brushes.Black;
                     isEnabled = true;
                     foreach (var item in table.Ex.ManyRelationTableList)
                         ManyInfoTypeTitleList.Where(x => x.InfoType == item.InfoType).First().Color = Brushes.Black;
                 }
             }
             if (!isEnabled)
-                SearchRelationList.First(x => x.Type == SearchRelationTypes.ManyRelationChild).Color = Brushes.Gray;
+                SearchRelationList.First(x => x.Type == SearchRelationTypes.ChildMany).Color = Brushes.Gray;
 
             // 複 - 複 の子テーブル
             isEnabled = false;
@@ -226,14 +224,14 @@ namespace Prisarix.Search.Base
             {
                 if (table.Ex.ManyManyRelationTableList.Count > 0)
                 {
-                    SearchRelationList.First(x => x.Type == SearchRelationTypes.ManyManyRelationChild).Color = Brushes.Black;    
+                    SearchRelationList.First(x => x.Type == SearchRelationTypes.ChildManyMany).Color = Brushes.Black;    
                     isEnabled = true;
                     foreach (var item in table.Ex.ManyManyRelationTableList)
                         ManyManyInfoTypeTitleList.Where(x => x.InfoType == item.InfoType).First().Color = Brushes.Black;
                 }
             }
             if (!isEnabled)
-                SearchRelationList.First(x => x.Type == SearchRelationTypes.ManyManyRelationChild).Color = Brushes.Gray;
+                SearchRelationList.First(x => x.Type == SearchRelationTypes.ChildManyMany).Color = Brushes.Gray;
 
             // 1 to 1 の親テーブル
             isEnabled = false;
@@ -245,7 +243,7 @@ namespace Prisarix.Search.Base
                 {
                     if (table.InfoType == rootInfoType)
                     {
-                        SearchRelationList.First(x => x.Type == SearchRelationTypes.OneRelationParent).Color = Brushes.Black;
+                        SearchRelationList.First(x => x.Type == SearchRelationTypes.ParentOne).Color = Brushes.Black;
                         isEnabled = true;
                         POneInfoTypeTitleList.Where(x => x.InfoType == tableParent.InfoType).First().Color = Brushes.Black;
                     }
@@ -254,7 +252,7 @@ namespace Prisarix.Search.Base
                     break;
             }
             if (!isEnabled)
-                SearchRelationList.First(x => x.Type == SearchRelationTypes.OneRelationParent).Color = Brushes.Gray;
+                SearchRelationList.First(x => x.Type == SearchRelationTypes.ParentOne).Color = Brushes.Gray;
             
             // 1 - 複 の親テーブル
             isEnabled = false;
@@ -264,7 +262,7 @@ namespace Prisarix.Search.Base
                 {
                     if (table.InfoType == rootInfoType)
                     {
-                        SearchRelationList.First(x => x.Type == SearchRelationTypes.ManyRelationParent).Color = Brushes.Black;
+                        SearchRelationList.First(x => x.Type == SearchRelationTypes.ParentMany).Color = Brushes.Black;
                         isEnabled = true;
                         PManyInfoTypeTitleList.Where(x => x.InfoType == tableParent.InfoType).First().Color = Brushes.Black;
                     }
@@ -273,7 +271,7 @@ namespace Prisarix.Search.Base
                     break;
             }
             if (!isEnabled)
-                SearchRelationList.First(x => x.Type == SearchRelationTypes.ManyRelationParent).Color = Brushes.Gray;
+                SearchRelationList.First(x => x.Type == SearchRelationTypes.ParentMany).Color = Brushes.Gray;
 
             // 複 - 複 の親テーブル
             isEnabled = false;
@@ -283,14 +281,14 @@ namespace Prisarix.Search.Base
             {
                 if (tableParent.Ex.PManyManyRelationTableList.Count > 0)
                 {
-                    SearchRelationList.First(x => x.Type == SearchRelationTypes.ManyManyRelationParent).Color = Brushes.Black;
+                    SearchRelationList.First(x => x.Type == SearchRelationTypes.ParentManyMany).Color = Brushes.Black;
                     isEnabled = true;
                     foreach (var item in tableParent.Ex.PManyManyRelationTableList)
                         PManyManyInfoTypeTitleList.Where(x => x.InfoType == item.InfoType).First().Color = Brushes.Black;
                 }
             }
             if (!isEnabled)
-                SearchRelationList.First(x => x.Type == SearchRelationTypes.ManyManyRelationParent).Color = Brushes.Gray;
+                SearchRelationList.First(x => x.Type == SearchRelationTypes.ParentManyMany).Color = Brushes.Gray;
         }
 
         public void ExecuteSearch(IInfoGridModel infoGridModel)
@@ -442,7 +440,7 @@ namespace Prisarix.Search.Base
                         }
                         cndItem.ParameterText = para;
                         break;
-                    case TermTypes.Number:
+                    case TermTypes.Int:
                         // Parsing uses the current culture; for example "12" sets 12, while "12.5"
                         // fails and removes the expression.
                         if (int.TryParse(para, out var para1))
@@ -465,7 +463,7 @@ namespace Prisarix.Search.Base
                         // or NotCheck.
                         if (bool.TryParse(para, out var para3))
                         {
-                            cndItem.CheckComparisonType = para3 ? ComparisonTypes.Check : ComparisonTypes.NotCheck;
+                            cndItem.CheckComparisonType = para3 ? ComparisonTypes.IsTrue : ComparisonTypes.IsFalse;
                             break;
 
                         }
@@ -489,7 +487,7 @@ namespace Prisarix.Search.Base
                     case TermTypes.Date:
                         // Dates with a non-default expression type keep their own setting and
                         // ignore the parameter.
-                        if (cndItem.ExpressionDateType != ExpressionDateTypes.Default)
+                        if (cndItem.ExpressionDateType != ExpressionDateTypes.SpecifiedDate)
                             break;
                         if (DateOnly.TryParse(para, out var para4))
                         {
@@ -680,14 +678,14 @@ namespace Prisarix.Search.Base
                 BackgroundColor = bg,
                 ParameterDatePicked = new DateTime(dt.Year, dt.Month, dt.Day),
                 SearchRelationType = SearchRelationTypes.None,
-                TextComparisonType = ComparisonTypes.Include,
-                ExpressionDateType = ExpressionDateTypes.Default,
-                DateComparisonType = ComparisonTypes.Include,
-                CategoryComparisonType = ComparisonTypes.Include,
-                NumberComparisonType = ComparisonTypes.Include,
-                CheckComparisonType = ComparisonTypes.Check,
-                ManyOperatorType = ManyOperatorTypes.NotSet,
-                ManyNumberComparisonType = ComparisonTypes.Include,
+                TextComparisonType = ComparisonTypes.Contains,
+                ExpressionDateType = ExpressionDateTypes.SpecifiedDate,
+                DateComparisonType = ComparisonTypes.Contains,
+                CategoryComparisonType = ComparisonTypes.Contains,
+                NumberComparisonType = ComparisonTypes.Contains,
+                CheckComparisonType = ComparisonTypes.IsTrue,
+                ManyOperatorType = ManyOperatorTypes.Contains,
+                ManyNumberComparisonType = ComparisonTypes.Contains,
             };
             if (ConditionItemList.Count > 0)
             {
@@ -779,12 +777,12 @@ namespace Prisarix.Search.Base
             return type switch
             {
                 SearchRelationTypes.None => NoneInfoTypeTitleList,
-                SearchRelationTypes.OneRelationChild => OneInfoTypeTitleList,
-                SearchRelationTypes.ManyRelationChild => ManyInfoTypeTitleList,
-                SearchRelationTypes.ManyManyRelationChild => ManyManyInfoTypeTitleList,
-                SearchRelationTypes.OneRelationParent => POneInfoTypeTitleList,
-                SearchRelationTypes.ManyRelationParent => PManyInfoTypeTitleList,
-                SearchRelationTypes.ManyManyRelationParent => PManyManyInfoTypeTitleList,
+                SearchRelationTypes.ChildOne => OneInfoTypeTitleList,
+                SearchRelationTypes.ChildMany => ManyInfoTypeTitleList,
+                SearchRelationTypes.ChildManyMany => ManyManyInfoTypeTitleList,
+                SearchRelationTypes.ParentOne => POneInfoTypeTitleList,
+                SearchRelationTypes.ParentMany => PManyInfoTypeTitleList,
+                SearchRelationTypes.ParentManyMany => PManyManyInfoTypeTitleList,
                 _ => new List<ConditionInfoTypeTables>(),
             };
         }

@@ -8,6 +8,9 @@ using Prisarix.Core.Setting;
 using Prisarix.Core.Utils;
 using Reactive.Bindings;
 using Reactive.Bindings.Extensions;
+using System.Reactive.Linq;
+using DryIoc;
+using Prisarix.Core.Service;
 
 namespace Prisarix.Search.Base
 {
@@ -42,6 +45,33 @@ namespace Prisarix.Search.Base
         public ReactivePropertySlim<bool> IsAvailableScript { get; set; }
 
         #endregion
+
+        public ConditionViewModel(ConditionMain model)
+        {
+            Model = model;
+            AccountMainInstance = ContainerLocator.Container.Resolve<IAccountMain>();
+            Disposable = new CompositeDisposable();
+
+            SelectedCondition = Model.ToReactivePropertyAsSynchronized(x => x.SelectedConditionRoot).AddTo(Disposable);
+            SelectedConditionItem = new ReactiveProperty<ConditionItemViewModel?>().AddTo(Disposable);
+            ConditionItemList = Model.ConditionItemList.ToReadOnlyReactiveCollection(x => new ConditionItemViewModel(x)).AddTo(Disposable);
+            Status = Model.ToReactivePropertyAsSynchronized(x => x.Status).AddTo(Disposable);
+            SelectedTabIndex = Model.ToReactivePropertySlimAsSynchronized(x => x.SelectedTabIndex).AddTo(Disposable);
+            ExecutedScript = Model.ToReactivePropertySlimAsSynchronized(x => x.ExecutedScript).AddTo(Disposable);
+            IsAvailableScript = new ReactivePropertySlim<bool>(false).AddTo(Disposable);
+
+            // Picking a condition loads its expressions for editing.
+            SelectedCondition.Skip(1).Subscribe(_ => SelectCondition()).AddTo(Disposable);
+
+            ExecuteSearchCommand = new ReactiveCommand().WithSubscribe(ExecuteSearch).AddTo(Disposable);
+            ButtonAddConditionRoot = new ReactiveCommand().WithSubscribe(AddConditionRoot).AddTo(Disposable);
+            ButtonDuplicateConditionRoot = new ReactiveCommand().WithSubscribe(DuplicateConditionRoot).AddTo(Disposable);
+            ButtonRemoveConditionRoot = new ReactiveCommand().WithSubscribe(RemoveConditionRoot).AddTo(Disposable);
+            ButtonAddExpression = new ReactiveCommand().WithSubscribe(AddExpression).AddTo(Disposable);
+            ButtonAddExpressionGroup = new ReactiveCommand().WithSubscribe(AddExpressionGroup).AddTo(Disposable);
+            ButtonSaveCondition = new ReactiveCommand().WithSubscribe(SaveCondition).AddTo(Disposable);
+            ButtonHelp = new ReactiveCommand().WithSubscribe(Help).AddTo(Disposable);
+        }
 
         #region コマンド
 
