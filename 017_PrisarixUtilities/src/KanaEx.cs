@@ -130,5 +130,15 @@ namespace Prisarix.Utilities
             }
             return sb.ToString();
         }
+
+        /// <summary>
+        /// 桁埋め：1桁の数字を、前に0を付けて2桁にします（2024/1/5 → 2024/01/05、9:5 → 09:05）。
+        /// 桁数の指定は受け取らないので、日付・時刻の月日時分の2桁に揃えます。
+        /// </summary>
+        public static string ToPadding(string str)
+        {
+            if (string.IsNullOrEmpty(str)) return str;
+            return System.Text.RegularExpressions.Regex.Replace(str, @"(?<![0-9])[0-9](?![0-9])", m => "0" + m.Value);
+        }
     }
 }

@@ -43,7 +43,7 @@ namespace Prisarix.Import
 		{
 			StringBuilder parseLogData = new StringBuilder();
 
-			string nowDt = OtherUtils.GetDateTimeNowShort();
+			var nowDt = OtherUtils.GetDateTimeNowShort();
 
 			// The sort makes items of one record adjacent, which the change detection below
 			// depends on; NotParent records come first only if that enum value orders first.
@@ -76,7 +76,7 @@ namespace Prisarix.Import
 					collationList = new List<DbTerm?>();
 
                     {
-                        string sRelation = item.RelationType == RelationTypes.NotParent ? "" : "(" + _tableMain.RelationTypeDic[item.RelationType] + "）";
+                        string sRelation = item.RelationType == RelationTypes.Normal ? "" : "(" + _tableMain.RelationTypeDic[item.RelationType] + "）";
                         textParseOutputList.Add(new TextParseOutputItem { Content = "", Name = $"■{num}番目の記録{sRelation}" });
 
                         // The header is padded with dashes and then cut to 30 characters, so every
@@ -108,32 +108,32 @@ namespace Prisarix.Import
 			// Unmapped types return null, and setting a property on that later would throw.
 			return infoType switch
 			{
-				InfoTypes.InfoA => new InfoA(),
-				InfoTypes.InfoB => new InfoB(),
-				InfoTypes.InfoC => new InfoC(),
-				InfoTypes.InfoD => new InfoD(),
-				InfoTypes.InfoE => new InfoE(),
-				InfoTypes.InfoF => new InfoF(),
-				InfoTypes.InfoG => new InfoG(),
-				InfoTypes.InfoH => new InfoH(),
-				InfoTypes.InfoI => new InfoI(),
-				InfoTypes.InfoJ => new InfoJ(),
-				InfoTypes.InfoK => new InfoK(),
-				InfoTypes.InfoL => new InfoL(),
-				InfoTypes.InfoM => new InfoM(),
-				InfoTypes.InfoN => new InfoN(),
-				InfoTypes.InfoO => new InfoO(),
-				InfoTypes.InfoP => new InfoP(),
-				InfoTypes.InfoQ => new InfoQ(),
-				InfoTypes.InfoR => new InfoR(),
-				InfoTypes.InfoS => new InfoS(),
-				InfoTypes.InfoT => new InfoT(),
-				InfoTypes.InfoU => new InfoU(),
-				InfoTypes.InfoV => new InfoV(),
-				InfoTypes.InfoW => new InfoW(),
-				InfoTypes.InfoX => new InfoX(),
-				InfoTypes.InfoY => new InfoY(),
-				InfoTypes.InfoZ => new InfoZ(),
+				InfoTypes.A => new InfoA(),
+				InfoTypes.B => new InfoB(),
+				InfoTypes.C => new InfoC(),
+				InfoTypes.D => new InfoD(),
+				InfoTypes.E => new InfoE(),
+				InfoTypes.F => new InfoF(),
+				InfoTypes.G => new InfoG(),
+				InfoTypes.H => new InfoH(),
+				InfoTypes.I => new InfoI(),
+				InfoTypes.J => new InfoJ(),
+				InfoTypes.K => new InfoK(),
+				InfoTypes.L => new InfoL(),
+				InfoTypes.M => new InfoM(),
+				InfoTypes.N => new InfoN(),
+				InfoTypes.O => new InfoO(),
+				InfoTypes.P => new InfoP(),
+				InfoTypes.Q => new InfoQ(),
+				InfoTypes.R => new InfoR(),
+				InfoTypes.S => new InfoS(),
+				InfoTypes.T => new InfoT(),
+				InfoTypes.U => new InfoU(),
+				InfoTypes.V => new InfoV(),
+				InfoTypes.W => new InfoW(),
+				InfoTypes.X => new InfoX(),
+				InfoTypes.Y => new InfoY(),
+				InfoTypes.Z => new InfoZ(),
 				_ => null,
 			};
 		}
@@ -151,10 +151,10 @@ namespace Prisarix.Import
 
 			switch (item.Term.TermType)
 			{
-				case Prisarix.Core.BaseTerm.TermTypes.TEXT:
+				case Prisarix.Core.BaseTerm.TermTypes.Text:
 					targetProperty.SetValue(info, item.Content);
 					break;
-				case Prisarix.Core.BaseTerm.TermTypes.INTEGER:
+				case Prisarix.Core.BaseTerm.TermTypes.Int:
 					var resultInt = CheckUtils.CheckInt(rowNo, resultMessage, item.Content, item.Term.Title);
 					// On failure the property keeps its default value and only the error message
 					// records the problem.
@@ -163,35 +163,35 @@ namespace Prisarix.Import
 						targetProperty.SetValue(info, resultInt.value);
 					}
 					break;
-				case Prisarix.Core.BaseTerm.TermTypes.NUMBER:
+				case Prisarix.Core.BaseTerm.TermTypes.Decimal:
 					var resultDecimal = CheckUtils.CheckDecimal(rowNo, resultMessage, item.Content, item.Term.Title);
 					if (resultDecimal.Check)
 					{
 						targetProperty.SetValue(info, resultDecimal.value);
 					}
 					break;
-				case Prisarix.Core.BaseTerm.TermTypes.ONOFF:
+				case Prisarix.Core.BaseTerm.TermTypes.Check:
 					var resultBool = CheckUtils.CheckBool(rowNo, resultMessage, item.Content, item.Term.Title);
 					if (resultBool.Check)
 					{
 						targetProperty.SetValue(info, resultBool.Value);
 					}
 					break;
-				case Prisarix.Core.BaseTerm.TermTypes.CATEGORY:
+				case Prisarix.Core.BaseTerm.TermTypes.Category:
 					var resultCate = CheckUtils.CheckCategory(rowNo, resultMessage, categoryUnregistered, item, item.Content);
 					if (resultCate.Check)
 					{
 						targetProperty.SetValue(info, resultCate.value);
 					}
 					break;
-				case Prisarix.Core.BaseTerm.TermTypes.DATE:
+				case Prisarix.Core.BaseTerm.TermTypes.Date:
 					var resultDate = CheckUtils.CheckDateTime(rowNo, resultMessage, item.Content, item.Term.Title);
 					if (resultDate.Check)
 					{
 						targetProperty.SetValue(info, resultDate.value);
 					}
 					break;
-                case Prisarix.Core.BaseTerm.TermTypes.TIME:
+                case Prisarix.Core.BaseTerm.TermTypes.Time:
                     var resultTime = CheckUtils.CheckTimeSpan(rowNo, resultMessage, item.Content, item.Term.Title);
                     if (resultTime.Check)
                     {
@@ -218,7 +218,7 @@ namespace Prisarix.Import
 
 			try
 			{
-				string nowDt = OtherUtils.GetDateTimeNowShort();
+				var nowDt = OtherUtils.GetDateTimeNowShort();
 
 				var edit = new EntityAddRemove(context);
 
@@ -228,7 +228,7 @@ namespace Prisarix.Import
 
 					switch (item.RelationType)
 					{
-						case RelationTypes.NotParent:
+						case RelationTypes.Normal:
 							// 親の記録
 							if (item.CollationList.Any())
 							{
@@ -256,7 +256,7 @@ namespace Prisarix.Import
 							preInfoInfo = "Text1:" + preInfo.Text1 + " Date1" + preInfo.Date1 + " Id" + preInfo.Id;
 
 							break;
-						case RelationTypes.Relation:
+						case RelationTypes.One:
 							// Related records need a preceding parent in the same row; otherwise
 							// the row fails.
 							if (preInfo == null)
@@ -266,7 +266,7 @@ namespace Prisarix.Import
 							var newInfo = edit.AddOneWithoutSave(info.Type, preInfo);
 							CoreUtil.CopyInfo(info, ref newInfo);
 							break;
-						case RelationTypes.ChildMany:
+						case RelationTypes.Many:
 							if (preInfo == null)
 							{
 								throw new Exception("テーブル関係が「通常」に設定されている記録がありませんでした。");
@@ -318,7 +318,7 @@ namespace Prisarix.Import
 			foreach (var term in terms)
 			{
 				string tgt;
-				if (term.TermType == Prisarix.Core.BaseTerm.TermTypes.CATEGORY)
+				if (term.TermType == Prisarix.Core.BaseTerm.TermTypes.Category)
 				{
 					tgt = term.Name.ToString() + "Id";
 				}

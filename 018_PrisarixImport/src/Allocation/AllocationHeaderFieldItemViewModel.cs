@@ -6,6 +6,8 @@ using Prisarix.Core;
 using Prisarix.Core.BaseTerm;
 using Prisarix.Core.Entity;
 using Reactive.Bindings;
+using Reactive.Bindings.Extensions;
+using System.Reactive.Linq;
 
 namespace Prisarix.Import.Allocation
 {
@@ -40,6 +42,36 @@ namespace Prisarix.Import.Allocation
 
         public ObservableCollection<Term> TermList { get; set; }
         public ReactiveProperty<Term?> SelectedTerm { get; set; }
+
+        public AllocationHeaderFieldItemViewModel(AllocationHeaderFieldItem model)
+        {
+            Model = model;
+
+            // Each property is two-way with the mapping row, so the import reads what the grid
+            // shows.
+            Order = Model.ToReactivePropertyAsSynchronized(x => x.Order).AddTo(Disposable);
+            SelectedInfoType = Model.ToReactivePropertySlimAsSynchronized(x => x.InfoType).AddTo(Disposable);
+            RelationType = Model.ToReactivePropertySlimAsSynchronized(x => x.RelationType).AddTo(Disposable);
+            TermId = Model.ToReactivePropertyAsSynchronized(x => x.TermId).AddTo(Disposable);
+            TermNo = Model.ToReactivePropertyAsSynchronized(x => x.TermNo).AddTo(Disposable);
+            IsCollation = Model.ToReactivePropertyAsSynchronized(x => x.IsCollation).AddTo(Disposable);
+            Field1 = Model.ToReactivePropertyAsSynchronized(x => x.Field1).AddTo(Disposable);
+            Field2 = Model.ToReactivePropertyAsSynchronized(x => x.Field2).AddTo(Disposable);
+            Field3 = Model.ToReactivePropertyAsSynchronized(x => x.Field3).AddTo(Disposable);
+            Field4 = Model.ToReactivePropertyAsSynchronized(x => x.Field4).AddTo(Disposable);
+            Field5 = Model.ToReactivePropertyAsSynchronized(x => x.Field5).AddTo(Disposable);
+            Preview = Model.ToReactivePropertyAsSynchronized(x => x.Preview).AddTo(Disposable);
+            IsError = Model.ToReactivePropertyAsSynchronized(x => x.IsError).AddTo(Disposable);
+            Foreground = new ReactiveProperty<string>().AddTo(Disposable);
+            IsError.Subscribe(_ => SetForeground()).AddTo(Disposable);
+
+            // The term list follows the row's table; the chosen term goes back to the row.
+            TermList = new ObservableCollection<Term>();
+            SelectedTerm = new ReactiveProperty<Term?>(Model.SelectedTerm).AddTo(Disposable);
+            SelectedInfoType.Subscribe(SetTermList).AddTo(Disposable);
+            SelectedTerm.Skip(1).Subscribe(_ => SetSelectedTerm()).AddTo(Disposable);
+            ButtonRemoveItem.Subscribe(_ => RemoveItem()).AddTo(Disposable);
+        }
 
         private void SetForeground()
         {

@@ -2,7 +2,7 @@ using System;
 using Reactive.Bindings;
 using System.Reactive.Disposables;
 using Reactive.Bindings.Extensions;
-using Reactive.Bindings.ObjectExtensions;
+//TMPusing Reactive.Bindings.ObjectExtensions;
 
 
 namespace Prisarix.Import.Allocation

@@ -3,7 +3,7 @@ using Prisarix.Core;
 using Prisarix.Core.Service;
 using Prisarix.Core.Setting;
 using Prisarix.Core.Utils;
-using Prisarix.Import.Allocation.LogicService;
+//TMPusing Prisarix.Import.Allocation.LogicService;
 using Prisarix.Utilities;
 using Microsoft.VisualBasic.FileIO;
 using Microsoft.Win32;

@@ -399,7 +399,7 @@ namespace Prisarix.Import.Allocation
                     _parameter1 = value.Substring(1, value.Length - 2);
                     // Only the exact quoted text "{Value}" counts as the placeholder; the unquoted
                     // {Value} is read as a header name.
-                    ParameterType1 = _parameter1 == "{Value}" ? ParameterTypes.Value : ParameterTypes.String;
+                    ParameterType1 = _parameter1 == "{Value}" ? ParameterTypes.ThisValue : ParameterTypes.String;
                 }
                 else
                 {
@@ -425,7 +425,7 @@ namespace Prisarix.Import.Allocation
                 if (value.Length > 1 && value.StartsWith("\"") && value.EndsWith("\""))
                 {
                     _parameter2 = value.Substring(1, value.Length - 2);
-                    ParameterType2 = _parameter2 == "{Value}" ? ParameterTypes.Value : ParameterTypes.String;
+                    ParameterType2 = _parameter2 == "{Value}" ? ParameterTypes.ThisValue : ParameterTypes.String;
                 }
                 else
                 {
@@ -450,7 +450,7 @@ namespace Prisarix.Import.Allocation
                 if (value.Length > 1 && value.StartsWith("\"") && value.EndsWith("\""))
                 {
                     _parameter3 = value.Substring(1, value.Length - 2);
-                    ParameterType3 = _parameter3 == "{Value}" ? ParameterTypes.Value : ParameterTypes.String;
+                    ParameterType3 = _parameter3 == "{Value}" ? ParameterTypes.ThisValue : ParameterTypes.String;
                 }
                 else
                 {
@@ -474,7 +474,7 @@ namespace Prisarix.Import.Allocation
                 if (value.Length > 1 && value.StartsWith("\"") && value.EndsWith("\""))
                 {
                     _parameter4 = value.Substring(1, value.Length - 2);
-                    ParameterType4 = _parameter4 == "{Value}" ? ParameterTypes.Value : ParameterTypes.String;
+                    ParameterType4 = _parameter4 == "{Value}" ? ParameterTypes.ThisValue : ParameterTypes.String;
                 }
                 else
                 {
@@ -498,7 +498,7 @@ namespace Prisarix.Import.Allocation
                 if (value.Length > 1 && value.StartsWith("\"") && value.EndsWith("\""))
                 {
                     _parameter5 = value.Substring(1, value.Length - 2);
-                    ParameterType5 = _parameter5 == "{Value}" ? ParameterTypes.Value : ParameterTypes.String;
+                    ParameterType5 = _parameter5 == "{Value}" ? ParameterTypes.ThisValue : ParameterTypes.String;
                 }
                 else
                 {

@@ -128,19 +128,19 @@ namespace Prisarix.Import.BulkUpdate
                 case TermTypes.Text:
                     para = this.ParameterText ?? "";
                     break;
-                case TermTypes.Number:
+                case TermTypes.Int:
                     if (this.ParameterNumber != null)
                     {
                         para = (int?)this.ParameterNumber;
                     }
                     break;
-                case TermTypes.Measure:
+                case TermTypes.Decimal:
                     if (this.ParameterNumber != null)
                     {
                         para = (decimal?)this.ParameterNumber;
                     }
                     break;
-                case TermTypes.CheckBox:
+                case TermTypes.Check:
                     // Any value other than the exact label counts as unchecked, including null.
                     if (this.ParameterCheckBox == "チェックする")
                     {

@@ -2,6 +2,7 @@ using DryIoc;
 using Prisarix.Core;
 using Prisarix.Core.Entity;
 using Prisarix.Core.Interface;
+using Prisarix.Core.Utils;
 using Prisarix.InterfaceLibrary;
 using Prisarix.Utilities;
 using Microsoft.CodeAnalysis.CSharp.Scripting;

@@ -279,7 +279,7 @@ namespace Prisarix.Import.TextParse
             resultMessage = new StringBuilder();
             categoryUnregistered = new List<CategoryUnregistered>();
 
-            var parseImport = new ParseImport(parseImportItemList, TextParseItemList, isWeb: false, isCategoryFilter: false);
+            var parseImport = new ParseImport(parseImportItemList, TextParseItemList, isReplace: false, isCollationAnd: false);
             List<TextParseOutputItem> outputList = [];
             parseImport.SetImportList(0, resultMessage, categoryUnregistered, ref outputList);
 
@@ -307,8 +307,8 @@ namespace Prisarix.Import.TextParse
             bool isSucceeded = false;
             try
             {
-                var parseImport = new ParseImport(null, null, isWeb: false, isCategoryFilter: false);
-                parseImport.ExecuteImport(parseImportItemList, successImportItems, isJoin: false, semant: 0, isWeb: false);
+                var parseImport = new ParseImport(null, null, isReplace: false, isCollationAnd: false);
+                parseImport.ExecuteImport(parseImportItemList, successImportItems, isOnlyCheck: false, rowNumber: 0, isSuppressionMessage: false);
 
                 isSucceeded = true;
             }

@@ -1,5 +1,5 @@
 using Prisarix.Core.Entity;
-using Prisarix.Core.Lib;
+//TMPusing Prisarix.Core.Lib;
 using Prisarix.Core.Service;
 using Prisarix.Core.Utils;
 using Prisarix.InterfaceLibrary;
