@@ -478,7 +478,7 @@ public class DesignedExportMain : NotifyBase
                         value = EntityUtils.GetContentFromShortName(infoAZ, termName!);
                     }
 
-                    line.Append(value.ToCsvValue(hasQuote) + comma);
+                    line.Append(OtherUtils.ToCsvValue(value, hasQuote) + comma);
                 }
 
                 var lineStr = line.ToString();
@@ -517,7 +517,7 @@ public class DesignedExportMain : NotifyBase
             // The first copy keeps the plain header; later copies get "-No", so with a count of 3
             // a header "姓" gives 姓, 姓-2 and 姓-3.
             var header = (HeaderFieldList[headerItem.Idx].Header) + (headerItem.No == 1 ? "" : $"-{headerItem.No}");
-            sb.Append(header.ToCsvValue(hasQuote) + comma);
+            sb.Append(OtherUtils.ToCsvValue(header, hasQuote) + comma);
         }
 
         var line = sb.ToString();
@@ -588,7 +588,7 @@ public class DesignedExportMain : NotifyBase
     /// </summary>
     private static void GetRepeatIdxHeaderItem(HeaderFieldItem item, int maxRepeatCount, int oldstartIdx, RelationTypes oldRelationType, int restartIdx, ref List<HeaderItemCheck> headerItemIdxList)
     {
-        if (oldRelationType == RelationTypes.OneToMany || oldRelationType == RelationTypes.ManyToMany)
+        if (oldRelationType == RelationTypes.Many || oldRelationType == RelationTypes.ManyMany)
         {
             var no = 2;
             for (int i = 1; i < maxRepeatCount; i++)
@@ -610,7 +610,7 @@ public class DesignedExportMain : NotifyBase
     /// </summary>
     private void RepeatLineAppend(StringBuilder line, bool hasQuote, string comma, int maxRepeatCount, int oldstartIdx, RelationTypes oldRelationType, int restartIdx)
     {
-        if (oldRelationType == RelationTypes.OneToMany || oldRelationType == RelationTypes.ManyToMany)
+        if (oldRelationType == RelationTypes.Many || oldRelationType == RelationTypes.ManyMany)
         {
             for (int i = 1; i < maxRepeatCount; i++)
             {
@@ -618,7 +618,7 @@ public class DesignedExportMain : NotifyBase
                 {
                     //出力「行」を作成
                     var t = HeaderFieldList[j];
-                    _ = line.Append(t.Header.ToCsvValue(hasQuote) + comma);
+                    _ = line.Append(OtherUtils.ToCsvValue(t.Header, hasQuote) + comma);
                 }
             }
         }
@@ -637,7 +637,7 @@ public class DesignedExportMain : NotifyBase
         {
             case RelationTypes.Normal:
                 return GetNormalInfo(context, item, infoType);
-            case RelationTypes.OneToOne:
+            case RelationTypes.One:
                 return infoType switch
                 {
                     InfoTypes.A => context.Bases.First(x => x.Id == item.Id).AOne,    // 親Aには相手一つがで、相手複データはInfoAが入る
@@ -668,7 +668,7 @@ public class DesignedExportMain : NotifyBase
                     InfoTypes.Z => context.Bases.First(x => x.Id == item.Id).ZOne,
                     _ => throw new ArgumentOutOfRangeException(nameof(table))
                 };
-            case RelationTypes.OneToMany:
+            case RelationTypes.Many:
                 var baseOne = context.Bases.First(x => x.Id == item.Id);
                 return infoType switch
                 {
@@ -700,7 +700,7 @@ public class DesignedExportMain : NotifyBase
                     InfoTypes.Z => GetOrderedInfo(baseOne.Zs, addOrderString, no),
                     _ => null
                 };
-            case RelationTypes.ManyToMany:
+            case RelationTypes.ManyMany:
                 // 複 - 複 の子は、相手（Rights）の情報を並び替えて取得する
                 var baseMany = context.Bases.First(x => x.Id == item.Id);
                 return infoType switch
@@ -733,13 +733,13 @@ public class DesignedExportMain : NotifyBase
                     InfoTypes.Z => GetOrderedInfo(baseMany.Rights.Where(x => x.Z != null).Select(x => x.Z!), addOrderString, no),
                     _ => null
                 };
-            case RelationTypes.PartsOfOneToOne:
+            case RelationTypes.ParentOne:
                 // Parts relations start from the base record's own info of its own type, not the
                 // column's table type, and the helper picks the target from it.
                 var clonedInfoAZ = GetNormalInfo(context, item, item.Type);
                 // 部品の1対複関係で、　項目リストで指定出来るのは複情報（B - Z）で、対象の基本情報が主情報（A）. 指定しているのは、対象の基本情報の「相手1つ以上」なので、クローン先のInfoAは、Aにだけ無いやつ（つまり繰り返していないはず）
                 return EntityUtils.GetTargetInfoOfPOne(infoType, clonedInfoAZ);
-            case RelationTypes.PartsOfManytoMany:
+            case RelationTypes.ParentMany:
                 var clonedInfoAZs = GetNormalInfo(context, item, item.Type);
                 // 部品の複 - 複 
                 return EntityUtils.GetTargetInfoOfPMany(infoType, clonedInfoAZs);
@@ -813,38 +813,38 @@ public class DesignedExportMain : NotifyBase
         {
             ClearList();
             AddItem(1, "No", "グループ", RelationTypes.Normal);
-            AddItem(1, "分類000", "グループ", RelationTypes.Normal, TermNames.WClass0);
-            AddItem(1, "代表姓名", "グループ", RelationTypes.Normal, TermNames.WCorporateName);
-            AddItem(1, "郵便番号自宅", "グループ", RelationTypes.Normal, TermNames.OZipCode);
-            AddItem(1, "都道府県自宅", "グループ", RelationTypes.Normal, TermNames.OTodofuken);
-            AddItem(1, "市区町村自宅", "グループ", RelationTypes.Normal, TermNames.OShikuchoson);
-            AddItem(1, "住所1自宅", "グループ", RelationTypes.Normal, TermNames.OAddress1);
-            AddItem(1, "住所2自宅", "グループ", RelationTypes.Normal, TermNames.OAddress2);
-            AddItem(1, "郵便番号グループ", "グループ", RelationTypes.Normal, TermNames.PZipCode);
-            AddItem(1, "都道府県グループ", "グループ", RelationTypes.Normal, TermNames.PTodofuken);
-            AddItem(1, "市区町村グループ", "グループ", RelationTypes.Normal, TermNames.PShikuchoson);
-            AddItem(1, "住所1グループ", "グループ", RelationTypes.Normal, TermNames.PAddress1);
-            AddItem(1, "住所2グループ", "グループ", RelationTypes.Normal, TermNames.PAddress2);
-            AddItem(1, "団体名", "グループ", RelationTypes.Normal, TermNames.WCorporationName);
-            AddItem(1, "団体名フリガナ", "グループ", RelationTypes.Normal, TermNames.WName);
-            AddItem(1, "TEL1", "グループ", RelationTypes.Normal, TermNames.PTel);
-            AddItem(1, "TEL2", "グループ", RelationTypes.Normal, TermNames.PTel2);
-            AddItem(1, "携帯電話", "グループ", RelationTypes.Normal, TermNames.PMobileTel);
-            AddItem(1, "URL", "グループ", RelationTypes.Normal, TermNames.PUrl);
-            AddItem(1, "Email", "グループ", RelationTypes.Normal, TermNames.PEmailPC);
-            AddItem(1, "SNS", "グループ", RelationTypes.Normal, TermNames.PSns);
-            AddItem(1, "代表", "個人", RelationTypes.OneToMany, TermNames.WClass0, "<<分類100>>");
-            AddItem(1, "姓", "個人", RelationTypes.OneToMany, TermNames.WName, "<<姓>>");
-            AddItem(1, "名", "個人", RelationTypes.OneToMany, TermNames.WName1, "<<名>>");
-            AddItem(1, "姓フリガナ", "個人", RelationTypes.OneToMany, TermNames.WFamilyKana, "<<姓フリガナ>>");
-            AddItem(1, "名フリガナ", "個人", RelationTypes.OneToMany, TermNames.WNameKana, "<<名フリガナ>>");
-            AddItem(1, "性別", "個人", RelationTypes.OneToMany, TermNames.WGender, "<<性別>>");
-            AddItem(1, "誕生日", "個人", RelationTypes.OneToMany, TermNames.WKojinBirthday, "<<個人誕生日>>");
-            AddItem(1, "年齢", "個人", RelationTypes.OneToMany, TermNames.WAge, "<<年齢>>");
-            AddItem(1, "個人TEL1", "個人", RelationTypes.OneToMany, TermNames.OTelNumber, "<<個人TEL1>>");
-            AddItem(1, "個人携帯電話", "個人", RelationTypes.OneToMany, TermNames.OMobileTelephone, "<<個人携帯電話>>");
-            AddItem(1, "個人Email", "個人", RelationTypes.OneToMany, TermNames.OEmailPc, "<<個人Email>>");
-            AddItem(1, "個人URL", "個人", RelationTypes.OneToMany, TermNames.OUrl, "<<個人URL>>");
+            AddItem(1, "分類000", "グループ", RelationTypes.Normal, TermNames.Category1);
+            AddItem(1, "代表姓名", "グループ", RelationTypes.Normal, TermNames.Text1);
+            AddItem(1, "郵便番号自宅", "グループ", RelationTypes.Normal, TermNames.Text2);
+            AddItem(1, "都道府県自宅", "グループ", RelationTypes.Normal, TermNames.Text3);
+            AddItem(1, "市区町村自宅", "グループ", RelationTypes.Normal, TermNames.Text4);
+            AddItem(1, "住所1自宅", "グループ", RelationTypes.Normal, TermNames.Text5);
+            AddItem(1, "住所2自宅", "グループ", RelationTypes.Normal, TermNames.Text6);
+            AddItem(1, "郵便番号グループ", "グループ", RelationTypes.Normal, TermNames.Text7);
+            AddItem(1, "都道府県グループ", "グループ", RelationTypes.Normal, TermNames.Text8);
+            AddItem(1, "市区町村グループ", "グループ", RelationTypes.Normal, TermNames.Text9);
+            AddItem(1, "住所1グループ", "グループ", RelationTypes.Normal, TermNames.Text10);
+            AddItem(1, "住所2グループ", "グループ", RelationTypes.Normal, TermNames.Text11);
+            AddItem(1, "団体名", "グループ", RelationTypes.Normal, TermNames.Text12);
+            AddItem(1, "団体名フリガナ", "グループ", RelationTypes.Normal, TermNames.Text13);
+            AddItem(1, "TEL1", "グループ", RelationTypes.Normal, TermNames.Text14);
+            AddItem(1, "TEL2", "グループ", RelationTypes.Normal, TermNames.Text15);
+            AddItem(1, "携帯電話", "グループ", RelationTypes.Normal, TermNames.Text16);
+            AddItem(1, "URL", "グループ", RelationTypes.Normal, TermNames.Text17);
+            AddItem(1, "Email", "グループ", RelationTypes.Normal, TermNames.Text18);
+            AddItem(1, "SNS", "グループ", RelationTypes.Normal, TermNames.Text19);
+            AddItem(1, "代表", "個人", RelationTypes.Many, TermNames.Category1, "<<分類100>>");
+            AddItem(1, "姓", "個人", RelationTypes.Many, TermNames.Text1, "<<姓>>");
+            AddItem(1, "名", "個人", RelationTypes.Many, TermNames.Text2, "<<名>>");
+            AddItem(1, "姓フリガナ", "個人", RelationTypes.Many, TermNames.Text3, "<<姓フリガナ>>");
+            AddItem(1, "名フリガナ", "個人", RelationTypes.Many, TermNames.Text4, "<<名フリガナ>>");
+            AddItem(1, "性別", "個人", RelationTypes.Many, TermNames.Category2, "<<性別>>");
+            AddItem(1, "誕生日", "個人", RelationTypes.Many, TermNames.Date1, "<<個人誕生日>>");
+            AddItem(1, "年齢", "個人", RelationTypes.Many, TermNames.Int1, "<<年齢>>");
+            AddItem(1, "個人TEL1", "個人", RelationTypes.Many, TermNames.Text5, "<<個人TEL1>>");
+            AddItem(1, "個人携帯電話", "個人", RelationTypes.Many, TermNames.Text6, "<<個人携帯電話>>");
+            AddItem(1, "個人Email", "個人", RelationTypes.Many, TermNames.Text7, "<<個人Email>>");
+            AddItem(1, "個人URL", "個人", RelationTypes.Many, TermNames.Text8, "<<個人URL>>");
 
             // The preset becomes the list the setting itself holds, so saving or switching keeps
             // it.
@@ -859,7 +859,7 @@ public class DesignedExportMain : NotifyBase
         ResetOrder();
     }
 
-    public void AddItem(int order, string header, string tableTitle, RelationTypes relationType, TermNames termName = TermNames.Null, string field1 = "", string field2 = "")
+    public void AddItem(int order, string header, string tableTitle, RelationTypes relationType, TermNames termName = TermNames.BaseId, string field1 = "", string field2 = "")
     {
         var table = _tableMain.TableOrderedList.Where(x => x.Title == tableTitle).FirstOrDefault()
             ?? throw new Exception("tableがnullです。\r\n「" + tableTitle + "」の名称に一致するテーブルが無い可能性があります。");

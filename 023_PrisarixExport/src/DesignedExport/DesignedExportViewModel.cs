@@ -1,7 +1,7 @@
 using DryIoc;
 using Prisarix.Core;
 using Prisarix.Core.BaseTerm;
-using Prisarix.Core.Database;
+//TMPusing Prisarix.Core.Database;
 using Prisarix.Core.Entity;
 using Prisarix.Core.Service;
 using Prisarix.Core.Setting;
@@ -71,7 +71,7 @@ namespace Prisarix.Export.DesignedExport
         /// <summary>
         /// 選択された情報種別
         /// </summary>
-        public ReactivePropertySlim<InfoTypes> SelectedInfoType { get; set; } = new(InfoTypes.None);
+        public ReactivePropertySlim<InfoTypes> SelectedInfoType { get; set; } = new();
 
         /// <summary>
         /// プリセットボタン
@@ -140,7 +140,7 @@ namespace Prisarix.Export.DesignedExport
             // Each model item in the header list gets its own item view model. The final argument
             // lets the collection dispose those wrappers when it drops them, so removals and
             // resets do not leak subscriptions.
-            SelectedHeaderFieldList = Model.HeaderFieldList.ToReadOnlyReactiveCollection(x => new HeaderFieldItemViewModel(x), true).AddTo(Disposable);
+            SelectedHeaderFieldList = Model.HeaderFieldList.ToReadOnlyReactiveCollection(x => new HeaderFieldItemViewModel(x), disposeElement: true).AddTo(Disposable);
             AddRowCommand.Subscribe(_ => AddRow()).AddTo(Disposable);
             RemoveItemCommand.Subscribe(x => RemoveRow(x)).AddTo(Disposable);
             AddItemsOnTableCommand.Subscribe(_ => AddItemsOnTable()).AddTo(Disposable);

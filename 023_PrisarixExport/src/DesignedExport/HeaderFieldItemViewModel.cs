@@ -132,16 +132,15 @@ namespace Prisarix.Export.DesignedExport
             Model = headerFieldItem;
             // Each binding is added to Disposable so that disposing this item unhooks it from the
             // model.
-            Order = Model.ToReactivePropertyAsSynchronized(x => x.Order).AddTo(Disposable);
-            Header = Model.ToReactivePropertyAsSynchronized(x => x.Header).AddTo(Disposable);
-            TableId = Model.ToReactivePropertyAsSynchronized(x => x.TableId).AddTo(Disposable);
-            // Subscribing fires at once with the current id, but TermList is only assigned further
-            // down, so the list must exist before this line runs.
-            TableId.Subscribe(x => SetTermList(x)).AddTo(Disposable);
-            RelationType = Model.ToReactivePropertyAsSynchronized(x => x.RelationType).AddTo(Disposable);
-            TermId = Model.ToReactivePropertyAsSynchronized(x => x.TermId).AddTo(Disposable);
-            // Must be created before the TableId subscription above runs.
+            Order = Model.ToReactivePropertySlimAsSynchronized(x => x.Order).AddTo(Disposable);
+            Header = Model.ToReactivePropertySlimAsSynchronized(x => x.Header).AddTo(Disposable);
+            TableId = Model.ToReactivePropertySlimAsSynchronized(x => x.TableId).AddTo(Disposable);
+            // Subscribing fires at once with the current id, so the list must exist before this
+            // line runs.
             TermList = new ObservableCollection<Term>();
+            TableId.Subscribe(x => SetTermList(x)).AddTo(Disposable);
+            RelationType = Model.ToReactivePropertySlimAsSynchronized(x => x.RelationType).AddTo(Disposable);
+            TermId = Model.ToReactivePropertySlimAsSynchronized(x => x.TermId).AddTo(Disposable);
             Field1 = Model.ToReactivePropertyAsSynchronized(x => x.Field1).AddTo(Disposable);
             Field2 = Model.ToReactivePropertyAsSynchronized(x => x.Field2).AddTo(Disposable);
         }

@@ -2,17 +2,17 @@ using DryIoc;
 using Prisarix.Core;
 using Prisarix.Core.BaseTerm;
 using Prisarix.Core.Cate;
-using Prisarix.Core.DataSource;
+//TMPusing Prisarix.Core.DataSource;
 using Prisarix.Core.Entity;
-using Prisarix.Core.FilterSort;
+//TMPusing Prisarix.Core.FilterSort;
 using Prisarix.Core.Interface;
 using Prisarix.Core.Service;
 using Prisarix.Core.Setting;
-using Prisarix.Core.Setting.FormSetting.DatabaseSetting;
+//TMPusing Prisarix.Core.Setting.FormSetting.DatabaseSetting;
 using Prisarix.Core.Utils;
 using Prisarix.InterfaceLibrary;
 using Prisarix.Utilities;
-using Prisarix.Utilities.Common;
+//TMPusing Prisarix.Utilities.Common;
 using System.Data;
 using System.Reactive.Disposables;
 using System.Windows;
@@ -137,7 +137,7 @@ namespace Prisarix.Export.OneNoteExport
                 targetInfo.Base.Table = Table;// 大量に記録がある場合、多少の高速化になると思う。
                 // A null result from the notation expression becomes an empty page name;
                 // DeleteEmptyPage later removes untitled pages.
-                var pageName = CalcExpression.GetValue(null, Table.Ex.NotationSetting.CompiledNotationExpression, targetInfo)?.ToString() ?? "";
+                var pageName = CalcExpression.GetValue(null, Table.Ex.NotationSetting.CompiledNotationExpression, targetInfo, null)?.ToString() ?? "";
                 var oEChildrenProperties = new List<OneNoteHelper.OEChildrenProperty>();
                 // 記録1
                 oEChildrenProperties.Add(new OneNoteHelper.OEChildrenProperty()
@@ -212,7 +212,7 @@ namespace Prisarix.Export.OneNoteExport
                     foreach (var manyRelationRecord in depRelatedTables)
                     {
                         manyRelationRecord.Base.Table = manyRelationTable.Table; // 大量に記録がある場合、多少の高速化になると思う。
-                        var pageName = CalcExpression.GetValue(null, manyRelationRecord.Base.Table.Ex.NotationSetting.CompiledNotationExpression, manyRelationRecord)?.ToString() ?? "";
+                        var pageName = CalcExpression.GetValue(null, manyRelationRecord.Base.Table.Ex.NotationSetting.CompiledNotationExpression, manyRelationRecord, null)?.ToString() ?? "";
                         // 記録3(多通部)：2回目以降のDS 記録4：2回目のDSのな通部
                         oEChildrenProperties.Add(new OneNoteHelper.OEChildrenProperty()
                         {
@@ -241,7 +241,7 @@ namespace Prisarix.Export.OneNoteExport
                     foreach (var manyManyRelationRecord in depRelatedTables)
                     {
                         manyManyRelationRecord.Base.Table = manyManyRelationTable.Table; // 大量に記録がある場合、多少の高速化になると思う。
-                        var pageName = CalcExpression.GetValue(null, manyManyRelationRecord.Base.Table.Ex.NotationSetting.CompiledNotationExpression, manyManyRelationRecord)?.ToString() ?? "";
+                        var pageName = CalcExpression.GetValue(null, manyManyRelationRecord.Base.Table.Ex.NotationSetting.CompiledNotationExpression, manyManyRelationRecord, null)?.ToString() ?? "";
                         // 記録3(多通部)：2回目以降のDS 記録4：2回目のDSのな通部
                         oEChildrenProperties.Add(new OneNoteHelper.OEChildrenProperty()
                         {
@@ -271,7 +271,7 @@ namespace Prisarix.Export.OneNoteExport
                     foreach (var pManyManyRelationRecord in depRelatedTables)
                     {
                         pManyManyRelationRecord.Base.Table = pManyManyRelationTable.Table; // 大量に記録がある場合、多少の高速化になると思う。
-                        var pageName = CalcExpression.GetValue(null, pManyManyRelationRecord.Base.Table.Ex.NotationSetting.CompiledNotationExpression, pManyManyRelationRecord)?.ToString() ?? "";
+                        var pageName = CalcExpression.GetValue(null, pManyManyRelationRecord.Base.Table.Ex.NotationSetting.CompiledNotationExpression, pManyManyRelationRecord, null)?.ToString() ?? "";
                         // 記録3(多通部)：2回目以降のDS 記録4：2回目のDSのな通部
                         oEChildrenProperties.Add(new OneNoteHelper.OEChildrenProperty()
                         {
@@ -337,7 +337,7 @@ namespace Prisarix.Export.OneNoteExport
             // Only terms with history display enabled are included, in Order sequence.
             for (var j = 0; j < dts.Count; j++)
             {
-                if (dts[j].DisplayTermType == DisplayTermTypes.CheckCondition) { continue; }
+                if (dts[j].DisplayTermType == DisplayTermTypes.XAML) { continue; }
                 var x = dts[j];
                 var content = GetTermContentFromShortName(tgtInfo, x);
                 // Rows are striped by position in the history term list, not by rows written: a
@@ -566,32 +566,32 @@ namespace Prisarix.Export.OneNoteExport
                 TermNames.Time18 => GetTimeStringFormat(info.Time18, displayTerm.StringFormat),
                 TermNames.Time19 => GetTimeStringFormat(info.Time19, displayTerm.StringFormat),
                 TermNames.Time20 => GetTimeStringFormat(info.Time20, displayTerm.StringFormat),
-                TermNames.Category1_Record => GetCategoryRun(info.Category1Id),
-                TermNames.Category2_Record => GetCategoryRun(info.Category2Id),
-                TermNames.Category3_Record => GetCategoryRun(info.Category3Id),
-                TermNames.Category4_Record => GetCategoryRun(info.Category4Id),
-                TermNames.Category5_Record => GetCategoryRun(info.Category5Id),
-                TermNames.Category6_Record => GetCategoryRun(info.Category6Id),
-                TermNames.Category7_Record => GetCategoryRun(info.Category7Id),
-                TermNames.Category8_Record => GetCategoryRun(info.Category8Id),
-                TermNames.Category9_Record => GetCategoryRun(info.Category9Id),
-                TermNames.Category10_Record => GetCategoryRun(info.Category10Id),
-                TermNames.Category11_Record => GetCategoryRun(info.Category11Id),
-                TermNames.Category12_Record => GetCategoryRun(info.Category12Id),
-                TermNames.Category13_Record => GetCategoryRun(info.Category13Id),
-                TermNames.Category14_Record => GetCategoryRun(info.Category14Id),
-                TermNames.Category15_Record => GetCategoryRun(info.Category15Id),
-                TermNames.Category16_Record => GetCategoryRun(info.Category16Id),
-                TermNames.Category17_Record => GetCategoryRun(info.Category17Id),
-                TermNames.Category18_Record => GetCategoryRun(info.Category18Id),
-                TermNames.Category19_Record => GetCategoryRun(info.Category19Id),
-                TermNames.Category20_Record => GetCategoryRun(info.Category20Id),
+                TermNames.Category1 => GetCategoryRun(info.Category1Id),
+                TermNames.Category2 => GetCategoryRun(info.Category2Id),
+                TermNames.Category3 => GetCategoryRun(info.Category3Id),
+                TermNames.Category4 => GetCategoryRun(info.Category4Id),
+                TermNames.Category5 => GetCategoryRun(info.Category5Id),
+                TermNames.Category6 => GetCategoryRun(info.Category6Id),
+                TermNames.Category7 => GetCategoryRun(info.Category7Id),
+                TermNames.Category8 => GetCategoryRun(info.Category8Id),
+                TermNames.Category9 => GetCategoryRun(info.Category9Id),
+                TermNames.Category10 => GetCategoryRun(info.Category10Id),
+                TermNames.Category11 => GetCategoryRun(info.Category11Id),
+                TermNames.Category12 => GetCategoryRun(info.Category12Id),
+                TermNames.Category13 => GetCategoryRun(info.Category13Id),
+                TermNames.Category14 => GetCategoryRun(info.Category14Id),
+                TermNames.Category15 => GetCategoryRun(info.Category15Id),
+                TermNames.Category16 => GetCategoryRun(info.Category16Id),
+                TermNames.Category17 => GetCategoryRun(info.Category17Id),
+                TermNames.Category18 => GetCategoryRun(info.Category18Id),
+                TermNames.Category19 => GetCategoryRun(info.Category19Id),
+                TermNames.Category20 => GetCategoryRun(info.Category20Id),
                 TermNames.Period1 => info.Period1.ToString(),
                 TermNames.UpdatedAt => GetDateTimeStringFormat(info.UpdatedAt, displayTerm.StringFormat),
                 TermNames.UpdatedBy => ContainerLocator.Container.Resolve<IAccountMain>().AccountDict[info.UpdatedBy].Name,
                 TermNames.CreatedAt => GetDateTimeStringFormat(info.CreatedAt, displayTerm.StringFormat),
                 TermNames.CreatedBy => ContainerLocator.Container.Resolve<IAccountMain>().AccountDict[info.CreatedBy].Name,
-                TermNames.ItemId => GetNumberStringFormat(info.BaseId, displayTerm.StringFormat),
+                TermNames.BaseId => GetNumberStringFormat(info.BaseId, displayTerm.StringFormat),
                 TermNames.BaseManyId => GetNumberStringFormat(info.BaseManyId, displayTerm.StringFormat),
                 TermNames.BaseOneId => GetNumberStringFormat(info.BaseOneId, displayTerm.StringFormat),
                 _ => ""
