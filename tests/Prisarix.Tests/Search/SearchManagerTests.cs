@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DryIoc;
+using Microsoft.EntityFrameworkCore;
+using Prisarix.Core;
+using Prisarix.Core.BaseTerm;
+using Prisarix.Core.Entity;
+using Prisarix.Core.Service;
+using Prisarix.Core.Setting;
+using Prisarix.InterfaceLibrary;
+using Prisarix.Search;
+using Prisarix.Search.Base;
+using Prisarix.Tests.Core;
+using Prisarix.Utilities;
+using Xunit;
+
+namespace Prisarix.Tests.Search;
+
+[Collection("Core database")]
+public class SearchManagerTests
+{
+    /// <summary>
+    /// The two rows of the saved condition "Text1 equals 山田 and Int1 greater than 3", as the
+    /// condition window makes them.
+    /// </summary>
+    private static List<ConditionItemEx> Conditions(Term text1, Term int1) =>
+    [
+        new ConditionItemEx((ConditionMain)null)
+        {
+            No = 1, IsFirstExpression = true, RootInfoType = InfoTypes.A, TgtInfoType = InfoTypes.A,
+            SearchRelationType = SearchRelationTypes.None, Term = text1, TermId = text1.Id,
+            TextComparisonType = ComparisonTypes.Equal, ParameterText = "山田",
+        },
+        new ConditionItemEx((ConditionMain)null)
+        {
+            No = 2, RootInfoType = InfoTypes.A, TgtInfoType = InfoTypes.A, ParameterAndOrType = ComparisonTypes.And,
+            SearchRelationType = SearchRelationTypes.None, Term = int1, TermId = int1.Id,
+            NumberComparisonType = ComparisonTypes.GreaterThan, ParameterNumber = 3,
+        },
+    ];
+
+    private static IContainer RegisterSearchServices(IContainer container)
+    {
+        container.Register<PeriodMain>(Reuse.Singleton);
+        container.Register<IDialogService, DialogService>();
+        container.Register<ConditionHelper>(Reuse.Singleton);
+        container.Register<SearchManager>(Reuse.Singleton);
+        return container;
+    }
+
+    /// <summary>
+    /// SearchManager takes the dialog service, whose interface names WPF's MessageBoxResult, so
+    /// even the script it builds is only reached on Windows.
+    /// </summary>
+    [WindowsFact]
+    public void The_script_built_for_a_condition_compares_the_root_records_own_columns()
+    {
+        ContainerLocator.Container = RegisterSearchServices(new Container());
+        var text1 = new Term { Id = 1, InfoType = InfoTypes.A, Name = TermNames.Text1, TermType = TermTypes.Text };
+        var int1 = new Term { Id = 2, InfoType = InfoTypes.A, Name = TermNames.Int1, TermType = TermTypes.Int };
+
+        var log = "";
+        try
+        {
+            ContainerLocator.Container.Resolve<SearchManager>().ExecuteSearch(new ConditionRoot { Title = "山田" }, Conditions(text1, int1), ref log);
+        }
+        catch (Exception)
+        {
+            // Without a database the script fails when it runs; the code it ran is logged first.
+        }
+
+        Assert.Contains("var list = context.InfoAs.Where(x => x.Text1.Equals(\"山田\") && x.Int1 > 3).Select(x=> x.Id).ToList();", log);
+    }
+
+    [WindowsFact]
+    public void A_condition_search_finds_the_matching_records_and_misses_the_others()
+    {
+        using var database = new CoreDatabase();
+        using (var context = new PrisarixEntities())
+        {
+            context.Database.Migrate();
+        }
+        CoreSeed.Seed();
+        var container = RegisterSearchServices(CoreSeed.RegisterServices());
+        Assert.True(container.Resolve<IAccountMain>().ChangeUser(CoreSeed.Password, CoreSeed.UserName));
+        container.Resolve<TableMain>().Initialize();
+
+        var ids = new Dictionary<string, int>();
+        using (var context = new PrisarixEntities())
+        {
+            foreach (var (key, name, number) in new[] { ("hit", "山田", 5), ("low", "山田", 1), ("other", "佐藤", 9) })
+            {
+                var info = new EntityAddRemove(context).AddAndSave(context.Tables.Single());
+                info.Text1 = name;
+                info.Int1 = number;
+                context.SaveChanges();
+                ids[key] = info.Id;
+            }
+        }
+
+        Term text1, int1;
+        using (var context = new PrisarixEntities())
+        {
+            text1 = context.Terms.Single(x => x.InfoType == InfoTypes.A && x.Name == TermNames.Text1);
+            int1 = context.Terms.Single(x => x.InfoType == InfoTypes.A && x.Name == TermNames.Int1);
+        }
+
+        var log = "";
+        var found = container.Resolve<SearchManager>().ExecuteSearch(new ConditionRoot { Title = "山田" }, Conditions(text1, int1), ref log);
+
+        Assert.Equal([ids["hit"]], found);
+    }
+}
