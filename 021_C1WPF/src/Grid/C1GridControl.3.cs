@@ -110,7 +110,7 @@ namespace C1.WPF.Grid
 
             if (CursorRange != null && CursorRange.Row >= startingIndex && CursorRange.Row < startingIndex + count)
             {
-                FinishEditing(commit: true, revertFocus: false);
+                FinishEditing(cancelEdits: false, cancellable: false);
             }
 
             // The height has to be read before removal, because the rows are gone once the After
@@ -168,7 +168,7 @@ namespace C1.WPF.Grid
 
             if (CursorRange != null && CursorRange.Column >= startingIndex && CursorRange.Column < startingIndex + count)
             {
-                FinishEditing(commit: true, revertFocus: false);
+                FinishEditing(cancelEdits: false, cancellable: false);
             }
 
             double offset = Adapter.GetColumnOffset(startingIndex, startingIndex + count);
@@ -295,7 +295,7 @@ namespace C1.WPF.Grid
         {
             StopAnimations();
 
-            Refresh(includeFrozen: true);
+            Refresh(null, true);
         }
 
         /// <summary>
@@ -322,7 +322,7 @@ namespace C1.WPF.Grid
         {
             StopAnimations();
 
-            Refresh(includeFrozen: true);
+            Refresh(null, true);
         }
 
         private void AfterResetingColumns()
@@ -352,7 +352,7 @@ namespace C1.WPF.Grid
 
             if (!isVisible && CursorRange != null && CursorRange.Row >= startingIndex && CursorRange.Row < startingIndex + count)
             {
-                FinishEditing(commit: false, revertFocus: false);
+                FinishEditing(cancelEdits: true, cancellable: false);
             }
 
             if (!isVisible)
@@ -398,7 +398,7 @@ namespace C1.WPF.Grid
 
             if (!isVisible && CursorRange != null && CursorRange.Column >= startingIndex && CursorRange.Column < startingIndex + count)
             {
-                FinishEditing(commit: false, revertFocus: false);
+                FinishEditing(cancelEdits: true, cancellable: false);
             }
 
             if (!isVisible)

@@ -12,9 +12,6 @@ namespace C1.WPF.Grid
     using SA3;
     using System.ComponentModel;
 
-    [C1ControlAttribute(GenerateTheme = true)]
-    [StyleTypedProperty(Property = "ScrollTipStyle", StyleTargetType = typeof(ToolTip))]
-    [LicenseProvider(typeof(SA3LicenseProvider))]
     public partial class C1GridControl : C1View, INotifyPropertyChanged
     {
         #region ** animations

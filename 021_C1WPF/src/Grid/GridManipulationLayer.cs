@@ -704,7 +704,7 @@ namespace C1.WPF.Grid
             C1Animation.AnimateAsync(TimeSpan.FromMilliseconds(300), TimeSpan.Zero, easing: C1Easing.CircleIn, action: (p) =>
             {
                 this.SetDraggingRowColumnShadowRadius(DraggingRowColumnView, DRAGGING_SHADOW_BLUR_RADIUS * (float)p);
-            }, completed: null);
+            }, end: null);
         }
 
         /// <summary>
@@ -742,7 +742,7 @@ namespace C1.WPF.Grid
                 var x = currentX + p * delta;
                 DraggingRowColumnView.Offset = x;
                 this.SetDraggingRowColumnShadowRadius(DraggingRowColumnView, currentShadow * (1f - (float)p));
-            }, completed: null);
+            }, end: null);
         }
 
         #endregion
@@ -764,7 +764,7 @@ namespace C1.WPF.Grid
             C1Animation.AnimateAsync(TimeSpan.FromMilliseconds(300), TimeSpan.Zero, easing: C1Easing.CircleIn, action: (p) =>
             {
                 this.SetDraggingRowColumnShadowRadius(DraggingRowColumnView, DRAGGING_SHADOW_BLUR_RADIUS * (float)p);
-            }, completed: null);
+            }, end: null);
         }
 
         /// <summary>
@@ -794,7 +794,7 @@ namespace C1.WPF.Grid
                 var y = currentY + p * delta;
                 DraggingRowColumnView.Offset = y;
                 this.SetDraggingRowColumnShadowRadius(DraggingRowColumnView, currentShadow * (1f - (float)p));
-            }, completed: null);
+            }, end: null);
         }
 
         #endregion
@@ -893,7 +893,7 @@ namespace C1.WPF.Grid
             
             Measure(DragCoverView, availableSize);
 
-            var displaced = Grid.GetDisplacedRowsAndColumnsInViewport().ToList();
+            var displaced = Grid.GetDisplacedRowsAndColumnsInViewport().Select(p => IsDraggingColumn ? p.column : p.row).Distinct().Select(slot => (Index: Grid.GetIndexFromDisplacedIndex(slot), Displaced: slot)).ToList();
 
             // Views whose index has left the viewport are recycled before new ones are requested,
             // so they can be reused in the same pass.

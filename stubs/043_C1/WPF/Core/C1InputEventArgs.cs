@@ -6,7 +6,7 @@ using System.Windows.Input;
 
 namespace C1.WPF.Core
 {
-    public class C1InputEventArgs : EventArgs
+    public partial class C1InputEventArgs : EventArgs
     {
         /// <summary>
         /// The position of the pointer of <paramref name="e"/> relative to

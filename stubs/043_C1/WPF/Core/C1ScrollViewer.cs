@@ -6,7 +6,7 @@ using System.Windows.Controls;
 
 namespace C1.WPF.Core
 {
-    public class C1ScrollViewer : ScrollViewer
+    public partial class C1ScrollViewer : ScrollViewer
     {
         public static readonly DependencyProperty FrozenWidthProperty = DependencyPropertyEx.Register<C1ScrollViewer, double>(nameof(FrozenWidth), 0d);
         public static readonly DependencyProperty FrozenRightWidthProperty = DependencyPropertyEx.Register<C1ScrollViewer, double>(nameof(FrozenRightWidth), 0d);

@@ -4,7 +4,7 @@ using System;
 
 namespace C1.WPF.Core
 {
-    internal class CachedValue<T>
+    internal partial class CachedValue<T>
     {
         private readonly Func<T> _factory;
         private T _value;

@@ -4,7 +4,7 @@ using System;
 
 namespace C1.WPF.Core
 {
-    internal static class DoubleEx
+    internal static partial class DoubleEx
     {
         internal static bool IsFinite(this double value)
         {
