@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
-using static Prisarix.Core.Entity.TermExtension;
 using Prisarix.Core.Entity;
 using Microsoft.CodeAnalysis.Scripting;
 
@@ -250,9 +249,8 @@ namespace Prisarix.Core.BaseTerm
         public virtual CategorySet CategorySet { get; set; }
 
         /// <summary>
-        /// Not mapped; EF Core never loads or saves these.
+        /// The totals on this term, loaded by TermMain together with the terms.
         /// </summary>
-        [NotMapped]
         public virtual List<Total> Totals { get; set; }
 
 

@@ -1,9 +1,8 @@
-// Stand-in for the members of C1.WPF.Core's C1ScrollViewer that the grid uses (the frozen edges
-// are in C1ScrollViewer.cs): changing the view in one call, the view-changing, view-changed and
-// scroll-bar events with the view before and after, a zoom factor, and slots for the eight frozen
-// header bands around the content. It is WPF's ScrollViewer underneath: it scrolls its content
-// and keeps the header elements it is given without hosting them (plain), and it shows no scroll
-// tip.
+// Stand-in for the members of C1.WPF.Core's C1ScrollViewer that the grid uses besides the frozen
+// edges (C1ScrollViewer.cs) and the view and zoom (C1ScrollViewer.View.cs): the scroll-bar event,
+// with the view before and after, and slots for the eight frozen header bands around the content.
+// It is WPF's ScrollViewer underneath: it keeps the header elements it is given without hosting
+// them (plain), and it shows no scroll tip.
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -11,15 +10,6 @@ using System.Windows.Controls.Primitives;
 
 namespace C1.WPF.Core
 {
-    /// <summary>
-    /// Whether a scroll viewer zooms.
-    /// </summary>
-    public enum ZoomMode
-    {
-        Disabled,
-        Enabled
-    }
-
     /// <summary>
     /// The scroll-bar actions that a scroll reports, in the order of WPF's ScrollEventType.
     /// </summary>
@@ -34,48 +24,6 @@ namespace C1.WPF.Core
         SmallIncrement,
         ThumbPosition,
         ThumbTrack
-    }
-
-    /// <summary>
-    /// The offsets and zoom of a scroll viewer's view.
-    /// </summary>
-    public class C1ScrollViewerView
-    {
-        public C1ScrollViewerView(double horizontalOffset, double verticalOffset, double zoomFactor)
-        {
-            HorizontalOffset = horizontalOffset;
-            VerticalOffset = verticalOffset;
-            ZoomFactor = zoomFactor;
-        }
-
-        public double HorizontalOffset { get; }
-
-        public double VerticalOffset { get; }
-
-        public double ZoomFactor { get; }
-    }
-
-    public class C1ScrollViewerViewChangingEventArgs : EventArgs
-    {
-        public C1ScrollViewerViewChangingEventArgs(C1ScrollViewerView nextView, C1ScrollViewerView finalView)
-        {
-            NextView = nextView;
-            FinalView = finalView;
-        }
-
-        public C1ScrollViewerView NextView { get; }
-
-        public C1ScrollViewerView FinalView { get; }
-    }
-
-    public class C1ScrollViewerViewChangedEventArgs : EventArgs
-    {
-        public C1ScrollViewerViewChangedEventArgs(bool isIntermediate)
-        {
-            IsIntermediate = isIntermediate;
-        }
-
-        public bool IsIntermediate { get; }
     }
 
     /// <summary>
@@ -141,16 +89,10 @@ namespace C1.WPF.Core
     {
         public static readonly DependencyProperty ScrollTipStyleProperty = DependencyPropertyEx.Register<C1ScrollViewer, Style>(nameof(ScrollTipStyle), null);
 
-        private C1ScrollViewerView _view = new C1ScrollViewerView(0d, 0d, 1d);
-
         public C1ScrollViewer()
         {
             AddHandler(ScrollBar.ScrollEvent, new ScrollEventHandler(OnScrollBarScroll));
         }
-
-        public event EventHandler<C1ScrollViewerViewChangingEventArgs> ViewChanging;
-
-        public event EventHandler<C1ScrollViewerViewChangedEventArgs> ViewChanged;
 
         public event EventHandler<C1ScrollViewerScrollEventArgs> Scroll;
 
@@ -164,12 +106,6 @@ namespace C1.WPF.Core
             get { return (Style)GetValue(ScrollTipStyleProperty); }
             set { SetValue(ScrollTipStyleProperty, value); }
         }
-
-        public ZoomMode ZoomMode { get; set; }
-
-        public double MinZoomFactor { get; set; } = 1d;
-
-        public double ZoomFactor => _view.ZoomFactor;
 
         public double HorizontalSmallChange { get; set; }
 
@@ -194,37 +130,6 @@ namespace C1.WPF.Core
         public FrameworkElement BottomRightHeader { get; set; }
 
         /// <summary>
-        /// Scrolls to the given offsets (null keeps an offset) and zoom factor (at least
-        /// MinZoomFactor; null keeps it). The view changes at once; there is no animation.
-        /// </summary>
-        public void ChangeView(double? horizontalOffset, double? verticalOffset, float? zoomFactor, bool disableAnimation = false)
-        {
-            var zoom = zoomFactor.HasValue && ZoomMode == ZoomMode.Enabled ? Math.Max(MinZoomFactor, zoomFactor.Value) : _view.ZoomFactor;
-            var next = new C1ScrollViewerView(horizontalOffset ?? _view.HorizontalOffset, verticalOffset ?? _view.VerticalOffset, zoom);
-            SetView(next);
-            if (horizontalOffset.HasValue)
-                ScrollToHorizontalOffset(horizontalOffset.Value);
-            if (verticalOffset.HasValue)
-                ScrollToVerticalOffset(verticalOffset.Value);
-        }
-
-        protected override void OnScrollChanged(ScrollChangedEventArgs e)
-        {
-            base.OnScrollChanged(e);
-            if (e.HorizontalChange != 0d || e.VerticalChange != 0d)
-                SetView(new C1ScrollViewerView(e.HorizontalOffset, e.VerticalOffset, _view.ZoomFactor));
-        }
-
-        private void SetView(C1ScrollViewerView next)
-        {
-            if (next.HorizontalOffset == _view.HorizontalOffset && next.VerticalOffset == _view.VerticalOffset && next.ZoomFactor == _view.ZoomFactor)
-                return;
-            ViewChanging?.Invoke(this, new C1ScrollViewerViewChangingEventArgs(next, next));
-            _view = next;
-            ViewChanged?.Invoke(this, new C1ScrollViewerViewChangedEventArgs(false));
-        }
-
-        /// <summary>
         /// Reports a scroll-bar action; a handler that sets Handled decides the offset it scrolls
         /// to.
         /// </summary>
@@ -233,10 +138,11 @@ namespace C1.WPF.Core
             if (!(e.OriginalSource is ScrollBar bar))
                 return;
             bool isVertical = bar.Orientation == Orientation.Vertical;
+            var current = new C1ScrollViewerView(HorizontalOffset, VerticalOffset, ZoomFactor);
             var next = isVertical
-                ? new C1ScrollViewerView(_view.HorizontalOffset, e.NewValue, _view.ZoomFactor)
-                : new C1ScrollViewerView(e.NewValue, _view.VerticalOffset, _view.ZoomFactor);
-            var args = new C1ScrollViewerScrollEventArgs((C1ScrollEventType)(int)e.ScrollEventType, isVertical, _view, next);
+                ? new C1ScrollViewerView(HorizontalOffset, e.NewValue, ZoomFactor)
+                : new C1ScrollViewerView(e.NewValue, VerticalOffset, ZoomFactor);
+            var args = new C1ScrollViewerScrollEventArgs((C1ScrollEventType)(int)e.ScrollEventType, isVertical, current, next);
             Scroll?.Invoke(this, args);
             if (args.Handled)
             {

@@ -1,8 +1,7 @@
-// Stand-in for the members of C1.WPF.Core's C1TapHelper (declared in C1DragHelper.cs) that the
-// grid, the calendar, the window and the chart use: reports the presses and releases of the mouse
-// buttons on one element as taps (a release taps only when the pointer stayed put; a press taps
-// too when tapOnPointerPressed is set), double taps, holds (the left button kept down for half a
-// second) and the start and end of each press.
+// Stand-in for C1.WPF.Core's C1TapHelper and C1TappedEventArgs: reports taps (press and release
+// of a pointer button without a drag), double taps, holds and the start and end of a press on one
+// element, as the list view, the grid, the calendar, the window, the chart and the spectrum pad
+// use them. WPF promotes touch and pen to these mouse events.
 using System;
 using System.Windows;
 using System.Windows.Input;
@@ -10,126 +9,150 @@ using System.Windows.Threading;
 
 namespace C1.WPF.Core
 {
-    public partial class C1TapHelper
+    public class C1TappedEventArgs : C1InputEventArgs
     {
-        private static readonly TimeSpan HoldingTime = TimeSpan.FromMilliseconds(500);
-        private readonly FrameworkElement _element;
-        private readonly bool _handledEventsToo;
-        private readonly bool _tapOnPointerPressed;
-        private readonly bool _detectDoubleTap;
-        private DispatcherTimer _holdingTimer;
-        private MouseButtonEventArgs _pressedArgs;
-        private Point _pressedPosition;
-        private bool _moved;
+        internal C1TappedEventArgs(UIElement source, RoutedEventArgs originalEventArgs, bool isDown, bool isRightTapped)
+            : base(source, originalEventArgs)
+        {
+            IsDown = isDown;
+            IsRightTapped = isRightTapped;
+        }
 
-        public C1TapHelper(FrameworkElement element, bool handledEventsToo, bool tapOnPointerPressed, bool detectDoubleTap)
+        /// <summary>
+        /// True for the tap reported on press, false for the one reported on release.
+        /// </summary>
+        public bool IsDown { get; }
+
+        /// <summary>
+        /// True when the right button made the tap.
+        /// </summary>
+        public bool IsRightTapped { get; }
+    }
+
+    /// <summary>
+    /// Reports taps on an element; the events are raised with the element as sender.
+    /// </summary>
+    public class C1TapHelper
+    {
+        private static readonly TimeSpan HoldingTime = TimeSpan.FromMilliseconds(800);
+        private const double TapDistance = 10d;
+
+        private readonly UIElement _element;
+        private readonly bool _tapOnPointerPressed;
+        private readonly bool _captureElementOnPointerPressed;
+        private readonly DispatcherTimer _holdTimer;
+        private MouseButtonEventArgs _pressArgs;
+        private Point _start;
+        private bool _pressed;
+        private bool _held;
+
+        /// <param name="handledEventsToo">Also follows events that another handler has marked handled.</param>
+        /// <param name="tapOnPointerPressed">Raises Tapped on press too (IsDown true), besides on release.</param>
+        /// <param name="captureElementOnPointerPressed">Captures the pointer from press to release.</param>
+        public C1TapHelper(UIElement element, bool handledEventsToo = false, bool tapOnPointerPressed = false, bool captureElementOnPointerPressed = false)
         {
             _element = element;
-            _handledEventsToo = handledEventsToo;
             _tapOnPointerPressed = tapOnPointerPressed;
-            _detectDoubleTap = detectDoubleTap;
+            _captureElementOnPointerPressed = captureElementOnPointerPressed;
+            _holdTimer = new DispatcherTimer { Interval = HoldingTime };
+            _holdTimer.Tick += OnHoldTimerTick;
             if (_element != null)
             {
                 _element.AddHandler(UIElement.MouseDownEvent, new MouseButtonEventHandler(OnMouseDown), handledEventsToo);
-                _element.AddHandler(UIElement.MouseUpEvent, new MouseButtonEventHandler(OnMouseUp), handledEventsToo);
                 _element.AddHandler(UIElement.MouseMoveEvent, new MouseEventHandler(OnMouseMove), handledEventsToo);
+                _element.AddHandler(UIElement.MouseUpEvent, new MouseButtonEventHandler(OnMouseUp), handledEventsToo);
             }
         }
-
-        public event EventHandler<C1InputEventArgs> ManipulationStarted;
-
-        public event EventHandler<C1InputEventArgs> ManipulationCompleted;
 
         public event EventHandler<C1TappedEventArgs> Tapped;
 
         public event EventHandler<C1TappedEventArgs> DoubleTapped;
 
+        /// <summary>
+        /// Occurs when a pointer is held still on the element for a moment.
+        /// </summary>
         public event EventHandler<C1TappedEventArgs> Holding;
+
+        /// <summary>
+        /// Occurs when a pointer is pressed on the element.
+        /// </summary>
+        public event EventHandler<C1InputEventArgs> ManipulationStarted;
+
+        /// <summary>
+        /// Occurs when the pressed pointer is released.
+        /// </summary>
+        public event EventHandler<C1InputEventArgs> ManipulationCompleted;
 
         /// <summary>
         /// Stops following the element.
         /// </summary>
         public void FinalizeHelper()
         {
-            StopHolding();
+            _holdTimer.Stop();
             if (_element != null)
             {
                 _element.RemoveHandler(UIElement.MouseDownEvent, new MouseButtonEventHandler(OnMouseDown));
-                _element.RemoveHandler(UIElement.MouseUpEvent, new MouseButtonEventHandler(OnMouseUp));
                 _element.RemoveHandler(UIElement.MouseMoveEvent, new MouseEventHandler(OnMouseMove));
+                _element.RemoveHandler(UIElement.MouseUpEvent, new MouseButtonEventHandler(OnMouseUp));
+                if (_pressed && _captureElementOnPointerPressed && _element.IsMouseCaptured)
+                    _element.ReleaseMouseCapture();
             }
+            _pressed = false;
         }
 
-        private static bool IsRight(MouseButtonEventArgs e) => e.ChangedButton == MouseButton.Right;
+        private static bool IsTapButton(MouseButton button) => button == MouseButton.Left || button == MouseButton.Right;
 
         private void OnMouseDown(object sender, MouseButtonEventArgs e)
         {
-            if (e.ChangedButton != MouseButton.Left && e.ChangedButton != MouseButton.Right)
+            if (!IsTapButton(e.ChangedButton))
                 return;
-            _pressedArgs = e;
-            _pressedPosition = e.GetPosition(_element);
-            _moved = false;
+            _pressed = true;
+            _held = false;
+            _pressArgs = e;
+            _start = e.GetPosition(_element);
+            if (_captureElementOnPointerPressed)
+                _element.CaptureMouse();
             ManipulationStarted?.Invoke(_element, new C1InputEventArgs(_element, e));
-            if (_tapOnPointerPressed)
-                Tapped?.Invoke(_element, new C1TappedEventArgs(_element, e, true, IsRight(e)));
-            if (_detectDoubleTap && e.ClickCount == 2 && !IsRight(e))
+            if (e.ChangedButton == MouseButton.Left && e.ClickCount == 2)
+            {
                 DoubleTapped?.Invoke(_element, new C1TappedEventArgs(_element, e, true, false));
-            if (!IsRight(e))
-                StartHolding();
+                return;
+            }
+            if (_tapOnPointerPressed)
+                Tapped?.Invoke(_element, new C1TappedEventArgs(_element, e, true, e.ChangedButton == MouseButton.Right));
+            _holdTimer.Start();
         }
 
         private void OnMouseMove(object sender, MouseEventArgs e)
         {
-            if (_pressedArgs == null || _moved)
+            if (!_pressed)
                 return;
             var position = e.GetPosition(_element);
-            var threshold = C1InputEventArgs.GetDefaultThreshold(C1PointerDeviceType.Mouse);
-            if (Math.Abs(position.X - _pressedPosition.X) > threshold || Math.Abs(position.Y - _pressedPosition.Y) > threshold)
-            {
-                _moved = true;
-                StopHolding();
-            }
+            if (Math.Abs(position.X - _start.X) + Math.Abs(position.Y - _start.Y) > TapDistance)
+                _holdTimer.Stop();
+        }
+
+        private void OnHoldTimerTick(object sender, EventArgs e)
+        {
+            _holdTimer.Stop();
+            if (!_pressed)
+                return;
+            _held = true;
+            Holding?.Invoke(_element, new C1TappedEventArgs(_element, _pressArgs, true, _pressArgs.ChangedButton == MouseButton.Right));
         }
 
         private void OnMouseUp(object sender, MouseButtonEventArgs e)
         {
-            if (_pressedArgs == null || _pressedArgs.ChangedButton != e.ChangedButton)
+            if (!_pressed || !IsTapButton(e.ChangedButton))
                 return;
-            StopHolding();
-            _pressedArgs = null;
-            if (!_moved)
-                Tapped?.Invoke(_element, new C1TappedEventArgs(_element, e, false, IsRight(e)));
+            _pressed = false;
+            _holdTimer.Stop();
+            if (_captureElementOnPointerPressed && _element.IsMouseCaptured)
+                _element.ReleaseMouseCapture();
             ManipulationCompleted?.Invoke(_element, new C1InputEventArgs(_element, e));
-        }
-
-        private void StartHolding()
-        {
-            StopHolding();
-            _holdingTimer = new DispatcherTimer { Interval = HoldingTime };
-            _holdingTimer.Tick += OnHoldingTick;
-            _holdingTimer.Start();
-        }
-
-        private void StopHolding()
-        {
-            if (_holdingTimer != null)
-            {
-                _holdingTimer.Stop();
-                _holdingTimer.Tick -= OnHoldingTick;
-                _holdingTimer = null;
-            }
-        }
-
-        private void OnHoldingTick(object sender, EventArgs e)
-        {
-            var pressed = _pressedArgs;
-            StopHolding();
-            if (pressed != null && !_moved)
-            {
-                // A hold replaces the tap of the release.
-                _moved = true;
-                Holding?.Invoke(_element, new C1TappedEventArgs(_element, pressed, true, false));
-            }
+            var position = e.GetPosition(_element);
+            if (!_held && Math.Abs(position.X - _start.X) + Math.Abs(position.Y - _start.Y) <= TapDistance)
+                Tapped?.Invoke(_element, new C1TappedEventArgs(_element, e, false, e.ChangedButton == MouseButton.Right));
         }
     }
 }

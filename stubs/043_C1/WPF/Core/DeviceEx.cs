@@ -1,28 +1,11 @@
-// Stand-in for C1.WPF.Core's DeviceEx: the platform the suite runs on and the pixel density of
-// the screen that shows an element, from which the grid sizes its grid lines.
+// Stand-in for C1.WPF.Core's DeviceEx: the system's menu-drop alignment (whether menus open to the
+// left of their item), as the popup placement reads it.
 using System.Windows;
-using System.Windows.Media;
 
 namespace C1.WPF.Core
 {
-    internal class DeviceEx
+    internal partial class DeviceEx
     {
-        private DeviceEx(double screenDensity)
-        {
-            ScreenDensity = screenDensity;
-        }
-
-        internal static string RuntimePlatform => "WPF";
-
-        /// <summary>
-        /// Device pixels per device-independent unit.
-        /// </summary>
-        internal double ScreenDensity { get; }
-
-        internal static DeviceEx ForContext(Visual visual)
-        {
-            var dpi = VisualTreeHelper.GetDpi(visual);
-            return new DeviceEx(dpi.DpiScaleX > 0 ? dpi.DpiScaleX : 1d);
-        }
+        public static bool MenuDropAlignment => SystemParameters.MenuDropAlignment;
     }
 }
