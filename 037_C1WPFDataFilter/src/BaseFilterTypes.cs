@@ -94,7 +94,11 @@ namespace C1.WPF.DataFilter
 		/// <summary>
 		/// Empty filters are treated as those matching nothing.
 		/// </summary>
-		None = 2
+		None = 2,
+		/// <summary>
+		/// Empty filters are not treated as empty: the filter stays in force.
+		/// </summary>
+		NotEmpty = 3
 	}
 
 	/// <summary>

@@ -14,7 +14,6 @@ using C1.WPF.Input;
 using C1.WPF.Menu;
 using SA3;
 using GrpAreaKey = System.Tuple<int, int>;
-using _XGridCellManager = C1.WPF.DataCollection.XCellManager<C1.WPF.Grid.GridCellType, C1.WPF.GridControl.GridControlCellView>;
 
 namespace C1.WPF.Grid
 {
@@ -336,8 +335,6 @@ namespace C1.WPF.Grid
             }
         }
         
-        private readonly CachedValue<Style> _actualRowStyle = new CachedValue<Style>();
-
         /// <summary>
         /// Gets the actual <see cref="Style"/> used to draw the content cells.
         /// </summary>
@@ -345,8 +342,6 @@ namespace C1.WPF.Grid
         {
             get => _actualRowStyle.Value;
         }
-
-        private readonly CachedValue<Style> _actualAlternatingRowStyle = new CachedValue<Style>();
 
         /// <summary>
         /// Gets the actual <see cref="Style"/> used to draw the even-numbered content cells.
@@ -357,8 +352,6 @@ namespace C1.WPF.Grid
             get => _actualAlternatingRowStyle.Value;
         }
 
-        private readonly CachedValue<Style> _actualNewRowStyle = new CachedValue<Style>();
-
         /// <summary>
         /// Gets the actual <see cref="Style"/> used to new row.
         /// </summary>
@@ -366,8 +359,6 @@ namespace C1.WPF.Grid
         {
             get => _actualNewRowStyle.Value;
         }
-
-        private readonly CachedValue<Style> _actualGroupRowStyle = new CachedValue<Style>();
 
         /// <summary>
         /// Gets the actual <see cref="Style"/> used to draw the group rows.
@@ -377,8 +368,6 @@ namespace C1.WPF.Grid
             get => _actualGroupRowStyle.Value;
         }
 
-        private readonly CachedValue<Style> _actualColumnHeaderStyle = new CachedValue<Style>();
-
         /// <summary>
         /// Gets the actual <see cref="Style"/> used to draw the column header cells.
         /// </summary>
@@ -386,8 +375,6 @@ namespace C1.WPF.Grid
         {
             get => _actualColumnHeaderStyle.Value;
         }
-
-        private readonly CachedValue<Style> _actualColumnFooterStyle = new CachedValue<Style>();
 
         /// <summary>
         /// Gets the actual <see cref="Style"/> used to draw the column footer cells.
@@ -397,8 +384,6 @@ namespace C1.WPF.Grid
             get => _actualColumnFooterStyle.Value;
         }
 
-        private readonly CachedValue<Style> _actualRowHeaderStyle = new CachedValue<Style>();
-
         /// <summary>
         /// Gets the actual <see cref="Style"/> used to draw the row header cells.
         /// </summary>
@@ -406,8 +391,6 @@ namespace C1.WPF.Grid
         {
             get => _actualRowHeaderStyle.Value;
         }
-
-        private readonly CachedValue<Style> _actualTopLeftHeaderStyle = new CachedValue<Style>();
 
         /// <summary>
         /// Gets the actual <see cref="Style"/> used to draw the top-left area cells.
@@ -417,8 +400,6 @@ namespace C1.WPF.Grid
             get => _actualTopLeftHeaderStyle.Value;
         }
 
-        private readonly CachedValue<Style> _actualBottomLeftHeaderStyle = new CachedValue<Style>();
-
         /// <summary>
         /// Gets the actual <see cref="Style"/> used to draw the bottom-left area cells.
         /// </summary>
@@ -426,8 +407,6 @@ namespace C1.WPF.Grid
         {
             get => _actualBottomLeftHeaderStyle.Value;
         }
-
-        private readonly CachedValue<Style> _actualColumnHeaderSelectedStyle = new CachedValue<Style>();
 
         /// <summary>
         /// Gets the actual <see cref="Style"/> used to draw the selected column header cells.
@@ -437,8 +416,6 @@ namespace C1.WPF.Grid
             get => _actualColumnHeaderSelectedStyle.Value;
         }
 
-        private readonly CachedValue<Style> _actualColumnFooterSelectedStyle = new CachedValue<Style>();
-
         /// <summary>
         /// Gets the actual <see cref="Style"/> used to draw the selected column footer cells.
         /// </summary>
@@ -446,8 +423,6 @@ namespace C1.WPF.Grid
         {
             get => _actualColumnFooterSelectedStyle.Value;
         }
-
-        private readonly CachedValue<Style> _actualRowHeaderSelectedStyle = new CachedValue<Style>();
 
         /// <summary>
         /// Gets the actual <see cref="Style"/> used to draw the selected row header cells.
@@ -457,8 +432,6 @@ namespace C1.WPF.Grid
             get => _actualRowHeaderSelectedStyle.Value;
         }
 
-        private readonly CachedValue<Style> _actualErrorStyle = new CachedValue<Style>();
-
         /// <summary>
         /// Gets the actual <see cref="Style"/> used to draw the error cells.
         /// </summary>
@@ -466,8 +439,6 @@ namespace C1.WPF.Grid
         {
             get => _actualErrorStyle.Value;
         }
-
-        private readonly CachedValue<Style> _actualRowErrorStyle = new CachedValue<Style>();
 
         /// <summary>
         /// Gets the actual <see cref="Style"/> used to row with error.
@@ -477,8 +448,6 @@ namespace C1.WPF.Grid
             get => _actualRowErrorStyle.Value;
         }
         
-        private readonly CachedValue<Style> _actualRowHeaderErrorStyle = new CachedValue<Style>();
-
         /// <summary>
         /// Gets the actual <see cref="Style"/> used to row header with error.
         /// </summary>

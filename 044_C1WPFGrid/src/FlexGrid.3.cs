@@ -714,66 +714,66 @@ namespace C1.WPF.Grid
 
         internal C1MenuItem CreateErrorsMenuItem(GridRow row)
         {
-            return CreateMenuItem(Resources.Resources.Errors,
+            return CreateMenuItem(GridResources.Errors,
                 C1IconTemplate.AlertCircle,
                 null,
-                () => { MessageBox.Show(string.Join(Environment.NewLine, row.GetErrors()), Resources.Resources.Errors, MessageBoxButton.OK, MessageBoxImage.Error); });
+                () => { MessageBox.Show(string.Join(Environment.NewLine, row.GetErrors()), GridResources.Errors, MessageBoxButton.OK, MessageBoxImage.Error); });
         }
 
         internal C1MenuItem CreateSelectAllMenuItem()
         {
-            return CreateMenuItem(Resources.Resources.SelectAll,
+            return CreateMenuItem(GridResources.SelectAll,
                 C1IconTemplate.SelectAll,
-                Resources.Resources.SelectAllShortcut,
+                GridResources.SelectAllShortcut,
                 () => { SelectAll(); });
         }
 
         internal C1MenuItem CreateCutMenuItem()
         {
-            return CreateMenuItem(Resources.Resources.Cut,
+            return CreateMenuItem(GridResources.Cut,
                 C1IconTemplate.Cut,
-                Resources.Resources.CutShortcut,
+                GridResources.CutShortcut,
                 () => { Cut(); });
         }
 
         internal C1MenuItem CreateCopyMenuItem()
         {
-            return CreateMenuItem(Resources.Resources.Copy,
+            return CreateMenuItem(GridResources.Copy,
                 C1IconTemplate.Copy,
-                Resources.Resources.CopyShortcut,
+                GridResources.CopyShortcut,
                 () => { Copy(false, false); });
         }
 
 
         internal C1MenuItem CreateCopyWithHeadersMenuItem()
         {
-            return CreateMenuItem(Resources.Resources.CopyWithHeaders,
+            return CreateMenuItem(GridResources.CopyWithHeaders,
                 C1IconTemplate.Copy,
-                Resources.Resources.CopyWithHeadersShortcut,
+                GridResources.CopyWithHeadersShortcut,
                 () => { Copy(HeadersVisibility.Has(GridHeadersVisibility.Column), HeadersVisibility.Has(GridHeadersVisibility.Row)); });
         }
 
         internal C1MenuItem CreatePasteMenuItem()
         {
-            return CreateMenuItem(Resources.Resources.Paste,
+            return CreateMenuItem(GridResources.Paste,
                 C1IconTemplate.Paste,
-                Resources.Resources.PasteShortcut,
+                GridResources.PasteShortcut,
                 () => { PasteAsync(false); });
         }
 
         C1MenuItem CreateUndoMenuItem()
         {
-            return CreateMenuItem(Resources.Resources.Undo,
+            return CreateMenuItem(GridResources.Undo,
                 C1IconTemplate.Undo,
-                Resources.Resources.UndoShortcut,
+                GridResources.UndoShortcut,
                 () => { FinishRowEditing(cancelEdits: true, cancellable: true); });
         }
 
         private C1MenuItem CreateDeleteMenuItem(IReadOnlyList<GridCellRange> ranges)
         {
-            return CreateMenuItem(Resources.Resources.Delete,
+            return CreateMenuItem(GridResources.Delete,
                 C1IconTemplate.Delete,
-                Resources.Resources.DeleteShortcut,
+                GridResources.DeleteShortcut,
                 () => { Delete(ranges); });
         }
         #endregion

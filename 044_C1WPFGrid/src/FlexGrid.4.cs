@@ -17,10 +17,6 @@ namespace C1.WPF.Grid
 	/// <summary>
 	/// Represents a control that displays data in a customizable flexible grid.
 	/// </summary>
-	[StyleTypedProperty(Property = "PopupStyle", StyleTargetType = typeof(C1PopupBorder))]
-	[StyleTypedProperty(Property = "ErrorToolTipStyle", StyleTargetType = typeof(System.Windows.Controls.ToolTip))]
-	[System.ComponentModel.LicenseProvider(typeof(SA3LicenseProvider))]
-	[C1Control(GenerateTheme = true)]
 	public partial class FlexGrid : C1GridControl, IAutomationProperties, IGridPrintFactory
 	{
 		/// <summary>Handles the <see cref="E:C1.WPF.Grid.C1GridControl.CellTapped" /> event.</summary>
@@ -52,7 +48,7 @@ namespace C1.WPF.Grid
 
 				if (e.Event.IsRightTapped && ColumnOptionsMenuVisibility != GridColumnOptionsMenuVisibility.Collapsed)
 				{
-					ScrollIntoView(-1, col.Index, visualMarginDelta: 8, dispatched: true);
+					ScrollIntoView(-1, col.Index, padding: 8, disableAnimation: true);
 
 					if (GetCellView(e.CellRange)?.Content is GridColumnHeaderCell headerCell)
 						headerCell.IsOptionsDropDownOpen = true;
@@ -101,7 +97,7 @@ namespace C1.WPF.Grid
 			{
 				if (e.Event.IsRightTapped && ColumnOptionsMenuVisibility != GridColumnOptionsMenuVisibility.Collapsed)
 				{
-					ScrollIntoView(e.CellRange, visualMarginDelta: 8, dispatched: true);
+					ScrollIntoView(e.CellRange, padding: 8, disableAnimation: true);
 					if (GetCellView(e.CellRange)?.Content is GridSummaryCell cell)
 						cell.IsOptionsDropDownOpen = true;
 				}
@@ -117,7 +113,7 @@ namespace C1.WPF.Grid
 						// Column -1 scrolls only vertically so the current horizontal position is
 						// kept.
 						var rs2 = new GridCellRange(CursorRange.Row, -1, CursorRange.Row2, -1);
-						ScrollIntoView(rs2, visualMarginDelta: 8);
+						ScrollIntoView(rs2, padding: 8);
 
 						List<GridCellRange> rs = new List<GridCellRange>();
 						if (this.SelectedRanges != null)
@@ -136,7 +132,7 @@ namespace C1.WPF.Grid
 							rcsel = this.ExpandToMergedRanges(GridCellType.Cell, rcsel).Item2;
 						rs.Add(rcsel);
 
-						this.Select(rs, false, raiseSelectionChanged: false);
+						this.Select(rs, false, hideSelectionAdorners: false);
 						if (ge.Event.IsRightTapped)
 						{
 							GridControlCellView cellView = null;
@@ -162,8 +158,8 @@ namespace C1.WPF.Grid
 						GridCellRange sel2 = new GridCellRange(Math.Min(prevCursor.Row, ge.CellRange.Row), Math.Min(prevCursor.Column, ge.CellRange.Column), Math.Max(prevCursor.Row2, ge.CellRange.Row2), Math.Max(prevCursor.Column2, ge.CellRange.Column2));
 						rs.Add(sel2);
 
-						Select(rs, false, raiseSelectionChanged: false);
-						ScrollIntoView(ge.CellRange, visualMarginDelta: 8);
+						Select(rs, false, hideSelectionAdorners: false);
+						ScrollIntoView(ge.CellRange, padding: 8);
 					}
 				}
 				else if (SetCursor(ge.CellRange.Row, ge.CellRange.Column) && this.CursorRange != null)
@@ -191,7 +187,7 @@ namespace C1.WPF.Grid
 
 							rs.Add(CursorRange);
 
-							Select(rs, true, raiseSelectionChanged: false);
+							Select(rs, true, hideSelectionAdorners: false);
 						}
 
 						ShowGridSelectionMenu(IsTapToShowMenu(ge, prevCursor), null);
@@ -210,7 +206,7 @@ namespace C1.WPF.Grid
 			if (!ge.Cancel && ge.CellType == GridCellType.Cell & !e.Event.IsRightTapped)
 			{
 				// Do not show, if the cell is readonly
-				if (await StartEditingAsync(ge.CellRange.Row, ge.CellRange.Column, openIfMobileKeyboardVisible: false, beginEdit:true, removeExistingEditorValue:false))
+				if (await StartEditingAsync(ge.CellRange.Row, ge.CellRange.Column, fullEdit: true))
 				{
 					ShowGridSelectionMenu(false, null);
 				}
@@ -252,7 +248,7 @@ namespace C1.WPF.Grid
 			// editing; only focus leaving the grid does.
 			if (fe == null || fe.GetParents(true, true).Any(c => c == grid))
 				return;
-			grid.FinishRowEditing(LostFocusEditMode == GridLostFocusEditMode.CommitAndExit, raiseRowBeingUpdated: true);
+			grid.FinishRowEditing(LostFocusEditMode == GridLostFocusEditMode.CancelEdit, cancellable: true);
 		}
 
 #region Clipboard
@@ -477,7 +473,7 @@ namespace C1.WPF.Grid
 			}
 
 			if (newSelection != null)
-				Select(_adapter.ConvertToModelRange(base.Adapter.GetMergedRange(newSelection)).Item2);
+				Select(_adapter.ConvertToModelRange(base.Adapter.GetMergedRange(newSelection)).Item2, true);
 		}
 
 		private void CutGridContent(GridCellRange rng)

@@ -29,10 +29,6 @@ namespace C1.WPF.Grid
     /// <li>Automatic refreshes when the collection fires <see cref="INotifyCollectionChanged"/> notifications.</li>
     /// </ul>
     /// </remarks>
-    [C1.CodeGeneration.C1Control(GenerateTheme = true)]
-    [StyleTypedProperty(Property = "PopupStyle", StyleTargetType = typeof(C1PopupBorder))]
-    [StyleTypedProperty(Property = "ErrorToolTipStyle", StyleTargetType = typeof(ToolTip))]
-    [LicenseProvider(typeof(SA3.SA3LicenseProvider))]
     public partial class FlexGrid : C1.WPF.Grid.C1GridControl, C1.WPF.Core.IAutomationProperties, IGridPrintFactory
     {
         #region ActualPropertiess

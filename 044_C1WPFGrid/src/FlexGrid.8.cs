@@ -470,7 +470,7 @@ namespace C1.WPF.Grid
         /// Deletes the rows covered by the given cell ranges.
         /// </summary>
         /// <param name="ranges">Cell ranges.</param>
-        public async Task Delete(IReadOnlyList<GridCellRange> ranges)
+        public async Task DeleteRows(IReadOnlyList<GridCellRange> ranges)
         {
             // Pending row edits are committed first; if the grid is read-only or finishing the
             // edit fails, no row is touched.

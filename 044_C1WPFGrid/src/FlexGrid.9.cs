@@ -290,7 +290,7 @@ namespace C1.WPF.Grid
         /// Inverse of GetRowType/GetColumnType for the six cell types. A Footer column type is
         /// treated like Cell, and unmatched pairs fall back to Cell.
         /// </summary>
-        internal static GridCellType Create(GridRowColType rowType, GridRowColType columnType)
+        internal static GridCellType Create(this GridRowColType rowType, GridRowColType columnType)
         {
             switch (rowType)
             {

@@ -25,8 +25,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Windows.Threading;
-using C1.WPF.Grid.Filter;
-using static C1.WPF.Grid.FilterMenu;
 using HorizontalTextAlignment = System.Windows.TextAlignment;
 
 namespace C1.WPF.Grid

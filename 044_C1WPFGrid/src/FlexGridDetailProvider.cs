@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
+using C1.DataCollection;
 using C1.WPF.Core;
 
 namespace C1.WPF.Grid

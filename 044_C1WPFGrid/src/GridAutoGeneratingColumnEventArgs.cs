@@ -9,10 +9,9 @@ namespace C1.WPF.Grid
     public class GridAutoGeneratingColumnEventArgs : CancelEventArgs
     {
         ///<summary>Initializes a new instance of the <see cref="GridAutoGeneratingColumnEventArgs"/> class.</summary>
-        public GridAutoGeneratingColumnEventArgs(PropertyInfo property, GridColumn column) : base(true)
+        public GridAutoGeneratingColumnEventArgs(PropertyInfo property, GridColumn column) : base(false)
         {
-            // The base constructor is passed true, so Cancel starts set; a handler must clear
-            // Cancel for the column to be kept.
+            // Cancel starts clear; a handler sets it to leave the column out.
             this.Property = property;
             // Column is settable, so a handler may replace the generated column with a different
             // instance.

@@ -8,10 +8,9 @@ namespace C1.WPF.Grid
     public class GridCellRangeEventArgs : CancelEventArgs
     {
         /// <summary>
-        /// The cancellable flag goes to CancelEventArgs as the initial value of Cancel, so a
-        /// cancellable event starts out cancelled.
+        /// Cancel starts false; a handler of a cancellable event may set it.
         /// </summary>
-        internal GridCellRangeEventArgs(bool cancellable, GridCellType cellType, GridCellRange range) : base(cancellable)
+        internal GridCellRangeEventArgs(bool cancellable, GridCellType cellType, GridCellRange range) : base(false)
         {
             this.CellType = cellType;
             // The range may be null, as GridSelectionEventArgs passes null when it has no ranges.

@@ -1057,7 +1057,7 @@ namespace C1.WPF.Grid
 
                 var clipGeometry = DrawingContextEx.GetBorderInnerPath(fillRect, DataBarBorderThickness, DataBarCornerRadius);
 
-                using (drawingContext.Push(geometry: clipGeometry))
+                using (drawingContext.Push(clip: clipGeometry))
                 {
                     drawingContext.DrawRectangle(DataBarBackground, null, contentRect);
                 }

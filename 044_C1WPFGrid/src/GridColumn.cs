@@ -25,7 +25,7 @@ namespace C1.WPF.Grid
 	/// <summary>
 	/// Represents a column definition in a <see cref="FlexGrid"/>.
 	/// </summary>
-	public class GridColumn : GridRowCol
+	public partial class GridColumn : GridRowCol
 	{
 		internal static double DEFAULT_COLUMN_WIDTH = 150;
 		internal const double DEFAULT_COLUMN_MINWIDTH = 0;
@@ -1020,7 +1020,7 @@ namespace C1.WPF.Grid
 
 		private async Task<bool> TryApplyCheckBoxValue(bool? isChecked, GridRow row)
 		{
-            this.Grid.Select(new GridCellRange(row.Index, Index));
+            this.Grid.Select(row.Index, Index);
             if (await Grid.StartEditingAsync(row, this))
 			{
 				if (Grid.ActiveEditor is C1CheckBox checkbox)
@@ -1563,13 +1563,13 @@ namespace C1.WPF.Grid
 
 		private void OnIsVisibleChanging()
 		{
-			this.Grid?.TopCellFactory.OnColumnsChanging(GridCellFactoryNotifyChange.CreateVisibilityChange(Type, Index, visibilityIndex: 1, needsRefresh: !IsVisible, this.Columns.AnimationsEnabled));
+			this.Grid?.TopCellFactory.OnColumnsChanging(GridCellFactoryNotifyChange.CreateVisibilityChange(Type, Index, count: 1, isVisible: !IsVisible, this.Columns.AnimationsEnabled));
 			OnPropertyChanging(nameof(IsVisible));
 		}
 
 		private void OnIsVisibleChanged()
 		{
-			this.Grid?.TopCellFactory.OnColumnsChanged(GridCellFactoryNotifyChange.CreateVisibilityChange(Type, Index, visibilityIndex: 1, needsRefresh: IsVisible, this.Columns.AnimationsEnabled));
+			this.Grid?.TopCellFactory.OnColumnsChanged(GridCellFactoryNotifyChange.CreateVisibilityChange(Type, Index, count: 1, isVisible: IsVisible, this.Columns.AnimationsEnabled));
 			OnPropertyChanged(nameof(IsVisible));
 		}
 
@@ -1725,22 +1725,22 @@ namespace C1.WPF.Grid
 		{
 			if (e.NewValue == true)
 			{
-				this.Grid.FinishRowEditing(false, commitEdit: true);
+				this.Grid.FinishRowEditing(false, cancellable: true);
 				var cell = sender as GridColumnHeaderCell;
 				var closeAction = new Action(() =>
 				{
 					cell.IsOptionsDropDownOpen = false;
 				});
 				var args = new GridColumnOptionsLoadingEventArgs(
-					hasDefaultValue: true,
+					cancellable: true,
 					column: this,
-					getMenu: () =>
+					menuListFunc: () =>
 					{
 						var menu = new C1MenuList();
 						PrepareOptionsMenu(menu, closeAction);
 						return menu;
 					},
-					closeAction: closeAction
+					closeFunc: closeAction
 				);
 				// Reading Menu here hands the args the default menu before handlers run. The
 				// content assigned afterwards is that captured menu, even if a handler replaces
@@ -1922,8 +1922,8 @@ namespace C1.WPF.Grid
                     Header = Resources.Resources.ChangeColumnWidth,
                     IconTemplate = iconDictionary["ArrowsIcon"] as C1IconTemplate
                 };
-                var parentWindow = this.Grid.GetParents(includeSelf: true, includeApplication: true).OfType<Window>().FirstOrDefault();
-                var root = this.Grid.GetParents(includeSelf: true, includeApplication: false).LastOrDefault();
+                var parentWindow = this.Grid.GetParents(includeSelf: true, lookOutsideVisualTree: true).OfType<Window>().FirstOrDefault();
+                var root = this.Grid.GetParents(includeSelf: true, lookOutsideVisualTree: false).LastOrDefault();
                 // Each width change from the editor dialog is applied live. Layout is updated
                 // before scrolling, so ScrollIntoView sees the new width.
                 EventHandler<PropertyChangedEventArgs<double>> ws = (s, e) =>
@@ -2074,9 +2074,9 @@ namespace C1.WPF.Grid
 		internal GridColumnFilterLoadingEventArgs GetFilter()
 		{
 			var dataFilter = new GridColumnFilterLoadingEventArgs(
-				hasDefaultValue: false,
+				cancellable: false,
 				column: this,
-				getFilter: () =>
+				dataFilterFunc: () =>
 				{
 					var hiddenStyle = new Style(typeof(C1.WPF.Accordion.ExpanderButton));
 					hiddenStyle.Setters.Add(new Setter(UIElement.VisibilityProperty, Visibility.Collapsed));

@@ -1,4 +1,5 @@
 using System;
+using C1.DataCollection;
 using C1.WPF.Core;
 using C1.WPF.Input;
 using System.Windows;

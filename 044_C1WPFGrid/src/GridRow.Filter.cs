@@ -164,7 +164,7 @@ namespace C1.WPF.Grid
     /// <inheritdoc />
     protected internal override object GetCellContentType(GridCellType cellType, GridColumn col)
     {
-      if (cellType.GetColumnType() == GridColumnType.Header)
+      if (cellType.GetColumnType() == GridRowColType.Header)
       {
         // The header cell shows a busy indicator while a filter pass runs and the filter icon
         // otherwise.

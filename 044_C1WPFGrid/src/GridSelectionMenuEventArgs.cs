@@ -8,8 +8,7 @@ namespace C1.WPF.Grid
     public class GridSelectionMenuEventArgs : GridSelectionEventArgs
     {
         /// <summary>
-        /// Passing false means Cancel starts unset, unlike the other cancellable events; the public
-        /// constructor lets callers build these args too.
+        /// The event cannot be cancelled; the public constructor lets callers build these args too.
         /// </summary>
         public GridSelectionMenuEventArgs(GridSelectionMenu menu, IReadOnlyList<GridCellRange> ranges) : base(false, ranges)
         {

@@ -28,7 +28,7 @@ namespace C1.WPF.Grid
         /// Swapping row with column indices undoes itself, so the same transform serves both
         /// directions. For example, Row 2–3 by Column 5–7 becomes Row 5–7 by Column 2–3.
         /// </summary>
-        internal override (GridCellType gridCellType, GridCellRange range) GetModelRange(GridCellType cellType,
+        internal override (GridCellType cellType, GridCellRange range) GetModelRange(GridCellType cellType,
             GridCellRange range)
         {
             TransformCoordinates(ref cellType, ref range);
@@ -40,7 +40,7 @@ namespace C1.WPF.Grid
         /// The transform is its own inverse, so mapping back from the model repeats the same swap
         /// as GetModelRange.
         /// </summary>
-        internal override (GridCellType gridCellType, GridCellRange range) GetFromModelRange(GridCellType cellType,
+        internal override (GridCellType cellType, GridCellRange range) GetFromModelRange(GridCellType cellType,
             GridCellRange range)
         {
             TransformCoordinates(ref cellType, ref range);

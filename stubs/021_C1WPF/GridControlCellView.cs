@@ -108,6 +108,11 @@ namespace C1.WPF.Grid
         }
 
         /// <summary>
+        /// The content shown while the cell is not edited: the cell's Content.
+        /// </summary>
+        public FrameworkElement ReadOnlyContent => Content;
+
+        /// <summary>
         /// The editor open on the cell; it covers the cell and hides its content.
         /// </summary>
         internal FrameworkElement Editor
@@ -179,6 +184,15 @@ namespace C1.WPF.Grid
         }
 
         /// <summary>
+        /// Builds the cell's parts once its template is applied, and lays it out again.
+        /// </summary>
+        internal void BuildVisualTreeCore()
+        {
+            if (BuildVisualTree())
+                InvalidateMeasure();
+        }
+
+        /// <summary>
         /// Releases what BuildVisualTree built.
         /// </summary>
         internal virtual void DiscardVisualTree()
@@ -192,6 +206,15 @@ namespace C1.WPF.Grid
 
         internal virtual void OnContentBoundsChanged()
         {
+        }
+
+        /// <summary>
+        /// Places the content again after ContentPadding changed.
+        /// </summary>
+        internal void OnContentPaddingChanged()
+        {
+            SetContentBoundsChanged();
+            InvalidateMeasure();
         }
 
         protected virtual void OnFlowDirectionChanged()

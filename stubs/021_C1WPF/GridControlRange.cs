@@ -2,6 +2,7 @@
 // rectangle of cells given by its first row and column and its row and column counts, compared
 // by value, as C1GridControl, the adapters and the application compute with it.
 using System;
+using System.Collections.Generic;
 
 namespace C1.WPF.Grid
 {
@@ -49,6 +50,19 @@ namespace C1.WPF.Grid
         public bool IsEmpty => RowsCount <= 0 || ColumnsCount <= 0;
 
         public bool IsSingleCell => RowsCount == 1 && ColumnsCount == 1;
+
+        /// <summary>
+        /// The single cells of the range, row by row.
+        /// </summary>
+        public IEnumerable<GridControlRange> Cells
+        {
+            get
+            {
+                for (int row = Row; row <= Row2; row++)
+                    for (int column = Column; column <= Column2; column++)
+                        yield return new GridControlRange(row, column);
+            }
+        }
 
         public bool ContainsRow(int row) => row >= Row && row <= Row2;
 

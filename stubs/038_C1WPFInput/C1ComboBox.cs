@@ -18,7 +18,7 @@ using C1.WPF.DataCollection;
 namespace C1.WPF.Input
 {
     [LicenseProvider(typeof(SA3.SA3LicenseProvider))]
-    public class C1ComboBox : C1DropDown
+    public partial class C1ComboBox : C1DropDown
     {
         public static readonly DependencyProperty ItemsSourceProperty = DependencyPropertyEx.Register<C1ComboBox, IEnumerable>(
             nameof(ItemsSource), null, null, (c, o, n) => c.OnItemsSourceChanged(n));

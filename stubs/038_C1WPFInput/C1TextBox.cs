@@ -16,7 +16,7 @@ using C1.WPF.Core;
 namespace C1.WPF.Input
 {
     [LicenseProvider(typeof(SA3.SA3LicenseProvider))]
-    public class C1TextBox : TextBox, INotifyPropertyChanged, IDisposable
+    public partial class C1TextBox : TextBox, INotifyPropertyChanged, IDisposable
     {
         public static readonly DependencyProperty PlaceholderProperty = DependencyPropertyEx.Register<C1TextBox, string>(
             nameof(Placeholder), null, null, (c, o, n) => c.OnPropertyChanged(nameof(IsPlaceholderVisible)));

@@ -16,7 +16,7 @@ using C1.WPF.Input;
 namespace C1.WPF.DateTimeEditors
 {
     [System.ComponentModel.LicenseProvider(typeof(SA3.SA3LicenseProvider))]
-    public class C1DatePicker : DatePicker, IDisposable
+    public partial class C1DatePicker : DatePicker, IDisposable
     {
         public static readonly DependencyProperty CustomFormatProperty = DependencyPropertyEx.Register<C1DatePicker, string>(nameof(CustomFormat), null);
 
@@ -175,7 +175,7 @@ namespace C1.WPF.DateTimeEditors
     }
 
     [System.ComponentModel.LicenseProvider(typeof(SA3.SA3LicenseProvider))]
-    public class C1TimeEditor : C1TextBox
+    public partial class C1TimeEditor : C1TextBox
     {
         public static readonly DependencyProperty ValueProperty = DependencyPropertyEx.Register<C1TimeEditor, TimeSpan?>(
             nameof(Value), null, null, (c, o, n) => c.OnValueChanged(o, n), null, true);

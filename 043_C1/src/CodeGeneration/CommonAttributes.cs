@@ -41,7 +41,7 @@ namespace C1.CodeGeneration
     /// defaults to object.
     /// </summary>
     [AttributeUsage(AttributeTargets.Field)]
-    internal sealed class C1DependencyPropertyAttribute : Attribute
+    internal sealed partial class C1DependencyPropertyAttribute : Attribute
     {
         public bool OnChangingNeedsValues { get; set; }
         public bool OnChangedNeedsValues { get; set; }

@@ -1,6 +1,6 @@
 // Stand-in for the members of C1.WPF.Core's C1InputEventArgs that the grid uses besides those in
-// C1InputEventArgs.cs: the platform's command key and the distance within which a pointer grabs
-// an edge.
+// C1InputEventArgs.cs: the platform's command key, the pen's barrel button and the distance
+// within which a pointer grabs an edge.
 using System.Windows.Input;
 
 namespace C1.WPF.Core
@@ -11,6 +11,11 @@ namespace C1.WPF.Core
         /// Whether the platform's command key is down: the Windows key.
         /// </summary>
         public bool IsCommandPressed => (Keyboard.Modifiers & ModifierKeys.Windows) != 0;
+
+        /// <summary>
+        /// Whether a pen's barrel button is held during the event.
+        /// </summary>
+        public bool IsBarrelButtonDown => GetIsBarrelButtonDown(OriginalEventArgs);
 
         /// <summary>
         /// The distance from an edge within which a pointer of the given kind grabs it.

@@ -9,7 +9,7 @@ using System.Windows.Media;
 namespace C1.WPF.Core
 {
     [System.ComponentModel.LicenseProvider(typeof(SA3.SA3LicenseProvider))]
-    public class C1ToggleButton : ToggleButton, IDependencyObject, IDisposable
+    public partial class C1ToggleButton : ToggleButton, IDependencyObject, IDisposable
     {
         public static readonly DependencyProperty MouseOverBrushProperty = DependencyPropertyEx.Register<C1ToggleButton, Brush>(nameof(MouseOverBrush), null);
 

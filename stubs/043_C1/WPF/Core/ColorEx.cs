@@ -60,7 +60,7 @@ namespace C1.WPF.Core
         public static FontStyle Normal => FontStyles.Normal;
     }
 
-    internal static class CornerRadiusEx
+    internal static partial class CornerRadiusEx
     {
         /// <summary>
         /// Each corner raised to at least <paramref name="min"/>.

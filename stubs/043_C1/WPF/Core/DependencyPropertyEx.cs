@@ -5,7 +5,7 @@ using System.Windows;
 
 namespace C1.WPF.Core
 {
-    public static class DependencyPropertyEx
+    public static partial class DependencyPropertyEx
     {
         /// <summary>
         /// Registers a dependency property of <typeparamref name="TOwner"/>. onChanging runs before a

@@ -1,5 +1,6 @@
 // Stand-in for C1.WPF.Core's ObjectEx and ExpressionEx helpers: reading a value along a property
-// path, and the property path of a lambda, as BindingEx calls them.
+// path, and the property path of a lambda, as BindingEx calls them (the members the grid adds are
+// in ObjectEx.Grid.cs).
 using System;
 using System.Globalization;
 using System.Linq.Expressions;
@@ -11,10 +12,10 @@ namespace C1.WPF.Core
     {
         /// <summary>
         /// Reads the value at a dotted property path ("A.B.C") of <paramref name="source"/>, then
-        /// passes it through the converter, if any, to <typeparamref name="T"/>. A null on the way
-        /// gives null.
+        /// passes it through the converter, if any, to <typeparamref name="T"/> (converted to it
+        /// when the converter gives another type). A null on the way gives default(T).
         /// </summary>
-        public static object GetPropertyValue<T>(object source, string path, IValueConverter converter, object converterParameter, CultureInfo culture)
+        public static T GetPropertyValue<T>(this object source, string path, IValueConverter converter = null, object converterParameter = null, CultureInfo culture = null)
         {
             object value = source;
             if (!string.IsNullOrEmpty(path) && path != ".")
@@ -31,11 +32,11 @@ namespace C1.WPF.Core
             }
             if (converter != null)
                 value = converter.Convert(value, typeof(T), converterParameter, culture ?? CultureInfo.CurrentCulture);
-            return value;
+            return value is T typed ? typed : value.Convert<T>();
         }
     }
 
-    internal static class ExpressionEx
+    internal static partial class ExpressionEx
     {
         /// <summary>
         /// The dotted member path of a lambda such as x => x.A.B ("A.B").

@@ -1,0 +1,11 @@
+// Stand-in for C1.WPF.Grid's FullTextFilterMode (when FullTextFilterBehavior filters), which no file of the grid parts holds;
+// the members are those that the grid and the application use.
+
+namespace C1.WPF.Grid
+{
+    public enum FullTextFilterMode
+    {
+        WhileTyping,
+        WhenCompleted
+    }
+}
