@@ -10,6 +10,7 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Windows;
+using System.Windows.Media;
 using C1.DataCollection;
 using C1.WPF.Core;
 
@@ -85,6 +86,45 @@ namespace C1.WPF.Grid
         /// Whether the cells of the row may show custom cells.
         /// </summary>
         public bool AllowCustomCells { get; set; }
+
+        /// <summary>
+        /// The background of the row's data cells; the column's or the grid's when null.
+        /// </summary>
+        public Brush Background
+        {
+            get { return _background; }
+            set { SetBrush(ref _background, value, GridRowColType.Cell); }
+        }
+
+        public Brush Foreground
+        {
+            get { return _foreground; }
+            set { SetBrush(ref _foreground, value, GridRowColType.Cell); }
+        }
+
+        /// <summary>
+        /// The background of the row's header cell; the grid's when null.
+        /// </summary>
+        public Brush HeaderBackground
+        {
+            get { return _headerBackground; }
+            set { SetBrush(ref _headerBackground, value, GridRowColType.Header); }
+        }
+
+        public Brush HeaderForeground
+        {
+            get { return _headerForeground; }
+            set { SetBrush(ref _headerForeground, value, GridRowColType.Header); }
+        }
+
+        private Brush _background, _foreground, _headerBackground, _headerForeground;
+
+        private void SetBrush(ref Brush field, Brush value, GridRowColType columnType, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
+        {
+            field = value;
+            Refresh(columnType);
+            OnPropertyChanged(propertyName);
+        }
 
         public bool IsReadOnly { get; set; }
 
@@ -296,11 +336,20 @@ namespace C1.WPF.Grid
 
         protected internal virtual void UnbindCell(GridCellView cell, GridCellType cellType, GridColumn column) => column.UnbindCell(cellType, cell, this);
 
+        /// <summary>
+        /// Styles the cell; the row's own brushes win over those of the column.
+        /// </summary>
         protected internal virtual void PrepareCell(GridCellType cellType, GridColumn column, GridCellView cell, Thickness internalBorders)
         {
             if (cellType == GridCellType.Cell)
                 cell.SetStyle(GetCellStyle());
             column.PrepareCell(cellType, this, cell, internalBorders);
+            var background = cellType == GridCellType.Cell ? Background : cellType == GridCellType.RowHeader ? HeaderBackground : null;
+            var foreground = cellType == GridCellType.Cell ? Foreground : cellType == GridCellType.RowHeader ? HeaderForeground : null;
+            if (background != null)
+                cell.Background = background;
+            if (foreground != null)
+                cell.Foreground = foreground;
         }
 
         protected internal virtual object GetCellContentType(GridCellType cellType, GridColumn column) => column.GetCellContentType(cellType, this);

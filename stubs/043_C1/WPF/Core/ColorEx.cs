@@ -6,7 +6,7 @@ using System.Windows.Media;
 
 namespace C1.WPF.Core
 {
-    internal static class ColorEx
+    internal static partial class ColorEx
     {
         /// <summary>
         /// The "not set" colour: transparent black (#00000000).

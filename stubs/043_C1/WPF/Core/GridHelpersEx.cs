@@ -1,6 +1,6 @@
 // Stand-in for C1.WPF.Core's helpers that the grid calls and no file holds (the classes of the
 // extension methods are named here): whether a brush is the default one, sizing an icon, the largest of
-// a set of sizes, the channels of a colour, the non-generic
+// a set of sizes, the non-generic
 // content of a template, running an action on a dispatcher, the automation peer of an element,
 // and the sample items and text shown at design time.
 using System;
@@ -44,17 +44,6 @@ namespace C1.WPF.Core
                 height = Math.Max(height, size.Height);
             }
             return new Size(width, height);
-        }
-    }
-
-    internal static class ColorChannelsEx
-    {
-        public static void GetArgb(this Color color, out byte a, out byte r, out byte g, out byte b)
-        {
-            a = color.A;
-            r = color.R;
-            g = color.G;
-            b = color.B;
         }
     }
 

@@ -1,0 +1,148 @@
+// Stand-in for GrapeCity.Documents.Excel's workbook (the package is not served), with the members
+// that the grid's Excel export calls: a workbook of sheets that keep their cell values, sizes and
+// formats in memory. Saving writes a real file for the text formats (CSV: the first sheet's
+// values; HTML: each sheet as a table); the binary and PDF formats can't be written here and are
+// refused. Opening an existing file reads nothing from it.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+
+namespace GrapeCity.Documents.Excel
+{
+    public enum SaveFileFormat
+    {
+        Xlsx,
+        Csv,
+        Pdf,
+        Xlsm,
+        Xltx,
+        Html,
+        Xlsb,
+        Json
+    }
+
+    public interface IWorkbook
+    {
+        IWorksheets Worksheets { get; }
+
+        IStyles Styles { get; }
+
+        void Open(string fileName);
+
+        void Save(string fileName, SaveFileFormat saveFileFormat);
+
+        void Save(Stream stream, SaveFileFormat saveFileFormat);
+    }
+
+    public interface IWorksheets : IEnumerable<IWorksheet>
+    {
+        IWorksheet this[int index] { get; }
+
+        int Count { get; }
+
+        IWorksheet Add();
+    }
+
+    public interface IStyles
+    {
+        IStyle this[string name] { get; }
+    }
+
+    public interface IStyle
+    {
+        IFont Font { get; }
+    }
+
+    public class Workbook : IWorkbook
+    {
+        private readonly SheetList _sheets;
+        private readonly StyleList _styles = new StyleList();
+
+        /// <param name="licenseKey">Kept by no one: nothing here is licensed.</param>
+        public Workbook(string licenseKey)
+        {
+            _sheets = new SheetList(this);
+            _sheets.Add();
+        }
+
+        public IWorksheets Worksheets => _sheets;
+
+        public IStyles Styles => _styles;
+
+        /// <summary>
+        /// Reads nothing: the workbook keeps its own sheets.
+        /// </summary>
+        public void Open(string fileName)
+        {
+        }
+
+        public void Save(string fileName, SaveFileFormat saveFileFormat)
+        {
+            using (var stream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
+                Save(stream, saveFileFormat);
+        }
+
+        public void Save(Stream stream, SaveFileFormat saveFileFormat)
+        {
+            switch (saveFileFormat)
+            {
+                case SaveFileFormat.Csv:
+                    TextWriters.WriteCsv(stream, _sheets[0] as Worksheet);
+                    break;
+                case SaveFileFormat.Html:
+                    TextWriters.WriteHtml(stream, _sheets.Items);
+                    break;
+                default:
+                    throw new NotSupportedException($"A {saveFileFormat} file can't be written here.");
+            }
+        }
+
+        private class SheetList : IWorksheets
+        {
+            private readonly Workbook _book;
+
+            public SheetList(Workbook book)
+            {
+                _book = book;
+            }
+
+            public List<Worksheet> Items { get; } = new List<Worksheet>();
+
+            public IWorksheet this[int index] => Items[index];
+
+            public int Count => Items.Count;
+
+            public IWorksheet Add()
+            {
+                var sheet = new Worksheet(_book, $"Sheet{Items.Count + 1}", s => Items.Remove(s));
+                Items.Add(sheet);
+                return sheet;
+            }
+
+            public IEnumerator<IWorksheet> GetEnumerator() => Items.GetEnumerator();
+
+            IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        }
+
+        private class StyleList : IStyles
+        {
+            private readonly Dictionary<string, IStyle> _styles = new Dictionary<string, IStyle>();
+
+            public IStyle this[string name]
+            {
+                get
+                {
+                    if (!_styles.TryGetValue(name, out var style))
+                        _styles[name] = style = new Style();
+                    return style;
+                }
+            }
+        }
+
+        private class Style : IStyle
+        {
+            public IFont Font { get; } = new Font();
+        }
+    }
+}
