@@ -508,7 +508,7 @@ namespace C1.WPF.Grid
             ColumnHeaders = new GridPanel(this, GridCellType.ColumnHeader, ColumnHeaderRows, Columns);
             ColumnFooters = new GridPanel(this, GridCellType.ColumnFooter, ColumnFooterRows, Columns);
             RowHeaders = new GridPanel(this, GridCellType.RowHeader, Rows, RowHeaderColumns);
-            TopLeftCells = new GridPanel(this, GridCellType.TopLeft, ColumnHeaderRows, RowHeaderColumns);
+            _topLeftCells = new GridPanel(this, GridCellType.TopLeft, ColumnHeaderRows, RowHeaderColumns);
             BottomLeftCells = new GridPanel(this, GridCellType.BottomLeft, ColumnFooterRows, RowHeaderColumns);
 
             // The adapter is kept in a field as well as being assigned to Adapter, so FlexGrid can
@@ -589,7 +589,7 @@ namespace C1.WPF.Grid
             RowHeaders.Dispose();
             RowHeaders = null;
             TopLeftCells.Dispose();
-            TopLeftCells = null;
+            _topLeftCells = null;
 
             _actualRowStyle.Dispose();
             _actualAlternatingRowStyle.Dispose();

@@ -646,7 +646,8 @@ namespace C1.WPF.Grid
         /// <summary>
         /// Gets top left cells area <see cref="GridPanel"/> of FlexGrid.
         /// </summary>
-        public GridPanel TopLeftCells { get; private set; }
+        public GridPanel TopLeftCells => _topLeftCells;
+        private GridPanel _topLeftCells;
         /// <summary>
         /// Gets bottom left cells area <see cref="GridPanel"/> of FlexGrid.
         /// </summary>

@@ -6,7 +6,7 @@ namespace C1.WPF.Grid
   /// <summary>
   /// Represents a "panel" of cells such as Cell, RowHeader ColumnHeader, TopLeft, BottomLeft, etc.
   /// </summary>
-  public class GridPanel : IDisposable
+  public partial class GridPanel : IDisposable
   {
     /// <summary>
     /// Rows and columns belong to the grid that created this panel; the panel only keeps

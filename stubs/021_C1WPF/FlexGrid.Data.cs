@@ -127,6 +127,8 @@ namespace C1.WPF.Grid
 
         private void OnColumnsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
+            if (sender == _columns)
+                ApplyColumnHeaderAlignment(e);
             TopCellFactory?.OnColumnsChanged(CreateChange(GetColumnsType(sender), e, IsAnimated(sender)));
         }
 

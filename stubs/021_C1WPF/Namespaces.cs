@@ -5,7 +5,6 @@ namespace C1.WPF.Adorners { }
 namespace C1.WPF.Localization { }
 namespace System.Windows.Collections { }
 namespace C1.WPF.Collections { }
-namespace C1.WPF.GridControl { }
 namespace C1.WPF.GridControl.DragDrop { }
 namespace C1.WPF.Theming { }
 namespace C1.WPF.Grid.ColumnPicker { }
