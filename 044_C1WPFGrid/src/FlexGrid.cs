@@ -25,8 +25,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Windows.Threading;
-using C1.WPF.Grid.Filter;
-using static C1.WPF.Grid.FilterMenu;
 using HorizontalTextAlignment = System.Windows.TextAlignment;
 
 namespace C1.WPF.Grid
@@ -648,7 +646,8 @@ namespace C1.WPF.Grid
         /// <summary>
         /// Gets top left cells area <see cref="GridPanel"/> of FlexGrid.
         /// </summary>
-        public GridPanel TopLeftCells { get; private set; }
+        public GridPanel TopLeftCells => _topLeftCells;
+        private GridPanel _topLeftCells;
         /// <summary>
         /// Gets bottom left cells area <see cref="GridPanel"/> of FlexGrid.
         /// </summary>

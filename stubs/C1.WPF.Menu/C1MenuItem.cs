@@ -1,13 +1,11 @@
 // Stand-in for C1.WPF.Menu's C1MenuItem, SourcedEventArgs and C1MenuSeparator, written from the
-// docking and ribbon controls: a WPF menu item whose Click reports the clicked item, with the
-// suite's hot key, item converter, popup style and dispose pattern; the data of that Click; and the
-// separator between menu items.
+// docking, ribbon and grid controls: a WPF menu item whose Click reports the clicked item, with the
+// suite's hot key text, icon template, item converter, popup style and dispose pattern; the data of
+// that Click; and the separator between menu items.
 using System;
 using System.ComponentModel;
-using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Input;
 using C1.WPF.Core;
 
 namespace C1.WPF.Menu
@@ -28,8 +26,8 @@ namespace C1.WPF.Menu
     public class C1MenuItem : MenuItem, IDisposable
     {
         public static readonly DependencyProperty HotKeyProperty =
-            DependencyPropertyEx.Register<C1MenuItem, KeyGesture>(nameof(HotKey), null,
-                null, (c, o, n) => c.InputGestureText = n?.GetDisplayStringForCulture(CultureInfo.CurrentCulture) ?? string.Empty);
+            DependencyPropertyEx.Register<C1MenuItem, string>(nameof(HotKey), null,
+                null, (c, o, n) => c.InputGestureText = n ?? string.Empty);
 
         public static readonly DependencyProperty ItemConverterProperty =
             DependencyPropertyEx.Register<C1MenuItem, TypeConverter>(nameof(ItemConverter), null);
@@ -43,13 +41,33 @@ namespace C1.WPF.Menu
         public new event EventHandler<SourcedEventArgs> Click;
 
         /// <summary>
-        /// The key combination shown beside the header.
+        /// The text of the key combination shown beside the header.
         /// </summary>
-        public KeyGesture HotKey
+        public string HotKey
         {
-            get { return (KeyGesture)GetValue(HotKeyProperty); }
+            get { return (string)GetValue(HotKeyProperty); }
             set { SetValue(HotKeyProperty, value); }
         }
+
+        /// <summary>
+        /// The template of the item's icon; it replaces Icon when set.
+        /// </summary>
+        public DataTemplate IconTemplate
+        {
+            get { return _iconTemplate; }
+            set
+            {
+                _iconTemplate = value;
+                Icon = value?.LoadContent();
+            }
+        }
+
+        private DataTemplate _iconTemplate;
+
+        /// <summary>
+        /// Whether the item highlights under the pointer (kept; WPF's menu item highlights its own way).
+        /// </summary>
+        public bool IsHighlightSupported { get; set; } = true;
 
         /// <summary>
         /// The converter of the sub-items.

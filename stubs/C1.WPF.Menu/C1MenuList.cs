@@ -1,9 +1,11 @@
-// Stand-in for C1.WPF.Menu's C1MenuList, written from the ribbon's tool menus: a WPF menu whose
-// items are C1MenuItems and which reports a click on any of its items (sub-items included) through
-// ItemClick, with the suite's popup style and dispose pattern.
+// Stand-in for C1.WPF.Menu's C1MenuList and C1ContextMenu, written from the ribbon's tool menus and
+// the grid's column options: a vertical WPF menu whose items are C1MenuItems and which reports a
+// click on any of its items (sub-items included) through ItemClick, with the suite's popup style
+// and dispose pattern; and a context menu that opens at an element with the popup style it is given.
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using C1.WPF.Core;
 
 namespace C1.WPF.Menu
@@ -15,6 +17,7 @@ namespace C1.WPF.Menu
 
         public C1MenuList()
         {
+            ItemsPanel = new ItemsPanelTemplate(new FrameworkElementFactory(typeof(StackPanel)));
             AddHandler(MenuItem.ClickEvent, new RoutedEventHandler(OnMenuItemClick));
         }
 
@@ -78,5 +81,23 @@ namespace C1.WPF.Menu
         }
 
         #endregion
+    }
+
+    public class C1ContextMenu : ContextMenu
+    {
+        /// <summary>
+        /// The style of the popup border around the menu.
+        /// </summary>
+        public Style PopupStyle { get; set; }
+
+        /// <summary>
+        /// Opens the menu under <paramref name="anchor"/>.
+        /// </summary>
+        public void Show(FrameworkElement anchor)
+        {
+            PlacementTarget = anchor;
+            Placement = PlacementMode.Bottom;
+            IsOpen = true;
+        }
     }
 }

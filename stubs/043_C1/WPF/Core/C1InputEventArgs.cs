@@ -19,7 +19,7 @@ namespace C1.WPF.Core
         Mouse
     }
 
-    public class C1InputEventArgs : EventArgs
+    public partial class C1InputEventArgs : EventArgs
     {
         public C1InputEventArgs(UIElement source, RoutedEventArgs originalEventArgs)
         {

@@ -6,7 +6,7 @@ using System.Windows.Media;
 
 namespace C1.WPF.Core
 {
-    internal static class ColorEx
+    internal static partial class ColorEx
     {
         /// <summary>
         /// The "not set" colour: transparent black (#00000000).
@@ -60,7 +60,7 @@ namespace C1.WPF.Core
         public static FontStyle Normal => FontStyles.Normal;
     }
 
-    internal static class CornerRadiusEx
+    internal static partial class CornerRadiusEx
     {
         /// <summary>
         /// Each corner raised to at least <paramref name="min"/>.

@@ -1,5 +1,5 @@
 // Stand-in for the member of C1.WPF.Core's DataTemplateEx that builds a template's content
-// whatever its type, as the calendar calls it.
+// whatever its type, as the calendar and the grid call it.
 using System.Windows;
 
 namespace C1.WPF.Core
@@ -11,7 +11,7 @@ namespace C1.WPF.Core
         /// </summary>
         public static object CreateContent(this DataTemplate template)
         {
-            return template.LoadContent();
+            return template?.LoadContent();
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for C1.WPF.Core's DelegateConverter: a value converter made from functions, as the
-// ribbon's tool strip builds its separators' orientation converter.
+// ribbon's tool strip builds its separators' orientation converter and the grid's cells bind with it.
 using System;
 using System.Globalization;
 using System.Windows.Data;

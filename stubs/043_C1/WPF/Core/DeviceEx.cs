@@ -4,7 +4,7 @@ using System.Windows;
 
 namespace C1.WPF.Core
 {
-    internal static partial class DeviceEx
+    internal partial class DeviceEx
     {
         public static bool MenuDropAlignment => SystemParameters.MenuDropAlignment;
     }

@@ -8,12 +8,12 @@ namespace C1.WPF.Core
     internal static class DispatcherEx
     {
         /// <summary>
-        /// Queues <paramref name="action"/> on <paramref name="dispatcher"/> at
+        /// Queues <paramref name="action"/> on <paramref name="dispatcher"/> (the current one when null) at
         /// <paramref name="priority"/>.
         /// </summary>
         internal static DispatcherOperation BeginInvoke(Dispatcher dispatcher, Action action, DispatcherPriority priority = DispatcherPriority.Normal)
         {
-            return dispatcher.BeginInvoke(action, priority);
+            return (dispatcher ?? Dispatcher.CurrentDispatcher).BeginInvoke(action, priority);
         }
     }
 }

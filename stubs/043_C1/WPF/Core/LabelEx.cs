@@ -1,8 +1,9 @@
-// Stand-in for C1.WPF.Core's LabelEx, LineBreakModeEx, HorizontalAlignmentEx and
-// VerticalAlignmentEx: text and wrapping of a TextBlock, and the names of the wrapping and
-// alignment values, as the controls call them.
+// Stand-in for C1.WPF.Core's LabelEx and LineBreakModeEx: text, margin, wrapping, alignment and
+// brush of a TextBlock used as a label, and the names of the wrapping values, as the controls and
+// the grid's cells call them.
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Media;
 
 namespace C1.WPF.Core
 {
@@ -13,9 +14,35 @@ namespace C1.WPF.Core
             label.Text = text;
         }
 
+        internal static void SetMargin(this TextBlock label, Thickness margin)
+        {
+            label.Margin = margin;
+        }
+
         internal static void SetLineBreakMode(this TextBlock label, TextWrapping lineBreakMode)
         {
             label.TextWrapping = lineBreakMode;
+        }
+
+        /// <summary>
+        /// Aligns the label in its cell and its text in the label.
+        /// </summary>
+        internal static void SetAlignments(this TextBlock label, HorizontalAlignment horizontal, VerticalAlignment vertical)
+        {
+            label.HorizontalAlignment = horizontal;
+            label.VerticalAlignment = vertical;
+            label.TextAlignment = horizontal.ToTextAlignment();
+        }
+
+        /// <summary>
+        /// Sets the label's brush; null gives the label back the brush it inherits.
+        /// </summary>
+        internal static void SetForeground(this TextBlock label, Brush brush)
+        {
+            if (brush != null)
+                label.Foreground = brush;
+            else
+                label.ClearValue(TextBlock.ForegroundProperty);
         }
     }
 
@@ -23,20 +50,5 @@ namespace C1.WPF.Core
     {
         internal const TextWrapping NoWrap = TextWrapping.NoWrap;
         internal const TextWrapping WordWrap = TextWrapping.Wrap;
-    }
-
-    internal static class HorizontalAlignmentEx
-    {
-        internal const HorizontalAlignment Left = HorizontalAlignment.Left;
-        internal const HorizontalAlignment Center = HorizontalAlignment.Center;
-        internal const HorizontalAlignment Right = HorizontalAlignment.Right;
-    }
-
-    internal static class VerticalAlignmentEx
-    {
-        internal const VerticalAlignment Top = VerticalAlignment.Top;
-        internal const VerticalAlignment Center = VerticalAlignment.Center;
-        internal const VerticalAlignment Bottom = VerticalAlignment.Bottom;
-        internal const VerticalAlignment Stretch = VerticalAlignment.Stretch;
     }
 }
