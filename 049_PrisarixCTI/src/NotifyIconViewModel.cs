@@ -2,7 +2,6 @@ using DryIoc;
 using Prisarix.CTI.Core;
 using Prisarix.CTI.Interface;
 using Prisarix.Core;
-using Prisarix.Core.Extensions;
 using Prisarix.Core.Service;
 using Prisarix.Core.Utils;
 using Prisarix.Utilities;

@@ -1,4 +1,6 @@
 using Prisarix.CTI.Models;
+using Prisarix.CTI.Notify;
+using Prisarix.CTIComunication;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -39,6 +41,7 @@ namespace Prisarix.CTI
         public NotifyData NoftifyDataShow { get; set; } = new NotifyData();
         public String 発信者電話番号 { get; set; } = String.Empty;
         public String 受信側電話番号 { get; set; } = String.Empty;
+        public String 受信側電話番号名称 { get; set; } = String.Empty;
         public System.Windows.Media.Color Color { get; set; } = Colors.Azure;
         /// <summary>
         /// Defaults to 5 and is overwritten by callers, for example 10 in the test pop-up.
@@ -48,5 +51,29 @@ namespace Prisarix.CTI
 
         #endregion
 
+        /// <summary>
+        /// Colours the popup with the receiving line's colour, plays the sound and closes the
+        /// popup after PopupShowTime seconds (0 or less keeps it open).
+        /// </summary>
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+            Background = new SolidColorBrush(Color);
+            if (IsPlaySound) System.Media.SystemSounds.Asterisk.Play();
+            if (PopupShowTime <= 0) return;
+            var timer = new System.Windows.Threading.DispatcherTimer { Interval = TimeSpan.FromSeconds(PopupShowTime) };
+            timer.Tick += (s, a) => { timer.Stop(); Close(); };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// A click on a Prisarix record's name asks the main program to show that record.
+        /// </summary>
+        private void Title_MouseLeftButtonUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            if (NoftifyDataShow.ClickType != Prisarix.CTIComunication.TitleClickMethods.OpenPrisarix || NoftifyDataShow.BaseId is null) return;
+            Remote.ProcessComunication.Instance.PushMessageFromServerA(
+                new NotifyIds { TableId = NoftifyDataShow.TableId, BaseId = NoftifyDataShow.BaseId }, NoftifyDataShow.FormedTel);
+            Close();
+        }
     }
 }

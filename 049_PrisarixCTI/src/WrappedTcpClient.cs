@@ -1,4 +1,7 @@
-using Prisarix.CTI.Models;
+using DryIoc;
+using Prisarix.Core.Service;
+using Prisarix.CTI.Interface;
+using Prisarix.CTI.Notify;
 using Newtonsoft.Json;
 using System;
 using System.Linq;
@@ -53,7 +56,7 @@ namespace Prisarix.CTI
             ShowWindow?.Invoke(this, new AsyncTcpEventArgs("Client: received: " + data));
 
             //--------------------------------------------------
-            if (!CTIMain.IsCTIServerOn)
+            if (!ContainerLocator.Container.Resolve<ICTIMain>().IsCTIServerOn)
             {
                 // CTIサーバが立ってる場合は、クライアントの通知処理は行わない。（サーバ側で行う）
                 ProcessReceivedData(data);
@@ -81,20 +84,12 @@ namespace Prisarix.CTI
                 return;
             }
 
-            // ToList copies the receiver list, so later edits to the setting do not reach this
-            // notification.
-            var notifyManager = new NotifyManager()
-            {
-                ReceiverTelList = CTIMain.Setting.ReceiverTelList.ToList(),
-                NotifyItemList = CTIMain.NotifyItemList,
-                PopupTime = CTIMain.Setting.PopupTime,
-                IsPlaySound = CTIMain.Setting.IsPlaySound,
-                電話番号 = notifyData.電話番号,
-                受信側電話番号1 = notifyData.受信側電話番号,
-                受信側電話番号2 = "",
-            };
+            // The manager takes the receiver list, popup time and sound from the settings.
+            var notifyManager = ContainerLocator.Container.Resolve<INotifyManagerFactory>().Create();
+            notifyManager.電話番号 = notifyData.電話番号;
+            notifyManager.受信側電話番号1 = notifyData.受信側電話番号;
             
-            notifyManager.ProcessReceivedTel(notifyData.NofityDataList);
+            _ = notifyManager.ProcessReceivedTelAsync(notifyData.NofityDataList);
         }
     }
 }

@@ -1,4 +1,5 @@
 using Prisarix.CTI.Notify;
+using System.Threading.Tasks;
 
 namespace Prisarix.CTI.Interface
 {
@@ -7,7 +8,7 @@ namespace Prisarix.CTI.Interface
         /// <summary>
         /// AlohaClient calls this with an empty receiverTel.
         /// </summary>
-        void ProcessReceivedTel(string incomingTel, string receiverTel);
+        Task ProcessReceivedTel(string incomingTel, string receiverTel);
     }
 
     interface IProcessNotifyManagerFactory

@@ -99,7 +99,7 @@ namespace Prisarix.CTI.License
                 var base64strCTIUtils = new Base64strUtils("UTF-8");
                 // The stored value is a prefix followed by Base64 of "date,count". Mid removes the
                 // prefix before decoding.
-                var validationStr = _stringUtils.Mid(Settings.Default.Validation, 4);
+                var validationStr = _stringUtils.Mid(Properties.Settings.Default.Validation, 4);
 
                 var strArray = base64strCTIUtils.Decode(validationStr).Split(',');
                 ValidationDateString = strArray[0];
@@ -121,8 +121,8 @@ namespace Prisarix.CTI.License
                     var cheatCode = ValidationDateString + ",0";
                     var encodeStr = base64strCTIUtils.Encode(cheatCode);
                     // This is written back in the same prefixed form that the read side strips.
-                    Settings.Default.Validation = "~Am" + encodeStr;
-                    Settings.Default.Save();
+                    Properties.Settings.Default.Validation = "~Am" + encodeStr;
+                    Properties.Settings.Default.Save();
                     CountReceived = 0;
                 }
                 // Copies the local count, which is the stored value or 0 after a reset, into the

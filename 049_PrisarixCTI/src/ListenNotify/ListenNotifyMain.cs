@@ -6,7 +6,13 @@ using System.Linq;
 
 using Newtonsoft.Json;
 using Npgsql;
-using Prisarix.CTI.Models;
+using DryIoc;
+using Prisarix.Core.Service;
+using Prisarix.CTI.Core;
+using Prisarix.CTI.Interface;
+using Prisarix.CTI.Notify;
+using Prisarix.CTI.Utils;
+using Prisarix.CTIComunication;
 using System.Windows.Forms;
 using log4net;
 using System.Threading;
@@ -18,10 +24,10 @@ namespace Prisarix.CTI.ListenNotify
     /// Process-wide singleton that owns one listening connection and one sending connection to the
     /// same PostgreSQL channel, so one workstation can both send and receive incoming-call notices.
     /// </summary>
-    public class ListenNotifyMain
+    public class ListenNotifyMain : IListenNotifyMain
     {
         /// <summary>
-        /// Created eagerly, so LoadParameters runs on first use of the class and CTIMain.Setting
+        /// Created eagerly, so LoadParameters runs on first use of the class and the CTI settings
         /// must already be populated by then.
         /// </summary>
         private static readonly ListenNotifyMain instance = new ListenNotifyMain();
@@ -59,17 +65,17 @@ namespace Prisarix.CTI.ListenNotify
         private string PS_AppendConnectionString { get; set; } = "";
 
         /// <summary>
-        /// Copies connection settings from CTIMain.Setting, replacing the property defaults; call
+        /// Copies connection settings from the CTI settings, replacing the property defaults; call
         /// again after settings change before opening a new connection.
         /// </summary>
         public void LoadParameters()
         {
-            Server = CTIMain.Setting.CTIPS_Host;
-            Port = CTIMain.Setting.CTIPS_Port;
-            Database = CTIMain.Setting.CTIPS_Database;
-            User = CTIMain.Setting.CTIPS_Username;
-            Password = CTIMain.Setting.CTIPS_Password;
-            PS_AppendConnectionString = CTIMain.Setting.CTIPS_AppendConnectionString;
+            Server = ContainerLocator.Container.Resolve<ISettingManager>().Setting.CTIPS_Host;
+            Port = ContainerLocator.Container.Resolve<ISettingManager>().Setting.CTIPS_Port;
+            Database = ContainerLocator.Container.Resolve<ISettingManager>().Setting.CTIPS_Database;
+            User = ContainerLocator.Container.Resolve<ISettingManager>().Setting.CTIPS_Username;
+            Password = ContainerLocator.Container.Resolve<ISettingManager>().Setting.CTIPS_Password;
+            PS_AppendConnectionString = ContainerLocator.Container.Resolve<ISettingManager>().Setting.CTIPS_AppendConnectionString;
         }
 
         /// <summary>
@@ -127,7 +133,7 @@ namespace Prisarix.CTI.ListenNotify
                     catch (Exception ex)
                     {
                         string msg = ex.Message + "\r\nエラー理由の可能性：\r\n" + "PostgreSQLサーバーとの受信用の接続を開くことができなかった。";
-                        if (CTIMain.IsOnlyLogging)
+                        if (ContainerLocator.Container.Resolve<CommonVariables>().IsOnlyLogging)
                         {
                             logger.Error(msg);
                         }
@@ -201,7 +207,7 @@ namespace Prisarix.CTI.ListenNotify
             catch (Exception ex)
             {
                 string msg = ex.Message + "\r\nPostgreSQLサーバーとの通知用の接続を開くことができませんでした。";
-                if (CTIMain.IsOnlyLogging)
+                if (ContainerLocator.Container.Resolve<CommonVariables>().IsOnlyLogging)
                 {
                     logger.Error(msg);
                 }
@@ -257,7 +263,7 @@ namespace Prisarix.CTI.ListenNotify
         public void TryNotify()
         {
             List<NotifyData> NofityDataList = new List<NotifyData>();
-            NofityDataList.Add(CTIMain.GetTryingNotifyData());
+            NofityDataList.Add(ContainerLocator.Container.Resolve<NotifyDataUtils>().GetTryingNotifyData());
 
             NotifySendData sd = new NotifySendData();
             sd.電話番号 = "09012345678";
@@ -475,20 +481,11 @@ namespace Prisarix.CTI.ListenNotify
 
             // A new manager per notice, built from current settings, so setting changes take
             // effect on the next call without a restart.
-            NotifyManager manager = new NotifyManager()
-            {
-                ReceiverTelList = CTIMain.Setting.ReceiverTelList.ToList(),
+            var manager = ContainerLocator.Container.Resolve<INotifyManagerFactory>().Create();
+            manager.電話番号 = sd.電話番号;
+            manager.受信側電話番号1 = sd.受信側電話番号;
 
-                NotifyItemList = CTIMain.NotifyItemList,
-                PopupTime = CTIMain.Setting.PopupTime,
-                IsPlaySound = CTIMain.Setting.IsPlaySound,
-
-                電話番号 = sd.電話番号,
-                受信側電話番号1 = sd.受信側電話番号,
-                受信側電話番号2 = ""
-            };
-
-            manager.ProcessReceivedTel(sd.NofityDataList);
+            _ = manager.ProcessReceivedTelAsync(sd.NofityDataList);
         }
     }
 }

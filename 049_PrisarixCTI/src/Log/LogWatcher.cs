@@ -3,10 +3,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using DryIoc;
+using Prisarix.Core.Service;
+using Prisarix.CTI.Interface;
 
 namespace Prisarix.CTI.Log
 {
-    public class LogWatcher
+    public class LogWatcher : ILogWatcher
     {
         #region private field
 
@@ -133,7 +136,7 @@ namespace Prisarix.CTI.Log
             }
             if (reboot)
             {
-                CTIMain.全て接続();
+                ContainerLocator.Container.Resolve<ICTIMain>().全て接続();
             }
         }
 
@@ -218,7 +221,7 @@ namespace Prisarix.CTI.Log
                     ExceptionSendInitialRegisterCount += 1;
                     // The reconnect starts only when the count exceeds the limit. With a limit of
                     // 3, the fourth counted error triggers it.
-                    if (ExceptionSendInitialRegisterCount > CTIMain.Setting.AllowableErrorCount)
+                    if (ExceptionSendInitialRegisterCount > ContainerLocator.Container.Resolve<ISettingManager>().Setting.AllowableErrorCount)
                     {
                         ExceptionSendInitialRegisterCount = 0;
                         // Reaching the limit is reported by throwing this exception so

@@ -14,7 +14,7 @@ namespace Prisarix.CTI.Main
     {
     }
 
-    public class UnRegisteredTelSourceProvider : EnumSourceProvider<TitleClickMethods>
+    public class UnRegisteredTelSourceProvider : EnumSourceProvider<Prisarix.CTIComunication.TitleClickMethods>
     {
     }
 

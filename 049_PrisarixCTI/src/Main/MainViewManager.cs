@@ -11,6 +11,10 @@ using Prisarix.Core.Service;
 using Prisarix.License;
 
 using log4net;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows;
 using DryIoc;
@@ -659,7 +663,7 @@ namespace Prisarix.CTI.Main
                 var nyummy = _notifyDataUtils.GetTryingNotifyData();
 
                 nyummy.Ex1 = evmetoID;
-                nyummy.ClickType = TitleClickMethods.EvmetoOpenURL;
+                nyummy.ClickType = Prisarix.CTIComunication.TitleClickMethods.EvmetoOpenURL;
 
                 _evmetoManager.Instance().SendEvmeto("077-999-9999", "回線1受信", nyummy);
             }

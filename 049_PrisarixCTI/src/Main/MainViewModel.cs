@@ -509,6 +509,30 @@ namespace Prisarix.CTI.Main
 
 
 
+        private void InitilizeGeneral()
+        {
+            // Each property is two-way synchronized with the same-named member of Model.Setting.
+            IsStartup = Model.Setting.ToReactivePropertyAsSynchronized(x => x.IsStartup).AddTo(Disposable);
+            PopupTime = Model.Setting.ToReactivePropertyAsSynchronized(x => x.PopupTime).AddTo(Disposable);
+            IsPlaySound = Model.Setting.ToReactivePropertyAsSynchronized(x => x.IsPlaySound).AddTo(Disposable);
+            IsPopupTopMost = Model.Setting.ToReactivePropertyAsSynchronized(x => x.IsPopupTopMost).AddTo(Disposable);
+            IsHideAnonymousCall = Model.Setting.ToReactivePropertyAsSynchronized(x => x.IsHideAnonymousCall).AddTo(Disposable);
+            IsHideNuisanceCall = Model.Setting.ToReactivePropertyAsSynchronized(x => x.IsHideNuisanceCall).AddTo(Disposable);
+            IsUnavailableProcessAnoymousCall = Model.Setting.ToReactivePropertyAsSynchronized(x => x.IsUnavailableProcessAnoymousCall).AddTo(Disposable);
+            IsUnavailableProcessNuisanceCall = Model.Setting.ToReactivePropertyAsSynchronized(x => x.IsUnavailableProcessNuisanceCall).AddTo(Disposable);
+            IsAvailablePrisarix = Model.Setting.ToReactivePropertyAsSynchronized(x => x.IsAvailablePrisarix).AddTo(Disposable);
+            IsAvailableExternalList = Model.Setting.ToReactivePropertyAsSynchronized(x => x.IsAvailableExternalList).AddTo(Disposable);
+            IsSendMailOnError = Model.Setting.ToReactivePropertyAsSynchronized(x => x.IsSendMailOnError).AddTo(Disposable);
+
+            IsOpendFromPrisarix = _ctiMain.ObserveProperty(x => x.IsPrisarixOpend).ToReadOnlyReactiveProperty().AddTo(Disposable);
+            IsOpendFromPrisarix.Subscribe(_ => ChangeStatus_IsEnableSettingWithPrisarix()).AddTo(Disposable);
+            IsOnStartup = _ctiMain.ObserveProperty(x => x.IsOnStartup).ToReactiveProperty().AddTo(Disposable);
+
+            ButtonReadExternalData.Subscribe(_ => ReadExternalData()).AddTo(Disposable);
+            ButtonRegistStartup.Subscribe(_ => RegistStartup()).AddTo(Disposable);
+            ButtonOpenCTIFolder.Subscribe(_ => OpenCTIFolder()).AddTo(Disposable);
+        }
+
         /// <summary>
         /// 外部ファイルのを再読み込みして利用する
         /// </summary>
@@ -832,6 +856,25 @@ namespace Prisarix.CTI.Main
 
         public ReactiveProperty<int> LicensedCount { get; set; }
         public ReactiveProperty<int> UsedLicensedCount { get; set; }
+
+        private void InitilizeCTIServerClinet()
+        {
+            IsStartCTIServer = Model.Setting.ToReactivePropertyAsSynchronized(x => x.IsStartCTIServer).AddTo(Disposable);
+            IsStartCTIClient = Model.Setting.ToReactivePropertyAsSynchronized(x => x.IsStartCTIClient).AddTo(Disposable);
+            CTIServerPort = Model.Setting.ToReactivePropertyAsSynchronized(x => x.CTIServerPort).AddTo(Disposable);
+            CTIServerIPAddress = Model.Setting.ToReactivePropertyAsSynchronized(x => x.CTIServerIPAddress).AddTo(Disposable);
+            CTIServerClientIndex = Model.Setting.ToReactivePropertyAsSynchronized(x => x.CTIServerClientType).AddTo(Disposable);
+            CTIServerClient = CTIServerClientIndex.Select(x => ((CTIServerClientAvailableType)x).ToString()).ToReactiveProperty().AddTo(Disposable);
+
+            IsCTIServerOn = _ctiMain.ObserveProperty(x => x.IsCTIServerOn).ToReactiveProperty().AddTo(Disposable);
+            IsCTIClientOn = _ctiMain.ObserveProperty(x => x.IsCTIClientOn).ToReactiveProperty().AddTo(Disposable);
+            LicensedCount = _licenseManager.ObserveProperty(x => x.LicensedCount).ToReactiveProperty().AddTo(Disposable);
+            UsedLicensedCount = _ctiMain.ObserveProperty(x => x.UsedLicensedCount).ToReactiveProperty().AddTo(Disposable);
+
+            ButtonOpenCTIServer.Subscribe(_ => OpenCTIServer()).AddTo(Disposable);
+            ButtonOpenCTIClient.Subscribe(_ => OpenStopCTIClient()).AddTo(Disposable);
+            ButtonTryCTIServerSend.Subscribe(_ => TryCTIServerSend()).AddTo(Disposable);
+        }
 
         private void OpenCTIServer()
         {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Media;
 using System.ComponentModel;
-using PropertyChangeHandlerExtension;
 
 namespace Prisarix.CTI.Models
 {

@@ -26,24 +26,24 @@ namespace Prisarix.CTI.Notify
         /// Field initializers run before the constructor body, so these services are already
         /// resolved when the constructor reads settings from them.
         /// </summary>
-        readonly ISettingManager _settingManager = Resolve<ISettingManager>(Core.Service.ContainerLocator.Container);
-        readonly ICTILicenseManager _licenseManager = Resolve<ICTILicenseManager>(Core.Service.ContainerLocator.Container);
-        readonly IExternalDataFactory _externalData = Resolve<IExternalDataFactory>(Core.Service.ContainerLocator.Container);
-        readonly IIncomingCallManager _incomingCallManager = Resolve<IIncomingCallManager>(Core.Service.ContainerLocator.Container);
-        readonly INuisanceManager _nuisanceManager = Resolve<INuisanceManager>(Core.Service.ContainerLocator.Container);
-        readonly ILINEMessagingManagerFactory _lineMessagingManager = Resolve<ILINEMessagingManagerFactory>(Core.Service.ContainerLocator.Container);
-        readonly IMailManagerFactory _mailManager = Resolve<IMailManagerFactory>(Core.Service.ContainerLocator.Container);
-        readonly IURLManagerFactory _urlManager = Resolve<IURLManagerFactory>(Core.Service.ContainerLocator.Container);
-        readonly IOpenProcessManagerFactory _openProcessManager = Resolve<IOpenProcessManagerFactory>(Core.Service.ContainerLocator.Container);
-        readonly IChatworkManagerFactory _chatworkManager = Resolve<IChatworkManagerFactory>(Core.Service.ContainerLocator.Container);
-        readonly IExportFileMangerFactory _exportFileManger = Resolve<IExportFileMangerFactory>(Core.Service.ContainerLocator.Container);
-        readonly IListenNotifyMainFactory _listenNotifyMain = Resolve<IListenNotifyMainFactory>(Core.Service.ContainerLocator.Container);
-        readonly IEvmetoManagerFactory _evmetoManager = Resolve<IEvmetoManagerFactory>(Core.Service.ContainerLocator.Container);
+        readonly ISettingManager _settingManager = Prisarix.Core.Service.ContainerLocator.Container.Resolve<ISettingManager>();
+        readonly ICTILicenseManager _licenseManager = Prisarix.Core.Service.ContainerLocator.Container.Resolve<ICTILicenseManager>();
+        readonly IExternalDataFactory _externalData = Prisarix.Core.Service.ContainerLocator.Container.Resolve<IExternalDataFactory>();
+        readonly IIncomingCallManager _incomingCallManager = Prisarix.Core.Service.ContainerLocator.Container.Resolve<IIncomingCallManager>();
+        readonly INuisanceManager _nuisanceManager = Prisarix.Core.Service.ContainerLocator.Container.Resolve<INuisanceManager>();
+        readonly ILINEMessagingManagerFactory _lineMessagingManager = Prisarix.Core.Service.ContainerLocator.Container.Resolve<ILINEMessagingManagerFactory>();
+        readonly IMailManagerFactory _mailManager = Prisarix.Core.Service.ContainerLocator.Container.Resolve<IMailManagerFactory>();
+        readonly IURLManagerFactory _urlManager = Prisarix.Core.Service.ContainerLocator.Container.Resolve<IURLManagerFactory>();
+        readonly IOpenProcessManagerFactory _openProcessManager = Prisarix.Core.Service.ContainerLocator.Container.Resolve<IOpenProcessManagerFactory>();
+        readonly IChatworkManagerFactory _chatworkManager = Prisarix.Core.Service.ContainerLocator.Container.Resolve<IChatworkManagerFactory>();
+        readonly IExportFileMangerFactory _exportFileManger = Prisarix.Core.Service.ContainerLocator.Container.Resolve<IExportFileMangerFactory>();
+        readonly IListenNotifyMainFactory _listenNotifyMain = Prisarix.Core.Service.ContainerLocator.Container.Resolve<IListenNotifyMainFactory>();
+        readonly IEvmetoManagerFactory _evmetoManager = Prisarix.Core.Service.ContainerLocator.Container.Resolve<IEvmetoManagerFactory>();
 
-        readonly NotifyDataUtils _notifyDataUtils = Resolve<NotifyDataUtils>(Core.Service.ContainerLocator.Container);
-        readonly PhoneUtils _phoneUtils = Resolve<PhoneUtils>(Core.Service.ContainerLocator.Container);
+        readonly NotifyDataUtils _notifyDataUtils = Prisarix.Core.Service.ContainerLocator.Container.Resolve<NotifyDataUtils>();
+        readonly PhoneUtils _phoneUtils = Prisarix.Core.Service.ContainerLocator.Container.Resolve<PhoneUtils>();
 
-        readonly ICTIMain _ctiMain = Resolve<ICTIMain>(Core.Service.ContainerLocator.Container);
+        readonly ICTIMain _ctiMain = Prisarix.Core.Service.ContainerLocator.Container.Resolve<ICTIMain>();
 
         public List<ReceiverTel> ReceiverTelList { get; set; }
 
@@ -81,6 +81,7 @@ namespace Prisarix.CTI.Notify
 
         public string 受信側電話番号1 { get; set; } = "";
 
+        [Obsolete("ProcessReceivedTelAsyncを使います。")]
         public void ProcessReceivedTel_DELETE()
         {
             Console.WriteLine("ProcessReceivedTel_DELETE 着信電話番号:" + 電話番号 + "\r\n");

@@ -3,6 +3,7 @@ using Prisarix.CTI.Remote;
 using Prisarix.CTI.Utils;
 using Prisarix.CTIComunication;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace Prisarix.CTI.Notify
 {
@@ -27,7 +28,7 @@ namespace Prisarix.CTI.Notify
         }
 
         //発信者番号受信時処理
-        public async void ProcessReceivedTel(string incomingTel, string receiverTel)
+        public async Task ProcessReceivedTel(string incomingTel, string receiverTel)
         {
             string formedTelForUserFriendly = _phoneUtils.GetFormedTelForUserFriendly(incomingTel);
 

@@ -96,7 +96,7 @@ internal class NotifyDataUtils
         var list = new List<NotifyData>();
         
         //回線情報などは除く
-        string telNumber = 発信者電話番号.GetdigitFromString();
+        string telNumber = OtherUtils.GetdigitFromString(発信者電話番号);
         if (telNumber == "" || 発信者電話番号 == "Anonymous"|| 発信者電話番号.StartsWith("Coin"))
         {
             return list;

@@ -59,7 +59,7 @@ internal class PhoneUtils
     internal string GetFormedTel(string tel)
     {
 
-        string telNumberOnly = tel.GetdigitFromString();
+        string telNumberOnly = OtherUtils.GetdigitFromString(tel);
         // Only pure digit strings are formatted. Anything holding "+", "-", spaces or a label is
         // returned as given.
         if(tel != telNumberOnly)
@@ -127,7 +127,7 @@ internal class PhoneUtils
     /// </summary>
     internal string CheckInternationalCallAndGetCountryName(string tel)
     {
-        string telNumberOnly = tel.GetdigitFromString();
+        string telNumberOnly = OtherUtils.GetdigitFromString(tel);
 
         if (telNumberOnly.StartsWith('0') || string.IsNullOrEmpty(telNumberOnly))
         {

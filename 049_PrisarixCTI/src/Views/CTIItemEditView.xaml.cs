@@ -1,3 +1,4 @@
+using Prisarix.CTI.ViewModels;
 using System.Windows.Controls;
 
 namespace Prisarix.CTI.Views
@@ -13,6 +14,19 @@ namespace Prisarix.CTI.Views
         public CTIItemEditView()
         {
             InitializeComponent();
+        }
+
+        public CTIItemEditView(CTIItemEditViewModel viewModel) : this()
+        {
+            DataContext = viewModel;
+        }
+
+        /// <summary>
+        /// Releases the view model when the main window closes.
+        /// </summary>
+        public void ExeDispose()
+        {
+            DataContext = null;
         }
     }
 }

@@ -1,6 +1,7 @@
 using Prisarix.CTI.Models;
 using C1.WPF.DataGrid;
 using System;
+using Prisarix.CTI.ViewModels;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
@@ -15,6 +16,19 @@ namespace Prisarix.CTI.Views
         public IncomingView()
         {
             InitializeComponent();
+        }
+
+        public IncomingView(IncomingViewModel viewModel) : this()
+        {
+            DataContext = viewModel;
+        }
+
+        /// <summary>
+        /// Releases the view model when the main window closes.
+        /// </summary>
+        public void ExeDispose()
+        {
+            DataContext = null;
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using C1.WPF.DataGrid;
 using System;
+using Prisarix.CTI.ViewModels;
 using System.Windows.Controls;
 using System.Windows.Input;
 
@@ -13,6 +14,19 @@ namespace Prisarix.CTI.Views
         public NuisanceView()
         {
             InitializeComponent();
+        }
+
+        public NuisanceView(NuisanceViewModel viewModel) : this()
+        {
+            DataContext = viewModel;
+        }
+
+        /// <summary>
+        /// Releases the view model when the main window closes.
+        /// </summary>
+        public void ExeDispose()
+        {
+            DataContext = null;
         }
 
         /// <summary>

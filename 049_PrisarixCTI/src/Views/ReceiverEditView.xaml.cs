@@ -1,3 +1,4 @@
+using Prisarix.CTI.ViewModels;
 using System.Windows.Controls;
 
 namespace Prisarix.CTI.Views
@@ -11,6 +12,19 @@ namespace Prisarix.CTI.Views
         {
             // Builds the receiving-number settings panel declared in the XAML.
             InitializeComponent();
+        }
+
+        public ReceiverEditView(ReceiverEditViewModel viewModel) : this()
+        {
+            DataContext = viewModel;
+        }
+
+        /// <summary>
+        /// Releases the view model when the main window closes.
+        /// </summary>
+        public void ExeDispose()
+        {
+            DataContext = null;
         }
 
     }

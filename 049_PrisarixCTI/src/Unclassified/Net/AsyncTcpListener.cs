@@ -1,6 +1,8 @@
 using System.Net.Sockets;
 using System.Threading.Tasks;
-using Prisarix.CTI;
+using DryIoc;
+using Prisarix.Core.Service;
+using Prisarix.CTI.Interface;
 
 namespace Unclassified.Net
 {
@@ -26,8 +28,7 @@ namespace Unclassified.Net
             AsyncTcpClientListOnServer.Add(tcpClient.Client.RemoteEndPoint.ToString(), asyncTcpClient);
 
             //  ココに記載すると無料版クライアントの総数を表示できる
-            if (CTIMain._mainViewManager != null)
-                CTIMain._mainViewManager.UsedLicensedCount = AsyncTcpClientListOnServer.Count;
+            ContainerLocator.Container.Resolve<ICTIMain>().UsedLicensedCount = AsyncTcpClientListOnServer.Count;
             // The returned task completes only when this client's connection ends.
             return asyncTcpClient.RunAsync();
         }
