@@ -92,7 +92,7 @@ namespace Prisarix.CTI.Remote
             if (ServerA is null) { return; }
             ServerA.PushMessage(new()
             {
-                CommunicatoinType = CommunicatoinTypes.sendPhoneData,
+                CommunicatoinType = CommunicatoinTypes.QUERY,
                 OriginalPhoneData = new OriginalPhoneData() 
                 { 
 					Tel = phoneNumber,
@@ -107,7 +107,7 @@ namespace Prisarix.CTI.Remote
             if (ServerA is null) { return; }
             ServerA.PushMessage(new()
             {
-                CommunicatoinType = CommunicatoinTypes.deleteNotify,
+                CommunicatoinType = CommunicatoinTypes.NotifyOnRegistered,
                 NotifyIds = notifyIds,
                 OriginalPhoneData = new OriginalPhoneData()
                 {

@@ -1,0 +1,94 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using DryIoc;
+using NamedPipeWrapper;
+using Prisarix.Core.Service;
+using Prisarix.CTI.Interface;
+using Prisarix.CTI.Models;
+using Prisarix.CTI.Notify;
+using Prisarix.CTI.Remote;
+using Prisarix.CTIComunication;
+using Xunit;
+
+namespace Prisarix.Tests.CTI;
+
+/// <summary>
+/// The CTI's pipe to the main program (pipePrisarixCommunicationA): a received caller number goes
+/// out as a query, and the main program's reply comes back to a notify manager with its records.
+/// The main program's answering side is played here by a pipe client that answers as 048's
+/// Remote/ProcessComunication does. ContainerLocator.Container is shared, so this joins the
+/// collection of the other tests that set it.
+/// </summary>
+[Collection("Core database")]
+public class CTIPipeTests
+{
+    private sealed class ReceivedCall : INotifyManager, INotifyManagerFactory
+    {
+        public TaskCompletionSource<List<NotifyData>> Records { get; } = new();
+        public List<ReceiverTel> ReceiverTelList { get; set; }
+        public List<NotifyItem> NotifyItemList { get; set; } = new();
+        public int PopupTime { get; set; }
+        public bool IsPlaySound { get; set; }
+        public string 電話番号 { get; set; } = "";
+        public string FormedTel_DELETE { get; set; } = "";
+        public string 受信側電話番号1 { get; set; } = "";
+
+        public INotifyManager Create() => this;
+
+        public Task ProcessReceivedTelAsync(List<NotifyData> list)
+        {
+            Records.TrySetResult(list);
+            return Task.CompletedTask;
+        }
+    }
+
+    [Fact]
+    public async Task Caller_number_goes_to_the_main_program_and_its_records_come_back()
+    {
+        var call = new ReceivedCall();
+        var container = new Container();
+        container.RegisterInstance<INotifyManagerFactory>(call);
+        ContainerLocator.Container = container;
+
+        var cti = ProcessComunication.Instance;
+        cti.StartServerA();
+
+        var query = new TaskCompletionSource<CTIComunicationData>();
+        var mainProgram = new NamedPipeClient<CTIComunicationData>(ProcessComunication.PIPE_NAME_A, ".");
+        mainProgram.ServerMessage += (connection, data) =>
+        {
+            query.TrySetResult(data);
+            if (data.CommunicatoinType != CommunicatoinTypes.QUERY) return;
+            connection.PushMessage(new CTIComunicationData
+            {
+                CommunicatoinType = CommunicatoinTypes.Reply,
+                OriginalPhoneData = data.OriginalPhoneData,
+                NotifyDataList = [new NotifyData { Value1 = "山田 太郎", Tel = data.OriginalPhoneData!.Tel, TableId = 1, BaseId = 42 }],
+            });
+        };
+        try
+        {
+            mainProgram.Start();
+            mainProgram.WaitForConnection(10_000);
+            for (var i = 0; i < 100 && cti.ServerA!.ConnectionsCount == 0; i++) await Task.Delay(50);
+
+            cti.PushMessageFromServerA("0312345678", "0776000000", "03-1234-5678");
+
+            var sent = await query.Task.WaitAsync(System.TimeSpan.FromSeconds(10));
+            Assert.Equal(CommunicatoinTypes.QUERY, sent.CommunicatoinType);
+            Assert.Equal(("0312345678", "0776000000", "03-1234-5678"),
+                (sent.OriginalPhoneData!.Tel, sent.OriginalPhoneData.ReceiverTel, sent.OriginalPhoneData.FormedTel));
+
+            var records = await call.Records.Task.WaitAsync(System.TimeSpan.FromSeconds(10));
+            var record = Assert.Single(records);
+            Assert.Equal(("山田 太郎", 1, 42), (record.Value1, record.TableId, record.BaseId));
+            Assert.Equal("0312345678", call.電話番号);
+            Assert.Equal("0776000000", call.受信側電話番号1);
+        }
+        finally
+        {
+            mainProgram.Stop();
+            cti.StopServerA();
+        }
+    }
+}
