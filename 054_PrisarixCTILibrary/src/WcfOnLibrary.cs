@@ -25,7 +25,7 @@ namespace Prisarix.CTI.Library
             NetNamedPipeBinding binding = new NetNamedPipeBinding(NetNamedPipeSecurityMode.None);
 
             // コールバック・インスタンスを引数にDuplexChannelFactoryを生成。
-            factory = new DuplexChannelFactory<IHostB>(new InstanceContext(callbackb));
+            factory = new DuplexChannelFactory<IHostB>(new InstanceContext(callbackb), binding);
             factory.Endpoint.Binding = binding;
             factory.Endpoint.Contract.ContractType = typeof(IHostB);
 
