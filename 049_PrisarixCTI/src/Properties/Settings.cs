@@ -10,12 +10,8 @@ namespace Prisarix.CTI.Properties
 
         public static Settings Default => defaultInstance;
 
-        /// <summary>
-        /// The trial's call count this month, as CTILicenseManager stores it; the default is a
-        /// count of 0 in an earlier month, so a new install starts the trial at 0.
-        /// </summary>
         [global::System.Configuration.UserScopedSetting]
-        [global::System.Configuration.DefaultSettingValue("~AmMjAwMC8wMS8wMSww")]
+        [global::System.Configuration.DefaultSettingValue("")]
         public string Validation
         {
             get => (string)this[nameof(Validation)];
