@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using Prisarix.Core;
 using Prisarix.Utilities;
+using Prisarix.Utility;
 using Reactive.Bindings;
 
 namespace Prisarix.Import.Allocation

@@ -2,6 +2,7 @@ using C1.WPF.Core;
 using C1.WPF.Grid;
 using Prisarix.Import.Allocation;
 using Prisarix.Utilities;
+using Prisarix.Utility;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;

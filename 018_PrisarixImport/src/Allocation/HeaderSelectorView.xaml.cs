@@ -43,9 +43,7 @@ namespace Prisarix.Import.Allocation
         /// <param name="e">イベントの呼出状態</param>
         private void FlexGrid_Loaded(object sender, RoutedEventArgs e)
         {
-            // The returned value is discarded on purpose; only the side effect on the grid's
-            // scroll viewer is wanted.
-            _ = GridUtils.FlexGridScrollViwerModified(sender);
+            GridUtils.FlexGridScrollViwerModified(sender);
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using Prisarix.Utilities;
+using Prisarix.Utility;
 
 namespace Prisarix.Import.TextParse
 {

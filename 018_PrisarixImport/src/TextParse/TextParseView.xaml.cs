@@ -1,6 +1,7 @@
 using Prisarix.InterfaceLibrary;
 using System.Windows;
 using Prisarix.Utilities;
+using Prisarix.Utility;
 using C1.WPF.Grid;
 using System.ComponentModel;
 

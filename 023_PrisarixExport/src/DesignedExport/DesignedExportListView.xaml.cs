@@ -31,10 +31,10 @@ namespace Prisarix.Export.DesignedExport {
 		private void Window_Loaded(object sender, RoutedEventArgs e) {
 
 			//ウインドウの表示場所を調整
-			var sc = Utilities.WindowsUtils.GetScreenOfWindow(this);
+			var sc = Utility.WindowsUtils.GetScreenOfWindow(this);
 
 			// ウインドウの表示場所を調整
-			Utilities.WindowsUtils.SetWindowCenterAndModifySize(this, sc);
+			Utility.WindowsUtils.SetWindowCenterAndModifySize(this, sc);
 
 			//初期段階ではコントロールの位置がまだ確定していなため、マルチディスプレイ環境でこれを実行すると、
 			//余計なウインドウが別のディスプレイで表示されるため、読み込み時には非表示にしておく

@@ -2,6 +2,7 @@ using C1.WPF.Core;
 using C1.WPF.Grid;
 using Prisarix.Export.DesignedExport;
 using Prisarix.Utilities;
+using Prisarix.Utility;
 using System;
 using System.ComponentModel;
 using System.Windows;
