@@ -9,6 +9,8 @@ using System.Windows.Media;
 
 namespace C1.WPF.PropertyGrid
 {
+    using Grid = System.Windows.Controls.Grid;
+
     /// <summary>
     /// <see cref="IEditor"/> responsible for allowing users edit a non-primitive value.
     /// </summary>

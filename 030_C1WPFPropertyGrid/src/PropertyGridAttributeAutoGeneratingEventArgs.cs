@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Reflection;
 using C1.WPF.Grid;
 
@@ -12,10 +13,10 @@ namespace C1.WPF.PropertyGrid
 
         /// <summary>
         /// Internal, so only the grid creates these, and it decides whether the generation can be
-        /// cancelled.
+        /// cancelled. Cancel starts false; a handler sets it to leave the property out.
         /// </summary>
         internal PropertyGridAttributeAutoGeneratingEventArgs(bool cancellable, PropertyAttribute propertyAttribute)
-            : base(cancellable)
+            : base(false)
         {
             PropertyAttribute = propertyAttribute;
         }

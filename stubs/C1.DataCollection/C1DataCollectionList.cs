@@ -85,6 +85,15 @@ namespace C1.DataCollection
 
         public void Add(T item) => Insert(Count, item);
 
+        /// <summary>Adds the items at the end, one after another.</summary>
+        public void AddRange(IEnumerable<T> items)
+        {
+            foreach (var item in items)
+            {
+                Add(item);
+            }
+        }
+
         public void Insert(int index, T item)
         {
             if (!Source.CanInsert(index, item))

@@ -6,7 +6,7 @@ using System.Windows.Data;
 
 namespace C1.WPF.Core
 {
-    public class DelegateConverter : IValueConverter
+    public partial class DelegateConverter : IValueConverter
     {
         private readonly Func<object, Type, object, CultureInfo, object> _convert;
         private readonly Func<object, Type, object, CultureInfo, object> _convertBack;

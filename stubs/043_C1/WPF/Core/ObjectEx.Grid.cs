@@ -96,7 +96,7 @@ namespace C1.WPF.Core
         /// <paramref name="instance"/>. With <paramref name="nullSafe"/> a null on the way gives
         /// the default value of the path's type instead of failing.
         /// </summary>
-        public static Expression GetPropertyPathExpression(this Expression instance, string path, bool nullSafe)
+        public static Expression GetPropertyPathExpression(this Expression instance, string path, bool nullSafe = false)
         {
             if (string.IsNullOrEmpty(path) || path == ".")
                 return instance;

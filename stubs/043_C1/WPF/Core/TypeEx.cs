@@ -5,7 +5,7 @@ using System;
 
 namespace C1.WPF.Core
 {
-    internal static class TypeEx
+    internal static partial class TypeEx
     {
         public static Type GetNonNullableType(this Type type) => type == null ? null : Nullable.GetUnderlyingType(type) ?? type;
 
