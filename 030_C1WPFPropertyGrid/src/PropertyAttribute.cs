@@ -114,7 +114,8 @@ namespace C1.WPF.PropertyGrid
                 {
                     // The editor type name must resolve and implement IPropertyGridEditor;
                     // otherwise Editor becomes null.
-                    Editor = Type.GetType(editAttribute.EditorTypeName) as IPropertyGridEditor;
+                    var editorType = Type.GetType(editAttribute.EditorTypeName);
+                    Editor = editorType != null && typeof(IPropertyGridEditor).IsAssignableFrom(editorType) ? Activator.CreateInstance(editorType) as IPropertyGridEditor : null;
                 }
 
                 var rangeAttribute = PropertyInfo.GetCustomAttribute<RangeAttribute>();
