@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using C1.Document;
 using C1.Report;
+using Strings = C1.Report.Strings;
 using C1.Report.ScriptEngine;
 
 internal class AggregateDescriptor

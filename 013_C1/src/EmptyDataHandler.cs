@@ -11,7 +11,7 @@ internal class EmptyDataHandler : DataHandler
 
     private EmptyDataHandler()
     {
-        this.m_Fields = new DataFieldCollection(new List<DataField>());
+        this.Fields = new DataFieldCollection(new List<DataField>());
     }
 
     /// <summary>

@@ -58,7 +58,7 @@ internal abstract class GroupNodeValueBase
     var groupScope = dataScope as GroupDataScope;
     if (groupScope == null)
       throw new ScriptSyntaxException(Strings.ScriptEngineNotGroupDataScope, dataScope);
-    return SelectValue(groupScope.GroupNode);
+    return SelectValue(groupScope.Node);
   }
 
   public object Value()

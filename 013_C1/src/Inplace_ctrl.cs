@@ -1,5 +1,6 @@
 using C1.Document;
 using C1.Report;
+using Strings = C1.Report.Strings;
 using C1.Report.ScriptEngine;
 
 /// <summary>

@@ -32,7 +32,7 @@ namespace C1.Report.Rendering
         public BrickBase Parent { get; set; }
         public List<BrickBase> Children { get; } = new List<BrickBase>();
         public bool HasChildren => Children.Count > 0;
-        public object CommonInfo { get; set; }
+        public BrickCommonInfo CommonInfo { get; set; }
         public bool HUseContentOffset { get; set; }
         public bool VUseContentOffset { get; set; }
 
@@ -47,7 +47,7 @@ namespace C1.Report.Rendering
     {
         public Section j;
         public SectionTypeEnum k = SectionTypeEnum.Undefined;
-        public List<RenderedBrick> l = new List<RenderedBrick>();
+        public List<SubSectionBrick> l = new List<SubSectionBrick>();
         public PageColumnMode m;
 
         /// <summary>
@@ -78,6 +78,27 @@ namespace C1.Report.Rendering
         internal SplitPositionBase VFindSplitPosition(SplitPositionBase requested, SplitContext context) => null;
 
         internal BrickBase VSplit(SplitPositionBase position) => null;
+
+        /// <summary>
+        /// The number of bricks after this one that are kept on its page.
+        /// </summary>
+        public int KeepTogetherCount { get; set; }
+
+        /// <summary>
+        /// The places where the brick may split across; none here.
+        /// </summary>
+        internal void HBuildBreaks(FlexReport report, Breaks breaks, double width, double left, double right, double maxWidth)
+        {
+        }
+
+        internal SplitPositionBase HFindSplitPosition(SplitPositionBase requested, SplitContext context) => null;
+
+        internal BrickBase HSplit(SplitPositionBase position) => null;
+
+        /// <summary>
+        /// Whether the brick fits in <paramref name="width"/>.
+        /// </summary>
+        internal bool FitsWidth(double width) => FC.LEQ(Width, width);
     }
 
     public abstract class FieldBrickBase : RenderedBrick
@@ -110,7 +131,7 @@ namespace C1.Report.Rendering
             SubSection = subSection;
         }
 
-        public SubSection SubSection { get; }
+        public SubSection SubSection { get; set; }
         public IEnumerable<FieldBrickBase> Fields
         {
             get
@@ -207,6 +228,18 @@ namespace C1.Report.Rendering
     {
         public FlexChartFieldBrick(FieldBase field) : base(field)
         {
+        }
+
+        public RenderFlexChart RenderFlexChart
+        {
+            get => RenderObject as RenderFlexChart;
+            set => RenderObject = value;
+        }
+
+        public RenderFlexChartFragment RenderFragmentFlexChart
+        {
+            get => RenderFragment as RenderFlexChartFragment;
+            set => RenderFragment = value;
         }
     }
 
@@ -372,11 +405,44 @@ namespace C1.Report.Rendering
     public abstract class StyleKeyBase
     {
         public abstract void BuildStyle(Style style);
+
+        /// <summary>
+        /// Sets the font of a field's style: the font, and the embedded font data when there is some.
+        /// </summary>
+        public static void ApplyFont(C1.Util.Font font, Style style, byte[] fontData)
+        {
+            if (font != null)
+                style.Font = font;
+        }
     }
 
     public class StyleKey : StyleKeyBase
     {
+        public IBorder Border;
+        public C1Brush Background;
+
         public override void BuildStyle(Style style)
+        {
+            if (Border != null)
+                style.Borders = Border;
+            if (Background != null)
+                style.Brush = Background;
+        }
+
+        public override bool Equals(object obj) => obj is StyleKey k && k.GetType() == GetType() && Equals(k.Border, Border) && Equals(k.Background, Background);
+
+        public override int GetHashCode() => (Border?.GetHashCode() ?? 0) ^ (Background?.GetHashCode() ?? 0);
+    }
+
+    /// <summary>
+    /// The pieces that one brick was split into, row by row, so that their borders and backgrounds
+    /// are drawn as one box.
+    /// </summary>
+    public class BrickCommonInfo
+    {
+        public List<MatrixRow> Rows { get; } = new List<MatrixRow>();
+
+        public class MatrixRow : List<BrickBase>
         {
         }
     }

@@ -26,7 +26,7 @@ namespace C1.Report
     /// </summary>
     public class GroupDataScope : DataScope
     {
-        public GroupDataScope(Group group, string name, GroupNode node, DataHandler dataHandler) : base(null, dataHandler, name, group)
+        public GroupDataScope(object group, string name, GroupNode node, DataHandler dataHandler) : base(null, dataHandler, name, group)
         {
             Node = node;
         }
@@ -37,6 +37,17 @@ namespace C1.Report
     /// <summary>
     /// Makes a data scope current and puts the previous one back when disposed.
     /// </summary>
+    /// <summary>
+    /// The data scope of a data source read on its own (for example for a parameter's allowed
+    /// values).
+    /// </summary>
+    public class DataHandlerDataScope : DataScope
+    {
+        public DataHandlerDataScope(DataHandler dataHandler, DataSource dataSource, string name) : base(null, dataHandler, name, dataSource)
+        {
+        }
+    }
+
     internal class DataScopeHolder : IDisposable
     {
         readonly ReportScriptContextBase _context;
@@ -71,7 +82,7 @@ namespace C1.Report
         public const PageColumnMode c = PageColumnMode.PageBreak;
     }
 
-    internal enum SectionColumnMode
+    public enum SectionColumnMode
     {
         None,
         Down,
@@ -114,6 +125,15 @@ namespace C1.Report
         }
 
         public FlexReport Report { get; }
+
+        bool _keepTogetherDisabled;
+
+        /// <summary>
+        /// Whether a keep-together rule may still stop a split.
+        /// </summary>
+        public bool HasKeepTogether() => !_keepTogetherDisabled;
+
+        public void DisableKeepTogether() => _keepTogetherDisabled = true;
     }
 }
 
@@ -124,19 +144,6 @@ namespace C1.Report
     /// </summary>
     internal static class DesignStrings
     {
-    }
-}
-
-namespace C1.Document
-{
-    public enum C1DocumentSourceBusyState
-    {
-        None,
-        Generating,
-        Calculating,
-        Rendering,
-        Render,
-        Measure,
     }
 }
 

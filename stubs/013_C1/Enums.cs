@@ -1,6 +1,7 @@
 // Stand-in for enumerations of the suite's report engine (C1.Report) that part 013 uses and no
 // file of the part holds; members as their callers (the engine, Prisarix.Report, VeltaZa) name
 // them.
+global using BorderStyleEnum = C1.Document.DashStyle;
 using System;
 
 namespace C1.Report
@@ -21,10 +22,6 @@ namespace C1.Report
         GrowAndShrink = CanGrow | CanShrink,
     }
 
-    public enum BorderStyleEnum
-    {
-        None,
-    }
 
     public enum CheckMarkStyle
     {

@@ -35,6 +35,8 @@ namespace C1.Report.Legacy
             }
         }
 
+        internal static PictureHolder ReadPictureHolder(XmlNodeWrapperBase node, string name, FlexReport report, PictureHolder defaultValue) => node.ReadPictureHolder(name, report, defaultValue);
+
         internal static double ReadDouble(XmlNodeWrapperBase node, string name, double defaultValue)
             => Read(node, name, defaultValue, s => double.Parse(s, NumberStyles.Float, CultureInfo.InvariantCulture));
 

@@ -13,6 +13,10 @@ namespace C1.Report.ScriptEngine
 {
     public class ScriptSyntaxException : Exception
     {
+        public ScriptSyntaxException(string message, object match = null) : this(message, match?.ToString(), 0, 0)
+        {
+        }
+
         public ScriptSyntaxException(string message, string match, int position, int line) : base(message)
         {
             Match = match;

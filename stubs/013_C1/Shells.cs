@@ -141,6 +141,7 @@ namespace C1.Report
     /// </summary>
     internal enum RenderKind
     {
+        a,
         b,
         c,
         d,

@@ -134,7 +134,7 @@ namespace C1.Report
             Source = source;
         }
 
-        public DataScope Parent { get; }
+        public DataScope Parent { get; set; }
         public DataHandler DataHandler { get; }
         public string Name { get; }
 
@@ -423,6 +423,15 @@ namespace C1.Report
         public bool Repeat { get; set; }
         public bool PrintAtPageBottom { get; set; }
         public SectionTypeEnum SectionType { get => k; set => k = value; }
+
+        /// <summary>
+        /// How the section flows in the report's columns: across all of them, down or across each.
+        /// </summary>
+        public new SectionColumnMode ColumnMode
+        {
+            get => m == PageColumnMode.Normal ? SectionColumnMode.None : m == PageColumnMode.Columns ? SectionColumnMode.Down : SectionColumnMode.Across;
+            set => m = value == SectionColumnMode.None ? PageColumnMode.Normal : value == SectionColumnMode.Down ? PageColumnMode.Columns : PageColumnMode.PageBreak;
+        }
         public SplitBehavior SplitBehavior { get; set; }
         public C1.Report.Rendering.OutlineInfo Outline { get; set; }
         internal readonly List<C1.Report.Rendering.SubSectionBrick> m_bricks = new List<C1.Report.Rendering.SubSectionBrick>();
@@ -434,8 +443,34 @@ namespace C1.Report
         }
     }
 
+    /// <summary>
+    /// The link between a data source and its database. No database provider can be had here: a
+    /// link opens nothing, so a data source gets its records only from a recordset set on it.
+    /// </summary>
     public class DataLinkBase
     {
+        public static DataLinkBase GetDataLink(DataLinkParams parameters) => new DataLinkBase();
+
+        public virtual object GetDataObject(DataLinkParams parameters) => null;
+
+        public virtual DataSourceInfo GetDataSourceInfo(DataLinkParams parameters) => null;
+
+        /// <summary>
+        /// Describes the fields of a recordset: the columns of a table or view.
+        /// </summary>
+        public static void GetDataSourceInfo(object recordset, DataSourceInfo info)
+        {
+        }
+    }
+
+    public class DataLinkParams
+    {
+        public DataLinkParams(DataSource dataSource)
+        {
+            DataSource = dataSource;
+        }
+
+        public DataSource DataSource { get; }
     }
 
     /// <summary>
@@ -541,21 +576,9 @@ namespace C1.Report
         /// </summary>
         internal void Import(C1.Document.Serialization.XmlNodeWrapperBase node) => LoadLegacy(node);
     }
-    public class SectionFieldCollection
-    {
-    }
 
 }
 
-
-
-namespace C1.Document
-{
-    public class RenderContainer : RenderArea
-    {
-        public override object CreateSame() => new RenderContainer();
-    }
-}
 
 
 internal enum LicenseStatus

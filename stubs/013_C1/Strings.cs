@@ -27,8 +27,8 @@ namespace C1.Report
         internal static string FlexChartFieldInvalidSeriesYExpression => "Invalid Y expression \"{0}\" (#{1}) of series \"{2}\".";
         internal static string FlexChartSeriesDataSourceNotFound => "Data source \"{0}\" of series \"{1}\" was not found.";
         internal static string FlexChartSeriesYExpressionsNotSpecified => "Series \"{0}\" has no Y expressions.";
-        internal static string GetNoneInBrackets => "(none)";
-        internal static string GetPictureInBrackets => "(picture)";
+        internal static string GetNoneInBrackets() => "(none)";
+        internal static string GetPictureInBrackets() => "(picture)";
         internal static string IndexOutOfRange => "Index {0} is out of range.";
         internal static string InvalidColumnCount => "The number of columns must be positive.";
         internal static string InvalidFieldDimensions => "Invalid field dimensions.";

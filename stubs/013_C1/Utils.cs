@@ -76,6 +76,25 @@ namespace C1.Report
             }
         }
 
+        /// <summary>
+        /// The barcode library's symbology of <paramref name="kind"/> (by name; None where it has
+        /// none).
+        /// </summary>
+        public static GrapeCity.Documents.Barcode.CodeType BarCodeEnumToCodeType(BarCodeEnum kind)
+            => Enum.TryParse(kind.ToString(), out GrapeCity.Documents.Barcode.CodeType t) ? t : GrapeCity.Documents.Barcode.CodeType.None;
+
+        /// <summary>
+        /// Whether two doubles are equal; NaN equals NaN.
+        /// </summary>
+        public static bool AreDoublesSame(double a, double b) => a.Equals(b);
+
+        public static void PictureAlignToDocAlign(PictureAlignEnum align, out ImageAlignHorzEnum horz, out ImageAlignVertEnum vert)
+        {
+            int i = (int)align;
+            horz = (i % 3) == 0 ? ImageAlignHorzEnum.Left : (i % 3) == 1 ? ImageAlignHorzEnum.Center : ImageAlignHorzEnum.Right;
+            vert = (i / 3) == 0 ? ImageAlignVertEnum.Top : (i / 3) == 1 ? ImageAlignVertEnum.Center : ImageAlignVertEnum.Bottom;
+        }
+
         public static void PictureAlignToDocAlign(PictureAlignEnum align, out AlignHorzEnum horz, out AlignVertEnum vert)
         {
             int i = (int)align;

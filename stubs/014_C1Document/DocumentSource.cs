@@ -69,6 +69,16 @@ namespace C1.Document
             Message = message;
         }
 
+        public ParameterValidationError(Parameter parameter, object value, string message) : this(parameter, message)
+        {
+            Value = value;
+        }
+
+        /// <summary>
+        /// The value that was refused.
+        /// </summary>
+        public object Value { get; }
+
         public Parameter Parameter { get; }
         public string Message { get; }
     }
@@ -119,7 +129,7 @@ namespace C1.Document
     /// <summary>
     /// The base of the document sources: a report or a document that generates pages.
     /// </summary>
-    public abstract class C1DocumentSource : Component
+    public abstract class C1DocumentSource : Component, IC1PageOwner
     {
         ParameterCollection _parameters;
 
@@ -168,7 +178,51 @@ namespace C1.Document
 
         protected virtual List<C1Page> Pages => new List<C1Page>();
 
-        public int PageCount => Pages.Count;
+        int? _pageCount;
+
+        public int PageCount
+        {
+            get => _pageCount ?? Pages.Count;
+            protected set => _pageCount = value;
+        }
+
+        protected void ResetPageCount() => _pageCount = null;
+
+        protected virtual void OnPageCountChanged() => FirePageCountChanged();
+
+        /// <summary>
+        /// Tells that pages from <paramref name="pageIndex"/> on (<paramref name="count"/> of them)
+        /// were generated.
+        /// </summary>
+        protected virtual void OnPagesLoaded(int pageIndex, int count)
+        {
+        }
+
+        /// <summary>
+        /// Whether the definition was changed since it was loaded or saved.
+        /// </summary>
+        public bool Dirty { get; set; }
+
+        public C1DocumentSourceBusyState BusyState { get; protected set; }
+
+        protected virtual C1Document CreateDocument() => new C1Document();
+
+        public event EventHandler<AsyncCompletedEventArgs> GenerateCompleted;
+
+        public IAsyncActionWithProgress<double> GenerateAsyncEx() => new TaskAction(GenerateAsync());
+
+        public Task ExportAsync(ExportFilter exporter) => Task.Run(() => Export(exporter));
+
+        public IAsyncActionWithProgress<double> ExportAsyncEx(ExportFilter exporter) => new TaskAction(ExportAsync(exporter));
+
+        sealed class TaskAction : IAsyncActionWithProgress<double>
+        {
+            readonly Task _task;
+
+            public TaskAction(Task task) => _task = task;
+
+            public Task AsTask() => _task;
+        }
 
         public virtual C1Page GetLoadedPage(int pageIndex) => pageIndex >= 0 && pageIndex < Pages.Count ? Pages[pageIndex] : null;
 
@@ -212,6 +266,7 @@ namespace C1.Document
             if (errors.Count > 0)
                 throw new C1DocumentSourceException(errors[0].Message);
             IsBusy = true;
+            BusyState = C1DocumentSourceBusyState.Generating;
             try
             {
                 InternalGenerate(null);
@@ -219,10 +274,27 @@ namespace C1.Document
             finally
             {
                 IsBusy = false;
+                BusyState = C1DocumentSourceBusyState.None;
             }
         }
 
-        public Task GenerateAsync() => Task.Run(Generate);
+        public Task GenerateAsync() => Task.Run(() =>
+        {
+            Exception error = null;
+            try
+            {
+                Generate();
+            }
+            catch (Exception ex)
+            {
+                error = ex;
+                throw;
+            }
+            finally
+            {
+                GenerateCompleted?.Invoke(this, new AsyncCompletedEventArgs(error, false, null));
+            }
+        });
 
         public void ClearContent() => InternalClearContent();
 

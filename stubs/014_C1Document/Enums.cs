@@ -125,4 +125,14 @@ namespace C1.Document
         Time,
         DateTime,
     }
+
+    public enum C1DocumentSourceBusyState
+    {
+        None,
+        Generating,
+        Calculating,
+        Rendering,
+        Render,
+        Measure,
+    }
 }

@@ -32,8 +32,14 @@ namespace C1.Document
     /// <summary>
     /// An object that belongs to one owner.
     /// </summary>
-    public abstract class OwnedObject : IOwnedObject
+    public abstract class OwnedObject : IOwnedObject, ICloneableObject
     {
+        public virtual object CreateSame() => Activator.CreateInstance(GetType(), true);
+
+        public virtual void AssignFrom(object source)
+        {
+        }
+
         object _owner;
 
         public object Owner
@@ -53,9 +59,7 @@ namespace C1.Document
     /// </summary>
     public abstract class NamedObject : OwnedObject, INamedObject, ICloneableObject
     {
-        public virtual object CreateSame() => Activator.CreateInstance(GetType(), true);
-
-        public virtual void AssignFrom(object source)
+        public override void AssignFrom(object source)
         {
             if (source is NamedObject n)
                 _name = n._name;
@@ -78,7 +82,20 @@ namespace C1.Document
     /// <summary>
     /// A list of owned items; adding an item makes the collection's owner its owner.
     /// </summary>
-    public class OwnedCollection<TItem> : Collection<TItem>
+    /// <summary>
+    /// The owner of named objects: it checks that a new name can be taken.
+    /// </summary>
+    public interface INamedObjectOwner
+    {
+        void CheckName(INamedObject obj, string oldName, string newName);
+    }
+
+    public abstract class OwnedCollectionBase<TItem> : Collection<TItem>
+    {
+        public abstract object Owner { get; set; }
+    }
+
+    public class OwnedCollection<TItem> : OwnedCollectionBase<TItem>
         where TItem : IOwnedObject, ICloneableObject
     {
         object _owner;
@@ -92,7 +109,7 @@ namespace C1.Document
             _owner = owner;
         }
 
-        public object Owner
+        public override object Owner
         {
             get { return _owner; }
             set { _owner = value; }

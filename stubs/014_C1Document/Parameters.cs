@@ -40,6 +40,11 @@ namespace C1.Document
     /// </summary>
     public class Parameter : NamedObject
     {
+        /// <summary>
+        /// The document source whose parameter collection holds this parameter.
+        /// </summary>
+        public C1DocumentSource DocumentSource => (Owner as ParameterCollection)?.Owner as C1DocumentSource;
+
         static readonly PropsTable<Parameter> s_props = new PropsTable<Parameter>();
 
         /// <summary>
@@ -98,6 +103,10 @@ namespace C1.Document
     public class ParameterCollection : NamedCollection<Parameter>
     {
         public ParameterCollection(object owner) : base(owner)
+        {
+        }
+
+        public ParameterCollection()
         {
         }
     }

@@ -123,6 +123,7 @@ namespace C1.Document
     {
         public RenderObject PageHeader { get; set; }
         public RenderObject PageFooter { get; set; }
+        public RenderObject Watermark { get; set; }
     }
 
     /// <summary>
@@ -249,8 +250,8 @@ namespace C1.Document
         public List<RenderFragment> ChildFragments { get; } = new List<RenderFragment>();
         public Rect Bounds { get; set; }
         public C1Page Page { get; set; }
-        public Point BackgroundOffset { get; set; }
-        public Point ContentOffset { get; set; }
+        public Thickness BackgroundOffset { get; set; }
+        public Thickness ContentOffset { get; set; }
 
         public void AddChild(RenderFragment fragment)
         {
@@ -414,6 +415,10 @@ namespace C1.Document
             PageIndex = pageIndex;
         }
 
+        public C1Page(C1Document document) : this(document, 0)
+        {
+        }
+
         public C1Document Document { get; }
         public int PageIndex { get; set; }
         public IC1PageOwner Owner { get; set; }
@@ -431,8 +436,9 @@ namespace C1.Document
         /// <summary>
         /// The number of the page (PageIndex + 1) and the number of pages of its document.
         /// </summary>
-        public int PageNo => PageIndex + 1;
-        public int PageCount => Document?.Pages.Count ?? 0;
+        public int PageNo { get => _pageNo ?? PageIndex + 1; set => _pageNo = value; }
+        public int PageCount { get => _pageCount ?? Document?.Pages.Count ?? 0; set => _pageCount = value; }
+        int? _pageNo, _pageCount;
         public double FullWidth { get; set; }
         public double FullHeight { get; set; }
         public Thickness Margins { get; set; }
@@ -446,7 +452,7 @@ namespace C1.Document
     {
         public Style Style { get; } = new Style();
         public Dictionary Dictionary { get; } = new Dictionary();
-        public DocumentInfo DocumentInfo { get; } = new DocumentInfo();
+        public DocumentInfo DocumentInfo { get; set; } = new DocumentInfo();
         public List<C1Page> Pages { get; } = new List<C1Page>();
         public RenderArea Root { get; } = new RenderArea();
         public CompatibilityOptions CompatibilityOptions { get; } = new CompatibilityOptions();
@@ -564,6 +570,17 @@ namespace C1.Document
     /// </summary>
     public class C1LinkTarget : C1LinkTargetBase
     {
+        public C1LinkTarget()
+        {
+        }
+
+        public C1LinkTarget(C1DocumentAction action, string bookmark)
+        {
+            Action = action;
+            Bookmark = bookmark;
+        }
+
+        public C1DocumentAction Action { get; set; }
         public string Bookmark { get; set; }
     }
 
@@ -572,6 +589,15 @@ namespace C1.Document
     /// </summary>
     public class C1LinkTargetFile : C1LinkTargetBase
     {
+        public C1LinkTargetFile()
+        {
+        }
+
+        public C1LinkTargetFile(string fileName)
+        {
+            FileName = fileName;
+        }
+
         public string FileName { get; set; }
     }
 }

@@ -118,7 +118,7 @@ namespace C1.Document
         /// <summary>
         /// The line style, width and colour set on all four sides (null where the sides differ).
         /// </summary>
-        public DashStyle Style { get; set; }
+        public DashStyle? Style { get; set; }
         public double? Width { get; set; }
         public Color Color { get; set; }
         public CornerRadius CornerRadius { get; set; }
@@ -160,6 +160,10 @@ namespace C1.Document
 
         static readonly Line s_none = new Line(0, Color.Transparent, DashStyle.None);
 
+        public Border(double width, Color color, DashStyle style) : this(new Line(width, color, style))
+        {
+        }
+
         public Border(Line all)
         {
             Left = all?.Clone();
@@ -195,6 +199,15 @@ namespace C1.Document
     public struct CornerRadius : IEquatable<CornerRadius>
     {
         public CornerRadius(double all) : this(all, all, all, all)
+        {
+        }
+
+        /// <summary>
+        /// A radius given as horizontal and vertical radii of each corner; the horizontal ones are
+        /// kept.
+        /// </summary>
+        public CornerRadius(double topLeftX, double topLeftY, double topRightX, double topRightY, double bottomRightX, double bottomRightY, double bottomLeftX, double bottomLeftY)
+            : this(topLeftX, topRightX, bottomRightX, bottomLeftX)
         {
         }
 

@@ -69,7 +69,7 @@ namespace C1.Document.Export
         public C1HyperlinkAttrs HoverHyperlinkAttrs { get => Get("HoverHyperlinkAttrs", new C1HyperlinkAttrs()); set => Set("HoverHyperlinkAttrs", value); }
         public C1HyperlinkAttrs VisitedHyperlinkAttrs { get => Get("VisitedHyperlinkAttrs", new C1HyperlinkAttrs()); set => Set("VisitedHyperlinkAttrs", value); }
 
-        public IBorder GetBorder() => Borders;
+        public Border GetBorder() => Borders as Border ?? Border.Empty;
 
         public void AssignFrom(Style source)
         {

@@ -107,6 +107,17 @@ namespace C1.Interop
             Y += dy;
         }
 
+        /// <summary>
+        /// Moves each side out by its amount (in by a negative one).
+        /// </summary>
+        public void Inflate(double left, double top, double right, double bottom)
+        {
+            X -= left;
+            Y -= top;
+            Width += left + right;
+            Height += top + bottom;
+        }
+
         public void Inflate(double dx, double dy)
         {
             X -= dx;
@@ -177,6 +188,8 @@ namespace C1.Interop
         }
 
         public static Matrix Identity => new Matrix(1, 0, 0, 1, 0, 0);
+
+        public Matrix Multiply(Matrix other) => this * other;
 
         public bool IsIdentity => M11 == 1 && M12 == 0 && M21 == 0 && M22 == 1 && OffsetX == 0 && OffsetY == 0;
 

@@ -5,6 +5,7 @@ using System.Text;
 namespace GrapeCity.Documents.Barcode
 {
     public enum BarCodeDirection { }
+    public enum CodeType { None, QRCode }
     public enum BarCodeCaptionPosition { }
     public enum BarcodeSizeMode { }
     public enum PDF417Type { }

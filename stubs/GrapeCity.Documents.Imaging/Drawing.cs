@@ -104,3 +104,44 @@ namespace GrapeCity.Documents.Text
         Distributed,
     }
 }
+
+namespace GrapeCity.Documents.Drawing
+{
+    public static class Extensions
+    {
+        /// <summary>
+        /// <paramref name="point"/> transformed by <paramref name="matrix"/>.
+        /// </summary>
+        public static System.Drawing.PointF Transform(System.Numerics.Matrix3x2 matrix, System.Drawing.PointF point)
+        {
+            var v = System.Numerics.Vector2.Transform(new System.Numerics.Vector2(point.X, point.Y), matrix);
+            return new System.Drawing.PointF(v.X, v.Y);
+        }
+    }
+}
+
+namespace GrapeCity.Documents.Common
+{
+    /// <summary>
+    /// A 3x2 affine matrix (M11..M32).
+    /// </summary>
+    public struct Matrix
+    {
+        public float M11, M12, M21, M22, M31, M32;
+
+        public Matrix(float m11, float m12, float m21, float m22, float m31, float m32)
+        {
+            M11 = m11; M12 = m12; M21 = m21; M22 = m22; M31 = m31; M32 = m32;
+        }
+
+        public Matrix(double m11, double m12, double m21, double m22, double m31, double m32)
+            : this((float)m11, (float)m12, (float)m21, (float)m22, (float)m31, (float)m32)
+        {
+        }
+
+        /// <summary>
+        /// This matrix followed by a scaling.
+        /// </summary>
+        public Matrix Scale(float sx, float sy) => new Matrix(M11 * sx, M12 * sy, M21 * sx, M22 * sy, M31 * sx, M32 * sy);
+    }
+}

@@ -12,8 +12,13 @@ namespace C1.Document.Export
         public List<C1Page> Pages { get; set; }
         public C1PageSettings PageSettings { get; set; }
         public DocumentInfo DocumentInfo { get; set; }
-        public int MaxPageNumber { get; set; }
-        public bool IsPaginated { get; set; } = true;
+        public int? MaxPageNumber { get; set; }
+        public bool Paginated { get; set; } = true;
+
+        /// <summary>
+        /// Whether the filter writes the document as pages.
+        /// </summary>
+        public virtual bool IsPaginated() => Paginated;
         public bool Paged { get; set; } = true;
         public bool Preview { get; set; }
         public string FileName { get; set; }

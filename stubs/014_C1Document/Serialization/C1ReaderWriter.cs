@@ -55,6 +55,14 @@ namespace C1.Document.Serialization
             return CurrentXmlElement.GetInnerText();
         }
 
+        /// <summary>
+        /// The XML markup inside the current element.
+        /// </summary>
+        public virtual string ReadXmlString()
+        {
+            return (CurrentXmlElement as XmlNodeWrapper)?.Node.InnerXml ?? ReadString();
+        }
+
         public double ReadDouble() => double.Parse(ReadString(), NumberStyles.Float, CultureInfo.InvariantCulture);
 
         public float ReadFloat() => float.Parse(ReadString(), NumberStyles.Float, CultureInfo.InvariantCulture);
@@ -144,6 +152,19 @@ namespace C1.Document.Serialization
         }
 
         public C1Brush ReadBrush() => ReadObject() as C1Brush;
+
+        /// <summary>
+        /// Reads a brush into <paramref name="brush"/>, moving <paramref name="changed"/> from the
+        /// old brush to the new one.
+        /// </summary>
+        public void ReadBrush(ref C1Brush brush, System.ComponentModel.PropertyChangedEventHandler changed)
+        {
+            if (brush != null && changed != null)
+                brush.PropertyChanged -= changed;
+            brush = ReadBrush();
+            if (brush != null && changed != null)
+                brush.PropertyChanged += changed;
+        }
 
         /// <summary>
         /// Reads the object of the current property. A "null" element gives null; a plain value

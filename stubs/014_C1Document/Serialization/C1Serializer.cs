@@ -64,6 +64,10 @@ namespace C1.Document.Serialization
             AssemblyVersion = assemblyVersion;
         }
 
+        public C1FormatVersion(string formatVersion, string assemblyVersion) : this(Version.Parse(formatVersion), Version.Parse(assemblyVersion))
+        {
+        }
+
         public Version FormatVersion { get; }
 
         public Version AssemblyVersion { get; }
@@ -109,7 +113,7 @@ namespace C1.Document.Serialization
         /// <summary>
         /// The object that the current serialization or deserialization started with.
         /// </summary>
-        public object RootObject { get; private set; }
+        public object RootObject { get; set; }
 
         /// <summary>
         /// The version of the document being read.

@@ -62,11 +62,15 @@ namespace C1.Document.Serialization
 
         class Prop
         {
-            public Action<C1WriterBase, T> Write;
-            public Action<C1ReaderBase, T> Read;
+            public WriteDelegate Write;
+            public ReadDelegate Read;
         }
 
-        public void RegisterProp(string name, Action<C1WriterBase, T> wt, Action<C1ReaderBase, T> rt)
+        public delegate void WriteDelegate(C1WriterBase writer, T obj);
+
+        public delegate void ReadDelegate(C1ReaderBase reader, T obj);
+
+        public void RegisterProp(string name, WriteDelegate wt, ReadDelegate rt)
         {
             var p = new Prop { Write = wt, Read = rt };
             // a derived table may register a name again: the later registration wins in place

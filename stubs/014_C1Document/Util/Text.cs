@@ -31,7 +31,7 @@ namespace C1.Document.Util
         public Color ForeColor { get; set; }
         public Color BackColor { get; set; }
         public CultureInfo Culture { get; set; }
-        public bool RightToLeft { get; set; }
+        public bool? RightToLeft { get; set; }
     }
 
     /// <summary>
@@ -67,6 +67,30 @@ namespace C1.Document.Util
         public void Clear() => _runs.Clear();
 
         public void AddText(string text, C1TextFormat format) => _runs.Add(new KeyValuePair<string, C1TextFormat>(text, format));
+
+        /// <summary>
+        /// Lays the text out to its own size; nothing is measured here.
+        /// </summary>
+        public void MeasureAutoSize()
+        {
+        }
+
+        public void MeasureLayout()
+        {
+        }
+
+        /// <summary>
+        /// Draws the laid-out text on <paramref name="graphics"/> at (x, y); nothing is drawn here.
+        /// </summary>
+        public void Draw(C1Graphics graphics, double x, double y)
+        {
+        }
+
+        public void MeasureAndDraw(C1Graphics graphics, double x, double y)
+        {
+            MeasureLayout();
+            Draw(graphics, x, y);
+        }
     }
 
     /// <summary>
@@ -75,9 +99,9 @@ namespace C1.Document.Util
     public interface IC1TextMeasurementContext
     {
         C1TextLayout TextLayout { get; }
-        double ToPixelsX(double value, UnitTypeEnum unit);
-        double ToPixelsY(double value, UnitTypeEnum unit);
-        double FromPixelsX(double value, UnitTypeEnum unit);
-        double FromPixelsY(double value, UnitTypeEnum unit);
+        double ToPixelsX(double value, UnitTypeEnum unit = UnitTypeEnum.Twip);
+        double ToPixelsY(double value, UnitTypeEnum unit = UnitTypeEnum.Twip);
+        double FromPixelsX(double value, UnitTypeEnum unit = UnitTypeEnum.Twip);
+        double FromPixelsY(double value, UnitTypeEnum unit = UnitTypeEnum.Twip);
     }
 }

@@ -41,7 +41,7 @@ namespace C1.Report {
 			}
 
 			if (Utils.IsEmpty(b)) {
-				return a.Nullable;
+				return a.AllowNull;
 			}
 
 			if (a.DataType == ParameterType.String && !a.AllowBlank && string.IsNullOrEmpty(a.ParentReport.ScriptContext.ValueToString(b))) {

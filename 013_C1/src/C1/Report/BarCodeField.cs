@@ -279,16 +279,16 @@ namespace C1.Report
 
       var pr = ParentReport;
       if (pr != null)
-        pr.GetObfuscatedText(Font, Text?.ToString());
+        pr.ApplyFont(Font, Text?.ToString());
 
       // FontData is read after the call above, so any font data that call sets up on Font is
       // captured in the key.
-      sk.FontData = Font.p_a?.Data;
+      sk.FontData = Font.FontData?.Data;
       sk.FontValue = Font.Font;
 
       sk.ForeColor2 = ForeColor;
 
-      m_StyleCache.BuildStyle(sk);
+      m_StyleCache.GetStyle(sk);
     }
 
     private class BarCodePropsTable : FieldBase.PropsTable<BarCodeField>
@@ -304,7 +304,7 @@ namespace C1.Report
       {
         RegisterProp(TextPropName, (w, o) =>
         {          
-          if (o._text.ShouldSerialize())
+          if (o._text.ShouldSerialize(null))
             w.WriteObject(TextPropName, o._text);
         },(r, o) =>
         {          

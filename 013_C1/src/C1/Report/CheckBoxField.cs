@@ -315,7 +315,7 @@ namespace C1.Report
         {
             Size szCheckMark = new Size();
             Size szText = new Size();
-            IC1TextMeasurementContext measurementContext = ParentReport.m__MeasurementContext;
+            IC1TextMeasurementContext measurementContext = ParentReport.MeasureContext;
 
             GetCheckMarkSize(measurementContext, CheckState, width, height, ParentReport.RenderDocument.Dictionary, ref szCheckMark);
             m_measureText(measurementContext, width, height, ref szText, TextAngle, LineSpacing);
@@ -376,7 +376,7 @@ namespace C1.Report
             layout.TextAngle = angle;
             layout.TextIndent = 0;
             layout.WritingMode = WritingMode;
-            layout.AddText(text, m_getTextFormat(font));
+            layout.AddText(text, CreateDefaultTextFormat(font));
             layout.MeasureAutoSize();
             size.Width = width != null ? width.Value : measurementContext.FromPixelsX(layout.Width, UnitTypeEnum.Document);
             size.Height = height != null ? height.Value : measurementContext.FromPixelsY(layout.Height, UnitTypeEnum.Document);
@@ -427,7 +427,7 @@ namespace C1.Report
             {
                 var key = new ImageStyleKey();
                 key.CheckAlign3 = CheckAlign;
-                m_checkMarkStyleCache.BuildStyle(key);
+                m_checkMarkStyleCache.GetStyle(key);
             }
             brick.RenderObject.Style.Parents = m_checkMarkStyleCache.Style;
 
@@ -475,7 +475,7 @@ namespace C1.Report
                         // ImageName are read from it.
                         customImagePictureHolder.CalculateValue(ParentReport, dictionary);
                         image = new ResImage();
-                        image.ImageName = customImagePictureHolder.ImageName;
+                        image.ImageName = customImagePictureHolder.CacheKey;
                         image.Image = customImagePictureHolder.Image;
                         image.Size = Utils.GetImageSize(customImagePictureHolder.Image);
                     }
@@ -502,9 +502,9 @@ namespace C1.Report
                 key.CheckFont = CheckMark.Font.Font;
                 // The font must be registered before its data is read into the key. Otherwise
                 // FontData may be missing.
-                ParentReport?.m_ensureFontIsRegistered(CheckMark.Font, GetText());
-                key.FontData = CheckMark.Font.GetInternal()?.Data;
-                m_checkMarkStyleCache.BuildStyle(key);
+                ParentReport?.ApplyFont(CheckMark.Font, GetText());
+                key.FontData = CheckMark.Font.FontData?.Data;
+                m_checkMarkStyleCache.GetStyle(key);
             }
             brick.RenderObject.Style.Parents = m_checkMarkStyleCache.Style;
             
@@ -549,14 +549,14 @@ namespace C1.Report
                 key.Align = Align;
                 key.ForeColor = ForeColor;
                 key.TextFont = Font.Font;
-                ParentReport?.m_ensureFontIsRegistered(Font, GetText());
-                key.FontData = Font.GetInternal()?.Data;
+                ParentReport?.ApplyFont(Font, GetText());
+                key.FontData = Font.FontData?.Data;
                 key.TextAngle = TextAngle;
                 key.LineSpacing = LineSpacing;
                 key.WordWrap = WordWrap;
                 key.WritingDirection = WritingMode;
                 key.FitMode = TextFitMode;
-                m_textStyleCache.BuildStyle(key);
+                m_textStyleCache.GetStyle(key);
             }
             brick.RenderObject.Style.Parents = m_textStyleCache.Style;
 
@@ -685,7 +685,7 @@ namespace C1.Report
             base.ResetStyle();
             ResetCheckStyleCache();
             if (m_textStyleCache != null)
-                m_textStyleCache.ResetStyle();
+                m_textStyleCache.Clear();
         }
 
         internal void ClearCheckedImageCache()
@@ -706,7 +706,7 @@ namespace C1.Report
         internal void ResetCheckStyleCache()
         {
             if (m_checkMarkStyleCache != null)
-                m_checkMarkStyleCache.ResetStyle();
+                m_checkMarkStyleCache.Clear();
         }
 
         protected override SplitBehavior GetDefSplitHorzBehavior()
@@ -1077,7 +1077,7 @@ namespace C1.Report
             Size checkMarkSize = C1.Document.Utils.ZeroSize;
             // The mark size is measured with no limits. GetBounds then clamps it to the content
             // area.
-            GetCheckMarkSize(ParentReport.m__MeasurementContext, CheckState, null, null, ParentReport.RenderDocument.Dictionary, ref checkMarkSize);
+            GetCheckMarkSize(ParentReport.MeasureContext, CheckState, null, null, ParentReport.RenderDocument.Dictionary, ref checkMarkSize);
 
             Rect checkMarkBounds = default(Rect);
             Rect textBounds = default(Rect);
@@ -1128,7 +1128,7 @@ namespace C1.Report
             key.MarginBottom = MarginBottom;
             key.RightToLeft = ActualRightToLeft;
 
-            m_StyleCache.BuildStyle(key);
+            m_StyleCache.GetStyle(key);
         }
 
         /// <summary>

@@ -309,11 +309,11 @@ namespace C1.Report
 		internal void PrepareImages()
 		{
 			if (_checkedImage != null)
-				_checkedImage.Prefetch();
+				_checkedImage.ResetCachedImage();
 			if (_uncheckedImage != null)
-				_uncheckedImage.Prefetch();
+				_uncheckedImage.ResetCachedImage();
 			if (_indeterminateImage != null)
-				_indeterminateImage.Prefetch();
+				_indeterminateImage.ResetCachedImage();
 		}
 		/// <summary>
 		/// Counterpart of PrepareImages; releases prefetched data but keeps the holders.
@@ -321,11 +321,11 @@ namespace C1.Report
 		internal void UnloadImages()
 		{
 			if (_checkedImage != null)
-				_checkedImage.ReleasePrefetched();
+				_checkedImage.ClearCacheKey();
 			if (_uncheckedImage != null)
-				_uncheckedImage.ReleasePrefetched();
+				_uncheckedImage.ClearCacheKey();
 			if (_indeterminateImage != null)
-				_indeterminateImage.ReleasePrefetched();
+				_indeterminateImage.ClearCacheKey();
 		}
 
 		/// <summary>

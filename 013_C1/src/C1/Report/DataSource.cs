@@ -519,7 +519,7 @@ namespace C1.Report
 		/// <returns>String representation for the <see cref="DataSource"/> object.</returns>
 		public override string ToString()
 		{
-			return _name;
+			return name;
 		}
 
 		/// <summary>

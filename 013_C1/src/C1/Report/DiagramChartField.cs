@@ -83,7 +83,7 @@ namespace C1.Report
 					(w, o) => {
 						// Node pictures are saved separately from the diagram XML, one entry per
 						// node in node order, wrapping non-PictureHolder images.
-						var l = o._diagramChart.Nodes.Select(c => c.TitleImage as PictureHolder ?? PictureHolder.FromObject(c.TitleImage)).ToList();
+						var l = o._diagramChart.Nodes.Select(c => c.TitleImage as PictureHolder ?? PictureHolder.FromObject(c.TitleImage, null)).ToList();
 						w.WriteCollection(_NodeImagesKey, l, false, false, false, true);
 					},
 					(r, o) => {
@@ -94,7 +94,7 @@ namespace C1.Report
 						for (int i = 0, c = Math.Min(l.Count, o._diagramChart.Nodes.Count); i < c; i++)
 						{
 							// Empty picture entries leave the node's current title image in place.
-							if (l[i].Type != PictureType.None)
+							if (l[i].Type != PictureHolderType.Empty)
 							{
 								o._diagramChart.Nodes[i].TitleImage = l[i];
 							}
@@ -254,7 +254,7 @@ namespace C1.Report
 			return ds;
 		}
 
-		protected IDrawAndHitTest BuildFlexDiagram(Chart res)
+		protected IDrawAndHitTest BuildFlexDiagram(C1.Document.FlexChart.Chart res)
 		{
 			DataSource ds = GetDataSource();
 			if (ds != null)
@@ -300,11 +300,11 @@ namespace C1.Report
 		{
 			var retVal = new FlexChartFieldBrick(this);
 			var flexDiagram = BuildFlexDiagram(null);
-			retVal.RenderChart = new C1.Document.RenderFlexChart()
+			retVal.RenderFlexChart = new C1.Document.RenderFlexChart()
 			{
 				Chart = flexDiagram
 			};
-			retVal.RenderFragment = new C1.Document.RenderFlexChartFragment(retVal.RenderChart);
+			retVal.RenderFragment = new C1.Document.RenderFlexChartFragment(retVal.RenderFlexChart);
 			retVal.SplitHorzBehavior = SplitHorzBehavior;
 			retVal.SplitVertBehavior = SplitVertBehavior;
 
@@ -314,7 +314,7 @@ namespace C1.Report
 				UpdateStyles();
 			}
 
-			retVal.RenderChart.Style.Parents = m_StyleCache.Style;
+			retVal.RenderFlexChart.Style.Parents = m_StyleCache.Style;
 
 			retVal.Bounds = m_RenderBounds;
 
@@ -357,7 +357,7 @@ namespace C1.Report
 		{
 			var key = new StyleKey();
 			BuildStyleKey(key);
-			m_StyleCache.BuildStyle(key);
+			m_StyleCache.GetStyle(key);
 		}
 
 		protected override void InternalRefreshBrick(FieldBrickBase brick)

@@ -198,7 +198,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
     w.XmlWriter.WriteStartElement("CustomProperties");
     // The element is written through the report's custom-property helper before Save adds the
     // subclass's own content.
-    FlexReport.m_ci(this, w.XmlWriter);
+    FlexReport.WriteProperties(this, w.XmlWriter);
     Save(w.XmlWriter);
     w.XmlWriter.WriteEndElement();
   }
@@ -223,7 +223,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
     {
       return;
     }
-    FlexReport.m_cj(this, node);
+    FlexReport.ReadProperties(this, node);
     XmlNodeWrapper wn = node as XmlNodeWrapper;
     if (wn == null)
     {
@@ -283,10 +283,10 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
   {
     BarCodeField.BarCodeStyleKey skey = new BarCodeField.BarCodeStyleKey();
     BuildStyleKey(skey);
-    skey.a = PictureAlign;
-    skey.c = Font.Font;
-    skey.d = ForeColor;
-    m_StyleCache.BuildStyle(skey);
+    skey.Align2 = PictureAlign;
+    skey.FontValue = Font.Font;
+    skey.ForeColor2 = ForeColor;
+    m_StyleCache.GetStyle(skey);
   }
 
   private BarCodeBrick BarcodeBuildBrick(C1.Report.Rendering.SubSectionBrick subSectionBrick)
@@ -322,7 +322,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
   {
     FieldBase.StyleKey skey = new FieldBase.StyleKey();
     BuildStyleKey(skey);
-    m_StyleCache.BuildStyle(skey);
+    m_StyleCache.GetStyle(skey);
   }
 
   private ValueBrick HiddenBuildBrick(C1.Report.Rendering.SubSectionBrick subSectionBrick)
@@ -358,7 +358,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
     {
       _alignHorz = alignHorz;
       _alignVert = alignVert;
-      m_StyleCache.ResetStyle();
+      m_StyleCache.Clear();
     }
     // A new style has just been attached to the brick, so the newBrick branch below only handles
     // reuse of a cached style.
@@ -388,7 +388,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
       skey.GdiCharSet = font.GdiCharSet;
       skey.Angle = TextAngle;
       skey.WritingMode2 = WritingMode;
-      m_StyleCache.BuildStyle(skey);
+      m_StyleCache.GetStyle(skey);
       brick.RenderObject.Style.Parents = m_StyleCache.Style;
       return;
     }
@@ -409,8 +409,8 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
     ((C1.Document.RenderFragment)subSectionBrick.RenderFragment).ChildFragments.Add(brick.RenderFragment);
     brick.SplitHorzBehavior = this.SplitHorzBehavior;
     brick.SplitVertBehavior = this.SplitVertBehavior;
-    brick.SetHSplitAsImage(Align, this.ez, this.WritingMode);
-    brick.SetVSplitAsImage(Align, this.fa, this.WritingMode);
+    brick.SetHSplitAsImage(Align, this.AutoWidthApplied, this.WritingMode);
+    brick.SetVSplitAsImage(Align, this.AutoHeightApplied, this.WritingMode);
     ((C1.Document.RenderValue)brick.RenderObject).SetValue(value, text, Format);
     this._BuildTextStyle(brick, value, true, checkBox);
     return brick;
@@ -428,7 +428,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
   {
     FieldBase.StyleKey skey = new FieldBase.StyleKey();
     BuildStyleKey(skey);
-    m_StyleCache.BuildStyle(skey);
+    m_StyleCache.GetStyle(skey);
   }
 
   private void _BuildImageStyle()
@@ -437,7 +437,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
     skey.PictureAlign2 = PictureAlign;
     skey.PictureScale2 = PictureScale;
     BuildStyleKey(skey);
-    m_StyleCache.BuildStyle(skey);
+    m_StyleCache.GetStyle(skey);
   }
 
   private C1.Report.Rendering.ImageBrick ImageFieldBuildBrick(C1.Report.Rendering.SubSectionBrick subSectionBrick, GrapeCity.Documents.Drawing.IImage image, string imageName, bool disposeImage)
@@ -482,7 +482,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
   {
     FieldBase.StyleKey skey = new FieldBase.StyleKey();
     BuildStyleKey(skey);
-    m_StyleCache.BuildStyle(skey);
+    m_StyleCache.GetStyle(skey);
   }
 
   private SectionBrick SubreportBuildBrick(C1.Report.Rendering.SubSectionBrick subSectionBrick)
@@ -531,7 +531,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
       skey.BorderLine = this.Border.Bottom;
     }
     skey.BackgroundBrush = this.Background;
-    m_StyleCache.BuildStyle(skey);
+    m_StyleCache.GetStyle(skey);
   }
 
   private ShapeBrick ShapeFieldBuildBrick(C1.Report.Rendering.SubSectionBrick subSectionBrick)
@@ -628,9 +628,9 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
     GrapeCity.Documents.Drawing.IImage image = null;
     if (this._picture != null)
     {
-      if (!string.IsNullOrEmpty(this._picture.p_a))
+      if (!string.IsNullOrEmpty(this._picture.CacheKey))
       {
-        imageName = this._picture.p_a;
+        imageName = this._picture.CacheKey;
       }
       else if (this._picture.Image != null)
       {
@@ -736,7 +736,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
     layout.TextAngle = TextAngle;
     layout.TextIndent = 0.0;
     layout.WritingMode = WritingMode;
-    layout.AddText(text, (IC1TextFormat)base.m_f(Font));
+    layout.AddText(text, base.CreateDefaultTextFormat(Font));
     layout.MeasureAutoSize();
     sWidth = width.HasValue ? width.Value : tm.FromPixelsX(layout.Width, C1.Document.UnitTypeEnum.Document);
     sHeight = height.HasValue ? height.Value : tm.FromPixelsY(layout.Height, C1.Document.UnitTypeEnum.Document);
@@ -746,7 +746,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
   {
     // The barcode measures the field's Text property, not the text passed in, so a calculated
     // value does not change the measured barcode size.
-    m_d(this.Text, this.BarCode, base.m_f(Font), this.BarcodeOptions, width, height, out sWidth, out sHeight);
+    base.MeasureBarcode(this.Text, this.BarCode, base.CreateDefaultTextFormat(Font), this.BarcodeOptions, width, height, out sWidth, out sHeight);
   }
 
   /// <summary>
@@ -843,10 +843,10 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
 
       case RenderKind.e: // subreport
 
-        thickness = m_a();
+        thickness = GetBorderInsets();
         // The default width comes from ej minus the left and right thickness, so borders and
         // paddings are excluded from the content width.
-        sWidth = (width.HasValue) ? width.Value : this.ej - thickness.Left - thickness.Right;
+        sWidth = (width.HasValue) ? width.Value : this.BoundWidth - thickness.Left - thickness.Right;
         if (height.HasValue)
         {
           sHeight = height.Value;
@@ -864,9 +864,9 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
 
       case RenderKind.f: // shape
 
-        thickness = m_a();
-        sWidth = this.ej - thickness.Left - thickness.Right;
-        sHeight = this.ek - thickness.Top - thickness.Bottom;
+        thickness = GetBorderInsets();
+        sWidth = this.BoundWidth - thickness.Left - thickness.Right;
+        sHeight = this.BoundHeight - thickness.Top - thickness.Bottom;
         return;
 
       case RenderKind.g: //picture
@@ -917,7 +917,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
   {
     // The section brick is created even for an invisible field, so later reads of _sectionBrick
     // never see null.
-    this._sectionBrick = global::SectionBrick.m_b(this);
+    this._sectionBrick = new SectionBrick(this);
     if (!this.Visible)
     {
       return;
@@ -930,7 +930,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
       this._subrpt.RenderTracker = this;
       // The evaluated value is passed as the subreport filter. A non-string value becomes null.
       this._subrpt.InternalRenderSubreport(null, this._cached as string, null);
-      m_c();
+      ((IBrickSink)this).FlushOutlines();
 
       (this._sectionBrick.RenderFragment as C1.Document.RenderAreaFragment).ClipRectangle = m_RenderBounds;
     }
@@ -982,7 +982,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
     base.AfterRender();
     if (_picture != null)
     {
-      _picture.m_a();
+      _picture.ClearCacheKey();
     }
     _sectionBrick = null;
     _exprForTwoPassCalc = null;
@@ -1012,7 +1012,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
 
     if (this._picture != null)
     {
-      this._picture.m_b();
+      this._picture.ResetCachedImage();
     }
   }
 
@@ -1101,7 +1101,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
     // cannot be reused.
     if (kind != this._rtype)
     {
-      m_StyleCache.ResetStyle();
+      m_StyleCache.Clear();
       this._rtype = kind;
     }
 
@@ -1125,7 +1125,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
           // rendering by a post-processor on the master report. Until then the brick shows the
           // first-pass value.
           if (this._exprForTwoPassCalc != null && ParentReport.ScriptContext.PrepareForSecondPass(this._exprForTwoPassCalc,
-            new ScriptRenderContext(brick.RenderFragment, ParentReport.CurrentSectionBinding), ParentReport.MasterReport.ScriptEngineInstance, out formatString))
+            new GroupPageCall(brick.RenderFragment, ParentReport.CurrentSectionBinding), ParentReport.MasterReport.ScriptEngineInstance, out formatString))
           {
             ParentReport.MasterReport.AddRenderPostProcessor(new SecondPassTextAction()
             {
@@ -2340,7 +2340,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
       XmlNodeWrapperBase subNode2 = subNode.SelectSingleNode("Report");
       if (subNode2 != null)
       {
-        subrpt.m_cm(subNode2);
+        subrpt.ImportReport(subNode2);
       }
       else
       {
@@ -2348,7 +2348,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
         if (!string.IsNullOrEmpty(s))
         {
           bool b;
-          subrpt.m_by(subNode.GetOwnerDocument(), s, out b, true);
+          subrpt.LoadReportDefinition(subNode.GetOwnerDocument(), s, out b, true);
         }
       }
       _subrpt = subrpt;

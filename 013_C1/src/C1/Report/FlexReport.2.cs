@@ -29,25 +29,25 @@ namespace C1.Report
 			// The data position is saved and restored, because each deferred section moves to its
 			// own stored scope, bookmark and running values before it renders.
 			int bookmark = scriptContext.DataScope.DataHandler.GetBookmark();
-			foreach (DeferredSectionQueue.DeferredSection item in queue.p_a)
+			foreach (DeferredSectionQueue.DeferredSection item in queue.Entries)
 			{
-				scriptContext.SetDataScope(item.g);
-				item.h.SetBookmark(item.i);
-				BookmarkState = item.j;
+				scriptContext.SetDataScope(item.Scope);
+				item.Handler.SetBookmark(item.Bookmark);
+				BookmarkState = item.GroupArea;
 				// The stored column count is clamped to the current columnSpecs count, which may
 				// have shrunk since the section was queued.
-				columnSpecs.a = System.Math.Min(item.k, columnSpecs.Count);
-				if (item.l != null)
+				columnSpecs.ActiveIndex = System.Math.Min(item.ColumnIndex, columnSpecs.Count);
+				if (item.RebindFields != null)
 				{
-					foreach (Tuple<FieldBase, object> current2 in item.l)
+					foreach (Tuple<FieldBase, object> current2 in item.RebindFields)
 					{
 						current2.Item1.SetRunningValue(current2.Item2);
 					}
 				}
-				RenderSection(item.aby);
+				RenderSection(item.Target);
 			}
-			queue.p_a.Clear();
-			queue.b = SectionTypeEnum.Undefined;
+			queue.Entries.Clear();
+			queue.SectionType = SectionTypeEnum.Undefined;
 			scriptContext.DataScope.DataHandler.SetBookmark(bookmark);
 		}
 
@@ -56,7 +56,7 @@ namespace C1.Report
 		{
 			lock (IReportContainer)
 			{
-				pagesHolder.m_a();
+				pagesHolder.Reset();
 			}
 			isFirstPass = false;
 			m_measureContext = new C1TextMeasurementContext();
@@ -76,8 +76,8 @@ namespace C1.Report
 				throw new Exception(Strings.InvalidReportParameters);
 			}
 			SortFields();
-			backgroundWatermark.iyw();
-			overlayValue.iyw();
+			backgroundWatermark.CreateStyleCache();
+			overlayValue.CreateStyleCache();
 			foreach (Section item in sections)
 			{
 				item.BeforeRender();
@@ -109,8 +109,8 @@ namespace C1.Report
 			{
 				c = this
 			};
-			backgroundWatermark.ajr();
-			overlayValue.ajr();
+			backgroundWatermark.ClearStyleCache();
+			overlayValue.ClearStyleCache();
 			foreach (Section item in sections)
 			{
 				item.AfterRender();
@@ -158,7 +158,7 @@ namespace C1.Report
 			brick.Bounds = new Rect(x, y, width, brick.Height);
 			double offset = 0.0;
 			LayoutBricks(brick, 0, brick.l.Count, ref offset);
-			currentPageLayout.l[0].g.Add(brick);
+			currentPageLayout.Columns[0].Bricks.Add(brick);
 			pageSizeValue.Width = System.Math.Max(pageSizeValue.Width, brick.Right);
 			pageSizeValue.Height = System.Math.Max(pageSizeValue.Height, brick.Bottom);
 			RegisterRenderedSection(brick);
@@ -170,10 +170,10 @@ namespace C1.Report
 		/// </summary>
 		private bool RenderFlowSection(RenderedBrick brick)
 		{
-			if (currentPageLayout.e > 1 && columnMode != brick.m)
+			if (currentPageLayout.ColumnCount > 1 && columnMode != brick.m)
 			{
 				EmptyDataHandler = maxBottom;
-				currentX = currentPageLayout.l[0].e;
+				currentX = currentPageLayout.Columns[0].MarginLeft;
 				columnMode = brick.m;
 				currentColumnIndex = 1;
 			}
@@ -181,28 +181,28 @@ namespace C1.Report
 			// For example, 3 columns of 2.0 give 6.0, unless the brick is wider.
 			if (columnMode == LayoutMode.a)
 			{
-				PlaceSectionOnCanvas(brick, currentX, EmptyDataHandler, System.Math.Max(currentPageLayout.f * currentPageLayout.e, brick.Width));
+				PlaceSectionOnCanvas(brick, currentX, EmptyDataHandler, System.Math.Max(currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount, brick.Width));
 			}
 			else
 			{
-				PlaceSectionOnCanvas(brick, currentX, EmptyDataHandler, currentPageLayout.f);
+				PlaceSectionOnCanvas(brick, currentX, EmptyDataHandler, currentPageLayout.ColumnWidth);
 			}
 			// Snaking columns place the next brick beside the last one and wrap below the tallest
 			// one after the last column. Other modes stack bricks downward.
 			if (columnMode == LayoutMode.c && layout.Columns > 1)
 			{
 				maxBottom = System.Math.Max(maxBottom, brick.Bottom);
-				if (currentColumnIndex >= currentPageLayout.e)
+				if (currentColumnIndex >= currentPageLayout.ColumnCount)
 				{
 					currentColumnIndex = 1;
 					EmptyDataHandler = maxBottom;
-					currentX = currentPageLayout.l[0].e;
+					currentX = currentPageLayout.Columns[0].MarginLeft;
 					BreakMode = false;
 				}
 				else
 				{
 					currentColumnIndex++;
-					currentX += currentPageLayout.f;
+					currentX += currentPageLayout.ColumnWidth;
 				}
 			}
 			else
@@ -226,13 +226,13 @@ namespace C1.Report
 				return false;
 			}
 			ExecuteOnPrintScript(section);
-			section.m_g(brick);
+			section.ApplyStyle((SectionRenderBrick)brick);
 			return RenderFlowSection(brick);
 		}
 
 		private bool RenderHeaderFooter(Section section, HdrFtrEnum mode, bool withReportHeader, bool withReportFooter)
 		{
-			section.m_e(false, true);
+			section.ComputeLayoutHeight(false, true);
 			if (!section.Visible)
 			{
 				return false;
@@ -246,12 +246,12 @@ namespace C1.Report
 			{
 				return false;
 			}
-			RenderedBrick brick = section.m_f();
+			RenderedBrick brick = section.CreateRenderBrick();
 			if (brick == null)
 			{
 				return false;
 			}
-			section.m_g(brick);
+			section.ApplyStyle((SectionRenderBrick)brick);
 			return RenderFlowSection(brick);
 		}
 
@@ -259,14 +259,14 @@ namespace C1.Report
 		{
 			Group group = groupList[level];
 			group.ResetOutlineLabel();
-			progress.c.SetBookmark(node.List.GetFirstRecord());
-			GroupDataScope groupDataScope = new GroupDataScope(group, group.Name, node, progress.c);
+			progress.Handler.SetBookmark(node.List.GetFirstRecord());
+			GroupDataScope groupDataScope = new GroupDataScope(group, group.Name, node, progress.Handler);
 			scriptContext.PushDataScope(groupDataScope);
 			PushSectionStack(new GroupAreaNode
 			{
 				Group = group
 			});
-			group.SectionFooter.m_c();
+			group.SectionFooter.PrecalculateFieldValues();
 			OutlineInfo outlineInfo = OutlineInfo.Build(group.OutlineLabel, group.Name, group.OutlineParent);
 			if (outlineInfo != null)
 			{
@@ -321,12 +321,12 @@ namespace C1.Report
 			{
 				RenderSectionElement(detail);
 				num++;
-				progress.a++;
+				progress.SectionIndex++;
 				// Progress is reported only within the known record count; it maps to 0.1 to 0.9
 				// of the whole operation.
-				if (progress.a <= progress.b)
+				if (progress.SectionIndex <= progress.SubSectionIndex)
 				{
-					context.LongOperationThrowIfCancelled(0.1 + 0.8 * ((double)progress.a / (double)progress.b));
+					context.LongOperationThrowIfCancelled(0.1 + 0.8 * ((double)progress.SectionIndex / (double)progress.SubSectionIndex));
 				}
 				handler.MoveNext();
 			}
@@ -336,35 +336,35 @@ namespace C1.Report
 		{
 			lock (IReportContainer)
 			{
-				PageDescriptor descriptor = currentPageLayout.l[0];
+				PageDescriptor descriptor = currentPageLayout.Columns[0];
 				C1Page c1Page;
 				RenderSection renderSection;
 				RenderSectionFragment val;
-				if (pagesHolder.b.Count <= 0)
+				if (pagesHolder.Pages.Count <= 0)
 				{
 					c1Page = new C1Page(RenderDocument);
 					c1Page.Owner = (IC1PageOwner)this;
 					c1Page.PageIndex = 0;
 					c1Page.X = 0;
 					c1Page.Y = 0;
-					c1Page.PageNo = descriptor.b;
-					c1Page.PageCount = descriptor.c;
+					c1Page.PageNo = descriptor.PageNo;
+					c1Page.PageCount = descriptor.PageCount;
 					c1Page.Margins = new Thickness(0.0, 0.0, 0.0, 0.0);
 					renderSection = new RenderSection();
-					pagesHolder.a.Body.Sections.Add(renderSection);
+					pagesHolder.Document.Body.Sections.Add(renderSection);
 					val = new RenderSectionFragment(renderSection);
 					c1Page.Fragments.Add(val);
 				}
 				else
 				{
-					c1Page = pagesHolder.b[0];
-					renderSection = pagesHolder.a.Body.Sections[0];
+					c1Page = pagesHolder.Pages[0];
+					renderSection = pagesHolder.Document.Body.Sections[0];
 					val = (RenderSectionFragment)c1Page.Fragments[0];
 				}
-				c1Page.FullWidth = System.Math.Max(pageSizeValue.Width, currentDescriptor.d);
+				c1Page.FullWidth = System.Math.Max(pageSizeValue.Width, currentDescriptor.PageWidth);
 				c1Page.FullHeight = pageSizeValue.Height;
 				val.Bounds = new Rect(0.0, 0.0, c1Page.FullWidth, c1Page.FullHeight);
-				foreach (RenderedBrick value in descriptor.g)
+				foreach (RenderedBrick value in descriptor.Bricks)
 				{
 					if (((RenderObject)value.RenderObject).Owner == null)
 					{
@@ -383,12 +383,12 @@ namespace C1.Report
 					}
 					val.ChildFragments.Add((RenderFragment)value.RenderFragment);
 				}
-				RenderFragment val2 = backgroundWatermark.m_c(c1Page, "Watermark");
+				RenderFragment val2 = backgroundWatermark.CreateRenderFragment(c1Page, "Watermark");
 				if (val2 != null)
 				{
 					renderSection.PageLayouts.Default.Watermark = val2.RenderObject;
 				}
-				pagesHolder.b.Add(c1Page);
+				pagesHolder.Pages.Add(c1Page);
 			}
 			if (hasPagesLoaded)
 			{
@@ -407,28 +407,28 @@ namespace C1.Report
 				pageSizeValue = Utils.ZeroSize;
 				currentPageLayout = new PageLayout
 				{
-					a = 0
+					Index = 0
 				};
-				currentPageLayout.m_b(layout);
+				currentPageLayout.InitUnpaged(layout);
 				currentDescriptor = new PageDescriptor
 				{
-					a = 0,
-					b = 1,
-					c = currentGroupIndex
+					Index = 0,
+					PageNo = 1,
+					PageCount = currentGroupIndex
 				};
-				currentDescriptor.m_b(layout);
-				currentPageLayout.l.Add(currentDescriptor);
-				EmptyDataHandler = currentPageLayout.g;
+				currentDescriptor.InitUnpaged(layout);
+				currentPageLayout.Columns.Add(currentDescriptor);
+				EmptyDataHandler = currentPageLayout.Top;
 				bottomPosition = EmptyDataHandler;
-				maxBottom = currentPageLayout.g;
-				currentX = currentDescriptor.e;
+				maxBottom = currentPageLayout.Top;
+				currentX = currentDescriptor.MarginLeft;
 				currentColumnIndex = 1;
 				ExecuteOnPageScript();
-				currentPageLayout.m_b(layout);
-				currentDescriptor.m_b(layout);
-				EmptyDataHandler = currentPageLayout.g;
-				maxBottom = currentPageLayout.g;
-				currentX = currentDescriptor.e;
+				currentPageLayout.InitUnpaged(layout);
+				currentDescriptor.InitUnpaged(layout);
+				EmptyDataHandler = currentPageLayout.Top;
+				maxBottom = currentPageLayout.Top;
+				currentX = currentDescriptor.MarginLeft;
 				MoveDataToFirstRecord();
 				bool flag2 = false;
 				bool flag = RenderSectionElement(sections.Header);
@@ -446,8 +446,8 @@ namespace C1.Report
 				{
 					RecordProgress progress = new RecordProgress
 					{
-						b = dataHandler.Count,
-						c = dataHandler
+						SubSectionIndex = dataHandler.Count,
+						Handler = dataHandler
 					};
 					if (groupNodeList != null)
 					{
@@ -474,7 +474,7 @@ namespace C1.Report
 				{
 					item.ofz(this);
 				}
-				RenderDocument.DocumentInfo = reportInfo.m_c();
+				RenderDocument.DocumentInfo = reportInfo.ToDocumentInfo();
 			}
 			finally
 			{
@@ -493,17 +493,17 @@ namespace C1.Report
 		private bool CanFitDeferredSections(List<DeferredSectionQueue.DeferredSection> items)
 		{
 			double num = 0.0;
-			double num2 = currentPageLayout.h - EmptyDataHandler;
+			double num2 = currentPageLayout.Bottom - EmptyDataHandler;
 			int i = 0;
 			while (i < items.Count)
 			{
 				DeferredSectionQueue.DeferredSection a2 = items[i];
-				if (!a2.c)
+				if (!a2.Visible)
 				{
 					i++;
 					continue;
 				}
-				num += a2.b;
+				num += a2.Height;
 				if (FC.G(num, num2))
 				{
 					return false;
@@ -511,19 +511,19 @@ namespace C1.Report
 				i++;
 				// Skips ahead to the next item with c set, so the checks below compare the item
 				// just added with the following counted item, if there is one.
-				for (; i < items.Count && !items[i].c; i++)
+				for (; i < items.Count && !items[i].Visible; i++)
 				{
 				}
 				// The last counted item fails only when e is set without f; an earlier one fails
 				// when d or e is set, since more content must still follow it on the same page.
 				if (i >= items.Count)
 				{
-					if (a2.e && !a2.f)
+					if (a2.AnySubPrintAtBottom && !a2.SubPrintAtBottom)
 					{
 						return false;
 					}
 				}
-				else if (a2.d || a2.e)
+				else if (a2.PrintAtBottom || a2.AnySubPrintAtBottom)
 				{
 					return false;
 				}
@@ -615,7 +615,7 @@ namespace C1.Report
 				}
 			}
 			MoveDataToFirstRecord();
-			sections.Footer.m_c();
+			sections.Footer.PrecalculateFieldValues();
 			if (dataHandler.Empty)
 			{
 				NotifyNoReportData();
@@ -682,23 +682,23 @@ namespace C1.Report
 			if (currentPageLayout != null)
 			{
 				double num5;
-				if (currentPageLayout.e > 1 && columnMode == LayoutMode.b)
+				if (currentPageLayout.ColumnCount > 1 && columnMode == LayoutMode.b)
 				{
 					RenderBottomSections();
 					// A column move resets the top to bottomPosition, the level below full-width
 					// content, rather than to the page top.
-					if (nextColumn && currentColumnIndex < currentPageLayout.e)
+					if (nextColumn && currentColumnIndex < currentPageLayout.ColumnCount)
 					{
 						currentColumnIndex++;
-						currentX += currentPageLayout.f;
+						currentX += currentPageLayout.ColumnWidth;
 						EmptyDataHandler = bottomPosition;
 						RenderRepeatingHeaders(false, brick);
 						for (int i = 0; i < columnSpecs.Count; i++)
 						{
 							ColumnSpec spec = columnSpecs[i];
-							if (spec.c == ColumnSizing.c)
+							if (spec.Sizing == ColumnSizing.Expanded)
 							{
-								currentPageLayout.h = currentPageLayout.i - spec.d;
+								currentPageLayout.Bottom = currentPageLayout.MaxBottom - spec.Width;
 							}
 						}
 						BreakMode = true;
@@ -714,13 +714,13 @@ namespace C1.Report
 				}
 				RenderPageFooters(num5);
 				AddPages(currentPageLayout);
-				OnEndPage(currentPageLayout.l[currentPageLayout.l.Count - 1].b);
-				if (MaxPages > 0 && pagesHolder.b.Count >= MaxPages)
+				OnEndPage(currentPageLayout.Columns[currentPageLayout.Columns.Count - 1].PageNo);
+				if (MaxPages > 0 && pagesHolder.Pages.Count >= MaxPages)
 				{
 					throw new MaxPagesExceededException();
 				}
-				pageIndex = currentPageLayout.a + 1;
-				pageNo = currentPageLayout.l[currentPageLayout.l.Count - 1].b + 1;
+				pageIndex = currentPageLayout.Index + 1;
+				pageNo = currentPageLayout.Columns[currentPageLayout.Columns.Count - 1].PageNo + 1;
 				currentGroupIndex++;
 			}
 			else
@@ -731,47 +731,47 @@ namespace C1.Report
 			}
 			currentPageLayout = new PageLayout
 			{
-				a = pageIndex
+				Index = pageIndex
 			};
-			currentPageLayout.m_a(layout);
+			currentPageLayout.Init(layout);
 			currentDescriptor = new PageDescriptor
 			{
-				a = 0,
-				b = pageNo,
-				c = currentGroupIndex
+				Index = 0,
+				PageNo = pageNo,
+				PageCount = currentGroupIndex
 			};
-			currentDescriptor.m_a(layout);
-			currentPageLayout.l.Add(currentDescriptor);
-			EmptyDataHandler = currentPageLayout.g;
+			currentDescriptor.Init(layout);
+			currentPageLayout.Columns.Add(currentDescriptor);
+			EmptyDataHandler = currentPageLayout.Top;
 			bottomPosition = EmptyDataHandler;
-			maxBottom = currentPageLayout.g;
+			maxBottom = currentPageLayout.Top;
 			// Geometry is set up once before the OnPage script and again after it, because the
 			// script may change layout values or page settings.
-			currentX = currentDescriptor.e;
+			currentX = currentDescriptor.MarginLeft;
 			currentColumnIndex = 1;
 			ExecuteOnPageScript();
-			currentPageLayout.m_a(layout);
-			currentDescriptor.m_a(layout);
-			EmptyDataHandler = currentPageLayout.g;
-			maxBottom = currentPageLayout.g;
-			currentX = currentDescriptor.e;
+			currentPageLayout.Init(layout);
+			currentDescriptor.Init(layout);
+			EmptyDataHandler = currentPageLayout.Top;
+			maxBottom = currentPageLayout.Top;
+			currentX = currentDescriptor.MarginLeft;
 			if (!hasKeepTogether && (!isLastPage || layout.PageHeader == HdrFtrEnum.AllPages || layout.PageHeader == HdrFtrEnum.NotWithReportHdr))
 			{
-				sections.PageHeader.m_e(false, true);
+				sections.PageHeader.ComputeLayoutHeight(false, true);
 				if (sections.PageHeader.Visible)
 				{
 					double num4 = sections.PageHeader.RenderHeight;
 					if (BehaviorOptions.AllowHorizontalSplitting)
 					{
-						RenderFooterSection(sections.PageHeader, currentDescriptor.e, currentPageLayout.c, currentDescriptor.d - currentDescriptor.f, num4);
+						RenderFooterSection(sections.PageHeader, currentDescriptor.MarginLeft, currentPageLayout.MarginTop, currentDescriptor.PageWidth - currentDescriptor.MarginRight, num4);
 					}
 					else
 					{
-						RenderFooterSection(sections.PageHeader, currentDescriptor.e, currentPageLayout.c, currentDescriptor.e + currentPageLayout.f * currentPageLayout.e, num4);
+						RenderFooterSection(sections.PageHeader, currentDescriptor.MarginLeft, currentPageLayout.MarginTop, currentDescriptor.MarginLeft + currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount, num4);
 					}
 					EmptyDataHandler += num4;
 					bottomPosition = EmptyDataHandler;
-					currentPageLayout.g += num4;
+					currentPageLayout.Top += num4;
 				}
 			}
 			RenderRepeatingHeaders(true, brick);
@@ -780,34 +780,34 @@ namespace C1.Report
 			// The footer visibility script is evaluated in report scope, and the previous scope is
 			// restored afterward.
 			DataScope dataScope = scriptContext.SetDataScope(LicenseHelper);
-			pageFooter.m_e(false, true);
+			pageFooter.ComputeLayoutHeight(false, true);
 			scriptContext.SetDataScope(dataScope);
 			// The page footer height and the repeating report footer height are reserved by
 			// lowering the limits h and i, so body content stops above them.
 			if (pageFooter.Visible && (!hasKeepTogether || layout.PageFooter == HdrFtrEnum.AllPages || layout.PageFooter == HdrFtrEnum.NotWithReportFtr) && (!isLastPage || layout.PageFooter == HdrFtrEnum.AllPages || layout.PageFooter == HdrFtrEnum.NotWithReportHdr))
 			{
-				currentPageLayout.k = true;
-				currentPageLayout.i -= pageFooter.RenderHeight;
-				currentPageLayout.h -= pageFooter.RenderHeight;
+				currentPageLayout.IsLast = true;
+				currentPageLayout.MaxBottom -= pageFooter.RenderHeight;
+				currentPageLayout.Bottom -= pageFooter.RenderHeight;
 			}
 			if (footer != null && footer.Visible && footer.Repeat)
 			{
-				currentPageLayout.abz = true;
-				currentPageLayout.i -= footer.RenderHeight;
-				currentPageLayout.h -= footer.RenderHeight;
+				currentPageLayout.PrintDataRowAtBottom = true;
+				currentPageLayout.MaxBottom -= footer.RenderHeight;
+				currentPageLayout.Bottom -= footer.RenderHeight;
 			}
 			// Column sizing kind b reserves its height from both limits, while kind c reserves it
 			// only from h.
 			foreach (ColumnSpec current in columnSpecs)
 			{
-				switch (current.c)
+				switch (current.Sizing)
 				{
-				case ColumnSizing.b:
-					currentPageLayout.h -= current.d;
-					currentPageLayout.i -= current.d;
+				case ColumnSizing.Collapsed:
+					currentPageLayout.Bottom -= current.Width;
+					currentPageLayout.MaxBottom -= current.Width;
 					break;
-				case ColumnSizing.c:
-					currentPageLayout.h -= current.d;
+				case ColumnSizing.Expanded:
+					currentPageLayout.Bottom -= current.Width;
 					break;
 				}
 			}
@@ -818,41 +818,41 @@ namespace C1.Report
 
 		private void AdvanceSlice()
 		{
-			if (currentDescriptor.a < currentPageLayout.l.Count - 1)
+			if (currentDescriptor.Index < currentPageLayout.Columns.Count - 1)
 			{
-				currentDescriptor = currentPageLayout.l[currentDescriptor.a + 1];
+				currentDescriptor = currentPageLayout.Columns[currentDescriptor.Index + 1];
 				return;
 			}
 			currentGroupIndex++;
-			int index = currentDescriptor.a + 1;
+			int index = currentDescriptor.Index + 1;
 			currentDescriptor = new PageDescriptor();
-			currentDescriptor.m_a(layout);
-			currentDescriptor.a = index;
-			currentDescriptor.b = currentPageLayout.l[currentPageLayout.l.Count - 1].b + 1;
-			currentDescriptor.c = currentGroupIndex;
-			currentPageLayout.l.Add(currentDescriptor);
+			currentDescriptor.Init(layout);
+			currentDescriptor.Index = index;
+			currentDescriptor.PageNo = currentPageLayout.Columns[currentPageLayout.Columns.Count - 1].PageNo + 1;
+			currentDescriptor.PageCount = currentGroupIndex;
+			currentPageLayout.Columns.Add(currentDescriptor);
 			ExecuteOnPageScript();
-			currentDescriptor.m_a(layout);
+			currentDescriptor.Init(layout);
 			if (hasKeepTogether || (isLastPage && layout.PageHeader != HdrFtrEnum.AllPages && layout.PageHeader != HdrFtrEnum.NotWithReportHdr))
 			{
 				return;
 			}
-			sections.PageHeader.m_e(false, true);
+			sections.PageHeader.ComputeLayoutHeight(false, true);
 			if (sections.PageHeader.Visible)
 			{
 				double num = sections.PageHeader.RenderHeight;
-				RenderFooterSection(sections.PageHeader, currentDescriptor.e, currentPageLayout.c, currentDescriptor.d - currentDescriptor.f, num);
+				RenderFooterSection(sections.PageHeader, currentDescriptor.MarginLeft, currentPageLayout.MarginTop, currentDescriptor.PageWidth - currentDescriptor.MarginRight, num);
 			}
 		}
 
 		private RenderedBrick GetSectionLayout(Section section)
 		{
-			section.m_e(true, true);
+			section.ComputeLayoutHeight(true, true);
 			if (!section.Visible)
 			{
 				return null;
 			}
-			return section.m_f();
+			return section.CreateRenderBrick();
 		}
 
 		private double GetSectionHeight(RenderedBrick brick)
@@ -926,41 +926,41 @@ namespace C1.Report
 					LayoutBricks(brick, num3, brick.l.Count, ref d4);
 				}
 			}
-			descriptor.g.Add(brick);
+			descriptor.Bricks.Add(brick);
 			RegisterRenderedSection(brick);
 			if (brick.k != SectionTypeEnum.PageFooter && brick.k != SectionTypeEnum.PageHeader)
 			{
 				// After body content is placed, every column spec's e flag is cleared.
 				foreach (ColumnSpec spec in columnSpecs)
 				{
-					spec.e = false;
+					spec.Visible = false;
 				}
 			}
 		}
 
 		private void RenderSectionInColumns(RenderedBrick brick)
 		{
-			if (FC.G(GetSectionHeight(brick), currentPageLayout.h - EmptyDataHandler) && !BreakMode)
+			if (FC.G(GetSectionHeight(brick), currentPageLayout.Bottom - EmptyDataHandler) && !BreakMode)
 			{
 				StartNewPage(false, brick);
 			}
 			ExecuteOnPrintScript(brick.j);
-			brick.j.m_g(brick);
+			brick.j.ApplyStyle((SectionRenderBrick)brick);
 			pageDataScope = CurrentDataScope;
 			bookmarkIndex = dataHandler.GetBookmark();
-			PlaceSection(brick, currentPageLayout.l[0], currentX, EmptyDataHandler, currentX + currentPageLayout.f, currentPageLayout.h);
+			PlaceSection(brick, currentPageLayout.Columns[0], currentX, EmptyDataHandler, currentX + currentPageLayout.ColumnWidth, currentPageLayout.Bottom);
 			maxBottom = System.Math.Max(maxBottom, brick.Bottom);
-			if (currentColumnIndex >= currentPageLayout.e)
+			if (currentColumnIndex >= currentPageLayout.ColumnCount)
 			{
 				currentColumnIndex = 1;
 				EmptyDataHandler = maxBottom;
-				currentX = currentPageLayout.l[0].e;
+				currentX = currentPageLayout.Columns[0].MarginLeft;
 				BreakMode = false;
 			}
 			else
 			{
 				currentColumnIndex++;
-				currentX += currentPageLayout.f;
+				currentX += currentPageLayout.ColumnWidth;
 			}
 		}
 
@@ -972,7 +972,7 @@ namespace C1.Report
 			}
 			else
 			{
-				PlaceSection(brick, currentPageLayout.l[0], currentX, top, currentX + currentPageLayout.f, bottom);
+				PlaceSection(brick, currentPageLayout.Columns[0], currentX, top, currentX + currentPageLayout.ColumnWidth, bottom);
 			}
 			// BreakMode is cleared only once content actually moves the top downward.
 			if (FC.G(brick.Bottom, EmptyDataHandler))
@@ -1001,7 +1001,7 @@ namespace C1.Report
 			SplitPositionBase splitPositionBase;
 			while (true)
 			{
-				double num = currentPageLayout.h - EmptyDataHandler;
+				double num = currentPageLayout.Bottom - EmptyDataHandler;
 				// Explicit breaks that fall inside the remaining room are tried first, in order,
 				// and the first one that gives a split position wins.
 				if (breaksList.Count > 0 && FC.LEQ(breaksList[0].Position, num))
@@ -1021,13 +1021,13 @@ namespace C1.Report
 						if (flag)
 						{
 							ExecuteOnPrintScript(brick.j);
-							brick.j.m_g(brick);
+							brick.j.ApplyStyle((SectionRenderBrick)brick);
 							flag = false;
 							pageDataScope = CurrentDataScope;
 							bookmarkIndex = dataHandler.GetBookmark();
 						}
 						RenderedBrick a2 = (RenderedBrick)brick.VSplit(splitPositionBase);
-						PlaceSectionAt(a2, EmptyDataHandler, currentPageLayout.h);
+						PlaceSectionAt(a2, EmptyDataHandler, currentPageLayout.Bottom);
 						// A column break moves to the next column, while a page break starts a new
 						// page. The break list is then rebuilt against what is left of the brick,
 						// because positions are relative to its top.
@@ -1047,12 +1047,12 @@ namespace C1.Report
 							if (flag)
 							{
 								ExecuteOnPrintScript(brick.j);
-								brick.j.m_g(brick);
+								brick.j.ApplyStyle((SectionRenderBrick)brick);
 								flag = false;
 								pageDataScope = CurrentDataScope;
 								bookmarkIndex = dataHandler.GetBookmark();
 							}
-							PlaceSectionAt(brick, EmptyDataHandler, currentPageLayout.h);
+							PlaceSectionAt(brick, EmptyDataHandler, currentPageLayout.Bottom);
 							return;
 						}
 						StartNewPage(true, brick);
@@ -1064,12 +1064,12 @@ namespace C1.Report
 					if (flag)
 					{
 						ExecuteOnPrintScript(brick.j);
-						brick.j.m_g(brick);
+						brick.j.ApplyStyle((SectionRenderBrick)brick);
 						flag = false;
 						pageDataScope = CurrentDataScope;
 						bookmarkIndex = dataHandler.GetBookmark();
 					}
-					PlaceSectionAt(brick, EmptyDataHandler, currentPageLayout.h);
+					PlaceSectionAt(brick, EmptyDataHandler, currentPageLayout.Bottom);
 					return;
 				}
 				// With no explicit break, the brick is split at the available height.
@@ -1079,13 +1079,13 @@ namespace C1.Report
 					if (flag)
 					{
 						ExecuteOnPrintScript(brick.j);
-						brick.j.m_g(brick);
+						brick.j.ApplyStyle((SectionRenderBrick)brick);
 						flag = false;
 						pageDataScope = CurrentDataScope;
 						bookmarkIndex = dataHandler.GetBookmark();
 					}
 					RenderedBrick a3 = (RenderedBrick)brick.VSplit(splitPositionBase);
-					PlaceSectionAt(a3, EmptyDataHandler, currentPageLayout.h);
+					PlaceSectionAt(a3, EmptyDataHandler, currentPageLayout.Bottom);
 					StartNewPage(true, brick);
 					breaksList.Clear();
 					brick.VBuildBreaks(this, breaksList, brick.Height, 0.0, 0.0, brick.Height);
@@ -1116,21 +1116,21 @@ namespace C1.Report
 			if (flag)
 			{
 				ExecuteOnPrintScript(brick.j);
-				brick.j.m_g(brick);
+				brick.j.ApplyStyle((SectionRenderBrick)brick);
 				flag = false;
 				pageDataScope = CurrentDataScope;
 				bookmarkIndex = dataHandler.GetBookmark();
 			}
-			PlaceSectionAt(brick, EmptyDataHandler, currentPageLayout.h);
+			PlaceSectionAt(brick, EmptyDataHandler, currentPageLayout.Bottom);
 		}
 
 		private bool RenderSectionLayout(RenderedBrick brick)
 		{
 			formatter.m_g(brick);
-			if (currentPageLayout.e > 1 && columnMode != brick.m)
+			if (currentPageLayout.ColumnCount > 1 && columnMode != brick.m)
 			{
 				EmptyDataHandler = maxBottom;
-				currentX = currentPageLayout.l[0].e;
+				currentX = currentPageLayout.Columns[0].MarginLeft;
 				columnMode = brick.m;
 				currentColumnIndex = 1;
 			}

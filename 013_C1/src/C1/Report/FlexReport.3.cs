@@ -16,7 +16,7 @@ namespace C1.Report
 		{
 			// When no keep-together target is active, the section renders directly with no
 			// deferral.
-			if (context.SectionTypeToRender == SectionTypeEnum.Undefined)
+			if (context.SectionType == SectionTypeEnum.Undefined)
 			{
 				return RenderSection(section);
 			}
@@ -28,7 +28,7 @@ namespace C1.Report
 			foreach (var oField in section.Fields)
 			{
 				field = (FieldBase)oField;
-				oFieldValue = field.GetFieldValue();
+				oFieldValue = field.GetRunningValue();
 				if (oFieldValue != null)
 				{
 					if (columns == null)
@@ -38,13 +38,13 @@ namespace C1.Report
 					columns.Add(new Tuple<FieldBase, object>(field, oFieldValue));
 				}
 			}
-			section.Render(false, true);
-			context.partialRenders.Add(new DeferredSectionQueue.DeferredSection(this, dataHandler, section, columns));
+			section.ComputeLayoutHeight(false, true);
+			context.Entries.Add(new DeferredSectionQueue.DeferredSection(this, dataHandler, section, columns));
 			// Deferred sections are replayed only once the section type that closes the
 			// keep-together run has arrived and everything still fits.
-			if (CanFitDeferredSections(context.partialRenders))
+			if (CanFitDeferredSections(context.Entries))
 			{
-				if (section.Type == context.SectionTypeToRender)
+				if (section.Type == context.SectionType)
 				{
 					ReplayDeferredSections(context);
 				}
@@ -52,10 +52,10 @@ namespace C1.Report
 			else
 			{
 				// render section forcibly
-				int oldLevel = columnSpecs.level;
-				columnSpecs.level = context.partialRenders[0].firstPage;
+				int oldLevel = columnSpecs.ActiveIndex;
+				columnSpecs.ActiveIndex = context.Entries[0].ColumnIndex;
 				StartNewPage(true, null);
-				columnSpecs.level = oldLevel;
+				columnSpecs.ActiveIndex = oldLevel;
 				ReplayDeferredSections(context);
 			}
 			return false;
@@ -65,13 +65,13 @@ namespace C1.Report
 		{
 			// When the footer is hidden or not repeated, the returned spec carries a zero footer
 			// height and no reserved space.
-			ColumnSpec context = new ColumnSpec {group = group, parentDataScope = parentDataScope, firstRenderingWithoutPageChange = true};
+			ColumnSpec context = new ColumnSpec {Group = group, DataScope = parentDataScope, Visible = true};
 			Section footerSection = group.SectionFooter;
 			if (!footerSection.Visible || !footerSection.Repeat)
 			{
 				return context;
 			}
-			if (currentPageLayout.numberOfColumns > 1 && footerSection.UseColumnLayout &&
+			if (currentPageLayout.ColumnCount > 1 && footerSection.UseColumnLayout &&
 				Layout.ColumnLayout != ColumnLayoutEnum.Down)
 			{
 				return context;
@@ -80,21 +80,21 @@ namespace C1.Report
 			{
 				//Go at last record to properly calculate fields which uses Column,Aggregate, Running operators
 				parentDataScope.DataHandler.MoveLast();
-				footerSection.Render(false, true);
-				context.footerSectionHeight = footerSection.RenderHeight;
+				footerSection.ComputeLayoutHeight(false, true);
+				context.Width = footerSection.RenderHeight;
 			}
 			// Footer height is reserved from the free space up front so that repeated footers fit
 			// on every page. The reservation is handed back before the footer actually renders
 			// (see the ColumnSizing switch in RenderGroupLevel).
-			if (currentPageLayout.numberOfColumns > 1 && footerSection.UseColumnLayout)
+			if (currentPageLayout.ColumnCount > 1 && footerSection.UseColumnLayout)
 			{
-				context.needForNewPageMode = ColumnSizing.ColumnLayout;
-				currentPageLayout.freeVert -= context.footerSectionHeight;
+				context.Sizing = ColumnSizing.Expanded;
+				currentPageLayout.Bottom -= context.Width;
 			}
 			else {
-				context.needForNewPageMode = ColumnSizing.SimpleLayout;
-				currentPageLayout.freeVertLeftColumn -= context.footerSectionHeight;
-				currentPageLayout.freeVert -= context.footerSectionHeight;
+				context.Sizing = ColumnSizing.Collapsed;
+				currentPageLayout.MaxBottom -= context.Width;
+				currentPageLayout.Bottom -= context.Width;
 			}
 			return context;
 		}
@@ -110,24 +110,24 @@ namespace C1.Report
 				switch (group.KeepTogether) {
 				case KeepTogetherEnum.KeepWholeGroup:
 					if (!BreakMode) {
-						if (renderContext.SectionTypeToRender == SectionTypeEnum.Detail ||
-							renderContext.SectionTypeToRender == SectionTypeEnum.Undefined) {
-							renderContext.SectionTypeToRender = group.SectionFooter.Type;
+						if (renderContext.SectionType == SectionTypeEnum.Detail ||
+							renderContext.SectionType == SectionTypeEnum.Undefined) {
+							renderContext.SectionType = group.SectionFooter.Type;
 						}
 					}
 					break;
 				case KeepTogetherEnum.KeepFirstDetail:
 					if (!BreakMode) {
-						renderContext.SectionTypeToRender = SectionTypeEnum.Detail;
+						renderContext.SectionType = SectionTypeEnum.Detail;
 					}
 					break;
 				}
 			}
-			renderContext.dataHandler.SetBookmark(tocNode.List.GetFirstRecord());
-			GroupDataScope groupDataScope = new GroupDataScope(group, group.Name, tocNode, renderContext.dataHandler);
+			renderContext.Handler.SetBookmark(tocNode.List.GetFirstRecord());
+			GroupDataScope groupDataScope = new GroupDataScope(group, group.Name, tocNode, renderContext.Handler);
 			scriptContext.PushDataScope(groupDataScope);
 			PushSectionStack(new GroupAreaNode { Group = group });
-			group.SectionFooter.UpdateData();
+			group.SectionFooter.PrecalculateFieldValues();
 
 			var tocInfo = Rendering.OutlineInfo.Build(group.OutlineLabel, group.Name, group.OutlineParent);
 			if (tocInfo != null)
@@ -140,12 +140,12 @@ namespace C1.Report
 			bool pagesCreated = BreakMode;
 			// A repeated header that forces new pages turns BreakMode on only if BreakMode was
 			// already on before the header rendered.
-			if (RenderSection(@group.SectionHeader, renderContext, renderContext.dataHandler) && @group.SectionHeader.Repeat && pagesCreated)
+			if (RenderSection(@group.SectionHeader, renderContext, renderContext.Handler) && @group.SectionHeader.Repeat && pagesCreated)
 			{
 				BreakMode = true;
 			}
 
-			columnSpecs.level++;
+			columnSpecs.ActiveIndex++;
 			bool needForNewPage;
 			if (levelNo < g.Count - 1)
 			{
@@ -171,29 +171,29 @@ namespace C1.Report
 			{
 				if(((int)f.Section >= maxLevel) || ((int)f.Section == 0))
 				{
-					f.UpdatePageFooter();
+					f.ResetRunningSum();
 				}
 			}
 
 			// Returns the footer height reserved in CreateGroupFooterInfo. This has to happen
 			// before the footer renders, or its space would be counted twice.
-			switch (groupRenderContext.needForNewPageMode)
+			switch (groupRenderContext.Sizing)
 			{
-			case ColumnSizing.ColumnLayout:
-				currentPageLayout.freeVert += groupRenderContext.footerSectionHeight;
+			case ColumnSizing.Expanded:
+				currentPageLayout.Bottom += groupRenderContext.Width;
 				break;
-			case ColumnSizing.SimpleLayout:
-				currentPageLayout.freeVert += groupRenderContext.footerSectionHeight;
-				currentPageLayout.freeVertLeftColumn += groupRenderContext.footerSectionHeight;
+			case ColumnSizing.Collapsed:
+				currentPageLayout.Bottom += groupRenderContext.Width;
+				currentPageLayout.MaxBottom += groupRenderContext.Width;
 				break;
 			}
 
 			groupDataScope.DataHandler.MoveLast();
-			RenderSection(@group.SectionFooter, renderContext, renderContext.dataHandler);
+			RenderSection(@group.SectionFooter, renderContext, renderContext.Handler);
 
 			// The column spec and level are unwound in the reverse order of the pushes above.
 			columnSpecs.RemoveAt(columnSpecs.Count - 1);
-			columnSpecs.level--;
+			columnSpecs.ActiveIndex--;
 			if (tocInfo != null)
 			{
 				formatter.EndNode();
@@ -230,10 +230,10 @@ namespace C1.Report
 				}
 				RenderSection(detailSection, renderContext, dataHandler);
 				recordCount++;
-				renderContext.renderedDataCount++;
+				renderContext.RenderedCount++;
 				// Progress runs from 0.1 to 0.9 across all records. For example, 50 of 100 records
 				// gives 0.1 + 0.8 * 0.5 = 0.5.
-				context.LongOperationThrowIfCancelled(0.1 + (0.8 * renderContext.renderedDataCount / renderContext.totalDataCount));
+				context.LongOperationThrowIfCancelled(0.1 + (0.8 * renderContext.RenderedCount / renderContext.TotalCount));
 				dataHandler.MoveNext();
 			}
 			// A short final page is padded with empty detail sections up to RecordsPerPage. For
@@ -283,7 +283,7 @@ namespace C1.Report
 				// aggregates are complete. The cursor then returns to the first record before page
 				// one starts.
 				MoveDataToLastRecord();
-				sections.Footer.Render(false, true);
+				sections.Footer.ComputeLayoutHeight(false, true);
 				MoveDataToFirstRecord();
 				StartNewPage(false, null);
 
@@ -303,17 +303,17 @@ namespace C1.Report
 					Section pageHeaderSection = sections.PageHeader;
 
 					double maxRenderHeight = 0;
-					for (int iSegment = 0; iSegment < currentPageLayout.segments.Count; iSegment++)
+					for (int iSegment = 0; iSegment < currentPageLayout.Columns.Count; iSegment++)
 					{
-						currentDescriptor = currentPageLayout.segments[iSegment];
-						pageHeaderSection.Render(false, true);
+						currentDescriptor = currentPageLayout.Columns[iSegment];
+						pageHeaderSection.ComputeLayoutHeight(false, true);
 
 						if (pageHeaderSection.Visible)
 						{
 							double renderHeight = pageHeaderSection.RenderHeight;
 							// When the header does not fit in the first segment's remaining space,
 							// the page header is dropped for every segment on this page.
-							if (iSegment == 0 && FC.L(currentPageLayout.freeVert - EmptyDataHandler, renderHeight))
+							if (iSegment == 0 && FC.L(currentPageLayout.Bottom - EmptyDataHandler, renderHeight))
 							{
 								pageHeaderRendered = false;
 								break; // break for segment loop
@@ -321,14 +321,14 @@ namespace C1.Report
 
 							if (BehaviorOptions.AllowHorizontalSplitting)
 							{
-								RenderFooterSection(pageHeaderSection, currentDescriptor.Left, EmptyDataHandler,
-									currentDescriptor.Right - currentDescriptor.HorzSpace, EmptyDataHandler + renderHeight);
+								RenderFooterSection(pageHeaderSection, currentDescriptor.MarginLeft, EmptyDataHandler,
+									currentDescriptor.PageWidth - currentDescriptor.MarginRight, EmptyDataHandler + renderHeight);
 							}
 							else
 							{
 								RenderFooterSection(pageHeaderSection,
-									currentDescriptor.Left, EmptyDataHandler,
-									currentDescriptor.Left + (currentPageLayout.columnWidth * currentPageLayout.numberOfColumns), EmptyDataHandler + renderHeight);
+									currentDescriptor.MarginLeft, EmptyDataHandler,
+									currentDescriptor.MarginLeft + (currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount), EmptyDataHandler + renderHeight);
 							}
 							maxRenderHeight = Math.Max(maxRenderHeight, renderHeight);
 						}
@@ -340,12 +340,12 @@ namespace C1.Report
 						EmptyDataHandler += maxRenderHeight;
 						bottomPosition = EmptyDataHandler;
 						maxBottom = EmptyDataHandler;
-						currentPageLayout.headerHeight += maxRenderHeight;
+						currentPageLayout.Top += maxRenderHeight;
 					}
 				}
 
 				context.LongOperationThrowIfCancelled(0.1);
-				currentDescriptor = currentPageLayout.segments[0];
+				currentDescriptor = currentPageLayout.Columns[0];
 				this.BreakMode = pageHeaderRendered;
 
 				// Body
@@ -356,7 +356,7 @@ namespace C1.Report
 				}
 				else
 				{
-					DeferredSectionQueue renderContext = new DeferredSectionQueue { totalDataCount = this.dataHandler.Count, dataHandler = this.dataHandler };
+					DeferredSectionQueue renderContext = new DeferredSectionQueue { TotalCount = this.dataHandler.Count, Handler = this.dataHandler };
 					if (groupNodeList != null)
 					{
 						for (int i = 0; i < groupNodeList.Count - 1; i++)
@@ -385,7 +385,7 @@ namespace C1.Report
 
 				RenderPageFooters(EmptyDataHandler);
 				AddPages(currentPageLayout);
-				OnEndPage(currentPageLayout.segments[currentPageLayout.segments.Count - 1].PageNo);
+				OnEndPage(currentPageLayout.Columns[currentPageLayout.Columns.Count - 1].PageNo);
 
 				foreach (DeferredAction step in postRenderSteps)
 				{
@@ -427,37 +427,37 @@ namespace C1.Report
 			if (brick != null)
 			{
 				ExecuteOnPrintScript(section);
-				section.AssignBrick(brick);
+				section.ApplyStyle((SectionRenderBrick)brick);
 				// With several columns, column-mode bricks are buffered. They are combined into
 				// one row brick only once a full row of Layout.Columns bricks exists.
 				if (Layout.Columns > 1 && brick.ColumnMode == LayoutMode.Columns)
 				{
-					context.ColumnBricks.Add(brick);
-					if (context.ColumnBricks.Count >= Layout.Columns)
+					context.Bricks.Add(brick);
+					if (context.Bricks.Count >= Layout.Columns)
 					{
-						RenderItem.AddBrick(BrickLayout.CombineColumns(context.ColumnBricks, Layout.Width));
-						context.BrickCount++;
-						context.ColumnBricks = new BrickCollection<RenderedBrick>();
+						RenderItem.AddBrick(BrickLayout.CombineColumns(context.Bricks, Layout.Width));
+						context.Position++;
+						context.Bricks = new BrickCollection<RenderedBrick>();
 					}
 				}
 				else
 				{
 					// A full-width brick flushes any partial row of column bricks first, so the
 					// output order is preserved.
-					if (context.ColumnBricks.Count > 0)
+					if (context.Bricks.Count > 0)
 					{
-						RenderItem.AddBrick(BrickLayout.CombineColumns(context.ColumnBricks, Layout.Width));
-						context.BrickCount++;
-						context.ColumnBricks = new BrickCollection<RenderedBrick>();
+						RenderItem.AddBrick(BrickLayout.CombineColumns(context.Bricks, Layout.Width));
+						context.Position++;
+						context.Bricks = new BrickCollection<RenderedBrick>();
 					}
 					RenderItem.AddBrick(brick);
-					context.BrickCount++;
+					context.Position++;
 				}
 				// Every open group block is extended to the current brick count. Nested groups
 				// therefore all end at the latest brick.
-				for (BrickRenderContext.OpenBlock block = context.OpenBlocks; block != null; block = block.Next)
+				for (BrickRenderContext.OpenBlock block = context.CurrentBlock; block != null; block = block.Parent)
 				{
-					block.EndIndex = context.BrickCount;
+					block.EndPosition = context.Position;
 				}
 			}
 			// The loop walks backwards so that RemoveAt does not shift entries that are still to
@@ -468,16 +468,16 @@ namespace C1.Report
 				BrickRenderContext.PendingKeep keep = context.PendingKeeps[i];
 				if (section.Type == keep.SectionType)
 				{
-					if (keep.FirstBrick != null)
+					if (keep.Brick != null)
 					{
-						keep.FirstBrick.KeepTogetherCount = context.BrickCount - keep.StartIndex;
+						keep.Brick.KeepTogetherCount = context.Position - keep.Position;
 					}
 					context.PendingKeeps.RemoveAt(i);
 				}
-				else if (keep.FirstBrick == null && brick != null)
+				else if (keep.Brick == null && brick != null)
 				{
-					keep.FirstBrick = brick;
-					keep.StartIndex = context.BrickCount;
+					keep.Brick = brick;
+					keep.Position = context.Position;
 				}
 			}
 			if (brick != null)
@@ -508,12 +508,12 @@ namespace C1.Report
 				renderContext.PendingKeeps.Add(new BrickRenderContext.PendingKeep { SectionType = SectionTypeEnum.Detail });
 				break;
 			}
-			renderContext.DataHandler.SetBookmark(tocNode.List.GetFirstRecord());
-			GroupDataScope groupDataScope = new GroupDataScope(group, group.Name, tocNode, renderContext.DataHandler);
+			renderContext.Handler.SetBookmark(tocNode.List.GetFirstRecord());
+			GroupDataScope groupDataScope = new GroupDataScope(group, group.Name, tocNode, renderContext.Handler);
 			scriptContext.PushDataScope(groupDataScope);
 			PushSectionStack(new GroupAreaNode { Group = group });
-			renderContext.OpenGroupBlock();
-			group.SectionFooter.UpdateData();
+			renderContext.PushBlock();
+			group.SectionFooter.PrecalculateFieldValues();
 
 			var tocInfo = Rendering.OutlineInfo.Build(group.OutlineLabel, group.Name, group.OutlineParent);
 			if (tocInfo != null)
@@ -541,7 +541,7 @@ namespace C1.Report
 			{
 				if (((int)f.Section >= maxLevel) || ((int)f.Section == 0))
 				{
-					f.UpdatePageFooter();
+					f.ResetRunningSum();
 				}
 			}
 
@@ -549,18 +549,18 @@ namespace C1.Report
 			RenderedBrick footerBrick = RenderSectionBricks(group.SectionFooter, renderContext);
 			// The block has to be closed after the footer brick is added. Otherwise EndIndex would
 			// not count the footer.
-			BrickRenderContext.OpenBlock block = renderContext.CloseGroupBlock();
+			BrickRenderContext.OpenBlock block = renderContext.PopBlock();
 			if (headerBrick != null && headerBrick.IsRepeated)
 			{
 				// A repeated header stores a forward offset across the group block. For a block
 				// spanning indices 3 to 10, the offset is 10 - 3 - 1 = 6.
-				headerBrick.GroupOffset = block.EndIndex - block.StartIndex - 1;
+				headerBrick.GroupOffset = block.EndPosition - block.StartPosition - 1;
 			}
 			if (footerBrick != null && footerBrick.IsRepeated)
 			{
 				// A repeated footer stores the mirror, negative offset back toward the start of
 				// the block. For the same 3 to 10 block it is 3 - 10 + 1 = -6.
-				footerBrick.GroupOffset = block.StartIndex - block.EndIndex + 1;
+				footerBrick.GroupOffset = block.StartPosition - block.EndPosition + 1;
 			}
 			if (tocInfo != null)
 			{
@@ -688,7 +688,7 @@ namespace C1.Report
 					group.DeinitOutlineLabel();
 				}
 				dataHandler.MoveFirst();
-				BrickRenderContext renderContext = new BrickRenderContext { DataHandler = dataHandler, ColumnBricks = new BrickCollection<RenderedBrick>() };
+				BrickRenderContext renderContext = new BrickRenderContext { Handler = dataHandler, Bricks = new BrickCollection<RenderedBrick>() };
 				RenderSectionBricks(sections.Header, renderContext);
 				if (dataHandler == global::EmptyDataHandler.Instance)
 				{
@@ -709,9 +709,9 @@ namespace C1.Report
 				RenderSectionBricks(sections.Footer, renderContext);
 				// A last, incomplete row of column bricks is flushed here. Without this step it
 				// would be dropped.
-				if (renderContext.ColumnBricks.Count > 0)
+				if (renderContext.Bricks.Count > 0)
 				{
-					RenderItem.AddBrick(BrickLayout.CombineColumns(renderContext.ColumnBricks, Layout.Width));
+					RenderItem.AddBrick(BrickLayout.CombineColumns(renderContext.Bricks, Layout.Width));
 				}
 			}
 			finally
@@ -795,7 +795,7 @@ namespace C1.Report
 
 		internal List<FieldBase> RenderFields
 		{
-			get { return fields.ItemList; }
+			get { return fields.Items; }
 		}
 
 		internal ScriptEngine.ScriptEngine ScriptEngineInstance
@@ -1048,7 +1048,7 @@ namespace C1.Report
 			lock (IReportContainer)
 			{
 				if(footerHolder != null)
-					footerHolder.isDirty = true;
+					footerHolder.IsNew = true;
 			}
 			Dirty = true;
 			if (ReportDefinitionChanged != null)
@@ -1072,7 +1072,7 @@ namespace C1.Report
 			sections        = new SectionCollection(this);
 			groups          = new GroupCollection(this);
 			dataSources     = new DataSourceCollection(this);
-			dataSources.ItemList.Add(new DataSource { ParentReport = this, dataSourceName = "Main" });
+			dataSources.ItemList.Add(new DataSource { ParentReport = this, name = "Main" });
 			dataSourceName  = "Main";
 			fontsCollection = new FontDataCollection(this);
 			fontsCollection.PropertyChanged += OnLayoutPropertyChanged;
@@ -1142,7 +1142,7 @@ namespace C1.Report
 					// still runs.
 					try
 					{
-						LoadReportTemplate(ra.ReportTemplate);
+						SetReportDefinition(ra.ReportTemplate, false);
 					}
 					catch
 					{

@@ -109,7 +109,7 @@ namespace C1.Report
                     {
                         // A null result means no allowed-values list applies, and the value is
                         // only formatted further down.
-                        IList<LabeledValue> allowedValuesDefinition = reportParameter.AllowedValuesDefinition.m_c();
+                        IList<LabeledValue> allowedValuesDefinition = reportParameter.AllowedValuesDefinition.GetLabeledValues();
                         reportParameter.AllowedValues = allowedValuesDefinition == null
                                                         ? null :
                                                         new LabeledValues(allowedValuesDefinition);
@@ -117,7 +117,7 @@ namespace C1.Report
 
                     // Null values not allowed (in case parameter both nullable and required then this will be assigned in next
                     // if block below.
-                    if (C1.Document.Utils.IsEmpty(reportParameter.Value) && !reportParameter.Nullable)
+                    if (C1.Document.Utils.IsEmpty(reportParameter.Value) && !reportParameter.AllowNull)
                     {
                         ParameterValidationError paramErr = new ParameterValidationError(
                                 reportParameter,
@@ -155,7 +155,7 @@ namespace C1.Report
                                 // An empty value that reaches this point belongs to a nullable
                                 // parameter, because the first branch already rejected the others.
                                 // It shows the Null text even though it is not in the list.
-                                if (C1.Document.Utils.IsEmpty(reportParameter.Value) && reportParameter.Nullable)
+                                if (C1.Document.Utils.IsEmpty(reportParameter.Value) && reportParameter.AllowNull)
                                 {
                                     reportParameter.DisplayText = C1.Document.Strings.Null;
                                     continue;
@@ -297,7 +297,7 @@ namespace C1.Report
                 // Reached only when rendering did not throw. InternalSetupExporter and
                 // InternalExport treat a set whose c is still true differently from one where it
                 // is false.
-                pageSet.c = false;
+                pageSet.IsNew = false;
             }
             finally
             {
@@ -316,9 +316,9 @@ namespace C1.Report
             base.InternalSetupExporter(exporter);
             // A page count is passed only for an existing ReportStateInfo whose c is false.
             // Otherwise the exporter gets no upper bound.
-            if (this.ReportStateInfo != null && !this.ReportStateInfo.c)
+            if (this.ReportStateInfo != null && !this.ReportStateInfo.IsNew)
             {
-                exporter.MaxPageNumber = this.ReportStateInfo.b.Count;
+                exporter.MaxPageNumber = this.ReportStateInfo.Pages.Count;
             }
             else
             {
@@ -330,14 +330,14 @@ namespace C1.Report
         protected override void InternalExport(C1.Document.Export.ExportFilter exporter, IExecutionContext context)
         {
             ExecutionProgress progress = new ExecutionProgress(context);
-            progress.b = 0.0;
-            progress.c = 0.5;
+            progress.Start = 0.0;
+            progress.End = 0.5;
             bool paginated = exporter.IsPaginated();
             // Chosen by the exporter's own pagination, not by the report's Paginated setting.
             RenderedPageSet pageSet = paginated ? this.ReportStateInfo : this.DataScopeRestorer;
             // The report is rendered again into a new RenderedPageSet used only for this export.
             // footerHolder, and so Document, stay as they were.
-            if (pageSet.c)
+            if (pageSet.IsNew)
             {
                 this.pagesHolder = new RenderedPageSet(CreateDocument());
                 try
@@ -359,13 +359,13 @@ namespace C1.Report
                     this.pagesHolder = null;
                 }
             }
-            exporter.Pages = pageSet.b;
-            exporter.Document = pageSet.a;
+            exporter.Pages = pageSet.Pages;
+            exporter.Document = pageSet.Document;
             exporter.PageSettings = this.PageSettings;
             try
             {
-                progress.b = 0.5;
-                progress.c = 1.0;
+                progress.Start = 0.5;
+                progress.End = 1.0;
                 exporter.Export(progress);
             }
             finally
@@ -456,7 +456,7 @@ namespace C1.Report
                 }
                 else
                 {
-                    DeserializeReport(reportNode, this.GetActualBasePath(this), version, nameNodes, null);
+                    DeserializeReport(reportNode, GetActualBasePath(this), version, nameNodes, null);
                     isLegacyFormat = false;
                     // The cache is emptied and refilled from this document. The legacy path below
                     // refills without clearing first.
@@ -660,7 +660,7 @@ namespace C1.Report
                     // Without pagination the height has no limit.
                     return double.MaxValue;
                 }
-                return this.currentPageLayout.h - this.EmptyDataHandler;
+                return this.currentPageLayout.Bottom - this.EmptyDataHandler;
             }
         }
 
@@ -797,7 +797,7 @@ namespace C1.Report
                 // Uses the same lock as the holder swap in InternalGenerate.
                 lock (IReportContainer)
                 {
-                    result = ((this.footerHolder == null) ? null : this.footerHolder.a);
+                    result = ((this.footerHolder == null) ? null : this.footerHolder.Document);
                 }
                 return result;
             }
@@ -984,7 +984,7 @@ namespace C1.Report
         {
             // The FontData found or created is stored on the holder, so later calls skip the
             // lookup. A font not yet in Fonts is appended without embedding.
-            FontData fd = fontHolder.p_a;
+            FontData fd = fontHolder.FontData;
             if (fd == null)
             {
                 fd = fontsCollection.FindFont(fontHolder.Font, false);
@@ -993,7 +993,7 @@ namespace C1.Report
                     fd = new FontData(fontHolder, FontEmbedType.None);
                     fontsCollection.Add(fd);
                 }
-                fontHolder.p_a = fd;
+                fontHolder.FontData = fd;
             }
             fd.m_b(text);
         }

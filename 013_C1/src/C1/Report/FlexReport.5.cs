@@ -170,7 +170,7 @@ namespace C1.Report
                 // reports 0 instead of failing.
                 if (currentDescriptor != null)
                 {
-                    return currentDescriptor.PageIndex;
+                    return currentDescriptor.Index;
                 }
                 else
                 {
@@ -185,7 +185,7 @@ namespace C1.Report
                 {
                     throw new InvalidOperationException();
                 }
-                currentDescriptor.PageIndex = value;
+                currentDescriptor.Index = value;
             }
         }
 
@@ -282,7 +282,7 @@ namespace C1.Report
         {
             // Renumbers after sorting so FieldIndex runs 0..Count-1 in the new order, e.g. three
             // fields get 0, 1, 2 from top-left onward.
-            fields.InnerList.Sort(FieldOrderComparer.Instance);
+            fields.Items.Sort(FieldOrderComparer.Instance);
             for (int i = 0; i < fields.Count; i++)
             {
                 fields[i].FieldIndex = i;
@@ -427,8 +427,8 @@ namespace C1.Report
             // info.
             lock (IReportContainer)
             {
-                ReportStateInfo.Clear();
-                DataScopeRestorer.Clear();
+                ReportStateInfo.Reset();
+                DataScopeRestorer.Reset();
             }
             fields.ClearItems();
             sections.ClearItems();
@@ -437,7 +437,7 @@ namespace C1.Report
             dataSources.ClearItems();
             // After a reset the report always has exactly one data source, named "Main", and it is
             // the current one. Later code can rely on the collection never being empty.
-            dataSources.InnerList.Add(new DataSource() { ParentReport = this, InternalName = "Main" });
+            dataSources.ItemList.Add(new DataSource() { ParentReport = this, name = "Main" });
             dataSourceName = "Main";
             fontsCollection.ReleaseItems();
             layout.Reset();

@@ -64,7 +64,7 @@ namespace C1.Report
 
 		internal void ImportReport(XmlNodeWrapperBase node)
 		{
-			reportNameValue = Utils.ReadString(node, "Name", null);
+			reportNameValue = Legacy.Utils.ReadString(node, "Name", null);
 
 
 			// load ReportInfo
@@ -84,7 +84,7 @@ namespace C1.Report
 				layout.LoadLegacyXml(xnLayout);
 			}
 
-			Utils.ReadFont(Font, node, "Font");
+			Legacy.Utils.ReadFont(Font, node, "Font");
 
 
 			// load embedded fonts
@@ -100,23 +100,23 @@ namespace C1.Report
 			}
 
 			// load script-related props
-			headerTextValue		= Utils.ReadString(node, "OnOpen", null);
-			footerTextValue		= Utils.ReadString(node, "OnClose", null);
-			pageHeaderTextValue	= Utils.ReadString(node, "OnNoData", null);
-			pageFooterTextValue	= Utils.ReadString(node, "OnPage", null);
-			titleTextValue		= Utils.ReadString(node, "OnError", null);
-			subtitleTextValue = Utils.ReadString(node, "GlobalScripts", null);
+			headerTextValue		= Legacy.Utils.ReadString(node, "OnOpen", null);
+			footerTextValue		= Legacy.Utils.ReadString(node, "OnClose", null);
+			pageHeaderTextValue	= Legacy.Utils.ReadString(node, "OnNoData", null);
+			pageFooterTextValue	= Legacy.Utils.ReadString(node, "OnPage", null);
+			titleTextValue		= Legacy.Utils.ReadString(node, "OnError", null);
+			subtitleTextValue = Legacy.Utils.ReadString(node, "GlobalScripts", null);
 
-			pageWidthValue		= Utils.ReadInt(node, "MaxPages", 0);
-			this.showHeaders = Utils.ReadBool(node, "DoEvents", true);
-			this.renderLock = Utils.ReadTag(node, "Tag", null);
-			this.growShrinkMode = Utils.ReadEnum<GrowShrinkModeEnum>(node, "GrowShrinkMode", GrowShrinkModeEnum.C1Report);
-			this.showFooters = Utils.ReadBool(node, "IgnoreScriptErrors", true);
-			this.isDirty = Utils.ReadBool(node, "ExposeScriptObjects", false);
+			pageWidthValue		= Legacy.Utils.ReadInt(node, "MaxPages", 0);
+			this.showHeaders = Legacy.Utils.ReadBool(node, "DoEvents", true);
+			this.renderLock = Legacy.Utils.ReadTag(node, "Tag", null);
+			this.growShrinkMode = Legacy.Utils.ReadEnum<GrowShrinkModeEnum>(node, "GrowShrinkMode", GrowShrinkModeEnum.C1Report);
+			this.showFooters = Legacy.Utils.ReadBool(node, "IgnoreScriptErrors", true);
+			this.isDirty = Legacy.Utils.ReadBool(node, "ExposeScriptObjects", false);
 
-			copyCountValue = Utils.ReadInt(node, "RecordsPerPage", 0);
+			copyCountValue = Legacy.Utils.ReadInt(node, "RecordsPerPage", 0);
 
-			rightToLeftOverride = Utils.ReadNullableBool(xnLayout, "RightToLeft", default(bool?));
+			rightToLeftOverride = Legacy.Utils.ReadNullableBool(xnLayout, "RightToLeft", default(bool?));
 
 			// load behavior options
 			this.BehaviorOptions.EnableAggregatesOnReportFields = true;
@@ -140,7 +140,7 @@ namespace C1.Report
 					Group grp = new Group();
 					grp.ParentReport = this;
 					grp.Import(xnlFonts[i]);
-					groups.InternalList.Add(grp);
+					groups.ItemList.Add(grp);
 				}
 			}
 
@@ -165,7 +165,7 @@ namespace C1.Report
 					if (nSectIndex < 0 || nSectIndex >= sections.Count)
 					{
 						sect = new Section(this, (SectionTypeEnum)nSectIndex, null, true);
-						sections.InternalList.Add(sect);
+						sections.ItemList.Add(sect);
 					}
 					else
 					{
@@ -221,7 +221,7 @@ namespace C1.Report
 							brush.SetColor(C1Colors.Transparent);
 					}
 
-					fields.InternalList.Add(field);
+					fields.Items.Add(field);
 				}
 			}
 

@@ -350,6 +350,8 @@ namespace C1.Report {
 
       public int FirstIndex;
       public int LastIndex;
+      public int RenderedCount;
+      public int TotalCount;
       public SectionTypeEnum SectionType = SectionTypeEnum.Undefined;
       public DataHandler Handler;
       private List<DeferredSection> entries = new List<DeferredSection>();
@@ -448,6 +450,9 @@ namespace C1.Report {
       public bool Closed;
       public List<PageDescriptor> Columns = new List<PageDescriptor>();
       public bool Modified;
+      public bool IsLast;
+      public bool PrintDataRowAtBottom;
+      public double Y;
 
       public void Init(Layout layout) {
         PageHeight = layout.PageSize.Height;
@@ -479,6 +484,9 @@ namespace C1.Report {
       public double PageWidth;
       public double MarginLeft;
       public double MarginRight;
+      public int PageNo;
+      public int PageCount;
+      public double X;
       public List<RenderedBrick> Bricks = new List<RenderedBrick>();
 
       public void Init(Layout layout) {
@@ -500,6 +508,7 @@ namespace C1.Report {
       public ColumnSizing Sizing;
       public double Width;
       public bool Visible;
+      public bool Completed;
 
       Section IReportDefinition.FooterSection {
         get {

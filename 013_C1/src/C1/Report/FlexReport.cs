@@ -218,8 +218,8 @@ namespace C1.Report
 			base.Dispose(disposing);
 			// Resources are released after the base Dispose, then the font cache and the temp font
 			// files are cleared, so no cached font still points at a deleted file.
-			ReleaseResources();
-			FontHolder.ClearCache();
+			InternalClearContent();
+			FontHolder.ClearFontFiles();
 			ClearTempFontFiles();
 		}
 
@@ -312,7 +312,7 @@ namespace C1.Report
         }
         private void ResetFonts()
         {
-            fontsCollection.Reset();
+            fontsCollection.ReleaseItems();
         }
 
         private object CreateUnsupportedField(C1ReaderBase reader, string type)
@@ -566,7 +566,7 @@ namespace C1.Report
             }
         }
 
-        private void ApplyContainerOffsets(RenderContainer row)
+        private void ApplyContainerOffsets(RenderedBrick row)
         {
             ApplyBrickOffsets(row);
         }
@@ -598,7 +598,7 @@ namespace C1.Report
                 // OnPagesLoaded after the lock is released.
                 pageIndex = this.pagesHolder.Pages.Count;
 
-                foreach (PageDescriptor row in chunk.Pages)
+                foreach (PageDescriptor row in chunk.Columns)
                 {
                     C1Page page = new C1Page(RenderDocument);
                     page.Owner = this;
@@ -610,26 +610,26 @@ namespace C1.Report
                     page.PageNo = row.PageNo;
                     page.PageCount = row.PageCount;
 
-                    page.FullWidth = row.Width;
-                    page.FullHeight = chunk.Height;
+                    page.FullWidth = row.PageWidth;
+                    page.FullHeight = chunk.PageHeight;
                     page.Margins = new C1.Interop.Thickness(
-                        row.Left,
+                        row.MarginLeft,
                         chunk.Top,
-                        row.Right,
+                        row.MarginRight,
                         chunk.Bottom);
 
                     RenderSectionFragment content = new RenderSectionFragment(section);
                     content.Bounds = new C1.Interop.Rect(0, 0, page.FullWidth, page.FullHeight);
                     page.Fragments.Add(content);
 
-                    var watermarkFragment = backgroundWatermark.GetRenderData(page, "Watermark");
+                    var watermarkFragment = backgroundWatermark.CreateRenderFragment(page, "Watermark");
                     if (watermarkFragment != null)
                     {
                         section.ChildObjects.Add(watermarkFragment.RenderObject);
                         content.ChildFragments.Add(watermarkFragment);
                     }
 
-                    foreach (RenderContainer binding in row.Items)
+                    foreach (RenderedBrick binding in row.Bricks)
                     {
                         // A render object already owned by a section is not added again; its
                         // fragment is still added to this page.
@@ -638,7 +638,7 @@ namespace C1.Report
                         content.ChildFragments.Add(binding.RenderFragment);
                     }
 
-                    var overlayFragment = overlayValue.GetRenderData(page, "Overlay");
+                    var overlayFragment = overlayValue.CreateRenderFragment(page, "Overlay");
                     if (overlayFragment != null)
                     {
                         section.ChildObjects.Add(overlayFragment.RenderObject);
@@ -654,9 +654,9 @@ namespace C1.Report
             // and always outside the lock.
             if (this.hasPagesLoaded)
             {
-                PageCount += chunk.Pages.Count;
+                PageCount += chunk.Columns.Count;
                 FirePageCountChanged();
-                OnPagesLoaded(pageIndex, chunk.Pages.Count);
+                OnPagesLoaded(pageIndex, chunk.Columns.Count);
             }
         }
 
@@ -668,9 +668,9 @@ namespace C1.Report
 
             ExecuteOnPrintScript(a);
 
-            RenderContainer row = a.CreateRenderContainer();
+            SectionRenderBrick row = a.CreateRenderBrick();
 
-            a.FillRenderContainer(row);
+            a.ApplyStyle(row);
 
             PlaceSection(row, this.currentDescriptor, x0, y0, x1, y1);
             ApplyContainerOffsets(row);
@@ -687,29 +687,29 @@ namespace C1.Report
         private void RenderBottomSections()
         {
             bool foundPageFooter = false;
-            double posForAbsoluteFooter = currentPageLayout.FooterTop;
+            double posForAbsoluteFooter = currentPageLayout.MaxBottom;
             int i;
             for (i = columnSpecs.Count - 1; (i >= 0); i--)
             {
                 ColumnSpec gi = columnSpecs[i];
-                if (gi.Placement == ColumnSizing.Footer)
+                if (gi.Sizing == ColumnSizing.Expanded)
                 {
                     Section footer = gi.Group.SectionFooter;
                     if (footer.PrintAtPageBottom == false)
                         break;
                     foundPageFooter = true;
-                    DataScope oldScope = scriptContext.SetDataScope(gi.Scope);
+                    DataScope oldScope = scriptContext.SetDataScope(gi.DataScope);
                     if (behaviorSettings.FireOnFormatForEachInstanceOfRepeatedGroupSection)
                     {
-                        footer.PrepareForRendering(false, true);
+                        footer.ComputeLayoutHeight(false, true);
                     }
                     if (footer.Visible)
                     {
                         ExecuteOnPrintScript(footer);
 
-                        RenderContainer row = footer.CreateRenderContainer();
+                        SectionRenderBrick row = footer.CreateRenderBrick();
 
-                        footer.FillRenderContainer(row);
+                        footer.ApplyStyle(row);
 
                         double h = footer.RenderHeight;
 
@@ -727,21 +727,21 @@ namespace C1.Report
                 // bottom-anchored footers.
                 if (!FC.L(EmptyDataHandler, posForAbsoluteFooter)) break;
                 ColumnSpec gi = columnSpecs[j];
-                if (gi.Placement == ColumnSizing.Footer)
+                if (gi.Sizing == ColumnSizing.Expanded)
                 {
                     Section footer = gi.Group.SectionFooter;
-                    DataScope oldScope = scriptContext.SetDataScope(gi.Scope);
+                    DataScope oldScope = scriptContext.SetDataScope(gi.DataScope);
                     if (behaviorSettings.FireOnFormatForEachInstanceOfRepeatedGroupSection)
                     {
-                        footer.PrepareForRendering(false, true);
+                        footer.ComputeLayoutHeight(false, true);
                     }
                     if (footer.Visible)
                     {
                         ExecuteOnPrintScript(footer);
 
-                        RenderContainer row = footer.CreateRenderContainer();
+                        SectionRenderBrick row = footer.CreateRenderBrick();
 
-                        footer.FillRenderContainer(row);
+                        footer.ApplyStyle(row);
 
                         PlaceSection(row, currentDescriptor, currentX, EmptyDataHandler, currentX + currentPageLayout.ColumnWidth, EmptyDataHandler + footer.RenderHeight);
                         EmptyDataHandler = row.Bottom;
@@ -755,7 +755,7 @@ namespace C1.Report
             // otherwise it ends where the last flowing footer ended.
             if (foundPageFooter)
             {
-                maxBottom = System.Math.Max(maxBottom, currentPageLayout.FooterTop);
+                maxBottom = System.Math.Max(maxBottom, currentPageLayout.MaxBottom);
                 return;
             }
             maxBottom = System.Math.Max(maxBottom, EmptyDataHandler);
@@ -766,13 +766,13 @@ namespace C1.Report
         /// wider than the printable width of the current descriptor; each slice advances to the
         /// next page slice and then resets to the first descriptor.
         /// </summary>
-        private void RenderBodySection(RenderContainer row, double y0, double y1)
+        private void RenderBodySection(RenderedBrick row, double y0, double y1)
         {
             // Without horizontal splitting, the row spans every column of the first descriptor and
             // is never cut.
             if(!BehaviorOptions.AllowHorizontalSplitting)
             {
-                PlaceSection(row, currentDescriptor, currentDescriptor.Left, y0, currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount + currentDescriptor.Left, y1);
+                PlaceSection(row, currentDescriptor, currentDescriptor.MarginLeft, y0, currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount + currentDescriptor.MarginLeft, y1);
                 return;
             }
             row.HBuildBreaks(this, pendingBreaks, row.Width, 0, 0, row.Width);
@@ -782,7 +782,7 @@ namespace C1.Report
             bool placed = false;
             while (true)
             {
-                double pos = currentDescriptor.Width - currentDescriptor.Left - currentDescriptor.Right;
+                double pos = currentDescriptor.PageWidth - currentDescriptor.MarginLeft - currentDescriptor.MarginRight;
                 // Pending breaks are tried in order while they fall within the available width;
                 // the first one for which a split position is found wins.
                 if (pendingBreaks.Count > 0 && FC.LEQ(pendingBreaks[0].Position, pos))
@@ -800,8 +800,8 @@ namespace C1.Report
 
                     if (best != null)
                     {
-                        RenderContainer header = (RenderContainer)row.HSplit(best);
-                        PlaceSection(header, currentDescriptor, currentDescriptor.Left, y0, currentDescriptor.Width - currentDescriptor.Right, y1);
+                        RenderedBrick header = (RenderedBrick)row.HSplit(best);
+                        PlaceSection(header, currentDescriptor, currentDescriptor.MarginLeft, y0, currentDescriptor.PageWidth - currentDescriptor.MarginRight, y1);
 
                         AdvanceSlice();
 
@@ -816,7 +816,7 @@ namespace C1.Report
                     // between the body top and bottom instead of y0 and y1.
                     if (FC.EQ(pendingBreaks[j - 1].Position, pos))
                     {
-                        PlaceSection(row, currentDescriptor, currentDescriptor.Left, currentPageLayout.BodyTop, currentDescriptor.Width - currentDescriptor.Right, currentPageLayout.BodyBottom);
+                        PlaceSection(row, currentDescriptor, currentDescriptor.MarginLeft, currentPageLayout.Top, currentDescriptor.PageWidth - currentDescriptor.MarginRight, currentPageLayout.Bottom);
                         placed = true;
                         break;
                     }
@@ -824,7 +824,7 @@ namespace C1.Report
 
                 if (row.FitsWidth(pos))
                 {
-                    PlaceSection(row, currentDescriptor, currentDescriptor.Left, y0, currentDescriptor.Width - currentDescriptor.Right, y1);
+                    PlaceSection(row, currentDescriptor, currentDescriptor.MarginLeft, y0, currentDescriptor.PageWidth - currentDescriptor.MarginRight, y1);
                     placed = true;
                     break;
                 }
@@ -833,8 +833,8 @@ namespace C1.Report
                 best = row.HFindSplitPosition(aftreMathc, breaksContext);
                 if (best != null)
                 {
-                    RenderContainer header = (RenderContainer)row.HSplit(best);
-                    PlaceSection(header, currentDescriptor, currentDescriptor.Left, y0, currentDescriptor.Width - currentDescriptor.Right, y1);
+                    RenderedBrick header = (RenderedBrick)row.HSplit(best);
+                    PlaceSection(header, currentDescriptor, currentDescriptor.MarginLeft, y0, currentDescriptor.PageWidth - currentDescriptor.MarginRight, y1);
 
                     AdvanceSlice();
 
@@ -856,9 +856,9 @@ namespace C1.Report
 				}
             }
             if (!placed)
-                PlaceSection(row, currentDescriptor, currentDescriptor.Left, y0, currentDescriptor.Width - currentDescriptor.Right, y1);
+                PlaceSection(row, currentDescriptor, currentDescriptor.MarginLeft, y0, currentDescriptor.PageWidth - currentDescriptor.MarginRight, y1);
 
-            currentDescriptor = currentPageLayout.Pages[0];
+            currentDescriptor = currentPageLayout.Columns[0];
         }
 
         /// <summary>
@@ -875,16 +875,16 @@ namespace C1.Report
                 DataScope oldScope = scriptContext.SetDataScope(groupInstance.DataRowScope);
                 if (behaviorSettings.FireOnFormatForEachInstanceOfRepeatedGroupSection)
                 {
-                    section.PrepareForRendering(false, true);
+                    section.ComputeLayoutHeight(false, true);
                 }
                 if (section.Visible)
                 {
                     ExecuteOnPrintScript(section);
-                    section.OnBeforePrintFormat();
+                    section.PrecalculateFieldValues();
 
-                    RenderContainer row = section.CreateRenderContainer();
+                    SectionRenderBrick row = section.CreateRenderBrick();
 
-                    section.FillRenderContainer(row);
+                    section.ApplyStyle(row);
 
                     double h = section.RenderHeight;
 
@@ -903,16 +903,16 @@ namespace C1.Report
                 DataScope oldScope = scriptContext.SetDataScope(groupInstance.DataRowScope);
                 if (behaviorSettings.FireOnFormatForEachInstanceOfRepeatedGroupSection)
                 {
-                    section.PrepareForRendering(false, true);
+                    section.ComputeLayoutHeight(false, true);
                 }
                 if (section.Visible)
                 {
                     ExecuteOnPrintScript(section);
-                    section.OnBeforePrintFormat();
+                    section.PrecalculateFieldValues();
 
-                    RenderContainer row = section.CreateRenderContainer();
+                    SectionRenderBrick row = section.CreateRenderBrick();
 
-                    section.FillRenderContainer(row);
+                    section.ApplyStyle(row);
 
                     RenderBodySection(row, y0, y1);
                     y0 = row.Bottom;
@@ -929,7 +929,7 @@ namespace C1.Report
         /// </summary>
         private void RenderPageFooters(double y1_column)
         {
-            double pageFooterTop = currentPageLayout.Height - currentPageLayout.Bottom;
+            double pageFooterTop = currentPageLayout.PageHeight - currentPageLayout.Bottom;
 
             if (currentPageLayout.IsLast)
             {
@@ -938,20 +938,20 @@ namespace C1.Report
                     // The bookmark is restored so footer expressions read the row that was current
                     // when the page began.
                     dataHandler.SetBookmark(bookmarkIndex);
-                    currentDescriptor = currentPageLayout.Pages[0];
+                    currentDescriptor = currentPageLayout.Columns[0];
 
                     Section pageFooter = sections.PageFooter;
-                    pageFooter.PrepareForRendering(false, true);
+                    pageFooter.ComputeLayoutHeight(false, true);
 
                     if (pageFooter.Visible)
                     {
                         if (BehaviorOptions.AllowHorizontalSplitting)
                         {
-                            RenderFooterSection(pageFooter, currentDescriptor.Left, pageFooterTop - sections.PageFooter.RenderHeight, currentDescriptor.Width - currentDescriptor.Right, pageFooterTop);
+                            RenderFooterSection(pageFooter, currentDescriptor.MarginLeft, pageFooterTop - sections.PageFooter.RenderHeight, currentDescriptor.PageWidth - currentDescriptor.MarginRight, pageFooterTop);
                         }
                         else
                         {
-                            RenderFooterSection(pageFooter, currentDescriptor.Left, pageFooterTop - sections.PageFooter.RenderHeight, currentDescriptor.Left + currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount, pageFooterTop);
+                            RenderFooterSection(pageFooter, currentDescriptor.MarginLeft, pageFooterTop - sections.PageFooter.RenderHeight, currentDescriptor.MarginLeft + currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount, pageFooterTop);
                         }
                         pageFooterTop -= pageFooter.RenderHeight;
                     }
@@ -960,7 +960,7 @@ namespace C1.Report
 
             bool hasDetailRow =
                 currentPageLayout.PrintDataRowAtBottom ||
-                columnSpecs.Any(spec => spec.Placement == ColumnSizing.Body);
+                columnSpecs.Any(spec => spec.Sizing == ColumnSizing.Collapsed);
 
             if (hasDetailRow)
             {
@@ -969,7 +969,7 @@ namespace C1.Report
                 for (int i = columnSpecs.Count - 1; (i >= 0); i--)
                 {
                     ColumnSpec gi = columnSpecs[i];
-                    if (!gi.Completed && gi.Placement == ColumnSizing.Body)
+                    if (!gi.Completed && gi.Sizing == ColumnSizing.Collapsed)
                         rows.Add(gi);
                 }
 
@@ -979,23 +979,23 @@ namespace C1.Report
                 RenderSectionsAtBottom(rows, y1_column, pageFooterTop);
             }
 
-            if (currentPageLayout.IsLast && currentPageLayout.Pages.Count > 1)
+            if (currentPageLayout.IsLast && currentPageLayout.Columns.Count > 1)
             {
                 using (var rollback = new DataScopeHolder(scriptContext, pageDataScope))
                 {
                     dataHandler.SetBookmark(bookmarkIndex);
 
-					for (int i = 1; i < currentPageLayout.Pages.Count; i++)
+					for (int i = 1; i < currentPageLayout.Columns.Count; i++)
                     {
-                        currentDescriptor = currentPageLayout.Pages[i];
-                        sections.PageFooter.PrepareForRendering(false, true);
+                        currentDescriptor = currentPageLayout.Columns[i];
+                        sections.PageFooter.ComputeLayoutHeight(false, true);
                         if (sections.PageFooter.Visible)
                         {
                             RenderFooterSection(
                                 sections.PageFooter,
-                                currentDescriptor.Left,
-                                currentPageLayout.Height - currentPageLayout.Bottom - sections.PageFooter.RenderHeight,
-                                currentDescriptor.Width - currentDescriptor.Right,
+                                currentDescriptor.MarginLeft,
+                                currentPageLayout.PageHeight - currentPageLayout.Bottom - sections.PageFooter.RenderHeight,
+                                currentDescriptor.PageWidth - currentDescriptor.MarginRight,
                                 pageFooterTop);
                             pageFooterTop -= sections.PageFooter.RenderHeight;
                         }
@@ -1004,7 +1004,7 @@ namespace C1.Report
             }
         }
 
-        private void RenderRepeatingHeaders(bool forceForLoadDataOfFlexReport, RenderContainer header)
+        private void RenderRepeatingHeaders(bool forceForLoadDataOfFlexReport, RenderedBrick header)
 		{
             for (int i = 0; i < columnSpecs.Count; i++)
             {
@@ -1015,13 +1015,13 @@ namespace C1.Report
                 // A header given with zero client height suppresses every repeating group header.
                 if (header != null && header.ClientHeight == 0) continue;
 
-                using (DataScopeHolder r = new DataScopeHolder(scriptContext, gi.Scope))
+                using (DataScopeHolder r = new DataScopeHolder(scriptContext, gi.DataScope))
                 {
                     // The data moves to the first record of the group so header fields show its
                     // first values.
-                    gi.Scope.DataHandler.MoveFirst();
+                    gi.DataScope.DataHandler.MoveFirst();
 
-                    pageHeader.PrepareForRendering(false, true);
+                    pageHeader.ComputeLayoutHeight(false, true);
                     if (!pageHeader.Visible) continue;
 
                     // Column-layout headers are skipped in multi-column data loads unless columns
@@ -1033,9 +1033,9 @@ namespace C1.Report
 
                     double add = pageHeader.RenderHeight;
 
-                    RenderContainer row = pageHeader.CreateRenderContainer();
+                    SectionRenderBrick row = pageHeader.CreateRenderBrick();
 
-                    pageHeader.FillRenderContainer(row);
+                    pageHeader.ApplyStyle(row);
 
                     if (currentPageLayout.ColumnCount > 1 && pageHeader.UseColumnLayout)
                     {
@@ -1047,7 +1047,7 @@ namespace C1.Report
                         RenderBodySection(row, this.EmptyDataHandler, EmptyDataHandler + add);
                         // A full-width header pushes the body top down, so later rows start below
                         // it.
-                        this.currentPageLayout.BodyTop += add;
+                        this.currentPageLayout.Top += add;
                         this.EmptyDataHandler += add;
                         this.bottomPosition = this.EmptyDataHandler;
                     }

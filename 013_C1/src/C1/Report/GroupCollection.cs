@@ -32,7 +32,7 @@ namespace C1.Report
             foreach (var c2gr in ItemList)
                 c2gr.ParentReport = null;
             ItemList.Clear();
-            _report.Sections.m_a(Count);
+            _report.Sections.AddGroupSections(Count);
         }
 
         internal override void MoveItem(int index1, int index2)
@@ -83,7 +83,7 @@ namespace C1.Report
                 throw new Exception(Strings.ItemAlreadyHasOwner);
 
             AddItem(item);
-            _report.Sections.m_a(Count);
+            _report.Sections.AddGroupSections(Count);
         }
 
         internal override void RemoveAtAndNotify(int index)
@@ -113,7 +113,7 @@ namespace C1.Report
             _report.Sections.RemoveItemAt(footer);
             _report.Sections.RemoveItemAt(header);
             RemoveItemAt(index);
-            _report.Sections.m_a(Count);
+            _report.Sections.AddGroupSections(Count);
         }
 
         internal override void ClearAndNotify()
@@ -135,7 +135,7 @@ namespace C1.Report
 
             ClearItems();
 
-            _report.Sections.m_a(Count);
+            _report.Sections.AddGroupSections(Count);
         }
 
         internal GroupDefList NotifyChanged()

@@ -113,7 +113,7 @@ namespace C1.Report
             BuildStyleKey(key);
             key.PictureAlign2 = PictureAlign;
             key.PictureScale2 = PictureScale;
-            m_StyleCache.BuildStyle(key);
+            m_StyleCache.GetStyle(key);
         }
 
         protected internal override void AfterRender()
@@ -121,7 +121,7 @@ namespace C1.Report
             base.AfterRender();
             if (PictureHolder != null)
             {
-                PictureHolder.AfterRender();
+                PictureHolder.ClearCacheKey();
             }
         }
 
@@ -157,9 +157,9 @@ namespace C1.Report
                 this.PictureHolder.CalculateValue(this.ParentReport, this.ParentReport.RenderDocument.Dictionary);
                 // A named image from the document dictionary takes precedence over the image
                 // object itself.
-                if (!string.IsNullOrEmpty(this.PictureHolder.ImageName))
+                if (!string.IsNullOrEmpty(this.PictureHolder.CacheKey))
                 {
-                    brick.RenderObject.ImageName = this.PictureHolder.ImageName;
+                    brick.RenderObject.ImageName = this.PictureHolder.CacheKey;
                 }
                 else if (this.PictureHolder.Image != null)
                 {

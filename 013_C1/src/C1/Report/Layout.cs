@@ -806,24 +806,24 @@ namespace C1.Report
 
 
 			// legacy background picture
-			_parent.Watermark._picture = node.ReadPictureHolder("Picture", _parent, null);
-			_parent.Watermark._alignMode = node.ReadEnum<PictureAlignEnum>("PictureAlign", cDefaultPictureAlign);
-			_parent.Watermark._scaleMode = node.ReadEnum<PictureScaleEnum>("PictureScale", cDefaultPictureScale);
+			_parent.Watermark.PictureValue = node.ReadPictureHolder("Picture", _parent, null);
+			_parent.Watermark.PictureAlignValue = node.ReadEnum<PictureAlignEnum>("PictureAlign", cDefaultPictureAlign);
+			_parent.Watermark.PictureScaling = node.ReadEnum<PictureScaleEnum>("PictureScale", cDefaultPictureScale);
 
 			// Any PictureShow value not matched below maps to AllPages.
 			switch (node.ReadEnum<PictureShowEnum>("PictureShow", cDefaultPictureShow))
 			{
 				case PictureShowEnum.NoPages:
-					_parent.Watermark._visibility = WatermarkVisibility.Hidden;
+					_parent.Watermark.VisibilityValue = WatermarkVisibility.Hidden;
 					break;
 				case PictureShowEnum.FirstPage:
-					_parent.Watermark._visibility = WatermarkVisibility.FirstPage;
+					_parent.Watermark.VisibilityValue = WatermarkVisibility.FirstPage;
 					break;
 				case PictureShowEnum.AllButFirstPage:
-					_parent.Watermark._visibility = WatermarkVisibility.AllButFirstPage;
+					_parent.Watermark.VisibilityValue = WatermarkVisibility.AllButFirstPage;
 					break;
 				default:
-					_parent.Watermark._visibility = WatermarkVisibility.AllPages;
+					_parent.Watermark.VisibilityValue = WatermarkVisibility.AllPages;
 					break;
 			}
 		}

@@ -173,8 +173,8 @@ namespace C1.Report
         {
             var k = new TextFieldBase.TextStyleKey();
             BuildStyleKey(k);
-            Utils.FieldAlignEnumToDocAlign(Align, null, out k.alignHorz, out k.alignVert);
-            m_StyleCache.BuildStyle(k);
+            Utils.FieldAlignEnumToDocAlign(Align, null, out k.TextAlignHorz, out k.TextAlignVert);
+            m_StyleCache.GetStyle(k);
         }
 
         /// <summary>
@@ -195,8 +195,8 @@ namespace C1.Report
             result.SplitHorzBehavior = SplitHorzBehavior;
             result.SplitVertBehavior = SplitVertBehavior;
 
-            result.SetHSplitAsImage(Align, m_HSplitAsImage, WritingMode);
-            result.SetVSplitAsImage(Align, m_VSplitAsImage, WritingMode);
+            result.SetHSplitAsImage(Align, AutoWidthApplied, WritingMode);
+            result.SetVSplitAsImage(Align, AutoHeightApplied, WritingMode);
 
             // The field's style is cached and shared as the parent for the paragraph it renders.
             if (m_StyleCache.Style == null)
@@ -341,14 +341,14 @@ namespace C1.Report
         [EditorBrowsable(EditorBrowsableState.Never)]
         public void SetFont(string name, float? size, bool absSize, bool? bold, bool? italic, bool? underline, bool? strikeout, byte? gdiCharSet)
         {
-            Font.SetFont(name, size, absSize, bold, italic, underline, strikeout, gdiCharSet);
+            Font.Update(name, size, absSize, bold, italic, underline, strikeout, gdiCharSet);
             foreach (var item in Content)
             {
                 // Only runs with their own serialized font are updated. Runs that inherit already
                 // pick up the field font.
                 if (item is ParagraphText p && p.Font.ShouldSerialize())
                 {
-                    p.Font.SetFont(name, size, absSize, bold, italic, underline, strikeout, gdiCharSet);
+                    p.Font.Update(name, size, absSize, bold, italic, underline, strikeout, gdiCharSet);
                     p.ResetStyle();
                 }
             }

@@ -76,7 +76,7 @@ namespace C1.Report
         {
             if (styleCache != null)
             {
-                styleCache.ResetStyle();
+                styleCache.Clear();
             }
         }
         internal virtual void ResetState()

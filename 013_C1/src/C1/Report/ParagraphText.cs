@@ -227,7 +227,7 @@ namespace C1.Report
             return outputValue;
         }
 
-        internal override C1TextFormat? GetTextFormat() => FieldBase.GetTextFormat(ParentReport, Font, null);
+        internal override C1TextFormat? GetTextFormat() => FieldBase.CreateTextFormat(ParentReport, Font, null);
 
         private void BuildStyle()
         {
@@ -236,11 +236,11 @@ namespace C1.Report
             sb.styleForeColor = ForeColor;
             // ApplyStyles is given the current text, so the style depends on the value at build
             // time. It is skipped when the run is not attached to a report.
-            ParentReport?.ApplyStyles(Font, GetText());
+            ParentReport?.ApplyFont(Font, GetText());
             // Font.Key may be null, and then no font data goes into the key.
-            sb.fontData = Font.Key?.Data;
+            sb.fontData = Font.FontData?.Data;
             sb.styleFont = Font.Font;
-            styleCache.BuildStyle(sb);
+            styleCache.GetStyle(sb);
         }
 
         internal override RenderParagraphObject CreateRenderObject(RenderParagraphFragment context)

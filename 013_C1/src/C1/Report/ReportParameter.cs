@@ -122,7 +122,7 @@ namespace C1.Report
         /// </summary>
         internal bool ReferencesParameter(ReportParameter param)
         {
-            if (_list.Binding.ReferencesParameter(param))
+            if (_list.Binding.IsParameterUsed(param))
             {
                 return true;
             }

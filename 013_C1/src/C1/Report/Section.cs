@@ -24,7 +24,7 @@ namespace C1.Report
 
     FlexReport m_flows;
     SubSectionCollection m_subSections;
-    SectionFieldCollection m_fieldsList;
+    SectionFieldFilter m_fieldsList;
     ForcePageBreakEnum m_forcePageBreak;
     string m_onFormat;
     string m_onPrint;
@@ -36,7 +36,7 @@ namespace C1.Report
     Section()
     {
       m_subSections = new SubSectionCollection(this);
-      m_fieldsList = new SectionFieldCollection(this);
+      m_fieldsList = new SectionFieldFilter(this);
     }
     /// <summary>
     /// Every section is created with one sub-section, so SubSections[0] always exists for Height
@@ -47,10 +47,10 @@ namespace C1.Report
     {
       m_flows = report;
       m_type = type;
-      m_name = name;
+      name = name;
       SetFlag(FLAG_VISIBLE, visible);
       SubSection sectionPart = new SubSection() { ParentSection = this };
-      m_subSections.AddNoCheck(sectionPart);
+      m_subSections.AddItem(sectionPart);
     }
 
     /// <inheritdoc />
@@ -64,7 +64,7 @@ namespace C1.Report
     /// <inheritdoc />
     protected internal override void Import(Document.Serialization.XmlNodeWrapperBase node)
     {
-      m_name = Legacy.Utils.ReadString(node, "Name", null);
+      name = Legacy.Utils.ReadString(node, "Name", null);
       m_type = Legacy.Utils.ReadEnum<SectionTypeEnum>(node, "Type", m_type);
       // Older layouts store a single height and split and auto-height settings on the section;
       // they are copied to the first sub-section so layout code that reads sub-sections sees the
@@ -89,7 +89,7 @@ namespace C1.Report
       m_subSections[0].autoHeight = m_autoHeight;
       ((Document.C1SolidBrush)Background).SetColor(FlexReport.LegacyUtils.ReadColor(node, "BackColor", C1Colors.Transparent));
       Legacy.Utils.ReadFlag(ref m_flags, FLAG_REPEAT_ON_NEW_PAGE, node, "Repeat", false);
-      m_tag = Legacy.Utils.ReadTag(node, "Tag", null);
+      tag = Legacy.Utils.ReadTag(node, "Tag", null);
       m_onFormat = Legacy.Utils.ReadString(node, "OnFormat", null);
       m_onPrint = Legacy.Utils.ReadString(node, "OnPrint", null);
     }
@@ -265,7 +265,7 @@ namespace C1.Report
           Border = Border,
           Background = Background
         };
-        m_StyleCache.BuildStyle(key);
+        m_StyleCache.GetStyle(key);
       }
       renderSection.RenderObject.Style.Parents = m_StyleCache.Style;
 
@@ -310,7 +310,7 @@ namespace C1.Report
         m_onPrint = sec.m_onPrint;
         m_splitBehavior = sec.m_splitBehavior;
         m_autoHeight = sec.m_autoHeight;
-        m_subSections.AssignFrom(sec.m_subSections);
+        m_subSections.CopyItemsFrom(sec.m_subSections);
       }
     }
     /// <summary>

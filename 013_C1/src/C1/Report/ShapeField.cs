@@ -285,7 +285,7 @@ namespace C1.Report
 			BuildStyleKey(key);
 			key.StyleLine = Line;
 			key.StyleBrush = ShapeBackground;
-			m_StyleCache.BuildStyle(key);
+			m_StyleCache.GetStyle(key);
 		}
 
 		protected override FieldBrickBase InternalBuildBrick(SubSectionBrick subSectionBrick)

@@ -295,7 +295,7 @@ namespace C1.Report
 					field.m_RenderBounds.X = field.Left;
 					field.m_RenderBounds.Y = field.Top;
 					if (field.Visible)
-						field.CalculateRenderSize();
+						field.UpdateRenderBounds();
 					else
 					{
 						field.m_RenderBounds.Width = 0; 
@@ -477,7 +477,7 @@ namespace C1.Report
             {
                 if (field.Visible)
                 {
-                    FieldBrickBase fieldBrick = field.CreateFieldBrick(subSectionBrick);
+                    FieldBrickBase fieldBrick = field.BuildBrick(subSectionBrick);
                     fieldBrick.Parent = subSectionBrick;
                     subSectionBrick.Children.Add(fieldBrick);
                     maxWidth = Math.Max(maxWidth, fieldBrick.Right);
@@ -500,11 +500,11 @@ namespace C1.Report
 				StyleKey key = new StyleKey();
 				key.Border = Border;
 				key.Background = Background;
-				m_StyleCache.BuildStyle(key);
+				m_StyleCache.GetStyle(key);
 			}
 			brick.RenderObject.Style.Parents = m_StyleCache.Style;
 			foreach (FieldBrickBase fieldBrick in brick.Fields)
-				fieldBrick.Field.ApplyStyle(fieldBrick);
+				fieldBrick.Field.FinishBrick(fieldBrick);
 			// The brick's link back to this sub-section is cleared once its style has been
 			// applied.
 			brick.SubSection = null;
@@ -566,7 +566,7 @@ namespace C1.Report
                 if (compare != 0)
                     return compare;
                 if (FC.EQ(x.Top, y.Top))
-                    return x._zOrderIndex - y._zOrderIndex;
+                    return x.ZOrderValue - y.ZOrderValue;
                 else return Math.Sign(x.Top - y.Top);
             }
 
@@ -585,7 +585,7 @@ namespace C1.Report
 			int IComparer<FieldBase>.Compare(FieldBase x, FieldBase y)
 			{
 				if (FC.EQ(x.Top, y.Top))
-					return x._zOrderIndex - y._zOrderIndex;
+					return x.ZOrderValue - y.ZOrderValue;
 				else return Math.Sign(x.Top - y.Top);
 			}
 
@@ -601,7 +601,7 @@ namespace C1.Report
             int IComparer<FieldBase>.Compare(FieldBase x, FieldBase y)
             {
                 if (FC.EQ(x.Bottom, y.Bottom))
-                    return x._zOrderIndex - y._zOrderIndex;
+                    return x.ZOrderValue - y.ZOrderValue;
                 else return Math.Sign(x.Bottom - y.Bottom);
             }
 
@@ -617,7 +617,7 @@ namespace C1.Report
 			int IComparer<FieldBase>.Compare(FieldBase x, FieldBase y)
 			{
 				if (FC.EQ(x.Left, y.Left))
-					return x._zOrderIndex - y._zOrderIndex;
+					return x.ZOrderValue - y.ZOrderValue;
 				else return Math.Sign(x.Left - y.Left);
 			}
 

@@ -200,7 +200,7 @@ namespace C1.Report
             // Only expressions are refreshed ahead of rendering. Literal values do not change
             // between passes.
             if (textValue.IsExpression)
-                textValue.Refresh();
+                textValue.ResetValue();
         }
 
         /// <summary>
@@ -241,7 +241,7 @@ namespace C1.Report
             {
                 docAlignHorz = newAlignHorz;
                 docAlignVert = newAlignVert;
-                m_StyleCache.ResetStyle();
+                m_StyleCache.Clear();
             }
             if (m_StyleCache.Style == null)
             {
@@ -252,8 +252,8 @@ namespace C1.Report
                 key.TextColor = ForeColor;
                 // Runs before FontData is read below, so the key picks up the font data as it is
                 // after the move.
-                ParentReport?.MoveFontToServerFontsFolder(Font, GetText());
-                key.FontData = Font.EmbeddedFont?.Data;
+                ParentReport?.ApplyFont(Font, GetText());
+                key.FontData = Font.FontData?.Data;
                 key.TextFont = Font.Font;
                 // Reading Name is only a probe. If the font cannot be resolved the access throws,
                 // and the key falls back to the parent's font, or to Arial at the same size when
@@ -273,7 +273,7 @@ namespace C1.Report
                         key.TextFont = new C1.Util.Font("Arial", Font.Size);
                     }
                 }
-                m_StyleCache.BuildStyle(key);
+                m_StyleCache.GetStyle(key);
                 // A freshly built style is always attached. When the cached style is reused, the
                 // parents flag decides whether to attach it. The build path passes true, while
                 // refresh passes false because the brick already holds it.
@@ -323,7 +323,7 @@ namespace C1.Report
             // Only a compiled expression that the script context flags for a second pass, such as
             // one using page numbers, gets a post-processor. It re-evaluates the expression after
             // layout and overwrites the value set a few lines above.
-            if (textValue.HasCompiledExpression && ParentReport.ScriptContext.PrepareForSecondPass(textValue.CompiledExpression, new ScriptRenderContext(p.RenderFragment, ParentReport.CurrentSectionBinding), ParentReport.MasterReport.ScriptEngineInstance, out pageNumberingFormat))
+            if (textValue.CompiledExpression != null && ParentReport.ScriptContext.PrepareForSecondPass(textValue.CompiledExpression, new GroupPageCall(p.RenderFragment, ParentReport.CurrentSectionBinding), ParentReport.MasterReport.ScriptEngineInstance, out pageNumberingFormat))
             {
                 ParentReport.MasterReport.AddRenderPostProcessor(new ExpressionFragment()
                 {
@@ -347,7 +347,7 @@ namespace C1.Report
             string t;
 
             GetFormattedValue(out t, out v);
-            brick.RenderObject.SetValue(v, t, Format);
+            ((TextBrick)brick).RenderObject.SetValue(v, t, Format);
             UpdateStyle((TextBrick)brick, v, false);
         }
         void AutoSize(double? width, double? height, out double autoWidth, out double autoHeight)
@@ -614,7 +614,7 @@ namespace C1.Report
                 Text.Value = Legacy.Utils.ReadString(node, "Text", null);
             Legacy.Utils.ReadFont(Font, node, "Font");
             align = Legacy.Utils.ReadEnum(node, "Align", FieldAlignEnum.General);
-            ForeColorValue = LegacyUtils.ReadColor(node, "ForeColor", DefaultForeColor);
+            ForeColorValue = FlexReport.LegacyUtils.ReadColor(node, "ForeColor", DefaultForeColor);
 
             var w = this.Border.Width;
             var v1 = this.Border.Style;
@@ -627,8 +627,8 @@ namespace C1.Report
                 Border.CornerRadius = ReadCornerRadiusFromXml(temp);
             }
 
-            var color1 = LegacyUtils.ReadColor(temp, "ColorFrom", C1Colors.Blue);
-            var color2 = LegacyUtils.ReadColor(temp, "ColorTo", C1Colors.White);
+            var color1 = FlexReport.LegacyUtils.ReadColor(temp, "ColorFrom", C1Colors.Blue);
+            var color2 = FlexReport.LegacyUtils.ReadColor(temp, "ColorTo", C1Colors.White);
 
             // ColorFrom and ColorTo default to blue and white when absent. The gradient is built
             // if either color is visible.

@@ -137,7 +137,7 @@ namespace C1.Report
         internal virtual void ResetStyleCache()
         {
             if (RenderStyleCache != null)
-                RenderStyleCache.ResetStyle();
+                RenderStyleCache.Clear();
         }
 
         internal RenderFragment CreateRenderFragment(C1Page page, string renderLevel)
@@ -183,7 +183,7 @@ namespace C1.Report
                         ImageAlignStyleKey sk = new ImageAlignStyleKey();
                         sk.PictureAlignValue = PictureAlign;
                         sk.PictureScaleValue = PictureScale;
-                        RenderStyleCache.BuildStyle(sk);
+                        RenderStyleCache.GetStyle(sk);
                     }
                 }
             }
@@ -207,9 +207,9 @@ namespace C1.Report
                     // The font is normalized against the actual text before its descriptor and
                     // font are read, so the style key captures the font that will actually be used
                     // to draw this text.
-                    _report?.NormalizeFont(Font, Text);
+                    _report?.ApplyFont(Font, Text);
 
-                    sk.FontData = Font.FontDescriptor?.Data;
+                    sk.FontData = Font.FontData?.Data;
                     sk.FontValue = Font.Font;
                     sk.TextAngleValue = TextAngle;
                     sk.LineSpacingValue = LineSpacing;
@@ -217,7 +217,7 @@ namespace C1.Report
                     sk.WritingModeValue = WritingMode;
                     sk.TextFitModeValue = _textFitMode;
 
-                    RenderStyleCache.BuildStyle(sk);
+                    RenderStyleCache.GetStyle(sk);
                 }
             }
 
