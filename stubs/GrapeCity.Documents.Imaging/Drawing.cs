@@ -145,3 +145,26 @@ namespace GrapeCity.Documents.Common
         public Matrix Scale(float sx, float sy) => new Matrix(M11 * sx, M12 * sy, M21 * sx, M22 * sy, M31 * sx, M32 * sy);
     }
 }
+
+namespace GrapeCity.Documents.Drawing
+{
+    /// <summary>
+    /// A drawing surface; a renderer: nothing is drawn.
+    /// </summary>
+    public abstract class GcGraphics : IDisposable
+    {
+        public virtual void FillRectangle(System.Drawing.RectangleF rect, System.Drawing.Color color)
+        {
+        }
+
+        public virtual void DrawSvg(GrapeCity.Documents.Svg.GcSvgDocument svg, System.Drawing.RectangleF rect, float opacity)
+        {
+        }
+
+        public void Dispose() => Dispose(true);
+
+        protected virtual void Dispose(bool disposing)
+        {
+        }
+    }
+}

@@ -9,8 +9,33 @@ namespace GrapeCity.Documents.Imaging
         None,
     }
 
-    public class GcBitmap : IDisposable
+    public class GcBitmap : GrapeCity.Documents.Drawing.IImage
     {
+        public bool Disposed { get; private set; }
+        int GrapeCity.Documents.Drawing.IImage.Width => PixelWidth;
+        int GrapeCity.Documents.Drawing.IImage.Height => PixelHeight;
+        public float HorizontalResolution => 96f;
+        public float VerticalResolution => 96f;
+        public FlipRotateAction Rotation => FlipRotateAction.None;
+        public Exif.ExifProfile ExifProfile => null;
+
+        public GcBitmap ToGcBitmap(out bool isNew)
+        {
+            isNew = false;
+            return this;
+        }
+
+        public GcBitmap ToGcBitmap(bool applyRotation, out bool isNew) => ToGcBitmap(out isNew);
+
+        public void ToGcBitmap(GcBitmap bitmap)
+        {
+        }
+
+        /// <summary>
+        /// A graphics that draws on the bitmap; nothing is drawn here.
+        /// </summary>
+        public GcBitmapGraphics CreateGraphics() => new GcBitmapGraphics(this);
+
         public GcBitmap()
         {
         }
@@ -33,7 +58,18 @@ namespace GrapeCity.Documents.Imaging
 
         public void Dispose()
         {
+            Disposed = true;
         }
+    }
+
+    public class GcBitmapGraphics : GrapeCity.Documents.Drawing.GcGraphics
+    {
+        internal GcBitmapGraphics(GcBitmap bitmap)
+        {
+            Bitmap = bitmap;
+        }
+
+        public GcBitmap Bitmap { get; }
     }
 }
 

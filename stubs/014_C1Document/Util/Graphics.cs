@@ -72,6 +72,9 @@ namespace C1.Document.Util
 
         public virtual Matrix Transform { get; set; } = Matrix.Identity;
 
+        public virtual double DpiX => 96;
+        public virtual double DpiY => 96;
+
         readonly Stack<Clip> _clips = new Stack<Clip>();
 
         /// <summary>

@@ -614,9 +614,9 @@ namespace C1.Report
                     page.FullHeight = chunk.PageHeight;
                     page.Margins = new C1.Interop.Thickness(
                         row.MarginLeft,
-                        chunk.Top,
+                        chunk.MarginTop,
                         row.MarginRight,
-                        chunk.Bottom);
+                        chunk.MarginBottom);
 
                     RenderSectionFragment content = new RenderSectionFragment(section);
                     content.Bounds = new C1.Interop.Rect(0, 0, page.FullWidth, page.FullHeight);
@@ -929,7 +929,7 @@ namespace C1.Report
         /// </summary>
         private void RenderPageFooters(double y1_column)
         {
-            double pageFooterTop = currentPageLayout.PageHeight - currentPageLayout.Bottom;
+            double pageFooterTop = currentPageLayout.PageHeight - currentPageLayout.MarginBottom;
 
             if (currentPageLayout.IsLast)
             {
@@ -994,7 +994,7 @@ namespace C1.Report
                             RenderFooterSection(
                                 sections.PageFooter,
                                 currentDescriptor.MarginLeft,
-                                currentPageLayout.PageHeight - currentPageLayout.Bottom - sections.PageFooter.RenderHeight,
+                                currentPageLayout.PageHeight - currentPageLayout.MarginBottom - sections.PageFooter.RenderHeight,
                                 currentDescriptor.PageWidth - currentDescriptor.MarginRight,
                                 pageFooterTop);
                             pageFooterTop -= sections.PageFooter.RenderHeight;
