@@ -1,0 +1,11 @@
+// Stand-in for C1.WPF.Document's string resources, with the string its files read.
+namespace C1.WPF.Document
+{
+    internal static class Strings
+    {
+        /// <summary>
+        /// The print job's name when the document has none.
+        /// </summary>
+        internal static string DefaultPrintJobName => "Document";
+    }
+}
