@@ -1,0 +1,13 @@
+// Stand-in for namespaces of other suite assemblies (C1.Framework, C1.Zip, and the DS.Documents
+// library) that C1.WPF.Document's ColorExtensions imports without using any of their types.
+namespace C1.Framework
+{
+}
+
+namespace C1.Zip
+{
+}
+
+namespace DS.Documents
+{
+}
