@@ -3,6 +3,9 @@
 // Members are those its callers use: DocumentSource, FocusPane, DocumentListCombo, and a template
 // with the "toolFrame" part, whose page holds the report drop-down. The pages themselves are drawn
 // by the viewer's rendering back end, which is not stood in for: the document area stays empty.
+// The licence check that the viewer's pane runs when the viewer creates it (SA3, FlexViewerPane's
+// constructor) runs here, so it stays in force on this path.
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using Border = System.Windows.Controls.Border;
@@ -11,6 +14,7 @@ using C1.WPF.Input;
 
 namespace C1.WPF.Viewer
 {
+    [LicenseProvider(typeof(SA3.SA3LicenseProvider))]
     public class FlexViewer : Control
     {
         public static readonly DependencyProperty DocumentSourceProperty = DependencyProperty.Register(
@@ -22,6 +26,7 @@ namespace C1.WPF.Viewer
 
         public FlexViewer()
         {
+            SA3.LicenseHelper.Validate(typeof(FlexViewer), this);
             var root = new FrameworkElementFactory(typeof(DockPanel));
             var frame = new FrameworkElementFactory(typeof(Frame), "toolFrame");
             frame.SetValue(DockPanel.DockProperty, Dock.Top);
