@@ -3,7 +3,6 @@ using Prisarix.Core;
 using Prisarix.Core.BaseTerm;
 using Prisarix.Core.ControlProperties;
 using Prisarix.Core.Entity;
-using Prisarix.Core.Settings;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,15 +21,15 @@ namespace Prisarix.Initializer.Setup
 
 			// double.NaN is WPF's value for automatic size, so the detail field height follows its
 			// content instead of a fixed number.
-			var common1 = new CommonProperty { TermWrapType = TermWrapTypes.WRAP, AllowSorting = true, AllowGrouping = true, ColumnWidth = 80, DetailFieldWidth = 120, DetailFieldHeight = double.NaN };
+			var common1 = new CommonProperty { TermWrapType = TermWrapTypes.StackPanel, AllowSorting = true, AllowGrouping = true, ColumnWidth = 80, DetailFieldWidth = 120, DetailFieldHeight = double.NaN };
 			var detailProperty1 = new UIDisplayTerm
 			{
 				TextBlockProperty = new TextBlockProperty(true) { BackgroundS = "#FFFFFF" },
 				CheckBoxProperty = new CheckBoxProperty(true),
 				DatePickerProperty = new DatePickerProperty(true),
 			};
-			var detailTerm1 = GetDisplayTerm(DisplayTermTypes.LAYOUT, XAMLControlTypes.NONE, InfoTypes.BASE, TermTypes.TEXT, TermNames.CODE, false, FieldSizeTypes.MIDDLE,
-				"テキスト1", true, true, true, DisplayTypes.現在, "Text1", "", IMETypes.OFF, common1, detailProperty1);
+			var detailTerm1 = GetDisplayTerm(DisplayTermTypes.Term, XAMLControlTypes.None, InfoTypes.A, TermTypes.Text, TermNames.Text1, false, FieldSizeTypes.Large,
+				"テキスト1", true, true, true, DisplayTypes.Both, "Text1", "", IMETypes.Off, common1, detailProperty1);
 			// The same instances go to the DbSet and to the display set's collection, so EF tracks
 			// each term as one entity, not a copy.
 			context.DisplayTerms.AddRange(new DisplayTerm[] { detailTerm1
@@ -38,7 +37,7 @@ namespace Prisarix.Initializer.Setup
 			// The lookup reads only entities already tracked by the context (Local), not the
 			// database. The matching Term must have been added earlier in the same setup, or
 			// First() throws InvalidOperationException.
-			context.Terms.Local.Where(x => x.InfoType == InfoTypes.BASE && x.Name == TermNames.CODE).First().IsEnabled = true;//リスト表示を許可する。
+			context.Terms.Local.Where(x => x.InfoType == InfoTypes.A && x.Name == TermNames.Text1).First().IsEnabled = true;//リスト表示を許可する。
 
 			var list1 = new List<DisplayTerm>() { detailTerm1
 			};
@@ -52,10 +51,10 @@ namespace Prisarix.Initializer.Setup
 				Id = 1,
 				Order = 1,
 				Title = "グループ表示セット",
-				InfoType = InfoTypes.BASE,
+				InfoType = InfoTypes.A,
 				Description = "",
 				IsEnabled = true,
-				CombLayoutType = CombLayoutTypes.MANYMANYCOMB,
+				CombLayoutType = CombLayoutTypes.RightList,
 				Ex = new DisplaySetExtra() { SelectButtonForegroundS = "#FF689F38", IsEnabledTotalOnListOfMain = true, IsEnabledTotalOnListOfComb = true, IsEnabledMain = true, IsEnabledAddInfo = true, },
 				UIEx = new UIDisplaySet()
 				{
@@ -73,10 +72,10 @@ namespace Prisarix.Initializer.Setup
 				Id = 2,
 				Order = 2,
 				Title = "個人表示セット",
-				InfoType = InfoTypes.SUB1,
+				InfoType = InfoTypes.B,
 				Description = "",
 				IsEnabled = true,
-				CombLayoutType = CombLayoutTypes.MAIN,
+				CombLayoutType = CombLayoutTypes.OnlyDetail,
 				Ex = new DisplaySetExtra() { SelectButtonForegroundS = "#FF455A64", IsEnabledTotalOnListOfMain = true, IsEnabledTotalOnListOfComb = true, IsEnabledMain = true, },
 				UIEx = new UIDisplaySet()
 				{
@@ -97,15 +96,15 @@ namespace Prisarix.Initializer.Setup
 
 			// Unlike the default seeding, no DetailFieldHeight is given here, so it keeps whatever
 			// CommonProperty defaults to.
-			var common1 = new CommonProperty { TermWrapType = TermWrapTypes.WRAP, AllowSorting = true, AllowGrouping = true, ColumnWidth = 80, DetailFieldWidth = 120, };
+			var common1 = new CommonProperty { TermWrapType = TermWrapTypes.StackPanel, AllowSorting = true, AllowGrouping = true, ColumnWidth = 80, DetailFieldWidth = 120, };
 			var detailProperty1 = new UIDisplayTerm
 			{
 				TextBlockProperty = new TextBlockProperty(true) { BackgroundS = "#FFFFFF" },
 				CheckBoxProperty = new CheckBoxProperty(true),
 				DatePickerProperty = new DatePickerProperty(true),
 			};
-			var detailTerm1 = GetDisplayTerm(DisplayTermTypes.LAYOUT, XAMLControlTypes.NONE, InfoTypes.BASE, TermTypes.NUM, TermNames.GENERAL_7, false, FieldSizeTypes.SHORT,
-				"整数1", true, true, true, DisplayTypes.現在, "Int1", "{0:C2}", IMETypes.OFF, common1, detailProperty1);
+			var detailTerm1 = GetDisplayTerm(DisplayTermTypes.Term, XAMLControlTypes.None, InfoTypes.A, TermTypes.Int, TermNames.Int1, false, FieldSizeTypes.Small,
+				"整数1", true, true, true, DisplayTypes.Both, "Int1", "{0:C2}", IMETypes.Off, common1, detailProperty1);
 
 			var detailProperty2 = new UIDisplayTerm
 			{
@@ -113,43 +112,43 @@ namespace Prisarix.Initializer.Setup
 			};
 			// A null display XAML string means the border is built from its
 			// BorderWithTitleProperty alone.
-			var detailTerm2 = GetDisplayTermXAML(XAMLControlTypes.BORDERWITHTITLE_JSON, "ボーダータイトル", null, detailProperty2);
+			var detailTerm2 = GetDisplayTermXAML(XAMLControlTypes.BorderWithLabel, "ボーダータイトル", null, detailProperty2);
 
-			var common3 = new CommonProperty { TermWrapType = TermWrapTypes.WRAP, AllowSorting = true, AllowGrouping = true, ColumnWidth = 160, DetailFieldWidth = 340, };
+			var common3 = new CommonProperty { TermWrapType = TermWrapTypes.StackPanel, AllowSorting = true, AllowGrouping = true, ColumnWidth = 160, DetailFieldWidth = 340, };
 			var detailProperty3 = new UIDisplayTerm
 			{
 				TextBlockProperty = new TextBlockProperty(true) { FontSize = 14, ForegroundS = "#FF506365", TextAlignment = System.Windows.TextAlignment.Left, BackgroundS = "#FFd6d4c1", Padding = new System.Windows.Thickness(10, 0, 0, 0), },
 			};
-			var detailTerm3 = GetDisplayTerm(DisplayTermTypes.LAYOUT, XAMLControlTypes.NONE, InfoTypes.BASE, TermTypes.TEXT, TermNames.CODE, false, FieldSizeTypes.MIDDLE,
-				"テキスト1", true, true, true, DisplayTypes.前情報, "Text1", null, IMETypes.OFF, common3, detailProperty3);
+			var detailTerm3 = GetDisplayTerm(DisplayTermTypes.Term, XAMLControlTypes.None, InfoTypes.A, TermTypes.Text, TermNames.Text1, false, FieldSizeTypes.Large,
+				"テキスト1", true, true, true, DisplayTypes.DetailOnly, "Text1", null, IMETypes.Off, common3, detailProperty3);
 
-			var common4 = new CommonProperty { TermWrapType = TermWrapTypes.WRAP, AllowSorting = true, AllowGrouping = true, ColumnWidth = 160, DetailFieldWidth = 340, };
+			var common4 = new CommonProperty { TermWrapType = TermWrapTypes.StackPanel, AllowSorting = true, AllowGrouping = true, ColumnWidth = 160, DetailFieldWidth = 340, };
 			// Path starts at Base because the term belongs to SUB1 and reaches the base record's
 			// ManyBs list.
-			var detailTerm4 = GetDisplayTerm(DisplayTermTypes.LAYOUT, XAMLControlTypes.NONE, InfoTypes.SUB1, TermTypes.TEXT, TermNames.CODE, false, FieldSizeTypes.MIDDLE,
-				"ManyBs[0]", true, true, true, DisplayTypes.現在, "Base.ManyBs[0].Text1", null, IMETypes.OFF, common4,
+			var detailTerm4 = GetDisplayTerm(DisplayTermTypes.Term, XAMLControlTypes.None, InfoTypes.B, TermTypes.Text, TermNames.Text1, false, FieldSizeTypes.Large,
+				"ManyBs[0]", true, true, true, DisplayTypes.Both, "Base.ManyBs[0].Text1", null, IMETypes.Off, common4,
 				null);
 			// RelationIndex must match the index inside Path (ManyBs[0] goes with 0), or the term
 			// points at a different related row than its title says.
-			detailTerm4.RelationType = RelationTypes.MANYONLY;
+			detailTerm4.RelationType = RelationTypes.Many;
 			detailTerm4.RelationIndex = 0;
 
 			var detailProperty5 = new UIDisplayTerm
 			{
 				TextBlockProperty = new TextBlockProperty(true) { FontSize = 14, ForegroundS = "#FF506365", TextAlignment = System.Windows.TextAlignment.Left, BackgroundS = "#FFd6d4c1", Padding = new System.Windows.Thickness(10, 0, 0, 0), },
 			};
-			var detailTerm5 = GetDisplayTermXAML(XAMLControlTypes.DISPLAYLINE, null, null, detailProperty5);
+			var detailTerm5 = GetDisplayTermXAML(XAMLControlTypes.NewLine, null, null, detailProperty5);
 
-			var common6 = new CommonProperty { TermWrapType = TermWrapTypes.WRAP, AllowSorting = true, AllowGrouping = true, ColumnWidth = 120, DetailFieldWidth = 120, };
+			var common6 = new CommonProperty { TermWrapType = TermWrapTypes.StackPanel, AllowSorting = true, AllowGrouping = true, ColumnWidth = 120, DetailFieldWidth = 120, };
 			var detailProperty6 = new UIDisplayTerm
 			{
 				DatePickerProperty = new DatePickerProperty(true)
 				{ FirstDayOfWeek = DayOfWeek.Sunday, CustomDateFormat = "yyyy/MM/dd", EditMode = C1DateTimePickerEditMode.DateTime },
 			};
-			var detailTerm6 = GetDisplayTerm(DisplayTermTypes.LAYOUT, XAMLControlTypes.NONE, InfoTypes.BASE, TermTypes.DATE, TermNames.STARTDATE, false, FieldSizeTypes.SHORT,
-				"日付1", true, true, true, DisplayTypes.現在, "Date1", "{0:yyyy.MM.dd}", IMETypes.OFF, common6, detailProperty6);
+			var detailTerm6 = GetDisplayTerm(DisplayTermTypes.Term, XAMLControlTypes.None, InfoTypes.A, TermTypes.Date, TermNames.Date1, false, FieldSizeTypes.Small,
+				"日付1", true, true, true, DisplayTypes.Both, "Date1", "{0:yyyy.MM.dd}", IMETypes.Off, common6, detailProperty6);
 
-			var common7 = new CommonProperty { TermWrapType = TermWrapTypes.WRAP, AllowSorting = true, AllowGrouping = true, ColumnWidth = 120, DetailFieldWidth = 120, };
+			var common7 = new CommonProperty { TermWrapType = TermWrapTypes.StackPanel, AllowSorting = true, AllowGrouping = true, ColumnWidth = 120, DetailFieldWidth = 120, };
 			var detailProperty7 = new UIDisplayTerm
 			{
 				TimeEditorProperty = new TimeEditorProperty(true)
@@ -159,96 +158,96 @@ namespace Prisarix.Initializer.Setup
 				},
 				TextBoxProperty = new TextBoxProperty(true) { Width = 150 },
 			};
-			var detailTerm7 = GetDisplayTerm(DisplayTermTypes.LAYOUT, XAMLControlTypes.NONE, InfoTypes.BASE, TermTypes.TIME, TermNames.WAGES_15, false, FieldSizeTypes.MIDDLE,
-				"時間1", true, true, true, DisplayTypes.現在, "Time1", null, IMETypes.OFF, common7, detailProperty7);
+			var detailTerm7 = GetDisplayTerm(DisplayTermTypes.Term, XAMLControlTypes.None, InfoTypes.A, TermTypes.Time, TermNames.Time1, false, FieldSizeTypes.Large,
+				"時間1", true, true, true, DisplayTypes.Both, "Time1", null, IMETypes.Off, common7, detailProperty7);
 
 			var detailProperty8 = new UIDisplayTerm
 			{
 				TextBlockProperty = new TextBlockProperty(true) { FontSize = 14, ForegroundS = "#FF506365", TextAlignment = System.Windows.TextAlignment.Left, BackgroundS = "#FFd6d4c1", Padding = new System.Windows.Thickness(10, 0, 0, 0), },
 			};
-			var detailTerm8 = GetDisplayTermXAML(XAMLControlTypes.EXPANDER, "エクスパンダー", null, detailProperty8);
+			var detailTerm8 = GetDisplayTermXAML(XAMLControlTypes.Expander, "エクスパンダー", null, detailProperty8);
 
-			var common14 = new CommonProperty { TermWrapType = TermWrapTypes.WRAP, AllowSorting = true, AllowGrouping = true, ColumnWidth = 120, DetailFieldWidth = 120, };
-			var detailTerm14 = GetDisplayTerm(DisplayTermTypes.LAYOUT, XAMLControlTypes.NONE, InfoTypes.SUB1, TermTypes.DATE, TermNames.STARTDATE, false, FieldSizeTypes.MIDDLE,
-				"ManyBs[0].Date1", true, true, true, DisplayTypes.現在, "Base.ManyBs[0].Date1", null, IMETypes.OFF, common14,
+			var common14 = new CommonProperty { TermWrapType = TermWrapTypes.StackPanel, AllowSorting = true, AllowGrouping = true, ColumnWidth = 120, DetailFieldWidth = 120, };
+			var detailTerm14 = GetDisplayTerm(DisplayTermTypes.Term, XAMLControlTypes.None, InfoTypes.B, TermTypes.Date, TermNames.Date1, false, FieldSizeTypes.Large,
+				"ManyBs[0].Date1", true, true, true, DisplayTypes.Both, "Base.ManyBs[0].Date1", null, IMETypes.Off, common14,
 				null);
-			detailTerm14.RelationType = RelationTypes.MANYONLY;
+			detailTerm14.RelationType = RelationTypes.Many;
 			// Each ManyBs entry gets its own term, and the index in Path and RelationIndex move
 			// together: 0, 1, 2.
 			detailTerm14.RelationIndex = 0;
 
-			var common15 = new CommonProperty { TermWrapType = TermWrapTypes.WRAP, AllowSorting = true, AllowGrouping = true, ColumnWidth = 120, DetailFieldWidth = 120, };
-			var detailTerm15 = GetDisplayTerm(DisplayTermTypes.LAYOUT, XAMLControlTypes.NONE, InfoTypes.SUB1, TermTypes.DATE, TermNames.STARTDATE, false, FieldSizeTypes.MIDDLE,
-				"ManyBs[1].Date1", true, true, true, DisplayTypes.現在, "Base.ManyBs[1].Date1", null, IMETypes.OFF, common15,
+			var common15 = new CommonProperty { TermWrapType = TermWrapTypes.StackPanel, AllowSorting = true, AllowGrouping = true, ColumnWidth = 120, DetailFieldWidth = 120, };
+			var detailTerm15 = GetDisplayTerm(DisplayTermTypes.Term, XAMLControlTypes.None, InfoTypes.B, TermTypes.Date, TermNames.Date1, false, FieldSizeTypes.Large,
+				"ManyBs[1].Date1", true, true, true, DisplayTypes.Both, "Base.ManyBs[1].Date1", null, IMETypes.Off, common15,
 				null);
-			detailTerm15.RelationType = RelationTypes.MANYONLY;
+			detailTerm15.RelationType = RelationTypes.Many;
 			detailTerm15.RelationIndex = 1;
 
 			// A horizontal line carries no UI property object; it relies entirely on the defaults
 			// applied when it is drawn.
-			var detailTerm16 = GetDisplayTermXAML(XAMLControlTypes.HORIZONTALLINE, null, null, null);
+			var detailTerm16 = GetDisplayTermXAML(XAMLControlTypes.XAMLOnly, null, null, null);
 
-			var common17 = new CommonProperty { TermWrapType = TermWrapTypes.WRAP, AllowSorting = true, AllowGrouping = true, ColumnWidth = 120, DetailFieldWidth = 120, };
-			var detailTerm17 = GetDisplayTerm(DisplayTermTypes.LAYOUT, XAMLControlTypes.NONE, InfoTypes.SUB1, TermTypes.DATE, TermNames.STARTDATE, false, FieldSizeTypes.MIDDLE,
-				"ManyBs[2].Date1", true, true, true, DisplayTypes.現在, "Base.ManyBs[2].Date1", null, IMETypes.OFF, common17,
+			var common17 = new CommonProperty { TermWrapType = TermWrapTypes.StackPanel, AllowSorting = true, AllowGrouping = true, ColumnWidth = 120, DetailFieldWidth = 120, };
+			var detailTerm17 = GetDisplayTerm(DisplayTermTypes.Term, XAMLControlTypes.None, InfoTypes.B, TermTypes.Date, TermNames.Date1, false, FieldSizeTypes.Large,
+				"ManyBs[2].Date1", true, true, true, DisplayTypes.Both, "Base.ManyBs[2].Date1", null, IMETypes.Off, common17,
 				null);
-			detailTerm17.RelationType = RelationTypes.MANYONLY;
+			detailTerm17.RelationType = RelationTypes.Many;
 			detailTerm17.RelationIndex = 2;
 
-			var common18 = new CommonProperty { TermWrapType = TermWrapTypes.WRAP, AllowSorting = true, AllowGrouping = true, ColumnWidth = 120, DetailFieldWidth = 120, };
-			var detailTerm18 = GetDisplayTerm(DisplayTermTypes.LAYOUT, XAMLControlTypes.NONE, InfoTypes.SUB1, TermTypes.DATE, TermNames.STARTDATE, false, FieldSizeTypes.MIDDLE,
-				"Base.ManyManyBs[0].Date1", true, true, true, DisplayTypes.現在, "Base.ManyManyBs[0].Date1", null, IMETypes.OFF, common18,
+			var common18 = new CommonProperty { TermWrapType = TermWrapTypes.StackPanel, AllowSorting = true, AllowGrouping = true, ColumnWidth = 120, DetailFieldWidth = 120, };
+			var detailTerm18 = GetDisplayTerm(DisplayTermTypes.Term, XAMLControlTypes.None, InfoTypes.B, TermTypes.Date, TermNames.Date1, false, FieldSizeTypes.Large,
+				"Base.ManyManyBs[0].Date1", true, true, true, DisplayTypes.Both, "Base.ManyManyBs[0].Date1", null, IMETypes.Off, common18,
 				null);
-			detailTerm18.RelationType = RelationTypes.MANYMANY;
+			detailTerm18.RelationType = RelationTypes.ManyMany;
 			// MANYMANY terms take their index from the ManyManyBs or ManyManyAs list, separate
 			// from the ManyBs indexes above.
 			detailTerm18.RelationIndex = 0;
 
-			var common19 = new CommonProperty { TermWrapType = TermWrapTypes.WRAP, AllowSorting = true, AllowGrouping = true, ColumnWidth = 120, DetailFieldWidth = 120, };
-			var detailTerm19 = GetDisplayTerm(DisplayTermTypes.LAYOUT, XAMLControlTypes.NONE, InfoTypes.SUB1, TermTypes.DATE, TermNames.STARTDATE, false, FieldSizeTypes.MIDDLE,
-				"Base.ManyManyBs[1].Date1", true, true, true, DisplayTypes.現在, "Base.ManyManyBs[1].Date1", null, IMETypes.OFF, common19,
+			var common19 = new CommonProperty { TermWrapType = TermWrapTypes.StackPanel, AllowSorting = true, AllowGrouping = true, ColumnWidth = 120, DetailFieldWidth = 120, };
+			var detailTerm19 = GetDisplayTerm(DisplayTermTypes.Term, XAMLControlTypes.None, InfoTypes.B, TermTypes.Date, TermNames.Date1, false, FieldSizeTypes.Large,
+				"Base.ManyManyBs[1].Date1", true, true, true, DisplayTypes.Both, "Base.ManyManyBs[1].Date1", null, IMETypes.Off, common19,
 				null);
-			detailTerm19.RelationType = RelationTypes.MANYMANY;
+			detailTerm19.RelationType = RelationTypes.ManyMany;
 			detailTerm19.RelationIndex = 1;
 
 			var detailProperty20 = new UIDisplayTerm
 			{
 				ButtonProperty = new ButtonProperty(true),
 			};
-			var detailTerm20 = GetDisplayTermXAML(XAMLControlTypes.BUTTON, "ボタン", null, detailProperty20);
+			var detailTerm20 = GetDisplayTermXAML(XAMLControlTypes.Button, "ボタン", null, detailProperty20);
 
-			var common21 = new CommonProperty { TermWrapType = TermWrapTypes.WRAP, AllowSorting = true, AllowGrouping = true, ColumnWidth = 120, DetailFieldWidth = 120, };
-			var detailTerm21 = GetDisplayTerm(DisplayTermTypes.LAYOUT, XAMLControlTypes.NONE, InfoTypes.BASE, TermTypes.DATE, TermNames.STARTDATE, false, FieldSizeTypes.MIDDLE,
-				"Base.ManyManyAs[0].Date1", true, true, true, DisplayTypes.現在, "Base.ManyManyAs[0].Date1", null, IMETypes.OFF, common21,
+			var common21 = new CommonProperty { TermWrapType = TermWrapTypes.StackPanel, AllowSorting = true, AllowGrouping = true, ColumnWidth = 120, DetailFieldWidth = 120, };
+			var detailTerm21 = GetDisplayTerm(DisplayTermTypes.Term, XAMLControlTypes.None, InfoTypes.A, TermTypes.Date, TermNames.Date1, false, FieldSizeTypes.Large,
+				"Base.ManyManyAs[0].Date1", true, true, true, DisplayTypes.Both, "Base.ManyManyAs[0].Date1", null, IMETypes.Off, common21,
 				null);
-			detailTerm21.RelationType = RelationTypes.MANYMANY;
+			detailTerm21.RelationType = RelationTypes.ManyMany;
 			detailTerm21.RelationIndex = 0;
 
 			// Column and detail widths of 30 keep the check box column narrow in both the list and
 			// the detail view.
-			var common22 = new CommonProperty { TermWrapType = TermWrapTypes.WRAP, AllowSorting = true, AllowGrouping = true, ColumnWidth = 30, DetailFieldWidth = 30, };
+			var common22 = new CommonProperty { TermWrapType = TermWrapTypes.StackPanel, AllowSorting = true, AllowGrouping = true, ColumnWidth = 30, DetailFieldWidth = 30, };
 			var detailProperty22 = new UIDisplayTerm
 			{
 				CheckBoxProperty = new CheckBoxProperty(true)
 				{ Width = 40 },
 			};
-			var detailTerm22 = GetDisplayTerm(DisplayTermTypes.LAYOUT, XAMLControlTypes.NONE, InfoTypes.BASE, TermTypes.BOOL, TermNames.CHECK_6, false, FieldSizeTypes.SHORT,
-				"チェック1", true, true, true, DisplayTypes.現在, "Check1", null, IMETypes.OFF, common22, detailProperty22);
+			var detailTerm22 = GetDisplayTerm(DisplayTermTypes.Term, XAMLControlTypes.None, InfoTypes.A, TermTypes.Check, TermNames.Check1, false, FieldSizeTypes.Small,
+				"チェック1", true, true, true, DisplayTypes.Both, "Check1", null, IMETypes.Off, common22, detailProperty22);
 			// Explicit MAIN relation with index 0 marks the check box as a field of the main
 			// record, not of a related one.
-			detailTerm22.RelationType = RelationTypes.MAIN;
+			detailTerm22.RelationType = RelationTypes.Normal;
 			detailTerm22.RelationIndex = 0;
 
-			var common24 = new CommonProperty { TermWrapType = TermWrapTypes.WRAP, AllowSorting = true, AllowGrouping = true, ColumnWidth = 160, DetailFieldWidth = 340, };
+			var common24 = new CommonProperty { TermWrapType = TermWrapTypes.StackPanel, AllowSorting = true, AllowGrouping = true, ColumnWidth = 160, DetailFieldWidth = 340, };
 			// This is the only term here seeded with totals enabled, which matches
 			// IsEnabledTotalOnListOfComb on the second set.
-			var detailTerm24 = GetDisplayTerm(DisplayTermTypes.LAYOUT, XAMLControlTypes.NONE, InfoTypes.SUB1, TermTypes.TEXT, TermNames.CODE, true, FieldSizeTypes.SHORT,//isEnableTotal
-				"Text1", true, true, true, DisplayTypes.現在, "Text1", null, IMETypes.OFF, common24,
+			var detailTerm24 = GetDisplayTerm(DisplayTermTypes.Term, XAMLControlTypes.None, InfoTypes.B, TermTypes.Text, TermNames.Text1, true, FieldSizeTypes.Small,//isEnableTotal
+				"Text1", true, true, true, DisplayTypes.Both, "Text1", null, IMETypes.Off, common24,
 				null);
 
-			var common25 = new CommonProperty { TermWrapType = TermWrapTypes.WRAP, AllowSorting = true, AllowGrouping = true, ColumnWidth = 80, DetailFieldWidth = 120, };
-			var detailTerm25 = GetDisplayTerm(DisplayTermTypes.LAYOUT, XAMLControlTypes.NONE, InfoTypes.SUB1, TermTypes.NUM, TermNames.GENERAL_7, false, FieldSizeTypes.SHORT,
-				"整数1", true, true, true, DisplayTypes.現在, "Int1", null, IMETypes.OFF, common25,
+			var common25 = new CommonProperty { TermWrapType = TermWrapTypes.StackPanel, AllowSorting = true, AllowGrouping = true, ColumnWidth = 80, DetailFieldWidth = 120, };
+			var detailTerm25 = GetDisplayTerm(DisplayTermTypes.Term, XAMLControlTypes.None, InfoTypes.B, TermTypes.Int, TermNames.Int1, false, FieldSizeTypes.Small,
+				"整数1", true, true, true, DisplayTypes.Both, "Int1", null, IMETypes.Off, common25,
 				null);
 
 			// The order of this array does not affect Order; that value was fixed when each term
@@ -278,10 +277,10 @@ namespace Prisarix.Initializer.Setup
 				Id = 1,
 				Order = 1,
 				Title = "ListA用",
-				InfoType = InfoTypes.BASE,
+				InfoType = InfoTypes.A,
 				Description = "ListA用向け表示セット",
 				IsEnabled = true,
-				CombLayoutType = CombLayoutTypes.MANYMANYCOMB,
+				CombLayoutType = CombLayoutTypes.RightList,
 				Ex = new DisplaySetExtra() { SelectButtonForegroundS = "#FFFF00", IsEnabledTotalOnListOfMain = true, IsEnabledTotalOnListOfComb = true, },
 				UIEx = new UIDisplaySet()
 				{
@@ -309,10 +308,10 @@ namespace Prisarix.Initializer.Setup
 				Id = 2,
 				Order = 2,
 				Title = "ListB用",
-				InfoType = InfoTypes.SUB1,
+				InfoType = InfoTypes.B,
 				Description = "ListB用向け表示セット",
 				IsEnabled = true,
-				CombLayoutType = CombLayoutTypes.MANYSUB1MAIN,
+				CombLayoutType = CombLayoutTypes.BottomList,
 				Ex = new DisplaySetExtra() { SelectButtonForegroundS = "#00FFFF", IsEnabledTotalOnListOfMain = true, IsEnabledTotalOnListOfComb = true, },
 				UIEx = new UIDisplaySet()
 				{
@@ -382,11 +381,11 @@ namespace Prisarix.Initializer.Setup
 			{
 				Id = newDisplayTermNo,
 				Order = newDisplayTermNo,
-				DisplayTermType = DisplayTermTypes.XAMLDEFINITION,
+				DisplayTermType = DisplayTermTypes.XAML,
 				XAMLControlType = xamlControlType,
 				Title = title,
 				DisplayXAML = displayXAMLstring,
-				Common = new CommonProperty { TermWrapType = TermWrapTypes.NOWRAP },
+				Common = new CommonProperty { TermWrapType = TermWrapTypes.None },
 			}, uIElementProperty);
 		}
 

@@ -4,7 +4,6 @@ using Prisarix.Core.Setting;
 using Prisarix.InterfaceLibrary;
 using System.Linq;
 using System.Text.Json;
-using static Prisarix.Initializer.Setup.SetupFuncs;
 using DBPeriodFilterTypes = Prisarix.Core.Entity.PeriodFilterTypes;
 using DBPeriodYQTypes = Prisarix.Core.Entity.PeriodYQTypes;
 using Entity = Prisarix.Core.Entity;
@@ -35,7 +34,7 @@ namespace Prisarix.Initializer.Setup
             normalPeriod.PeriodYearList.Add(GetNewPeriodFilterItem(
                 "全て",
                 DBPeriodFilterTypes.All,
-                DBPeriodYQTypes.Regular
+                DBPeriodYQTypes.Other
             ));
             // The single-argument overload with "-" adds a separator entry between groups. The
             // same pattern marks group boundaries in all three lists.
@@ -69,68 +68,68 @@ namespace Prisarix.Initializer.Setup
             // which makes 13 entries repeated in each of the three lists.
             normalPeriod.PeriodYearList.Add(GetNewPeriodFilterItem(
                 "2年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 2));
             normalPeriod.PeriodYearList.Add(GetNewPeriodFilterItem(
                 "3年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 3));
             normalPeriod.PeriodYearList.Add(GetNewPeriodFilterItem(
                 "4年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 4));
             normalPeriod.PeriodYearList.Add(GetNewPeriodFilterItem(
                 "5年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 5));
             normalPeriod.PeriodYearList.Add(GetNewPeriodFilterItem(
                 "6年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 6));
             normalPeriod.PeriodYearList.Add(GetNewPeriodFilterItem(
                 "7年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 7));
             normalPeriod.PeriodYearList.Add(GetNewPeriodFilterItem(
                 "8年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 8));
             normalPeriod.PeriodYearList.Add(GetNewPeriodFilterItem(
                 "9年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 9));
             normalPeriod.PeriodYearList.Add(GetNewPeriodFilterItem(
                 "10年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 10));
             normalPeriod.PeriodYearList.Add(GetNewPeriodFilterItem(
                 "15年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 15));
             normalPeriod.PeriodYearList.Add(GetNewPeriodFilterItem(
                 "20年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 20));
             normalPeriod.PeriodYearList.Add(GetNewPeriodFilterItem(
                 "25年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 25));
             normalPeriod.PeriodYearList.Add(GetNewPeriodFilterItem(
                 "30年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 30));
             normalPeriod.PeriodYearList.Add(GetNewPeriodFilterItem("-"));
 
@@ -139,7 +138,7 @@ namespace Prisarix.Initializer.Setup
             normalPeriod.PeriodYearList.Add(GetNewPeriodFilterItem(
                 "未設定",
                 DBPeriodFilterTypes.Unset,
-                DBPeriodYQTypes.Regular
+                DBPeriodYQTypes.Other
             ));
             normalPeriod.PeriodYearList.Add(GetNewPeriodFilterItem("-"));
 
@@ -150,8 +149,8 @@ namespace Prisarix.Initializer.Setup
             {
                 normalPeriod.PeriodYearList.Add(GetNewPeriodFilterItem(
                     j.ToString(),
-                    DBPeriodFilterTypes.AbsIncYear,
-                    DBPeriodYQTypes.RelativeYear,
+                    DBPeriodFilterTypes.YearNumber,
+                    DBPeriodYQTypes.Year,
                     j,
                     ((j >= 2022) && (j <= 2026)) ? true : false
                 ));
@@ -169,7 +168,7 @@ namespace Prisarix.Initializer.Setup
             normalPeriod.PeriodBusinessYearList.Add(GetNewPeriodFilterItem(
                "全て",
                DBPeriodFilterTypes.All,
-               DBPeriodYQTypes.Regular
+               DBPeriodYQTypes.Other
             ));
             normalPeriod.PeriodBusinessYearList.Add(GetNewPeriodFilterItem("-"));
 
@@ -202,75 +201,75 @@ namespace Prisarix.Initializer.Setup
 
             normalPeriod.PeriodBusinessYearList.Add(GetNewPeriodFilterItem(
                 "2年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 2));
             normalPeriod.PeriodBusinessYearList.Add(GetNewPeriodFilterItem(
                 "3年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 3));
             normalPeriod.PeriodBusinessYearList.Add(GetNewPeriodFilterItem(
                 "4年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 4));
             normalPeriod.PeriodBusinessYearList.Add(GetNewPeriodFilterItem(
                 "5年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 5));
             normalPeriod.PeriodBusinessYearList.Add(GetNewPeriodFilterItem(
                 "6年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 6));
             normalPeriod.PeriodBusinessYearList.Add(GetNewPeriodFilterItem(
                 "7年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 7));
             normalPeriod.PeriodBusinessYearList.Add(GetNewPeriodFilterItem(
                 "8年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 8));
             normalPeriod.PeriodBusinessYearList.Add(GetNewPeriodFilterItem(
                 "9年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 9));
             normalPeriod.PeriodBusinessYearList.Add(GetNewPeriodFilterItem(
                 "10年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 10));
             normalPeriod.PeriodBusinessYearList.Add(GetNewPeriodFilterItem(
                 "15年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 15));
             normalPeriod.PeriodBusinessYearList.Add(GetNewPeriodFilterItem(
                 "20年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 20));
             normalPeriod.PeriodBusinessYearList.Add(GetNewPeriodFilterItem(
                 "25年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 25));
             normalPeriod.PeriodBusinessYearList.Add(GetNewPeriodFilterItem(
                 "30年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 30));
             normalPeriod.PeriodBusinessYearList.Add(GetNewPeriodFilterItem("-"));
 
             normalPeriod.PeriodBusinessYearList.Add(GetNewPeriodFilterItem(
                 "未設定",
                 DBPeriodFilterTypes.Unset,
-                DBPeriodYQTypes.Regular
+                DBPeriodYQTypes.Other
             ));
             normalPeriod.PeriodBusinessYearList.Add(GetNewPeriodFilterItem("-"));
 
@@ -280,8 +279,8 @@ namespace Prisarix.Initializer.Setup
             {
                 normalPeriod.PeriodBusinessYearList.Add(GetNewPeriodFilterItem(
                     $"{j}年度",
-                    DBPeriodFilterTypes.AbsIncYear,
-                    DBPeriodYQTypes.RelativeYear,
+                    DBPeriodFilterTypes.YearNumber,
+                    DBPeriodYQTypes.Year,
                     j,
                     ((j >= 2022) && (j <= 2026)) ? true : false
                 ));
@@ -297,7 +296,7 @@ namespace Prisarix.Initializer.Setup
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                "全て",
                DBPeriodFilterTypes.All,
-               DBPeriodYQTypes.Regular
+               DBPeriodYQTypes.Other
             ));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem("-"));
 
@@ -307,180 +306,180 @@ namespace Prisarix.Initializer.Setup
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "再来年度Q1",
                 DBPeriodFilterTypes.YearAfterNext,
-                DBPeriodYQTypes.Quarter1
+                DBPeriodYQTypes.Q1
             ));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "再来年度Q2",
                 DBPeriodFilterTypes.YearAfterNext,
-                DBPeriodYQTypes.Quarter2
+                DBPeriodYQTypes.Q2
             ));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "再来年度Q3",
                 DBPeriodFilterTypes.YearAfterNext,
-                DBPeriodYQTypes.Quarter3
+                DBPeriodYQTypes.Q3
             ));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "再来年度Q4",
                 DBPeriodFilterTypes.YearAfterNext,
-                DBPeriodYQTypes.Quarter4
+                DBPeriodYQTypes.Q4
             ));
 
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "来年度Q1",
                 DBPeriodFilterTypes.NextYear,
-                DBPeriodYQTypes.Quarter1
+                DBPeriodYQTypes.Q1
             ));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "来年度Q2",
                 DBPeriodFilterTypes.NextYear,
-                DBPeriodYQTypes.Quarter2
+                DBPeriodYQTypes.Q2
             ));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "来年度Q3",
                 DBPeriodFilterTypes.NextYear,
-                DBPeriodYQTypes.Quarter3
+                DBPeriodYQTypes.Q3
             ));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "来年度Q4",
                 DBPeriodFilterTypes.NextYear,
-                DBPeriodYQTypes.Quarter4
+                DBPeriodYQTypes.Q4
             ));
 
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "今年度Q1",
                 DBPeriodFilterTypes.ThisYear,
-                DBPeriodYQTypes.Quarter1
+                DBPeriodYQTypes.Q1
             ));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "今年度Q2",
                 DBPeriodFilterTypes.ThisYear,
-                DBPeriodYQTypes.Quarter2
+                DBPeriodYQTypes.Q2
             ));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "今年度Q3",
                 DBPeriodFilterTypes.ThisYear,
-                DBPeriodYQTypes.Quarter3
+                DBPeriodYQTypes.Q3
             ));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "今年度Q4",
                 DBPeriodFilterTypes.ThisYear,
-                DBPeriodYQTypes.Quarter4
+                DBPeriodYQTypes.Q4
             ));
 
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "昨年度Q1",
                 DBPeriodFilterTypes.LastYear,
-                DBPeriodYQTypes.Quarter1
+                DBPeriodYQTypes.Q1
             ));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "昨年度Q2",
                 DBPeriodFilterTypes.LastYear,
-                DBPeriodYQTypes.Quarter2
+                DBPeriodYQTypes.Q2
             ));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "昨年度Q3",
                 DBPeriodFilterTypes.LastYear,
-                DBPeriodYQTypes.Quarter3
+                DBPeriodYQTypes.Q3
             ));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "昨年度Q4",
                 DBPeriodFilterTypes.LastYear,
-                DBPeriodYQTypes.Quarter4
+                DBPeriodYQTypes.Q4
             ));
 
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "一昨年度Q1",
                 DBPeriodFilterTypes.YearBeforeLast,
-                DBPeriodYQTypes.Quarter1
+                DBPeriodYQTypes.Q1
             ));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "一昨年度Q2",
                 DBPeriodFilterTypes.YearBeforeLast,
-                DBPeriodYQTypes.Quarter2
+                DBPeriodYQTypes.Q2
             ));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "一昨年度Q3",
                 DBPeriodFilterTypes.YearBeforeLast,
-                DBPeriodYQTypes.Quarter3
+                DBPeriodYQTypes.Q3
             ));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "一昨年度Q4",
                 DBPeriodFilterTypes.YearBeforeLast,
-                DBPeriodYQTypes.Quarter4
+                DBPeriodYQTypes.Q4
             ));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem("-"));
 
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "2年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 2));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "3年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 3));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "4年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 4));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "5年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 5));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "6年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 6));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "7年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 7));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "8年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 8));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "9年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 9));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "10年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 10));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "15年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 15));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "20年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 20));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "25年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 25));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "30年分",
-                DBPeriodFilterTypes.YearsCount,
-                DBPeriodYQTypes.RelativeYear,
+                DBPeriodFilterTypes.Years,
+                DBPeriodYQTypes.Year,
                 30));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem("-"));
 
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                 "未設定",
                 DBPeriodFilterTypes.Unset,
-                DBPeriodYQTypes.Regular
+                DBPeriodYQTypes.Other
             ));
             normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem("-"));
 
@@ -491,8 +490,8 @@ namespace Prisarix.Initializer.Setup
             {
                 normalPeriod.PeriodQuarterList.Add(GetNewPeriodFilterItem(
                     $"{j}年度",
-                    DBPeriodFilterTypes.AbsIncYear,
-                    DBPeriodYQTypes.RelativeYear,
+                    DBPeriodFilterTypes.YearNumber,
+                    DBPeriodYQTypes.Year,
                     j,
                     ((j >= 2022) && (j <= 2026)) ? true : false
                 ));

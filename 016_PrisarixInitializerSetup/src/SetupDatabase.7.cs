@@ -13,7 +13,8 @@ namespace Prisarix.Initializer.Setup;
 public partial class SetupDatabase : ISetupDatabase
 {
     // 기간필터항목
-    static PeriodFilterItem GetNewPeriodFilterItem(string title, PeriodFilterTypes periodFilterType, PeriodYQTypes periodYQType, int? numParameter, bool isEnabledFilter)
+    // The separator "-" is an Empty item; items given no number or flag are enabled.
+    static PeriodFilterItem GetNewPeriodFilterItem(string title, PeriodFilterTypes periodFilterType = PeriodFilterTypes.Empty, PeriodYQTypes periodYQType = PeriodYQTypes.Other, int? numParameter = null, bool isEnabledFilter = true)
     {
         // periodId and periodOrder are shared counters, so every call gets the next unique Id and
         // the next Order in call sequence.
@@ -65,14 +66,14 @@ public partial class SetupDatabase : ISetupDatabase
 
         // 데시보드 유리컬러 배경색
         rootSetting.TabItemConfigList.Add(new TabItemConfig() { TabTypeId = -1,     // 유리컬러 배경색
-            TabItemPropertyMain = new(isEnabled: true) { FontSize = 13, Height = 30, Width = 100, }
+            TabItemPropertyMain = new(setDefault: true) { FontSize = 13, Height = 30, Width = 100, }
         });
 
         // None 테이블추가
         rootSetting.TabItemConfigList.Add(new TabItemConfig()
         {
             TabTypeId = -2,     // None 테이블에 대한 설정
-            TabItemPropertyMain = new(isEnabled: true) { FontSize = 13, Height = 30, Width = 100, },
+            TabItemPropertyMain = new(setDefault: true) { FontSize = 13, Height = 30, Width = 100, },
         });
 
 
@@ -100,8 +101,8 @@ public partial class SetupDatabase : ISetupDatabase
                 rootSetting.TabItemConfigList.Add(new TabItemConfig()
                 {
                     TabTypeId = item.Id,
-                    TabItemPropertyMain = new(isEnabled: true) { FontSize = 13, Height = 30, Width = 100, },  // Main 탭설정
-                    TabItemPropertyCombination = new(isEnabled: true) { Height = 20, Width = 80 },  // Combination 탭설정
+                    TabItemPropertyMain = new(setDefault: true) { FontSize = 13, Height = 30, Width = 100, },  // Main 탭설정
+                    TabItemPropertyCombination = new(setDefault: true) { Height = 20, Width = 80 },  // Combination 탭설정
                 });
             }
         }
@@ -122,13 +123,13 @@ public partial class SetupDatabase : ISetupDatabase
             rootSetting.TabItemConfigList.Add(new TabItemConfig()
             {
                 TabTypeId = id,
-                TabItemPropertyMain = new(isEnabled: true) 
+                TabItemPropertyMain = new(setDefault: true) 
                 { 
                     BackgroundS = color, 
                     ContentBackgroundS = color, 
                     FontSize = fontSizeMain, Height = 30, Width = widthMain, 
                 },  // Main 탭설정
-                TabItemPropertyCombination = new(isEnabled: true) 
+                TabItemPropertyCombination = new(setDefault: true) 
                 { 
                     BackgroundS = color, 
                     ContentBackgroundS = color, 

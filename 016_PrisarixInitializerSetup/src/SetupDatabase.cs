@@ -1,3 +1,4 @@
+using System;
 using DryIoc;
 
 using Prisarix.Config.Utils;
@@ -340,88 +341,88 @@ public partial class SetupDatabase : ISetupDatabase {
   #region 項目
 
   /// <summary>
-  /// Each transaction type gets its own block of 300 term numbers: Income starts at 0, Spending at
-  /// 300, and so on up to LoansRedemptionCancelled at 7500. Types and their start values must stay
-  /// paired; a type that produced more than 300 terms would run into the next block.
+  /// Each record kind gets its own block of 300 term numbers: A starts at 0, B at 300, and so on up
+  /// to Z at 7500. Kinds and their start values must stay paired; a kind that produced more than
+  /// 300 terms would run into the next block.
   /// </summary>
   private static void SetupTerms(PrisarixEntities context) {
     newTermNo = 0;
-    SetTerms(context, InfoTypes.Income);
+    SetTerms(context, InfoTypes.A);
 
     newTermNo = 300;
-    SetTerms(context, InfoTypes.Spending);
+    SetTerms(context, InfoTypes.B);
 
     newTermNo = 600;
-    SetTerms(context, InfoTypes.Saving);
+    SetTerms(context, InfoTypes.C);
 
     newTermNo = 900;
-    SetTerms(context, InfoTypes.SavingCancelled);
+    SetTerms(context, InfoTypes.D);
 
     newTermNo = 1200;
-    SetTerms(context, InfoTypes.RevolvingCreditUsage);
+    SetTerms(context, InfoTypes.E);
 
     newTermNo = 1500;
-    SetTerms(context, InfoTypes.RevolvingCreditUsageCancelled);
+    SetTerms(context, InfoTypes.F);
 
     newTermNo = 1800;
-    SetTerms(context, InfoTypes.RevolvingCreditPayment);
+    SetTerms(context, InfoTypes.G);
 
     newTermNo = 2100;
-    SetTerms(context, InfoTypes.RevolvingCreditPaymentCancelled);
+    SetTerms(context, InfoTypes.H);
 
     newTermNo = 2400;
-    SetTerms(context, InfoTypes.FixedCostsUsage);
+    SetTerms(context, InfoTypes.I);
 
     newTermNo = 2700;
-    SetTerms(context, InfoTypes.FixedCostsUsageCancelled);
+    SetTerms(context, InfoTypes.J);
 
     newTermNo = 3000;
-    SetTerms(context, InfoTypes.FixedCostsPayment);
+    SetTerms(context, InfoTypes.K);
     
     newTermNo = 3300;
-    SetTerms(context, InfoTypes.FixedCostsPaymentCancelled);
+    SetTerms(context, InfoTypes.L);
 
     newTermNo = 3600;
-    SetTerms(context, InfoTypes.CreditsUsage);
+    SetTerms(context, InfoTypes.M);
 
     newTermNo = 3900;
-    SetTerms(context, InfoTypes.CreditsUsageCancelled);
+    SetTerms(context, InfoTypes.N);
 
     newTermNo = 4200;
-    SetTerms(context, InfoTypes.CreditsPayment);
+    SetTerms(context, InfoTypes.O);
 
     newTermNo = 4500;
-    SetTerms(context, InfoTypes.CreditsPaymentCancelled);
+    SetTerms(context, InfoTypes.P);
 
     newTermNo = 4800;
-    SetTerms(context, InfoTypes.CreditsRedemption);
+    SetTerms(context, InfoTypes.Q);
 
     newTermNo = 5100;
-    SetTerms(context, InfoTypes.CreditsRedemptionCancelled);
+    SetTerms(context, InfoTypes.R);
 
     newTermNo = 5400;
-    SetTerms(context, InfoTypes.CreditsAssignment);
+    SetTerms(context, InfoTypes.S);
 
     newTermNo = 5700;
-    SetTerms(context, InfoTypes.CreditsAssignmentCancelled);
+    SetTerms(context, InfoTypes.T);
 
     newTermNo = 6000;
-    SetTerms(context, InfoTypes.LoansUsage);
+    SetTerms(context, InfoTypes.U);
 
     newTermNo = 6300;
-    SetTerms(context, InfoTypes.LoansUsageCancelled);
+    SetTerms(context, InfoTypes.V);
 
     newTermNo = 6600;
-    SetTerms(context, InfoTypes.LoansPayment);
+    SetTerms(context, InfoTypes.W);
 
     newTermNo = 6900;
-    SetTerms(context, InfoTypes.LoansPaymentCancelled);
+    SetTerms(context, InfoTypes.X);
 
     newTermNo = 7200;
-    SetTerms(context, InfoTypes.LoanRedemption);
+    SetTerms(context, InfoTypes.Y);
 
     newTermNo = 7500;
-    SetTerms(context, InfoTypes.LoansRedemptionCancelled);
+    SetTerms(context, InfoTypes.Z);
   }
 
   #endregion

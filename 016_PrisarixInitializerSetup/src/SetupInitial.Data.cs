@@ -2,8 +2,6 @@ using Prisarix.Core;
 using Prisarix.Core.BaseTerm;
 using Prisarix.Core.ControlProperties;
 using Prisarix.Core.Entity;
-using Prisarix.Core.Over;
-using Prisarix.Core.ValData;
 using Prisarix.InterfaceLibrary;
 
 namespace Prisarix.Initializer.Setup;
@@ -78,5 +76,32 @@ public partial class SetupDatabase : ISetupDatabase
             };
 
         return total;
+    }
+    /// <summary>
+    /// Adds one enabled term for each field slot of the kind, from Text1 to Period1 in TermNames
+    /// order, titled by its type and number ("テキスト1", "数値1" ...). The category slots 1 to 3 point
+    /// at the category sets 1 to 3 that SetupCategorys seeds.
+    /// </summary>
+    private static void SetTerms(PrisarixEntities context, InfoTypes infoType)
+    {
+        for (var slot = TermNames.Text1; slot <= TermNames.Period1; slot++)
+        {
+            var (termType, title, first) = slot switch
+            {
+                < TermNames.Num1 => (TermTypes.Text, "テキスト", TermNames.Text1),
+                < TermNames.Int1 => (TermTypes.Decimal, "数値", TermNames.Num1),
+                < TermNames.Check1 => (TermTypes.Int, "整数", TermNames.Int1),
+                < TermNames.Date1 => (TermTypes.Check, "チェック", TermNames.Check1),
+                < TermNames.Time1 => (TermTypes.Date, "日付", TermNames.Date1),
+                < TermNames.Category1 => (TermTypes.Time, "時間", TermNames.Time1),
+                < TermNames.Period1 => (TermTypes.Category, "分類", TermNames.Category1),
+                _ => (TermTypes.Int, "期間", TermNames.Period1),
+            };
+            var no = slot - first + 1;
+            var term = termType == TermTypes.Category
+                ? GetNewTermOfCategory(infoType, termType, slot, title + no, true, no <= 3 ? no : null)
+                : GetNewTerm(infoType, termType, slot, title + no, true);
+            context.Terms.Add(term);
+        }
     }
 }
