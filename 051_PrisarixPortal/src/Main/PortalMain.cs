@@ -7,7 +7,6 @@ using NLog.Targets;
 using System.Diagnostics;
 using System.Text.Json;
 using System.Windows;
-using static Prisarix.Core.NativeMethods.NativeMethods;
 
 
 namespace Prisarix.Portal.Main

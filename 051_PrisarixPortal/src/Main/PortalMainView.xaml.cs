@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using static Prisarix.Core.NativeMethods.NativeMethods;
 
 namespace Prisarix.Portal.Main
 {

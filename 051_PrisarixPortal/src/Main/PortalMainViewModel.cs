@@ -1,6 +1,4 @@
 using Prisarix.Core.Service;
-using Prisarix.Report.MessageBox;
-using Prisarix.Report.ViewModel;
 using NLog.Targets;
 using Npgsql.Internal;
 using Reactive.Bindings;
@@ -10,7 +8,6 @@ using System.Reactive.Linq;
 using System.Windows;
 
 using System.Windows.Media.Media3D;
-using static Prisarix.Core.NativeMethods.NativeMethods;
 
 namespace Prisarix.Portal.Main
 {
