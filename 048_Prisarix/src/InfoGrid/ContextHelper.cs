@@ -251,107 +251,107 @@ public class ContextHelper
         switch (Type)
         {
 
-            case InfoTypes.TypeA:
+            case InfoTypes.A:
                 bases = Context.InfoAs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeB:
+            case InfoTypes.B:
                 bases = Context.InfoBs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeC:
+            case InfoTypes.C:
                 bases = Context.InfoCs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeD:
+            case InfoTypes.D:
                 bases = Context.InfoDs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeE:
+            case InfoTypes.E:
                 bases = Context.InfoEs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeF:
+            case InfoTypes.F:
                 bases = Context.InfoFs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeG:
+            case InfoTypes.G:
                 bases = Context.InfoGs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeH:
+            case InfoTypes.H:
                 bases = Context.InfoHs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeI:
+            case InfoTypes.I:
                 bases = Context.InfoIs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeJ:
+            case InfoTypes.J:
                 bases = Context.InfoJs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeK:
+            case InfoTypes.K:
                 bases = Context.InfoKs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeL:
+            case InfoTypes.L:
                 bases = Context.InfoLs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeM:
+            case InfoTypes.M:
                 bases = Context.InfoMs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeN:
+            case InfoTypes.N:
                 bases = Context.InfoNs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeO:
+            case InfoTypes.O:
                 bases = Context.InfoOs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeP:
+            case InfoTypes.P:
                 bases = Context.InfoPs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeQ:
+            case InfoTypes.Q:
                 bases = Context.InfoQs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeR:
+            case InfoTypes.R:
                 bases = Context.InfoRs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeS:
+            case InfoTypes.S:
                 bases = Context.InfoSs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeT:
+            case InfoTypes.T:
                 bases = Context.InfoTs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeU:
+            case InfoTypes.U:
                 bases = Context.InfoUs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeV:
+            case InfoTypes.V:
                 bases = Context.InfoVs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeW:
+            case InfoTypes.W:
                 bases = Context.InfoWs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeX:
+            case InfoTypes.X:
                 bases = Context.InfoXs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeY:
+            case InfoTypes.Y:
                 bases = Context.InfoYs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
-            case InfoTypes.TypeZ:
+            case InfoTypes.Z:
                 bases = Context.InfoZs.Where(x => ListIds.Contains(x.Id)).Select(x => x.Base).ToList();
                 break;
 
@@ -430,7 +430,7 @@ public class ContextHelper
         // appears only when at least one linked record was found.
         if (removeChildCount == 0)
         {
-            if (MessageEx.ShowQuestionOKCancelDialog("削除しますか？") != MessageBoxResult.OK)
+            if (Utilities.MessageEx.ShowQuestionOKCancelDialog("削除しますか？") != MessageBoxResult.OK)
                 return false;
         }
         else
@@ -507,7 +507,7 @@ public class ContextHelper
         // For any other type the switch leaves removeBaseBases null and ListIds empty.
         switch (Type)
         {
-            case InfoTypes.TypeA:
+            case InfoTypes.A:
                 // Checked state is read from Local, so only records already loaded into the
                 // context count; unloaded records are never released.
                 var checkA = Context.InfoAs.Local.Where(x => x.Check);
@@ -516,12 +516,12 @@ public class ContextHelper
                 // loses only its link to parentBaseId.
                 removeBaseBases = Context.InfoAs.Include(x => x.Base.BaseBaseRights).Where(x => ListIds.Contains(x.Id)).SelectMany(x => x.Base.BaseBaseRights).Where(b => b.BaseLId == parentBaseId).ToList();
                 break;
-            case InfoTypes.TypeB:
+            case InfoTypes.B:
                 var checkB = Context.InfoBs.Local.Where(x => x.Check);
                 ListIds = checkB.Select(x => x.Id).ToList();
                 removeBaseBases = Context.InfoBs.Include(x => x.Base.BaseBaseRights).Where(x => ListIds.Contains(x.Id)).SelectMany(x => x.Base.BaseBaseRights).Where(b => b.BaseLId == parentBaseId).ToList();
                 break;
-            case InfoTypes.TypeC:
+            case InfoTypes.C:
                 var checkC = Context.InfoCs.Local.Where(x => x.Check);
                 ListIds = checkC.Select(x => x.Id).ToList();
                 removeBaseBases = Context.InfoCs.Include(x => x.Base.BaseBaseRights).Where(x => ListIds.Contains(x.Id)).SelectMany(x => x.Base.BaseBaseRights).Where(b => b.BaseLId == parentBaseId).ToList();
@@ -547,7 +547,7 @@ public class ContextHelper
 
         switch (type)
         {
-            case InfoTypes.TypeA:
+            case InfoTypes.A:
                 // Checked state comes from Local, so only records already loaded into the context
                 // are considered.
                 var checkA = Context.InfoAs.Local.Where(x => x.Check);
@@ -559,7 +559,7 @@ public class ContextHelper
                     Context.Bases.Remove(((InfoBase)item).Base);
                 }
                 break;
-            case InfoTypes.TypeB:
+            case InfoTypes.B:
                 var checkB = Context.InfoBs.Local.Where(x => x.Check);
                 ListIds = checkB.Select(x => x.Id).ToList();
                 // Unlike TypeA, the bases are fetched again from the database by id before

@@ -14,10 +14,8 @@ namespace Prisarix.InfoGrid
     using Prisarix.Core.Entity;
     using Prisarix.Core.Setting;
     using Prisarix.Core.Service;
-    using Prisarix.Export.InfoGrid;
     using Prisarix.InterfaceLibrary;
     using System.Security.Cryptography;
-    using static Prisarix.Utilities.StringUtils;
 
     /// <summary>
     /// Builds the confirmation flow for deleting records and their linked child records. Changes
@@ -32,6 +30,43 @@ namespace Prisarix.InfoGrid
             // TableMain is taken from the container once per instance. It supplies the
             // enabled-type flags and the type titles used in the message.
             _tableMain = ContainerLocator.Container.Resolve<TableMain>();
+        }
+
+        /// <summary>
+        /// The Base rows of the records of the given type whose Ids are listed.
+        /// </summary>
+        private static IQueryable<Base> GetBasesManyQuery(List<int> listIds, InfoTypes type, PrisarixEntities context)
+        {
+            return type switch
+            {
+                InfoTypes.A => context.InfoAs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.B => context.InfoBs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.C => context.InfoCs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.D => context.InfoDs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.E => context.InfoEs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.F => context.InfoFs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.G => context.InfoGs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.H => context.InfoHs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.I => context.InfoIs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.J => context.InfoJs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.K => context.InfoKs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.L => context.InfoLs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.M => context.InfoMs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.N => context.InfoNs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.O => context.InfoOs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.P => context.InfoPs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.Q => context.InfoQs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.R => context.InfoRs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.S => context.InfoSs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.T => context.InfoTs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.U => context.InfoUs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.V => context.InfoVs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.W => context.InfoWs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.X => context.InfoXs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.Y => context.InfoYs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                InfoTypes.Z => context.InfoZs.Where(x => listIds.Contains(x.Id)).Select(x => x.Base),
+                _ => throw new ArgumentOutOfRangeException(nameof(type)),
+            };
         }
 
         /// <summary>
@@ -74,7 +109,7 @@ namespace Prisarix.InfoGrid
             // Disabled types are never queried, and their variable stays null. F and the "delete
             // children too" branch skip a null list, so a disabled type adds nothing to the count
             // and loses no rows.
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoA])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.A])
             {
                 // && binds tighter than ||, so a row matches when either its BaseOneId or its
                 // BaseManyId is one of the selected ids. The null checks come before the (int)
@@ -84,127 +119,127 @@ namespace Prisarix.InfoGrid
                 removeTarget2 = context.InfoAs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoB])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.B])
             {
                 removeTarget3 = context.InfoBs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoC])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.C])
             {
                 removeTarget4 = context.InfoCs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoD])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.D])
             {
                 removeTarget5 = context.InfoDs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoE])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.E])
             {
                 removeTarget6 = context.InfoEs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoF])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.F])
             {
                 removeTarget7 = context.InfoFs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoG])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.G])
             {
                 removeTarget8 = context.InfoGs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoH])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.H])
             {
                 removeTarget9 = context.InfoHs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoI])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.I])
             {
                 removeTarget10 = context.InfoIs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoJ])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.J])
             {
                 removeTarget11 = context.InfoJs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoK])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.K])
             {
                 removeTarget12 = context.InfoKs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoL])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.L])
             {
                 removeTarget13 = context.InfoLs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoM])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.M])
             {
                 removeTarget14 = context.InfoMs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoN])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.N])
             {
                 removeTarget15 = context.InfoNs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoO])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.O])
             {
                 removeTarget16 = context.InfoOs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoP])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.P])
             {
                 removeTarget17 = context.InfoPs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoQ])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.Q])
             {
                 removeTarget18 = context.InfoQs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoR])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.R])
             {
                 removeTarget19 = context.InfoRs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoS])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.S])
             {
                 removeTarget20 = context.InfoSs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoT])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.T])
             {
                 removeTarget21 = context.InfoTs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoU])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.U])
             {
                 removeTarget22 = context.InfoUs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoV])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.V])
             {
                 removeTarget23 = context.InfoVs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoW])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.W])
             {
                 removeTarget24 = context.InfoWs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoX])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.X])
             {
                 removeTarget25 = context.InfoXs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoY])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.Y])
             {
                 removeTarget26 = context.InfoYs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
 
-            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.InfoZ])
+            if (_tableMain.IsEnabledInfoTypeDict[InfoTypes.Z])
             {
                 removeTarget27 = context.InfoZs.Where(x => x.BaseOneId != null && removeBasesIds.Contains((int)x.BaseOneId) || x.BaseManyId != null && removeBasesIds.Contains((int)x.BaseManyId)).Include(x => x.Base).ToList().Select(x => x.Base);
             }
@@ -227,32 +262,32 @@ namespace Prisarix.InfoGrid
                 }
             }
 
-            F(removeTarget2, InfoTypes.InfoA);
-            F(removeTarget3, InfoTypes.InfoB);
-            F(removeTarget4, InfoTypes.InfoC);
-            F(removeTarget5, InfoTypes.InfoD);
-            F(removeTarget6, InfoTypes.InfoE);
-            F(removeTarget7, InfoTypes.InfoF);
-            F(removeTarget8, InfoTypes.InfoG);
-            F(removeTarget9, InfoTypes.InfoH);
-            F(removeTarget10, InfoTypes.InfoI);
-            F(removeTarget11, InfoTypes.InfoJ);
-            F(removeTarget12, InfoTypes.InfoK);
-            F(removeTarget13, InfoTypes.InfoL);
-            F(removeTarget14, InfoTypes.InfoM);
-            F(removeTarget15, InfoTypes.InfoN);
-            F(removeTarget16, InfoTypes.InfoO);
-            F(removeTarget17, InfoTypes.InfoP);
-            F(removeTarget18, InfoTypes.InfoQ);
-            F(removeTarget19, InfoTypes.InfoR);
-            F(removeTarget20, InfoTypes.InfoS);
-            F(removeTarget21, InfoTypes.InfoT);
-            F(removeTarget22, InfoTypes.InfoU);
-            F(removeTarget23, InfoTypes.InfoV);
-            F(removeTarget24, InfoTypes.InfoW);
-            F(removeTarget25, InfoTypes.InfoX);
-            F(removeTarget26, InfoTypes.InfoY);
-            F(removeTarget27, InfoTypes.InfoZ);
+            F(removeTarget2, InfoTypes.A);
+            F(removeTarget3, InfoTypes.B);
+            F(removeTarget4, InfoTypes.C);
+            F(removeTarget5, InfoTypes.D);
+            F(removeTarget6, InfoTypes.E);
+            F(removeTarget7, InfoTypes.F);
+            F(removeTarget8, InfoTypes.G);
+            F(removeTarget9, InfoTypes.H);
+            F(removeTarget10, InfoTypes.I);
+            F(removeTarget11, InfoTypes.J);
+            F(removeTarget12, InfoTypes.K);
+            F(removeTarget13, InfoTypes.L);
+            F(removeTarget14, InfoTypes.M);
+            F(removeTarget15, InfoTypes.N);
+            F(removeTarget16, InfoTypes.O);
+            F(removeTarget17, InfoTypes.P);
+            F(removeTarget18, InfoTypes.Q);
+            F(removeTarget19, InfoTypes.R);
+            F(removeTarget20, InfoTypes.S);
+            F(removeTarget21, InfoTypes.T);
+            F(removeTarget22, InfoTypes.U);
+            F(removeTarget23, InfoTypes.V);
+            F(removeTarget24, InfoTypes.W);
+            F(removeTarget25, InfoTypes.X);
+            F(removeTarget26, InfoTypes.Y);
+            F(removeTarget27, InfoTypes.Z);
 
             string target;
 

@@ -1,8 +1,5 @@
-using Prisarix.Calendar.Enum;
 using DryIoc;
-using Prisarix.Config;
 using Prisarix.Calendar;
-using Prisarix.Config.Interface;
 using Prisarix.ControlLibrary;
 using Prisarix.ControlLibrary.Menu;
 using Prisarix.Core;
@@ -10,21 +7,16 @@ using Prisarix.Core.BaseTerm;
 using Prisarix.Core.Entity;
 using Prisarix.Core.Interface;
 using Prisarix.Core.Service;
-using Prisarix.Core.Service.PrisarixExecute.Criteria;
 using Prisarix.Core.Setting;
 using Prisarix.Core.Utils;
 using Prisarix.Export.OneNoteExport;
 using Prisarix.Import;
-using Prisarix.Import.Class;
-using Prisarix.InfoGrid.Export;
 using Prisarix.InfoTotal;
 using Prisarix.InterfaceLibrary;
 using Prisarix.License;
 using Prisarix.Report;
 using Prisarix.Search.Base;
 using Prisarix.SubWindow;
-using Prisarix.SubWindow.ViewModel.Etc;
-using Prisarix.UIParts.ViewModels;
 using Prisarix.Utilities;
 using Prisarix.Utils;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
@@ -41,7 +33,6 @@ using System.Reactive.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Utils.Helper;
 using Application = System.Windows.Application;
 using MessageBox = System.Windows.MessageBox;
 
@@ -1721,19 +1712,19 @@ namespace Prisarix.InfoGrid
 
             // A null or EMPTY selection is a placeholder set by code, for example after a search,
             // so it must not trigger a reload.
-            if (selectedPeriod == null || selectedPeriod.PeriodFilterType == PeriodFilterTypes.EMPTY)
+            if (selectedPeriod == null || selectedPeriod.PeriodFilterType == PeriodFilterTypes.Empty)
             {
                 return;
             }
 
-            if (selectedPeriod.PeriodFilterType == PeriodFilterTypes.ALL)
+            if (selectedPeriod.PeriodFilterType == PeriodFilterTypes.All)
             {
                 ShowAll();
             }
             else
             {
                 List<int> ids;
-                if (selectedPeriod.PeriodFilterType == PeriodFilterTypes.UNSET)
+                if (selectedPeriod.PeriodFilterType == PeriodFilterTypes.Unset)
                 {
                     ids = contextHelper.SelectedUnsetPeriod();
                 }
@@ -1756,7 +1747,7 @@ namespace Prisarix.InfoGrid
 
         private void SetSelectedPeriodEmptyItem()
         {
-            PeriodFilterItem? period = this._periodMain.PeriodFilterList.FirstOrDefault(x => x.PeriodFilterType == PeriodFilterTypes.EMPTY);
+            PeriodFilterItem? period = this._periodMain.PeriodFilterList.FirstOrDefault(x => x.PeriodFilterType == PeriodFilterTypes.Empty);
             if (period != null)
             {
                 SelectedPeriod = period;
@@ -1769,7 +1760,7 @@ namespace Prisarix.InfoGrid
         /// </summary>
         private void SetSelectedPeriodAll()
         {
-            PeriodFilterItem? period = this._periodMain.PeriodFilterList.FirstOrDefault(x => x.PeriodFilterType == PeriodFilterTypes.ALL);
+            PeriodFilterItem? period = this._periodMain.PeriodFilterList.FirstOrDefault(x => x.PeriodFilterType == PeriodFilterTypes.All);
             if (period != null)
             {
                 SelectedPeriod = period;
@@ -1814,7 +1805,7 @@ namespace Prisarix.InfoGrid
             List<InfoInterface> overLappingItemsList = new();
             foreach (var info in infoZs)
             {
-                var overLappingItems = _overlappingUtils.CheckOvarlapping(Table, info, isSetTotalCount: true);
+                var overLappingItems = _overlappingUtils.CheckOvarlapping(Table, info, isIncludeInfoAZ: true);
                 // A result with only one item is the record itself and does not count as a
                 // duplicate. Ids are made distinct below because the records of a pair report each
                 // other.

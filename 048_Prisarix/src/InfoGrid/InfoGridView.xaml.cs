@@ -11,30 +11,19 @@ using Prisarix.Utils;
 using C1.WPF.Grid;
 using DryIoc;
 using Prisarix.Calendar;
-using Prisarix.Config;
-using Prisarix.Converter;
 using Prisarix.Core;
 using Prisarix.Core.BaseTerm;
 using Prisarix.Core.ControlProperties;
 using Prisarix.Core.Entity;
 using Prisarix.Core.Interface;
-using Prisarix.Core.Manager;
 using Prisarix.Core.Service;
 using Prisarix.Core.Setting;
 using Prisarix.Core.Utils;
-using Prisarix.ExMessageBox;
-using Prisarix.ExWindow;
 using Prisarix.Export.GridExport;
-using Prisarix.Export.PrintTableView;
-using Prisarix.History.HistoryValue;
-using Prisarix.HistoryLogin.HistoryValue;
 using Prisarix.InterfaceLibrary;
-using Prisarix.Lib;
 using Prisarix.License;
 using Prisarix.Menu;
-using Prisarix.Persistence;
 using Prisarix.Report;
-using Prisarix.Resources;
 using Prisarix.Search;
 using Prisarix.Utilities;
 using Prisarix.Validation;
@@ -425,7 +414,7 @@ namespace Prisarix.InfoGrid
             }
             catch (Exception ex)
             {
-                MessageEx.ShowErrorDialog("意図しないエラーが発生しました。", ex.ToString());
+                Utilities.MessageEx.ShowErrorDialog("意図しないエラーが発生しました。", ex.ToString());
             }
         }
 

@@ -119,8 +119,8 @@ namespace Prisarix.InfoGrid
             // are null, so bindings made before construction finishes would see no value.
             InitilizePager();
             ShowPagerLimitConfigCommand.Subscribe(x => ShowPagerLimitConfig()).AddTo(Disposable);
-            ButtonAddInfoAChild.Subscribe(x => AddInfoChild(InfoTypes.InfoA)).AddTo(Disposable);
-            ButtonAddInfoBChild.Subscribe(x => AddInfoChild(InfoTypes.InfoB)).AddTo(Disposable);
+            ButtonAddInfoAChild.Subscribe(x => AddInfoChild(InfoTypes.A)).AddTo(Disposable);
+            ButtonAddInfoBChild.Subscribe(x => AddInfoChild(InfoTypes.B)).AddTo(Disposable);
             ButtonAddOneChild.Subscribe(x => AddOneChild()).AddTo(Disposable);
             ButtonReleaseManyManyItem.Subscribe(x => ReleaseManyManyItem()).AddTo(Disposable);
             ButtonSetInfoAChild.Subscribe(x => SetInfoAChild()).AddTo(Disposable);
@@ -524,7 +524,7 @@ namespace Prisarix.InfoGrid
             };
             // Both Model and its local copy are passed to the script along with the button, the
             // row and the context, so the script can reach the grid model and its data.
-            UserScripts.RunDetail(displayTerm.CompiledScript, info, displayTerm.Id, ScriptTimingTypes.ButtonExecution, "", (Button)comamndParam.Item1, Model.Context, Model.CombinationMain, model);
+            UserScripts.RunDetail(displayTerm.CompiledScript, info, displayTerm.Id, ScriptTimingTypes.DisplayTerm, "", (Button)comamndParam.Item1, Model.Context, Model.CombinationMain, model);
         }
 
         /// <summary>

@@ -114,13 +114,13 @@ namespace Prisarix.InfoGrid
                 // Button terms never reach the TermType switch. A ShowParent button is added only
                 // outside a combination, and only ButtonInInfoGrid builds a custom button. Any
                 // other button control type adds no column.
-                if (term.DisplayTermType == DisplayTermTypes.Button)
+                if (term.DisplayTermType == DisplayTermTypes.XAML)
                 {
-                    if (isInsideCombination == false && term.XAMLControlType == XAMLControlTypes.ShowParentInInfoGridAlways)
+                    if (isInsideCombination == false && term.XAMLControlType == XAMLControlTypes.ButtonShowParent)
                     {
                         AddShowParentButton(datagrid, string.Empty, term.Common.ColumnWidth, "ShowParentButtonColumn");
                     }
-                    else if (term.XAMLControlType == XAMLControlTypes.ButtonInInfoGrid)
+                    else if (term.XAMLControlType == XAMLControlTypes.Button)
                     {
                         AddButtonXAML(datagrid, term);
                     }
@@ -135,20 +135,20 @@ namespace Prisarix.InfoGrid
                     case TermTypes.Text:
                         AddColumnText(datagrid, term.Title, width, term.Path, term);
                         break;
-                    case TermTypes.Integer:
+                    case TermTypes.Int:
                         AddColumnNumber(datagrid, term.Title, width, term.Path, term);
                         break;
-                    case TermTypes.Real:
+                    case TermTypes.Decimal:
                         AddColumnNumber(datagrid, term.Title, width, term.Path, term);
                         break;
-                    case TermTypes.Id:
+                    case TermTypes.Check:
                         // Id terms are shown as a check box column and passed a width of 30.
                         AddColumnCheck(datagrid, term.Title, 30, term.Path, term);
                         break;
                     case TermTypes.Category:
                         AddColumnCategory(datagrid, term.Title, width, term.Path, term);
                         break;
-                    case TermTypes.TimeStamp:
+                    case TermTypes.Date:
                         AddColumnDateTime(datagrid, term.Title, width, term.Path, term);
                         break;
                     case TermTypes.Time:
@@ -182,11 +182,11 @@ namespace Prisarix.InfoGrid
             // the first matching term name is remapped, and every other term keeps its own path.
             switch (term.TermName)
             {
-                case TermNames.CreatedName:
+                case TermNames.CreatedBy:
                     binding2 = term.Path.Replace("CreatedName", "CreatedBy");
                     columnBinding = binding2;
                     break;
-                case TermNames.UpdatedName:
+                case TermNames.UpdatedBy:
                     binding2 = term.Path.Replace("UpdatedName", "UpdatedBy");
                     columnBinding = binding2;
                     break;

@@ -23,10 +23,10 @@ namespace Prisarix.InfoGrid
             this.Context = new PrisarixEntities();
             switch (type)
             {
-                case InfoTypes.InfoA:
+                case InfoTypes.A:
                     this.InfoAZ = this.Context.InfoAs.Find(id);
                     break;
-                case InfoTypes.InfoB:
+                case InfoTypes.B:
                     this.InfoAZ = this.Context.InfoBs.Find(id);
                     break;
             }

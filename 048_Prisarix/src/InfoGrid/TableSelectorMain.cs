@@ -1,5 +1,4 @@
 using Prisarix.Core;
-using Prisarix.Core.Dao;
 using Prisarix.Core.Entity;
 using Prisarix.Core.Service;
 using Prisarix.InterfaceLibrary;

@@ -1,3 +1,5 @@
+using Prisarix.Utilities;
+using Prisarix.Utility;
 using C1.WPF.Grid;
 
 using Prisarix.Utilities;

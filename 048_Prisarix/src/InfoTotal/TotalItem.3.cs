@@ -20,7 +20,7 @@ namespace Prisarix.InfoTotal
             string result;
             switch (termShortName)
             {
-                case TermNames.tnNum1:
+                case TermNames.Num1:
                     // The ?. operator compiles here only because Sum over a nullable selector
                     // returns a nullable. Enumerable.Sum skips null values and yields zero when
                     // the sequence is empty or every value is null, so a column with no entries
@@ -28,128 +28,128 @@ namespace Prisarix.InfoTotal
                     // addition throws OverflowException if the total goes past the decimal range.
                     result = lstSelector.Sum(x => x.Num1)?.ToString(format);
                     break;
-                case TermNames.tnNum2:
+                case TermNames.Num2:
                     result = lstSelector.Sum(x => x.Num2)?.ToString(format);
                     break;
-                case TermNames.tnNum3:
+                case TermNames.Num3:
                     result = lstSelector.Sum(x => x.Num3)?.ToString(format);
                     break;
-                case TermNames.tnNum4:
+                case TermNames.Num4:
                     result = lstSelector.Sum(x => x.Num4)?.ToString(format);
                     break;
-                case TermNames.tnNum5:
+                case TermNames.Num5:
                     result = lstSelector.Sum(x => x.Num5)?.ToString(format);
                     break;
-                case TermNames.tnNum6:
+                case TermNames.Num6:
                     result = lstSelector.Sum(x => x.Num6)?.ToString(format);
                     break;
-                case TermNames.tnNum7:
+                case TermNames.Num7:
                     result = lstSelector.Sum(x => x.Num7)?.ToString(format);
                     break;
-                case TermNames.tnNum8:
+                case TermNames.Num8:
                     result = lstSelector.Sum(x => x.Num8)?.ToString(format);
                     break;
-                case TermNames.tnNum9:
+                case TermNames.Num9:
                     result = lstSelector.Sum(x => x.Num9)?.ToString(format);
                     break;
-                case TermNames.tnNum10:
+                case TermNames.Num10:
                     result = lstSelector.Sum(x => x.Num10)?.ToString(format);
                     break;
-                case TermNames.tnNum11:
+                case TermNames.Num11:
                     result = lstSelector.Sum(x => x.Num11)?.ToString(format);
                     break;
-                case TermNames.tnNum12:
+                case TermNames.Num12:
                     result = lstSelector.Sum(x => x.Num12)?.ToString(format);
                     break;
-                case TermNames.tnNum13:
+                case TermNames.Num13:
                     result = lstSelector.Sum(x => x.Num13)?.ToString(format);
                     break;
-                case TermNames.tnNum14:
+                case TermNames.Num14:
                     result = lstSelector.Sum(x => x.Num14)?.ToString(format);
                     break;
-                case TermNames.tnNum15:
+                case TermNames.Num15:
                     result = lstSelector.Sum(x => x.Num15)?.ToString(format);
                     break;
-                case TermNames.tnNum16:
+                case TermNames.Num16:
                     result = lstSelector.Sum(x => x.Num16)?.ToString(format);
                     break;
-                case TermNames.tnNum17:
+                case TermNames.Num17:
                     result = lstSelector.Sum(x => x.Num17)?.ToString(format);
                     break;
-                case TermNames.tnNum18:
+                case TermNames.Num18:
                     result = lstSelector.Sum(x => x.Num18)?.ToString(format);
                     break;
-                case TermNames.tnNum19:
+                case TermNames.Num19:
                     result = lstSelector.Sum(x => x.Num19)?.ToString(format);
                     break;
-                case TermNames.tnNum20:
+                case TermNames.Num20:
                     result = lstSelector.Sum(x => x.Num20)?.ToString(format);
                     break;
                 // The Int fields go through the integer Sum, which adds in a checked context. A
                 // total beyond Int32.MaxValue throws OverflowException instead of wrapping to a
                 // negative number. For example, two records of 2,000,000,000 each overflow here,
                 // even though each value fits on its own.
-                case TermNames.tnInt1:
+                case TermNames.Int1:
                     // The format is applied as a numeric format for an integer. A format such as
                     // "N2" still shows two decimals, so 1234 becomes "1,234.00" under an
                     // invariant-style culture.
                     result = lstSelector.Sum(x => x.Int1)?.ToString(format);
                     break;
-                case TermNames.tnInt2:
+                case TermNames.Int2:
                     result = lstSelector.Sum(x => x.Int2)?.ToString(format);
                     break;
-                case TermNames.tnInt3:
+                case TermNames.Int3:
                     result = lstSelector.Sum(x => x.Int3)?.ToString(format);
                     break;
-                case TermNames.tnInt4:
+                case TermNames.Int4:
                     result = lstSelector.Sum(x => x.Int4)?.ToString(format);
                     break;
-                case TermNames.tnInt5:
+                case TermNames.Int5:
                     result = lstSelector.Sum(x => x.Int5)?.ToString(format);
                     break;
-                case TermNames.tnInt6:
+                case TermNames.Int6:
                     result = lstSelector.Sum(x => x.Int6)?.ToString(format);
                     break;
-                case TermNames.tnInt7:
+                case TermNames.Int7:
                     result = lstSelector.Sum(x => x.Int7)?.ToString(format);
                     break;
-                case TermNames.tnInt8:
+                case TermNames.Int8:
                     result = lstSelector.Sum(x => x.Int8)?.ToString(format);
                     break;
-                case TermNames.tnInt9:
+                case TermNames.Int9:
                     result = lstSelector.Sum(x => x.Int9)?.ToString(format);
                     break;
-                case TermNames.tnInt10:
+                case TermNames.Int10:
                     result = lstSelector.Sum(x => x.Int10)?.ToString(format);
                     break;
-                case TermNames.tnInt11:
+                case TermNames.Int11:
                     result = lstSelector.Sum(x => x.Int11)?.ToString(format);
                     break;
-                case TermNames.tnInt12:
+                case TermNames.Int12:
                     result = lstSelector.Sum(x => x.Int12)?.ToString(format);
                     break;
-                case TermNames.tnInt13:
+                case TermNames.Int13:
                     result = lstSelector.Sum(x => x.Int13)?.ToString(format);
                     break;
-                case TermNames.tnInt14:
+                case TermNames.Int14:
                     result = lstSelector.Sum(x => x.Int14)?.ToString(format);
                     break;
-                case TermNames.tnInt15:
+                case TermNames.Int15:
                     result = lstSelector.Sum(x => x.Int15)?.ToString(format);
                     break;
-                case TermNames.tnInt16:
+                case TermNames.Int16:
                     result = lstSelector.Sum(x => x.Int16)?.ToString(format);
                     break;
-                case TermNames.tnInt17:
+                case TermNames.Int17:
                     result = lstSelector.Sum(x => x.Int17)?.ToString(format);
                     break;
-                case TermNames.tnInt18:
+                case TermNames.Int18:
                     result = lstSelector.Sum(x => x.Int18)?.ToString(format);
                     break;
-                case TermNames.tnInt19:
+                case TermNames.Int19:
                     result = lstSelector.Sum(x => x.Int19)?.ToString(format);
                     break;
-                case TermNames.tnInt20:
+                case TermNames.Int20:
                     result = lstSelector.Sum(x => x.Int20)?.ToString(format);
                     break;
                 // Callers get an empty string, not null, for a term that is not summable, so the

@@ -13,143 +13,16 @@ namespace Prisarix.InfoTotal
     public partial class TotalItem : NotifyBase, IDisposable
     {
         /// <summary>
-        /// Returns the median of one score or press column as text, or an empty string when the
+        /// Returns the median of one number column (Num or Int) as text, or an empty string when the
         /// column is not handled or has no values.
         /// </summary>
         private string GetMedianOnTermName(TermNames termShortName, string format)
         {
             var list = SelectorInfoInterfaceList();
             List<double> values = null;
-            switch (termShortName)
-            {
-                case TermNames.Score1:
-                    // Rows whose column is null are dropped before the median, so they do not
-                    // count as zero. The ?? 0 only unwraps the nullable and never supplies a value
-                    // after the Where. Example: 3, null, 7, 10 gives the median of 3, 7, 10, which
-                    // is 7.
-                    values = list.Where(a => a.Score1 != null).Select(a => a.Score1 ?? 0).ToList();
-                    break;
-                case TermNames.Score2:
-                    values = list.Where(a => a.Score2 != null).Select(a => a.Score2 ?? 0).ToList();
-                    break;
-                case TermNames.Score3:
-                    values = list.Where(a => a.Score3 != null).Select(a => a.Score3 ?? 0).ToList();
-                    break;
-                case TermNames.Score4:
-                    values = list.Where(a => a.Score4 != null).Select(a => a.Score4 ?? 0).ToList();
-                    break;
-                case TermNames.Score5:
-                    values = list.Where(a => a.Score5 != null).Select(a => a.Score5 ?? 0).ToList();
-                    break;
-                case TermNames.Score6:
-                    values = list.Where(a => a.Score6 != null).Select(a => a.Score6 ?? 0).ToList();
-                    break;
-                case TermNames.Score7:
-                    values = list.Where(a => a.Score7 != null).Select(a => a.Score7 ?? 0).ToList();
-                    break;
-                case TermNames.Score8:
-                    values = list.Where(a => a.Score8 != null).Select(a => a.Score8 ?? 0).ToList();
-                    break;
-                case TermNames.Score9:
-                    values = list.Where(a => a.Score9 != null).Select(a => a.Score9 ?? 0).ToList();
-                    break;
-                case TermNames.Score10:
-                    values = list.Where(a => a.Score10 != null).Select(a => a.Score10 ?? 0).ToList();
-                    break;
-                case TermNames.Score11:
-                    values = list.Where(a => a.Score11 != null).Select(a => a.Score11 ?? 0).ToList();
-                    break;
-                case TermNames.Score12:
-                    values = list.Where(a => a.Score12 != null).Select(a => a.Score12 ?? 0).ToList();
-                    break;
-                case TermNames.Score13:
-                    values = list.Where(a => a.Score13 != null).Select(a => a.Score13 ?? 0).ToList();
-                    break;
-                case TermNames.Score14:
-                    values = list.Where(a => a.Score14 != null).Select(a => a.Score14 ?? 0).ToList();
-                    break;
-                case TermNames.Score15:
-                    values = list.Where(a => a.Score15 != null).Select(a => a.Score15 ?? 0).ToList();
-                    break;
-                case TermNames.Score16:
-                    values = list.Where(a => a.Score16 != null).Select(a => a.Score16 ?? 0).ToList();
-                    break;
-                case TermNames.Score17:
-                    values = list.Where(a => a.Score17 != null).Select(a => a.Score17 ?? 0).ToList();
-                    break;
-                case TermNames.Score18:
-                    values = list.Where(a => a.Score18 != null).Select(a => a.Score18 ?? 0).ToList();
-                    break;
-                case TermNames.Score19:
-                    values = list.Where(a => a.Score19 != null).Select(a => a.Score19 ?? 0).ToList();
-                    break;
-                case TermNames.Score20:
-                    values = list.Where(a => a.Score20 != null).Select(a => a.Score20 ?? 0).ToList();
-                    break;
-                case TermNames.Score21:
-                    values = list.Where(a => a.Score21 != null).Select(a => a.Score21 ?? 0).ToList();
-                    break;
-                case TermNames.Score22:
-                    values = list.Where(a => a.Score22 != null).Select(a => a.Score22 ?? 0).ToList();
-                    break;
-                case TermNames.Score23:
-                    values = list.Where(a => a.Score23 != null).Select(a => a.Score23 ?? 0).ToList();
-                    break;
-                case TermNames.Score24:
-                    values = list.Where(a => a.Score24 != null).Select(a => a.Score24 ?? 0).ToList();
-                    break;
-                case TermNames.Score25:
-                    values = list.Where(a => a.Score25 != null).Select(a => a.Score25 ?? 0).ToList();
-                    break;
-                case TermNames.Score26:
-                    values = list.Where(a => a.Score26 != null).Select(a => a.Score26 ?? 0).ToList();
-                    break;
-                case TermNames.Score27:
-                    values = list.Where(a => a.Score27 != null).Select(a => a.Score27 ?? 0).ToList();
-                    break;
-                case TermNames.Score28:
-                    values = list.Where(a => a.Score28 != null).Select(a => a.Score28 ?? 0).ToList();
-                    break;
-                case TermNames.Score29:
-                    values = list.Where(a => a.Score29 != null).Select(a => a.Score29 ?? 0).ToList();
-                    break;
-                case TermNames.Score30:
-                    values = list.Where(a => a.Score30 != null).Select(a => a.Score30 ?? 0).ToList();
-                    break;
-                case TermNames.Press1:
-                    values = list.Where(a => a.Press1 != null).Select(a => a.Press1 ?? 0).ToList();
-                    break;
-                case TermNames.Press2:
-                    values = list.Where(a => a.Press2 != null).Select(a => a.Press2 ?? 0).ToList();
-                    break;
-                case TermNames.Press3:
-                    values = list.Where(a => a.Press3 != null).Select(a => a.Press3 ?? 0).ToList();
-                    break;
-                case TermNames.Press4:
-                    values = list.Where(a => a.Press4 != null).Select(a => a.Press4 ?? 0).ToList();
-                    break;
-                case TermNames.Press5:
-                    values = list.Where(a => a.Press5 != null).Select(a => a.Press5 ?? 0).ToList();
-                    break;
-                case TermNames.Press6:
-                    values = list.Where(a => a.Press6 != null).Select(a => a.Press6 ?? 0).ToList();
-                    break;
-                case TermNames.Press7:
-                    values = list.Where(a => a.Press7 != null).Select(a => a.Press7 ?? 0).ToList();
-                    break;
-                case TermNames.Press8:
-                    values = list.Where(a => a.Press8 != null).Select(a => a.Press8 ?? 0).ToList();
-                    break;
-                case TermNames.Press9:
-                    values = list.Where(a => a.Press9 != null).Select(a => a.Press9 ?? 0).ToList();
-                    break;
-                case TermNames.Press10:
-                    values = list.Where(a => a.Press10 != null).Select(a => a.Press10 ?? 0).ToList();
-                    break;
+            values = NumericValuesOf(list, termShortName);
 
-            }
-
-            // Reached for any TermNames value without a case above; such columns show an empty
+            // Reached for any term that is not a Num or Int column; such columns show an empty
             // total rather than throwing.
             if (values == null)
             {

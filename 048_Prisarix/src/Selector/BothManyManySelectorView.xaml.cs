@@ -1,3 +1,4 @@
+using Prisarix.Utility;
 using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;

@@ -2,6 +2,7 @@ using Prisarix.Core;
 using Prisarix.Core.Entity;
 
 namespace Prisarix.Selector;
+using Category = Prisarix.Core.Entity.Category;
 
 /// <summary>
 /// One row of the category list: its display number and the category it stands for.

@@ -44,8 +44,8 @@ public class CategorySelectorMain : NotifyBase
             // IsSuccess false.
             displayTerm = Context.DisplayTerms.Where(x => x.Id == displayTermId).FirstOrDefault() ??
                           throw new Exception("displayTermがnullでした。");
-            InfoAZAlt = InfoAZ.GetInfoInterfaceOnDisplayTerm(displayTerm);
-            var term = displayTerm.TermName.ConvertToCategoryName();
+            InfoAZAlt = EntityUtils.GetInfoInterfaceOnDisplayTerm(InfoAZ, displayTerm);
+            var term = CategoryUtils.ConvertToCategoryName(displayTerm.TermName);
             var categories = CategoryUtils.GetComboBoxItems(displayTerm.InfoType, term, InfoAZAlt)?.ToList();
             // A missing target record or category list shows a warning and leaves CategoryList
             // empty and IsSuccess false.

@@ -1,3 +1,4 @@
+using Prisarix.Utility;
 using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
@@ -65,7 +66,7 @@ public partial class CategorySelectorView : Window
         {
             return;
         }
-        var targetRow = ((C1.WPF.Grid.C1GridControl)sender).Selection.Rows.First();
+        var targetRow = ((C1.WPF.Grid.C1GridControl)sender).Selection.Row;
 
         // The selection's row number is used one lower to index Rows; the grid's selection
         // numbering appears to start one past the Rows index.

@@ -1,3 +1,4 @@
+using Prisarix.Utility;
 using Prisarix.Core;
 using Prisarix.InfoGrid;
 using Prisarix.Utilities;

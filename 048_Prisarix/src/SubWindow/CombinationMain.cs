@@ -1,6 +1,4 @@
 using DryIoc;
-using Prisarix.Calendar.EventViewer;
-using Prisarix.Calendar.Utils;
 using Prisarix.Core;
 using Prisarix.Core.BaseTerm;
 using Prisarix.Core.Entity;
@@ -10,7 +8,6 @@ using Prisarix.Core.Setting;
 using Prisarix.Core.Utils;
 using Prisarix.InfoGrid;
 using Prisarix.InterfaceLibrary;
-using Prisarix.Report.Utils;
 using Prisarix.Utils;
 using Microsoft.EntityFrameworkCore;
 using System;
@@ -21,7 +18,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using Prisarix.Import;
-using Prisarix.Import.Utils;
 using Prisarix.Export;
 
 namespace Prisarix.SubWindow
@@ -556,7 +552,7 @@ namespace Prisarix.SubWindow
                 if (!isRemove)
                 {
                     //登録用：自動番号のセット
-                    if (Table.Ex.AutoNumberSetting.AutoNumberUsageType != AutoNumberUsageTypes.登録値に未反映の自動番号)
+                    if (Table.Ex.AutoNumberSetting.AutoNumberUsageType != AutoNumberUsageTypes.None)
                     {
                         if (Table.Ex.AutoNumberSetting.Term != null)
                         {
@@ -566,7 +562,7 @@ namespace Prisarix.SubWindow
                                 // "-999" in a serial-number term and a '*' in a text term mark a
                                 // value still waiting for an auto number; other values are kept as
                                 // entered.
-                                if (Table.Ex.AutoNumberSetting.Term.TermType == TermTypes.SerialNumber && value == "-999")
+                                if (Table.Ex.AutoNumberSetting.Term.TermType == TermTypes.Int && value == "-999")
                                 {
                                     // If the generated number does not parse as int, the value is
                                     // left as "-999".
@@ -753,7 +749,7 @@ namespace Prisarix.SubWindow
             {
                 if (!Table.Ex.UserFolderSetting.IsEnabledUserFolder) { return; }
                 if (InfoAZ == null) { throw new Exception("OpenUserFolderで、InfoAZがnullでした。"); }
-                _ = _userFolderHelper.OpenUserFolder(InfoAZ, Table);
+                _userFolderHelper.OpenUserFolder(InfoAZ, Table);
             }
             catch (Exception e)
             {
@@ -1080,7 +1076,7 @@ namespace Prisarix.SubWindow
             var script = _scriptMain.ScriptItemOfEnabledList[checkedClosedId];
             if (script.IsEnabledScript is false) { return; }
 
-            Core.Entity.UserScripts.RunDetail(script.CompiledScript, InfoAZ, script.Id, ScriptTimingTypes.組合せボタン, "", null, Context, this, null);
+            Core.Entity.UserScripts.RunDetail(script.CompiledScript, InfoAZ, script.Id, ScriptTimingTypes.ScriptItem, "", null, Context, this, null);
         }
 
         #region IDispose

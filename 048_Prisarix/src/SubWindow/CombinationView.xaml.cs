@@ -1,9 +1,9 @@
+using Prisarix.Utility;
 using Prisarix.Calendar;
 using Prisarix.Core.BaseTerm;
 using Prisarix.Core.ControlProperties;
 using Prisarix.Core.Entity;
 using Prisarix.Core.Others;
-using Prisarix.Core.ReactivePropertys;
 using Prisarix.Core.Service;
 using Prisarix.Core.Setting;
 using Prisarix.Core.Utils;
@@ -145,7 +145,7 @@ namespace Prisarix.SubWindow
                 // A window opened for adding a child always uses the Undocked layout, whatever the
                 // display set says, so it shows only the detail form and action bar, without tabs
                 // or history.
-                layoutType = Core.BaseTerm.CombLayoutTypes.Undocked;
+                layoutType = Core.BaseTerm.CombLayoutTypes.OnlyDetail;
             }
             gridProperty = TermMain.Instance.DisplaySetDict[table.CombDisplaySetId].UIEx.DetailGridProperty!;
 
@@ -228,17 +228,17 @@ namespace Prisarix.SubWindow
 
             // A null gridProperty or a null width/height falls back to a default star-sized
             // definition, so unset settings split the space evenly.
-            ColumnDefinition col0 = gridProperty?.Column0Width == null ? new ColumnDefinition() : new ColumnDefinition() { Width = gridProperty.Column0Width.Value };
-            ColumnDefinition col1 = gridProperty?.Column1Width == null ? new ColumnDefinition() : new ColumnDefinition() { Width = gridProperty.Column1Width.Value };
-            RowDefinition row0 = gridProperty?.Row0Height == null ? new RowDefinition() : new RowDefinition() { Height = gridProperty.Row0Height.Value };
-            RowDefinition row1 = gridProperty?.Row1Height == null ? new RowDefinition() : new RowDefinition() { Height = gridProperty.Row1Height.Value };
-            RowDefinition row2 = gridProperty?.Row2Height == null ? new RowDefinition() : new RowDefinition() { Height = gridProperty.Row2Height.Value };
+            ColumnDefinition col0 = gridProperty?.Column0Width == null ? new ColumnDefinition() : new ColumnDefinition() { Width = gridProperty.Column0Width };
+            ColumnDefinition col1 = gridProperty?.Column1Width == null ? new ColumnDefinition() : new ColumnDefinition() { Width = gridProperty.Column1Width };
+            RowDefinition row0 = gridProperty?.Row0Height == null ? new RowDefinition() : new RowDefinition() { Height = gridProperty.Row0Height };
+            RowDefinition row1 = gridProperty?.Row1Height == null ? new RowDefinition() : new RowDefinition() { Height = gridProperty.Row1Height };
+            RowDefinition row2 = gridProperty?.Row2Height == null ? new RowDefinition() : new RowDefinition() { Height = gridProperty.Row2Height };
             rootGrid.ColumnDefinitions.Clear();
             rootGrid.RowDefinitions.Clear();
 
             switch (layoutType)
             {
-                case Core.BaseTerm.CombLayoutTypes.Undocked:
+                case Core.BaseTerm.CombLayoutTypes.OnlyDetail:
                     {
                         var dockPanel = new DockPanel
                         {
@@ -250,7 +250,7 @@ namespace Prisarix.SubWindow
 
                     }
                     break;
-                case Core.BaseTerm.CombLayoutTypes.Vertical:
+                case Core.BaseTerm.CombLayoutTypes.RightList:
                     rootGrid.ColumnDefinitions.Add(col0);
                     rootGrid.ColumnDefinitions.Add(col1);
                     // Backgrounds are added after the definitions exist, and FillRectangle inserts
@@ -269,7 +269,7 @@ namespace Prisarix.SubWindow
 
 
                     break;
-                case Core.BaseTerm.CombLayoutTypes.VerticalDouble:
+                case Core.BaseTerm.CombLayoutTypes.TopRightListBottomRightHistory:
                     rootGrid.ColumnDefinitions.Add(col0);
                     rootGrid.ColumnDefinitions.Add(col1);
                     rootGrid.RowDefinitions.Add(row0);
@@ -291,7 +291,7 @@ namespace Prisarix.SubWindow
 
 
                     break;
-                case Core.BaseTerm.CombLayoutTypes.Horizontal:
+                case Core.BaseTerm.CombLayoutTypes.BottomList:
                     rootGrid.RowDefinitions.Add(row0);
                     rootGrid.RowDefinitions.Add(row1);
                     rootGrid.RowDefinitions.Add(row2);
@@ -303,7 +303,7 @@ namespace Prisarix.SubWindow
                     // ShowRelatedInfo.
                     Grid.SetRow(actionView, 2);
                     break;
-                case Core.BaseTerm.CombLayoutTypes.HorizontalDouble:
+                case Core.BaseTerm.CombLayoutTypes.BottomLeftListRightHistory:
                     rootGrid.ColumnDefinitions.Add(col0);
                     rootGrid.ColumnDefinitions.Add(col1);
                     rootGrid.RowDefinitions.Add(row0);
@@ -357,7 +357,7 @@ namespace Prisarix.SubWindow
             InfoGridViewList.Clear();
             // Undocked windows have no tab area, add-child panel or history, so InfoGridViewList
             // stays empty and the dock panel and tab control are never created.
-            if (layoutType == Core.BaseTerm.CombLayoutTypes.Undocked)
+            if (layoutType == Core.BaseTerm.CombLayoutTypes.OnlyDetail)
             {
                 return;
             }
@@ -383,7 +383,7 @@ namespace Prisarix.SubWindow
             DockPanel.SetDock(addChildView, Dock.Top);
             dockPanel = new DockPanel
             {
-                Margin = layoutType == Core.BaseTerm.CombLayoutTypes.VerticalDouble ? new Thickness(5, 0, 5, 5) : new Thickness(5, 5, 5, 5)
+                Margin = layoutType == Core.BaseTerm.CombLayoutTypes.TopRightListBottomRightHistory ? new Thickness(5, 0, 5, 5) : new Thickness(5, 5, 5, 5)
             };
             dockPanel.Children.Add(addChildView);
             dockPanel.Children.Add(tabControl);
@@ -391,23 +391,23 @@ namespace Prisarix.SubWindow
 
             switch (layoutType)
             {
-                case Core.BaseTerm.CombLayoutTypes.Vertical:
+                case Core.BaseTerm.CombLayoutTypes.RightList:
                     // Column 2 and row 2 do not exist in the grids built above (at most two
                     // columns and three rows), so the Grid clamps these indexes to the last
                     // defined column or row.
                     Grid.SetColumn(dockPanel, 2);
                     Grid.SetRowSpan(dockPanel, 2);
                     break;
-                case Core.BaseTerm.CombLayoutTypes.VerticalDouble:
+                case Core.BaseTerm.CombLayoutTypes.TopRightListBottomRightHistory:
                     Grid.SetColumn(dockPanel, 2);
                     break;
-                case Core.BaseTerm.CombLayoutTypes.Horizontal:
+                case Core.BaseTerm.CombLayoutTypes.BottomList:
                     Grid.SetRow(dockPanel, 1);
                     break;
-                case Core.BaseTerm.CombLayoutTypes.HorizontalDouble:
+                case Core.BaseTerm.CombLayoutTypes.BottomLeftListRightHistory:
                     Grid.SetRow(dockPanel, 1);
                     break;
-                case Core.BaseTerm.CombLayoutTypes.Undocked:
+                case Core.BaseTerm.CombLayoutTypes.OnlyDetail:
                     break;
                 default:
                     break;
@@ -424,7 +424,7 @@ namespace Prisarix.SubWindow
             {
                 if (!string.IsNullOrEmpty(root.TabItemCommonCombination.ItemContainerStyle))
                 {
-                    tabControl.ItemContainerStyle = Application.Current.FindResource(root.TabItemCommonCombination.ItemContainerStyle) as Style;
+                    tabControl.ItemContainerStyle = Application.Current.FindResource(root.TabItemCommonCombination.ItemContainerStyle) as System.Windows.Style;
                 }
             }
         }
@@ -485,7 +485,7 @@ namespace Prisarix.SubWindow
         {
             // History exists only in the two "Double" layouts; in all others historyMain stays
             // null and ReloadHistory does nothing.
-            if (layoutType != Core.BaseTerm.CombLayoutTypes.VerticalDouble && layoutType != Core.BaseTerm.CombLayoutTypes.HorizontalDouble)
+            if (layoutType != Core.BaseTerm.CombLayoutTypes.TopRightListBottomRightHistory && layoutType != Core.BaseTerm.CombLayoutTypes.BottomLeftListRightHistory)
             {
                 return;
             }
@@ -494,7 +494,7 @@ namespace Prisarix.SubWindow
             historyView = new HistoryView(historyViewModel);
             rootGrid.Children.Add(historyView);
             Grid.SetColumn(historyView, 2);
-            if (layoutType == Core.BaseTerm.CombLayoutTypes.HorizontalDouble)
+            if (layoutType == Core.BaseTerm.CombLayoutTypes.BottomLeftListRightHistory)
             {
                 // In HorizontalDouble the history spans all three rows at the right; in
                 // VerticalDouble it takes the bottom row.

@@ -1,6 +1,5 @@
 using Prisarix.Core.BaseTerm;
 using Prisarix.Core.Entity;
-using Prisarix.Core.Utilities;
 using Prisarix.Core.Service;
 using Prisarix.Core;
 using Prisarix.InterfaceLibrary;
@@ -121,7 +120,7 @@ public class DetailActionMain : NotifyBase, IDisposable
     {
         CompiledExpression? expression 
             = CalcExpression.GetCompiledExpression(CombinationMain.Table.Ex.TextCopySetting.TextCopyExpression?.ToString() ?? "");
-        string? results = CalcExpression.GetValue(null, expression, CombinationMain.InfoAZ)?.ToString() ?? "";
+        string? results = CalcExpression.GetValue(null, expression, CombinationMain.InfoAZ, null)?.ToString() ?? "";
 
         // Clipboard failures are ignored so the text still reaches the popup for manual copying.
         try

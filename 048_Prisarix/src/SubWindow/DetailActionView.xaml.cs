@@ -51,7 +51,7 @@ namespace Prisarix.SubWindow
             {
                 // Shows the full exception text, unlike the view model handlers, which show only
                 // the message.
-                MessageEx.ShowErrorDialog("エラーが発生しました。", ex.ToString());
+                Utilities.MessageEx.ShowErrorDialog("エラーが発生しました。", ex.ToString());
             }
         }
 
@@ -63,7 +63,7 @@ namespace Prisarix.SubWindow
             }
             catch (Exception ex)
             {
-                MessageEx.ShowErrorDialog("エラーが発生しました。", ex.ToString());
+                Utilities.MessageEx.ShowErrorDialog("エラーが発生しました。", ex.ToString());
             }
         }
 

@@ -10,8 +10,6 @@ using System.Xml;
 using Prisarix.Core;
 using Prisarix.Core.BaseTerm;
 using Prisarix.Core.ControlProperties;
-using Prisarix.Core.EntityBase;
-using Prisarix.Core.Enums;
 using Prisarix.Core.Interface;
 using Prisarix.Utilities;
 using Prisarix.Utils;
@@ -61,7 +59,7 @@ namespace Prisarix.SubWindow
             }
             catch (Exception ex)
             {
-                MessageEx.ShowErrorDialog("詳細画面の作成時に、エラーが発生しました。", ex.ToString());
+                Utilities.MessageEx.ShowErrorDialog("詳細画面の作成時に、エラーが発生しました。", ex.ToString());
             }
         }
 
@@ -103,14 +101,14 @@ namespace Prisarix.SubWindow
             {
                 // Component terms are chosen by data type, layout terms by control type; any other
                 // type adds nothing to the form.
-                if (term.DisplayTermType == DisplayTermTypes.Component)
+                if (term.DisplayTermType == DisplayTermTypes.Term)
                 {
                     switch (term.TermType)
                     {
                         case TermTypes.Category:
                             builder.Append(DetailGenerateUtils.AddCategoryFieldXAML(term));
                             break;
-                        case TermTypes.DateTime:
+                        case TermTypes.Date:
                             builder.Append(DetailGenerateUtils.AddDateTimeFieldXAML(term));
                             break;
                         case TermTypes.Time:
@@ -118,16 +116,16 @@ namespace Prisarix.SubWindow
                             break;
                         // Number, String and Byte all share the text box; they differ only in the
                         // null default and format chosen inside AddTextFieldXAML.
-                        case TermTypes.Number:
+                        case TermTypes.Decimal:
                             builder.Append(DetailGenerateUtils.AddTextFieldXAML(term));
                             break;
-                        case TermTypes.String:
+                        case TermTypes.Text:
                             builder.Append(DetailGenerateUtils.AddTextFieldXAML(term));
                             break;
-                        case TermTypes.Byte:
+                        case TermTypes.Int:
                             builder.Append(DetailGenerateUtils.AddTextFieldXAML(term));
                             break;
-                        case TermTypes.Boolean:
+                        case TermTypes.Check:
                             builder.Append(DetailGenerateUtils.AddCheckBoxFieldXAML(term));
                             break;
                         default:
@@ -138,7 +136,7 @@ namespace Prisarix.SubWindow
                 {
                     switch (term.XAMLControlType)
                     {
-                        case XAMLControlTypes.XAML:
+                        case XAMLControlTypes.XAMLOnly:
                             builder.Append(DetailGenerateUtils.AddXAML(term));
                             break;
                         case XAMLControlTypes.Button:
@@ -150,10 +148,10 @@ namespace Prisarix.SubWindow
                         case XAMLControlTypes.BorderEnd:
                             builder.Append(DetailGenerateUtils.AddBorderEndXAML(term));
                             break;
-                        case XAMLControlTypes.BorderWithTitle:
+                        case XAMLControlTypes.BorderWithLabel:
                             builder.Append(DetailGenerateUtils.AddBorderWithTitleXAML(term));
                             break;
-                        case XAMLControlTypes.BorderWithTitleEnd:
+                        case XAMLControlTypes.BorderWithLabelEnd:
                             builder.Append(DetailGenerateUtils.BorderWithTitleEnd(term));
                             break;
                         case XAMLControlTypes.Expander:
@@ -247,11 +245,11 @@ namespace Prisarix.SubWindow
                 TextBoxProperty prop = term.UIEx.TextBoxProperty;
                 XAMLUtils.BuildTextBoxProperty(addProperty, term.Common, prop);
             }
-            else if (term.Common.TermWrapType == TermWrapTypes.Wrap)
+            else if (term.Common.TermWrapType == TermWrapTypes.StackPanel)
             {
                 addProperty.Append(@" Style=""{StaticResource NormalTextBox}""");
             }
-            else if (term.Common.TermWrapType == TermWrapTypes.Dock)
+            else if (term.Common.TermWrapType == TermWrapTypes.DockPanel)
             {
                 addProperty.Append(@" Style=""{StaticResource DockTextBox}""");
             }
@@ -269,7 +267,7 @@ namespace Prisarix.SubWindow
             if (String.IsNullOrEmpty(term.TargetNullValue))
             {
                 // テキスト項目の場合は既定値を加える。
-                if (term.TermType == TermTypes.String || term.TermType == TermTypes.Byte)
+                if (term.TermType == TermTypes.Text || term.TermType == TermTypes.Int)
                 {
                     targetNullValue = ", TargetNullValue=''";
                 }
@@ -742,10 +740,10 @@ namespace Prisarix.SubWindow
                     case TermWrapTypes.None:
                         builder.Append($@"{content}");
                         break;
-                    case TermWrapTypes.Wrap:
+                    case TermWrapTypes.StackPanel:
                         builder.Append($@"<StackPanel Style=""{{StaticResource NormalStackPanel}}"">{content}</StackPanel>");
                         break;
-                    case TermWrapTypes.Dock:
+                    case TermWrapTypes.DockPanel:
                         // The dock panel binds its width to the enclosing WrapPanel so the docked
                         // control stretches across the whole row.
                         builder.Append($@"<DockPanel Style=""{{StaticResource NormalDockPanel}}"" Width=""{{Binding ActualWidth, RelativeSource={{RelativeSource FindAncestor, AncestorType=WrapPanel}}}}"">{content}</DockPanel>");

@@ -81,8 +81,8 @@ namespace Prisarix.SubWindow
 
             UserScripts.RunDetail(
                 displayTerm.CompiledScript, parentInfo, displayTerm.Id,
-                Core.Entity.ScriptTimingTypes.Command, "", null, Context,
-                combinationMain: this.CombinationMain);
+                Core.Entity.ScriptTimingTypes.DisplayTerm, "", null, Context,
+                combinationMain: this.CombinationMain, infoGridModel: null);
         }
 
         /// <summary>
