@@ -1,4 +1,5 @@
 using Prisarix.Utility;
+using Prisarix.Utilities;
 using Reactive.Bindings;
 using System;
 using System.ComponentModel;

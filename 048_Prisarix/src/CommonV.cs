@@ -1,10 +1,7 @@
 using System.Windows;
 
-using System.Data.Entity;
 using System.Data.SqlClient;
 
-using C1.WPF.DataGrid;
-using C1.WPF.FlexReport;
 using System.Linq.Expressions;
 using System.Windows.Controls;
 using System.Xml.Serialization;

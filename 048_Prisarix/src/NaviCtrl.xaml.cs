@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 
-using C1.WPF.DataGrid;
 
 
 namespace Prisarix
