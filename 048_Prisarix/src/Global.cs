@@ -5,6 +5,8 @@ using System.Windows.Media;
 using System.Xml.Serialization;
 using Prisarix.Category;
 using Prisarix.Utility;
+using Prisarix.Core.BaseTerm;
+using Prisarix.Utilities;
 
 namespace Prisarix
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using System.Windows;
 using System.Windows.Controls;
+using Prisarix.Core.BaseTerm;
 
 namespace Prisarix.Category
 {
