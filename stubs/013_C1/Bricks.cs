@@ -146,7 +146,6 @@ namespace C1.Report.Rendering
 
         public GrowShrinkModeEnum GrowShrinkMode { get; set; }
         public OutlineInfo Outline { get; set; }
-        public bool PrintAtPageBottom { get; set; }
         public SplitBehavior SplitBehavior { get; set; }
 
         public void SetBorder(Border border)

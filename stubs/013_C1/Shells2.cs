@@ -421,7 +421,6 @@ namespace C1.Report
         public double TopOffset { get; set; }
         public double BottomOffset { get; set; }
         public bool Repeat { get; set; }
-        public bool PrintAtPageBottom { get; set; }
         public SectionTypeEnum SectionType { get => k; set => k = value; }
 
         /// <summary>
