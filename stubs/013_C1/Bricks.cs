@@ -380,7 +380,7 @@ namespace C1.Report.Rendering
         /// <summary>
         /// Makes the style of <paramref name="key"/>, or reuses the one made for an equal key.
         /// </summary>
-        public Style GetStyle(StyleKeyBase key)
+        public Style BuildStyle(StyleKeyBase key)
         {
             if (!_byKey.TryGetValue(key, out Style s))
             {
@@ -393,7 +393,7 @@ namespace C1.Report.Rendering
             return s;
         }
 
-        public void Clear() => Style = null;
+        public void ResetStyle() => Style = null;
 
         readonly Dictionary<StyleKeyBase, Style> _byKey = new Dictionary<StyleKeyBase, Style>();
     }

@@ -138,11 +138,6 @@ namespace C1.Report
 
         readonly List<KeyValuePair<LogEntrySeverity, string>> _log = new List<KeyValuePair<LogEntrySeverity, string>>();
 
-        /// <summary>
-        /// The errors and warnings of the last generation.
-        /// </summary>
-        internal IList<KeyValuePair<LogEntrySeverity, string>> Log => _log;
-
         internal void AddToLog(LogEntrySeverity severity, string message)
         {
             _log.Add(new KeyValuePair<LogEntrySeverity, string>(severity, message));

@@ -256,20 +256,26 @@ namespace C1.Document.FlexChart
         int IChartBase.SelectedIndex => -1;
 
         /// <summary>
-        /// The colour of the series at <paramref name="index"/>: the palette's colours in turn.
+        /// The colour of the series at <paramref name="index"/>: hues spread around the colour
+        /// circle, one step of about 137.5 degrees per series, at medium saturation.
         /// </summary>
         object IChartBase.GetColor(int index)
         {
-            var colors = s_defaultColors;
-            return colors[index % colors.Length].ToArgb();
+            double h = (index * 137.508) % 360 / 60.0;
+            const double s = 0.45, v = 0.9;
+            double c = v * s, x = c * (1 - Math.Abs(h % 2 - 1)), m = v - c;
+            double r = 0, g = 0, b = 0;
+            switch ((int)h)
+            {
+                case 0: r = c; g = x; break;
+                case 1: r = x; g = c; break;
+                case 2: g = c; b = x; break;
+                case 3: g = x; b = c; break;
+                case 4: r = x; b = c; break;
+                default: r = c; b = x; break;
+            }
+            return Color.FromArgb((int)((r + m) * 255), (int)((g + m) * 255), (int)((b + m) * 255)).ToArgb();
         }
-
-        static readonly Color[] s_defaultColors =
-        {
-            Color.FromArgb(0x88, 0xbd, 0xe6), Color.FromArgb(0xfb, 0xb2, 0x58), Color.FromArgb(0x90, 0xcd, 0x97),
-            Color.FromArgb(0xf6, 0xaa, 0xc9), Color.FromArgb(0xbf, 0xa5, 0x54), Color.FromArgb(0xbc, 0x99, 0xc7),
-            Color.FromArgb(0xed, 0xdd, 0x46), Color.FromArgb(0xf0, 0x7e, 0x6e), Color.FromArgb(0x8c, 0x8c, 0x8c),
-        };
 
         _Margin IChartBase.GetMargin() => new _Margin();
 

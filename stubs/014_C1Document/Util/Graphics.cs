@@ -77,11 +77,6 @@ namespace C1.Document.Util
 
         readonly Stack<Clip> _clips = new Stack<Clip>();
 
-        /// <summary>
-        /// The clip rectangles in force, innermost last.
-        /// </summary>
-        public IEnumerable<Clip> Clips => _clips;
-
         public static Matrix GetRotatedMatrix(float angle, double centerX, double centerY)
         {
             var m = Matrix.Identity;

@@ -288,7 +288,7 @@ namespace C1.Report
 
       sk.ForeColor2 = ForeColor;
 
-      m_StyleCache.GetStyle(sk);
+      m_StyleCache.BuildStyle(sk);
     }
 
     private class BarCodePropsTable : FieldBase.PropsTable<BarCodeField>

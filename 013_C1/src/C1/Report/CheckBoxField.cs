@@ -427,7 +427,7 @@ namespace C1.Report
             {
                 var key = new ImageStyleKey();
                 key.CheckAlign3 = CheckAlign;
-                m_checkMarkStyleCache.GetStyle(key);
+                m_checkMarkStyleCache.BuildStyle(key);
             }
             brick.RenderObject.Style.Parents = m_checkMarkStyleCache.Style;
 
@@ -504,7 +504,7 @@ namespace C1.Report
                 // FontData may be missing.
                 ParentReport?.ApplyFont(CheckMark.Font, GetText());
                 key.FontData = CheckMark.Font.FontData?.Data;
-                m_checkMarkStyleCache.GetStyle(key);
+                m_checkMarkStyleCache.BuildStyle(key);
             }
             brick.RenderObject.Style.Parents = m_checkMarkStyleCache.Style;
             
@@ -556,7 +556,7 @@ namespace C1.Report
                 key.WordWrap = WordWrap;
                 key.WritingDirection = WritingMode;
                 key.FitMode = TextFitMode;
-                m_textStyleCache.GetStyle(key);
+                m_textStyleCache.BuildStyle(key);
             }
             brick.RenderObject.Style.Parents = m_textStyleCache.Style;
 
@@ -685,7 +685,7 @@ namespace C1.Report
             base.ResetStyle();
             ResetCheckStyleCache();
             if (m_textStyleCache != null)
-                m_textStyleCache.Clear();
+                m_textStyleCache.ResetStyle();
         }
 
         internal void ClearCheckedImageCache()
@@ -706,7 +706,7 @@ namespace C1.Report
         internal void ResetCheckStyleCache()
         {
             if (m_checkMarkStyleCache != null)
-                m_checkMarkStyleCache.Clear();
+                m_checkMarkStyleCache.ResetStyle();
         }
 
         protected override SplitBehavior GetDefSplitHorzBehavior()
@@ -1128,7 +1128,7 @@ namespace C1.Report
             key.MarginBottom = MarginBottom;
             key.RightToLeft = ActualRightToLeft;
 
-            m_StyleCache.GetStyle(key);
+            m_StyleCache.BuildStyle(key);
         }
 
         /// <summary>

@@ -357,7 +357,7 @@ namespace C1.Report
 		{
 			var key = new StyleKey();
 			BuildStyleKey(key);
-			m_StyleCache.GetStyle(key);
+			m_StyleCache.BuildStyle(key);
 		}
 
 		protected override void InternalRefreshBrick(FieldBrickBase brick)

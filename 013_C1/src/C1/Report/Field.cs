@@ -286,7 +286,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
     skey.Align2 = PictureAlign;
     skey.FontValue = Font.Font;
     skey.ForeColor2 = ForeColor;
-    m_StyleCache.GetStyle(skey);
+    m_StyleCache.BuildStyle(skey);
   }
 
   private BarCodeBrick BarcodeBuildBrick(C1.Report.Rendering.SubSectionBrick subSectionBrick)
@@ -322,7 +322,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
   {
     FieldBase.StyleKey skey = new FieldBase.StyleKey();
     BuildStyleKey(skey);
-    m_StyleCache.GetStyle(skey);
+    m_StyleCache.BuildStyle(skey);
   }
 
   private ValueBrick HiddenBuildBrick(C1.Report.Rendering.SubSectionBrick subSectionBrick)
@@ -358,7 +358,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
     {
       _alignHorz = alignHorz;
       _alignVert = alignVert;
-      m_StyleCache.Clear();
+      m_StyleCache.ResetStyle();
     }
     // A new style has just been attached to the brick, so the newBrick branch below only handles
     // reuse of a cached style.
@@ -388,7 +388,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
       skey.GdiCharSet = font.GdiCharSet;
       skey.Angle = TextAngle;
       skey.WritingMode2 = WritingMode;
-      m_StyleCache.GetStyle(skey);
+      m_StyleCache.BuildStyle(skey);
       brick.RenderObject.Style.Parents = m_StyleCache.Style;
       return;
     }
@@ -428,7 +428,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
   {
     FieldBase.StyleKey skey = new FieldBase.StyleKey();
     BuildStyleKey(skey);
-    m_StyleCache.GetStyle(skey);
+    m_StyleCache.BuildStyle(skey);
   }
 
   private void _BuildImageStyle()
@@ -437,7 +437,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
     skey.PictureAlign2 = PictureAlign;
     skey.PictureScale2 = PictureScale;
     BuildStyleKey(skey);
-    m_StyleCache.GetStyle(skey);
+    m_StyleCache.BuildStyle(skey);
   }
 
   private C1.Report.Rendering.ImageBrick ImageFieldBuildBrick(C1.Report.Rendering.SubSectionBrick subSectionBrick, GrapeCity.Documents.Drawing.IImage image, string imageName, bool disposeImage)
@@ -482,7 +482,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
   {
     FieldBase.StyleKey skey = new FieldBase.StyleKey();
     BuildStyleKey(skey);
-    m_StyleCache.GetStyle(skey);
+    m_StyleCache.BuildStyle(skey);
   }
 
   private SectionBrick SubreportBuildBrick(C1.Report.Rendering.SubSectionBrick subSectionBrick)
@@ -531,7 +531,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
       skey.BorderLine = this.Border.Bottom;
     }
     skey.BackgroundBrush = this.Background;
-    m_StyleCache.GetStyle(skey);
+    m_StyleCache.BuildStyle(skey);
   }
 
   private ShapeBrick ShapeFieldBuildBrick(C1.Report.Rendering.SubSectionBrick subSectionBrick)
@@ -1101,7 +1101,7 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
     // cannot be reused.
     if (kind != this._rtype)
     {
-      m_StyleCache.Clear();
+      m_StyleCache.ResetStyle();
       this._rtype = kind;
     }
 

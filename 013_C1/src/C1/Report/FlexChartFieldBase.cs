@@ -263,7 +263,7 @@ namespace C1.Report
         {
             StyleKey key = new StyleKey();
             BuildStyleKey(key);
-            m_StyleCache.GetStyle(key);
+            m_StyleCache.BuildStyle(key);
         }
 
         FlexChartFieldBrick BuildFlexChartBrick()

@@ -113,7 +113,7 @@ namespace C1.Report
             BuildStyleKey(key);
             key.PictureAlign2 = PictureAlign;
             key.PictureScale2 = PictureScale;
-            m_StyleCache.GetStyle(key);
+            m_StyleCache.BuildStyle(key);
         }
 
         protected internal override void AfterRender()

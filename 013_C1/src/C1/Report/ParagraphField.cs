@@ -174,7 +174,7 @@ namespace C1.Report
             var k = new TextFieldBase.TextStyleKey();
             BuildStyleKey(k);
             Utils.FieldAlignEnumToDocAlign(Align, null, out k.TextAlignHorz, out k.TextAlignVert);
-            m_StyleCache.GetStyle(k);
+            m_StyleCache.BuildStyle(k);
         }
 
         /// <summary>

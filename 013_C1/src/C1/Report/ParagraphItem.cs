@@ -76,7 +76,7 @@ namespace C1.Report
         {
             if (styleCache != null)
             {
-                styleCache.Clear();
+                styleCache.ResetStyle();
             }
         }
         internal virtual void ResetState()

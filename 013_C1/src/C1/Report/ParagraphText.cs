@@ -240,7 +240,7 @@ namespace C1.Report
             // Font.Key may be null, and then no font data goes into the key.
             sb.fontData = Font.FontData?.Data;
             sb.styleFont = Font.Font;
-            styleCache.GetStyle(sb);
+            styleCache.BuildStyle(sb);
         }
 
         internal override RenderParagraphObject CreateRenderObject(RenderParagraphFragment context)

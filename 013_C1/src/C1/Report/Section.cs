@@ -265,7 +265,7 @@ namespace C1.Report
           Border = Border,
           Background = Background
         };
-        m_StyleCache.GetStyle(key);
+        m_StyleCache.BuildStyle(key);
       }
       renderSection.RenderObject.Style.Parents = m_StyleCache.Style;
 

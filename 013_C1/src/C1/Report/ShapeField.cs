@@ -285,7 +285,7 @@ namespace C1.Report
 			BuildStyleKey(key);
 			key.StyleLine = Line;
 			key.StyleBrush = ShapeBackground;
-			m_StyleCache.GetStyle(key);
+			m_StyleCache.BuildStyle(key);
 		}
 
 		protected override FieldBrickBase InternalBuildBrick(SubSectionBrick subSectionBrick)

@@ -500,7 +500,7 @@ namespace C1.Report
 				StyleKey key = new StyleKey();
 				key.Border = Border;
 				key.Background = Background;
-				m_StyleCache.GetStyle(key);
+				m_StyleCache.BuildStyle(key);
 			}
 			brick.RenderObject.Style.Parents = m_StyleCache.Style;
 			foreach (FieldBrickBase fieldBrick in brick.Fields)

@@ -241,7 +241,7 @@ namespace C1.Report
             {
                 docAlignHorz = newAlignHorz;
                 docAlignVert = newAlignVert;
-                m_StyleCache.Clear();
+                m_StyleCache.ResetStyle();
             }
             if (m_StyleCache.Style == null)
             {
@@ -273,7 +273,7 @@ namespace C1.Report
                         key.TextFont = new C1.Util.Font("Arial", Font.Size);
                     }
                 }
-                m_StyleCache.GetStyle(key);
+                m_StyleCache.BuildStyle(key);
                 // A freshly built style is always attached. When the cached style is reused, the
                 // parents flag decides whether to attach it. The build path passes true, while
                 // refresh passes false because the brick already holds it.

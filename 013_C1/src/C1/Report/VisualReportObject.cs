@@ -40,7 +40,7 @@ namespace C1.Report
         protected internal virtual void ResetStyle()
         {
             if (m_StyleCache != null)
-                m_StyleCache.Clear();
+                m_StyleCache.ResetStyle();
         }
         #endregion
 

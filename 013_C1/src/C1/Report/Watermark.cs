@@ -137,7 +137,7 @@ namespace C1.Report
         internal virtual void ResetStyleCache()
         {
             if (RenderStyleCache != null)
-                RenderStyleCache.Clear();
+                RenderStyleCache.ResetStyle();
         }
 
         internal RenderFragment CreateRenderFragment(C1Page page, string renderLevel)
@@ -183,7 +183,7 @@ namespace C1.Report
                         ImageAlignStyleKey sk = new ImageAlignStyleKey();
                         sk.PictureAlignValue = PictureAlign;
                         sk.PictureScaleValue = PictureScale;
-                        RenderStyleCache.GetStyle(sk);
+                        RenderStyleCache.BuildStyle(sk);
                     }
                 }
             }
@@ -217,7 +217,7 @@ namespace C1.Report
                     sk.WritingModeValue = WritingMode;
                     sk.TextFitModeValue = _textFitMode;
 
-                    RenderStyleCache.GetStyle(sk);
+                    RenderStyleCache.BuildStyle(sk);
                 }
             }
 
