@@ -6,11 +6,11 @@ using System.Windows.Controls;
 using C1.WPF.Grid;
 
 using Entity = Prisarix.Core.Entity;
-using Entry = Prisarix.Core.Entry;
 using Service = Prisarix.Core.Service;
 using Setting = Prisarix.Core.Setting;
-using User = Prisarix.Core.User;
 using Prisarix.Utilities;
+
+using Prisarix.Utility;
 
 namespace Prisarix.Config.AccountConfig
 {

@@ -7,7 +7,6 @@ using Prisarix.Core.Service;
 using Prisarix.Core.Setting;
 using Prisarix.Core.Utils;
 using Prisarix.InterfaceLibrary;
-using Prisarix.Core.Properties;
 using Microsoft.EntityFrameworkCore;
 using DryIoc;
 using System.Collections.ObjectModel;

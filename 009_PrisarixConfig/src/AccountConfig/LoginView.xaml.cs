@@ -7,10 +7,8 @@ using System.Windows.Input;
 using C1.WPF.Grid;
 
 using Entity = Prisarix.Core.Entity;
-using Entry = Prisarix.Core.Entry;
 using Service = Prisarix.Core.Service;
 using Setting = Prisarix.Core.Setting;
-using User = Prisarix.Core.User;
 using Prisarix.Utilities;
 
 namespace Prisarix.Config.AccountConfig

@@ -9,10 +9,8 @@ using Prisarix.Core.Utils;
 using Reactive.Bindings;
 using Reactive.Bindings.Extensions;
 using Entity = Prisarix.Core.Entity;
-using Entry = Prisarix.Core.Entry;
 using Service = Prisarix.Core.Service;
 using Setting = Prisarix.Core.Setting;
-using User = Prisarix.Core.User;
 
 namespace Prisarix.Config.AccountConfig
 {

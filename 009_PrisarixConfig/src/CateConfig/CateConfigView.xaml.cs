@@ -6,6 +6,8 @@ using Prisarix.Utilities;
 using System.ComponentModel;
 using System.Windows;
 
+using Prisarix.Utility;
+
 namespace Prisarix.Config.CateConfig {
     public partial class CateConfigView : Window, IDisposable {
         private readonly CateConfigViewModel vm = null!;
@@ -55,10 +57,10 @@ namespace Prisarix.Config.CateConfig {
         private void FinishRowEditing() {
             // Pending cell edits in all four grids are committed into the entities so that save
             // and add operations see the typed values.
-            CategoryGrid.FinishRowEditing(cancel: false, refreshView: true);
-            CategorySetGrid.FinishRowEditing(cancel: false, refreshView: true);
-            TermOfCategoryGrid.FinishRowEditing(cancel: false, refreshView: true);
-            CategoryOfCateSetGrid.FinishRowEditing(cancel: false, refreshView: true);
+            CategoryGrid.FinishRowEditing(cancelEdits: false);
+            CategorySetGrid.FinishRowEditing(cancelEdits: false);
+            TermOfCategoryGrid.FinishRowEditing(cancelEdits: false);
+            CategoryOfCateSetGrid.FinishRowEditing(cancelEdits: false);
         }
         #region IDisposable Support
         private bool disposedValue = false;

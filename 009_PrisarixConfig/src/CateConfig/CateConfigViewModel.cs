@@ -1,6 +1,10 @@
 using System.Reactive.Disposables;
 using System.Windows;
 
+using Entity = Prisarix.Core.Entity;
+
+using Prisarix.Core.Utils;
+
 namespace Prisarix.Config.CateConfig;
 
 /// <summary>

@@ -1,7 +1,11 @@
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Documents;
+using Prisarix.InterfaceLibrary;
+using Prisarix.Core.Cate;
 using Microsoft.EntityFrameworkCore;
+
+using Entity = Prisarix.Core.Entity;
 
 namespace Prisarix.Config.CateConfig;
 

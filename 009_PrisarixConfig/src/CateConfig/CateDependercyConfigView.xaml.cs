@@ -4,6 +4,8 @@ using C1.WPF.Core;
 using C1.WPF.Grid;
 using Prisarix.Utilities;
 
+using Prisarix.Utility;
+
 namespace Prisarix.Config.CateConfig;
 
 /// <summary>

@@ -1,5 +1,7 @@
 using System.Reactive.Disposables;
 
+using Entity = Prisarix.Core.Entity;
+
 namespace Prisarix.Config.CateConfig;
 
 /// <summary>

@@ -12,6 +12,8 @@ using System.Windows.Markup;
 using System.Windows.Threading;
 #pragma warning disable IDE1006, CA1416, CA1031, CA1707, CS8618, CS8999
 
+using Prisarix.Utility;
+
 namespace Prisarix.Config.DisplaySetConfig;
 
 /// <summary>

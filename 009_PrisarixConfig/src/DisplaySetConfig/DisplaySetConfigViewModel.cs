@@ -8,6 +8,8 @@ using Reactive.Bindings.Extensions;
 using System;
 using System.Reactive.Disposables;
 
+using BaseTerm = Prisarix.Core.BaseTerm;
+
 namespace Prisarix.Config.DisplaySetConfig;
 
 public class DisplaySetConfigViewModel : NotifyBase, IDisposable

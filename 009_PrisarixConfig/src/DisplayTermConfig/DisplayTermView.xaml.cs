@@ -5,6 +5,8 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 
+using Prisarix.Utility;
+
 namespace Prisarix.Config.DisplayTermConfig
 {
     /// <summary>

@@ -5,6 +5,8 @@ using System.Windows;
 
 #pragma warning disable IDE1006
 
+using Prisarix.Utility;
+
 namespace Prisarix.Config.EvmetoConfig
 {
     /// <summary>

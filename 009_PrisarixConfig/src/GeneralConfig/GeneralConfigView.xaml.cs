@@ -3,6 +3,8 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 
+using Prisarix.Utility;
+
 namespace Prisarix.Config.GeneralConfig
 {
 	/// <summary>

@@ -6,6 +6,8 @@ using Prisarix.Config.Utils;
 using Prisarix.Utilities;
 using C1.WPF.PropertyGrid;
 
+using Prisarix.Utility;
+
 namespace Prisarix.Config.Property
 {
     /// <summary>

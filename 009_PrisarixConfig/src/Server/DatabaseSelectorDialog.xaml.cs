@@ -4,6 +4,8 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Media.Imaging;
 
+using Prisarix.Utility;
+
 namespace Prisarix.Config.Server;
 
 /// <summary>

@@ -3,6 +3,8 @@ using Prisarix.Utilities;
 using System.ComponentModel;
 using System.Windows;
 
+using Prisarix.Utility;
+
 namespace Prisarix.Config.Server;
 
 /// <summary>

@@ -1,8 +1,8 @@
+using DryIoc;
 using Prisarix.Config.Properties;
 using Prisarix.Config.Utils;
 using Prisarix.Core;
 using Prisarix.Core.Entity;
-using Prisarix.Core.Extension;
 using Prisarix.Core.Service;
 using Prisarix.Core.Setting;
 using Prisarix.InterfaceLibrary;

@@ -7,6 +7,8 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using MessageEx = Prisarix.Utilities.MessageEx;
 
+using Prisarix.Utility;
+
 namespace Prisarix.Config.Server
 {
     public partial class ServerConfigView : Window, IDisposable

@@ -1,15 +1,9 @@
 using DryIoc;
 using Prisarix.Core;
-using Prisarix.Core.ColumnComponent;
-using Prisarix.Core.Component;
 using Prisarix.Core.ControlProperties;
 using Prisarix.Core.Entity;
 using Prisarix.Core.Service;
 using Prisarix.Core.Setting;
-using Prisarix.Core.SettingClass;
-using Prisarix.Core.SystemTitle;
-using Prisarix.Core.Term;
-using Prisarix.Core.Windows;
 using Prisarix.InterfaceLibrary;
 using Prisarix.Utilities;
 using System;

@@ -4,6 +4,8 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 
+using Prisarix.Utility;
+
 namespace Prisarix.Config.TabViewConfig;
 /// <summary>
 /// TabViewConfigView.xaml の相互作用ロジック
@@ -29,8 +31,8 @@ public partial class TabViewConfigView : Window, IDisposable
 
     private void Window_Loaded(object sender, RoutedEventArgs e)
     {
-        var screen = this.GetScreenOfWindow();
-        this.SetWindowCenterAndModifySize(screen);
+        var screen = WindowsUtils.GetScreenOfWindow(this);
+        WindowsUtils.SetWindowCenterAndModifySize(this, screen);
 
         this.Visibility = Visibility.Visible;
     }

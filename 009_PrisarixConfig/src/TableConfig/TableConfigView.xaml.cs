@@ -9,6 +9,8 @@ using System.Windows.Controls;
 using WindowsForms = System.Windows.Forms;
 using MessageBox = System.Windows.MessageBox;
 
+using Prisarix.Utility;
+
 namespace Prisarix.Config.TableConfig
 {
     /// <summary>
@@ -51,10 +53,10 @@ namespace Prisarix.Config.TableConfig
             this.vm.SelectedNaviItem.Value = this.NavigationListBox.Items[0] as ListBoxItem;
 
             // ウィンドウサイズ調整
-            WindowsForms.Screen screen     = this.GetScreenOfWindow();
+            WindowsForms.Screen screen     = WindowsUtils.GetScreenOfWindow(this);
             // Sizing and centering happen while the window is still collapsed, so it only becomes
             // visible once it is in place.
-            this.SetWindowCenterAndModifySize(screen);
+            WindowsUtils.SetWindowCenterAndModifySize(this, screen);
 
             // ウィンドウ状態を復帰
             this.Visibility = System.Windows.Visibility.Visible;

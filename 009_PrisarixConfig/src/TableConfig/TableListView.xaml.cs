@@ -7,6 +7,8 @@ using Microsoft.Win32;
 using Screen = System.Windows.Forms.Screen;
 using Prisarix.InterfaceLibrary;
 
+using Prisarix.Utility;
+
 namespace Prisarix.Config.TableConfig;
 
 public partial class TableListView : IDisposable
@@ -32,8 +34,8 @@ public partial class TableListView : IDisposable
 
     private void Window_Loaded(object sender, RoutedEventArgs e)
     {
-        var screen = this.GetScreenOfWindow();
-        this.SetWindowCenterAndModifySize(screen);
+        var screen = WindowsUtils.GetScreenOfWindow(this);
+        WindowsUtils.SetWindowCenterAndModifySize(this, screen);
         Visibility = Visibility.Visible;
     }
 

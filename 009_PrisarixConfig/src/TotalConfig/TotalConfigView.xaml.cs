@@ -8,6 +8,8 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 
+using Prisarix.Utility;
+
 namespace Prisarix.Config.TotalConfig
 {
     public partial class TotalConfigView : Window, IDisposable

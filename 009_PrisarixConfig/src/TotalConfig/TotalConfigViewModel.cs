@@ -12,7 +12,6 @@ using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows;
-using static Prisarix.Core.ControlProperties.ControlProperty;
 
 namespace Prisarix.Config.TotalConfig
 {
