@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Dragablz;
-using Prisarix.Calendar.CalendarView;
 using Prisarix.Config.AccountConfig;
 using Prisarix.Config.Utils;
 using Prisarix.ControlLibrary.Menu;
@@ -15,7 +14,6 @@ using Prisarix.Core.Entity;
 using Prisarix.Core.Setting;
 using Prisarix.Import;
 using Prisarix.Menu;
-using Prisarix.Report.Calendar.Container;
 using Prisarix.Utils;
 using DryIoc;
 using System.ComponentModel;
@@ -138,7 +136,7 @@ namespace Prisarix
             {
                 MainViewTabablzControl.ItemContainerStyle =
                     Application.Current.FindResource(tabViewRootSetting.TabItemCommonMain.ItemContainerStyle) as
-                    Style;
+                    System.Windows.Style;
             }
 
             MainViewTabablzControl.ShowDefaultCloseButton = _generalMain.GeneralSetting.TabItemProperty.IsEnabledCloseButton;
@@ -298,7 +296,7 @@ namespace Prisarix
             {
                 Globals.IsDisplayedBackupMessage = true;
 
-                var messageBoxResult = MessageEx.ShowQuestionYesNoDialog
+                var messageBoxResult = Utilities.MessageEx.ShowQuestionYesNoDialog
                     (_userSettingMain.UserSetting.BackupStatus + "\r\nバックアップを行いますか？", "", "https://vendor.example/customer/help2/backup-config/", this);
                 if (messageBoxResult == MessageBoxResult.Yes)
                 {
@@ -326,7 +324,7 @@ namespace Prisarix
             // ライセンスの台数オーバーは、ここで強制閉じ
             if (_validationService.LicenseItem.IsGreaterThanToQuantity)
             {
-                MessageEx.ShowWarningDialog("利用可能なPCの台数を超えています。ライセンス画面を表示します。", this);
+                Utilities.MessageEx.ShowWarningDialog("利用可能なPCの台数を超えています。ライセンス画面を表示します。", this);
                 ViewController.Instance.ShowLicenseView();
                 // Checked again because the licence view may have updated the licence while it was
                 // open.
@@ -340,13 +338,13 @@ namespace Prisarix
             // Both view-only cases still return true, so startup continues in read-only mode.
             if (_validationService.LicenseItem.IsOverMaximumNumber)
             {
-                MessageEx.ShowWarningDialog("未ライセンスで、最大レコード数を超えているため、閲覧のみできます。", this);
+                Utilities.MessageEx.ShowWarningDialog("未ライセンスで、最大レコード数を超えているため、閲覧のみできます。", this);
                 return true;
             }
 
             if (_account.IsViewOnly)
             {
-                MessageEx.ShowWarningDialog("ライセンスの有効期限が切れているため、閲覧のみできます。", this);
+                Utilities.MessageEx.ShowWarningDialog("ライセンスの有効期限が切れているため、閲覧のみできます。", this);
                 return true;
             }
 

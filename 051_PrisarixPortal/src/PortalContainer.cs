@@ -10,6 +10,7 @@ using Prisarix.Portal.Main;
 using Prisarix.Search;
 using Prisarix.Search.Base;
 using Prisarix.Utilities;
+using Prisarix.Utils;
 using Prisarix.Validation;
 
 namespace Prisarix.Portal;
@@ -65,6 +66,14 @@ public static class PortalContainer
         container.Register<ValidationUtils>(Reuse.Singleton);
         container.Register<IValidationMain, ValidationMain>(Reuse.Singleton);
         container.Register<IInitializeEvmetoDatabase, InitializeEvmetoDatabase>(Reuse.Singleton);
+
+        // Main view (048)
+        container.Register<ExpressionUtils>(Reuse.Singleton);
+        container.Register<Main2Utils>(Reuse.Singleton);
+        container.Register<OverlappingUtils>(Reuse.Singleton);
+        container.Register<PhoneUtils>(Reuse.Singleton);
+        container.Register<TabViewUtils>(Reuse.Singleton);
+        container.Register<UserFolderHelper>(Reuse.Singleton);
 
         // Portal
         container.Register<PostgresHelper>(Reuse.Singleton);

@@ -11,7 +11,6 @@ using Prisarix.Core.Service;
 using Prisarix.Core.Setting;
 using Prisarix.Core.Utils;
 using Prisarix.Remote;
-using Prisarix.Theme.Controls;
 using Prisarix.Utils;
 using Microsoft.EntityFrameworkCore;
 
@@ -88,7 +87,7 @@ namespace Prisarix.Utils
                 insertedEntity.Base.Table = tableData;
 
                 //電番から物件種別を判別
-                var termName3 = TermNames.None;
+                TermNames termName3;
                 // Numbers with these mobile prefixes take termName2; all other numbers take
                 // termName.
                 if (tel.StartsWith("070") || tel.StartsWith("080") || tel.StartsWith("090") || tel.StartsWith("060"))

@@ -40,7 +40,7 @@ namespace Prisarix.Utils
             // entity.
             List<InfoInterface> retList;
             switch (table.InfoType) {
-                case InfoTypes.TypeA:
+                case InfoTypes.A:
                     // Where(string) is parsed by System.Linq.Dynamic.Core and translated to SQL by
                     // EF Core. Include loads Base in the same query so the loop below can reach
                     // info.Base without a separate load.
@@ -48,127 +48,127 @@ namespace Prisarix.Utils
                             .Where(sExpression)
                             .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeB:
+                case InfoTypes.B:
                     retList = context.InfoBs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeC:
+                case InfoTypes.C:
                     retList = context.InfoCs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeD:
+                case InfoTypes.D:
                     retList = context.InfoDs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeE:
+                case InfoTypes.E:
                     retList = context.InfoEs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeF:
+                case InfoTypes.F:
                     retList = context.InfoFs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeG:
+                case InfoTypes.G:
                     retList = context.InfoGs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeH:
+                case InfoTypes.H:
                     retList = context.InfoHs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeI:
+                case InfoTypes.I:
                     retList = context.InfoIs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeJ:
+                case InfoTypes.J:
                     retList = context.InfoJs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeK:
+                case InfoTypes.K:
                     retList = context.InfoKs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeL:
+                case InfoTypes.L:
                     retList = context.InfoLs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeM:
+                case InfoTypes.M:
                     retList = context.InfoMs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeN:
+                case InfoTypes.N:
                     retList = context.InfoNs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeO:
+                case InfoTypes.O:
                     retList = context.InfoOs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeP:
+                case InfoTypes.P:
                     retList = context.InfoPs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeQ:
+                case InfoTypes.Q:
                     retList = context.InfoQs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeR:
+                case InfoTypes.R:
                     retList = context.InfoRs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeS:
+                case InfoTypes.S:
                     retList = context.InfoSs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeT:
+                case InfoTypes.T:
                     retList = context.InfoTs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeU:
+                case InfoTypes.U:
                     retList = context.InfoUs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeV:
+                case InfoTypes.V:
                     retList = context.InfoVs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeW:
+                case InfoTypes.W:
                     retList = context.InfoWs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeX:
+                case InfoTypes.X:
                     retList = context.InfoXs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeY:
+                case InfoTypes.Y:
                     retList = context.InfoYs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();
                     break;
-                case InfoTypes.TypeZ:
+                case InfoTypes.Z:
                     retList = context.InfoZs
                         .Where(sExpression)
                         .Include(x => x.Base).ToList<InfoInterface>();

@@ -23,15 +23,15 @@ namespace Prisarix.Utils
         /// </summary>
         public void GetMinPeriodNum_MaxPeriodNum(PeriodFilterItem periodFilterItem,  ref int minYear, ref int maxYear) {
             //リボンにある表示は期首ではなく期末な観点により、期末でカウントする。
-            if (_periodMain.PeriodSetting.PeriodType == PeriodTypes.Period12 || _periodMain.PeriodSetting.PeriodType == PeriodTypes.Period12YQ)
+            if (_periodMain.PeriodSetting.PeriodType == PeriodTypes.YearOnly)
             {
-                // For Period12 types the range is in plain years counted from the calendar year of
+                // For plain years the range is in plain years counted from the calendar year of
                 // the current date. Elsewhere it uses the business year.
                 var now = DateTime.Now;
                 int year = now.Year;
                 // Relative filters give one year, so min and max are equal. Example: in 2024,
                 // NextYear gives 2025 to 2025.
-                if (periodFilterItem.PeriodFilterType == PeriodFilterTypes.Next2Year) {
+                if (periodFilterItem.PeriodFilterType == PeriodFilterTypes.YearAfterNext) {
                     minYear = year + 2;
                     maxYear = year + 2;
                 } else if (periodFilterItem.PeriodFilterType == PeriodFilterTypes.NextYear) {
@@ -43,10 +43,10 @@ namespace Prisarix.Utils
                 } else if (periodFilterItem.PeriodFilterType == PeriodFilterTypes.LastYear) {
                     minYear = year - 1;
                     maxYear = year - 1;
-                } else if (periodFilterItem.PeriodFilterType == PeriodFilterTypes.Last2Year) {
+                } else if (periodFilterItem.PeriodFilterType == PeriodFilterTypes.YearBeforeLast) {
                     minYear = year - 2;
                     maxYear = year - 2;
-                } else if (periodFilterItem.PeriodFilterType == PeriodFilterTypes.Past) {
+                } else if (periodFilterItem.PeriodFilterType == PeriodFilterTypes.Years) {
                     //2年指定を通常の年で使うので
                     minYear = year - periodFilterItem.NumParameter.Value + 1;
                     // Past with N counts the current year, so the range is N years wide. Example:
@@ -64,22 +64,20 @@ namespace Prisarix.Utils
                 // The other period types encode values as year*10 plus a slot from 0 to 4, so the
                 // ranges compare against year-quarter numbers.
                 int year = Core.Utils.DateUtils.GetPeriodBusinessYear(DateTime.Now);
-                // The slot maps a single quarter selection onto the encoding. First_Q, Second_Q,
-                // Half and any unlisted type all share slot 0.
+                // The slot maps a single quarter selection onto the encoding. Q1, Q2 and any
+                // unlisted type all share slot 0.
                 int c = periodFilterItem.PeriodYQType switch {
-                    PeriodYQTypes.First_Q => 0,
-                    PeriodYQTypes.Second_Q => 0,
-                    PeriodYQTypes.Half => 0,
-                    PeriodYQTypes.Third_Q => 1,
-                    PeriodYQTypes.Fourth_Q => 2,
-                    PeriodYQTypes.Last_Q => 3,
-                    PeriodYQTypes.Annual => 4,
+                    PeriodYQTypes.Q1 => 0,
+                    PeriodYQTypes.Q2 => 0,
+                    PeriodYQTypes.Q3 => 1,
+                    PeriodYQTypes.Q4 => 2,
+                    PeriodYQTypes.Year => 4,
                     _ => 0,
                 };
 
                 //リボンにある表示は期首ではなく期末な観点により、期末でカウントする。
-                if (periodFilterItem.PeriodFilterType == PeriodFilterTypes.Next2Year) {
-                    // Example: business year 2024, NextYear and Fourth_Q give (2025)*10+2 = 20252
+                if (periodFilterItem.PeriodFilterType == PeriodFilterTypes.YearAfterNext) {
+                    // Example: business year 2024, NextYear and Q4 give (2025)*10+2 = 20252
                     // for both bounds.
                     minYear = (year + 2) * 10 + c;
                     maxYear = (year + 2) * 10 + c;
@@ -92,10 +90,10 @@ namespace Prisarix.Utils
                 } else if (periodFilterItem.PeriodFilterType == PeriodFilterTypes.LastYear) {
                     minYear = (year - 1) * 10 + c;
                     maxYear = (year - 1) * 10 + c;
-                } else if (periodFilterItem.PeriodFilterType == PeriodFilterTypes.Last2Year) {
+                } else if (periodFilterItem.PeriodFilterType == PeriodFilterTypes.YearBeforeLast) {
                     minYear = (year - 2) * 10 + c;
                     maxYear = (year - 2) * 10 + c;
-                } else if (periodFilterItem.PeriodFilterType == PeriodFilterTypes.Past) {
+                } else if (periodFilterItem.PeriodFilterType == PeriodFilterTypes.Years) {
                     //2年指定を通常の年で使うので
                     minYear = ((year - periodFilterItem.NumParameter.Value + 1) * 10) + 1;
                     // Past spans slot 1 of the oldest year up to slot 4 of the current year,

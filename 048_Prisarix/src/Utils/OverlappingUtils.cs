@@ -3,7 +3,6 @@ using System.Text;
 using DryIoc;
 using Prisarix.Core;
 using Prisarix.Core.BaseTerm;
-using Prisarix.Core.Custom;
 using Prisarix.Core.Entity;
 using Prisarix.Core.Service;
 using Prisarix.Core.Setting;
@@ -85,7 +84,7 @@ public class OverlappingUtils
             var term = termWithId.Term;
             switch (term.TermType)
             {
-                case TermTypes.LineText:
+                case TermTypes.Text:
                 {
                     string? str = Core.Utils.EntityUtils.GetContentFromShortName(infoAZ, term.Name);
                     // An empty string still becomes a == "" condition but counts as empty, so a
@@ -95,7 +94,7 @@ public class OverlappingUtils
                     expression.Append($"x.{term.Name} == \"{str}\"");
                     break;
                 }
-                case TermTypes.Num:
+                case TermTypes.Int:
                 {
                     int? num = Core.Utils.EntityUtils.GetIntFromTermName(infoAZ, term.Name);
                     if (!HasValueInField(num, ref nullCount)) break;
@@ -103,7 +102,7 @@ public class OverlappingUtils
                     expression.Append($"x.{term.Name} == {num}");
                     break;
                 }
-                case TermTypes.Number:
+                case TermTypes.Decimal:
                 {
                     decimal? number = Core.Utils.EntityUtils.GetNumFromTermName(infoAZ, term.Name);
                     if (!HasValueInField(number, ref nullCount)) break;
@@ -120,7 +119,7 @@ public class OverlappingUtils
                     expression.Append($"x.{term.Name} == {check}");
                     break;
                 }
-                case TermTypes.List:
+                case TermTypes.Category:
                 {
                     int? categoryItemId = Core.Utils.EntityUtils.GetCategoryIdFromTermName(infoAZ, term.Name);
                     if (!HasValueInField(categoryItemId, ref nullCount)) break;

@@ -104,7 +104,7 @@ public class PhoneUtils
 
             switch (term.TermType)
             {
-                case TermTypes.LineText:
+                case TermTypes.Text:
                     {
                         // Parsing as decimal drops leading zeros, so "0312345678" is compared as
                         // "312345678".
@@ -115,7 +115,7 @@ public class PhoneUtils
                         }
                         break;
                     }
-                case TermTypes.Num:
+                case TermTypes.Int:
                     {
                         // int.TryParse fails for numbers over 2147483647, so longer numbers add no
                         // condition for Num terms.
@@ -126,13 +126,13 @@ public class PhoneUtils
                         }
                         break;
                     }
-                case TermTypes.Number:
+                case TermTypes.Decimal:
                     // 実装予定なし。Is_電話があるので、このメソッドは使わない
                     break;
                 case TermTypes.Check:
                     // 実装予定なし。Is_電話があるので、このメソッドは使わない
                     break;
-                case TermTypes.List:
+                case TermTypes.Category:
                     // 実装予定なし。Is_電話があるので、このメソッドは使わない
                     break;
                 case TermTypes.Date:

@@ -4,6 +4,7 @@ using Prisarix.Core.Entity;
 using Prisarix.Core.Service;
 using Prisarix.Initializer;
 using Prisarix.Utilities;
+using System.IO;
 using IWshRuntimeLibrary;
 
 namespace Prisarix.Utils;

@@ -2,7 +2,6 @@ using DryIoc;
 using Prisarix.Core;
 using Prisarix.Core.Entity;
 using Prisarix.Core.Interface;
-using Prisarix.Core.Resource;
 using Prisarix.Core.Service;
 using Prisarix.Core.Setting;
 using Prisarix.Core.Utils;
@@ -152,107 +151,107 @@ namespace Prisarix.Utils
 			List<int> infoIds;
 			switch (infoType)
 			{
-				case InfoTypes.InfoA:
+				case InfoTypes.A:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.As)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoB:
+				case InfoTypes.B:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Bs)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoC:
+				case InfoTypes.C:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Cs)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoD:
+				case InfoTypes.D:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Ds)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoE:
+				case InfoTypes.E:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Es)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoF:
+				case InfoTypes.F:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Fs)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoG:
+				case InfoTypes.G:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Gs)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoH:
+				case InfoTypes.H:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Hs)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoI:
+				case InfoTypes.I:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Is)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoJ:
+				case InfoTypes.J:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Js)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoK:
+				case InfoTypes.K:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Ks)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoL:
+				case InfoTypes.L:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Ls)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoM:
+				case InfoTypes.M:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Ms)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoN:
+				case InfoTypes.N:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Ns)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoO:
+				case InfoTypes.O:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Os)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoP:
+				case InfoTypes.P:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Ps)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoQ:
+				case InfoTypes.Q:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Qs)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoR:
+				case InfoTypes.R:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Rs)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoS:
+				case InfoTypes.S:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Ss)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoT:
+				case InfoTypes.T:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Ts)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoU:
+				case InfoTypes.U:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Us)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoV:
+				case InfoTypes.V:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Vs)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoW:
+				case InfoTypes.W:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Ws)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoX:
+				case InfoTypes.X:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Xs)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoY:
+				case InfoTypes.Y:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Ys)
 							   select x.Id).ToList();
 					break;
-				case InfoTypes.InfoZ:
+				case InfoTypes.Z:
 					infoIds = (from x in tgtBases.SelectMany((Base x) => x.Zs)
 							   select x.Id).ToList();
 					break;
@@ -265,11 +264,11 @@ namespace Prisarix.Utils
 			Table relationTable = infoGridModel.Table.Ex.ManyRelationTableList.Where((RelationTableWithDisplay x) => x.InfoType == infoType).FirstOrDefault()?.Table;
 			if (relationTable != null)
 			{
-				ViewController.Instance.ShowSearchedResult(infoIds, relationTable, (IInfoGridModel)null);
+				ViewController.Instance.ShowSearchedResult(infoIds, relationTable, (IInfoGridModel)null, false, false);
 			}
 			else if (infoIds.Count > 0)
 			{
-				ViewController.Instance.ShowSearchedResult(infoIds, infoType, (IInfoGridModel)null);
+				ViewController.Instance.ShowSearchedResult(infoIds, infoType, (IInfoGridModel)null, false, false);
 			}
 		}
 
@@ -291,32 +290,32 @@ namespace Prisarix.Utils
 					select x).ToList();
 			// Every type from InfoA to InfoZ is tried in this order; types with no matching parent
 			// and no related table open nothing.
-			ShowResultManyParentOnIds(list, InfoTypes.InfoA, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoB, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoC, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoD, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoE, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoF, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoG, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoH, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoI, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoJ, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoK, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoL, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoM, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoN, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoO, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoP, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoQ, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoR, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoS, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoT, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoU, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoV, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoW, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoX, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoY, infoGridModel);
-			ShowResultManyParentOnIds(list, InfoTypes.InfoZ, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.A, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.B, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.C, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.D, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.E, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.F, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.G, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.H, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.I, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.J, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.K, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.L, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.M, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.N, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.O, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.P, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.Q, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.R, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.S, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.T, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.U, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.V, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.W, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.X, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.Y, infoGridModel);
+			ShowResultManyParentOnIds(list, InfoTypes.Z, infoGridModel);
 		}
 
 		/// <summary>
@@ -330,108 +329,108 @@ namespace Prisarix.Utils
 			List<int> infoIds = new List<int>();
 			switch (infoType)
 			{
-				case InfoTypes.InfoA:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoA)
+				case InfoTypes.A:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.A)
 							   select x.A.Id).ToList();
 					break;
-				case InfoTypes.InfoB:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoB)
+				case InfoTypes.B:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.B)
 							   select x.B.Id).ToList();
 					break;
-				case InfoTypes.InfoC:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoC)
+				case InfoTypes.C:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.C)
 							   select x.C.Id).ToList();
 					break;
-				case InfoTypes.InfoD:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoD)
+				case InfoTypes.D:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.D)
 							   select x.D.Id).ToList();
 					break;
-				case InfoTypes.InfoE:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoE)
+				case InfoTypes.E:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.E)
 							   select x.E.Id).ToList();
 					break;
-				case InfoTypes.InfoF:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoF)
+				case InfoTypes.F:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.F)
 							   select x.F.Id).ToList();
 					break;
-				case InfoTypes.InfoG:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoG)
+				case InfoTypes.G:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.G)
 							   select x.G.Id).ToList();
 					break;
-				case InfoTypes.InfoH:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoH)
+				case InfoTypes.H:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.H)
 							   select x.H.Id).ToList();
 					break;
-				case InfoTypes.InfoI:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoI)
+				case InfoTypes.I:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.I)
 							   select x.I.Id).ToList();
 					break;
-				case InfoTypes.InfoJ:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoJ)
+				case InfoTypes.J:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.J)
 							   select x.J.Id).ToList();
 					break;
-				case InfoTypes.InfoK:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoK)
+				case InfoTypes.K:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.K)
 							   select x.K.Id).ToList();
 					break;
-				case InfoTypes.InfoL:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoL)
+				case InfoTypes.L:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.L)
 							   select x.L.Id).ToList();
 					break;
-				case InfoTypes.InfoM:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoM)
+				case InfoTypes.M:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.M)
 							   select x.M.Id).ToList();
 					break;
-				case InfoTypes.InfoN:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoN)
+				case InfoTypes.N:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.N)
 							   select x.N.Id).ToList();
 					break;
-				case InfoTypes.InfoO:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoO)
+				case InfoTypes.O:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.O)
 							   select x.O.Id).ToList();
 					break;
-				case InfoTypes.InfoP:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoP)
+				case InfoTypes.P:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.P)
 							   select x.P.Id).ToList();
 					break;
-				case InfoTypes.InfoQ:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoQ)
+				case InfoTypes.Q:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.Q)
 							   select x.Q.Id).ToList();
 					break;
-				case InfoTypes.InfoR:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoR)
+				case InfoTypes.R:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.R)
 							   select x.R.Id).ToList();
 					break;
-				case InfoTypes.InfoS:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoS)
+				case InfoTypes.S:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.S)
 							   select x.S.Id).ToList();
 					break;
-				case InfoTypes.InfoT:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoT)
+				case InfoTypes.T:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.T)
 							   select x.T.Id).ToList();
 					break;
-				case InfoTypes.InfoU:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoU)
+				case InfoTypes.U:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.U)
 							   select x.U.Id).ToList();
 					break;
-				case InfoTypes.InfoV:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoV)
+				case InfoTypes.V:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.V)
 							   select x.V.Id).ToList();
 					break;
-				case InfoTypes.InfoW:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoW)
+				case InfoTypes.W:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.W)
 							   select x.W.Id).ToList();
 					break;
-				case InfoTypes.InfoX:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoX)
+				case InfoTypes.X:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.X)
 							   select x.X.Id).ToList();
 					break;
-				case InfoTypes.InfoY:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoY)
+				case InfoTypes.Y:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.Y)
 							   select x.Y.Id).ToList();
 					break;
-				case InfoTypes.InfoZ:
-					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.InfoZ)
+				case InfoTypes.Z:
+					infoIds = (from x in tgtBases.Where((Base x) => x.Type == InfoTypes.Z)
 							   select x.Z.Id).ToList();
 					break;
 			}
@@ -465,11 +464,11 @@ namespace Prisarix.Utils
 			// a result by type.
 			if (table != null)
 			{
-				ViewController.Instance.ShowSearchedResult(infoIds, table, (IInfoGridModel)null);
+				ViewController.Instance.ShowSearchedResult(infoIds, table, (IInfoGridModel)null, false, false);
 			}
 			else if (infoIds.Count > 0)
 			{
-				ViewController.Instance.ShowSearchedResult(infoIds, infoType, (IInfoGridModel)null);
+				ViewController.Instance.ShowSearchedResult(infoIds, infoType, (IInfoGridModel)null, false, false);
 			}
 		}
 		/// <summary>

@@ -4,6 +4,9 @@ using System.Text;
 
 namespace Prisarix.Utils
 {
+    using IMETypes = Prisarix.Core.BaseTerm.IMETypes;
+    using ConverterTypes = Prisarix.Core.BaseTerm.ConverterTypes;
+
     public static class XAMLUtils
     {
         /// <summary>
@@ -774,8 +777,8 @@ namespace Prisarix.Utils
         }
 
         /// <summary>
-        /// Maps the term's IMEType to InputMethod attributes. Invalid gives no attributes at all.
-        /// InputMethodEnabledFalse turns the IME off entirely. Every other value enables the IME.
+        /// Maps the term's IMEType to InputMethod attributes. Inherit gives no attributes at all.
+        /// Disable turns the IME off entirely. Every other value enables the IME.
         /// </summary>
         public static string AddIMEMode(DisplayTerm data)
         {
@@ -783,26 +786,25 @@ namespace Prisarix.Utils
             var mode = "";
             switch (data.IMEType)
             {
-                // General and ColorEditor, as well as any unlisted value, leave ime empty, so
+                // NoControl, as well as any unlisted value, leaves ime empty, so
                 // PreferredImeState="" is emitted.
-                case IMETypes.General:
-                case IMETypes.ColorEditor:
+                case IMETypes.NoControl:
                     break;
-                case IMETypes.Invalid:
+                case IMETypes.Inherit:
                     return "";
-                case IMETypes.IMEOn:
+                case IMETypes.On:
                     ime = "On";
                     break;
-                case IMETypes.IMEOff:
+                case IMETypes.Off:
                     ime = "Off";
                     break;
-                case IMETypes.InputMethodEnabledFalse:
+                case IMETypes.Disable:
                     return " InputMethod.IsInputMethodEnabled =\"False\"";
-                case IMETypes.Kanji:
+                case IMETypes.Hiragana:
                     ime = "On";
                     mode = "FullShape,Native";
                     break;
-                case IMETypes.KatakanaFull:
+                case IMETypes.Katakana:
                     ime = "On";
                     mode = "Katakana,FullShape";
                     break;
@@ -810,19 +812,18 @@ namespace Prisarix.Utils
                     ime = "On";
                     mode = "Katakana,Native";
                     break;
-                case IMETypes.AlphanumericFull:
+                case IMETypes.AlphaFull:
                     ime = "On";
                     mode = "Alphanumeric,FullShape";
                     break;
-                case IMETypes.AlphanumericHalf:
+                case IMETypes.Alpha:
                     ime = "On";
                     mode = "Alphanumeric";
                     break;
-                // Uses the term type to decide. String editors and selectors, optional or not, get
-                // the IME off. Any other term type gets native full-width input, the same as
-                // Kanji.
-                case IMETypes.RecordedFromOperationGUI:
-                    if (data.TermType == TermTypes.StringEditor || data.TermType == TermTypes.StringSelector || data.TermType == TermTypes.OptionalStringEditor || data.TermType == TermTypes.OptionalStringSelector)
+                // Uses the term type to decide. Text terms get the IME off. Any other term type
+                // gets native full-width input, the same as Hiragana.
+                case IMETypes.Auto:
+                    if (data.TermType == TermTypes.Text)
                     {
                         ime = "Off";
                     }
@@ -845,39 +846,38 @@ namespace Prisarix.Utils
 
         /// <summary>
         /// Returns a Converter clause to be appended inside a Binding markup extension, starting
-        /// with ", ". It applies only to StringEditor terms. Any other term type, or an Undefined
-        /// converter, returns "".
+        /// with ", ". It applies only to Text terms. Any other term type, or no converter (None),
+        /// returns "".
         /// </summary>
         public static string GetConverter(DisplayTerm displayTerm)
         {
-            if (displayTerm.TermType != TermTypes.StringEditor)
+            if (displayTerm.TermType != TermTypes.Text)
             {
                 return "";
             }
             // If Common is null, this comparison is false and execution continues to the switch,
             // which then dereferences Common.
-            if (displayTerm.Common?.ConverterType == ConverterTypes.Undefined)
+            if (displayTerm.Common?.ConverterType == ConverterTypes.None)
             {
                 return "";
             }
             string param = "";
             string converterName = "";
-            // Every character-width and case option goes through GeneralConverter, with the enum
-            // name as the parameter. For example, Uppercase gives ConverterParameter='Uppercase'.
-            // The General option passes the configured parameter instead.
+            // Every character-width and kana option goes through GeneralConverter, with the enum
+            // name as the parameter. For example, ToHankaku gives ConverterParameter='ToHankaku'.
+            // The WithParameter option passes the configured parameter instead.
             switch (displayTerm.Common.ConverterType)
             {
-                case ConverterTypes.General:
+                case ConverterTypes.WithParameter:
                     converterName = "GeneralConverter";
                     param = displayTerm.Common.ConverterParameter;
                     break;
-                case ConverterTypes.Hankaku:
-                case ConverterTypes.Zenkaku:
-                case ConverterTypes.Uppercase:
-                case ConverterTypes.Lowercase:
-                case ConverterTypes.HankakuKatakana:
-                case ConverterTypes.ZenkakuKatakana:
-                case ConverterTypes.ZenkakuHiragana:
+                case ConverterTypes.ToHiragana:
+                case ConverterTypes.ToKatakana:
+                case ConverterTypes.ToHankaku:
+                case ConverterTypes.ToZenkaku:
+                case ConverterTypes.ToHankakuKana:
+                case ConverterTypes.ToZenkakuKana:
                     converterName = "GeneralConverter";
                     param = displayTerm.Common.ConverterType.ToString();
                     break;
@@ -887,7 +887,7 @@ namespace Prisarix.Utils
                 case ConverterTypes.FormedPostalCode:
                     converterName = "FormedPostalCodeConverter";
                     break;
-                case ConverterTypes.Undefined:
+                case ConverterTypes.None:
                 default:
                     break;
             }
@@ -905,18 +905,18 @@ namespace Prisarix.Utils
             }
         }
         /// <summary>
-        /// Checks whether a term name is one of the fixed names listed here, including NULL.
+        /// Checks whether a term name is one of the fixed names that the program sets itself
+        /// (the audit columns and the base ids).
         /// </summary>
         public static bool IsSystemTerm(TermNames termName)
         {
-            return termName == TermNames.ユーザID ||
-                termName == TermNames.NULL ||
-                termName == TermNames.現ステータス ||
-                termName == TermNames.パラメータ ||
-                termName == TermNames.ユーザ部署 ||
-                termName == TermNames.ユーザ名 ||
-                termName == TermNames.ユーザ理由 ||
-                termName == TermNames.処理担当;
+            return termName == TermNames.UpdatedAt ||
+                termName == TermNames.UpdatedBy ||
+                termName == TermNames.CreatedAt ||
+                termName == TermNames.CreatedBy ||
+                termName == TermNames.BaseId ||
+                termName == TermNames.BaseManyId ||
+                termName == TermNames.BaseOneId;
         }
     }
 }

@@ -12,6 +12,7 @@ using Prisarix.Search;
 using Prisarix.Search.Base;
 using Prisarix.Tests.Core;
 using Prisarix.Utilities;
+using Prisarix.Utils;
 using Prisarix.Validation;
 using Xunit;
 
@@ -35,7 +36,8 @@ public class PortalStartTests
         typeof(ExportImportUtils), typeof(ExportUtils), typeof(ImageUtils), typeof(Prisarix.Utilities.FileUtils),
         typeof(UserFolderUtils), typeof(BitmapUtils), typeof(CalendarUtils), typeof(ICalendarManager),
         typeof(ValidationUtils), typeof(IValidationMain), typeof(IInitializeEvmetoDatabase),
-        typeof(PostgresHelper), typeof(IPostalHelperFactory), typeof(IJapanPostApiHelperFactory),
+        typeof(ExpressionUtils), typeof(Main2Utils), typeof(OverlappingUtils), typeof(PhoneUtils), typeof(TabViewUtils),
+        typeof(UserFolderHelper), typeof(PostgresHelper), typeof(IPostalHelperFactory), typeof(IJapanPostApiHelperFactory),
     };
 
     /// <summary>
