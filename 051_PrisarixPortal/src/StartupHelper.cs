@@ -17,6 +17,7 @@ using Prisarix.Portal.Properties;
 using Prisarix.Search;
 using Prisarix.Splash;
 using Prisarix.Utilities;
+using Prisarix.Utility;
 using Microsoft.EntityFrameworkCore;
 using NLog;
 
@@ -210,7 +211,7 @@ public class StartupHelper
     // データベースのマイグレーション
     // 初期化が必要な場合は、初期化する
     // データベースを新規作成する場合は、True
-    private bool InitializeDatabase()
+    internal bool InitializeDatabase()
     {
         using var c = new PrisarixEntities();
         var isConntected = false;
@@ -238,15 +239,7 @@ public class StartupHelper
             // データベースが空の場合
             MessageListener.Instance.ReceiveMessage("作成するデータベースを、ダイアログで選択して下さい。");
             Splasher.ShowSplash();
-            var selectDatabaseDialog = new DatabaseSelectorDialog();
-            // A null or false dialog result aborts setup, and the outer catch turns it into a
-            // startup failure.
-            if (!selectDatabaseDialog.ShowDialog() ?? true)
-            {
-                throw new Exception("初期化を中止しました。");
-            }
-
-            selectedDatabaseName = selectDatabaseDialog.Result;
+            selectedDatabaseName = SelectDatabaseName();
 
             MessageListener.Instance.ReceiveMessage("データベースを初期化中です。時間がかかります。");
             var setupDatabase = new SetupDatabase();
@@ -262,6 +255,22 @@ public class StartupHelper
         }
 
         return true;
+    }
+
+    /// <summary>
+    /// Asks which kind of database to create (the DatabaseSettings folder to seed it from).
+    /// </summary>
+    protected virtual string SelectDatabaseName()
+    {
+        var selectDatabaseDialog = new DatabaseSelectorDialog();
+        // A null or false dialog result aborts setup, and the outer catch turns it into a
+        // startup failure.
+        if (!selectDatabaseDialog.ShowDialog() ?? true)
+        {
+            throw new Exception("初期化を中止しました。");
+        }
+
+        return selectDatabaseDialog.Result;
     }
 
     private void CheckAndInitializeTabViewConfigure()

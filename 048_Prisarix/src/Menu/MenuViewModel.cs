@@ -893,7 +893,7 @@ public class MenuViewModel : NotifyBase, IDisposable, IMenuViewModel {
         }
         catch(Exception ex) {
             // エラーが発生した場合
-            MessageEx.ShowErrorDialog("エラーが発生しました。", ex.Message);
+            Utilities.MessageEx.ShowErrorDialog("エラーが発生しました。", ex.Message);
         }
     }
 
@@ -911,7 +911,7 @@ public class MenuViewModel : NotifyBase, IDisposable, IMenuViewModel {
         }
         catch(Exception ex) {
             // エラーが発生した場合
-            MessageEx.ShowErrorDialog("エラーが発生しました。", ex.Message);
+            Utilities.MessageEx.ShowErrorDialog("エラーが発生しました。", ex.Message);
             return;
         }
     }
@@ -928,7 +928,7 @@ public class MenuViewModel : NotifyBase, IDisposable, IMenuViewModel {
             Model.InfoGridModel?.AddChildrenOnCheck();
         }catch(Exception ex) {
             // エラーが発生した場合
-            MessageEx.ShowErrorDialog("エラーが発生しました。", ex.Message);
+            Utilities.MessageEx.ShowErrorDialog("エラーが発生しました。", ex.Message);
         }
     }
 
@@ -944,7 +944,7 @@ public class MenuViewModel : NotifyBase, IDisposable, IMenuViewModel {
         }
         catch(Exception ex) {
             // エラーが発生した場合
-            MessageEx.ShowErrorDialog("エラーが発生しました。", ex.Message);
+            Utilities.MessageEx.ShowErrorDialog("エラーが発生しました。", ex.Message);
         }
     }
 
@@ -1457,7 +1457,7 @@ public class MenuViewModel : NotifyBase, IDisposable, IMenuViewModel {
             new AboutView().ShowDialog();
         }catch(Exception ex) {
             // エラーが発生した場合
-            MessageEx.ShowErrorDialog("エラーが発生しました。", ex.Message);
+            Utilities.MessageEx.ShowErrorDialog("エラーが発生しました。", ex.Message);
         }
     }
 
@@ -1477,7 +1477,7 @@ public class MenuViewModel : NotifyBase, IDisposable, IMenuViewModel {
         }
         catch(Exception ex) {
             // エラーが発生した場合
-            MessageEx.ShowErrorDialog("エラーが発生しました。", ex.Message);
+            Utilities.MessageEx.ShowErrorDialog("エラーが発生しました。", ex.Message);
         }
     }
 
@@ -1490,7 +1490,7 @@ public class MenuViewModel : NotifyBase, IDisposable, IMenuViewModel {
         }
         catch(Exception ex) {
             // エラーが発生した場合
-            MessageEx.ShowErrorDialog("エラーが発生しました。", ex.Message);
+            Utilities.MessageEx.ShowErrorDialog("エラーが発生しました。", ex.Message);
         }
     }
 

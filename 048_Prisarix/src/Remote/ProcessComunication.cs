@@ -121,7 +121,7 @@ namespace Prisarix.Remote
                                     using var context = new PrisarixEntities();
                                     // The script gets a fresh context that is disposed on return;
                                     // tel may be null when no original phone data was sent.
-                                    UserScripts.RunDetail(scriptItemId, ScriptTimingTypes.OnUserDateExecuted, tel, context);
+                                    UserScripts.RunDetail(scriptItemId, ScriptTimingTypes.ScriptItem, tel, context);
                                 });
 
                                 break;
@@ -140,7 +140,7 @@ namespace Prisarix.Remote
                                     // KeyNotFoundException from the dictionary.
                                     if (_tableMain.TableDict.ContainsKey(tableId) == false)
                                     {
-                                        MessageEx.ShowWarningDialog($"記録を表示できませんでした。テーブルId{tableId}は、利用されていません。");
+                                        Utilities.MessageEx.ShowWarningDialog($"記録を表示できませんでした。テーブルId{tableId}は、利用されていません。");
                                         return;
                                     }
                                     var settingTable = _tableMain.TableDict[tableId];
@@ -153,7 +153,7 @@ namespace Prisarix.Remote
                                         var ia = CoreUtil.GetInfoAZonBaseId(baseId, context);
                                         if (ia is null)
                                         {
-                                            MessageEx.ShowWarningDialog($"記録を表示できませんでした。ベースId{baseId}は、ありません。");
+                                            Utilities.MessageEx.ShowWarningDialog($"記録を表示できませんでした。ベースId{baseId}は、ありません。");
                                             return;
                                         }
 
@@ -169,7 +169,7 @@ namespace Prisarix.Remote
                                 }
                                 catch (System.Exception ex)
                                 {
-                                    MessageEx.ShowErrorDialog("記録を表示しようとしましたが、エラーが発生しました。", ex.ToString());
+                                    Utilities.MessageEx.ShowErrorDialog("記録を表示しようとしましたが、エラーが発生しました。", ex.ToString());
                                 }
 
                             }
@@ -183,7 +183,7 @@ namespace Prisarix.Remote
                 }
                 catch (System.Exception ex)
                 {
-                    MessageEx.ShowErrorDialog("エラーが発生しました。", ex.ToString()); 
+                    Utilities.MessageEx.ShowErrorDialog("エラーが発生しました。", ex.ToString()); 
                 }
             };
 

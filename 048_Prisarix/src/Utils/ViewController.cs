@@ -43,7 +43,6 @@ using Prisarix.Core.BaseTerm;
 using GMain = Prisarix.Core.Setting;
 using Prisarix.Core.Entity;
 using Prisarix.Core.Others;
-using Prisarix.Core.Terms;
 using Prisarix.Core.Service;
 
 namespace Prisarix.Utils;
@@ -141,7 +140,7 @@ public class ViewController : IViewController, IViewControllerAlt {
 			// this value to find a reusable tab.
 			mainView.AddTabItem(table.Id, table.Title, InfoGridView, menuViewModel, new TabItemExData { Type = (int)table.InfoType, WindowTitle = GMain.Globals.ApplicationTitle + " - " + table.Title });
 		} catch (Exception ea) {
-			MessageEx.ShowErrorDialog("リストをメイン画面に表示できませんでした。", ea.Message);
+			Utilities.MessageEx.ShowErrorDialog("リストをメイン画面に表示できませんでした。", ea.Message);
 		}
 	}
 
@@ -158,7 +157,7 @@ public class ViewController : IViewController, IViewControllerAlt {
 			// Show
 			infoGridModel.ShowListByIdsListWithUpdateTotals(ids);
 		} catch (Exception ea) {
-			MessageEx.ShowErrorDialog("リストをメイン画面に表示できませんでした。", ea.Message);
+			Utilities.MessageEx.ShowErrorDialog("リストをメイン画面に表示できませんでした。", ea.Message);
 		}
 	}
 
@@ -331,7 +330,7 @@ public class ViewController : IViewController, IViewControllerAlt {
 
 			}
 		} catch (Exception ea) {
-			MessageEx.ShowErrorDialog("コンビ画面を表示できませんでした。", ea.Message);
+			Utilities.MessageEx.ShowErrorDialog("コンビ画面を表示できませんでした。", ea.Message);
 		}
 	}
 
@@ -354,7 +353,7 @@ public class ViewController : IViewController, IViewControllerAlt {
 				return null;
 			return combinationMain.InfoAZ;
 		} catch (Exception ea) {
-			MessageEx.ShowErrorDialog("コンビ画面を表示できませんでした。", ea.Message);
+			Utilities.MessageEx.ShowErrorDialog("コンビ画面を表示できませんでした。", ea.Message);
 			return null;
 		}
 	}
@@ -370,7 +369,7 @@ public class ViewController : IViewController, IViewControllerAlt {
 			new CombinationView(new CombinationViewModel(combinationMain)).Show();
 			return combinationMain;
 		} catch (Exception ea) {
-			MessageEx.ShowErrorDialog("コンビ画面を表示できませんでした。", ea.Message);
+			Utilities.MessageEx.ShowErrorDialog("コンビ画面を表示できませんでした。", ea.Message);
 		}
 		return null;
 	}
