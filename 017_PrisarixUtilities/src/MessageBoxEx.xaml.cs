@@ -51,6 +51,10 @@ namespace Prisarix.Utilities
 
         #region コンストラクタ
 
+        public MessageBoxEx() : this(string.Empty, string.Empty, string.Empty, MessageBoxButton.OK, MessageBoxImage.Asterisk, null, null)
+        {
+        }
+
         public MessageBoxEx(string message, string appendedMessage, string help, MessageBoxButton button, MessageBoxImage image, Window? owner)
             : this(message, appendedMessage, help, button, image, null, owner)
         {
