@@ -184,7 +184,7 @@ namespace Prisarix.Report
                 {
                     // Each cell gets the value from TypeConverter.TryConvert, so its type depends
                     // on that conversion.
-                    sheet.Cell(idxRow, idxCol).Value = TypeConverter.TryConvert(cellValue);
+                    sheet.Cell(idxRow, idxCol).Value = XLCellValue.FromObject(TypeConverter.TryConvert(cellValue));
                     idxCol++;
                 }
                 idxRow++;

@@ -165,7 +165,7 @@ namespace Prisarix.Report
 
             // When the program is already running, its File > Open dialog is driven by keystrokes
             // sent to the foreground window.
-            if (WindowsUtils.IsProcessActive(exeName))
+            if (Prisarix.Utility.WindowsUtils.IsProcessActive(exeName))
             {
                 // 筆まめはエクセルのようにプロセス間通信して起動しているので、起動時の引数でファイルを
                 // 開かない。そのためキーボードを使ってファイル-開くでプロセス間通信してみます。（泣）

@@ -180,7 +180,7 @@ namespace Prisarix.Report
         /// Repeats a wildcard search for &lt;&lt;...&gt;&gt; forward from the selection and stops
         /// at the document end, since wrap is off. The loop ends only when nothing more is found.
         /// </summary>
-        private void ReplaceWord(InfoInterface? info)
+        private void PreReplaceWord(InfoInterface? info)
         {
             if (WordApp == null) return;
             var fnd = WordApp.Selection.Find;

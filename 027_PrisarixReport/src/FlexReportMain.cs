@@ -1,6 +1,6 @@
 using C1.WPF.Report;
 using Prisarix.Core;
-using Prisarix.DesignReport;
+using C1.Report;
 using Prisarix.Utilities;
 using System;
 using System.Collections.Generic;

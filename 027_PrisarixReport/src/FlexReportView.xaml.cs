@@ -42,8 +42,8 @@ public partial class FlexReportView : Window
         try
         {
             LoadReport();
-            var window = WindowsUtils.GetScreenOfWindow(this);
-            WindowsUtils.SetWindowCenterAndModifySize(this, window);
+            var window = Prisarix.Utility.WindowsUtils.GetScreenOfWindow(this);
+            Prisarix.Utility.WindowsUtils.SetWindowCenterAndModifySize(this, window);
             Visibility = Visibility.Visible;
         }
         catch (Exception ex)
@@ -248,7 +248,30 @@ public partial class FlexReportView : Window
         // The size combo's items must be in exactly the order of _sizes, since the index is used
         // directly; -1 (no selection) throws.
         var size = _sizes[pageCombo.SelectedIndex];
-        fr.Layout.PaperSize = size;
+        fr.Layout.PaperSize = size switch
+        {
+            PageMediaSizeName.NorthAmericaLetter => C1PaperSize.Letter,
+            PageMediaSizeName.ISOA2 => C1PaperSize.A2,
+            PageMediaSizeName.ISOA3 => C1PaperSize.A3,
+            PageMediaSizeName.ISOA4 => C1PaperSize.A4,
+            PageMediaSizeName.ISOA5 => C1PaperSize.A5,
+            PageMediaSizeName.ISOA6 => C1PaperSize.A6,
+            PageMediaSizeName.JISB4 => C1PaperSize.B4,
+            PageMediaSizeName.JISB5 => C1PaperSize.B5,
+            PageMediaSizeName.ISODLEnvelope => C1PaperSize.DLEnvelope,
+            PageMediaSizeName.ISOC3Envelope => C1PaperSize.C3Envelope,
+            PageMediaSizeName.ISOC4Envelope => C1PaperSize.C4Envelope,
+            PageMediaSizeName.ISOC5Envelope => C1PaperSize.C5Envelope,
+            PageMediaSizeName.ISOC6Envelope => C1PaperSize.C6Envelope,
+            PageMediaSizeName.JapanHagakiPostcard => C1PaperSize.JapanesePostcard,
+            PageMediaSizeName.JapanDoubleHagakiPostcard => C1PaperSize.JapaneseDoublePostcard,
+            PageMediaSizeName.JapanKaku2Envelope => C1PaperSize.JapaneseEnvelopeKakuNumber2,
+            PageMediaSizeName.JapanKaku3Envelope => C1PaperSize.JapaneseEnvelopeKakuNumber3,
+            PageMediaSizeName.JapanChou3Envelope => C1PaperSize.JapaneseEnvelopeChouNumber3,
+            PageMediaSizeName.JapanChou4Envelope => C1PaperSize.JapaneseEnvelopeChouNumber4,
+            // A size that the report's paper list doesn't name prints on the printer's default.
+            _ => C1PaperSize.Default,
+        };
 
         // 余白Top
         if (double.TryParse(_marginBoxes[0].Text, out double top))

@@ -21,8 +21,8 @@ public partial class ReplacementListView : Window, IDisposable
     private void Window_Loaded(object sender, RoutedEventArgs e)
     {
         // 集計先の設定取得し範囲を選択したスクリーン内に収める
-        var window = WindowsUtils.GetScreenOfWindow(this);
-        WindowsUtils.SetWindowCenterAndModifySize(this, window);
+        var window = Prisarix.Utility.WindowsUtils.GetScreenOfWindow(this);
+        Prisarix.Utility.WindowsUtils.SetWindowCenterAndModifySize(this, window);
         Visibility = Visibility.Visible;
     }
     private void ButtonClose_Click(object sender, RoutedEventArgs e)

@@ -122,7 +122,7 @@ namespace Prisarix.Report
 
 
             var filePath = ReportMain.ExportReportItemFile(reportItem, foloderPath, "");
-            var exportWord = new ExportWord(reportMain, filePath);
+            var exportWord = new ExportWord(reportMain, filePath, "");
             ReportMain.SelectFileInExplorer(filePath);
             exportWord.OpenWordFile();
             Mouse.OverrideCursor = null;

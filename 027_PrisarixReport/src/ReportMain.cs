@@ -23,6 +23,7 @@ using Prisarix.Core.Utils;
 using VeltaZa;
 using Prisarix.Utilities;
 using Prisarix.InterfaceLibrary;
+using FileUtils = Prisarix.Utilities.FileUtils;
 
 namespace Prisarix.Report
 {
@@ -197,11 +198,11 @@ namespace Prisarix.Report
             context.ReportFiles.Load();
             SetIsActionable();
 
-            ReportExportTypeList.Add(new ReportExportTypeItem() { ReportExportType = ReportExportTypes.Csv, Title = "CSV出力" });
-            ReportExportTypeList.Add(new ReportExportTypeItem() { ReportExportType = ReportExportTypes.MultipleCsv, Title = "複数のCSV出力" });
-            ReportExportTypeList.Add(new ReportExportTypeItem() { ReportExportType = ReportExportTypes.Excel, Title = "新しいExcelファイルに出力" });
-            ReportExportTypeList.Add(new ReportExportTypeItem() { ReportExportType = ReportExportTypes.ExcelTemplate, Title = "ExcelファイルにCSVを追加" });
-            ReportExportTypeList.Add(new ReportExportTypeItem() { ReportExportType = ReportExportTypes.ExcelMultipleTemplate, Title = "Excelファイルに複数のCSVを追加" });
+            ReportExportTypeList.Add(new ReportExportTypeItem() { ReportExportType = ReportExportTypes.CSV, Title = "CSV出力" });
+            ReportExportTypeList.Add(new ReportExportTypeItem() { ReportExportType = ReportExportTypes.CSVFiles, Title = "複数のCSV出力" });
+            ReportExportTypeList.Add(new ReportExportTypeItem() { ReportExportType = ReportExportTypes.ExcelNewFile, Title = "新しいExcelファイルに出力" });
+            ReportExportTypeList.Add(new ReportExportTypeItem() { ReportExportType = ReportExportTypes.ExcelAddOneSheet, Title = "ExcelファイルにCSVを追加" });
+            ReportExportTypeList.Add(new ReportExportTypeItem() { ReportExportType = ReportExportTypes.ExcelAddSheets, Title = "Excelファイルに複数のCSVを追加" });
             ReportExportTypeList.Add(new ReportExportTypeItem() { ReportExportType = ReportExportTypes.WordReplace, Title = "Wordに出力" });
             ReportExportTypeList.Add(new ReportExportTypeItem() { ReportExportType = ReportExportTypes.WordMailMerge, Title = "Wordで差し込み印刷" });
             ReportExportTypeList.Add(new ReportExportTypeItem() { ReportExportType = ReportExportTypes.FlexReport, Title = "フレックスレポート" });
@@ -470,7 +471,7 @@ namespace Prisarix.Report
             var fileExtension = reportItem.ReportFileTemplate?.Type.ToLower() ?? "";
 
             //CSV出力 or Excelに新しく出力 or Excelテンプレートに追加の場合にCSV、Excelファイルの作成
-            if (reportItem.ReportExportType == ReportExportTypes.Csv || (reportItem.ReportFileTemplate != null && reportItem.ReportExportType == ReportExportTypes.ExcelTemplate))
+            if (reportItem.ReportExportType == ReportExportTypes.CSV || (reportItem.ReportFileTemplate != null && reportItem.ReportExportType == ReportExportTypes.ExcelAddOneSheet))
             {
                 ExportCSVOrExcel(reportItem, checkBaseIds, foloderPath);
             }
@@ -483,7 +484,7 @@ namespace Prisarix.Report
             }
 
             //複数のCSVファイルを開く場合
-            if (reportItem.ReportExportType == ReportExportTypes.MultipleCsv || reportItem.ReportExportType == ReportExportTypes.Excel || (reportItem.ReportFileTemplate != null && reportItem.ReportExportType == ReportExportTypes.ExcelMultipleTemplate))
+            if (reportItem.ReportExportType == ReportExportTypes.CSVFiles || reportItem.ReportExportType == ReportExportTypes.ExcelNewFile || (reportItem.ReportFileTemplate != null && reportItem.ReportExportType == ReportExportTypes.ExcelAddSheets))
             {
                 ExportCSVFilesOrExcel(reportItem, checkBaseIds, foloderPath);
             }
@@ -513,7 +514,7 @@ namespace Prisarix.Report
             _exportUtils.ExecuteDesignedExport(reportItem, csvFilePath, Table, checkBaseIds, headerFieldItems, reportItemExtra.ChildRepeatCount, reportItemExtra.IsEnabledHeader, reportItemExtra.IsEnabledQuotation, reportItemExtra.IsEnabledTitleHeader);
 
             //単純CSV
-            if (reportItem.ReportExportType == ReportExportTypes.Csv)
+            if (reportItem.ReportExportType == ReportExportTypes.CSV)
             {
                 SelectFileInExplorer(csvFilePath);
                 return;
@@ -563,7 +564,7 @@ namespace Prisarix.Report
             {
                 InfoInterface info = EntityUtils.GetInfoInterfaceOnBaseId(context, checkBaseIds.First(), Table.InfoType);
                 CompiledExpression compiledExpression = CalcExpression.GetCompiledExpression(reportItem.Ex.ReplacedReportName ?? "");
-                var result = CalcExpression.GetValue(null, compiledExpression, info)?.ToString() ?? "";
+                var result = CalcExpression.GetValue(null, compiledExpression, info, null)?.ToString() ?? "";
                 doublePluralReplacedFileName = _fileUtils.MakeValidFileName(result);
             }
 
@@ -999,7 +1000,7 @@ namespace Prisarix.Report
 
             // MultipleCsv stops here and only highlights the main CSV. The other CSVs stay in the
             // same folder and are not merged.
-            if (reportItem.ReportExportType == ReportExportTypes.MultipleCsv)
+            if (reportItem.ReportExportType == ReportExportTypes.CSVFiles)
             {
                 SelectFileInExplorer(csv1FilePath);
                 return;
@@ -1009,7 +1010,7 @@ namespace Prisarix.Report
             //エクスポート用のパスを取得
             string excelFilePath;
             //Excel抽出(複数CSVを一つのExcelファイルに書き出すパターン)
-            if (reportItem.ReportExportType == ReportExportTypes.Excel)
+            if (reportItem.ReportExportType == ReportExportTypes.ExcelNewFile)
             {
                 excelFilePath = Path.Combine(folderPath, Table.InfoType + ".xlsx");
                 _excelUtils.ExportExcelCom(excelFilePath, exportCSVPathSheetNameList, true);
@@ -1126,7 +1127,7 @@ namespace Prisarix.Report
                     var reportNameInfo = infoes[0];
                     System.Xml.Linq.XElement document = System.Xml.Linq.XElement.Parse(xmlBody);
                     CompiledExpression compiledExpression = CalcExpression.GetCompiledExpression(reportItem.Ex.ReplacedReportName ?? "");
-                    var result = CalcExpression.GetValue(null, compiledExpression, reportNameInfo)?.ToString() ?? "";
+                    var result = CalcExpression.GetValue(null, compiledExpression, reportNameInfo, null)?.ToString() ?? "";
                     var rootTag = document.Element("Report");
                     if (rootTag != null)
                     {
@@ -1180,7 +1181,7 @@ namespace Prisarix.Report
                 // result becomes "_", and the BaseId suffix keeps names unique. For example,
                 // template "letter.docx" with notation "Tanaka" and BaseId 42 gives
                 // "letter_Tanaka_42.docx".
-                var result = CalcExpression.GetValue(null, Table.Ex.NotationSetting.CompiledNotationExpression, info)?.ToString() ?? "";
+                var result = CalcExpression.GetValue(null, Table.Ex.NotationSetting.CompiledNotationExpression, info, null)?.ToString() ?? "";
                 var doublePluralReplacedFileName_Word = _fileUtils.MakeValidFileName(result);
                 doublePluralReplacedFileName_Word = string.IsNullOrWhiteSpace(doublePluralReplacedFileName_Word) ? "_" : doublePluralReplacedFileName_Word;
                 var wordFilePath = ExportReportItemFileWithAppendName(reportItem, folderPath, $"_{doublePluralReplacedFileName_Word}_{info.BaseId}");
@@ -1267,7 +1268,7 @@ namespace Prisarix.Report
                 {
                     TableId = table.Id,
                     TermId = term.Id,
-                    RelationType = RelationTypes.Main,
+                    RelationType = RelationTypes.Normal,
                     Header = isEnabledHeaderTermName ? header + term.Name : header + term.Title,
                     Title = term.Title,
                 });
@@ -1489,12 +1490,12 @@ namespace Prisarix.Report
                 item.ToolTipText = (item.Description + "\r\n" + reportTemplateName + reportExportTypeItem.Title).Trim();
 
                 var reportFileExtension = item.ReportFileTemplate?.Type.ToLower() ?? "";
-                if (item.ReportExportType == ReportExportTypes.Csv || item.ReportExportType == ReportExportTypes.MultipleCsv)
+                if (item.ReportExportType == ReportExportTypes.CSV || item.ReportExportType == ReportExportTypes.CSVFiles)
                 {
                     item.IconName = "CSV";
                     item.IconColor = "#FF217346";
                 }
-                else if (item.ReportExportType == ReportExportTypes.Excel || reportFileExtension == ".xlsx" || reportFileExtension == ".xlsm" || reportFileExtension == ".xlsb")
+                else if (item.ReportExportType == ReportExportTypes.ExcelNewFile || reportFileExtension == ".xlsx" || reportFileExtension == ".xlsm" || reportFileExtension == ".xlsb")
                 {
                     item.IconName = "Excel";
                     item.IconColor = "#FF217346";
@@ -1547,6 +1548,7 @@ namespace Prisarix.Report
         /// </summary>
         private void ShowVeltaZa(ReportItem reportItem)
         {
+#if VELTAZA // VeltaZa (050): MainManager, MainView, MainViewModel are not in its build yet
             using (var context = new PrisarixEntities())
             {
                 var txt = context.ReportItems.Find(reportItem.Id);
@@ -1577,6 +1579,7 @@ namespace Prisarix.Report
                     DialogService.ShowWarningDialogOnWindow("レポートファイル以外は、レイアウト編集は出来ません。");
                 }
             }
+#endif
         }
 
         private ReportItem? reportItemOnDesigner;

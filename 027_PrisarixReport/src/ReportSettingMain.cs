@@ -159,7 +159,7 @@ public class ReportSettingMain : NotifyBase
         {
             IsEnabled = true,
             IsLocked = false,
-            ReportExportType = ReportExportTypes.ExcelSim,
+            ReportExportType = ReportExportTypes.ExcelNewFile,
             TableId = _tableMain.TableOrderedList.First().Id,
             Title = "新規",
             ReportTypeId = 1, // 単票（個人の全情報を記載する）

@@ -41,8 +41,8 @@ public partial class ReportSettingView : Window, IDisposable
 
     private void Window_Loaded(object sender, RoutedEventArgs e)
     {
-        var screen = WindowsUtils.GetScreenOfWindow(this);
-        WindowsUtils.SetWindowCenterAndModifySize(this, screen);
+        var screen = Prisarix.Utility.WindowsUtils.GetScreenOfWindow(this);
+        Prisarix.Utility.WindowsUtils.SetWindowCenterAndModifySize(this, screen);
         Visibility = Visibility.Visible;
     }
 

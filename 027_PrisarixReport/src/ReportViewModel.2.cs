@@ -14,7 +14,7 @@ using System.Windows.Input;
 namespace Prisarix.Report
 {
     /// <summary>レポート出力設定画面のView Model</summary>
-    public class ReportViewModel : NotifyBase, IDisposable
+    public partial class ReportViewModel : NotifyBase, IDisposable
     {
         /// <summary>Model</summary>
         public ReportMain Model { get; }
@@ -225,6 +225,8 @@ namespace Prisarix.Report
             {
                 Help();
             }).AddTo(Disposable);
+
+            SubscribeFilteredReportItemList();
         }
 
         /// <summary>レポートを追加</summary>
