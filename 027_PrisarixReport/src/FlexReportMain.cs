@@ -1,6 +1,6 @@
 using C1.WPF.Report;
 using Prisarix.Core;
-using C1.Report;
+using VeltaZa;
 using Prisarix.Utilities;
 using System;
 using System.Collections.Generic;
