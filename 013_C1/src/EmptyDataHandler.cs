@@ -11,7 +11,7 @@ internal class EmptyDataHandler : DataHandler
 
     private EmptyDataHandler()
     {
-        this.Fields = new DataFieldCollection(new List<DataField>());
+        this.m_Fields = new DataFieldCollection(new List<DataField>());
     }
 
     /// <summary>

@@ -58,7 +58,7 @@ internal abstract class GroupNodeValueBase
     var groupScope = dataScope as GroupDataScope;
     if (groupScope == null)
       throw new ScriptSyntaxException(Strings.ScriptEngineNotGroupDataScope, dataScope);
-    return SelectValue(groupScope.Node);
+    return SelectValue(groupScope.GroupNode);
   }
 
   public object Value()

@@ -28,10 +28,10 @@ namespace C1.Report
     {
         public GroupDataScope(object group, string name, GroupNode node, DataHandler dataHandler) : base(null, dataHandler, name, group)
         {
-            Node = node;
+            GroupNode = node;
         }
 
-        public GroupNode Node { get; }
+        public GroupNode GroupNode { get; }
     }
 
     /// <summary>

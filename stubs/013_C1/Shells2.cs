@@ -18,7 +18,9 @@ namespace C1.Report
         /// <summary>
         /// The fields (columns) of the records.
         /// </summary>
-        public DataFieldCollection Fields { get; protected set; } = s_noFields;
+        protected DataFieldCollection m_Fields = s_noFields;
+
+        public DataFieldCollection Fields { get => m_Fields; protected set => m_Fields = value; }
 
         /// <summary>
         /// Whether the data has no records.

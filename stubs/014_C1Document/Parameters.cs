@@ -60,7 +60,7 @@ namespace C1.Document
         public object Value { get; set; }
         public string Prompt { get; set; }
         public bool AllowBlank { get; set; }
-        public bool AllowNull { get; set; }
+        public bool Nullable { get; set; }
         public bool MultiValue { get; set; }
         public bool Hidden { get; set; }
         public LabeledValues AllowedValues { get; set; } = LabeledValues.Empty;
@@ -74,7 +74,7 @@ namespace C1.Document
                 Value = p.Value;
                 Prompt = p.Prompt;
                 AllowBlank = p.AllowBlank;
-                AllowNull = p.AllowNull;
+                Nullable = p.Nullable;
                 MultiValue = p.MultiValue;
                 Hidden = p.Hidden;
                 AllowedValues = p.AllowedValues;
@@ -92,7 +92,7 @@ namespace C1.Document
                 RegisterProp("DataType", (w, o) => w.WriteEnum("DataType", o.DataType, ParameterType.String), (r, o) => o.DataType = r.ReadEnum<ParameterType>());
                 RegisterProp("Prompt", (w, o) => w.WriteIfNotNullOrEmpty("Prompt", o.Prompt), (r, o) => o.Prompt = r.ReadString());
                 RegisterProp("AllowBlank", (w, o) => w.WriteBool("AllowBlank", o.AllowBlank, false), (r, o) => o.AllowBlank = r.ReadBool());
-                RegisterProp("AllowNull", (w, o) => w.WriteBool("AllowNull", o.AllowNull, false), (r, o) => o.AllowNull = r.ReadBool());
+                RegisterProp("Nullable", (w, o) => w.WriteBool("Nullable", o.Nullable, false), (r, o) => o.Nullable = r.ReadBool());
                 RegisterProp("MultiValue", (w, o) => w.WriteBool("MultiValue", o.MultiValue, false), (r, o) => o.MultiValue = r.ReadBool());
                 RegisterProp("Hidden", (w, o) => w.WriteBool("Hidden", o.Hidden, false), (r, o) => o.Hidden = r.ReadBool());
                 RegisterProp("Value", (w, o) => { if (o.Value != null) w.WriteObject("Value", o.Value, false, true); }, (r, o) => o.Value = r.ReadObject());

@@ -41,7 +41,7 @@ namespace C1.Report {
 			}
 
 			if (Utils.IsEmpty(b)) {
-				return a.AllowNull;
+				return a.Nullable;
 			}
 
 			if (a.DataType == ParameterType.String && !a.AllowBlank && string.IsNullOrEmpty(a.ParentReport.ScriptContext.ValueToString(b))) {

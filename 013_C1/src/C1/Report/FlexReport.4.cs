@@ -117,7 +117,7 @@ namespace C1.Report
 
                     // Null values not allowed (in case parameter both nullable and required then this will be assigned in next
                     // if block below.
-                    if (C1.Document.Utils.IsEmpty(reportParameter.Value) && !reportParameter.AllowNull)
+                    if (C1.Document.Utils.IsEmpty(reportParameter.Value) && !reportParameter.Nullable)
                     {
                         ParameterValidationError paramErr = new ParameterValidationError(
                                 reportParameter,
@@ -155,7 +155,7 @@ namespace C1.Report
                                 // An empty value that reaches this point belongs to a nullable
                                 // parameter, because the first branch already rejected the others.
                                 // It shows the Null text even though it is not in the list.
-                                if (C1.Document.Utils.IsEmpty(reportParameter.Value) && reportParameter.AllowNull)
+                                if (C1.Document.Utils.IsEmpty(reportParameter.Value) && reportParameter.Nullable)
                                 {
                                     reportParameter.DisplayText = C1.Document.Strings.Null;
                                     continue;
