@@ -31,6 +31,30 @@ namespace Prisarix.Config.AccountConfig
         public ReactivePropertySlim<Visibility> AddVisibility { get; set; }
         public ReactiveCommand HelpCommand { get; }
         public Action? CloseAction { get; set; }
+
+        /// <summary>
+        /// Binds the fields to the model both ways; Add shows for a new account, Update and Remove
+        /// for an existing one. The model closes the window through CloseAction.
+        /// </summary>
+        public AccountConfigViewModel(AccountConfigMain model)
+        {
+            Model = model;
+            UserName = Model.ToReactivePropertySlimAsSynchronized(x => x.UserName).AddTo(Disposable);
+            Password = Model.ToReactivePropertySlimAsSynchronized(x => x.Password).AddTo(Disposable);
+            Memo = Model.ToReactivePropertySlimAsSynchronized(x => x.Memo).AddTo(Disposable);
+            RoleId = Model.ToReactivePropertySlimAsSynchronized(x => x.RoleId).AddTo(Disposable);
+            IsActive = Model.ToReactivePropertySlimAsSynchronized(x => x.IsActive).AddTo(Disposable);
+            Status = Model.ToReactivePropertySlimAsSynchronized(x => x.Status).AddTo(Disposable);
+            SelectedAccount = Model.ToReactivePropertyAsSynchronized(x => x.SelectedAccount).AddTo(Disposable);
+            var isNew = Model.SelectedAccount == null;
+            AddVisibility = new ReactivePropertySlim<Visibility>(isNew ? Visibility.Visible : Visibility.Collapsed).AddTo(Disposable);
+            UpdateVisibility = new ReactivePropertySlim<Visibility>(isNew ? Visibility.Collapsed : Visibility.Visible).AddTo(Disposable);
+            AddCommand = new ReactiveCommand().WithSubscribe(Add).AddTo(Disposable);
+            UpdateCommand = new ReactiveCommand().WithSubscribe(Update).AddTo(Disposable);
+            RemoveCommand = new ReactiveCommand().WithSubscribe(Remove).AddTo(Disposable);
+            HelpCommand = new ReactiveCommand().WithSubscribe(Help).AddTo(Disposable);
+            Model.CloseAction = () => CloseAction?.Invoke();
+        }
         /// <summary>
         /// Copies only the user name and clears the status; memo, role and active flag are not
         /// refreshed from the selection.

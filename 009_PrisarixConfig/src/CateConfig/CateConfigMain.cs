@@ -76,7 +76,7 @@ namespace Prisarix.Config.CateConfig {
         }
         public void SelectTermList(InfoTypes infoType) {
             TermList.Clear();
-            foreach (var item in Context.Terms.Where(x => (int)x.InfoType == (int)infoType && (int)x.TermType == (int)InfoAssetClass.分類).OrderBy(x => x.Order).ToList()) {
+            foreach (var item in Context.Terms.Where(x => (int)x.InfoType == (int)infoType && (int)x.TermType == (int)TermTypes.Category).OrderBy(x => x.Order).ToList()) {
                 TermList.Add(item);
             }
         }

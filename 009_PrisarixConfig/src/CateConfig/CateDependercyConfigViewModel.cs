@@ -1,4 +1,5 @@
 using System.Reactive.Disposables;
+using Reactive.Bindings.Extensions;
 
 using Entity = Prisarix.Core.Entity;
 
@@ -22,6 +23,22 @@ public class CateDependercyConfigViewModel : NotifyBase, IDisposable
     public ReactiveCommand<Entity.Category> AddDependercyCategoryIetmClick { get; }
     public ReactiveCommand SaveClick { get; }
     public ReactiveCommand DependercyRemoveClick { get; }
+
+    /// <summary>
+    /// Each command calls its handler below; removing the dependency goes straight to the model,
+    /// which saves at once.
+    /// </summary>
+    public CateDependercyConfigViewModel(CateDependercyConfigMain model)
+    {
+        Model = model;
+        ButtonSelectCategorySourceClick = new ReactiveCommand<Entity.Category>().WithSubscribe(SelectCategoryOfTarget).AddTo(Disposable);
+        ButtonSelectTargetCategorySetClick = new ReactiveCommand().WithSubscribe(ChangeTargetCategorySet).AddTo(Disposable);
+        TargetCateSetSelectedClearClick = new ReactiveCommand().WithSubscribe(ClearTargetCategorySet).AddTo(Disposable);
+        RemoveDependercyCategoryItemClick = new ReactiveCommand<Entity.Category>().AddTo(Disposable);
+        AddDependercyCategoryIetmClick = new ReactiveCommand<Entity.Category>().WithSubscribe(AddCategoryToCategoryItems).AddTo(Disposable);
+        SaveClick = new ReactiveCommand().WithSubscribe(Save).AddTo(Disposable);
+        DependercyRemoveClick = new ReactiveCommand().WithSubscribe(Model.RemoveDependercy).AddTo(Disposable);
+    }
 
     /// <summary>
     /// 依存先の分類リスト
