@@ -97,10 +97,10 @@ namespace Prisarix.Config.GeneralConfig
 
 		private void LoadPostalCodeDict()
         {
-			PostalCodeToAddressTypeDic.Add(PostalCodeToAddressTypes.JapanPostApi, "日本郵便API");
-			PostalCodeToAddressTypeDic.Add(PostalCodeToAddressTypes.ExternalApi, "外部API");
-			AddressToPostalCodeTypeDic.Add(AddressToPostalCodeTypes.JapanPostApi, "日本郵便API");
-			AddressToPostalCodeTypeDic.Add(AddressToPostalCodeTypes.ExternalApi, "外部API");
+			PostalCodeToAddressTypeDic.Add(PostalCodeToAddressTypes.JapanPostAPI, "日本郵便API");
+			PostalCodeToAddressTypeDic.Add(PostalCodeToAddressTypes.ExternalAPI1, "外部API");
+			AddressToPostalCodeTypeDic.Add(AddressToPostalCodeTypes.JapanPostAPI, "日本郵便API");
+			AddressToPostalCodeTypeDic.Add(AddressToPostalCodeTypes.ExternalAPI1, "外部API");
 		}
 
 		private void LoadScriptItemList()
@@ -198,7 +198,7 @@ namespace Prisarix.Config.GeneralConfig
                     {
 						// Folder moves run only when user folders are enabled on the InfoA table
 						// setting; otherwise the method returns before any CSV row is read.
-						var tableInfoA = _tableMain.TableOrderedList.Where(x => x.InfoType == InfoTypes.InfoA).FirstOrDefault();		if (!tableInfoA.Ex.UserFolderSetting.IsEnabledUserFolder)
+						var tableInfoA = _tableMain.TableOrderedList.Where(x => x.InfoType == InfoTypes.A).FirstOrDefault();		if (!tableInfoA.Ex.UserFolderSetting.IsEnabledUserFolder)
 						{
 							return;
 						}
@@ -298,57 +298,57 @@ namespace Prisarix.Config.GeneralConfig
         {
 			switch (type)
             {
-				case InfoTypes.InfoA:
+				case InfoTypes.A:
 					return context.InfoAs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoB:
+				case InfoTypes.B:
 					return context.InfoBs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoC:
+				case InfoTypes.C:
 					return context.InfoCs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoD:
+				case InfoTypes.D:
 					return context.InfoDs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoE:
+				case InfoTypes.E:
 					return context.InfoEs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoF:
+				case InfoTypes.F:
 					return context.InfoFs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoG:
+				case InfoTypes.G:
 					return context.InfoGs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoH:
+				case InfoTypes.H:
 					return context.InfoHs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoI:
+				case InfoTypes.I:
 					return context.InfoIs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoJ:
+				case InfoTypes.J:
 					return context.InfoJs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoK:
+				case InfoTypes.K:
 					return context.InfoKs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoL:
+				case InfoTypes.L:
 					return context.InfoLs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoM:
+				case InfoTypes.M:
 					return context.InfoMs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoN:
+				case InfoTypes.N:
 					return context.InfoNs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoO:
+				case InfoTypes.O:
 					return context.InfoOs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoP:
+				case InfoTypes.P:
 					return context.InfoPs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoQ:
+				case InfoTypes.Q:
 					return context.InfoQs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoR:
+				case InfoTypes.R:
 					return context.InfoRs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoS:
+				case InfoTypes.S:
 					return context.InfoSs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoT:
+				case InfoTypes.T:
 					return context.InfoTs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoU:
+				case InfoTypes.U:
 					return context.InfoUs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoV:
+				case InfoTypes.V:
 					return context.InfoVs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoW:
+				case InfoTypes.W:
 					return context.InfoWs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoX:
+				case InfoTypes.X:
 					return context.InfoXs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoY:
+				case InfoTypes.Y:
 					return context.InfoYs.Include(x => x.Base).Cast<InfoInterface>().ToList();
-				case InfoTypes.InfoZ:
+				case InfoTypes.Z:
 					return context.InfoZs.Include(x => x.Base).Cast<InfoInterface>().ToList();
 				default:
 					// Every InfoTypes value needs a case here, or the self-test stops at this

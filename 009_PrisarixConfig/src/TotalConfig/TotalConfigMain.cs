@@ -142,7 +142,7 @@ namespace Prisarix.Config.TotalConfig
             TotalTypeItemList.Add(new TotalTypeItem() { TotalType = TotalTypes.Max, Title = "最大値" });
             TotalTypeItemList.Add(new TotalTypeItem() { TotalType = TotalTypes.Min, Title = "最小値" });
             TotalTypeItemList.Add(new TotalTypeItem() { TotalType = TotalTypes.Median, Title = "中央値" });
-            TotalTypeItemList.Add(new TotalTypeItem() { TotalType = TotalTypes.UserScript, Title = "スクリプト" });
+            TotalTypeItemList.Add(new TotalTypeItem() { TotalType = TotalTypes.Script, Title = "スクリプト" });
         }
 
         /// <summary>
@@ -273,21 +273,19 @@ namespace Prisarix.Config.TotalConfig
                 case TotalTypes.Median:
                 case TotalTypes.StandardDeviation:
                 case TotalTypes.Variance:
-                case TotalTypes.Percentile10:
-                case TotalTypes.Percentile25:
-                    terms.Where(x => x.TermType == TermTypes.Number || x.TermType == TermTypes.SingleCheckBox).ToList().ForEach(x => TermList.Add(x));
+                    terms.Where(x => (x.TermType == TermTypes.Int || x.TermType == TermTypes.Decimal) || x.TermType == TermTypes.Check).ToList().ForEach(x => TermList.Add(x));
                     break;
                 case TotalTypes.Average:
                 case TotalTypes.Max:
                 case TotalTypes.Min:
-                    terms.Where(x => x.TermType == TermTypes.Number 
-                    || x.TermType == TermTypes.SingleCheckBox
+                    terms.Where(x => (x.TermType == TermTypes.Int || x.TermType == TermTypes.Decimal) 
+                    || x.TermType == TermTypes.Check
                     || x.TermType == TermTypes.Date
-                    || x.TermType == TermTypes.DateTime)
+                    || x.TermType == TermTypes.Time)
                         .ToList().ForEach(x => TermList.Add(x));
                     break;
                 case TotalTypes.Count:
-                    terms.Where(x => x.TermType == TermTypes.Text || x.TermType == TermTypes.Number||x.TermType == TermTypes.SingleCheckBox || x.TermType == TermTypes.Date || x.TermType == TermTypes.DateTime || x.TermType == TermTypes.Select)
+                    terms.Where(x => x.TermType == TermTypes.Text || (x.TermType == TermTypes.Int || x.TermType == TermTypes.Decimal)||x.TermType == TermTypes.Check || x.TermType == TermTypes.Date || x.TermType == TermTypes.Time || x.TermType == TermTypes.Category)
                         .ToList().ForEach(x => TermList.Add(x));
                     break;
                 default:

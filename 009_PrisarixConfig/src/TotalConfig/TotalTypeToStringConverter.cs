@@ -39,13 +39,13 @@ namespace Prisarix.Config.TotalConfig
                         return "最小値";
                     case TotalTypes.Median:
                         return "中央値";
-                    case TotalTypes.Variance:
+                    case TotalTypes.PopulationVariance:
                         return "母分散";
-                    case TotalTypes.SampleVariance:
+                    case TotalTypes.Variance:
                         return "分散";
-                    case TotalTypes.Stdev:
+                    case TotalTypes.PopulationStandardDeviation:
                         return "母標準偏差";
-                    case TotalTypes.SampleStdev:
+                    case TotalTypes.StandardDeviation:
                         return "標準偏差";
                 }
                 // An enum member with no case above is shown as 未定義 followed by its raw name or
