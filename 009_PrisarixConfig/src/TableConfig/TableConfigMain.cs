@@ -150,17 +150,16 @@ public partial class TableConfigMain : NotifyBase, IDisposable {
     private void LoadAutoNumber() {
         // These three entries are appended on every call, so calling it twice lists each option
         // twice.
-        AutoNumberUsageList.Add(new AutoNumberUsageTitle() { AutoNumberUsageType = AutoNumberUsageTypes.NotUse, Title = "利用しない" });
-        AutoNumberUsageList.Add(new AutoNumberUsageTitle() { AutoNumberUsageType = AutoNumberUsageTypes.UseSequenceNumber, Title = "連番を利用" });
-        AutoNumberUsageList.Add(new AutoNumberUsageTitle() { AutoNumberUsageType = AutoNumberUsageTypes.UseMaxNumber, Title = "最大値を利用" });
+        AutoNumberUsageList.Add(new AutoNumberUsageTitle() { AutoNumberUsageType = AutoNumberUsageTypes.None, Title = "利用しない" });
+        AutoNumberUsageList.Add(new AutoNumberUsageTitle() { AutoNumberUsageType = AutoNumberUsageTypes.Sequence, Title = "連番を利用" });
+        AutoNumberUsageList.Add(new AutoNumberUsageTitle() { AutoNumberUsageType = AutoNumberUsageTypes.Maximum, Title = "最大値を利用" });
 
         List<Term> terms = TermMain.Instance.TermListOfEnabledTypeDict[(int)CurrentTable.InfoType];
         TermListForAutoNumber.Clear();
         foreach (var item in terms) {
-            // Only user terms of type Int or Long, other than the Order term, can hold an
-            // automatic number.
-            if (!item.IsSystem && item.Name != TermNames.Order) {
-                if (item.TermType == TermTypes.Int || item.TermType == TermTypes.Long) {
+            // Only user terms of type Int can hold an automatic number.
+            if (!item.IsSystem) {
+                if (item.TermType == TermTypes.Int) {
                     TermListForAutoNumber.Add(item);
                 }
             }
@@ -178,9 +177,9 @@ public partial class TableConfigMain : NotifyBase, IDisposable {
     private void LoadOrderString() {
         // Dictionary.Add throws on a repeated key, so this runs only once per instance.
         OrderRelationTypeDic.Add(OrderRelationTypes.Normal, "通常");
-        OrderRelationTypeDic.Add(OrderRelationTypes.OneToManyChild, "1 to 複 の子");
-        OrderRelationTypeDic.Add(OrderRelationTypes.ManyToManyChild, "複 to 複 の子");
-        OrderRelationTypeDic.Add(OrderRelationTypes.ManyToManyParent, "複 to 複 の親");
+        OrderRelationTypeDic.Add(OrderRelationTypes.Many, "1 to 複 の子");
+        OrderRelationTypeDic.Add(OrderRelationTypes.ManyMany, "複 to 複 の子");
+        OrderRelationTypeDic.Add(OrderRelationTypes.PManyMany, "複 to 複 の親");
         CurrentTable.Ex.OrderPropertySet.SetOrderStringFromList();
 
     }
@@ -222,7 +221,7 @@ public partial class TableConfigMain : NotifyBase, IDisposable {
         // OneZeroType is One.
         CurrentTable.Ex.OneToOneRelationTableList.Clear();
         foreach (var item in CurrentTable.Ex.OneRelationTableList) {
-            if (item.OneZeroType == OneZeroTypes.One) {
+            if (item.OneZeroType == OneZeroTypes.OneToOne) {
                 CurrentTable.Ex.OneToOneRelationTableList.Add(item.InfoType);
             }
         }
@@ -299,7 +298,7 @@ public partial class TableConfigMain : NotifyBase, IDisposable {
 
         // A one-relation added here starts as One; TableDict must hold SelectedAddTableId, or the
         // lookup throws.
-        OneRelationTable relationTable = new OneRelationTable() { TableId = SelectedAddTableId, InfoType = _tableMain.TableDict[SelectedAddTableId].InfoType, OneZeroType = OneZeroTypes.One };
+        OneRelationTable relationTable = new OneRelationTable() { TableId = SelectedAddTableId, InfoType = _tableMain.TableDict[SelectedAddTableId].InfoType, OneZeroType = OneZeroTypes.OneToOne };
         TableOne.Add(relationTable);
     }
     public void AddMany() {
@@ -391,7 +390,7 @@ public partial class TableConfigMain : NotifyBase, IDisposable {
                 return;
             }
 
-            object? result = CalcExpression.GetValue(null, compiledExpression, anInfo);
+            object? result = CalcExpression.GetValue(null, compiledExpression, anInfo, null);
             if (result == null) {
                 DialogService.ShowWarningDialogOnWindow("式を評価した結果が、nullでした。式が誤っている可能性があります。");
                 return;

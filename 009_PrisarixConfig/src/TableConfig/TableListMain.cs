@@ -84,7 +84,7 @@ namespace Prisarix.Config.TableConfig
         {
             var infoCount = infoType switch
             {
-                InfoTypes.Info => context.InfoAs.Count(),
+                InfoTypes.A => context.InfoAs.Count(),
                 InfoTypes.B => context.InfoBs.Count(),
                 InfoTypes.C => context.InfoCs.Count(),
                 InfoTypes.D => context.InfoDs.Count(),
@@ -357,7 +357,7 @@ namespace Prisarix.Config.TableConfig
                 return;
             }
             using var context = new PrisarixEntities();
-            _exportImportUtils.ImportTable(context, fileName, isClearLastTable: false, canShowError: true);
+            _exportImportUtils.ImportTable(context, fileName, isRemove: false);
             context.SaveChanges();
             LoadContextAndList();
         }
