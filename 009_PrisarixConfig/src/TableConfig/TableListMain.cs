@@ -84,32 +84,32 @@ namespace Prisarix.Config.TableConfig
         {
             var infoCount = infoType switch
             {
-                InfoTypes.Info => context.InfoAs.Count(),
-                InfoTypes.InfoB => context.InfoBs.Count(),
-                InfoTypes.InfoC => context.InfoCs.Count(),
-                InfoTypes.InfoD => context.InfoDs.Count(),
-                InfoTypes.InfoE => context.InfoEs.Count(),
-                InfoTypes.InfoF => context.InfoFs.Count(),
-                InfoTypes.InfoG => context.InfoGs.Count(),
-                InfoTypes.InfoH => context.InfoHs.Count(),
-                InfoTypes.InfoI => context.InfoIs.Count(),
-                InfoTypes.InfoJ => context.InfoJs.Count(),
-                InfoTypes.InfoK => context.InfoKs.Count(),
-                InfoTypes.InfoL => context.InfoLs.Count(),
-                InfoTypes.InfoM => context.InfoMs.Count(),
-                InfoTypes.InfoN => context.InfoNs.Count(),
-                InfoTypes.InfoO => context.InfoOs.Count(),
-                InfoTypes.InfoP => context.InfoPs.Count(),
-                InfoTypes.InfoQ => context.InfoQs.Count(),
-                InfoTypes.InfoR => context.InfoRs.Count(),
-                InfoTypes.InfoS => context.InfoSs.Count(),
-                InfoTypes.InfoT => context.InfoTs.Count(),
-                InfoTypes.InfoU => context.InfoUs.Count(),
-                InfoTypes.InfoV => context.InfoVs.Count(),
-                InfoTypes.InfoW => context.InfoWs.Count(),
-                InfoTypes.InfoX => context.InfoXs.Count(),
-                InfoTypes.InfoY => context.InfoYs.Count(),
-                InfoTypes.InfoZ => context.InfoZs.Count(),
+                InfoTypes.A => context.InfoAs.Count(),
+                InfoTypes.B => context.InfoBs.Count(),
+                InfoTypes.C => context.InfoCs.Count(),
+                InfoTypes.D => context.InfoDs.Count(),
+                InfoTypes.E => context.InfoEs.Count(),
+                InfoTypes.F => context.InfoFs.Count(),
+                InfoTypes.G => context.InfoGs.Count(),
+                InfoTypes.H => context.InfoHs.Count(),
+                InfoTypes.I => context.InfoIs.Count(),
+                InfoTypes.J => context.InfoJs.Count(),
+                InfoTypes.K => context.InfoKs.Count(),
+                InfoTypes.L => context.InfoLs.Count(),
+                InfoTypes.M => context.InfoMs.Count(),
+                InfoTypes.N => context.InfoNs.Count(),
+                InfoTypes.O => context.InfoOs.Count(),
+                InfoTypes.P => context.InfoPs.Count(),
+                InfoTypes.Q => context.InfoQs.Count(),
+                InfoTypes.R => context.InfoRs.Count(),
+                InfoTypes.S => context.InfoSs.Count(),
+                InfoTypes.T => context.InfoTs.Count(),
+                InfoTypes.U => context.InfoUs.Count(),
+                InfoTypes.V => context.InfoVs.Count(),
+                InfoTypes.W => context.InfoWs.Count(),
+                InfoTypes.X => context.InfoXs.Count(),
+                InfoTypes.Y => context.InfoYs.Count(),
+                InfoTypes.Z => context.InfoZs.Count(),
                 _ => throw new Exception(),
             };
             return infoCount;
@@ -357,7 +357,7 @@ namespace Prisarix.Config.TableConfig
                 return;
             }
             using var context = new PrisarixEntities();
-            _exportImportUtils.ImportTable(context, fileName, isClearLastTable: false, canShowError: true);
+            _exportImportUtils.ImportTable(context, fileName, isRemove: false);
             context.SaveChanges();
             LoadContextAndList();
         }
