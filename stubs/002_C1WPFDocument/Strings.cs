@@ -7,5 +7,10 @@ namespace C1.WPF.Document
         /// The print job's name when the document has none.
         /// </summary>
         internal static string DefaultPrintJobName => "Document";
+
+        // the export formats' display names
+        internal static string ExportCsv => "CSV";
+        internal static string ExportXls => "Excel 97";
+        internal static string ExportXlsx => "Excel";
     }
 }

@@ -66,11 +66,22 @@ namespace C1.Document
     }
 
     /// <summary>
+    /// The document info fields that an export format writes.
+    /// </summary>
+    [System.Flags]
+    public enum DocumentInfoFields
+    {
+        None = 0,
+        Author = 1,
+    }
+
+    /// <summary>
     /// Paper sizes; values up to the last PaperKind member match System.Drawing.Printing.PaperKind.
     /// </summary>
     public enum C1PaperSize
     {
         Default = 0,
+        Custom = Default,
         Letter = 1,
         A3 = 8,
         A4 = 9,
@@ -93,7 +104,7 @@ namespace C1.Document
     }
 
     /// <summary>
-    /// Units of measurement. Twip, Report and Document are 1/1440 inch; Pixel is 1/96 inch.
+    /// Units of measurement. Twip, Report and Document are 1/1440 inch; Pixel is 1/96 inch; HundredthsOfInch is the printer unit.
     /// </summary>
     public enum UnitTypeEnum
     {
@@ -104,6 +115,7 @@ namespace C1.Document
         Millimeter,
         Document,
         Report,
+        HundredthsOfInch,
         Twips = Twip,
         Mm = Millimeter,
     }

@@ -37,6 +37,8 @@ namespace C1.Document
                     return 1 / 96d;
                 case UnitTypeEnum.Millimeter:
                     return 1 / 25.4;
+                case UnitTypeEnum.HundredthsOfInch:
+                    return 1 / 100d;
                 default:
                     // Twip, Report and Document
                     return 1 / 1440d;
@@ -71,22 +73,82 @@ namespace C1.Document
     /// </summary>
     public class C1PageSettings
     {
+        protected Unit m_width;
+        protected Unit m_height;
+        protected C1PaperSize m_paperSize;
+        protected bool m_landscape;
+        protected Unit m_leftMargin;
+        protected Unit m_topMargin;
+        protected Unit m_rightMargin;
+        protected Unit m_bottomMargin;
+
+        /// <summary>
+        /// Letter, portrait, with one-inch margins.
+        /// </summary>
+        public C1PageSettings()
+        {
+            m_width = new Unit(8.5, UnitTypeEnum.Inch);
+            m_height = new Unit(11, UnitTypeEnum.Inch);
+            m_paperSize = C1PaperSize.Letter;
+            m_leftMargin = m_topMargin = m_rightMargin = m_bottomMargin = new Unit(1, UnitTypeEnum.Inch);
+        }
+
         public C1PageSettings(Unit width, Unit height, C1PaperSize paperSize, bool landscape)
         {
             Width = width;
             Height = height;
-            PaperSize = paperSize;
+            m_paperSize = paperSize;
             Landscape = landscape;
         }
 
-        public Unit Width { get; set; }
-        public Unit Height { get; set; }
-        public C1PaperSize PaperSize { get; set; }
-        public bool Landscape { get; set; }
-        public Unit LeftMargin { get; set; }
-        public Unit TopMargin { get; set; }
-        public Unit RightMargin { get; set; }
-        public Unit BottomMargin { get; set; }
+        public Unit Width { get => m_width; set => m_width = value; }
+        public Unit Height { get => m_height; set => m_height = value; }
+
+        /// <summary>
+        /// A change to a named paper takes that paper's size, sides swapped in landscape.
+        /// </summary>
+        public C1PaperSize PaperSize
+        {
+            get => m_paperSize;
+            set
+            {
+                if (value == m_paperSize)
+                {
+                    return;
+                }
+                m_paperSize = value;
+                var paper = C1PaperSizeConverter.PaperSizes.FindPaper(value);
+                if (value != C1PaperSize.Custom && paper != null)
+                {
+                    var units = m_width?.Units ?? UnitTypeEnum.Inch;
+                    var w = new Unit(paper.Width.Convert(units), units);
+                    var h = new Unit(paper.Height.Convert(units), units);
+                    m_width = m_landscape ? h : w;
+                    m_height = m_landscape ? w : h;
+                }
+            }
+        }
+
+        public bool Landscape { get => m_landscape; set => m_landscape = value; }
+        public Unit LeftMargin { get => m_leftMargin; set => m_leftMargin = value; }
+        public Unit TopMargin { get => m_topMargin; set => m_topMargin = value; }
+        public Unit RightMargin { get => m_rightMargin; set => m_rightMargin = value; }
+        public Unit BottomMargin { get => m_bottomMargin; set => m_bottomMargin = value; }
+
+        /// <summary>
+        /// Copies size, paper, orientation and margins from <paramref name="source"/>.
+        /// </summary>
+        public void AssignFrom(C1PageSettings source)
+        {
+            m_width = source.m_width;
+            m_height = source.m_height;
+            m_paperSize = source.m_paperSize;
+            m_landscape = source.m_landscape;
+            m_leftMargin = source.m_leftMargin;
+            m_topMargin = source.m_topMargin;
+            m_rightMargin = source.m_rightMargin;
+            m_bottomMargin = source.m_bottomMargin;
+        }
     }
 
     /// <summary>
@@ -111,6 +173,8 @@ namespace C1.Document
         public class PaperList : List<Paper>
         {
             public Paper FindPaper(C1PaperSize size) => Find(p => p.Size == size);
+
+            public Paper this[C1PaperSize size] => FindPaper(size);
         }
 
         public static readonly PaperList PaperSizes = new PaperList

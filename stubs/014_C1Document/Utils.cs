@@ -24,6 +24,11 @@ namespace C1.Document
         public static readonly Size ZeroSize = new Size();
         public static readonly Rect ZeroRect = new Rect();
 
+        /// <summary>
+        /// Whether two paper sizes in hundredths of an inch match, within 1 for rounding.
+        /// </summary>
+        public static bool SamePaperSizes(Size a, Size b) => Math.Abs(a.Width - b.Width) <= 1 && Math.Abs(a.Height - b.Height) <= 1;
+
         public static bool IsNull(object value) => value == null || value is DBNull;
 
         public static bool IsEmpty(object value) => IsNull(value) || value is string s && s.Length == 0;

@@ -54,14 +54,35 @@ namespace C1.Document.Export
     /// </summary>
     public class ExportProvider
     {
-        ExportProvider(string formatName, string defaultExtension)
+        string _formatName;
+        string _defaultExtension;
+
+        protected ExportProvider()
         {
-            FormatName = formatName;
-            DefaultExtension = defaultExtension;
         }
 
-        public string FormatName { get; }
-        public string DefaultExtension { get; }
+        ExportProvider(string formatName, string defaultExtension)
+        {
+            _formatName = formatName;
+            _defaultExtension = defaultExtension;
+        }
+
+        public virtual string FormatName => _formatName;
+        public virtual string DefaultExtension => _defaultExtension;
+
+        /// <summary>
+        /// The document info fields the format writes.
+        /// </summary>
+        public virtual DocumentInfoFields SupportedDocumentInfoFields => DocumentInfoFields.None;
+
+        /// <summary>
+        /// A new exporter for the format; the engine's own formats are renderers that write nothing.
+        /// </summary>
+        public virtual ExportFilter NewExporter() => new RendererFilter();
+
+        sealed class RendererFilter : ExportFilter
+        {
+        }
 
         public static readonly ExportProvider PdfExportProviderC1Pdf = new ExportProvider("PDF", "pdf");
         public static readonly ExportProvider PdfExportProvider = new ExportProvider("PDF", "pdf");
