@@ -257,6 +257,16 @@ namespace C1.Document
         }
 
         /// <summary>
+        /// Validates the parameters; returns the errors found (empty when all are valid).
+        /// </summary>
+        public List<ParameterValidationError> ValidateParameters()
+        {
+            var errors = new List<ParameterValidationError>();
+            InternalValidateParameters(errors, null);
+            return errors;
+        }
+
+        /// <summary>
         /// Generates the document: validates the parameters, then runs InternalGenerate.
         /// </summary>
         public void Generate()

@@ -529,6 +529,12 @@ namespace C1.Document.Serialization
             w.WriteEndElement();
         }
 
+        /// <summary>
+        /// As above; the type is written unless <paramref name="typeNameMode"/> is None.
+        /// </summary>
+        public void WriteObject(string name, object value, bool autoCreate, C1TypeNameEncodingMode typeNameMode, bool writeAsValue) =>
+            WriteObject(name, value, autoCreate, typeNameMode != C1TypeNameEncodingMode.None, writeAsValue);
+
         void WriteObjectContent(object value, bool writeType)
         {
             var w = XmlWriter;

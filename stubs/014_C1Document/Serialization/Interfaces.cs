@@ -43,6 +43,7 @@ namespace C1.Document.Serialization
         None,
         All,
         FullNameAndAssemblyName,
+        FullName,
     }
 
     /// <summary>
