@@ -1,6 +1,7 @@
 using DryIoc;
 using NLog;
 using Prisarix.Calendar;
+using Prisarix.Config.Utils;
 using Prisarix.Core.Service;
 using Prisarix.Core.Setting;
 using Prisarix.Core.Utils;
@@ -52,6 +53,11 @@ public static class PortalContainer
         container.Register<AutoNumberUtils>(Reuse.Singleton);
         container.Register<DisplayTermUtils>(Reuse.Singleton);
 
+        // Config: the server in use, its connection and the user settings
+        container.Register<IServerMain, ServerMain>(Reuse.Singleton);
+        container.Register<ServerUtils>(Reuse.Singleton);
+        container.Register<UserSettingUtils>(Reuse.Singleton);
+
         // Search, utilities, calendar, licence, Evmeto
         container.Register<SearchManager>(Reuse.Singleton);
         container.Register<ConditionHelper>(Reuse.Singleton);
@@ -77,6 +83,7 @@ public static class PortalContainer
 
         // Portal
         container.Register<PostgresHelper>(Reuse.Singleton);
+        container.Register<IServerManagerFactory, ServerManagerFactory>(Reuse.Singleton);
         container.Register<IPostalHelperFactory, PostalHelperFactory>(Reuse.Singleton);
         container.Register<IJapanPostApiHelperFactory, JapanPostApiHelperFactory>(Reuse.Singleton);
     }

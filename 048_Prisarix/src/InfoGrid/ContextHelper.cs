@@ -435,7 +435,7 @@ public class ContextHelper
         }
         else
         {
-            var msg = new MessageBoxEx()
+            var msg = new MessageBoxEx("", "", "", MessageBoxButton.YesNoCancel, MessageBoxImage.Asterisk, null)
             {
                 YesCaption = "子の記録も削除",
                 NoCaption = "この記録だけ削除",

@@ -2,6 +2,7 @@ using System;
 using DryIoc;
 using NLog;
 using Prisarix.Calendar;
+using Prisarix.Config.Utils;
 using Prisarix.Core.Service;
 using Prisarix.Core.Setting;
 using Prisarix.Core.Utils;
@@ -32,12 +33,12 @@ public class PortalStartTests
     {
         typeof(ILogger), typeof(IDialogService), typeof(UserSettingMain), typeof(GeneralMain), typeof(TableMain),
         typeof(PeriodMain), typeof(ScriptMain), typeof(TabViewMain), typeof(IAccountMain), typeof(AccountUtils),
-        typeof(AutoNumberUtils), typeof(DisplayTermUtils), typeof(SearchManager), typeof(ConditionHelper),
+        typeof(AutoNumberUtils), typeof(DisplayTermUtils), typeof(IServerMain), typeof(ServerUtils), typeof(UserSettingUtils), typeof(SearchManager), typeof(ConditionHelper),
         typeof(ExportImportUtils), typeof(ExportUtils), typeof(ImageUtils), typeof(Prisarix.Utilities.FileUtils),
         typeof(UserFolderUtils), typeof(BitmapUtils), typeof(CalendarUtils), typeof(ICalendarManager),
         typeof(ValidationUtils), typeof(IValidationMain), typeof(IInitializeEvmetoDatabase),
         typeof(ExpressionUtils), typeof(Main2Utils), typeof(OverlappingUtils), typeof(PhoneUtils), typeof(TabViewUtils),
-        typeof(UserFolderHelper), typeof(PostgresHelper), typeof(IPostalHelperFactory), typeof(IJapanPostApiHelperFactory),
+        typeof(UserFolderHelper), typeof(PostgresHelper), typeof(IServerManagerFactory), typeof(IPostalHelperFactory), typeof(IJapanPostApiHelperFactory),
     };
 
     /// <summary>
