@@ -213,7 +213,7 @@ public class DisplaySetConfigMain : NotifyBase, IDisposable
         {
             Title = "新規 表示セット",
             InfoType = SelectedInfoType,
-            CombLayoutType = CombLayoutTypes.Unuse,
+            CombLayoutType = CombLayoutTypes.OnlyDetail,
             IsEnabled = true,
             Order = displaySetList.Count + 1,
             DisplayTerms = null,
@@ -225,7 +225,7 @@ public class DisplaySetConfigMain : NotifyBase, IDisposable
             },
             UIEx = new UIDisplaySet
             {
-                WindowProperty = new WindowProperty(init: true)
+                WindowProperty = new WindowProperty(setDefault: true)
                 {
                     Width = 580,
                     FontSize = 13,
@@ -343,7 +343,7 @@ public class DisplaySetConfigMain : NotifyBase, IDisposable
         // otherwise. These edits are saved only through the snapshot check in PreSave.
         if (SelectedDisplaySet.UIEx.WindowProperty == null)
         {
-            SelectedDisplaySet.UIEx.WindowProperty = new WindowProperty(init: true)
+            SelectedDisplaySet.UIEx.WindowProperty = new WindowProperty(setDefault: true)
             {
                 Width = 580,
                 FontSize = 13,
@@ -361,7 +361,7 @@ public class DisplaySetConfigMain : NotifyBase, IDisposable
     {
         if (SelectedDisplaySet.UIEx.DetailGridProperty == null)
         {
-            SelectedDisplaySet.UIEx.DetailGridProperty = new CombinationGridProperty(init: true);
+            SelectedDisplaySet.UIEx.DetailGridProperty = new CombinationGridProperty(setDefault: true);
         }
         else
         {
@@ -375,7 +375,7 @@ public class DisplaySetConfigMain : NotifyBase, IDisposable
     {
         if (SelectedDisplaySet.UIEx.DisplayProperty == null)
         {
-            SelectedDisplaySet.UIEx.DisplayProperty = new DetailProperty(init: true);
+            SelectedDisplaySet.UIEx.DisplayProperty = new DetailProperty(setDefault: true);
         }
         else
         {
@@ -389,7 +389,7 @@ public class DisplaySetConfigMain : NotifyBase, IDisposable
     {
         if (SelectedDisplaySet.UIEx.GridProperty == null)
         {
-            SelectedDisplaySet.UIEx.GridProperty = new FlexGridProperty(init: true);
+            SelectedDisplaySet.UIEx.GridProperty = new FlexGridProperty(setDefault: true);
         }
         else
         {
@@ -402,7 +402,7 @@ public class DisplaySetConfigMain : NotifyBase, IDisposable
     {
         if (SelectedDisplaySet.UIEx.ScriptProperty == null)
         {
-            SelectedDisplaySet.UIEx.ScriptProperty = new ScriptProperty(init: true);
+            SelectedDisplaySet.UIEx.ScriptProperty = new ScriptProperty(setDefault: true);
         }
         else
         {

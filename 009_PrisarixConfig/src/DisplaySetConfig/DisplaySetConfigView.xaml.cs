@@ -69,7 +69,7 @@ public partial class DisplaySetConfigView : Window, IDisposable
     {
         // The screen is taken from the window itself, so centring uses the monitor the window
         // belongs to.
-        var screen = Utilities.WindowsUtils.GetScreenOfWindow(this);
+        var screen = WindowsUtils.GetScreenOfWindow(this);
         WindowsUtils.SetWindowCenterAndModifySize(this, screen);
 
         this.Visibility = Visibility.Visible;

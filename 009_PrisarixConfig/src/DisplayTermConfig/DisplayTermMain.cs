@@ -200,7 +200,7 @@ namespace Prisarix.Config.DisplayTermConfig
         {
             CurrentDisplaySet = Context.DisplaySets.Include(x => x.DisplayTerms).Where(x => x.Id == DisplaySetId).FirstOrDefault();
             SelectedInfoType = CurrentDisplaySet.InfoType;
-            SelectedRelationChildType = RelationTypes.Base;
+            SelectedRelationChildType = RelationTypes.Normal;
             // Pending row edits in the grid are finished before the list it shows is cleared and
             // refilled.
             FinishRowEditingAction?.Invoke();
@@ -255,12 +255,12 @@ namespace Prisarix.Config.DisplayTermConfig
                 OrderOnList = newOrder + 1,
                 IsEnabledHistory = term.IsEnabled,
                 InfoType = term.InfoType,
-                IMEType = IMETypes.English,
+                IMEType = IMETypes.Alpha,
                 TermType = term.TermType,
                 TermName = term.Name,
                 Common = new CommonProperty()
                 {
-                    TermWrapType = TermWrapTypes.WrapThenEllipsis,
+                    TermWrapType = TermWrapTypes.None,
                     AllowSorting = true,
                     AllowGrouping = true,
                     ConverterType = ConverterTypes.None
@@ -279,17 +279,12 @@ namespace Prisarix.Config.DisplayTermConfig
                     term2.Common.DetailFieldWidth = 340d;
                     term2.Common.IsEnabledTextShort = true;
                     break;
-                case TermTypes.Long:
-                    term2.Common.ColumnWidth = 80d;
-                    term2.Common.DetailFieldHeight = 25d;
-                    term2.Common.DetailFieldWidth = 120d;
-                    break;
                 case TermTypes.Int:
                     term2.Common.ColumnWidth = 80d;
                     term2.Common.DetailFieldHeight = 25d;
                     term2.Common.DetailFieldWidth = 120d;
                     break;
-                case TermTypes.Bool:
+                case TermTypes.Check:
                     term2.Common.ColumnWidth = 30d;
                     term2.Common.DetailFieldHeight = 25d;
                     term2.Common.DetailFieldWidth = 30d;
@@ -299,12 +294,12 @@ namespace Prisarix.Config.DisplayTermConfig
                     term2.Common.DetailFieldHeight = 25d;
                     term2.Common.DetailFieldWidth = 170d;
                     break;
-                case TermTypes.DateTime:
+                case TermTypes.Date:
                     term2.Common.ColumnWidth = 80d;
                     term2.Common.DetailFieldHeight = 25d;
                     term2.Common.DetailFieldWidth = 120d;
                     break;
-                case TermTypes.TimeSpan:
+                case TermTypes.Time:
                     term2.Common.ColumnWidth = 80d;
                     term2.Common.DetailFieldHeight = 25d;
                     term2.Common.DetailFieldWidth = 120d;
@@ -318,13 +313,13 @@ namespace Prisarix.Config.DisplayTermConfig
             // name.
             switch (term.Name)
             {
-                case TermNames.InfoUpdatedName:
+                case TermNames.UpdatedBy:
                     path = "UpdatedName";
                     break;
-                case TermNames.InfoCreatedName:
+                case TermNames.CreatedBy:
                     path = "CreatedName";
                     break;
-                case TermNames.InfoExString:
+                case TermNames.Ex:
                     path = "ExString";
                     break;
                 default:
@@ -342,47 +337,47 @@ namespace Prisarix.Config.DisplayTermConfig
             // "<title> M Foos[2]".
             switch (SelectedRelationChildType)
             {
-                case RelationTypes.Base:
+                case RelationTypes.Normal:
                     term2.Path = path;
                     term2.Title = termTitle;
-                    term2.RelationType = RelationTypes.Base;
+                    term2.RelationType = RelationTypes.Normal;
                     break;
-                case RelationTypes.BaseOne:
+                case RelationTypes.One:
                     term2.Path = $"Base.{tableName}One.{path}";
                     term2.Title = $"{termTitle} {tableName}One";
                     // Sorting is switched off only for BaseOne. OneOf sets it back to true
                     // explicitly.
                     term2.Common.AllowSorting = false;
-                    term2.RelationType = RelationTypes.BaseOne;
+                    term2.RelationType = RelationTypes.One;
                     break;
-                case RelationTypes.BaseMany:
+                case RelationTypes.Many:
                     term2.Path = $"Base.Many{tableName}s[{SelectedIndex}].{path}";
                     term2.Title = $"{termTitle} M {tableName}s[{SelectedIndex}]";
-                    term2.RelationType = RelationTypes.BaseMany;
+                    term2.RelationType = RelationTypes.Many;
                     term2.RelationIndex = SelectedIndex;
                     break;
-                case RelationTypes.BaseManyMany:
+                case RelationTypes.ManyMany:
                     term2.Path = $"Base.ManyMany{tableName}s[{SelectedIndex}].{path}";
                     term2.Title = $"{termTitle} MM {tableName}s[{SelectedIndex}]";
-                    term2.RelationType = RelationTypes.BaseManyMany;
+                    term2.RelationType = RelationTypes.ManyMany;
                     term2.RelationIndex = SelectedIndex;
                     break;
-                case RelationTypes.OneOf:
+                case RelationTypes.ParentOne:
                     term2.Path = $"BaseOne.{tableName}.{path}";
                     term2.Title = $"{termTitle} {tableName}POne";
                     term2.Common.AllowSorting = true;
-                    term2.RelationType = RelationTypes.OneOf;
+                    term2.RelationType = RelationTypes.ParentOne;
                     break;
-                case RelationTypes.ManyOf:
+                case RelationTypes.ParentMany:
                     term2.Path = $"BaseMany.{tableName}.{path}";
                     term2.Title = $"{termTitle} PM {tableName}";
-                    term2.RelationType = RelationTypes.ManyOf;
+                    term2.RelationType = RelationTypes.ParentMany;
                     term2.RelationIndex = SelectedIndex;
                     break;
-                case RelationTypes.ManyManyOf:
+                case RelationTypes.ParentManyMany:
                     term2.Path = $"Base.PManyMany{tableName}s[{SelectedIndex}].{path}";
                     term2.Title = $"{termTitle} PMM {tableName}s[{SelectedIndex}]";
-                    term2.RelationType = RelationTypes.ManyManyOf;
+                    term2.RelationType = RelationTypes.ParentManyMany;
                     term2.RelationIndex = SelectedIndex;
                     break;
                 default:
@@ -392,26 +387,23 @@ namespace Prisarix.Config.DisplayTermConfig
             switch (term.TermType)
             {
                 case TermTypes.Text:
-                    term2.Common.FieldSizeType = FieldSizeTypes.FillWithLable;
-                    break;
-                case TermTypes.Long:
-                    term2.Common.FieldSizeType = FieldSizeTypes.MiddleWithLabel;
+                    term2.Common.FieldSizeType = FieldSizeTypes.Large;
                     break;
                 case TermTypes.Int:
-                    term2.Common.FieldSizeType = FieldSizeTypes.MiddleWithLabel;
+                    term2.Common.FieldSizeType = FieldSizeTypes.Small;
                     break;
-                case TermTypes.Bool:
-                    term2.Common.FieldSizeType = FieldSizeTypes.MiddleWithLabel;
+                case TermTypes.Check:
+                    term2.Common.FieldSizeType = FieldSizeTypes.Small;
                     break;
                 case TermTypes.Decimal:
-                    term2.Common.FieldSizeType = FieldSizeTypes.MiddleWithLabel;
+                    term2.Common.FieldSizeType = FieldSizeTypes.Small;
                     break;
-                case TermTypes.DateTime:
-                    term2.Common.FieldSizeType = FieldSizeTypes.MiddleWithLabel;
+                case TermTypes.Date:
+                    term2.Common.FieldSizeType = FieldSizeTypes.Small;
                     term2.StringFormat = "{0:yyyy.MM.dd}";
                     break;
-                case TermTypes.TimeSpan:
-                    term2.Common.FieldSizeType = FieldSizeTypes.MiddleWithLabel;
+                case TermTypes.Time:
+                    term2.Common.FieldSizeType = FieldSizeTypes.Small;
                     term2.StringFormat = @"'{SumHours}'\:mm\:ss";
                     break;
                 default:
@@ -433,7 +425,7 @@ namespace Prisarix.Config.DisplayTermConfig
         {
             switch (SelectedXAMLControlTypeItem.XAMLControlType)
             {
-                case XAMLControlTypes.Normal:
+                case XAMLControlTypes.None:
                     break;
                 case XAMLControlTypes.XAMLOnly:
                     ExeAddXAMLControl(NewXAMLOnly());
@@ -452,8 +444,6 @@ namespace Prisarix.Config.DisplayTermConfig
                 case XAMLControlTypes.Expander:
                     ExeAddXAMLControl(NewExpander());
                     ExeAddXAMLControl(NewExpanderEnd());
-                    break;
-                case XAMLControlTypes.ButtonShowChild:
                     break;
                 case XAMLControlTypes.ButtonShowParent:
                     ExeAddXAMLControl(NewButtonShowParent());
@@ -488,7 +478,7 @@ namespace Prisarix.Config.DisplayTermConfig
             {
                 DisplayTermType = DisplayTermTypes.XAML,
                 XAMLControlType = XAMLControlTypes.ButtonShowParent,
-                Common = new CommonProperty() { TermWrapType = TermWrapTypes.FullWithoutLabel, ColumnWidth = 30d },
+                Common = new CommonProperty() { TermWrapType = TermWrapTypes.None, ColumnWidth = 30d },
                 IsEnabledList = true,
                 OrderOnList = 1,
                 UIEx = null,
@@ -503,7 +493,7 @@ namespace Prisarix.Config.DisplayTermConfig
                 XAMLControlType = XAMLControlTypes.Border,
                 IsEnabledDetail = true,
                 Title = "ボーダー",
-                Common = new CommonProperty() { TermWrapType = TermWrapTypes.FullWithoutLabel },
+                Common = new CommonProperty() { TermWrapType = TermWrapTypes.None },
                 UIEx = new UIDisplayTerm() { BorderProperty = new BorderProperty(true) { BorderBrushS = "DarkOrange", BorderThickness = new Thickness(1d), CornerRadius = new CornerRadius(5d), Margin = new Thickness(0d, 4d, 0d, 4d) } }
             };
         }
@@ -514,7 +504,7 @@ namespace Prisarix.Config.DisplayTermConfig
                 DisplayTermType = DisplayTermTypes.XAML,
                 XAMLControlType = XAMLControlTypes.BorderEnd,
                 IsEnabledDetail = true,
-                Common = new CommonProperty() { TermWrapType = TermWrapTypes.FullWithoutLabel },
+                Common = new CommonProperty() { TermWrapType = TermWrapTypes.None },
                 UIEx = null
             };
         }
@@ -526,7 +516,7 @@ namespace Prisarix.Config.DisplayTermConfig
                 XAMLControlType = XAMLControlTypes.BorderWithLabel,
                 IsEnabledDetail = true,
                 Title = "ボーダータイトル",
-                Common = new CommonProperty() { TermWrapType = TermWrapTypes.FullWithoutLabel, IsAddPreNewLine = true },
+                Common = new CommonProperty() { TermWrapType = TermWrapTypes.None, IsAddPreNewLine = true },
                 UIEx = new UIDisplayTerm() { BorderWithTitleProperty = new BorderWithTitleProperty(true) { ColorS = "#FFFFCA28" } }
             };
         }
@@ -537,7 +527,7 @@ namespace Prisarix.Config.DisplayTermConfig
                 DisplayTermType = DisplayTermTypes.XAML,
                 XAMLControlType = XAMLControlTypes.BorderWithLabelEnd,
                 IsEnabledDetail = true,
-                Common = new CommonProperty() { TermWrapType = TermWrapTypes.FullWithoutLabel, IsAddPostNewLine = true },
+                Common = new CommonProperty() { TermWrapType = TermWrapTypes.None, IsAddPostNewLine = true },
                 UIEx = null
             };
         }
@@ -549,7 +539,7 @@ namespace Prisarix.Config.DisplayTermConfig
                 XAMLControlType = XAMLControlTypes.Expander,
                 IsEnabledDetail = true,
                 Title = "エクスパンダー",
-                Common = new CommonProperty() { TermWrapType = TermWrapTypes.FullWithoutLabel, IsAddPreNewLine = true },
+                Common = new CommonProperty() { TermWrapType = TermWrapTypes.None, IsAddPreNewLine = true },
                 UIEx = null
             };
         }
@@ -560,7 +550,7 @@ namespace Prisarix.Config.DisplayTermConfig
                 DisplayTermType = DisplayTermTypes.XAML,
                 XAMLControlType = XAMLControlTypes.ExpanderEnd,
                 IsEnabledDetail = true,
-                Common = new CommonProperty() { TermWrapType = TermWrapTypes.FullWithoutLabel, IsAddPostNewLine = true },
+                Common = new CommonProperty() { TermWrapType = TermWrapTypes.None, IsAddPostNewLine = true },
                 UIEx = null
             };
         }
@@ -571,7 +561,7 @@ namespace Prisarix.Config.DisplayTermConfig
                 DisplayTermType = DisplayTermTypes.XAML,
                 XAMLControlType = XAMLControlTypes.Button,
                 IsEnabledDetail = true,
-                Common = new CommonProperty() { TermWrapType = TermWrapTypes.FullWithoutLabel, DetailFieldHeight = 25d, DetailFieldWidth = 50d },
+                Common = new CommonProperty() { TermWrapType = TermWrapTypes.None, DetailFieldHeight = 25d, DetailFieldWidth = 50d },
                 UIEx = new UIDisplayTerm() { ButtonProperty = new ButtonProperty(true) { Style = "DetailFlatNormalButton", Padding = new Thickness(5d, 0d, 5d, 0d), Margin = new Thickness(10d, 0d, 0d, 0d) } },
                 Title = "ボタン"
             };
@@ -586,7 +576,7 @@ namespace Prisarix.Config.DisplayTermConfig
                 UIEx = null,
                 Title = "XAMLOnly",
                 DisplayXAML = "<StackPanel><TextBlock>テキスト</TextBlock></StackPanel>",
-                Common = new CommonProperty() { TermWrapType = TermWrapTypes.FullWithoutLabel }
+                Common = new CommonProperty() { TermWrapType = TermWrapTypes.None }
             };
         }
 
@@ -681,7 +671,7 @@ namespace Prisarix.Config.DisplayTermConfig
 
             try
             {
-                UserScriptsMain.Instance.TryScript(tryScript, ScriptTimingTypes.OnGet);
+                UserScriptsMain.Instance.TryScript(tryScript, ScriptTimingTypes.TermGet);
             }
             catch (Exception ex)
             {

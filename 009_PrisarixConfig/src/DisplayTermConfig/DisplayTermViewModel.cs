@@ -5,6 +5,11 @@ using Prisarix.Core.Entity;
 using Prisarix.Core.Setting;
 using Prisarix.Core.Utils;
 using Reactive.Bindings;
+using Reactive.Bindings.Extensions;
+using System.Reactive.Linq;
+using DryIoc;
+using Prisarix.Core.Service;
+using Prisarix.InterfaceLibrary;
 using System.Reactive.Disposables;
 using Term = Prisarix.Core.BaseTerm.Term;
 
@@ -75,6 +80,62 @@ namespace Prisarix.Config.DisplayTermConfig
 
 
 
+        public DisplayTermViewModel(DisplayTermMain model)
+        {
+            Model = model;
+            AccountMainInstance = ContainerLocator.Container.Resolve<IAccountMain>();
+            TableMainInstance = ContainerLocator.Container.Resolve<TableMain>();
+
+            SelectedInfoType = Model.ToReactivePropertySlimAsSynchronized(x => x.SelectedInfoType).AddTo(Disposable);
+            SelectedTermSelectionTypeItem = Model.ToReactivePropertySlimAsSynchronized(x => x.SelectedTermSelectionTypeItem).AddTo(Disposable);
+            SelectedRelationType = Model.ToReactivePropertySlimAsSynchronized(x => x.SelectedRelationChildType).AddTo(Disposable);
+            SelectedIndex = Model.ToReactivePropertySlimAsSynchronized(x => x.SelectedIndex).AddTo(Disposable);
+            SelectedXAMLControlTypeItem = Model.ToReactivePropertySlimAsSynchronized(x => x.SelectedXAMLControlTypeItem).AddTo(Disposable);
+            SelectedTerm = Model.ToReactivePropertyAsSynchronized(x => x.SelectedTerm).AddTo(Disposable);
+            IsManyOrManyMany = new ReactivePropertySlim<bool>().AddTo(Disposable);
+            IsSelectedDisplayTermPropertyTabItem = new ReactivePropertySlim<bool>(true).AddTo(Disposable);
+            IsSelectedTermPropertyTabItem = new ReactivePropertySlim<bool>().AddTo(Disposable);
+            SelectedIndexTabItem = new ReactivePropertySlim<bool>().AddTo(Disposable);
+
+            SelectedInfoType.Skip(1).Subscribe(OnSelectedInfoType).AddTo(Disposable);
+            SelectedTermSelectionTypeItem.Skip(1).Subscribe(OnSelectedTermSelectionTypeItem).AddTo(Disposable);
+            SelectedRelationType.Subscribe(OnSelectedRelationType).AddTo(Disposable);
+            SelectedIndexTabItem.Skip(1).Subscribe(OnSelectedIndexTabItem).AddTo(Disposable);
+
+            ShowTermPropertyCommand = new ReactiveCommand().AddTo(Disposable);
+            ShowTermPropertyCommand.Subscribe(OnShowTermPropertyCommand).AddTo(Disposable);
+            AddTermToDisplayTermCommand = new ReactiveCommand().AddTo(Disposable);
+            AddTermToDisplayTermCommand.Subscribe(OnAddTermToDisplayTermCommand).AddTo(Disposable);
+            AddXAMLControlCommand = new ReactiveCommand().AddTo(Disposable);
+            AddXAMLControlCommand.Subscribe(OnAddXAMLControlCommand).AddTo(Disposable);
+            ShowConfigPropertyCommand = new ReactiveCommand().AddTo(Disposable);
+            ShowConfigPropertyCommand.Subscribe(OnShowConfigPropertyCommand).AddTo(Disposable);
+            RemoveDisplayTermCommand = new ReactiveCommand().AddTo(Disposable);
+            RemoveDisplayTermCommand.Subscribe(OnRemoveDisplayTermCommand).AddTo(Disposable);
+            TryExpressionCommand = new ReactiveCommand<string>().WithSubscribe(OnTryExpressionCommand).AddTo(Disposable);
+            TryScriptCommand = new ReactiveCommand<string>().WithSubscribe(OnTryScriptCommand).AddTo(Disposable);
+            ShowDisplaySetConfigCommand = new ReactiveCommand().AddTo(Disposable);
+            ShowDisplaySetConfigCommand.Subscribe(OnShowDisplaySetConfigCommand).AddTo(Disposable);
+            HelpCommand = new ReactiveCommand().AddTo(Disposable);
+            HelpCommand.Subscribe(_ => Help()).AddTo(Disposable);
+            ImportTermCommand = new ReactiveCommand().AddTo(Disposable);
+            ImportTermCommand.Subscribe(OnImportTermCommand).AddTo(Disposable);
+            ExportTermCommand = new ReactiveCommand().AddTo(Disposable);
+            ExportTermCommand.Subscribe(OnExportTermCommand).AddTo(Disposable);
+            ImportTermSingleCommand = new ReactiveCommand().AddTo(Disposable);
+            ImportTermSingleCommand.Subscribe(OnImportTermSingleCommand).AddTo(Disposable);
+            ExportTermSingleCommand = new ReactiveCommand().AddTo(Disposable);
+            ExportTermSingleCommand.Subscribe(OnExportTermSingleCommand).AddTo(Disposable);
+            ImportDisplayTermCommand = new ReactiveCommand().AddTo(Disposable);
+            ImportDisplayTermCommand.Subscribe(OnImportDisplayTermCommand).AddTo(Disposable);
+            ExportDisplayTermCommand = new ReactiveCommand().AddTo(Disposable);
+            ExportDisplayTermCommand.Subscribe(OnExportDisplayTermCommand).AddTo(Disposable);
+            ImportDisplayTermSingleCommand = new ReactiveCommand().AddTo(Disposable);
+            ImportDisplayTermSingleCommand.Subscribe(OnImportDisplayTermSingleCommand).AddTo(Disposable);
+            ExportDisplayTermSingleCommand = new ReactiveCommand().AddTo(Disposable);
+            ExportDisplayTermSingleCommand.Subscribe(OnExportDisplayTermSingleCommand).AddTo(Disposable);
+        }
+
         /// <summary>
         /// Runs when the info type selection changes and reloads the term list for the new type.
         /// </summary>
@@ -110,15 +171,11 @@ namespace Prisarix.Config.DisplayTermConfig
         {
             switch (SelectedRelationType.Value)
             {
-                case RelationTypes.OneOrNone:
                 case RelationTypes.One:
-                case RelationTypes.ZeroOrOne:
-                case RelationTypes.OneAndOnly:
                     IsManyOrManyMany.Value = false;
                     break;
                 case RelationTypes.Many:
                 case RelationTypes.ManyMany:
-                case RelationTypes.OneOrMore:
                     IsManyOrManyMany.Value = true;
                     break;
             }
@@ -138,7 +195,7 @@ namespace Prisarix.Config.DisplayTermConfig
             {
                 // A term named Ex cannot be added as a display item; a warning is shown and
                 // nothing is added.
-                if(x.Name==CoreConstants.TermNames.Ex)
+                if(x.Name==TermNames.Ex)
                 {
                     Model.DialogService.ShowWarningDialogOnWindow("Exは追加できません");
                     return;

@@ -1,6 +1,7 @@
 using Prisarix.Core;
 using Prisarix.Core.BaseTerm;
 using Reactive.Bindings;
+using Reactive.Bindings.Extensions;
 using System;
 using System.Linq;
 using System.Reactive.Disposables;
@@ -163,7 +164,7 @@ namespace Prisarix.Config.Property
             TermTypeVisibility.Value = Visibility.Visible;
             // A null term is not a group, so TermTypeVisibility stays Visible when nothing is
             // selected.
-            if (Model.TermMain.CurrentDisplayTerm?.DisplayTermType == Prisarix.Core.BaseTerm.DisplayTermTypes.Group)
+            if (Model.TermMain.CurrentDisplayTerm?.DisplayTermType == Prisarix.Core.BaseTerm.DisplayTermTypes.XAML)
             {
                 // グループの場合はタイプを設定しない設定で固定に設定する
                 TermTypeVisibility.Value = Visibility.Collapsed;
@@ -173,13 +174,7 @@ namespace Prisarix.Config.Property
             // selected.
             switch (Model.TermMain.CurrentDisplayTerm?.XAMLControlType)
             {
-                case XAMLControlTypes.DatePicker:
-                case XAMLControlTypes.TimeEditor:
-                case XAMLControlTypes.TextBox:
-                case XAMLControlTypes.TextBlock:
-                case XAMLControlTypes.ComboBox:
-                case XAMLControlTypes.ListTextBlock:
-                case XAMLControlTypes.CheckBox:
+                case XAMLControlTypes.None:
                     ControlPropertyVisibility.Value = Visibility.Visible;
                     break;
                 default:
@@ -227,34 +222,34 @@ namespace Prisarix.Config.Property
 
                 // For Single terms the editors follow the data type (TermType), not
                 // XAMLControlType. For any other term type they follow XAMLControlType.
-                if (Model.TermMain.CurrentDisplayTerm.DisplayTermType == DisplayTermTypes.Single)
+                if (Model.TermMain.CurrentDisplayTerm.DisplayTermType == DisplayTermTypes.Term)
                 {
                     // TextBlock and ListTextBlock editors are shown for every listed type. Boolean
                     // and Enum get a CheckBox or ComboBox editor instead of a TextBox editor. A
                     // TermType that is not listed leaves every editor collapsed.
                     switch (Model.TermMain.CurrentDisplayTerm.TermType)
                     {
-                        case TermTypes.String:
+                        case TermTypes.Text:
                             TextBoxPropertyVisibility.Value = Visibility.Visible;
                             TextBlockPropertyVisibility.Value = Visibility.Visible;
                             ListTextBlockPropertyVisibility.Value = Visibility.Visible;
                             break;
-                        case TermTypes.Number:
+                        case TermTypes.Int:
                             TextBoxPropertyVisibility.Value = Visibility.Visible;
                             TextBlockPropertyVisibility.Value = Visibility.Visible;
                             ListTextBlockPropertyVisibility.Value = Visibility.Visible;
                             break;
-                        case TermTypes.Calc:
+                        case TermTypes.Decimal:
                             TextBoxPropertyVisibility.Value = Visibility.Visible;
                             TextBlockPropertyVisibility.Value = Visibility.Visible;
                             ListTextBlockPropertyVisibility.Value = Visibility.Visible;
                             break;
-                        case TermTypes.Boolean:
+                        case TermTypes.Check:
                             TextBlockPropertyVisibility.Value = Visibility.Visible;
                             CheckBoxPropertyVisibility.Value = Visibility.Visible;
                             ListTextBlockPropertyVisibility.Value = Visibility.Visible;
                             break;
-                        case TermTypes.Enum:
+                        case TermTypes.Category:
                             TextBlockPropertyVisibility.Value = Visibility.Visible;
                             ListTextBlockPropertyVisibility.Value = Visibility.Visible;
                             ComboBoxPropertyVisibility.Value = Visibility.Visible;
@@ -284,11 +279,7 @@ namespace Prisarix.Config.Property
                     // control type leaves them all collapsed.
                     switch (Model.TermMain.CurrentDisplayTerm.XAMLControlType)
                     {
-                        case XAMLControlTypes.Undefined:
-                            break;
-                        case XAMLControlTypes.TextBox:
-                            break;
-                        case XAMLControlTypes.TextBlock:
+                        case XAMLControlTypes.None:
                             break;
                         case XAMLControlTypes.Button:
                             ButtonPropertyVisibility.Value = Visibility.Visible;
@@ -297,23 +288,11 @@ namespace Prisarix.Config.Property
                         case XAMLControlTypes.Border:
                             BorderPropertyVisibility.Value = Visibility.Visible;
                             break;
-                        case XAMLControlTypes.BorderWithTitle:
+                        case XAMLControlTypes.BorderWithLabel:
                             BorderWithTitlePropertyVisibility.Value = Visibility.Visible;
                             BorderPropertyOfTitleVisibility.Value = Visibility.Visible;
                             TextPropertyOfTitleVisibility.Value = Visibility.Visible;
                             BorderPropertyOfContentVisibility.Value = Visibility.Visible;
-                            break;
-                        case XAMLControlTypes.PlanTable:
-                            break;
-                        case XAMLControlTypes.CheckBox:
-                            break;
-                        case XAMLControlTypes.ComboBox:
-                            break;
-                        case XAMLControlTypes.DatePicker:
-                            break;
-                        case XAMLControlTypes.ListTextBlock:
-                            break;
-                        case XAMLControlTypes.TimeEditor:
                             break;
                         default:
                             break;
