@@ -6,7 +6,6 @@ using Prisarix.Core.Setting;
 using Prisarix.Core.Utils;
 using Reactive.Bindings;
 using Reactive.Bindings.Extensions;
-using System.Reactive.Linq;
 using DryIoc;
 using Prisarix.Core.Service;
 using Prisarix.InterfaceLibrary;
@@ -97,10 +96,10 @@ namespace Prisarix.Config.DisplayTermConfig
             IsSelectedTermPropertyTabItem = new ReactivePropertySlim<bool>().AddTo(Disposable);
             SelectedIndexTabItem = new ReactivePropertySlim<bool>().AddTo(Disposable);
 
-            SelectedInfoType.Skip(1).Subscribe(OnSelectedInfoType).AddTo(Disposable);
-            SelectedTermSelectionTypeItem.Skip(1).Subscribe(OnSelectedTermSelectionTypeItem).AddTo(Disposable);
+            SelectedInfoType.Subscribe(OnSelectedInfoType).AddTo(Disposable);
+            SelectedTermSelectionTypeItem.Subscribe(OnSelectedTermSelectionTypeItem).AddTo(Disposable);
             SelectedRelationType.Subscribe(OnSelectedRelationType).AddTo(Disposable);
-            SelectedIndexTabItem.Skip(1).Subscribe(OnSelectedIndexTabItem).AddTo(Disposable);
+            SelectedIndexTabItem.Subscribe(OnSelectedIndexTabItem).AddTo(Disposable);
 
             ShowTermPropertyCommand = new ReactiveCommand().AddTo(Disposable);
             ShowTermPropertyCommand.Subscribe(OnShowTermPropertyCommand).AddTo(Disposable);
