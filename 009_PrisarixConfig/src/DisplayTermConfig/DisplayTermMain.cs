@@ -260,7 +260,7 @@ namespace Prisarix.Config.DisplayTermConfig
                 TermName = term.Name,
                 Common = new CommonProperty()
                 {
-                    TermWrapType = TermWrapTypes.None,
+                    TermWrapType = TermWrapTypes.StackPanel,
                     AllowSorting = true,
                     AllowGrouping = true,
                     ConverterType = ConverterTypes.None
