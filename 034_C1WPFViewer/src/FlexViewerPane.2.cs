@@ -33,15 +33,6 @@ namespace C1.WPF.Viewer
         /// Static initializers run in textual order. Every non-constant value used in an
         /// initializer must be declared above it, or it is read as its default.
         /// </summary>
-        static Size def_PageOverpan = new Size(20, 20);
-        static Size def_LinkOverpan = new Size(20, 20);
-        static Size def_PageSpacing = new Size(12, def_ThumbPageNumFontSize);
-        static Thickness def_PageAreaPadding = new Thickness(def_ThumbPageNumFontSize);
-        /// <summary>
-        /// This gives 816 x 360 (1088 x 0.75 and 480 x 0.75).
-        /// </summary>
-        static Size def_LoadingPageSize = new Size(1088 * 0.75, 480 * 0.75);
-        static Thickness def_Padding = new Thickness(0);
         static Color def_PageAreaBackColor = Colors.LightGray;
         static Color def_PageFillColor = Colors.White;
         static Color def_LoadingPageForeColor = Colors.Black;
@@ -104,13 +95,13 @@ namespace C1.WPF.Viewer
         /// </summary>
         public static readonly DependencyProperty BusyProperty = DependencyProperty.Register("Busy", typeof(bool), typeof(FlexViewerPane), new PropertyMetadata(false, OnBusyChanged));
         public static readonly DependencyProperty StatusTextProperty = DependencyProperty.Register("StatusText", typeof(string), typeof(FlexViewerPane), new PropertyMetadata(string.Empty, OnStatusTextChanged));
-        public static readonly DependencyProperty OpenActionEnabledProperty = DependencyProperty.Register("OpenActionEnabled", typeof(bool), typeof(FlexViewerPane), new PropertyMetadata(true, OnOpenActionEnabledChanged));
-        public static readonly DependencyProperty CloseActionEnabledProperty = DependencyProperty.Register("CloseActionEnabled", typeof(bool), typeof(FlexViewerPane), new PropertyMetadata(true, OnCloseActionEnabledChanged));
+        public static readonly DependencyProperty OpenActionEnabledProperty = DependencyProperty.Register("OpenActionEnabled", typeof(bool), typeof(FlexViewerPane), new PropertyMetadata(def_OpenActionEnabled, OnOpenActionEnabledChanged));
+        public static readonly DependencyProperty CloseActionEnabledProperty = DependencyProperty.Register("CloseActionEnabled", typeof(bool), typeof(FlexViewerPane), new PropertyMetadata(def_CloseActionEnabled, OnCloseActionEnabledChanged));
         /// <summary>
         /// This has no change callback, so unlike most properties here it raises no PropertyChanged
         /// event.
         /// </summary>
-        public static readonly DependencyProperty OpenExportedFileProperty = DependencyProperty.Register("OpenExportedFile", typeof(bool), typeof(FlexViewerPane), new PropertyMetadata(true));
+        public static readonly DependencyProperty OpenExportedFileProperty = DependencyProperty.Register("OpenExportedFile", typeof(bool), typeof(FlexViewerPane), new PropertyMetadata(def_OpenExportedFile));
         public static readonly DependencyProperty PageRefreshRateProperty = DependencyProperty.Register("PageRefreshRate", typeof(int), typeof(FlexViewerPane), new PropertyMetadata(def_PageRefreshRate, OnPageRefreshRateChanged));
         public static readonly DependencyProperty UseAsyncRenderingProperty = DependencyProperty.Register("UseAsyncRendering", typeof(bool), typeof(FlexViewerPane), new PropertyMetadata(true, OnUseAsyncRenderingChanged));
         public static readonly DependencyProperty DocumentSourceProperty = DependencyProperty.Register("DocumentSource", typeof(C1DocumentSource), typeof(FlexViewerPane), new PropertyMetadata(null, OnDocumentSourceChanged));

@@ -75,51 +75,6 @@ namespace C1.WPF.Viewer
         private bool _busy;
         private bool _settingBusy;
 
-        /// <summary>
-        /// Identifies the <see cref="Busy"/> dependency property.
-        /// </summary>
-        /// <remarks>
-        /// Indicates whether long time operation is currently running.
-        /// </remarks>
-        public static readonly DependencyProperty BusyProperty = DependencyProperty.Register("Busy", typeof(bool),
-            typeof(FlexViewerPane), new PropertyMetadata(false, OnBusyChanged, CoerceBusy));
-
-        /// <summary>
-        /// Identifies the <see cref="StatusText"/> dependency property.
-        /// </summary>
-        /// <remarks>
-        /// Indicates the status of the current operation.
-        /// </remarks>
-        public static readonly DependencyProperty StatusTextProperty = DependencyProperty.Register("StatusText", typeof(string),
-            typeof(FlexViewerPane), new PropertyMetadata(string.Empty, OnStatusTextChanged));
-
-        /// <summary>
-        /// Identifies the <see cref="OpenActionEnabled"/> dependency property.
-        /// </summary>      
-        ///  <remarks>
-        /// Indicates whether the opening document is enabled.
-        /// </remarks>
-        public static readonly DependencyProperty OpenActionEnabledProperty = DependencyProperty.Register("OpenActionEnabled", typeof(bool),
-           typeof(FlexViewerPane), new PropertyMetadata(def_OpenActionEnabled));
-
-        /// <summary>
-        /// Identifies the <see cref="CloseActionEnabled"/> dependency property.
-        /// </summary>
-        /// <remarks>
-        /// Indicates whether the closing document is enabled.
-        /// </remarks>
-        public static readonly DependencyProperty CloseActionEnabledProperty = DependencyProperty.Register("CloseActionEnabled", typeof(bool),
-            typeof(FlexViewerPane), new PropertyMetadata(def_CloseActionEnabled));
-
-        /// <summary>
-        /// Identifies the <see cref="OpenExportedFile"/> dependency property.
-        /// </summary>
-        ///  <remarks>
-        /// Indicates whether the exported file should be opened after the export operation.
-        /// </remarks>
-        public static readonly DependencyProperty OpenExportedFileProperty = DependencyProperty.Register("OpenExportedFile", typeof(bool),
-          typeof(FlexViewerPane), new PropertyMetadata(def_OpenExportedFile));
-
         internal const int def_PageRefreshRate = 10;
 
         #endregion
@@ -149,20 +104,6 @@ namespace C1.WPF.Viewer
         private bool _paramsPrepared;
         private bool _paramsValidated;
         private bool _ssrsMode;
-        /// <summary>
-        /// Declared without a value, like the other dependency property fields below. Each must be
-        /// registered before any instance reads or sets it, or GetValue and SetValue receive a null
-        /// identifier and throw.
-        /// </summary>
-        public static readonly DependencyProperty PageRefreshRateProperty;
-        public static readonly DependencyProperty UseAsyncRenderingProperty;
-        public static readonly DependencyProperty DocumentSourceProperty;
-        public static readonly DependencyProperty PaginatedProperty;
-        public static readonly DependencyProperty HasParametersProperty;
-        public static readonly DependencyProperty HasPagesProperty;
-        public static readonly DependencyProperty HasWidePagesProperty;
-        public static readonly DependencyProperty SsrsModeProperty;
-        public static readonly DependencyProperty GeneratingProperty;
 
         #endregion
 
@@ -190,9 +131,6 @@ namespace C1.WPF.Viewer
         private bool _scheduledMatchWholeWord;
         private bool _scheduledMatchCase;
         private bool _scheduledSearchUp;
-        public static readonly DependencyProperty HasSelectionProperty;
-        public static readonly DependencyProperty SelectMouseModeProperty;
-        public static readonly DependencyProperty LimitSearchToCurrentPageProperty;
 
         #endregion
 
@@ -255,25 +193,6 @@ namespace C1.WPF.Viewer
         private int _viewMinPage;
         private int _viewMaxPage;
         private int _viewPageCount;
-        public static readonly DependencyProperty RotateViewProperty;
-        public static readonly DependencyProperty NonPaginatedContentAlignmentProperty;
-        public static readonly DependencyProperty ScrollBarsProperty;
-        public static readonly DependencyProperty PaddingProperty;
-        public static readonly DependencyProperty ContinuousProperty;
-        public static readonly DependencyProperty ScrollModeProperty;
-        public static readonly DependencyProperty WideLayoutProperty;
-        public static readonly DependencyProperty FacingPagesProperty;
-        public static readonly DependencyProperty PageRowsProperty;
-        public static readonly DependencyProperty PageColumnsProperty;
-        public static readonly DependencyProperty ZoomModeProperty;
-        public static readonly DependencyProperty ZoomFactorProperty;
-        public static readonly DependencyProperty MinZoomFactorProperty;
-        public static readonly DependencyProperty MaxZoomFactorProperty;
-        public static readonly DependencyProperty LinkOverpanProperty;
-        public static readonly DependencyProperty PageOverpanProperty;
-        public static readonly DependencyProperty PageSpacingProperty;
-        public static readonly DependencyProperty PageAreaPaddingProperty;
-        public static readonly DependencyProperty LoadingPageSizeProperty;
 
         #endregion
 
@@ -286,13 +205,6 @@ namespace C1.WPF.Viewer
         private bool _inUpdatePageIndex;
         private bool _inUpdatePageSetIndex;
         private bool _pageHistoryTracking;
-        public static readonly DependencyProperty PageSetCountProperty;
-        public static readonly DependencyProperty PageSetNumberProperty;
-        public static readonly DependencyProperty PageCountProperty;
-        public static readonly DependencyProperty PageNumberProperty;
-        public static readonly DependencyProperty PageHistoryTrackingProperty;
-        public static readonly DependencyProperty HasBackwardHistoryProperty;
-        public static readonly DependencyProperty HasForwardHistoryProperty;
 
         #endregion
 
@@ -319,70 +231,11 @@ namespace C1.WPF.Viewer
 
         #region appearance fields
 
-        /// <summary>
-        /// These colors, the brushes and the size and thickness defaults below have no initializer
-        /// here. They can only be set by a static initializer or the static constructor of this
-        /// class. Field initializers in different files of a partial class run in an unspecified
-        /// order, so any value built from another one belongs in the static constructor.
-        /// </summary>
-        private static readonly Color def_PageAreaBackColor;
-        private static readonly Color def_PageFillColor;
-        private static readonly Color def_LoadingPageForeColor;
-        private static readonly Color def_FindMatchHighlightColor;
-        private static readonly Color def_ActiveFindMatchHighlightColor;
-        private static readonly Color def_SelectionHighlightColor;
-        private static readonly Color def_TouchGripBackColor;
-        private static readonly Color def_TouchGripBorderColor;
-        private static readonly Color def_ThumbAreaBackColor;
-        private static readonly Color def_ThumbBackColorHot;
-        private static readonly Color def_ThumbBackColorSelected;
-        private static readonly Color def_ThumbBackColorPressed;
-        private static readonly Color def_ThumbPageBackColor;
-        private static readonly Color def_ThumbPageNumBackColor;
-        private static readonly Color def_ThumbPageNumForeColor;
-        /// <summary>
-        /// Each brush is a single instance shared by every pane that uses it as a default. A change
-        /// made to it through one pane shows in all of them.
-        /// </summary>
-        internal static readonly SolidColorBrush def_PageAreaBackground;
-        internal static readonly SolidColorBrush def_PageBackground;
-        internal static readonly SolidColorBrush def_LoadingPageForeground;
-        internal static readonly SolidColorBrush def_FindMatchHighlightBrush;
-        internal static readonly SolidColorBrush def_ActiveFindMatchHighlightBrush;
-        internal static readonly SolidColorBrush def_SelectionHighlightBrush;
-        internal static readonly SolidColorBrush def_TouchGripBackground;
-        internal static readonly SolidColorBrush def_TouchGripBorderBrush;
-        internal static readonly SolidColorBrush def_ThumbAreaBackground;
-        internal static readonly SolidColorBrush def_ThumbHotBackground;
-        internal static readonly SolidColorBrush def_ThumbSelectedBackground;
-        internal static readonly SolidColorBrush def_ThumbPressedBackground;
-        internal static readonly SolidColorBrush def_ThumbPageBackground;
-        internal static readonly SolidColorBrush def_ThumbPageNumBackground;
-        internal static readonly SolidColorBrush def_ThumbPageNumForeground;
-        public static readonly DependencyProperty PageAreaBackgroundProperty;
-        public static readonly DependencyProperty PageBackgroundProperty;
-        public static readonly DependencyProperty LoadingPageForegroundProperty;
-        public static readonly DependencyProperty FindMatchHighlightBrushProperty;
-        public static readonly DependencyProperty ActiveFindMatchHighlightBrushProperty;
-        public static readonly DependencyProperty SelectionHighlightBrushProperty;
-        public static readonly DependencyProperty TouchGripBackgroundProperty;
-        public static readonly DependencyProperty TouchGripBorderBrushProperty;
-        public static readonly DependencyProperty ThumbAreaBackgroundProperty;
-        public static readonly DependencyProperty ThumbHotBackgroundProperty;
-        public static readonly DependencyProperty ThumbSelectedBackgroundProperty;
-        public static readonly DependencyProperty ThumbPressedBackgroundProperty;
-        public static readonly DependencyProperty ThumbPageBackgroundProperty;
-        public static readonly DependencyProperty ThumbPageNumBackgroundProperty;
-        public static readonly DependencyProperty ThumbPageNumForegroundProperty;
 
         #endregion
 
         #region thumbnail fields
 
-        internal static readonly Size def_ThumbPagePreviewSize;
-        internal static readonly Size def_ThumbPageNumSize;
-        internal static readonly Thickness def_ThumbAreaPadding;
-        internal static readonly Thickness def_ThumbPadding;
         internal const double def_ThumbPageNumFontSize = 14.0;
         internal const double def_ThumbPageNumSpacing = 10.0;
         internal const FlexViewerThumbScrollDirection def_ThumbScrollDirection = FlexViewerThumbScrollDirection.Vertical;
@@ -396,11 +249,6 @@ namespace C1.WPF.Viewer
         private float _lastThumbOffset;
         private NavigationTarget _storedTarget;
         /// <summary>
-        /// Static, so one object is shared by every pane in the process. Anything synchronized on
-        /// it is serialized across all instances, not just within this one.
-        /// </summary>
-        private static object _extraSync;
-        /// <summary>
         /// Volatile for the same reason as _regenerated: it is read and written without a lock, and
         /// a check-then-clear on it is not atomic.
         /// </summary>
@@ -412,16 +260,6 @@ namespace C1.WPF.Viewer
         /// and Contains is constant time on average.
         /// </summary>
         private HashSet<int> _thumbIndices;
-        public static readonly DependencyProperty AllowThumbViewProperty;
-        public static readonly DependencyProperty ThumbViewModeProperty;
-        public static readonly DependencyProperty ThumbViewActiveProperty;
-        public static readonly DependencyProperty ThumbScrollDirectionProperty;
-        public static readonly DependencyProperty ThumbPagePreviewSizeProperty;
-        public static readonly DependencyProperty ThumbAreaPaddingProperty;
-        public static readonly DependencyProperty ThumbPaddingProperty;
-        public static readonly DependencyProperty ThumbPageNumSizeProperty;
-        public static readonly DependencyProperty ThumbPageNumFontSizeProperty;
-        public static readonly DependencyProperty ThumbPageNumSpacingProperty;
 
         #endregion
 

@@ -77,6 +77,7 @@ namespace C1.Util.DX
         public float Y => Top;
         public float Width => Right - Left;
         public float Height => Bottom - Top;
+        public bool HasSpace => Right > Left && Bottom > Top;
     }
 
     public struct Point2F
