@@ -226,7 +226,24 @@ namespace C1.Document
 
         public virtual C1Page GetLoadedPage(int pageIndex) => pageIndex >= 0 && pageIndex < Pages.Count ? Pages[pageIndex] : null;
 
-        public virtual bool OnLongOperation(double complete, bool canCancel) => true;
+        /// <summary>
+        /// Raised as a long operation (generation, export, printing) progresses; a handler may
+        /// cancel a cancellable one.
+        /// </summary>
+        public event LongOperationEventHandler LongOperation;
+
+        /// <summary>
+        /// Reports progress to the LongOperation handlers; false when one of them cancelled.
+        /// </summary>
+        public virtual bool OnLongOperation(double complete, bool canCancel)
+        {
+            var handler = LongOperation;
+            if (handler == null)
+                return true;
+            var e = new LongOperationEventArgs(complete, canCancel);
+            handler(this, e);
+            return !(canCancel && e.Cancel);
+        }
 
         public virtual void BeginGenerate()
         {

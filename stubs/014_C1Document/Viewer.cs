@@ -17,3 +17,33 @@ namespace C1.Document
     {
     }
 }
+
+namespace C1.Document
+{
+    /// <summary>
+    /// The progress of a long operation of a document source, raised through its LongOperation
+    /// event.
+    /// </summary>
+    public class LongOperationEventArgs : System.EventArgs
+    {
+        public LongOperationEventArgs(double complete, bool canCancel)
+        {
+            Complete = complete;
+            CanCancel = canCancel;
+        }
+
+        /// <summary>
+        /// The part done, from 0 to 1.
+        /// </summary>
+        public double Complete { get; }
+
+        public bool CanCancel { get; }
+
+        /// <summary>
+        /// Set by a handler to stop the operation (only when CanCancel).
+        /// </summary>
+        public bool Cancel { get; set; }
+    }
+
+    public delegate void LongOperationEventHandler(object sender, LongOperationEventArgs e);
+}
