@@ -196,7 +196,13 @@ namespace C1.Document
         /// </summary>
         protected virtual void OnPagesLoaded(int pageIndex, int count)
         {
+            PagesLoaded?.Invoke(this, new PagesLoadedEventArgs(pageIndex, count));
         }
+
+        /// <summary>
+        /// Raised (on the generating thread) when pages were generated.
+        /// </summary>
+        public event EventHandler<PagesLoadedEventArgs> PagesLoaded;
 
         /// <summary>
         /// Whether the definition was changed since it was loaded or saved.
@@ -211,7 +217,28 @@ namespace C1.Document
 
         public IAsyncActionWithProgress<double> GenerateAsyncEx() => new TaskAction(GenerateAsync());
 
-        public Task ExportAsync(ExportFilter exporter) => Task.Run(() => Export(exporter));
+        /// <summary>
+        /// Raised when an export started by ExportAsync has ended, with the error if it failed.
+        /// </summary>
+        public event EventHandler<ExportCompletedEventArgs> ExportCompleted;
+
+        public Task ExportAsync(ExportFilter exporter) => Task.Run(() =>
+        {
+            Exception error = null;
+            try
+            {
+                Export(exporter);
+            }
+            catch (Exception ex)
+            {
+                error = ex;
+                throw;
+            }
+            finally
+            {
+                ExportCompleted?.Invoke(this, new ExportCompletedEventArgs(error, false, null));
+            }
+        });
 
         public IAsyncActionWithProgress<double> ExportAsyncEx(ExportFilter exporter) => new TaskAction(ExportAsync(exporter));
 

@@ -47,3 +47,33 @@ namespace C1.Document
 
     public delegate void LongOperationEventHandler(object sender, LongOperationEventArgs e);
 }
+
+namespace C1.Document
+{
+    /// <summary>
+    /// The pages that a document source has just generated: Count pages from StartIndex on.
+    /// </summary>
+    public class PagesLoadedEventArgs : System.EventArgs
+    {
+        public PagesLoadedEventArgs(int startIndex, int count)
+        {
+            StartIndex = startIndex;
+            Count = count;
+        }
+
+        public int StartIndex { get; }
+
+        public int Count { get; }
+    }
+
+    /// <summary>
+    /// The end of an asynchronous export; Error holds the exception if it failed.
+    /// </summary>
+    public class ExportCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
+    {
+        public ExportCompletedEventArgs(System.Exception error, bool cancelled, object userState)
+            : base(error, cancelled, userState)
+        {
+        }
+    }
+}
