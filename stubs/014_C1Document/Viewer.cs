@@ -1,0 +1,79 @@
+// Stand-in for the parts of the suite's document engine (C1.Document) that its viewer
+// (C1.WPF.Viewer) calls: report locations and source contexts for back/forward navigation.
+namespace C1.Document
+{
+    /// <summary>
+    /// Where a server report is found; a navigation entry keeps it to reopen that report.
+    /// </summary>
+    public abstract class SSRSReportLocationBase
+    {
+    }
+
+    /// <summary>
+    /// The state of a document source (for example the drill-through report shown) that it
+    /// hands out in GetContext and takes back in SetContext.
+    /// </summary>
+    public abstract class C1DocumentSourceContext
+    {
+    }
+}
+
+namespace C1.Document
+{
+    /// <summary>
+    /// The progress of a long operation of a document source, raised through its LongOperation
+    /// event.
+    /// </summary>
+    public class LongOperationEventArgs : System.EventArgs
+    {
+        public LongOperationEventArgs(double complete, bool canCancel)
+        {
+            Complete = complete;
+            CanCancel = canCancel;
+        }
+
+        /// <summary>
+        /// The part done, from 0 to 1.
+        /// </summary>
+        public double Complete { get; }
+
+        public bool CanCancel { get; }
+
+        /// <summary>
+        /// Set by a handler to stop the operation (only when CanCancel).
+        /// </summary>
+        public bool Cancel { get; set; }
+    }
+
+    public delegate void LongOperationEventHandler(object sender, LongOperationEventArgs e);
+}
+
+namespace C1.Document
+{
+    /// <summary>
+    /// The pages that a document source has just generated: Count pages from StartIndex on.
+    /// </summary>
+    public class PagesLoadedEventArgs : System.EventArgs
+    {
+        public PagesLoadedEventArgs(int startIndex, int count)
+        {
+            StartIndex = startIndex;
+            Count = count;
+        }
+
+        public int StartIndex { get; }
+
+        public int Count { get; }
+    }
+
+    /// <summary>
+    /// The end of an asynchronous export; Error holds the exception if it failed.
+    /// </summary>
+    public class ExportCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
+    {
+        public ExportCompletedEventArgs(System.Exception error, bool cancelled, object userState)
+            : base(error, cancelled, userState)
+        {
+        }
+    }
+}
