@@ -51,7 +51,8 @@ namespace Prisarix.Utilities
 
         #region コンストラクタ
 
-        public MessageBoxEx() : this(string.Empty, string.Empty, string.Empty, MessageBoxButton.OK, MessageBoxImage.Asterisk, null, null)
+        public MessageBoxEx()
+            : this(string.Empty, string.Empty, string.Empty, MessageBoxButton.OK, MessageBoxImage.None, null, null)
         {
         }
 
