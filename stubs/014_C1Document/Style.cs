@@ -174,6 +174,11 @@ namespace C1.Document
 
         public static ImageAlign Default => new ImageAlign(ImageAlignHorzEnum.Center, ImageAlignVertEnum.Center, true, true, true, false, false);
 
+        /// <summary>
+        /// Fills the target rectangle exactly, without keeping the aspect ratio.
+        /// </summary>
+        public static ImageAlign StretchImage => new ImageAlign(ImageAlignHorzEnum.Left, ImageAlignVertEnum.Top, true, true, false, false, false);
+
         public ImageAlignHorzEnum AlignHorz { get; set; }
         public ImageAlignVertEnum AlignVert { get; set; }
         public bool StretchHorz { get; set; }

@@ -20,6 +20,29 @@ namespace C1.Document
         /// </summary>
         public static double ToTwips(double value, double dpi) => value * 1440d / dpi;
 
+        /// <summary>
+        /// The screen's resolution over 96 dpi, horizontally and vertically.
+        /// </summary>
+        public static void GetSystemResolutionScaleFactors(out double factorX, out double factorY)
+        {
+            var dc = GetDC(IntPtr.Zero);
+            factorX = GetDeviceCaps(dc, LOGPIXELSX) / 96d;
+            factorY = GetDeviceCaps(dc, LOGPIXELSY) / 96d;
+            ReleaseDC(IntPtr.Zero, dc);
+        }
+
+        const int LOGPIXELSX = 88;
+        const int LOGPIXELSY = 90;
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        static extern IntPtr GetDC(IntPtr hWnd);
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
+
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        static extern int GetDeviceCaps(IntPtr hdc, int index);
+
         public static readonly Point ZeroPoint = new Point();
         public static readonly Size ZeroSize = new Size();
         public static readonly Rect ZeroRect = new Rect();

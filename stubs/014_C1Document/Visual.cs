@@ -14,7 +14,7 @@ namespace C1.Document
 
 namespace C1.Document.Util
 {
-    public class C1ExportGraphics : System.IDisposable
+    public class C1ExportGraphics : C1Graphics
     {
         public C1ExportGraphics(object graphics)
         {
@@ -22,10 +22,6 @@ namespace C1.Document.Util
         }
 
         public object Graphics { get; }
-
-        public void Dispose()
-        {
-        }
     }
 }
 

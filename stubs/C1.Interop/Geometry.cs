@@ -48,6 +48,8 @@ namespace C1.Interop
 
         public static readonly Size Empty = new Size();
 
+        public static explicit operator Size(System.Drawing.Size s) => new Size(s.Width, s.Height);
+
         public bool IsEmpty => Width == 0 && Height == 0;
 
         public bool Equals(Size other) => Width == other.Width && Height == other.Height;

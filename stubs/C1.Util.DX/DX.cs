@@ -32,6 +32,17 @@ namespace C1.Util.DX
         public static void FreeDisposedShadowPointers()
         {
         }
+
+        /// <summary>
+        /// Copies <paramref name="count"/> items from unmanaged memory at <paramref name="source"/>
+        /// into <paramref name="data"/>, starting at <paramref name="offset"/>.
+        /// </summary>
+        public static void Read<T>(IntPtr source, T[] data, int offset, int count) where T : struct
+        {
+            var size = System.Runtime.InteropServices.Marshal.SizeOf<T>();
+            for (int i = 0; i < count; i++)
+                data[offset + i] = System.Runtime.InteropServices.Marshal.PtrToStructure<T>(source + i * size);
+        }
     }
 
     public struct ColorF

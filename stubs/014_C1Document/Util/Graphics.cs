@@ -131,6 +131,21 @@ namespace C1.Document.Util
         {
         }
 
+        /// <summary>
+        /// Draws the part <paramref name="srcRect"/> of the image (all of it when null) into
+        /// <paramref name="dstRect"/> as <paramref name="align"/> places it.
+        /// </summary>
+        public virtual void DrawImage(GrapeCity.Documents.Drawing.IImage image, Rect dstRect, Rect? srcRect, ImageAlign align)
+        {
+        }
+
+        /// <summary>
+        /// Draws formatted RTF in <paramref name="bounds"/>, measured on <paramref name="measureGraphics"/>.
+        /// </summary>
+        public virtual void DrawRtf(object measureGraphics, string rtf, int firstCharIndex, int length, Rect bounds, bool detectUrls, Color backColor)
+        {
+        }
+
         public void Dispose() => Dispose(true);
 
         protected virtual void Dispose(bool disposing)
