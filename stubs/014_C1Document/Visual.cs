@@ -23,6 +23,16 @@ namespace C1.Document.Util
 
         public object Graphics { get; }
     }
+
+    /// <summary>
+    /// The export graphics that draws on a PDF page's GcGraphics.
+    /// </summary>
+    public class C1GcPdfGraphics : C1ExportGraphics
+    {
+        public C1GcPdfGraphics(GrapeCity.Documents.Drawing.GcGraphics g) : base(g)
+        {
+        }
+    }
 }
 
 namespace C1.Document
