@@ -14,7 +14,7 @@ namespace C1.Document
 
 namespace C1.Document.Util
 {
-    public class C1ExportGraphics : System.IDisposable
+    public class C1ExportGraphics : C1Graphics
     {
         public C1ExportGraphics(object graphics)
         {
@@ -22,8 +22,14 @@ namespace C1.Document.Util
         }
 
         public object Graphics { get; }
+    }
 
-        public void Dispose()
+    /// <summary>
+    /// The export graphics that draws on a PDF page's GcGraphics.
+    /// </summary>
+    public class C1GcPdfGraphics : C1ExportGraphics
+    {
+        public C1GcPdfGraphics(GrapeCity.Documents.Drawing.GcGraphics g) : base(g)
         {
         }
     }
