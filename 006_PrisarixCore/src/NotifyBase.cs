@@ -14,6 +14,11 @@ public abstract class NotifyBase : System.ComponentModel.INotifyPropertyChanged
     }
     
     /// <summary>
+    /// Raises PropertyChanged for every property (an empty name), so every binding re-reads it.
+    /// </summary>
+    public void OnAllPropertiesChanged() => OnPropertyChanged(string.Empty);
+
+    /// <summary>
     /// Raises PropertyChanged only when the default equality comparer says the value differs, and
     /// returns whether it changed. CallerMemberName supplies the calling property's name.
     /// </summary>

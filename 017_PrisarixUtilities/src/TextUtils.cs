@@ -16,6 +16,18 @@ namespace Prisarix.Utilities
         }
 
         /// <summary>
+        /// Shows the record again on every screen bound to it (the owner detail window after a
+        /// modal window over it closed); false leaves the bindings as they are.
+        /// </summary>
+        public static void SetRepresent(InfoInterface info, bool isRepresent)
+        {
+            if (isRepresent && info is Prisarix.Core.NotifyBase notify)
+            {
+                notify.OnAllPropertiesChanged();
+            }
+        }
+
+        /// <summary>
         /// XMLに使えない文字を取り除きます。
         /// </summary>
         public static string ConvertValidXMLCharacters(string text)

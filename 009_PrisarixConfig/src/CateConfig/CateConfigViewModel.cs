@@ -1,4 +1,6 @@
 using System.Reactive.Disposables;
+using Reactive.Bindings;
+using Reactive.Bindings.Extensions;
 using System.Windows;
 
 using Entity = Prisarix.Core.Entity;
@@ -42,6 +44,48 @@ public class CateConfigViewModel : NotifyBase, IDisposable
     public ReactiveCommand ExportCommand { get; }
 
 
+
+    public CateConfigViewModel(CateConfigMain model)
+    {
+        Model = model;
+        Disposable = new CompositeDisposable();
+        TableMainInstance = DryIoc.Resolver.Resolve<Prisarix.Core.Setting.TableMain>(Prisarix.Core.Service.ContainerLocator.Container);
+
+        SelectedInfoType = Model.ToReactivePropertySlimAsSynchronized(x => x.SelectedInfoType).AddTo(Disposable);
+        SelectedInfoType.Subscribe(_ => SelectedInfoTypeChanged()).AddTo(Disposable);
+        SelectedCategorySet = Model.ToReactivePropertyAsSynchronized(x => x.SelectedCategorySet).AddTo(Disposable);
+        SelectedCategorySet.Subscribe(_ => ChangeCategorySet()).AddTo(Disposable);
+
+        ButtonAddCategory = new ReactiveCommand().AddTo(Disposable);
+        ButtonAddCategory.Subscribe(_ => AddCategory()).AddTo(Disposable);
+        ButtonPasteCategory = new ReactiveCommand().AddTo(Disposable);
+        ButtonPasteCategory.Subscribe(_ => PasteCategory()).AddTo(Disposable);
+        ButtonAddCategoryToCateSet = new ReactiveCommand().AddTo(Disposable);
+        ButtonRemoveCategory = new ReactiveCommand<Entity.Category>().AddTo(Disposable);
+        ButtonRemoveCategory.Subscribe(x => RemoveCategory(x)).AddTo(Disposable);
+        ButtonAddCategorySet = new ReactiveCommand().AddTo(Disposable);
+        ButtonAddCategorySet.Subscribe(_ => AddCateSet()).AddTo(Disposable);
+        ButtonCopyCategorySet = new ReactiveCommand().AddTo(Disposable);
+        ButtonRemoveCateSetOnGrid = new ReactiveCommand<Entity.CategorySet>().AddTo(Disposable);
+        ButtonRemoveCateSetOnGrid.Subscribe(x => RemoveCateSetOnGrid(x)).AddTo(Disposable);
+        ClearCategorySetFromTermCommand = new ReactiveCommand<Term>().AddTo(Disposable);
+        ClearCategorySetFromTermCommand.Subscribe(x => ClearCategorySetFromTerm(x)).AddTo(Disposable);
+        ButtonAddCategoryInCateSet = new ReactiveCommand().AddTo(Disposable);
+        ButtonAddCategoryInCateSet.Subscribe(_ => AddCategoryInCateSet()).AddTo(Disposable);
+        ButtonPasteCategoryInCateSet = new ReactiveCommand().AddTo(Disposable);
+        ButtonPasteCategoryInCateSet.Subscribe(_ => PasteCategoryInCateSet()).AddTo(Disposable);
+        ButtonRemoveCategoryFromCateSet = new ReactiveCommand().AddTo(Disposable);
+        ButtonSave = new ReactiveCommand().AddTo(Disposable);
+        ButtonSave.Subscribe(_ => Save()).AddTo(Disposable);
+        ButtonShowDependercyConfig = new ReactiveCommand().AddTo(Disposable);
+        ButtonShowDependercyConfig.Subscribe(_ => ShowDependercyConfig()).AddTo(Disposable);
+        HelpCommand = new ReactiveCommand().AddTo(Disposable);
+        HelpCommand.Subscribe(_ => Help()).AddTo(Disposable);
+        ImportCommand = new ReactiveCommand().AddTo(Disposable);
+        ImportCommand.Subscribe(_ => Import()).AddTo(Disposable);
+        ExportCommand = new ReactiveCommand().AddTo(Disposable);
+        ExportCommand.Subscribe(_ => Export()).AddTo(Disposable);
+    }
 
     /// <summary>
     /// Each handler forwards one action to the model and shows any exception in an error dialog on

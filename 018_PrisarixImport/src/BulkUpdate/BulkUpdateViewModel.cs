@@ -3,7 +3,10 @@ using Prisarix.Core.BaseTerm;
 using Prisarix.Core.Entity;
 using Prisarix.Core.Setting;
 using Prisarix.Core.Utils;
+using DryIoc;
+using Prisarix.Core.Service;
 using Reactive.Bindings;
+using Reactive.Bindings.Extensions;
 using System;
 using System.Reactive.Disposables;
 using System.Windows;
@@ -27,6 +30,28 @@ public class BulkUpdateViewModel : NotifyBase, IDisposable
     public ReactiveCommand HelpCommand { get; } = new();
 
     private readonly IAccountMain _account;
+
+    public BulkUpdateViewModel(BulkUpdateMain model)
+    {
+        Model = model;
+        Disposable = new CompositeDisposable();
+        _account = ContainerLocator.Container.Resolve<IAccountMain>();
+
+        SelectedTargetTable = Model.ToReactivePropertySlimAsSynchronized(x => x.SelectedTargetTable).AddTo(Disposable);
+        ExpressionFieldItem = Model.ToReactivePropertySlimAsSynchronized(x => x.SelectedTerm).AddTo(Disposable);
+        ExpressionFieldItem.Subscribe(_ => SelectedExpression()).AddTo(Disposable);
+        Status = Model.ToReactivePropertyAsSynchronized(x => x.Status).AddTo(Disposable);
+        ParameterCategoryTerm = Model.ToReactivePropertySlimAsSynchronized(x => x.ParameterCategoryTerm).AddTo(Disposable);
+        ParameterDatePicked = Model.ToReactivePropertySlimAsSynchronized(x => x.ParameterDatePicked).AddTo(Disposable);
+        ParameterTimeSpan = Model.ToReactivePropertySlimAsSynchronized(x => x.ParameterTimeSpan).AddTo(Disposable);
+        ParameterText = Model.ToReactivePropertySlimAsSynchronized(x => x.ParameterText).AddTo(Disposable);
+        ParameterNumber = Model.ToReactivePropertySlimAsSynchronized(x => x.ParameterNumber).AddTo(Disposable);
+        ParameterCheckBox = Model.ToReactivePropertySlimAsSynchronized(x => x.ParameterCheckBox).AddTo(Disposable);
+
+        ExecuteUpdateCommand = new ReactiveCommand().AddTo(Disposable);
+        ExecuteUpdateCommand.Subscribe(_ => ExecuteUpdate()).AddTo(Disposable);
+        HelpCommand.Subscribe(_ => Help()).AddTo(Disposable);
+    }
 
     /// <summary>
     /// Only category terms need a list of choices; other types take free input.

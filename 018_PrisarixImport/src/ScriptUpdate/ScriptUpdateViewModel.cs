@@ -2,7 +2,10 @@ using Prisarix.Core;
 using Prisarix.Core.Entity;
 using Prisarix.Core.Setting;
 using Prisarix.Core.Utils;
+using DryIoc;
+using Prisarix.Core.Service;
 using Reactive.Bindings;
+using Reactive.Bindings.Extensions;
 using System;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
@@ -27,6 +30,23 @@ public class ScriptUpdateViewModel : NotifyBase, IDisposable
     public ReactiveCommand<string> TryScriptCommand { get; }
 
     public ReactiveCommand HelpCommand { get; } = new ReactiveCommand();
+
+    public ScriptUpdateViewModel(ScriptUpdateMain model)
+    {
+        Model = model;
+        Disposable = new CompositeDisposable();
+        AccountMainInstance = ContainerLocator.Container.Resolve<IAccountMain>();
+
+        SelectedTargetTable = Model.ToReactivePropertySlimAsSynchronized(x => x.SelectedTargetTable).AddTo(Disposable);
+        Status = Model.ToReactivePropertyAsSynchronized(x => x.Status).AddTo(Disposable);
+        ScriptText = Model.ToReactivePropertySlimAsSynchronized(x => x.ScriptText).AddTo(Disposable);
+
+        ExecuteUpdateCommand = new ReactiveCommand().AddTo(Disposable);
+        ExecuteUpdateCommand.Subscribe(_ => ExecuteUpdate()).AddTo(Disposable);
+        TryScriptCommand = new ReactiveCommand<string>().AddTo(Disposable);
+        TryScriptCommand.Subscribe(_ => TryScript()).AddTo(Disposable);
+        HelpCommand.Subscribe(_ => Help()).AddTo(Disposable);
+    }
 
     /// <summary>
     /// Any exception from the model is shown in a dialog so the command never throws into the UI.

@@ -39,6 +39,37 @@ public class TextParseViewModel : Core.NotifyBase, IDisposable
 
     public ReactiveCommand HelpCommand { get; }
 
+    public TextParseViewModel(TextParseMain model)
+    {
+        Model = model;
+        Disposable = new CompositeDisposable();
+
+        TextParseExpressionList = Model.TextParseExpressionList.ToReadOnlyReactiveCollection().AddTo(Disposable);
+        SelectedTextParseExpression = Model.ToReactivePropertyAsSynchronized(x => x.SelectedTextParseExpression).AddTo(Disposable);
+        TextParseSource = Model.ToReactivePropertyAsSynchronized(x => x.TextParseSource).AddTo(Disposable);
+        TextParseOutputList = Model.TextParseOutputList.ToReadOnlyReactiveCollection().AddTo(Disposable);
+        Count = TextParseOutputList.ObserveProperty(x => x.Count).ToReactiveProperty().AddTo(Disposable);
+
+        AddTextParseRuleCommand = new ReactiveCommand().AddTo(Disposable);
+        AddTextParseRuleCommand.Subscribe(_ => AddTextParseRule()).AddTo(Disposable);
+        RemoveTextParseRuleCommand = new ReactiveCommand().AddTo(Disposable);
+        RemoveTextParseRuleCommand.Subscribe(_ => RemoveTextParseRule()).AddTo(Disposable);
+        ShowConfigCommand = new ReactiveCommand().AddTo(Disposable);
+        ShowConfigCommand.Subscribe(_ => ShowConfig()).AddTo(Disposable);
+        SaveCommand = new ReactiveCommand().AddTo(Disposable);
+        SaveCommand.Subscribe(_ => Save()).AddTo(Disposable);
+        ConvertCommand = new ReactiveCommand().AddTo(Disposable);
+        ConvertCommand.Subscribe(_ => Convert()).AddTo(Disposable);
+        ClearCommand = new ReactiveCommand().AddTo(Disposable);
+        ClearCommand.Subscribe(_ => Clear()).AddTo(Disposable);
+        PasteCommand = new ReactiveCommand().AddTo(Disposable);
+        PasteCommand.Subscribe(_ => Paste()).AddTo(Disposable);
+        ExecuteImportCommand = new ReactiveCommand().AddTo(Disposable);
+        ExecuteImportCommand.Subscribe(_ => ExecuteImport()).AddTo(Disposable);
+        HelpCommand = new ReactiveCommand().AddTo(Disposable);
+        HelpCommand.Subscribe(_ => Help()).AddTo(Disposable);
+    }
+
     /// <summary>
     /// Each command handler reports an unexpected exception in a dialog instead of letting it reach
     /// the dispatcher.

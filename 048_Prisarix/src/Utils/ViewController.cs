@@ -3,7 +3,6 @@ using DryIoc;
 using Prisarix.Blank;
 using Prisarix.Calendar;
 using Prisarix.Config.AccountConfig;
-using Prisarix.Config.AccountSwitchConfig;
 using Prisarix.Config.CateConfig;
 using Prisarix.Config.DisplaySetConfig;
 using Prisarix.Config.DisplayTermConfig;
