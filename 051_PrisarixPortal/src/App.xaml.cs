@@ -17,7 +17,7 @@ namespace Prisarix.Portal
     /// main view and exits), the container, the local PostgreSQL, the tray icon, the pipe for later
     /// launches, then StartupHelper.Start.
     /// </summary>
-    public partial class App : Application
+    public partial class App : System.Windows.Application
     {
         private const string SemaphoreName = "9E0B1DBF-B613-42A6-8A89-8CC971217743 Prisarix Portal";
         private TaskbarIcon? notifyIcon;

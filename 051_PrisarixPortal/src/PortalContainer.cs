@@ -6,8 +6,10 @@ using Prisarix.Core.Service;
 using Prisarix.Core.Setting;
 using Prisarix.Core.Utils;
 using Prisarix.Evmeto.Initialize;
+using Prisarix.InfoGrid;
 using Prisarix.InterfaceLibrary;
 using Prisarix.Portal.Main;
+using Prisarix.Report;
 using Prisarix.Search;
 using Prisarix.Search.Base;
 using Prisarix.Utilities;
@@ -32,6 +34,8 @@ public static class PortalContainer
         var container = new Container();
         RegisterServices(container);
         ContainerLocator.Container = container;
+        SelectorUtils.Configure(container);
+        CTIUtils.Configure(container);
         return container;
     }
 
@@ -80,9 +84,20 @@ public static class PortalContainer
         container.Register<PhoneUtils>(Reuse.Singleton);
         container.Register<TabViewUtils>(Reuse.Singleton);
         container.Register<UserFolderHelper>(Reuse.Singleton);
+        container.Register<ViewUtils>(Reuse.Singleton);
+        container.Register<ContextUtils>(Reuse.Singleton);
+        container.Register<InfoGridUtils>(Reuse.Singleton);
+        container.Register<CTIUtils2>(Reuse.Singleton);
+        container.Register<SelectorUtils2>(Reuse.Singleton);
+        container.Register<IViewController2, ViewController2>(Reuse.Singleton);
+
+        // Report (027)
+        container.Register<ReportUtils>(Reuse.Singleton);
+        container.Register<ExcelUtils>(Reuse.Singleton);
 
         // Portal
         container.Register<PostgresHelper>(Reuse.Singleton);
+        container.Register<StartupHelper>(Reuse.Singleton);
         container.Register<IServerManagerFactory, ServerManagerFactory>(Reuse.Singleton);
         container.Register<IPostalHelperFactory, PostalHelperFactory>(Reuse.Singleton);
         container.Register<IJapanPostApiHelperFactory, JapanPostApiHelperFactory>(Reuse.Singleton);
