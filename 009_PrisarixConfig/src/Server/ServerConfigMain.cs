@@ -160,7 +160,7 @@ namespace Prisarix.Config.Server
                 Id = ServerSetting!.ServerItemList.Count > 0 ? ServerSetting.ServerItemList.Max(x => x.Id) + 1 : 1,
                 Order = ServerSetting!.ServerItemList.Count + 1,
                 PsTitle = "新規接続",
-                PsHost = "localhost",
+                PsHost = "127.0.0.1",
                 PsPort = 54322,
                 PsDatabase = "PrisarixNewDataBase",
                 PsPostgresPassword = "postgres",

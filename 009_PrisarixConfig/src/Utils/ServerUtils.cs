@@ -37,7 +37,7 @@ public class ServerUtils
 				Order = 1,
 				IsCurrent = true,
 				PsTitle = "標準",
-				PsHost = "localhost",
+				PsHost = "127.0.0.1",
 				PsPort = 54322,
 				PsDatabase = "PrisarixDatabase",
 				PsUserName = "postgres",

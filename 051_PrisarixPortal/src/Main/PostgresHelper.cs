@@ -49,7 +49,7 @@ namespace Prisarix.Portal.Main
                 // CheckOrRegistStartup(true) removes an entry if one already exists.
                 var portalSetting = new PortalSetting
                 {
-                    PsHost = "localhost",
+                    PsHost = "127.0.0.1",
                     PsPort = 54322,
                     PsFolderPath = "",
                 };

@@ -39,6 +39,8 @@ public class PortalStartTests
         typeof(ValidationUtils), typeof(IValidationMain), typeof(IInitializeEvmetoDatabase),
         typeof(ExpressionUtils), typeof(Main2Utils), typeof(OverlappingUtils), typeof(PhoneUtils), typeof(TabViewUtils),
         typeof(UserFolderHelper), typeof(PostgresHelper), typeof(IServerManagerFactory), typeof(IPostalHelperFactory), typeof(IJapanPostApiHelperFactory),
+        typeof(ViewUtils), typeof(Prisarix.InfoGrid.ContextUtils), typeof(Prisarix.InfoGrid.InfoGridUtils), typeof(CTIUtils2), typeof(SelectorUtils2),
+        typeof(IViewController2), typeof(Prisarix.Report.ReportUtils), typeof(Prisarix.Report.ExcelUtils), typeof(StartupHelper),
     };
 
     /// <summary>
