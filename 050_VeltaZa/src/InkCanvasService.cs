@@ -14,7 +14,7 @@ using C1.WPF.PropertyGrid;
 using C1.Report;
 using Font = System.Windows.Media.FontFamily;
 using DocFont = System.Drawing.FontFamily;
-using Prisarix.Core.Extension;
+
 
 namespace VeltaZa
 {
