@@ -18,8 +18,8 @@ namespace Prisarix.Core.Entity
         //String
         private string? _value1;
         /// <summary>
-        /// Only the six texts are persisted. Each CompiledExpressionN below is JsonIgnore, so after
-        /// settings load it stays null until code sets it again.
+        /// Only the six texts are persisted. Each CompiledExpressionN below is JsonIgnore;
+        /// TableMain.ReloadTables compiles them from the texts.
         /// </summary>
         public string? Value1 { get => _value1; set => SetField(ref _value1, value); }
         private string? _value2;

@@ -75,6 +75,17 @@ public class TableMain : NotifyBase
             TableOrderedList = prisarix.Tables.OrderBy(x => x.Order).ToList();
         }
 
+        // The CTI display texts are stored; their compiled forms are made on each load.
+        foreach (var cti in TableOrderedList.Select(x => x.Ex.CTISetting))
+        {
+            cti.CompiledExpression1 = CalcExpression.GetCompiledExpression(cti.Value1!);
+            cti.CompiledExpression2 = CalcExpression.GetCompiledExpression(cti.Value2!);
+            cti.CompiledExpression3 = CalcExpression.GetCompiledExpression(cti.Value3!);
+            cti.CompiledExpression4 = CalcExpression.GetCompiledExpression(cti.Value4!);
+            cti.CompiledExpression5 = CalcExpression.GetCompiledExpression(cti.Value5!);
+            cti.CompiledExpression6 = CalcExpression.GetCompiledExpression(cti.Value6!);
+        }
+
         TableDict = TableOrderedList.ToDictionary(x => x.Id);
         // Tables read through OneRelationTable.Table and RelationTableWithDisplay.Table.
         Globals.TableDict = TableDict;

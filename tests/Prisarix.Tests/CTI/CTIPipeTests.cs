@@ -1,14 +1,22 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using DryIoc;
+using Microsoft.EntityFrameworkCore;
 using NamedPipeWrapper;
+using Prisarix.Core;
+using Prisarix.Core.BaseTerm;
+using Prisarix.Core.Entity;
 using Prisarix.Core.Service;
+using Prisarix.Core.Setting;
 using Prisarix.CTI.Interface;
 using Prisarix.CTI.Models;
 using Prisarix.CTI.Notify;
 using Prisarix.CTI.Remote;
 using Prisarix.CTIComunication;
+using Prisarix.Tests.Core;
 using Xunit;
+using AnsweringSide = Prisarix.Remote.ProcessComunication;
 
 namespace Prisarix.Tests.CTI;
 
@@ -17,7 +25,7 @@ namespace Prisarix.Tests.CTI;
 /// out as a query, and the main program's reply comes back to a notify manager with its records.
 /// The main program's answering side is played here by a pipe client that answers as 048's
 /// Remote/ProcessComunication does. ContainerLocator.Container is shared, so this joins the
-/// collection of the other tests that set it.
+/// collection of the other tests that set it. The second test answers with 048's own side.
 /// </summary>
 [Collection("Core database")]
 public class CTIPipeTests
@@ -89,6 +97,68 @@ public class CTIPipeTests
         {
             mainProgram.Stop();
             cti.StopServerA();
+        }
+    }
+
+    /// <summary>
+    /// 048's answering side looks the number up in PostgreSQL (PrisarixEntities, so Windows only).
+    /// Both sides are made anew, so that they resolve this test's container.
+    /// </summary>
+    [WindowsFact]
+    public async Task Caller_number_is_answered_with_the_matching_record_from_the_database()
+    {
+        using var database = new CoreDatabase();
+        using (var context = new PrisarixEntities())
+        {
+            context.Database.Migrate();
+        }
+        CoreSeed.Seed();
+        TermMain.Instance.ReloadTermMain();
+        using (var context = new PrisarixEntities())
+        {
+            // CTI on, matched on Text1 (term slot 1), showing Text2.
+            var cti = new CTISetting { IsEnabledCTI = true, Value1 = "{Text2}" };
+            cti.TermSetList.Add(new TermSet { TermList = { new TermWithId { TermId = 1 } } });
+            context.Tables.Single().Ex = new TableExtra { CTISetting = cti };
+            context.SaveChanges();
+        }
+        var container = Prisarix.Portal.PortalContainer.Create();
+        var call = new ReceivedCall();
+        container.RegisterInstance<INotifyManagerFactory>(call);
+        Assert.True(container.Resolve<IAccountMain>().ChangeUser(CoreSeed.Password, CoreSeed.UserName));
+        container.Resolve<TableMain>().Initialize();
+
+        int tableId, baseId;
+        using (var context = new PrisarixEntities())
+        {
+            var table = context.Tables.Single();
+            var add = new EntityAddRemove(context);
+            var info = add.AddAndSave(table);
+            (info.Text1, info.Text2) = ("5551234", "山田 太郎");
+            add.AddAndSave(table).Text1 = "5559999";
+            context.SaveChanges();
+            (tableId, baseId) = (table.Id, info.BaseId);
+        }
+
+        var cti2 = new ProcessComunication();
+        var answering = new AnsweringSide();
+        cti2.StartServerA();
+        try
+        {
+            answering.StartClientPipeA();
+            answering.ClientA!.WaitForConnection(10_000);
+            for (var i = 0; i < 100 && cti2.ServerA!.ConnectionsCount == 0; i++) await Task.Delay(50);
+
+            cti2.PushMessageFromServerA("555-1234", "0776000000", "555-1234");
+
+            var records = await call.Records.Task.WaitAsync(System.TimeSpan.FromSeconds(10));
+            var record = Assert.Single(records);
+            Assert.Equal(("山田 太郎", "555-1234", tableId, baseId), (record.Value1, record.Tel, record.TableId, record.BaseId));
+        }
+        finally
+        {
+            answering.ClientA?.Stop();
+            cti2.StopServerA();
         }
     }
 }
