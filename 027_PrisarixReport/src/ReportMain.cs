@@ -1548,7 +1548,6 @@ namespace Prisarix.Report
         /// </summary>
         private void ShowVeltaZa(ReportItem reportItem)
         {
-#if VELTAZA // VeltaZa (050): MainManager, MainView, MainViewModel are not in its build yet
             using (var context = new PrisarixEntities())
             {
                 var txt = context.ReportItems.Find(reportItem.Id);
@@ -1579,7 +1578,6 @@ namespace Prisarix.Report
                     DialogService.ShowWarningDialogOnWindow("レポートファイル以外は、レイアウト編集は出来ません。");
                 }
             }
-#endif
         }
 
         private ReportItem? reportItemOnDesigner;

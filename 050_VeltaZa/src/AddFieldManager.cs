@@ -6,6 +6,8 @@ using Prisarix.Core.Utils;
 using Prisarix.Core.Entity;
 using Prisarix.InterfaceLibrary;
 using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
 
 namespace VeltaZa
 {
@@ -66,25 +68,25 @@ namespace VeltaZa
             // index box for exactly those cases.
             switch (SelectedRelationChildType)
             {
-                case RelationTypes.NO:
+                case RelationTypes.Normal:
                     termName = term_name ?? "";
                     break;
-                case RelationTypes.YES:
+                case RelationTypes.One:
                     termName = "One" + term_dt + "_" + term_name;
                     break;
-                case RelationTypes.ONE_MANY:
+                case RelationTypes.Many:
                     termName = $"Many{term_dt}s_{SelectedIndex}__{term_name}";
                     break;
-                case RelationTypes.MANY_MANY:
+                case RelationTypes.ManyMany:
                     termName = $"ManyMany{term_dt}s_{SelectedIndex}__{term_name}";
                     break;
-                case RelationTypes.PARENT_YES:
+                case RelationTypes.ParentOne:
                     termName = "POne_" + term_name;
                     break;
-                case RelationTypes.PARENT_MANY:
+                case RelationTypes.ParentMany:
                     termName = "PMany_" + term_name;
                     break;
-                case RelationTypes.PARENT_MANY_MANY:
+                case RelationTypes.ParentManyMany:
                     termName = $"PManyMany{term_dt}s_{SelectedIndex}__{term_name}";
                     break;
             }

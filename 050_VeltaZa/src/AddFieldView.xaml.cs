@@ -1,4 +1,5 @@
 using Prisarix.Utilities;
+using Prisarix.Utility;
 using System.Windows;
 
 namespace VeltaZa

@@ -52,7 +52,7 @@ namespace VeltaZa
         /// <summary>
         /// DataInfo
         /// </summary>
-        public ReactivePropertySlim<InfoTypes> SelectedInfoType { get; set; } = new(InfoTypes.INT_TYPE);
+        public ReactivePropertySlim<InfoTypes> SelectedInfoType { get; set; } = new(InfoTypes.A);
         /// <summary>
         /// 絞り込みの種類
         /// </summary>
@@ -146,7 +146,7 @@ namespace VeltaZa
             ItemImageListSelected.Clear();
             foreach (var value in AddFieldCollection)
             {
-                if (value.InfoType.Value == AddFieldInfoTypes.Image)
+                if (value.Model.InfoType == AddFieldInfoTypes.Image)
                 {
                     ItemImageListSelected.Add(value);
                 }
@@ -211,7 +211,7 @@ namespace VeltaZa
                 ItemListSelected.Clear();
                 foreach (var value in AddFieldCollection)
                 {
-                    if ((int)value.InfoType.Value == selected)
+                    if ((int)value.Model.InfoType == selected)
                     {
                         ItemListSelected.Add(value);
                     }
@@ -264,16 +264,16 @@ namespace VeltaZa
                 switch (SelectedRelationType.Value)
                 {
                     // These formats in AddDisplayTerm take no index, so the index box is disabled.
-                    case RelationTypes.NO:
-                    case RelationTypes.YES:
-                    case RelationTypes.PARENT_YES:
-                    case RelationTypes.PARENT_MANY:
+                    case RelationTypes.Normal:
+                    case RelationTypes.One:
+                    case RelationTypes.ParentOne:
+                    case RelationTypes.ParentMany:
                         IsManyOrManyMany.Value = false;
                         break;
                     // These formats put SelectedIndex into the generated name.
-                    case RelationTypes.ONE_MANY:
-                    case RelationTypes.MANY_MANY:
-                    case RelationTypes.PARENT_MANY_MANY:
+                    case RelationTypes.Many:
+                    case RelationTypes.ManyMany:
+                    case RelationTypes.ParentManyMany:
                         IsManyOrManyMany.Value = true;
                         break;
                 }

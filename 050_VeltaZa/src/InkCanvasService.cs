@@ -793,29 +793,19 @@ namespace VeltaZa
         {
             Model.ReportCurrent = new FlexReport();
             Model.ReportCurrent.Layout.Width = 10204.72440948;
-            Model.ReportCurrent.Layout.ColumnLayout = "Down";
+            Model.ReportCurrent.Layout.ColumnLayout = C1.Report.ColumnLayoutEnum.Down;
             Model.ReportCurrent.Layout.Columns = 1;
-            Model.ReportCurrent.Layout.PaperSize = "A4";
-            Model.ReportCurrent.Layout.Margin = 850.39370079;
+            Model.ReportCurrent.Layout.PaperSize = C1.Document.C1PaperSize.A4;
+            Model.ReportCurrent.Layout.MarginLeft = 850.39370079;
             Model.ReportCurrent.Layout.MarginRight = 850.39370079;
             Model.ReportCurrent.Layout.MarginTop = 1417.32283465;
             Model.ReportCurrent.Layout.MarginBottom = 1417.32283465;
-            Model.ReportCurrent.Layout.Orientation = "Auto";
+            Model.ReportCurrent.Layout.Orientation = C1.Report.OrientationEnum.Auto;
 
-            SubSection sub = new()
-            {
-                AutoHeight = "None",
-                Height = 13946.456692956
-            };
-
-            Section section = new()
-            {
-                Name = "Detail",
-                Type = "Detail"
-            };
-
-            section.SubSections.Add(sub);
-            Model.ReportCurrent.Sections.Add(section);
+            Section section = Model.ReportCurrent.Sections.Detail;
+            section.Visible = true;
+            section.SubSections[0].AutoHeight = C1.Report.AutoSizeBehavior.None;
+            section.SubSections[0].Height = 13946.456692956;
         }
 
         /// <summary>
@@ -846,7 +836,7 @@ namespace VeltaZa
                 SliderGuidelineMain.LargeChange = 5;
                 SliderGuidelineMain.Maximum = 100;
                 SliderGuidelineMain.Minimum = 1;
-                SliderGuidelineMain.TickPlacement = TickPlacement.None;
+                SliderGuidelineMain.TickPlacement = System.Windows.Controls.Primitives.TickPlacement.None;
                 SliderGuidelineMain.TickFrequency = 1; // 1ごとに大きな目盛り
             }
             else
@@ -857,7 +847,7 @@ namespace VeltaZa
                 SliderGuidelineMain.LargeChange = 5;
                 SliderGuidelineMain.Maximum = 100;
                 SliderGuidelineMain.Minimum = 5;
-                SliderGuidelineMain.TickPlacement = TickPlacement.BottomRight;
+                SliderGuidelineMain.TickPlacement = System.Windows.Controls.Primitives.TickPlacement.BottomRight;
                 SliderGuidelineMain.TickFrequency = 5; // 5ごとに大きな目盛り
             }
             SetGridlines();

@@ -1,3 +1,4 @@
+using C1.Report;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System;
@@ -138,16 +139,14 @@ namespace VeltaZa
             Width = UnitUtils.ConvertTwipToMM(ReportCurrent.Layout.Width);
             MarginTop = UnitUtils.ConvertTwipToMM(ReportCurrent.Layout.MarginTop);
             MarginRight = UnitUtils.ConvertTwipToMM(ReportCurrent.Layout.MarginRight);
-            // The left margin is read from Layout.Margin, not a MarginLeft property; Save writes
-            // it back to the same place.
-            MarginLeft = UnitUtils.ConvertTwipToMM(ReportCurrent.Layout.Margin);
+            MarginLeft = UnitUtils.ConvertTwipToMM(ReportCurrent.Layout.MarginLeft);
             MarginBottom = UnitUtils.ConvertTwipToMM(ReportCurrent.Layout.MarginBottom);
-            Orientation = ReportCurrent.Layout.Orientation;
+            Orientation = ReportCurrent.Layout.Orientation.ToString();
             Columns = ReportCurrent.Layout.Columns;
-            ColumnLayout = ReportCurrent.Layout.ColumnLayout;
+            ColumnLayout = ReportCurrent.Layout.ColumnLayout.ToString();
 
             //ペーパー判定
-            var paper = Papers.Where(x => x.Name == ReportCurrent.Layout.PaperSize).FirstOrDefault();
+            var paper = Papers.Where(x => x.Name == ReportCurrent.Layout.PaperSize.ToString()).FirstOrDefault();
             // An unknown or null PaperSize name selects "Custom", which is always first in the
             // list, and warns the user instead of failing.
             if (paper == null)
@@ -160,10 +159,10 @@ namespace VeltaZa
                 SelectedPaper = paper;
             }
 
-            PageHeader = ReportCurrent.Layout.PageHeader;
-            PageFooter = ReportCurrent.Layout.PageFooter;
-            CustomPageWidth = UnitUtils.ConvertTwipToMM(ReportCurrent.Layout.CustomPageWidth);
-            CustomPageHeight = UnitUtils.ConvertTwipToMM(ReportCurrent.Layout.CustomPageHeight);
+            PageHeader = ReportCurrent.Layout.PageHeader.ToString();
+            PageFooter = ReportCurrent.Layout.PageFooter.ToString();
+            CustomPageWidth = UnitUtils.ConvertTwipToMM(ReportCurrent.Layout.CustomWidth);
+            CustomPageHeight = UnitUtils.ConvertTwipToMM(ReportCurrent.Layout.CustomHeight);
 
             // Height is the height of the first subsection of the first section, not the page
             // height; SetSection derives it from paper size minus the top and bottom margins.
@@ -214,18 +213,18 @@ namespace VeltaZa
 
             ReportCurrent.Layout.MarginTop = UnitUtils.ConvertMMToTwip(MarginTop);
             ReportCurrent.Layout.MarginRight = UnitUtils.ConvertMMToTwip(MarginRight);
-            ReportCurrent.Layout.Margin = UnitUtils.ConvertMMToTwip(MarginLeft);
+            ReportCurrent.Layout.MarginLeft = UnitUtils.ConvertMMToTwip(MarginLeft);
             ReportCurrent.Layout.MarginBottom = UnitUtils.ConvertMMToTwip(MarginBottom);
-            ReportCurrent.Layout.Orientation = Orientation;
+            ReportCurrent.Layout.Orientation = Enum.Parse<OrientationEnum>(Orientation);
             ReportCurrent.Layout.Columns = Columns;
-            ReportCurrent.Layout.ColumnLayout = ColumnLayout;
+            ReportCurrent.Layout.ColumnLayout = Enum.Parse<ColumnLayoutEnum>(ColumnLayout);
             // Throws if SelectedPaper is null; the view model's Save catches the exception and
             // shows an error dialog.
-            ReportCurrent.Layout.PaperSize = SelectedPaper.Name;
-            ReportCurrent.Layout.PageHeader = PageHeader;
-            ReportCurrent.Layout.PageFooter = PageFooter;
-            ReportCurrent.Layout.CustomPageWidth = UnitUtils.ConvertMMToTwip(CustomPageWidth);
-            ReportCurrent.Layout.CustomPageHeight = UnitUtils.ConvertMMToTwip(CustomPageHeight);
+            ReportCurrent.Layout.PaperSize = Enum.Parse<C1.Document.C1PaperSize>(SelectedPaper.Name);
+            ReportCurrent.Layout.PageHeader = Enum.Parse<HdrFtrEnum>(PageHeader);
+            ReportCurrent.Layout.PageFooter = Enum.Parse<HdrFtrEnum>(PageFooter);
+            ReportCurrent.Layout.CustomWidth = UnitUtils.ConvertMMToTwip(CustomPageWidth);
+            ReportCurrent.Layout.CustomHeight = UnitUtils.ConvertMMToTwip(CustomPageHeight);
 
             // レポート高さはピクセル変換して反映
             var height = UnitUtils.ConvertMMToTwip(Height);

@@ -1,5 +1,6 @@
 using System.Windows;
 using Prisarix.Utilities;
+using Prisarix.Utility;
 using System;
 using System.ComponentModel;
 

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows;
@@ -12,6 +13,7 @@ using Prisarix.Core.Service;
 using Prisarix.Core.Utils;
 using Prisarix.InterfaceLibrary;
 using Prisarix.Utilities;
+using VeltaZa.Model;
 using Microsoft.Win32;
 
 namespace VeltaZa
@@ -310,7 +312,7 @@ namespace VeltaZa
 			returnValue.Layout.Width = ReportCurrent.Layout.Width;
 			returnValue.Layout.MarginTop = ReportCurrent.Layout.MarginTop;
 			returnValue.Layout.MarginRight = ReportCurrent.Layout.MarginRight;
-			returnValue.Layout.Margin = ReportCurrent.Layout.Margin;
+			returnValue.Layout.MarginLeft = ReportCurrent.Layout.MarginLeft;
 			returnValue.Layout.MarginBottom = ReportCurrent.Layout.MarginBottom;
 			returnValue.Layout.Orientation = ReportCurrent.Layout.Orientation;
 			returnValue.Layout.Columns = ReportCurrent.Layout.Columns;
@@ -318,19 +320,15 @@ namespace VeltaZa
 			returnValue.Layout.PaperSize = ReportCurrent.Layout.PaperSize;
 			returnValue.Layout.PageHeader = ReportCurrent.Layout.PageHeader;
 			returnValue.Layout.PageFooter = ReportCurrent.Layout.PageFooter;
-			returnValue.Layout.CustomPageWidth = ReportCurrent.Layout.CustomPageWidth;
-			returnValue.Layout.CustomPageHeight = ReportCurrent.Layout.CustomPageHeight;
+			returnValue.Layout.CustomWidth = ReportCurrent.Layout.CustomWidth;
+			returnValue.Layout.CustomHeight = ReportCurrent.Layout.CustomHeight;
 
 			//セクション情報
             var currentSectionHeight = ReportCurrent.Sections[0].SubSections[0].Height;
-			var subSection = new SubSection()
-			{
-				AutoHeight = "None",
-				Height = currentSectionHeight,
-			};
-			var section = new Section { Name = "Detail", Type = "Detail" };
-			section.SubSections.Add(subSection);
-			returnValue.Sections.Add(section);
+			var section = returnValue.Sections.Detail;
+			section.Visible = true;
+			section.SubSections[0].AutoHeight = AutoSizeBehavior.None;
+			section.SubSections[0].Height = currentSectionHeight;
 
 
 
@@ -342,16 +340,14 @@ namespace VeltaZa
 				{
 					// The lists are created only when a field of that kind exists. With none, the
 					// element is left out and GetReportString adds an empty fragment.
-					returnValue.TextFields ??= new List<TextField>();
 					var tmpTextField = CreateTextField(item);
-					returnValue.TextFields.Add(tmpTextField);
+					section.Fields.Add(tmpTextField);
 				}
 				// 画像
 				else if (item is FlexImage)
 				{
-					returnValue.ImageFields ??= new List<ImageField>();
 					var tmpImageField = CreateImageField(item);
-					returnValue.ImageFields.Add(tmpImageField);
+					section.Fields.Add(tmpImageField);
 				}
 			}
 			return returnValue;
@@ -367,7 +363,7 @@ namespace VeltaZa
 			var textBox = (FlexTextBox)item;
 			var textField = new TextField {
 				Name = item.Name,
-				Section = "Detail"
+				Section = SectionTypeEnum.Detail
 			};
 			var pixLeft = InkCanvas.GetLeft(item);
 			var pixTop = InkCanvas.GetTop(item);
@@ -382,24 +378,24 @@ namespace VeltaZa
 			//文字色
 			if (textBox.Foreground == null)
 			{
-				textField.ForeColor = null;
+				textField.ForeColor = System.Drawing.Color.Empty;
 			}
 			else if (textBox.Foreground.GetType() == typeof(System.Windows.Media.SolidColorBrush))
 			{
 				// The brush text has the form "#AARRGGBB". The '#' is dropped here, and loading
 				// adds it back before parsing.
-				textField.ForeColor = textBox.Foreground.ToString().Substring(1);
+				textField.ForeColor = System.Drawing.Color.FromArgb(Convert.ToInt32(textBox.Foreground.ToString().Substring(1), 16));
 			}
 			textField.Font.Name = textBox.FontFamily.ToString();
 			// Pixels at 96 per inch to points at 72 per inch. 16 px becomes 12 pt.
-			textField.Font.Size = textBox.FontSize * 72 / 96; // ピクセルからポイントに変換
+			textField.Font.Size = (float)(textBox.FontSize * 72 / 96); // ピクセルからポイントに変換
 			textField.Font.Bold = textBox.IsBold;
 			textField.ZOrder = Panel.GetZIndex(textBox);
 			var tmpAlign = InkCanvasService.AlignItems.Where(x => x.Value == textBox.Align).FirstOrDefault();
 			// General is not written. Loading treats a missing Align as General.
 			if (tmpAlign.Key != "General")
 			{
-				textField.Align = tmpAlign.Key;
+				textField.Align = Enum.Parse<FieldAlignEnum>(tmpAlign.Key);
 			}
 
 			//背景色
@@ -409,8 +405,7 @@ namespace VeltaZa
 			}
 			else if (textBox.Background.GetType() == typeof(System.Windows.Media.SolidColorBrush))
 			{
-				textField.Background = new SubBackground() { type = "Solid" };
-				textField.Background.Color = textBox.Background.ToString().Substring(1);
+				textField.Background = new C1.Document.C1SolidBrush(System.Drawing.Color.FromArgb(Convert.ToInt32(textBox.Background.ToString().Substring(1), 16)));
 			}
 			textField.LineSpacing = textBox.LineSpacing;
 			textField.WordWrap = textBox.WordWrap;
@@ -423,7 +418,7 @@ namespace VeltaZa
 			}
 			else
 			{
-				textField.Text.Value = new FiledTextValue { Value = textBox.Text, sys = "string" };
+				textField.Text.Value = textBox.Text;
 			}
 			return textField;
 		}
@@ -450,9 +445,8 @@ namespace VeltaZa
 			// Clip is not written. Loading treats a missing or empty PictureScale as Clip.
 			if (tmpPicscale.Key != "Clip")
 			{
-				imageField.PictureScale = tmpPicscale.Key;
+				imageField.PictureScale = Enum.Parse<PictureScaleEnum>(tmpPicscale.Key);
 			}
-			imageField.Picture = new SubPicture();
 
 			//それぞれ　インスタンス
 			var bitmapImage = new System.Windows.Media.Imaging.BitmapImage();
@@ -464,7 +458,7 @@ namespace VeltaZa
 			}
 			var imgNew = Base64Utils.ToBase64(bitmapImage, "BMP");
 
-			imageField.Picture.Image = imgNew;
+			imageField.Picture = imgNew;
 			return imageField;
 		}
 
@@ -558,7 +552,7 @@ namespace VeltaZa
 			//Margin
 			var margin = xmlLayout?.Element("Margin");
 			if (margin != null)
-				ReportCurrent.Layout.Margin = double.Parse(margin.Value);
+				ReportCurrent.Layout.MarginLeft = double.Parse(margin.Value);
 
 
 			//MarginBottom
@@ -569,7 +563,7 @@ namespace VeltaZa
 			//Orientation
 			var orientation = xmlLayout?.Element("Orientation");
 			if (orientation != null)
-				ReportCurrent.Layout.Orientation = orientation.Value;
+				ReportCurrent.Layout.Orientation = Enum.Parse<OrientationEnum>(orientation.Value);
 
 			//Columns
 			var columns = xmlLayout?.Element("Columns");
@@ -579,22 +573,22 @@ namespace VeltaZa
 			//ColumnLayout
 			var columnLayout = xmlLayout?.Element("ColumnLayout");
 			if (columnLayout != null)
-				ReportCurrent.Layout.ColumnLayout = columnLayout.Value;
+				ReportCurrent.Layout.ColumnLayout = Enum.Parse<ColumnLayoutEnum>(columnLayout.Value);
 
 			//PaperSize
 			var paperSize = xmlLayout?.Element("PaperSize");
 			if (paperSize != null)
-				ReportCurrent.Layout.PaperSize = paperSize.Value;
+				ReportCurrent.Layout.PaperSize = Enum.Parse<C1.Document.C1PaperSize>(paperSize.Value);
 
 			//CustomPageWidth
 			var customPageWidth = xmlLayout?.Element("CustomPageWidth");
 			if (customPageWidth != null)
-				ReportCurrent.Layout.CustomPageWidth = double.Parse(customPageWidth.Value);
+				ReportCurrent.Layout.CustomWidth = double.Parse(customPageWidth.Value);
 
 			//CustomPageHeight
 			var customPageHeight = xmlLayout?.Element("CustomPageHeight");
 			if (customPageHeight != null)
-				ReportCurrent.Layout.CustomPageHeight = double.Parse(customPageHeight.Value);
+				ReportCurrent.Layout.CustomHeight = double.Parse(customPageHeight.Value);
 
 			//セクション情報　※テキストボックス情報のところがデフォルトにnullが入っている
 			var section = xmlSections?.Elements("Section");
@@ -618,18 +612,13 @@ namespace VeltaZa
 								var tmpAutoHeight = autoHeight == null ? "CanGrow" : autoHeight.Value;
 								// Sections are reset only once a Detail subsection is found. Only
 								// the first one is used, because of the break below.
-								ReportCurrent.Sections.Clear();
-								var subSection1 = new SubSection
-								{
-									AutoHeight = tmpAutoHeight
-								};
+								var subSection1 = ReportCurrent.Sections.Detail.SubSections[0];
+								subSection1.AutoHeight = Enum.Parse<AutoSizeBehavior>(tmpAutoHeight);
 								if (elemHeight != null)
 								{
 									subSection1.Height = double.Parse(elemHeight.Value);
 								}
-								var section1 = new Section { Name = "Detail", Type = "Detail" };
-								section1.SubSections.Add(subSection1);
-								ReportCurrent.Sections.Add(section1);
+								ReportCurrent.Sections.Detail.Visible = true;
 								break;
 							}
 						}

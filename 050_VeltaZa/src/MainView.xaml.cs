@@ -7,6 +7,7 @@ using DryIoc;
 using Prisarix.Core.Service;
 using Prisarix.InterfaceLibrary;
 using Prisarix.Utilities;
+using Prisarix.Utility;
 
 namespace VeltaZa
 {

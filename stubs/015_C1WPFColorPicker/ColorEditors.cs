@@ -1,7 +1,7 @@
 // Stand-in for C1.WPF.ColorPicker's colour editors that no file of the part holds, with the
 // members that its callers use: C1ColorEditor (the gradient brush editor's colour of the selected
 // stop), C1SpectrumColorPicker (the advanced picker's spectrum), C1HexColorBox (its web-colour
-// input), C1CheckeredBorder (its preview, drawn over a checkered background), and C1BrushEditor and
+// input, showing a colour as its hex text), C1CheckeredBorder (its preview, drawn over a checkered background), and C1BrushEditor and
 // C1BrushPicker (the property grid's brush editor; the application's property-grid helper looks
 // into their templates). No template for them can be had here.
 using System;
@@ -61,6 +61,22 @@ namespace C1.WPF.ColorPicker
         {
             SA3.LicenseHelper.Validate(typeof(C1HexColorBox), this);
         }
+
+        public static readonly DependencyProperty ColorProperty = DependencyProperty.Register(
+            nameof(Color), typeof(Color), typeof(C1HexColorBox),
+            new PropertyMetadata(Colors.Transparent, (d, e) => ((C1HexColorBox)d).ShowColor()));
+
+        /// <summary>The colour shown as its hex text (#AARRGGBB).</summary>
+        public Color Color
+        {
+            get { return (Color)GetValue(ColorProperty); }
+            set { SetValue(ColorProperty, value); }
+        }
+
+        /// <summary>Whether the hex text starts with '#'.</summary>
+        public bool ShowSharpPrefix { get; set; } = true;
+
+        private void ShowColor() => Text = (ShowSharpPrefix ? "#" : "") + Color.ToString().TrimStart('#');
     }
 
     [System.ComponentModel.LicenseProvider(typeof(SA3.SA3LicenseProvider))]
