@@ -60,7 +60,7 @@ namespace VeltaZa
         public void AddDisplayTerm(Term term)
         {
             // Must match the format of the names stored in the database. For example, with
-            // ONE_MANY, INT_TYPE, index 2 and name Price, the result is "ManyINT_TYPEs_2__Price".
+            // Many, info type A, index 2 and name Price, the result is "ManyAs_2__Price".
             var term_name = term.Name.ToString();
             var term_dt = term.InfoType.ToString();
             var termName = "";

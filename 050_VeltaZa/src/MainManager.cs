@@ -45,7 +45,6 @@ namespace VeltaZa
 		public FlexReport ReportCurrent { get; set; } = new FlexReport();
 		private string _viewTitle = "";
 
-		private static readonly XmlSerializer xmlFlexReportSerializer = CreateSerializerXMLFlexReport();
 
 		/// <summary>
 		/// 現在のレポートファイル名
@@ -186,24 +185,18 @@ namespace VeltaZa
 
 
 		/// <summary>
-		/// Writes the report in two passes. First the raw XmlSerializer output, then that file is
-		/// reloaded and rewritten as the report's own XML layout.
+		/// Writes the report in two passes. First the report's own XML, then that file is
+		/// reloaded, cleaned up and rewritten.
 		/// </summary>
 		private void SaveReportAsXml(string tgtFilePath = "")
 		{
 			var path = string.IsNullOrEmpty(tgtFilePath) ? filePathCurrent : tgtFilePath;
-			using (var writer = new StreamWriter(path, false, new UTF8Encoding(false)))
-			{
-				// Serialized to a temporary shape only; this content is overwritten a few lines
-				// below.
-				xmlFlexReportSerializer.Serialize(writer, ReportCurrent);
-			}
+			// Images are embedded, so the file carries them as the canvas showed them.
+			ReportCurrent.Save(path, true);
 
 			//読み込んだXMLを文字列に変換
 			var xmlDoc = XDocument.Load(path);
-			var reportString = GetReportString(xmlDoc);
-			// Already applied inside GetReportString. The changes are idempotent, so this second
-			// pass leaves the text unchanged.
+			var reportString = xmlDoc.ToString();
 			reportString = ModifyReportString(reportString);
 
 			//ファイルに出力
@@ -338,8 +331,6 @@ namespace VeltaZa
 				// テキストボックス
 				if (item is FlexTextBox)
 				{
-					// The lists are created only when a field of that kind exists. With none, the
-					// element is left out and GetReportString adds an empty fragment.
 					var tmpTextField = CreateTextField(item);
 					section.Fields.Add(tmpTextField);
 				}
@@ -458,7 +449,7 @@ namespace VeltaZa
 			}
 			var imgNew = Base64Utils.ToBase64(bitmapImage, "BMP");
 
-			imageField.Picture = imgNew;
+			imageField.Picture = Convert.FromBase64String(imgNew);
 			return imageField;
 		}
 
@@ -906,12 +897,9 @@ namespace VeltaZa
 			// loaded or saved text.
 			var report = GetReportByInkcanvas();
 			using var stream = new MemoryStream();
-			var doc = new XDocument();
-			using (var writer = doc.CreateWriter())
-			{
-				xmlFlexReportSerializer.Serialize(writer, report);
-			}
-			var content = GetReportString(doc);
+			report.Save(stream, true, true);
+			// Read from a copy, since saving may close the stream.
+			var content = ModifyReportString(XDocument.Load(new MemoryStream(stream.ToArray())).ToString());
 			// Empty means nothing was ever opened or saved, so the user is always asked, even for
 			// an empty canvas.
 			if (string.IsNullOrEmpty(flxrTextOnLoaded))
