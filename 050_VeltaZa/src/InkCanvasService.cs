@@ -687,7 +687,7 @@ namespace VeltaZa
             InkCanvasMain.CommandBindings.Add(new System.Windows.Input.CommandBinding(
               System.Windows.Input.ApplicationCommands.Paste, Copy_Executed, Copy_Enabled));
 
-            if (Model.ReportCurrent.Sections.Count == 0)
+            if (!Model.ReportCurrent.Sections.Detail.Visible) // a new report holds its sections hidden until a layout is set
             {
                 InkCanvasMain.Children.Clear();
                 SetDefaultLayoutSetting();
@@ -777,7 +777,7 @@ namespace VeltaZa
         /// </summary>
         public void SubShowLayoutSetting()
         {
-            if (Model.ReportCurrent.Sections.Count == 0)
+            if (!Model.ReportCurrent.Sections.Detail.Visible) // a new report holds its sections hidden until a layout is set
             {
                 SetDefaultLayoutSetting();
             }
