@@ -6,6 +6,8 @@ using Prisarix.Core.Utils;
 using Prisarix.Core.Entity;
 using Prisarix.InterfaceLibrary;
 using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
 
 namespace VeltaZa
 {
@@ -58,7 +60,7 @@ namespace VeltaZa
         public void AddDisplayTerm(Term term)
         {
             // Must match the format of the names stored in the database. For example, with
-            // ONE_MANY, INT_TYPE, index 2 and name Price, the result is "ManyINT_TYPEs_2__Price".
+            // Many, info type A, index 2 and name Price, the result is "ManyAs_2__Price".
             var term_name = term.Name.ToString();
             var term_dt = term.InfoType.ToString();
             var termName = "";
@@ -66,25 +68,25 @@ namespace VeltaZa
             // index box for exactly those cases.
             switch (SelectedRelationChildType)
             {
-                case RelationTypes.NO:
+                case RelationTypes.Normal:
                     termName = term_name ?? "";
                     break;
-                case RelationTypes.YES:
+                case RelationTypes.One:
                     termName = "One" + term_dt + "_" + term_name;
                     break;
-                case RelationTypes.ONE_MANY:
+                case RelationTypes.Many:
                     termName = $"Many{term_dt}s_{SelectedIndex}__{term_name}";
                     break;
-                case RelationTypes.MANY_MANY:
+                case RelationTypes.ManyMany:
                     termName = $"ManyMany{term_dt}s_{SelectedIndex}__{term_name}";
                     break;
-                case RelationTypes.PARENT_YES:
+                case RelationTypes.ParentOne:
                     termName = "POne_" + term_name;
                     break;
-                case RelationTypes.PARENT_MANY:
+                case RelationTypes.ParentMany:
                     termName = "PMany_" + term_name;
                     break;
-                case RelationTypes.PARENT_MANY_MANY:
+                case RelationTypes.ParentManyMany:
                     termName = $"PManyMany{term_dt}s_{SelectedIndex}__{term_name}";
                     break;
             }
