@@ -1,6 +1,7 @@
 // Stand-in for C1.WPF.Grid.Excel's FlexGrid.SaveAsync extension, which no file of the part holds:
 // it saves the grid into a workbook file through the part's Exporter, with the exporter's
-// arguments (rows, columns, headers, merged cells, cell formats, images, printer page settings).
+// arguments (columns first, then rows, as the application's export passes them; headers, merged
+// cells, cell formats, images, printer page settings).
 using System.Drawing.Printing;
 using System.Threading.Tasks;
 using GrapeCity.Documents.Excel;
@@ -10,7 +11,7 @@ namespace C1.WPF.Grid
     public static class FlexGridExcelExtensions
     {
         public static Task SaveAsync(this FlexGrid grid, string fileName, string sheetName, SaveFileFormat saveFileFormat,
-            GridRowColRanges rows = null, GridRowColRanges columns = null, GridHeadersVisibility headers = GridHeadersVisibility.All,
+            GridRowColRanges columns = null, GridRowColRanges rows = null, GridHeadersVisibility headers = GridHeadersVisibility.All,
             bool merged = true, bool formatted = true, bool renderImages = false, PrinterSettings ps = null)
         {
             return new Exporter(grid).SaveGridExcel(fileName, sheetName, saveFileFormat, rows, columns, headers, merged, formatted, renderImages, ps);

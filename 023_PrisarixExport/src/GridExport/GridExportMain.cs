@@ -69,20 +69,20 @@ namespace Prisarix.Export.GridExport {
 			try {
 				switch (ext) {
 					case ".csv":
-						await TgtGrid.SaveAsync(ofd.FileName, sheetName, GrapeCity.Documents.Excel.SaveFileFormat.Csv, tgtRowRanges, tgtColRanges, hetype, condiionalFormat, isExportSelection, preview);
+						await TgtGrid.SaveAsync(ofd.FileName, sheetName, GrapeCity.Documents.Excel.SaveFileFormat.Csv, tgtColRanges, tgtRowRanges, hetype, condiionalFormat, isExportSelection, preview);
 						break;
 					case ".htm":
 					case ".html":
-						await TgtGrid.SaveAsync(ofd.FileName, sheetName, GrapeCity.Documents.Excel.SaveFileFormat.Html, tgtRowRanges, tgtColRanges, hetype, condiionalFormat, isExportSelection, preview);
+						await TgtGrid.SaveAsync(ofd.FileName, sheetName, GrapeCity.Documents.Excel.SaveFileFormat.Html, tgtColRanges, tgtRowRanges, hetype, condiionalFormat, isExportSelection, preview);
 						break;
 					case ".pdf":
-						await TgtGrid.SaveAsync(ofd.FileName, sheetName, GrapeCity.Documents.Excel.SaveFileFormat.Pdf, tgtRowRanges, tgtColRanges, hetype, condiionalFormat, isExportSelection, preview);
+						await TgtGrid.SaveAsync(ofd.FileName, sheetName, GrapeCity.Documents.Excel.SaveFileFormat.Pdf, tgtColRanges, tgtRowRanges, hetype, condiionalFormat, isExportSelection, preview);
 						break;
 					case ".xlsx":
-						await TgtGrid.SaveAsync(ofd.FileName, sheetName, GrapeCity.Documents.Excel.SaveFileFormat.Xlsx, tgtRowRanges, tgtColRanges, hetype, condiionalFormat, isExportSelection, preview);
+						await TgtGrid.SaveAsync(ofd.FileName, sheetName, GrapeCity.Documents.Excel.SaveFileFormat.Xlsx, tgtColRanges, tgtRowRanges, hetype, condiionalFormat, isExportSelection, preview);
 						break;
 					case ".xlsm":
-						await TgtGrid.SaveAsync(ofd.FileName, sheetName, GrapeCity.Documents.Excel.SaveFileFormat.Xlsm, tgtRowRanges, tgtColRanges, hetype, condiionalFormat, isExportSelection, preview);
+						await TgtGrid.SaveAsync(ofd.FileName, sheetName, GrapeCity.Documents.Excel.SaveFileFormat.Xlsm, tgtColRanges, tgtRowRanges, hetype, condiionalFormat, isExportSelection, preview);
 						break;
 					// A name typed without a listed extension lands here and nothing is saved.
 					default:
