@@ -66,7 +66,7 @@ namespace C1.Document.Util
         }
     }
 
-    public class C1Graphics : IDisposable
+    public partial class C1Graphics : IDisposable
     {
         public virtual C1TextLayout TextLayout { get; } = new C1TextLayout();
 
