@@ -73,12 +73,15 @@ namespace C1.Document
         static GradientStop()
         {
             s_props.RegisterProp("Color", (w, o) => w.WriteColor("Color", o.Color), (r, o) => o.Color = r.ReadColor());
-            s_props.RegisterProp("Offset", (w, o) => w.WriteDouble("Offset", o.Offset), (r, o) => o.Offset = r.ReadDouble());
+            s_props.RegisterProp("Offset", (w, o) => w.WriteDouble("Offset", o.Position), (r, o) => o.Position = r.ReadDouble());
         }
 
         public Color Color { get; set; }
 
-        public double Offset { get; set; }
+        /// <summary>
+        /// Where the stop lies along the gradient, 0 to 1.
+        /// </summary>
+        public double Position { get; set; }
 
         public void Serialize(C1WriterBase writer) => s_props.Serialize(writer, this);
 
@@ -89,9 +92,19 @@ namespace C1.Document
         }
     }
 
+    public class GradientStopCollection : List<GradientStop>
+    {
+    }
+
     public abstract class C1GradientBrush : C1Brush
     {
-        public List<GradientStop> GradientStops { get; } = new List<GradientStop>();
+        public GradientStopCollection GradientStops { get; } = new GradientStopCollection();
+
+        /// <summary>
+        /// The start and end colours of the gradient.
+        /// </summary>
+        public Color Color1 { get; set; }
+        public Color Color2 { get; set; }
     }
 
     public class C1LinearBrush : C1GradientBrush
@@ -105,8 +118,8 @@ namespace C1.Document
         }
 
         public double Angle { get; set; }
-        public Color StartColor { get; set; }
-        public Color EndColor { get; set; }
+        public Color StartColor { get => Color1; set => Color1 = value; }
+        public Color EndColor { get => Color2; set => Color2 = value; }
         public C1.Interop.Point StartPoint { get; set; }
         public C1.Interop.Point EndPoint { get; set; }
 
@@ -124,6 +137,16 @@ namespace C1.Document
 
     public class C1RadialBrush : C1GradientBrush
     {
+        /// <summary>
+        /// The gradient's centre, as fractions of the filled area.
+        /// </summary>
+        public C1.Interop.Point Center { get; set; } = new C1.Interop.Point(0.5, 0.5);
+
+        /// <summary>
+        /// The colour around the gradient's ellipse.
+        /// </summary>
+        public Color SurroundColor { get; set; }
+
         static readonly C1PropsTable<C1RadialBrush> s_props = new C1PropsTable<C1RadialBrush>();
 
         static C1RadialBrush()
@@ -133,7 +156,7 @@ namespace C1.Document
 
         public override C1Brush Clone()
         {
-            var b = new C1RadialBrush();
+            var b = new C1RadialBrush { Color1 = Color1, Color2 = Color2, Center = Center, SurroundColor = SurroundColor };
             b.GradientStops.AddRange(GradientStops);
             return b;
         }

@@ -47,12 +47,12 @@ namespace C1.Document
 
     public enum DashStyle
     {
+        None,
         Solid,
         Dash,
         Dot,
         DashDot,
         DashDotDot,
-        None,
     }
 
     public enum ShapeType

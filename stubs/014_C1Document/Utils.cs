@@ -23,13 +23,76 @@ namespace C1.Document
         /// <summary>
         /// The screen's resolution over 96 dpi, horizontally and vertically.
         /// </summary>
-        public static void GetSystemResolutionScaleFactors(out double factorX, out double factorY)
+        public static void GetSystemResolutionScaleFactors(out float factorX, out float factorY)
+        {
+            GetScreenLogicalDpi(out var dpiX, out var dpiY);
+            factorX = dpiX / 96f;
+            factorY = dpiY / 96f;
+        }
+
+        public static (float, float) GetSystemResolutionScaleFactors()
+        {
+            GetSystemResolutionScaleFactors(out var factorX, out var factorY);
+            return (factorX, factorY);
+        }
+
+        /// <summary>
+        /// The screen's logical resolution, in dpi.
+        /// </summary>
+        public static void GetScreenLogicalDpi(out float dpiX, out float dpiY)
         {
             var dc = GetDC(IntPtr.Zero);
-            factorX = GetDeviceCaps(dc, LOGPIXELSX) / 96d;
-            factorY = GetDeviceCaps(dc, LOGPIXELSY) / 96d;
+            dpiX = GetDeviceCaps(dc, LOGPIXELSX);
+            dpiY = GetDeviceCaps(dc, LOGPIXELSY);
             ReleaseDC(IntPtr.Zero, dc);
         }
+
+        /// <summary>
+        /// Whether Windows is 8.0 (NT 6.2) or newer.
+        /// </summary>
+        public static bool IsWindows8_0OrHigher() => OperatingSystem.IsWindowsVersionAtLeast(6, 2);
+
+        /// <summary>
+        /// Whether Windows is 8.1 (NT 6.3) or newer.
+        /// </summary>
+        public static bool IsWindows8_1OrHigher() => OperatingSystem.IsWindowsVersionAtLeast(6, 3);
+
+        /// <summary>
+        /// Whether DirectX (Direct2D and DirectWrite) can be used: Windows 7 (NT 6.1) or newer.
+        /// </summary>
+        public static bool IsDXAvailable() => OperatingSystem.IsWindowsVersionAtLeast(6, 1);
+
+        /// <summary>
+        /// The EMF bits of <paramref name="metafile"/>, or null when it holds none.
+        /// </summary>
+        public static byte[] GetMetafileData(System.Drawing.Imaging.Metafile metafile)
+        {
+            var hemf = metafile.GetHenhmetafile();
+            try
+            {
+                var size = GetEnhMetaFileBits(hemf, 0, null);
+                if (size == 0)
+                    return null;
+                var data = new byte[size];
+                GetEnhMetaFileBits(hemf, size, data);
+                return data;
+            }
+            finally
+            {
+                DeleteEnhMetaFile(hemf);
+            }
+        }
+
+        /// <summary>
+        /// The document engine's colours are GDI+ colours already.
+        /// </summary>
+        public static System.Drawing.Color ToWinColor(System.Drawing.Color color) => color;
+
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        static extern uint GetEnhMetaFileBits(IntPtr hemf, uint size, byte[] data);
+
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        static extern bool DeleteEnhMetaFile(IntPtr hemf);
 
         const int LOGPIXELSX = 88;
         const int LOGPIXELSY = 90;

@@ -1,6 +1,7 @@
 // Stand-in for the base types of the suite's DirectX interop layer (C1.Util.DX): the COM object
-// wrapper, DXUtil, and the ColorF, RectF, Point2F, Size2F and Matrix3x2 value types, with the
-// members that C1.WPF.Rendering calls. There is no DirectX device behind them: nothing is drawn.
+// wrapper, DXUtil, and the ColorF, RectF, Point2F, Size2F, Size2L, and Matrix3x2 value types,
+// with the members that C1.WPF.Rendering and C1.WPF.Document call; and the COM stream of
+// C1.Util.DX.Storage. There is no DirectX device behind them: nothing is drawn.
 using System;
 
 namespace C1.Util.DX
@@ -52,6 +53,41 @@ namespace C1.Util.DX
         public float B;
         public float A;
 
+        public ColorF(float r, float g, float b, float a)
+        {
+            R = r;
+            G = g;
+            B = b;
+            A = a;
+        }
+
+        public ColorF(System.Windows.Media.Color color) : this(color.R / 255f, color.G / 255f, color.B / 255f, color.A / 255f)
+        {
+        }
+
+        /// <summary>
+        /// A packed 0xAARRGGBB value.
+        /// </summary>
+        public ColorF(uint argb) : this(((argb >> 16) & 0xFF) / 255f, ((argb >> 8) & 0xFF) / 255f, (argb & 0xFF) / 255f, ((argb >> 24) & 0xFF) / 255f)
+        {
+        }
+
+        /// <summary>
+        /// No colour: every channel, alpha included, is 0.
+        /// </summary>
+        public static readonly ColorF Empty = new ColorF();
+
+        public static readonly ColorF White = new ColorF(1, 1, 1, 1);
+
+        public bool IsEmpty => R == 0 && G == 0 && B == 0 && A == 0;
+
+        public System.Windows.Media.Color ToColor()
+        {
+            return System.Windows.Media.Color.FromArgb(ToByte(A), ToByte(R), ToByte(G), ToByte(B));
+        }
+
+        static byte ToByte(float v) => (byte)Math.Round(Math.Max(0, Math.Min(1, v)) * 255);
+
         /// <summary>
         /// Channels 0..255 scaled to 0..1.
         /// </summary>
@@ -101,6 +137,8 @@ namespace C1.Util.DX
             X = x;
             Y = y;
         }
+
+        public static readonly Point2F Empty = new Point2F();
     }
 
     public struct Size2F
@@ -109,6 +147,21 @@ namespace C1.Util.DX
         public float Height;
 
         public Size2F(float width, float height)
+        {
+            Width = width;
+            Height = height;
+        }
+    }
+
+    /// <summary>
+    /// A size in whole pixels.
+    /// </summary>
+    public struct Size2L
+    {
+        public int Width;
+        public int Height;
+
+        public Size2L(int width, int height)
         {
             Width = width;
             Height = height;
@@ -128,6 +181,35 @@ namespace C1.Util.DX
             M31 = m31;
             M32 = m32;
         }
+
+        public static Matrix3x2 Identity => new Matrix3x2(1, 0, 0, 1, 0, 0);
+
+        public static Matrix3x2 Scale(float scale) => Scale(scale, scale);
+
+        public static Matrix3x2 Scale(float scaleX, float scaleY) => new Matrix3x2(scaleX, 0, 0, scaleY, 0, 0);
+
+        public static Matrix3x2 Translation(float x, float y) => new Matrix3x2(1, 0, 0, 1, x, y);
+
+        /// <summary>
+        /// A rotation by <paramref name="angle"/> degrees about the origin.
+        /// </summary>
+        public static Matrix3x2 Rotation(float angle) => Rotation(angle, new Point2F());
+
+        /// <summary>
+        /// <paramref name="a"/> followed by <paramref name="b"/>.
+        /// </summary>
+        public static Matrix3x2 Multiply(ref Matrix3x2 a, ref Matrix3x2 b)
+        {
+            return new Matrix3x2(
+                a.M11 * b.M11 + a.M12 * b.M21,
+                a.M11 * b.M12 + a.M12 * b.M22,
+                a.M21 * b.M11 + a.M22 * b.M21,
+                a.M21 * b.M12 + a.M22 * b.M22,
+                a.M31 * b.M11 + a.M32 * b.M21 + b.M31,
+                a.M31 * b.M12 + a.M32 * b.M22 + b.M32);
+        }
+
+        public static Matrix3x2 operator *(Matrix3x2 a, Matrix3x2 b) => Multiply(ref a, ref b);
 
         /// <summary>
         /// A rotation by <paramref name="angle"/> degrees (clockwise on screen) about
@@ -150,6 +232,7 @@ namespace C1.Util.DX.DXGI
     public enum Format
     {
         B8G8R8A8_UNorm = 87,
+        B8G8R8A8_UNORM = 87,
     }
 }
 
@@ -162,6 +245,22 @@ namespace C1.Util.DX.Direct3D11
     {
         public void Flush()
         {
+        }
+    }
+}
+
+namespace C1.Util.DX.Storage
+{
+    /// <summary>
+    /// A COM IStream over a native stream pointer; the stand-in writes nothing through it.
+    /// </summary>
+    public class ComStream : ComObject
+    {
+        readonly IntPtr _stream;
+
+        public ComStream(IntPtr stream)
+        {
+            _stream = stream;
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the Direct2D part of the suite's DirectX interop layer (C1.Util.DX.Direct2D):
 // factory, render targets, brushes, stroke styles, geometries and bitmaps, with the members that
-// C1.WPF.Rendering calls. A plain stand-in: render targets accept every call and draw nothing.
+// C1.WPF.Rendering and C1.WPF.Document call. A plain stand-in: render targets keep their transform,
+// antialias mode and target, accept every drawing call and draw nothing.
 using System;
 
 namespace C1.Util.DX.Direct2D
@@ -12,6 +13,7 @@ namespace C1.Util.DX.Direct2D
     public enum AlphaMode
     {
         Premultiplied = 1,
+        Ignore = 3,
     }
 
     public struct PixelFormat
@@ -75,18 +77,48 @@ namespace C1.Util.DX.Direct2D
         }
     }
 
+    // The sweep, arc size and caps below are given as Direct2D's enums by the rendering engine and
+    // as the document engine's (C1.Document.Util) by the document graphics; the stand-in keeps
+    // either value.
     public struct ArcSegment
     {
         public Point2F Point;
         public Size2F Size;
-        public SweepDirection SweepDirection;
-        public ArcSize ArcSize;
+        public float RotationAngle;
+        public Enum SweepDirection;
+        public Enum ArcSize;
+    }
+
+    public struct BezierSegment
+    {
+        public Point2F Point1;
+        public Point2F Point2;
+        public Point2F Point3;
+    }
+
+    public struct QuadraticBezierSegment
+    {
+        public Point2F Point1;
+        public Point2F Point2;
     }
 
     public struct StrokeStyleProperties
     {
+        public Enum StartCap;
+        public Enum EndCap;
+        public Enum DashCap;
         public DashStyle DashStyle;
         public LineJoin LineJoin;
+        public float MiterLimit;
+        public float DashOffset;
+    }
+
+    public enum CapStyle
+    {
+        Flat = 0,
+        Square = 1,
+        Round = 2,
+        Triangle = 3,
     }
 
     public enum BitmapInterpolationMode
@@ -109,6 +141,10 @@ namespace C1.Util.DX.Direct2D
     public enum DashStyle
     {
         Solid = 0,
+        Dash = 1,
+        Dot = 2,
+        DashDot = 3,
+        DashDotDot = 4,
         Custom = 5,
     }
 
@@ -116,6 +152,8 @@ namespace C1.Util.DX.Direct2D
     {
         Miter = 0,
         Bevel = 1,
+        Round = 2,
+        MiterOrBevel = 3,
     }
 
     public enum FigureBegin
@@ -151,8 +189,26 @@ namespace C1.Util.DX.Direct2D
     {
     }
 
+    /// <summary>
+    /// A bitmap of a pixel size at a resolution; the stand-in holds no pixels.
+    /// </summary>
     public class Bitmap : Image
     {
+        internal Size2L PixelSize;
+        internal float DpiX = 96, DpiY = 96;
+
+        public Size2L GetPixelSize() => PixelSize;
+
+        public void GetDpi(out float dpiX, out float dpiY)
+        {
+            dpiX = DpiX;
+            dpiY = DpiY;
+        }
+
+        /// <summary>
+        /// The size in DIPs (1/96 inch).
+        /// </summary>
+        public Size2F GetSize() => new Size2F(PixelSize.Width * 96f / DpiX, PixelSize.Height * 96f / DpiY);
     }
 
     public class Brush : ComObject
@@ -199,6 +255,11 @@ namespace C1.Util.DX.Direct2D
         {
             return default;
         }
+
+        public RectF GetBounds(Matrix3x2 worldTransform)
+        {
+            return default;
+        }
     }
 
     public class PathGeometry : Geometry
@@ -214,13 +275,18 @@ namespace C1.Util.DX.Direct2D
         }
     }
 
-    public class GeometrySink : ComObject
+    /// <summary>
+    /// Takes the figures of a path geometry. The fill mode and figure begin and end come as
+    /// Direct2D's enums from the rendering engine and as the document engine's from the document
+    /// graphics.
+    /// </summary>
+    public class GeometrySinkNative : ComObject
     {
-        public void SetFillMode(FillMode fillMode)
+        public void SetFillMode(Enum fillMode)
         {
         }
 
-        public void BeginFigure(Point2F startPoint, FigureBegin figureBegin)
+        public void BeginFigure(Point2F startPoint, Enum figureBegin)
         {
         }
 
@@ -228,19 +294,30 @@ namespace C1.Util.DX.Direct2D
         {
         }
 
-        public void AddLines(Point2F[] points)
-        {
-        }
-
         public void AddArc(ArcSegment arc)
         {
         }
 
-        public void EndFigure(FigureEnd figureEnd)
+        public void AddBezier(BezierSegment bezier)
+        {
+        }
+
+        public void AddQuadraticBezier(QuadraticBezierSegment bezier)
+        {
+        }
+
+        public void EndFigure(Enum figureEnd)
         {
         }
 
         public void Close()
+        {
+        }
+    }
+
+    public class GeometrySink : GeometrySinkNative
+    {
+        public void AddLines(Point2F[] points)
         {
         }
     }
@@ -252,28 +329,75 @@ namespace C1.Util.DX.Direct2D
     public class RenderTarget : ComObject
     {
         private Matrix3x2 _transform = new Matrix3x2(1, 0, 0, 1, 0, 0);
+        private AntialiasMode _antialiasMode;
+        internal Factory1 D2DFactory;
 
-        public Matrix3x2 Transform => _transform;
+        public Matrix3x2 Transform
+        {
+            get => _transform;
+            set => _transform = value;
+        }
 
         public void SetTransform(ref Matrix3x2 transform)
         {
             _transform = transform;
         }
 
+        public void GetTransform(ref Matrix3x2 transform)
+        {
+            transform = _transform;
+        }
+
+        public Factory GetFactory()
+        {
+            return D2DFactory;
+        }
+
         public void BeginDraw()
         {
         }
 
-        public void EndDraw(bool throwOnError)
+        /// <summary>
+        /// Whether drawing ended well; the stand-in's always does.
+        /// </summary>
+        public bool EndDraw(bool throwOnError)
         {
+            return true;
         }
 
         public void SetAntialiasMode(AntialiasMode mode)
         {
+            _antialiasMode = mode;
         }
 
-        public void Clear(ColorF color)
+        public AntialiasMode GetAntialiasMode()
         {
+            return _antialiasMode;
+        }
+
+        /// <summary>
+        /// Clears the target to <paramref name="color"/>, or to transparent when null.
+        /// </summary>
+        public void Clear(ColorF? color)
+        {
+        }
+
+        public void PushLayer(ref LayerParameters layerParameters, Layer layer)
+        {
+        }
+
+        public void PopLayer()
+        {
+        }
+
+        public GradientStopCollection CreateGradientStopCollection(GradientStop[] stops, int count, Gamma gamma, ExtendMode extendMode)
+        {
+            return new GradientStopCollection();
+        }
+
+        public RadialGradientBrush CreateRadialGradientBrush(ref RadialGradientBrushProperties properties, BrushProperties? brushProperties, GradientStopCollection stops)
+        {
+            return new RadialGradientBrush();
         }
 
         public void PushAxisAlignedClip(RectF clipRect, AntialiasMode mode)
@@ -291,10 +415,14 @@ namespace C1.Util.DX.Direct2D
 
         public Bitmap CreateBitmapFromWicBitmap(WIC.BitmapSource source, BitmapProperties properties)
         {
-            return new Bitmap();
+            return new Bitmap { DpiX = properties.DpiX, DpiY = properties.DpiY };
         }
 
         public void DrawBitmap(Bitmap bitmap, float opacity, BitmapInterpolationMode mode)
+        {
+        }
+
+        public void DrawBitmap(Bitmap bitmap, RectF destination, float opacity, BitmapInterpolationMode mode)
         {
         }
 
@@ -337,7 +465,39 @@ namespace C1.Util.DX.Direct2D
 
     public class DeviceContext : RenderTarget
     {
+        private Image _target;
+        private Device _device;
+
+        public static DeviceContext Create(Device device, DeviceContextOptions options)
+        {
+            return new DeviceContext { _device = device, D2DFactory = device.D2DFactory };
+        }
+
         public void SetTarget(Image image)
+        {
+            _target = image;
+        }
+
+        public Image GetTarget()
+        {
+            return _target;
+        }
+
+        public Device GetDevice()
+        {
+            return _device;
+        }
+
+        public GdiInteropRenderTarget QueryGdiInterop()
+        {
+            return new GdiInteropRenderTarget();
+        }
+
+        public void DrawImage(Image image, InterpolationMode interpolationMode, CompositeMode compositeMode)
+        {
+        }
+
+        public void DrawGdiMetafile(GdiMetafile metafile)
         {
         }
     }

@@ -1,6 +1,7 @@
 // Stand-in for the WIC (Windows Imaging Component) part of the suite's DirectX interop layer
-// (C1.Util.DX.WIC): imaging factory, bitmaps, decoder, format converter and encoder, with the
-// members that C1.WPF.Rendering calls. A plain stand-in: nothing is decoded or encoded.
+// (C1.Util.DX.WIC): imaging factory, bitmaps, decoder, format converter, encoder, stream and the
+// Direct2D image encoder, with the members that C1.WPF.Rendering and C1.WPF.Document call. A plain
+// stand-in: nothing is decoded or encoded.
 using System;
 using System.IO;
 
@@ -96,6 +97,15 @@ namespace C1.Util.DX.WIC
             double alphaThresholdPercent, BitmapPaletteType paletteTranslate)
         {
         }
+
+        /// <summary>
+        /// The resolution of the converted image; nothing is decoded, so the default 96 dpi.
+        /// </summary>
+        public void GetResolution(out double dpiX, out double dpiY)
+        {
+            dpiX = 96;
+            dpiY = 96;
+        }
     }
 
     public class BitmapEncoder : ComObject
@@ -109,7 +119,42 @@ namespace C1.Util.DX.WIC
         {
         }
 
+        public void Initialize(WicStream stream)
+        {
+        }
+
+        public BitmapFrameEncode CreateNewFrame()
+        {
+            return new BitmapFrameEncode();
+        }
+
         public void Commit()
+        {
+        }
+    }
+
+    /// <summary>
+    /// A WIC stream over a .NET stream.
+    /// </summary>
+    public class WicStream : ComObject
+    {
+        public static WicStream Create(ImagingFactory2 factory, Stream stream)
+        {
+            return new WicStream();
+        }
+    }
+
+    /// <summary>
+    /// Writes a Direct2D image into an encoder's frame.
+    /// </summary>
+    public class ImageEncoder : ComObject
+    {
+        public static ImageEncoder Create(ImagingFactory2 factory, Direct2D.Device device)
+        {
+            return new ImageEncoder();
+        }
+
+        public void WriteFrame(Direct2D.Image image, BitmapFrameEncode frameEncode)
         {
         }
     }
@@ -122,6 +167,13 @@ namespace C1.Util.DX.WIC
         }
 
         public void Initialize()
+        {
+        }
+
+        /// <summary>
+        /// Initializes the frame with encoder options (a property bag; null for none).
+        /// </summary>
+        public void Initialize(object encoderOptions)
         {
         }
 

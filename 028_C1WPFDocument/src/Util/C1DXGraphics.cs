@@ -34,7 +34,7 @@ using GradientStopCollection = C1.Util.DX.Direct2D.GradientStopCollection;
 namespace C1.WPF.Document.Util
 {
     [EditorBrowsable(EditorBrowsableState.Never)]
-    public class C1DXGraphics : C1Graphics, IC1TextMeasurementContext, IC1DXTextLayoutOwner
+    public partial class C1DXGraphics : C1Graphics, IC1TextMeasurementContext, IC1DXTextLayoutOwner
     {
         ///<summary>Indicates whether the host operating system is either Windows 8.0 or newer</summary>
         public static readonly bool IsWindows8_0OrHigher;
