@@ -12,5 +12,6 @@ namespace C1.WPF.Document
         internal static string ExportCsv => "CSV";
         internal static string ExportXls => "Excel 97";
         internal static string ExportXlsx => "Excel";
+        internal static string ExportPdf => "PDF";
     }
 }

@@ -114,14 +114,17 @@ namespace C1.Document
         public string Title { get; set; }
         public string Author { get; set; }
         public string Subject { get; set; }
-        public string Keywords { get; set; }
+        public string[] Keywords { get; set; }
         public string Creator { get; set; }
         public string Producer { get; set; }
         public string Manager { get; set; }
         public string Company { get; set; }
         public string Comment { get; set; }
 
-        public void SetKeywordsAsText(string keywords) => Keywords = keywords;
+        /// <summary>
+        /// Sets the keywords from one text; the exporters split it at tabs and line breaks.
+        /// </summary>
+        public void SetKeywordsAsText(string keywords) => Keywords = keywords == null ? null : new[] { keywords };
         public DateTime CreationTime { get; set; }
         public DateTime RevisionTime { get; set; }
     }

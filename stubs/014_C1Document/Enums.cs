@@ -73,6 +73,11 @@ namespace C1.Document
     {
         None = 0,
         Author = 1,
+        Title = 2,
+        Subject = 4,
+        Keywords = 8,
+        Creator = 16,
+        Producer = 32,
     }
 
     /// <summary>

@@ -386,6 +386,7 @@ namespace C1.Document
     {
         None,
         Whiten,
+        Default = None,
     }
 
     public static class FragmentListExtensions

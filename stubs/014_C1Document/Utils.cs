@@ -16,6 +16,11 @@ namespace C1.Document
         public static string Licensing => null;
 
         /// <summary>
+        /// The licence key handed to the GcPdf library; none can be had here.
+        /// </summary>
+        public static string GcBundleKey => null;
+
+        /// <summary>
         /// Device pixels at <paramref name="dpi"/> to twips.
         /// </summary>
         public static double ToTwips(double value, double dpi) => value * 1440d / dpi;

@@ -103,6 +103,16 @@ namespace GrapeCity.Documents.Text
         Justified,
         Distributed,
     }
+
+    /// <summary>
+    /// The fonts a document draws with, beside the system's; none are loaded here.
+    /// </summary>
+    public class FontCollection
+    {
+        public void Clear()
+        {
+        }
+    }
 }
 
 namespace GrapeCity.Documents.Drawing

@@ -30,6 +30,11 @@ namespace C1.Document.Export
         public List<string> OutputFiles { get; } = new List<string>();
 
         /// <summary>
+        /// The format the filter writes; the filters of a provider of their own override it.
+        /// </summary>
+        public virtual ExportProvider ExportProvider => null;
+
+        /// <summary>
         /// The stream of the main output file; exporters here write nothing, so it is a memory
         /// stream.
         /// </summary>
@@ -47,6 +52,15 @@ namespace C1.Document.Export
         }
 
         public void Export(IExecutionContext context) => InternalExport(context);
+    }
+
+    /// <summary>
+    /// Which pages an export writes.
+    /// </summary>
+    public enum OutputRangeType
+    {
+        All,
+        PageRange,
     }
 
     /// <summary>
