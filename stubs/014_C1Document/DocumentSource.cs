@@ -66,7 +66,7 @@ namespace C1.Document
         public ParameterValidationError(Parameter parameter, string message)
         {
             Parameter = parameter;
-            Message = message;
+            ErrorMessage = message;
         }
 
         public ParameterValidationError(Parameter parameter, object value, string message) : this(parameter, message)
@@ -80,7 +80,7 @@ namespace C1.Document
         public object Value { get; }
 
         public Parameter Parameter { get; }
-        public string Message { get; }
+        public string ErrorMessage { get; }
     }
 
     /// <summary>
@@ -91,18 +91,18 @@ namespace C1.Document
         public C1BookmarkPosition(int pageIndex, C1.Interop.Rect bounds)
         {
             PageIndex = pageIndex;
-            Bounds = bounds;
+            PageBounds = bounds;
         }
 
         public int PageIndex { get; }
-        public C1.Interop.Rect Bounds { get; }
+        public C1.Interop.Rect PageBounds { get; }
     }
 
     public abstract class C1DocumentAction
     {
     }
 
-    public abstract class C1LinkTargetBase
+    public abstract partial class C1LinkTargetBase
     {
     }
 
@@ -129,7 +129,7 @@ namespace C1.Document
     /// <summary>
     /// The base of the document sources: a report or a document that generates pages.
     /// </summary>
-    public abstract class C1DocumentSource : Component, IC1PageOwner
+    public abstract partial class C1DocumentSource : Component, IC1PageOwner
     {
         ParameterCollection _parameters;
 
@@ -209,7 +209,19 @@ namespace C1.Document
         /// </summary>
         public bool Dirty { get; set; }
 
-        public C1DocumentSourceBusyState BusyState { get; protected set; }
+        C1DocumentSourceBusyState _busyState;
+
+        public C1DocumentSourceBusyState BusyState
+        {
+            get => _busyState;
+            protected set
+            {
+                if (_busyState == value)
+                    return;
+                _busyState = value;
+                BusyStateChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
 
         protected virtual C1Document CreateDocument() => new C1Document();
 
@@ -318,7 +330,7 @@ namespace C1.Document
             var errors = new List<ParameterValidationError>();
             InternalValidateParameters(errors, null);
             if (errors.Count > 0)
-                throw new C1DocumentSourceException(errors[0].Message);
+                throw new C1DocumentSourceException(errors[0].ErrorMessage);
             IsBusy = true;
             BusyState = C1DocumentSourceBusyState.Generating;
             try

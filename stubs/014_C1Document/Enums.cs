@@ -116,6 +116,7 @@ namespace C1.Document
         Document,
         Report,
         HundredthsOfInch,
+        Dip = Pixel,
         Twips = Twip,
         Mm = Millimeter,
     }
@@ -132,6 +133,7 @@ namespace C1.Document
         String,
         Integer,
         Double,
+        Float = Double,
         Boolean,
         Date,
         Time,
@@ -146,5 +148,7 @@ namespace C1.Document
         Rendering,
         Render,
         Measure,
+        Generative = Generating,
+        Ready = None,
     }
 }

@@ -407,7 +407,7 @@ namespace C1.Document
         }
     }
 
-    public class C1Page
+    public partial class C1Page
     {
         public C1Page(C1Document document, int pageIndex)
         {
@@ -587,7 +587,7 @@ namespace C1.Document
     /// <summary>
     /// A link to a file or URL.
     /// </summary>
-    public class C1LinkTargetFile : C1LinkTargetBase
+    public partial class C1LinkTargetFile : C1LinkTargetBase
     {
         public C1LinkTargetFile()
         {

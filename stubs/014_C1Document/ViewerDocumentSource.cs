@@ -1,0 +1,190 @@
+// Stand-in for the members of the suite's document engine (C1.Document) that its viewer
+// (C1.WPF.Viewer's FlexViewerPane) calls on a document source, a page and link targets: busy
+// state and action events, asynchronous page loading, text ranges for selection, hit testing and
+// link targets. Text ranges use the text fragments of the loaded pages (see ViewerSearch.cs).
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Threading.Tasks;
+using C1.Document.Util;
+using C1.Interop;
+using C1.WPF.Document;
+
+namespace C1.Document
+{
+    public abstract partial class C1DocumentSource
+    {
+        /// <summary>
+        /// Raised (on the thread that changed it) when BusyState changes.
+        /// </summary>
+        public event EventHandler BusyStateChanged;
+
+        /// <summary>
+        /// Raised when a document action run asynchronously has ended.
+        /// </summary>
+        public event EventHandler<ExecuteActionCompletedEventArgs> ExecuteActionCompleted;
+
+        /// <summary>
+        /// Whether an asynchronous generation or export is running.
+        /// </summary>
+        public bool IsAsyncOperationActive() => IsBusy;
+
+        /// <summary>
+        /// Asks the running long operation to stop: the next progress report is refused.
+        /// </summary>
+        public void CancelAsync()
+        {
+            if (IsBusy)
+                LongOperation += CancelOnce;
+        }
+
+        void CancelOnce(object sender, LongOperationEventArgs e)
+        {
+            e.Cancel = true;
+            LongOperation -= CancelOnce;
+        }
+
+        public virtual bool IsGenerateAllowed() => !IsBusy;
+
+        /// <summary>
+        /// The state (such as the drill-through report shown) to restore later through SetContext;
+        /// a source without such state has none (null).
+        /// </summary>
+        public virtual C1DocumentSourceContext GetContext() => null;
+
+        public virtual void SetContext(C1DocumentSourceContext context)
+        {
+        }
+
+        /// <summary>
+        /// Loads the page on a worker thread.
+        /// </summary>
+        public Task<C1Page> GetPageAsync(int pageIndex) => Task.Run(() => InternalGetPage(pageIndex, null));
+
+        public C1BookmarkPosition ExecuteAction(C1DocumentAction action)
+        {
+            Exception error = null;
+            try
+            {
+                return InternalExecuteAction(action, null);
+            }
+            catch (Exception ex)
+            {
+                error = ex;
+                throw;
+            }
+            finally
+            {
+                ExecuteActionCompleted?.Invoke(this, new ExecuteActionCompletedEventArgs(error, false, null));
+            }
+        }
+
+        public C1BookmarkPosition GetLinkTargetPosition(C1LinkTargetBase linkTarget) => InternalGetLinkTargetPosition(linkTarget, null);
+
+        public C1DocumentRange GetWholeDocumentRange(C1Graphics graphics) => DocumentText.Whole(DocumentText.Fragments(this));
+
+        public C1DocumentRange GetPageDocumentRange(C1Page page, C1Graphics graphics) => DocumentText.Whole(DocumentText.Fragments(page));
+
+        /// <summary>
+        /// The text from <paramref name="start"/> to <paramref name="end"/>, in document order
+        /// whichever comes first.
+        /// </summary>
+        public C1DocumentRange GetDocumentRange(C1TextPosition start, C1TextPosition end, C1Graphics graphics)
+        {
+            var list = DocumentText.Fragments(this);
+            int i = list.IndexOf(start.Fragment), j = list.IndexOf(end.Fragment);
+            if (i < 0 || j < 0)
+                return null;
+            if (i > j || (i == j && start.Offset > end.Offset))
+                (start, end) = (end, start);
+            return new C1DocumentRange(list, start, end);
+        }
+
+        /// <summary>
+        /// The word (letters and digits) around <paramref name="position"/>.
+        /// </summary>
+        public C1DocumentRange GetWordDocumentRange(C1TextPosition position, C1Graphics graphics)
+        {
+            string text = DocumentText.TextOf(position.Fragment);
+            int from = Math.Min(position.Offset, text.Length), to = from;
+            while (from > 0 && char.IsLetterOrDigit(text[from - 1]))
+                from--;
+            while (to < text.Length && char.IsLetterOrDigit(text[to]))
+                to++;
+            var list = DocumentText.Fragments(this);
+            return new C1DocumentRange(list, new C1TextPosition(position.Fragment, from), new C1TextPosition(position.Fragment, to));
+        }
+    }
+
+    public partial class C1Page
+    {
+        /// <summary>
+        /// What lies under <paramref name="point"/> (in the document's units): the innermost
+        /// fragment containing it gives the hyperlink and, for text, the position (estimated from
+        /// the point's place across the fragment, as glyphs are not measured).
+        /// </summary>
+        public HitTestInfo HitTest(C1Graphics graphics, Point point)
+        {
+            var hti = new HitTestInfo { PageArea = point.X >= 0 && point.X <= FullWidth && point.Y >= 0 && point.Y <= FullHeight ? PageArea.Page : PageArea.White };
+            RenderFragment hit = null;
+            for (var list = Fragments; list != null;)
+            {
+                var f = list.Find(c => c.GetPageBounds().Contains(point));
+                if (f == null)
+                    break;
+                hit = f;
+                list = f.ChildFragments;
+                if (f.RenderObject?.Hyperlink != null)
+                    hti.Hyperlink = f.RenderObject.Hyperlink;
+            }
+            if (hit != null)
+            {
+                hti.PageArea = PageArea.Content;
+                string text = DocumentText.TextOf(hit);
+                if (hit is RenderTextFragment && text.Length > 0)
+                {
+                    if (hit.Page == null)
+                        hit.Page = this;
+                    var b = hit.GetPageBounds();
+                    int offset = b.Width > 0 ? (int)Math.Round((point.X - b.X) / b.Width * text.Length) : 0;
+                    hti.TextPosition = new C1TextPosition(hit, Math.Max(0, Math.Min(text.Length, offset)));
+                    hti.IsInsideText = true;
+                }
+            }
+            return hti;
+        }
+    }
+
+    public abstract partial class C1LinkTargetBase
+    {
+        /// <summary>
+        /// The document action the link runs (a bookmark link's action), or null.
+        /// </summary>
+        public C1DocumentAction DocumentAction => (this as C1LinkTarget)?.Action;
+    }
+
+    public partial class C1LinkTargetFile
+    {
+        /// <summary>
+        /// Opens the file or URL with the program the system associates with it.
+        /// </summary>
+        public void Open()
+        {
+            Process.Start(new ProcessStartInfo(FileName) { UseShellExecute = true });
+        }
+    }
+
+    public static class ParameterCollectionExtensions
+    {
+        /// <summary>
+        /// Whether any parameter is shown to the user (not Hidden).
+        /// </summary>
+        public static bool ContainsVisibleParameters(this ParameterCollection parameters)
+        {
+            foreach (Parameter p in parameters)
+                if (!p.Hidden)
+                    return true;
+            return false;
+        }
+    }
+}
