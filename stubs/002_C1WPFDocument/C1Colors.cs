@@ -4,7 +4,7 @@ using System.Windows.Media;
 
 namespace C1.WPF
 {
-    internal static class C1Colors
+    internal static partial class C1Colors
     {
         internal static int ToArgb(Color color) => (color.A << 24) | (color.R << 16) | (color.G << 8) | color.B;
     }

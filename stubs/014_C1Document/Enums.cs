@@ -36,6 +36,10 @@ namespace C1.Document
     {
         None,
         AutoFontSize,
+        ShrinkOnly,
+        GrowOnly,
+        Stretch,
+        Ellipsis,
         Default = None,
     }
 

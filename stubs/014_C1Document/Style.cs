@@ -132,6 +132,14 @@ namespace C1.Document
         DemiBold,
         Bold,
         ExtraBold,
+        Thin,
+        ExtraLight,
+        Light,
+        SemiLight,
+        Medium,
+        Black,
+        ExtraBlack,
+        SemiBold = DemiBold,
     }
 
     [Flags]

@@ -196,6 +196,7 @@ namespace C1.Interop
         public bool IsIdentity => M11 == 1 && M12 == 0 && M21 == 0 && M22 == 1 && OffsetX == 0 && OffsetY == 0;
 
         public Point Transform(Point p) => new Point(p.X * M11 + p.Y * M21 + OffsetX, p.X * M12 + p.Y * M22 + OffsetY);
+        public Point Transform(double x, double y) => Transform(new Point(x, y));
 
         public static Matrix operator *(Matrix a, Matrix b) => new Matrix(
             a.M11 * b.M11 + a.M12 * b.M21, a.M11 * b.M12 + a.M12 * b.M22,

@@ -8,14 +8,14 @@ namespace C1.Util.DX
     /// <summary>
     /// A wrapped DirectX object; the stand-in holds no native resource.
     /// </summary>
-    public abstract class ComObject : IDisposable
+    public abstract partial class ComObject : IDisposable
     {
         public virtual void Dispose()
         {
         }
     }
 
-    public static class DXUtil
+    public static partial class DXUtil
     {
         /// <summary>
         /// Disposes the object, if any, and clears the reference.

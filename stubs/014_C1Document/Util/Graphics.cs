@@ -24,17 +24,19 @@ namespace C1.Document.Util
     /// <summary>
     /// A path of figures made of lines.
     /// </summary>
-    public class C1GraphicsPath : IDisposable
+    public class C1GraphicsPath : IPath
     {
         public List<List<C1.Interop.Point>> Figures { get; } = new List<List<C1.Interop.Point>>();
 
         public Sink Open() => new Sink(this);
 
+        IPathSink IPath.Open() => Open();
+
         public void Dispose()
         {
         }
 
-        public class Sink : IDisposable
+        public class Sink : IPathSink
         {
             readonly C1GraphicsPath _path;
             List<C1.Interop.Point> _figure;

@@ -1,0 +1,190 @@
+// Stand-in for the font subset base of the suite's document engine (C1.Util: FontSubSet, FontKey,
+// FontBuilder's table list, BigEndianBinaryReader), written from the platform font subsets that
+// derive from it (C1.WPF.Document's DXFontSubSet): a subset reads a font's tables to learn its
+// family and style, and subsets with glyphs are kept by family and style.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace C1.Util
+{
+    /// <summary>
+    /// A font family with its style.
+    /// </summary>
+    public struct FontKey : IEquatable<FontKey>
+    {
+        public readonly string Name;
+        public readonly bool Bold;
+        public readonly bool Italic;
+
+        public FontKey(string name, bool bold, bool italic)
+        {
+            Name = name;
+            Bold = bold;
+            Italic = italic;
+        }
+
+        public bool Equals(FontKey other) => string.Equals(Name, other.Name, StringComparison.OrdinalIgnoreCase) && Bold == other.Bold && Italic == other.Italic;
+        public override bool Equals(object obj) => obj is FontKey k && Equals(k);
+        public override int GetHashCode() => StringComparer.OrdinalIgnoreCase.GetHashCode(Name ?? string.Empty) ^ (Bold ? 1 : 0) ^ (Italic ? 2 : 0);
+    }
+
+    /// <summary>
+    /// Reads big-endian (OpenType) numbers.
+    /// </summary>
+    public class BigEndianBinaryReader : BinaryReader
+    {
+        public BigEndianBinaryReader(Stream input)
+            : base(input)
+        {
+        }
+
+        public override short ReadInt16() => (short)ReadUInt16();
+
+        public override ushort ReadUInt16()
+        {
+            byte[] b = ReadBytes(2);
+            if (b.Length < 2)
+                throw new EndOfStreamException();
+            return (ushort)(b[0] << 8 | b[1]);
+        }
+
+        public override int ReadInt32() => (int)ReadUInt32();
+
+        public override uint ReadUInt32()
+        {
+            byte[] b = ReadBytes(4);
+            if (b.Length < 4)
+                throw new EndOfStreamException();
+            return (uint)(b[0] << 24 | b[1] << 16 | b[2] << 8 | b[3]);
+        }
+    }
+
+    public class FontBuilder
+    {
+        /// <summary>
+        /// The tables a font is built from: the character map, the glyphs and what describes them.
+        /// </summary>
+        public static readonly string[] s_tableNamesCMap = new string[]
+        {
+            "OS/2", "cmap", "cvt ", "fpgm", "glyf", "head", "hhea", "hmtx", "loca", "maxp", "name", "post", "prep",
+        };
+    }
+
+    /// <summary>
+    /// The part of a font that a document uses, read through its tables.
+    /// </summary>
+    public abstract class FontSubSet
+    {
+        static readonly Dictionary<FontKey, FontSubSet> s_subSets = new Dictionary<FontKey, FontSubSet>();
+
+        public FontKey FontKey { get; protected set; }
+
+        /// <summary>
+        /// The family name of the font's name table (empty when the font has none).
+        /// </summary>
+        public string FontFamilyName { get; private set; } = string.Empty;
+
+        public string FontName => FontFamilyName;
+
+        /// <summary>
+        /// Whether the font itself is bold or italic (not simulated).
+        /// </summary>
+        public bool CoreFontBold { get; private set; }
+        public bool CoreFontItalic { get; private set; }
+
+        /// <summary>
+        /// The data of the table <paramref name="name"/>, or null when the font has no such table.
+        /// </summary>
+        public abstract Stream GetFontTableStream(string name);
+
+        /// <summary>
+        /// Reads the family name and the style from the name, head and OS/2 tables.
+        /// </summary>
+        protected virtual void Init()
+        {
+            FontFamilyName = ReadFamilyName() ?? string.Empty;
+            using (var head = GetFontTableStream("head"))
+            {
+                if (head != null && head.Length >= 46)
+                {
+                    var reader = new BigEndianBinaryReader(head);
+                    head.Position = 44;
+                    int macStyle = reader.ReadUInt16();
+                    CoreFontBold = (macStyle & 1) != 0;
+                    CoreFontItalic = (macStyle & 2) != 0;
+                }
+            }
+            using (var os2 = GetFontTableStream("OS/2"))
+            {
+                if (os2 != null && os2.Length >= 64)
+                {
+                    var reader = new BigEndianBinaryReader(os2);
+                    os2.Position = 4;
+                    int weight = reader.ReadUInt16();
+                    os2.Position = 62;
+                    int selection = reader.ReadUInt16();
+                    CoreFontBold = weight >= 600 || (selection & 0x20) != 0;
+                    CoreFontItalic = (selection & 0x201) != 0;
+                }
+            }
+            FontKey = new FontKey(FontFamilyName, CoreFontBold, CoreFontItalic);
+        }
+
+        /// <summary>
+        /// Name ID 1: the en-US Windows name, else the first Windows name, else the Macintosh one.
+        /// </summary>
+        string ReadFamilyName()
+        {
+            using (var stream = GetFontTableStream("name"))
+            {
+                if (stream == null || stream.Length < 6)
+                    return null;
+                var reader = new BigEndianBinaryReader(stream);
+                reader.ReadUInt16();
+                int count = reader.ReadUInt16();
+                int stringOffset = reader.ReadUInt16();
+                string windows = null, mac = null;
+                for (int i = 0; i < count && stream.Position + 12 <= stream.Length; i++)
+                {
+                    int platform = reader.ReadUInt16();
+                    reader.ReadUInt16();
+                    int language = reader.ReadUInt16();
+                    int nameId = reader.ReadUInt16();
+                    int length = reader.ReadUInt16();
+                    int offset = reader.ReadUInt16();
+                    if (nameId != 1 || stringOffset + offset + length > stream.Length)
+                        continue;
+                    long position = stream.Position;
+                    stream.Position = stringOffset + offset;
+                    byte[] bytes = reader.ReadBytes(length);
+                    stream.Position = position;
+                    if (platform == 3 && (windows == null || language == 0x409))
+                        windows = Encoding.BigEndianUnicode.GetString(bytes);
+                    else if (platform == 1 && mac == null)
+                        mac = Encoding.Latin1.GetString(bytes);
+                }
+                return windows ?? mac;
+            }
+        }
+
+        /// <summary>
+        /// Keeps <paramref name="subSet"/> as the subset of its family and style.
+        /// </summary>
+        protected static void SetFontSubSet(FontSubSet subSet)
+        {
+            lock (s_subSets)
+                s_subSets[subSet.FontKey] = subSet;
+        }
+
+        /// <summary>
+        /// The subset kept for the family and style, or null.
+        /// </summary>
+        public static FontSubSet GetFontSubSet(string fontName, bool bold, bool italic)
+        {
+            lock (s_subSets)
+                return s_subSets.TryGetValue(new FontKey(fontName, bold, italic), out var subSet) ? subSet : null;
+        }
+    }
+}
