@@ -1,8 +1,8 @@
 // The rest of C1.WPF.Document's DirectWrite text layout that the first commit lacks, written from
 // the calls of 028 Util/C1DXTextLayout.cs: the layout's owner (IC1DXTextLayoutOwner), the laid-out
 // run as the graphics read it (IC1TextRange), the layout's constructor and line building (plain and
-// word-wrapped lines over the analysed line breakpoints), the fuzzy comparisons (FC), and the
-// DirectWrite font calls in the document's font terms (weight, style, stretch).
+// word-wrapped lines over the analysed line breakpoints), and the DirectWrite font calls in the
+// document's font terms (weight, style, stretch).
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -30,21 +30,6 @@ namespace C1.WPF.Document.Util
         IntPtr GetFontFacePtr();
         FontFace GetFontFace();
         System.Drawing.FontStyle GdiFontStyle { get; }
-    }
-
-    /// <summary>
-    /// Comparisons of layout sizes (pixels) that ignore differences below a thousandth.
-    /// </summary>
-    internal static class FC
-    {
-        const double Epsilon = 1e-3;
-
-        public static int Compare(double a, double b) => EQ(a, b) ? 0 : (a < b ? -1 : 1);
-        public static bool EQ(double a, double b) => Math.Abs(a - b) < Epsilon;
-        public static bool L(double a, double b) => a < b - Epsilon;
-        public static bool LEQ(double a, double b) => a < b + Epsilon;
-        public static bool G(double a, double b) => a > b + Epsilon;
-        public static bool GEQ(double a, double b) => a > b - Epsilon;
     }
 
     /// <summary>
@@ -113,7 +98,7 @@ namespace C1.WPF.Document.Util
         public C1DXTextLayout(IC1DXTextLayoutOwner owner)
         {
             Owner = owner;
-            Factory factory = owner.Factory ?? Factory.Create(FactoryType.Shared);
+            Factory factory = owner.Factory;
             _systemFontCollection = factory.GetSystemFontCollection(false);
             lock (typeof(C1DXTextLayout))
             {

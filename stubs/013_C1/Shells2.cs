@@ -294,20 +294,6 @@ namespace C1.Report
     /// Helpers for names in expressions: bracketed identifiers ([My Field]) and the test whether an
     /// expression names an identifier.
     /// </summary>
-    /// <summary>
-    /// Comparisons of layout sizes that ignore differences below a thousandth of a twip.
-    /// </summary>
-    internal static class FC
-    {
-        const double Epsilon = 1e-3;
-
-        public static bool EQ(double a, double b) => Math.Abs(a - b) < Epsilon;
-        public static bool L(double a, double b) => a < b - Epsilon;
-        public static bool LEQ(double a, double b) => a < b + Epsilon;
-        public static bool G(double a, double b) => a > b + Epsilon;
-        public static bool GEQ(double a, double b) => a > b - Epsilon;
-    }
-
     internal static class StringParser
     {
         /// <summary>
