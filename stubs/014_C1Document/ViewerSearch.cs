@@ -46,19 +46,14 @@ namespace C1.Document
     }
 
     /// <summary>
-    /// The colours a highlighted piece of text is drawn with.
-    /// </summary>
-    public class C1HighlightAttrs
-    {
-        public System.Drawing.Color BackColor { get; set; }
-        public System.Drawing.Color ForeColor { get; set; }
-    }
-
-    /// <summary>
     /// The part of one fragment's text that a range covers: Length characters from Start.
     /// </summary>
     public class C1FragmentRange
     {
+        protected C1FragmentRange()
+        {
+        }
+
         public C1FragmentRange(RenderFragment fragment, int start, int length)
         {
             Fragment = fragment;
@@ -69,21 +64,6 @@ namespace C1.Document
         public RenderFragment Fragment { get; }
         public int Start { get; }
         public int Length { get; }
-    }
-
-    /// <summary>
-    /// A piece of a fragment's text and the colours it is highlighted with.
-    /// </summary>
-    public class C1FragmentHighlight
-    {
-        public C1FragmentHighlight(C1FragmentRange range, C1HighlightAttrs attrs)
-        {
-            Range = range;
-            Attrs = attrs;
-        }
-
-        public C1FragmentRange Range { get; }
-        public C1HighlightAttrs Attrs { get; }
     }
 
     /// <summary>
