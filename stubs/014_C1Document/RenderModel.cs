@@ -640,6 +640,11 @@ namespace C1.Document
         public bool Contains(int pageNo) => pageNo >= From && pageNo <= To;
 
         /// <summary>
+        /// All pages.
+        /// </summary>
+        public static OutputRange All => new OutputRange(1, int.MaxValue);
+
+        /// <summary>
         /// Whether the pages are output from last to first.
         /// </summary>
         public bool Inverted { get; set; }

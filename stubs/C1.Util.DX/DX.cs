@@ -252,15 +252,36 @@ namespace C1.Util.DX.Direct3D11
 namespace C1.Util.DX.Storage
 {
     /// <summary>
-    /// A COM IStream over a native stream pointer; the stand-in writes nothing through it.
+    /// A COM IStream over a native stream pointer, written and positioned through it.
     /// </summary>
     public class ComStream : ComObject
     {
-        readonly IntPtr _stream;
+        System.Runtime.InteropServices.ComTypes.IStream _stream;
 
         public ComStream(IntPtr stream)
         {
-            _stream = stream;
+            _stream = (System.Runtime.InteropServices.ComTypes.IStream)System.Runtime.InteropServices.Marshal.GetObjectForIUnknown(stream);
+        }
+
+        public void Write(IntPtr buffer, int count)
+        {
+            var data = new byte[count];
+            System.Runtime.InteropServices.Marshal.Copy(buffer, data, 0, count);
+            _stream.Write(data, count, IntPtr.Zero);
+        }
+
+        public void Seek(long offset, System.IO.SeekOrigin origin)
+        {
+            _stream.Seek(offset, (int)origin, IntPtr.Zero);
+        }
+
+        public override void Dispose()
+        {
+            if (_stream != null)
+            {
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(_stream);
+                _stream = null;
+            }
         }
     }
 }
