@@ -600,6 +600,16 @@ namespace C1.Document
         }
 
         public string FileName { get; set; }
+
+        /// <summary>
+        /// The directory the file is opened in (null: the current one).
+        /// </summary>
+        public string Directory { get; set; }
+
+        /// <summary>
+        /// The shell verb the file is opened with.
+        /// </summary>
+        public string Command { get; set; } = "open";
     }
 }
 

@@ -85,6 +85,9 @@ namespace C1.Interop
         public double Left => X;
         public double Top => Y;
         public Point TopLeft => new Point(X, Y);
+        public Point TopRight => new Point(X + Width, Y);
+        public Point BottomLeft => new Point(X, Y + Height);
+        public Point BottomRight => new Point(X + Width, Y + Height);
         public double Right => X + Width;
         public double Bottom => Y + Height;
 
