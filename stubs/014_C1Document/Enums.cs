@@ -47,12 +47,12 @@ namespace C1.Document
 
     public enum DashStyle
     {
+        None,
         Solid,
         Dash,
         Dot,
         DashDot,
         DashDotDot,
-        None,
     }
 
     public enum ShapeType
@@ -121,6 +121,7 @@ namespace C1.Document
         Document,
         Report,
         HundredthsOfInch,
+        Dip = Pixel,
         Twips = Twip,
         Mm = Millimeter,
     }
@@ -137,6 +138,7 @@ namespace C1.Document
         String,
         Integer,
         Double,
+        Float = Double,
         Boolean,
         Date,
         Time,
@@ -151,5 +153,7 @@ namespace C1.Document
         Rendering,
         Render,
         Measure,
+        Generative = Generating,
+        Ready = None,
     }
 }
