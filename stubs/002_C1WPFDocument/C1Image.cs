@@ -5,6 +5,7 @@
 using System;
 using System.Drawing.Imaging;
 using System.IO;
+using C1.Document.Util;
 
 namespace C1.WPF.Document
 {
@@ -17,7 +18,7 @@ namespace C1.WPF.Document
         Emf,
     }
 
-    public class C1Image : GrapeCity.Documents.Drawing.Image
+    public class C1Image : GrapeCity.Documents.Drawing.Image, INativeImage
     {
         public C1Image(System.Drawing.Image image) : base(ToPng(image))
         {
