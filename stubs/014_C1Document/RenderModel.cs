@@ -455,6 +455,11 @@ namespace C1.Document
         public Dictionary Dictionary { get; } = new Dictionary();
         public DocumentInfo DocumentInfo { get; set; } = new DocumentInfo();
         public List<C1Page> Pages { get; } = new List<C1Page>();
+
+        /// <summary>
+        /// The document's outline (table of contents); the exporters write it as bookmarks.
+        /// </summary>
+        public OutlineNodeCollection Outlines { get; } = new OutlineNodeCollection();
         public RenderArea Root { get; } = new RenderArea();
         public CompatibilityOptions CompatibilityOptions { get; } = new CompatibilityOptions();
         public DocumentBody Body { get; } = new DocumentBody();

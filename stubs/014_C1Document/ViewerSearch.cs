@@ -420,7 +420,8 @@ namespace C1.Document
     {
         public string Caption { get; set; }
         public C1LinkTargetBase LinkTarget { get; set; }
-        public List<OutlineNode> Children { get; } = new List<OutlineNode>();
+        public OutlineNodeCollection Children { get; } = new OutlineNodeCollection();
+        public bool HasChildren => Children.Count > 0;
     }
 }
 
