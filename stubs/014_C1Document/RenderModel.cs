@@ -407,7 +407,7 @@ namespace C1.Document
         }
     }
 
-    public partial class C1Page
+    public class C1Page
     {
         public C1Page(C1Document document, int pageIndex)
         {

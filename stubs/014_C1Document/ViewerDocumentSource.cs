@@ -1,14 +1,13 @@
 // Stand-in for the members of the suite's document engine (C1.Document) that its viewer
-// (C1.WPF.Viewer's FlexViewerPane) calls on a document source, a page and link targets: busy
-// state and action events, asynchronous page loading, text ranges for selection, hit testing and
-// link targets. Text ranges use the text fragments of the loaded pages (see ViewerSearch.cs).
+// (C1.WPF.Viewer's FlexViewerPane) calls on a document source and link targets: busy state and
+// action events, asynchronous page loading, text ranges for selection and link targets. Text ranges use the text fragments of the loaded pages (see ViewerSearch.cs).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Threading.Tasks;
+using C1.Document.Search;
 using C1.Document.Util;
 using C1.Interop;
-using C1.WPF.Document;
 
 namespace C1.Document
 {
@@ -113,45 +112,6 @@ namespace C1.Document
                 to++;
             var list = DocumentText.Fragments(this);
             return new C1DocumentRange(list, new C1TextPosition(position.Fragment, from), new C1TextPosition(position.Fragment, to));
-        }
-    }
-
-    public partial class C1Page
-    {
-        /// <summary>
-        /// What lies under <paramref name="point"/> (in the document's units): the innermost
-        /// fragment containing it gives the hyperlink and, for text, the position (estimated from
-        /// the point's place across the fragment, as glyphs are not measured).
-        /// </summary>
-        public HitTestInfo HitTest(C1Graphics graphics, Point point)
-        {
-            var hti = new HitTestInfo { PageArea = point.X >= 0 && point.X <= FullWidth && point.Y >= 0 && point.Y <= FullHeight ? PageArea.Page : PageArea.White };
-            RenderFragment hit = null;
-            for (var list = Fragments; list != null;)
-            {
-                var f = list.Find(c => c.GetPageBounds().Contains(point));
-                if (f == null)
-                    break;
-                hit = f;
-                list = f.ChildFragments;
-                if (f.RenderObject?.Hyperlink != null)
-                    hti.Hyperlink = f.RenderObject.Hyperlink;
-            }
-            if (hit != null)
-            {
-                hti.PageArea = PageArea.Content;
-                string text = DocumentText.TextOf(hit);
-                if (hit is RenderTextFragment && text.Length > 0)
-                {
-                    if (hit.Page == null)
-                        hit.Page = this;
-                    var b = hit.GetPageBounds();
-                    int offset = b.Width > 0 ? (int)Math.Round((point.X - b.X) / b.Width * text.Length) : 0;
-                    hti.TextPosition = new C1TextPosition(hit, Math.Max(0, Math.Min(text.Length, offset)));
-                    hti.IsInsideText = true;
-                }
-            }
-            return hti;
         }
     }
 

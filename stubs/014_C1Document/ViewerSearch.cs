@@ -13,10 +13,59 @@ using C1.Interop;
 
 namespace C1.Document.Search
 {
+    /// <summary>
+    /// The text fragments of a document's loaded pages, in order.
+    /// </summary>
+    internal static class DocumentText
+    {
+        internal static string TextOf(RenderFragment f) => (f.RenderObject as RenderTextBase)?.Text ?? string.Empty;
+
+        internal static List<RenderFragment> Fragments(C1DocumentSource source, int pageIndex = -1)
+        {
+            var list = new List<RenderFragment>();
+            int from = pageIndex < 0 ? 0 : pageIndex, to = pageIndex < 0 ? source.PageCount - 1 : pageIndex;
+            for (int i = from; i <= to; i++)
+            {
+                var page = source.GetLoadedPage(i);
+                if (page != null)
+                    Collect(page.Fragments, page, list);
+            }
+            return list;
+        }
+
+        internal static List<RenderFragment> Fragments(C1Page page)
+        {
+            var list = new List<RenderFragment>();
+            Collect(page.Fragments, page, list);
+            return list;
+        }
+
+        static void Collect(List<RenderFragment> fragments, C1Page page, List<RenderFragment> list)
+        {
+            foreach (var f in fragments)
+            {
+                if (f.Page == null)
+                    f.Page = page;
+                if (f is RenderTextFragment && TextOf(f).Length > 0)
+                    list.Add(f);
+                Collect(f.ChildFragments, page, list);
+            }
+        }
+
+        internal static C1DocumentRange Whole(List<RenderFragment> list)
+        {
+            if (list.Count == 0)
+                return null;
+            var last = list[list.Count - 1];
+            return new C1DocumentRange(list, new C1TextPosition(list[0], 0), new C1TextPosition(last, TextOf(last).Length));
+        }
+    }
 }
 
 namespace C1.Document
 {
+    using C1.Document.Search;
+
     /// <summary>
     /// What a text search runs over: the whole paginated document, the flowing content of a
     /// non-paginated one, or one page.
@@ -234,54 +283,6 @@ namespace C1.Document
     }
 
     /// <summary>
-    /// The text fragments of a document's loaded pages, in order.
-    /// </summary>
-    internal static class DocumentText
-    {
-        internal static string TextOf(RenderFragment f) => (f.RenderObject as RenderTextBase)?.Text ?? string.Empty;
-
-        internal static List<RenderFragment> Fragments(C1DocumentSource source, int pageIndex = -1)
-        {
-            var list = new List<RenderFragment>();
-            int from = pageIndex < 0 ? 0 : pageIndex, to = pageIndex < 0 ? source.PageCount - 1 : pageIndex;
-            for (int i = from; i <= to; i++)
-            {
-                var page = source.GetLoadedPage(i);
-                if (page != null)
-                    Collect(page.Fragments, page, list);
-            }
-            return list;
-        }
-
-        internal static List<RenderFragment> Fragments(C1Page page)
-        {
-            var list = new List<RenderFragment>();
-            Collect(page.Fragments, page, list);
-            return list;
-        }
-
-        static void Collect(List<RenderFragment> fragments, C1Page page, List<RenderFragment> list)
-        {
-            foreach (var f in fragments)
-            {
-                if (f.Page == null)
-                    f.Page = page;
-                if (f is RenderTextFragment && TextOf(f).Length > 0)
-                    list.Add(f);
-                Collect(f.ChildFragments, page, list);
-            }
-        }
-
-        internal static C1DocumentRange Whole(List<RenderFragment> list)
-        {
-            if (list.Count == 0)
-                return null;
-            var last = list[list.Count - 1];
-            return new C1DocumentRange(list, new C1TextPosition(list[0], 0), new C1TextPosition(last, TextOf(last).Length));
-        }
-    }
-
-    /// <summary>
     /// Finds text in a document source: FindStartAsync lists the matches of the scope and reports
     /// the first, FindNextAsync and FindPreviousAsync step through them. Each step ends with
     /// FindActionCompleted (raised on a worker thread).
@@ -421,33 +422,5 @@ namespace C1.Document
         public string Caption { get; set; }
         public C1LinkTargetBase LinkTarget { get; set; }
         public List<OutlineNode> Children { get; } = new List<OutlineNode>();
-    }
-}
-
-// The page hit-test types stand in the namespace that the viewer's files import besides
-// C1.Document, whose chart classes name C1.Chart's HitTestInfo.
-namespace C1.WPF.Document
-{
-    using C1.Document;
-
-    /// <summary>
-    /// The part of a page a point falls on.
-    /// </summary>
-    public enum PageArea
-    {
-        White,
-        Page,
-        Content,
-    }
-
-    /// <summary>
-    /// What lies under a point of a page: the area, the text position and the hyperlink.
-    /// </summary>
-    public class HitTestInfo
-    {
-        public PageArea PageArea { get; set; }
-        public C1TextPosition TextPosition { get; set; }
-        public bool IsInsideText { get; set; }
-        public C1Hyperlink Hyperlink { get; set; }
     }
 }
