@@ -47,12 +47,12 @@ namespace C1.Document
 
     public enum DashStyle
     {
+        None,
         Solid,
         Dash,
         Dot,
         DashDot,
         DashDotDot,
-        None,
     }
 
     public enum ShapeType
@@ -73,6 +73,11 @@ namespace C1.Document
     {
         None = 0,
         Author = 1,
+        Title = 2,
+        Subject = 4,
+        Keywords = 8,
+        Creator = 16,
+        Producer = 32,
     }
 
     /// <summary>
