@@ -65,7 +65,7 @@ namespace C1.WPF.Viewer
             dlg.AddExtension = true;
             dlg.CheckPathExists = true;
             dlg.OverwritePrompt = true;
-            dlg.Title = Resources.Resources.ExportTitle;
+            dlg.Title = C1.WPF.Viewer.Resources.Resources.ExportTitle;
             if (!string.IsNullOrEmpty(_docSource.DocumentName))
                 dlg.FileName = Regex.Replace(_docSource.DocumentName, @"[/:\\\.""]", "_");
             dlg.ValidateNames = true;
@@ -99,12 +99,12 @@ namespace C1.WPF.Viewer
                 exp.Preview = OpenExportedFile;
                 try
                 {
-                    StatusText = string.Format(Resources.Resources.ExportingFmt, _docSource.DocumentName, exp.FileName);
+                    StatusText = string.Format(C1.WPF.Viewer.Resources.Resources.ExportingFmt, _docSource.DocumentName, exp.FileName);
                     // The queued UI work is processed so the status text shows before the
                     // synchronous export blocks the thread.
                     DxTool.DoEvents();
                     _docSource.Export(exp);
-                    StatusText = string.Format(Resources.Resources.ExportedFmt, _docSource.DocumentName, exp.FileName);
+                    StatusText = string.Format(C1.WPF.Viewer.Resources.Resources.ExportedFmt, _docSource.DocumentName, exp.FileName);
                 }
                 catch (Exception e)
                 {

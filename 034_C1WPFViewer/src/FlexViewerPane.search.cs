@@ -81,7 +81,7 @@ namespace C1.WPF.Viewer
                 OnSearchAction(new SearchActionEventArgs(FlexViewerSearchAction.SearchCompleted));
                 if (fp == null)
                 {
-                    StatusText = Resources.Resources.NoMatchesFound;
+                    StatusText = C1.WPF.Viewer.Resources.Resources.NoMatchesFound;
                 }
                 else
                 {

@@ -634,6 +634,15 @@ namespace C1.Document
             To = to;
         }
 
+        /// <summary>
+        /// The pages between two page numbers (in either order), output from last to first when
+        /// <paramref name="inverted"/>.
+        /// </summary>
+        public OutputRange(int page1, int page2, bool inverted) : this(System.Math.Min(page1, page2), System.Math.Max(page1, page2))
+        {
+            Inverted = inverted;
+        }
+
         public int From { get; }
         public int To { get; }
 

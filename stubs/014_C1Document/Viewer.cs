@@ -1,5 +1,6 @@
 // Stand-in for the parts of the suite's document engine (C1.Document) that its viewer
-// (C1.WPF.Viewer) calls: report locations and source contexts for back/forward navigation.
+// (C1.WPF.Viewer) calls: report locations, source contexts for back/forward navigation, page links
+// and the drill-through action.
 namespace C1.Document
 {
     /// <summary>
@@ -75,5 +76,34 @@ namespace C1.Document
             : base(error, cancelled, userState)
         {
         }
+    }
+}
+
+namespace C1.Document
+{
+    /// <summary>
+    /// A link to a page of the document (as "#page" links of server reports give).
+    /// </summary>
+    public class C1LinkTargetPage : C1LinkTargetBase
+    {
+        public C1LinkTargetPage(int pageIndex)
+        {
+            PageIndex = pageIndex;
+        }
+
+        public int PageIndex { get; }
+    }
+
+    /// <summary>
+    /// The action of a server report's link that opens another report (drill-through).
+    /// </summary>
+    public class SSRSOpenReportAction : C1DocumentAction
+    {
+        public SSRSOpenReportAction(SSRSReportLocationBase location)
+        {
+            Location = location;
+        }
+
+        public SSRSReportLocationBase Location { get; }
     }
 }

@@ -78,7 +78,18 @@ namespace C1.Document
             }
         }
 
-        public C1BookmarkPosition GetLinkTargetPosition(C1LinkTargetBase linkTarget) => InternalGetLinkTargetPosition(linkTarget, null);
+        /// <summary>
+        /// Where a link leads: the top of the page for a page link, else what the source finds.
+        /// </summary>
+        public C1BookmarkPosition GetLinkTargetPosition(C1LinkTargetBase linkTarget)
+        {
+            if (linkTarget is C1LinkTargetPage lp)
+            {
+                var page = InternalGetPage(lp.PageIndex, null);
+                return page == null ? null : new C1BookmarkPosition(lp.PageIndex, new Rect(0, 0, page.FullWidth, page.FullHeight));
+            }
+            return InternalGetLinkTargetPosition(linkTarget, null);
+        }
 
         public C1DocumentRange GetWholeDocumentRange(C1Graphics graphics) => DocumentText.Whole(DocumentText.Fragments(this));
 

@@ -1,8 +1,8 @@
 // Stand-in for C1.WPF.Viewer's FlexViewer control (no file of the first commit holds it): the
 // document viewer that the application's print preview (027 FlexReportView) places in its XAML.
 // Members are those its callers use: DocumentSource, FocusPane, DocumentListCombo, and a template
-// with the "toolFrame" part, whose page holds the report drop-down. The pages themselves are drawn
-// by the viewer's rendering back end, which is not stood in for: the document area stays empty.
+// with the "toolFrame" part, whose page holds the report drop-down, and the "paneHost" part, where
+// FlexViewer.Pane.cs puts the viewer's pane (FlexViewerPane) once the pane builds.
 // The licence check that the viewer's pane runs when the viewer creates it (SA3, FlexViewerPane's
 // constructor) runs here, so it stays in force on this path.
 using System.ComponentModel;
@@ -15,10 +15,11 @@ using C1.WPF.Input;
 namespace C1.WPF.Viewer
 {
     [LicenseProvider(typeof(SA3.SA3LicenseProvider))]
-    public class FlexViewer : Control
+    public partial class FlexViewer : Control
     {
         public static readonly DependencyProperty DocumentSourceProperty = DependencyProperty.Register(
-            nameof(DocumentSource), typeof(C1DocumentSource), typeof(FlexViewer), new PropertyMetadata(null));
+            nameof(DocumentSource), typeof(C1DocumentSource), typeof(FlexViewer),
+            new PropertyMetadata(null, (d, e) => ((FlexViewer)d).OnDocumentSourceChanged((C1DocumentSource)e.NewValue)));
 
         private readonly C1ComboBox _documentListCombo = new C1ComboBox { MinWidth = 160, Margin = new Thickness(2) };
         private Frame _toolFrame;
@@ -69,7 +70,14 @@ namespace C1.WPF.Viewer
                 bar.Children.Add(_documentListCombo);
                 _toolFrame.Navigate(new Page { Content = bar });
             }
+            HostPane();
         }
+
+        partial void HostPane();
+
+        partial void OnDocumentSourceChanged(C1DocumentSource value);
+
+        partial void FocusPaneContent();
 
         /// <summary>
         /// Moves the keyboard focus to the document area.
@@ -77,6 +85,7 @@ namespace C1.WPF.Viewer
         public void FocusPane()
         {
             _paneHost?.Focus();
+            FocusPaneContent();
         }
     }
 }

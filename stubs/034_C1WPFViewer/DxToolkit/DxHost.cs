@@ -1,13 +1,16 @@
 // Stand-in for the viewer's DirectX host control (C1.WPF.DxToolkit.DxHost and IDxHostControl):
 // the WPF control that owns the Direct2D devices, a root element tree (DxElements.cs) and a
-// background worker. Here the host lays its tree out on each size change and runs the worker on
-// a thread-pool thread; it creates no window and no device, and draws nothing.
+// background worker. Here the host makes the devices of the DirectX stand-in (C1.Util.DX), lays
+// its tree out on each size change and runs the worker on a thread-pool thread; it creates no
+// window and draws nothing.
 using System;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
+using C1.Util.DX;
+using C1.Util.DX.Direct2D;
 using C1.Util.DX.WIC;
 using DWFactory = C1.Util.DX.DirectWrite.Factory;
 using D2DSolidColorBrush = C1.Util.DX.Direct2D.SolidColorBrush;
@@ -16,6 +19,14 @@ namespace C1.WPF.DxToolkit
 {
     internal interface IDxHostControl
     {
+        Device D2DDevice { get; }
+        Factory1 D2DFactory { get; }
+
+        /// <summary>
+        /// The device and factory of the background worker (thumbnails).
+        /// </summary>
+        Device D2DExtraDevice { get; }
+        Factory1 D2DExtraFactory { get; }
         DWFactory DWFactory { get; }
         ImagingFactory2 WICFactory { get; }
         D2DSolidColorBrush SolidBrush { get; }
@@ -38,6 +49,10 @@ namespace C1.WPF.DxToolkit
         bool _dirtyLayout = true;
         int _presentationID;
         ToolTip _toolTip;
+        Factory1 _factory, _extraFactory;
+        Device _device, _extraDevice;
+        ImagingFactory2 _wicFactory;
+        DWFactory _dwFactory;
 
         public DxHost()
         {
@@ -84,10 +99,22 @@ namespace C1.WPF.DxToolkit
 
         protected virtual void CreateDeviceResources()
         {
+            _factory = Factory1.Create(FactoryType.SingleThreaded);
+            _device = Device.Create(_factory);
+            _extraFactory = Factory1.Create(FactoryType.MultiThreaded);
+            _extraDevice = Device.Create(_extraFactory);
+            _wicFactory = ImagingFactory2.Create();
+            _dwFactory = new DWFactory();
         }
 
         protected virtual void DiscardDeviceResources()
         {
+            DXUtil.Dispose(ref _device);
+            DXUtil.Dispose(ref _factory);
+            DXUtil.Dispose(ref _extraDevice);
+            DXUtil.Dispose(ref _extraFactory);
+            DXUtil.Dispose(ref _wicFactory);
+            DXUtil.Dispose(ref _dwFactory);
         }
 
         internal virtual void NotifyMouseLeave()
@@ -199,8 +226,12 @@ namespace C1.WPF.DxToolkit
             OnPointerEvent(new DxPointerEventArgs(e.Delta));
         }
 
-        DWFactory IDxHostControl.DWFactory => null;
-        ImagingFactory2 IDxHostControl.WICFactory => null;
+        Device IDxHostControl.D2DDevice => _device;
+        Factory1 IDxHostControl.D2DFactory => _factory;
+        Device IDxHostControl.D2DExtraDevice => _extraDevice;
+        Factory1 IDxHostControl.D2DExtraFactory => _extraFactory;
+        DWFactory IDxHostControl.DWFactory => _dwFactory;
+        ImagingFactory2 IDxHostControl.WICFactory => _wicFactory;
         D2DSolidColorBrush IDxHostControl.SolidBrush => null;
         object IDxHostControl.IndependentResources => null;
         bool IDxHostControl.DirtyLayout => _dirtyLayout;
