@@ -271,17 +271,19 @@ namespace C1.WPF.DxToolkit
             PixelWidth = width;
             PixelHeight = height;
             var (cols, rows) = Sizes(e => e.Width, e => e.Height);
-            // Auto-sized cells (-1) of a grid with one auto column or row take the rest of the space.
-            float fixedW = 0, fixedH = 0;
+            // The last column (row) sized to its elements (-1) also takes the space the grid has
+            // beyond them, or gives up what it lacks.
             int autoCol = -1, autoRow = -1;
-            for (int i = 0; i < cols.Length; i++)
-                if (_colWidths.TryGetValue(i, out var w) && w < 0 && cols.Length > 1) autoCol = i; else fixedW += cols[i];
-            for (int i = 0; i < rows.Length; i++)
-                if (_rowHeights.TryGetValue(i, out var h) && h < 0 && rows.Length > 1) autoRow = i; else fixedH += rows[i];
+            foreach (var kv in _colWidths)
+                if (kv.Value < 0 && kv.Key < cols.Length)
+                    autoCol = Math.Max(autoCol, kv.Key);
+            foreach (var kv in _rowHeights)
+                if (kv.Value < 0 && kv.Key < rows.Length)
+                    autoRow = Math.Max(autoRow, kv.Key);
             if (autoCol >= 0)
-                cols[autoCol] = Math.Max(0, width / zoom - fixedW);
+                cols[autoCol] = Math.Max(0, cols[autoCol] + width / zoom - Sum(cols, HorizontalSpacing) - Padding.Horizontal);
             if (autoRow >= 0)
-                rows[autoRow] = Math.Max(0, height / zoom - fixedH);
+                rows[autoRow] = Math.Max(0, rows[autoRow] + height / zoom - Sum(rows, VerticalSpacing) - Padding.Vertical);
             foreach (var e in Elements.InnerList)
             {
                 if (!_cells.TryGetValue(e, out var c))
@@ -465,11 +467,12 @@ namespace C1.WPF.DxToolkit
         }
 
         /// <summary>
-        /// Scrolls so that the whole <paramref name="element"/> is shown, keeping the horizontal
-        /// offset <paramref name="lastOffset"/> (in layout units) where it is already shown.
+        /// Scrolls so that the whole <paramref name="element"/> is shown, starting from the
+        /// horizontal offset <paramref name="lastOffset"/> (in layout units).
         /// </summary>
         public void ScrollIntoView(DxElement element, float overpanX, float overpanY, float lastOffset)
         {
+            SetPixelScrollOffset(lastOffset * ActualZoom, _py);
             ScrollIntoView(element, new RectF(0, 0, element.PixelWidth / ActualZoom, element.PixelHeight / ActualZoom), overpanX, overpanY, -1, -1);
         }
 
