@@ -114,8 +114,20 @@ namespace C1.WPF.DxToolkit
                 Math.Max(0, width - Padding.Horizontal * zoom), Math.Max(0, height - Padding.Vertical * zoom), zoom);
         }
 
+        /// <summary>
+        /// Set on the root element by its host: lays the tree out again.
+        /// </summary>
+        internal Action LayoutRequested;
+
+        /// <summary>
+        /// Asks the host to lay the tree out again (the element's size or content changed).
+        /// </summary>
         public virtual void Invalidate()
         {
+            var root = this;
+            while (root.Parent != null)
+                root = root.Parent;
+            root.LayoutRequested?.Invoke();
         }
 
         public void SetDirty()

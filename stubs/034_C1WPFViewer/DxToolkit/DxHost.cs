@@ -47,6 +47,7 @@ namespace C1.WPF.DxToolkit
         readonly object _workerSync = new object();
         bool _workerRunning;
         bool _dirtyLayout = true;
+        bool _arranging;
         int _presentationID;
         ToolTip _toolTip;
         Factory1 _factory, _extraFactory;
@@ -57,6 +58,12 @@ namespace C1.WPF.DxToolkit
         public DxHost()
         {
             RootElement = new DxElement();
+            RootElement.LayoutRequested = () =>
+            {
+                _dirtyLayout = true;
+                if (!_arranging)
+                    Dispatcher.BeginInvoke(DispatcherPriority.Render, new Action(InvalidateArrange));
+            };
             Loaded += (s, e) => CreateDeviceResources();
             Unloaded += (s, e) => DiscardDeviceResources();
         }
@@ -207,10 +214,18 @@ namespace C1.WPF.DxToolkit
         protected override Size ArrangeOverride(Size arrangeBounds)
         {
             var size = base.ArrangeOverride(arrangeBounds);
-            RootElement.Measure(1f);
-            RootElement.Arrange(0, 0, (float)arrangeBounds.Width, (float)arrangeBounds.Height, 1f);
-            _dirtyLayout = false;
-            NotifyLayoutCompleted(0);
+            _arranging = true;
+            try
+            {
+                RootElement.Measure(1f);
+                RootElement.Arrange(0, 0, (float)arrangeBounds.Width, (float)arrangeBounds.Height, 1f);
+                _dirtyLayout = false;
+                NotifyLayoutCompleted(0);
+            }
+            finally
+            {
+                _arranging = false;
+            }
             return size;
         }
 
