@@ -17,6 +17,15 @@ namespace C1.WPF.Document.Util
         }
 
         /// <summary>
+        /// The RTF drawn as an EMF metafile's bytes; <paramref name="realSize"/> gets the size the
+        /// text needs.
+        /// </summary>
+        public static byte[] GetRtfMetafileBytes(Graphics measurementGraphics, string rtf, int firstCharIndex, int length, Rect bounds, bool detectUrls, out Size realSize)
+        {
+            throw new ExternalException("RTF metafiles need the rich edit control.");
+        }
+
+        /// <summary>
         /// The RTF drawn on a bitmap; <paramref name="realSize"/> gets the size the text needs.
         /// </summary>
         public static byte[] GetRtfImageBytes(Graphics measurementGraphics, string rtf, int firstCharIndex, int length, Rect bounds, bool detectUrls, out Size realSize)

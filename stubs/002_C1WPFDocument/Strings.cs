@@ -13,5 +13,10 @@ namespace C1.WPF.Document
         internal static string ExportXls => "Excel 97";
         internal static string ExportXlsx => "Excel";
         internal static string ExportPdf => "PDF";
+
+        /// <summary>
+        /// A page could not be drawn for printing; {0} is the printer (or document).
+        /// </summary>
+        internal static string PrintError => "Printing to {0} failed: a page could not be drawn.";
     }
 }

@@ -246,7 +246,7 @@ namespace C1.Document
         }
 
         public RenderObject RenderObject { get; }
-        public RenderFragment Parent { get; private set; }
+        public RenderFragment ParentFragment { get; private set; }
         public List<RenderFragment> ChildFragments { get; } = new List<RenderFragment>();
         public Rect Bounds { get; set; }
         public C1Page Page { get; set; }
@@ -255,7 +255,7 @@ namespace C1.Document
 
         public void AddChild(RenderFragment fragment)
         {
-            fragment.Parent = this;
+            fragment.ParentFragment = this;
             ChildFragments.Add(fragment);
         }
 
@@ -265,7 +265,7 @@ namespace C1.Document
         public Rect GetPageBounds()
         {
             var b = Bounds;
-            for (var p = Parent; p != null; p = p.Parent)
+            for (var p = ParentFragment; p != null; p = p.ParentFragment)
                 b.Offset(p.Bounds.X, p.Bounds.Y);
             return b;
         }

@@ -98,11 +98,24 @@ namespace C1.Document.Export
 
 namespace C1.Document
 {
-    public class Style : C1.Document.Export.Style
+    /// <summary>
+    /// Something painted with one background colour.
+    /// </summary>
+    public interface IC1Background
+    {
+        System.Drawing.Color GetColor();
+    }
+
+    public class Style : C1.Document.Export.Style, IC1Background
     {
         public Style()
         {
         }
+
+        /// <summary>
+        /// The colour of the style's solid brush, else its back colour.
+        /// </summary>
+        public System.Drawing.Color GetColor() => Brush is C1SolidBrush solid ? solid.Color : BackColor;
 
         public Style(Style parent)
         {

@@ -219,6 +219,11 @@ namespace C1.Util.DX.Direct2D
     {
         public ColorF Color { get; set; }
 
+        public void SetColor(ColorF color)
+        {
+            Color = color;
+        }
+
         public static SolidColorBrush Create(RenderTarget renderTarget, ColorF color)
         {
             return new SolidColorBrush { Color = color };
@@ -365,6 +370,10 @@ namespace C1.Util.DX.Direct2D
             return true;
         }
 
+        public void EndDraw()
+        {
+        }
+
         public void SetAntialiasMode(AntialiasMode mode)
         {
             _antialiasMode = mode;
@@ -498,6 +507,13 @@ namespace C1.Util.DX.Direct2D
         }
 
         public void DrawGdiMetafile(GdiMetafile metafile)
+        {
+        }
+
+        /// <summary>
+        /// Draws a DirectWrite glyph run (passed as a pointer to its native structure).
+        /// </summary>
+        public void DrawGlyphRun(Point2F baselineOrigin, IntPtr glyphRun, Brush foregroundBrush, DirectWrite.MeasuringMode measuringMode)
         {
         }
     }

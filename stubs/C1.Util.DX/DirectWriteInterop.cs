@@ -116,6 +116,9 @@ namespace C1.Util.DX
             _value = value ? 1 : 0;
         }
 
+        public static readonly Bool False = new Bool(false);
+        public static readonly Bool True = new Bool(true);
+
         public static implicit operator bool(Bool value) => value._value != 0;
         public static implicit operator Bool(bool value) => new Bool(value);
     }

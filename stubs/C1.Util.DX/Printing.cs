@@ -15,7 +15,7 @@ namespace C1.Util.Win
         /// A COM stream on global memory (on <paramref name="hGlobal"/>, or new memory when zero).
         /// </summary>
         [DllImport("ole32.dll")]
-        public static extern int CreateStreamOnHGlobal(IntPtr hGlobal, bool deleteOnRelease, ref IntPtr stream);
+        public static extern C1.Util.DX.HResult CreateStreamOnHGlobal(IntPtr hGlobal, bool deleteOnRelease, ref IntPtr stream);
     }
 }
 

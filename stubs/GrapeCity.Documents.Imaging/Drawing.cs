@@ -118,6 +118,11 @@ namespace GrapeCity.Documents.Text
         }
 
         public static Font FromArray(byte[] data, bool copyData) => new Font(copyData ? (byte[])data.Clone() : data);
+
+        /// <summary>
+        /// The font file's data.
+        /// </summary>
+        public byte[] Data => _data;
     }
 
     /// <summary>

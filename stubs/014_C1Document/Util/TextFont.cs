@@ -79,7 +79,19 @@ namespace C1.Util
     {
         static readonly Dictionary<FontKey, FontSubSet> s_subSets = new Dictionary<FontKey, FontSubSet>();
 
-        public FontKey FontKey { get; protected set; }
+        /// <summary>
+        /// The family and style the subset stands for; re-keyed when a run asks for a style the
+        /// font itself lacks (simulated bold or italic).
+        /// </summary>
+        public FontKey FontKey { get; set; }
+
+        public bool FontBold => FontKey.Bold;
+        public bool FontItalic => FontKey.Italic;
+
+        /// <summary>
+        /// The PANOSE classification of the OS/2 table (10 bytes; null when the font has none).
+        /// </summary>
+        public byte[] Panose { get; private set; }
 
         /// <summary>
         /// The family name of the font's name table (empty when the font has none).
@@ -127,6 +139,8 @@ namespace C1.Util
                     int selection = reader.ReadUInt16();
                     CoreFontBold = weight >= 600 || (selection & 0x20) != 0;
                     CoreFontItalic = (selection & 0x201) != 0;
+                    os2.Position = 32;
+                    Panose = reader.ReadBytes(10);
                 }
             }
             FontKey = new FontKey(FontFamilyName, CoreFontBold, CoreFontItalic);
