@@ -1,9 +1,10 @@
 // Stand-in for the member of the suite's document drawing surface (C1.Document.Util.C1Graphics)
-// that the platform text layouts call to draw text (C1.WPF.Document's C1DXTextLayout): glyph runs.
-// (The solid fills, styled lines, the rotation matrix and the path interfaces it also calls stand in
-// Graphics.cs.) A renderer: the base surface draws nothing; the platform graphics override this.
+// that the platform text layouts call to draw glyph runs (C1.WPF.Document's C1DXTextLayout).
+// A renderer: the base surface draws nothing; the platform graphics override these.
 using System;
 using System.Drawing;
+using C1.Interop;
+using Point = C1.Interop.Point;
 
 namespace C1.Document.Util
 {

@@ -33,21 +33,15 @@ namespace C1.Document
     }
 
     /// <summary>
-    /// The runs of one text block, in ascending order: the range of a fragment's text that a
-    /// highlight covers.
+    /// The runs of one text block, in ascending order.
     /// </summary>
     public class C1TextBlockRange : C1FragmentRange
     {
         readonly List<C1TextRange> _ranges;
 
-        public C1TextBlockRange(IEnumerable<C1TextRange> ranges) : this(new List<C1TextRange>(ranges))
+        public C1TextBlockRange(IEnumerable<C1TextRange> ranges)
         {
-        }
-
-        C1TextBlockRange(List<C1TextRange> ranges)
-            : base(null, ranges.Count > 0 ? ranges[0].StartPosition : 0, ranges.Count > 0 ? ranges[ranges.Count - 1].EndPosition + 1 - ranges[0].StartPosition : 0)
-        {
-            _ranges = ranges;
+            _ranges = new List<C1TextRange>(ranges);
         }
 
         public int Count => _ranges.Count;
@@ -65,6 +59,30 @@ namespace C1.Document
                     return _ranges[index].StartPosition <= position;
             return false;
         }
+    }
+
+    /// <summary>
+    /// The colours that highlighted text is drawn with.
+    /// </summary>
+    public class C1HighlightAttrs
+    {
+        public Color BackColor { get; set; }
+        public Color ForeColor { get; set; }
+    }
+
+    /// <summary>
+    /// A highlighted part of a fragment's text.
+    /// </summary>
+    public class C1FragmentHighlight
+    {
+        public C1FragmentHighlight(C1FragmentRange range, C1HighlightAttrs attrs)
+        {
+            Range = range;
+            Attrs = attrs;
+        }
+
+        public C1FragmentRange Range { get; }
+        public C1HighlightAttrs Attrs { get; }
     }
 
     /// <summary>
