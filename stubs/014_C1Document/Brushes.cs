@@ -142,11 +142,6 @@ namespace C1.Document
         /// </summary>
         public C1.Interop.Point Center { get; set; } = new C1.Interop.Point(0.5, 0.5);
 
-        /// <summary>
-        /// The colour around the gradient's ellipse.
-        /// </summary>
-        public Color SurroundColor { get; set; }
-
         static readonly C1PropsTable<C1RadialBrush> s_props = new C1PropsTable<C1RadialBrush>();
 
         static C1RadialBrush()
@@ -156,7 +151,7 @@ namespace C1.Document
 
         public override C1Brush Clone()
         {
-            var b = new C1RadialBrush { Color1 = Color1, Color2 = Color2, Center = Center, SurroundColor = SurroundColor };
+            var b = new C1RadialBrush { Color1 = Color1, Color2 = Color2, Center = Center };
             b.GradientStops.AddRange(GradientStops);
             return b;
         }

@@ -88,11 +88,6 @@ namespace C1.Document
             }
         }
 
-        /// <summary>
-        /// The document engine's colours are GDI+ colours already.
-        /// </summary>
-        public static System.Drawing.Color ToWinColor(System.Drawing.Color color) => color;
-
         [System.Runtime.InteropServices.DllImport("gdi32.dll")]
         static extern uint GetEnhMetaFileBits(IntPtr hemf, uint size, byte[] data);
 

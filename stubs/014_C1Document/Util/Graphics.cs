@@ -36,7 +36,7 @@ namespace C1.Document.Util
 
     public enum SweepDirection
     {
-        Counterclockwise,
+        CounterClockwise,
         Clockwise,
     }
 
@@ -44,8 +44,6 @@ namespace C1.Document.Util
     {
         Flat,
         Square,
-        Round,
-        Triangle,
     }
 
     public enum LineJoin
@@ -53,7 +51,6 @@ namespace C1.Document.Util
         Miter,
         Bevel,
         Round,
-        MiterClipped,
     }
 
     /// <summary>
@@ -61,7 +58,6 @@ namespace C1.Document.Util
     /// </summary>
     public enum SmoothingMode
     {
-        Invalid = -1,
         Default = 0,
         HighSpeed = 1,
         HighQuality = 2,

@@ -87,7 +87,7 @@ namespace C1.Document.Util
         /// <summary>
         /// Whether justification widens only the spaces.
         /// </summary>
-        public virtual bool ForceSpacesForJustify { get; set; }
+        public bool ForceSpacesForJustify { get; set; }
 
         /// <summary>
         /// Whether the font size is scaled to fit the text into its box.
