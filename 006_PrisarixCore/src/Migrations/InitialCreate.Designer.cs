@@ -43,12 +43,10 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("comb_layout_type");
 
                     b.Property<string>("Description")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("description");
 
                     b.Property<DisplaySetExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -65,12 +63,10 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("order");
 
                     b.Property<string>("Title")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("title");
 
                     b.Property<UIDisplaySet>("UIEx")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ui_ex");
 
@@ -96,13 +92,11 @@ namespace Prisarix.Core.Migrations
                     NpgsqlPropertyBuilderExtensions.UseIdentityByDefaultColumn(b.Property<int>("Id"));
 
                     b.Property<CommonProperty>("Common")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("common")
                         .HasColumnOrder(23);
 
                     b.Property<string>("Description")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("description")
                         .HasColumnOrder(22);
@@ -118,13 +112,11 @@ namespace Prisarix.Core.Migrations
                         .HasColumnOrder(2);
 
                     b.Property<string>("DisplayXAML")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("display_xaml")
                         .HasColumnOrder(12);
 
                     b.Property<string>("FallbackValue")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("fallback_value")
                         .HasColumnOrder(18);
@@ -170,7 +162,6 @@ namespace Prisarix.Core.Migrations
                         .HasColumnOrder(9);
 
                     b.Property<string>("Path")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("path")
                         .HasColumnOrder(15);
@@ -186,19 +177,16 @@ namespace Prisarix.Core.Migrations
                         .HasColumnOrder(19);
 
                     b.Property<string>("Script")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("script")
                         .HasColumnOrder(14);
 
                     b.Property<string>("StringFormat")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("string_format")
                         .HasColumnOrder(16);
 
                     b.Property<string>("TargetNullValue")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("target_null_value")
                         .HasColumnOrder(17);
@@ -214,13 +202,11 @@ namespace Prisarix.Core.Migrations
                         .HasColumnOrder(4);
 
                     b.Property<string>("Title")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("title")
                         .HasColumnOrder(6);
 
                     b.Property<UIDisplayTerm>("UIEx")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ui_ex")
                         .HasColumnOrder(24);
@@ -259,25 +245,21 @@ namespace Prisarix.Core.Migrations
                         .HasColumnOrder(21);
 
                     b.Property<TermExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex")
                         .HasColumnOrder(22);
 
                     b.Property<string>("ExpressionOfGet")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("expression_get")
                         .HasColumnOrder(14);
 
                     b.Property<string>("ExpressionOfSet")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("expression_set")
                         .HasColumnOrder(12);
 
                     b.Property<string>("ExpressionOnNew")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("expression_new")
                         .HasColumnOrder(10);
@@ -343,19 +325,16 @@ namespace Prisarix.Core.Migrations
                         .HasColumnOrder(1);
 
                     b.Property<string>("ScriptOfGet")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("script_get")
                         .HasColumnOrder(20);
 
                     b.Property<string>("ScriptOfSet")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("script_set")
                         .HasColumnOrder(18);
 
                     b.Property<string>("ScriptOnNew")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("script_new")
                         .HasColumnOrder(16);
@@ -366,7 +345,6 @@ namespace Prisarix.Core.Migrations
                         .HasColumnOrder(3);
 
                     b.Property<string>("Title")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("title")
                         .HasColumnOrder(6);
@@ -403,7 +381,6 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<AccountExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex")
                         .HasColumnOrder(7);
@@ -424,7 +401,6 @@ namespace Prisarix.Core.Migrations
                         .HasColumnOrder(3);
 
                     b.Property<string>("Name")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("name")
                         .HasColumnOrder(2);
@@ -474,7 +450,6 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("account_id");
 
                     b.Property<string>("Password")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("password");
 
@@ -701,7 +676,6 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("t_cate_set_id");
 
                     b.Property<string>("Description")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("description");
 
@@ -710,7 +684,6 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("order");
 
                     b.Property<string>("Title")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("title");
 
@@ -743,12 +716,10 @@ namespace Prisarix.Core.Migrations
                     NpgsqlPropertyBuilderExtensions.UseIdentityByDefaultColumn(b.Property<int>("Id"));
 
                     b.Property<string>("Name")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("name");
 
                     b.Property<string>("Value")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("value");
 
@@ -2227,502 +2198,402 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("period1");
 
                     b.Property<string>("Text1")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text1");
 
                     b.Property<string>("Text10")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text10");
 
                     b.Property<string>("Text100")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text100");
 
                     b.Property<string>("Text11")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text11");
 
                     b.Property<string>("Text12")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text12");
 
                     b.Property<string>("Text13")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text13");
 
                     b.Property<string>("Text14")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text14");
 
                     b.Property<string>("Text15")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text15");
 
                     b.Property<string>("Text16")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text16");
 
                     b.Property<string>("Text17")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text17");
 
                     b.Property<string>("Text18")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text18");
 
                     b.Property<string>("Text19")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text19");
 
                     b.Property<string>("Text2")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text2");
 
                     b.Property<string>("Text20")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text20");
 
                     b.Property<string>("Text21")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text21");
 
                     b.Property<string>("Text22")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text22");
 
                     b.Property<string>("Text23")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text23");
 
                     b.Property<string>("Text24")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text24");
 
                     b.Property<string>("Text25")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text25");
 
                     b.Property<string>("Text26")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text26");
 
                     b.Property<string>("Text27")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text27");
 
                     b.Property<string>("Text28")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text28");
 
                     b.Property<string>("Text29")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text29");
 
                     b.Property<string>("Text3")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text3");
 
                     b.Property<string>("Text30")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text30");
 
                     b.Property<string>("Text31")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text31");
 
                     b.Property<string>("Text32")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text32");
 
                     b.Property<string>("Text33")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text33");
 
                     b.Property<string>("Text34")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text34");
 
                     b.Property<string>("Text35")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text35");
 
                     b.Property<string>("Text36")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text36");
 
                     b.Property<string>("Text37")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text37");
 
                     b.Property<string>("Text38")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text38");
 
                     b.Property<string>("Text39")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text39");
 
                     b.Property<string>("Text4")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text4");
 
                     b.Property<string>("Text40")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text40");
 
                     b.Property<string>("Text41")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text41");
 
                     b.Property<string>("Text42")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text42");
 
                     b.Property<string>("Text43")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text43");
 
                     b.Property<string>("Text44")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text44");
 
                     b.Property<string>("Text45")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text45");
 
                     b.Property<string>("Text46")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text46");
 
                     b.Property<string>("Text47")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text47");
 
                     b.Property<string>("Text48")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text48");
 
                     b.Property<string>("Text49")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text49");
 
                     b.Property<string>("Text5")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text5");
 
                     b.Property<string>("Text50")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text50");
 
                     b.Property<string>("Text51")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text51");
 
                     b.Property<string>("Text52")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text52");
 
                     b.Property<string>("Text53")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text53");
 
                     b.Property<string>("Text54")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text54");
 
                     b.Property<string>("Text55")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text55");
 
                     b.Property<string>("Text56")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text56");
 
                     b.Property<string>("Text57")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text57");
 
                     b.Property<string>("Text58")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text58");
 
                     b.Property<string>("Text59")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text59");
 
                     b.Property<string>("Text6")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text6");
 
                     b.Property<string>("Text60")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text60");
 
                     b.Property<string>("Text61")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text61");
 
                     b.Property<string>("Text62")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text62");
 
                     b.Property<string>("Text63")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text63");
 
                     b.Property<string>("Text64")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text64");
 
                     b.Property<string>("Text65")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text65");
 
                     b.Property<string>("Text66")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text66");
 
                     b.Property<string>("Text67")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text67");
 
                     b.Property<string>("Text68")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text68");
 
                     b.Property<string>("Text69")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text69");
 
                     b.Property<string>("Text7")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text7");
 
                     b.Property<string>("Text70")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text70");
 
                     b.Property<string>("Text71")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text71");
 
                     b.Property<string>("Text72")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text72");
 
                     b.Property<string>("Text73")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text73");
 
                     b.Property<string>("Text74")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text74");
 
                     b.Property<string>("Text75")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text75");
 
                     b.Property<string>("Text76")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text76");
 
                     b.Property<string>("Text77")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text77");
 
                     b.Property<string>("Text78")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text78");
 
                     b.Property<string>("Text79")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text79");
 
                     b.Property<string>("Text8")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text8");
 
                     b.Property<string>("Text80")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text80");
 
                     b.Property<string>("Text81")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text81");
 
                     b.Property<string>("Text82")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text82");
 
                     b.Property<string>("Text83")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text83");
 
                     b.Property<string>("Text84")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text84");
 
                     b.Property<string>("Text85")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text85");
 
                     b.Property<string>("Text86")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text86");
 
                     b.Property<string>("Text87")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text87");
 
                     b.Property<string>("Text88")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text88");
 
                     b.Property<string>("Text89")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text89");
 
                     b.Property<string>("Text9")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text9");
 
                     b.Property<string>("Text90")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text90");
 
                     b.Property<string>("Text91")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text91");
 
                     b.Property<string>("Text92")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text92");
 
                     b.Property<string>("Text93")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text93");
 
                     b.Property<string>("Text94")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text94");
 
                     b.Property<string>("Text95")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text95");
 
                     b.Property<string>("Text96")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text96");
 
                     b.Property<string>("Text97")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text97");
 
                     b.Property<string>("Text98")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text98");
 
                     b.Property<string>("Text99")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text99");
 
@@ -3315,502 +3186,402 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("period1");
 
                     b.Property<string>("Text1")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text1");
 
                     b.Property<string>("Text10")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text10");
 
                     b.Property<string>("Text100")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text100");
 
                     b.Property<string>("Text11")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text11");
 
                     b.Property<string>("Text12")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text12");
 
                     b.Property<string>("Text13")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text13");
 
                     b.Property<string>("Text14")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text14");
 
                     b.Property<string>("Text15")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text15");
 
                     b.Property<string>("Text16")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text16");
 
                     b.Property<string>("Text17")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text17");
 
                     b.Property<string>("Text18")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text18");
 
                     b.Property<string>("Text19")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text19");
 
                     b.Property<string>("Text2")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text2");
 
                     b.Property<string>("Text20")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text20");
 
                     b.Property<string>("Text21")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text21");
 
                     b.Property<string>("Text22")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text22");
 
                     b.Property<string>("Text23")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text23");
 
                     b.Property<string>("Text24")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text24");
 
                     b.Property<string>("Text25")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text25");
 
                     b.Property<string>("Text26")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text26");
 
                     b.Property<string>("Text27")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text27");
 
                     b.Property<string>("Text28")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text28");
 
                     b.Property<string>("Text29")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text29");
 
                     b.Property<string>("Text3")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text3");
 
                     b.Property<string>("Text30")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text30");
 
                     b.Property<string>("Text31")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text31");
 
                     b.Property<string>("Text32")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text32");
 
                     b.Property<string>("Text33")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text33");
 
                     b.Property<string>("Text34")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text34");
 
                     b.Property<string>("Text35")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text35");
 
                     b.Property<string>("Text36")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text36");
 
                     b.Property<string>("Text37")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text37");
 
                     b.Property<string>("Text38")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text38");
 
                     b.Property<string>("Text39")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text39");
 
                     b.Property<string>("Text4")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text4");
 
                     b.Property<string>("Text40")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text40");
 
                     b.Property<string>("Text41")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text41");
 
                     b.Property<string>("Text42")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text42");
 
                     b.Property<string>("Text43")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text43");
 
                     b.Property<string>("Text44")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text44");
 
                     b.Property<string>("Text45")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text45");
 
                     b.Property<string>("Text46")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text46");
 
                     b.Property<string>("Text47")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text47");
 
                     b.Property<string>("Text48")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text48");
 
                     b.Property<string>("Text49")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text49");
 
                     b.Property<string>("Text5")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text5");
 
                     b.Property<string>("Text50")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text50");
 
                     b.Property<string>("Text51")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text51");
 
                     b.Property<string>("Text52")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text52");
 
                     b.Property<string>("Text53")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text53");
 
                     b.Property<string>("Text54")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text54");
 
                     b.Property<string>("Text55")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text55");
 
                     b.Property<string>("Text56")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text56");
 
                     b.Property<string>("Text57")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text57");
 
                     b.Property<string>("Text58")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text58");
 
                     b.Property<string>("Text59")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text59");
 
                     b.Property<string>("Text6")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text6");
 
                     b.Property<string>("Text60")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text60");
 
                     b.Property<string>("Text61")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text61");
 
                     b.Property<string>("Text62")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text62");
 
                     b.Property<string>("Text63")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text63");
 
                     b.Property<string>("Text64")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text64");
 
                     b.Property<string>("Text65")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text65");
 
                     b.Property<string>("Text66")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text66");
 
                     b.Property<string>("Text67")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text67");
 
                     b.Property<string>("Text68")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text68");
 
                     b.Property<string>("Text69")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text69");
 
                     b.Property<string>("Text7")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text7");
 
                     b.Property<string>("Text70")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text70");
 
                     b.Property<string>("Text71")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text71");
 
                     b.Property<string>("Text72")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text72");
 
                     b.Property<string>("Text73")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text73");
 
                     b.Property<string>("Text74")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text74");
 
                     b.Property<string>("Text75")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text75");
 
                     b.Property<string>("Text76")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text76");
 
                     b.Property<string>("Text77")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text77");
 
                     b.Property<string>("Text78")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text78");
 
                     b.Property<string>("Text79")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text79");
 
                     b.Property<string>("Text8")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text8");
 
                     b.Property<string>("Text80")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text80");
 
                     b.Property<string>("Text81")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text81");
 
                     b.Property<string>("Text82")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text82");
 
                     b.Property<string>("Text83")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text83");
 
                     b.Property<string>("Text84")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text84");
 
                     b.Property<string>("Text85")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text85");
 
                     b.Property<string>("Text86")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text86");
 
                     b.Property<string>("Text87")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text87");
 
                     b.Property<string>("Text88")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text88");
 
                     b.Property<string>("Text89")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text89");
 
                     b.Property<string>("Text9")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text9");
 
                     b.Property<string>("Text90")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text90");
 
                     b.Property<string>("Text91")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text91");
 
                     b.Property<string>("Text92")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text92");
 
                     b.Property<string>("Text93")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text93");
 
                     b.Property<string>("Text94")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text94");
 
                     b.Property<string>("Text95")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text95");
 
                     b.Property<string>("Text96")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text96");
 
                     b.Property<string>("Text97")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text97");
 
                     b.Property<string>("Text98")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text98");
 
                     b.Property<string>("Text99")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text99");
 
@@ -5391,502 +5162,402 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("period1");
 
                     b.Property<string>("Text1")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text1");
 
                     b.Property<string>("Text10")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text10");
 
                     b.Property<string>("Text100")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text100");
 
                     b.Property<string>("Text11")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text11");
 
                     b.Property<string>("Text12")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text12");
 
                     b.Property<string>("Text13")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text13");
 
                     b.Property<string>("Text14")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text14");
 
                     b.Property<string>("Text15")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text15");
 
                     b.Property<string>("Text16")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text16");
 
                     b.Property<string>("Text17")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text17");
 
                     b.Property<string>("Text18")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text18");
 
                     b.Property<string>("Text19")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text19");
 
                     b.Property<string>("Text2")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text2");
 
                     b.Property<string>("Text20")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text20");
 
                     b.Property<string>("Text21")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text21");
 
                     b.Property<string>("Text22")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text22");
 
                     b.Property<string>("Text23")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text23");
 
                     b.Property<string>("Text24")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text24");
 
                     b.Property<string>("Text25")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text25");
 
                     b.Property<string>("Text26")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text26");
 
                     b.Property<string>("Text27")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text27");
 
                     b.Property<string>("Text28")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text28");
 
                     b.Property<string>("Text29")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text29");
 
                     b.Property<string>("Text3")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text3");
 
                     b.Property<string>("Text30")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text30");
 
                     b.Property<string>("Text31")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text31");
 
                     b.Property<string>("Text32")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text32");
 
                     b.Property<string>("Text33")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text33");
 
                     b.Property<string>("Text34")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text34");
 
                     b.Property<string>("Text35")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text35");
 
                     b.Property<string>("Text36")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text36");
 
                     b.Property<string>("Text37")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text37");
 
                     b.Property<string>("Text38")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text38");
 
                     b.Property<string>("Text39")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text39");
 
                     b.Property<string>("Text4")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text4");
 
                     b.Property<string>("Text40")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text40");
 
                     b.Property<string>("Text41")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text41");
 
                     b.Property<string>("Text42")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text42");
 
                     b.Property<string>("Text43")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text43");
 
                     b.Property<string>("Text44")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text44");
 
                     b.Property<string>("Text45")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text45");
 
                     b.Property<string>("Text46")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text46");
 
                     b.Property<string>("Text47")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text47");
 
                     b.Property<string>("Text48")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text48");
 
                     b.Property<string>("Text49")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text49");
 
                     b.Property<string>("Text5")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text5");
 
                     b.Property<string>("Text50")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text50");
 
                     b.Property<string>("Text51")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text51");
 
                     b.Property<string>("Text52")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text52");
 
                     b.Property<string>("Text53")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text53");
 
                     b.Property<string>("Text54")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text54");
 
                     b.Property<string>("Text55")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text55");
 
                     b.Property<string>("Text56")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text56");
 
                     b.Property<string>("Text57")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text57");
 
                     b.Property<string>("Text58")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text58");
 
                     b.Property<string>("Text59")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text59");
 
                     b.Property<string>("Text6")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text6");
 
                     b.Property<string>("Text60")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text60");
 
                     b.Property<string>("Text61")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text61");
 
                     b.Property<string>("Text62")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text62");
 
                     b.Property<string>("Text63")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text63");
 
                     b.Property<string>("Text64")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text64");
 
                     b.Property<string>("Text65")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text65");
 
                     b.Property<string>("Text66")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text66");
 
                     b.Property<string>("Text67")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text67");
 
                     b.Property<string>("Text68")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text68");
 
                     b.Property<string>("Text69")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text69");
 
                     b.Property<string>("Text7")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text7");
 
                     b.Property<string>("Text70")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text70");
 
                     b.Property<string>("Text71")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text71");
 
                     b.Property<string>("Text72")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text72");
 
                     b.Property<string>("Text73")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text73");
 
                     b.Property<string>("Text74")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text74");
 
                     b.Property<string>("Text75")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text75");
 
                     b.Property<string>("Text76")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text76");
 
                     b.Property<string>("Text77")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text77");
 
                     b.Property<string>("Text78")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text78");
 
                     b.Property<string>("Text79")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text79");
 
                     b.Property<string>("Text8")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text8");
 
                     b.Property<string>("Text80")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text80");
 
                     b.Property<string>("Text81")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text81");
 
                     b.Property<string>("Text82")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text82");
 
                     b.Property<string>("Text83")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text83");
 
                     b.Property<string>("Text84")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text84");
 
                     b.Property<string>("Text85")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text85");
 
                     b.Property<string>("Text86")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text86");
 
                     b.Property<string>("Text87")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text87");
 
                     b.Property<string>("Text88")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text88");
 
                     b.Property<string>("Text89")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text89");
 
                     b.Property<string>("Text9")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text9");
 
                     b.Property<string>("Text90")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text90");
 
                     b.Property<string>("Text91")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text91");
 
                     b.Property<string>("Text92")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text92");
 
                     b.Property<string>("Text93")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text93");
 
                     b.Property<string>("Text94")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text94");
 
                     b.Property<string>("Text95")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text95");
 
                     b.Property<string>("Text96")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text96");
 
                     b.Property<string>("Text97")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text97");
 
                     b.Property<string>("Text98")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text98");
 
                     b.Property<string>("Text99")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text99");
 
@@ -6479,502 +6150,402 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("period1");
 
                     b.Property<string>("Text1")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text1");
 
                     b.Property<string>("Text10")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text10");
 
                     b.Property<string>("Text100")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text100");
 
                     b.Property<string>("Text11")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text11");
 
                     b.Property<string>("Text12")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text12");
 
                     b.Property<string>("Text13")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text13");
 
                     b.Property<string>("Text14")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text14");
 
                     b.Property<string>("Text15")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text15");
 
                     b.Property<string>("Text16")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text16");
 
                     b.Property<string>("Text17")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text17");
 
                     b.Property<string>("Text18")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text18");
 
                     b.Property<string>("Text19")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text19");
 
                     b.Property<string>("Text2")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text2");
 
                     b.Property<string>("Text20")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text20");
 
                     b.Property<string>("Text21")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text21");
 
                     b.Property<string>("Text22")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text22");
 
                     b.Property<string>("Text23")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text23");
 
                     b.Property<string>("Text24")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text24");
 
                     b.Property<string>("Text25")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text25");
 
                     b.Property<string>("Text26")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text26");
 
                     b.Property<string>("Text27")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text27");
 
                     b.Property<string>("Text28")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text28");
 
                     b.Property<string>("Text29")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text29");
 
                     b.Property<string>("Text3")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text3");
 
                     b.Property<string>("Text30")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text30");
 
                     b.Property<string>("Text31")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text31");
 
                     b.Property<string>("Text32")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text32");
 
                     b.Property<string>("Text33")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text33");
 
                     b.Property<string>("Text34")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text34");
 
                     b.Property<string>("Text35")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text35");
 
                     b.Property<string>("Text36")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text36");
 
                     b.Property<string>("Text37")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text37");
 
                     b.Property<string>("Text38")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text38");
 
                     b.Property<string>("Text39")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text39");
 
                     b.Property<string>("Text4")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text4");
 
                     b.Property<string>("Text40")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text40");
 
                     b.Property<string>("Text41")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text41");
 
                     b.Property<string>("Text42")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text42");
 
                     b.Property<string>("Text43")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text43");
 
                     b.Property<string>("Text44")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text44");
 
                     b.Property<string>("Text45")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text45");
 
                     b.Property<string>("Text46")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text46");
 
                     b.Property<string>("Text47")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text47");
 
                     b.Property<string>("Text48")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text48");
 
                     b.Property<string>("Text49")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text49");
 
                     b.Property<string>("Text5")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text5");
 
                     b.Property<string>("Text50")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text50");
 
                     b.Property<string>("Text51")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text51");
 
                     b.Property<string>("Text52")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text52");
 
                     b.Property<string>("Text53")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text53");
 
                     b.Property<string>("Text54")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text54");
 
                     b.Property<string>("Text55")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text55");
 
                     b.Property<string>("Text56")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text56");
 
                     b.Property<string>("Text57")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text57");
 
                     b.Property<string>("Text58")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text58");
 
                     b.Property<string>("Text59")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text59");
 
                     b.Property<string>("Text6")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text6");
 
                     b.Property<string>("Text60")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text60");
 
                     b.Property<string>("Text61")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text61");
 
                     b.Property<string>("Text62")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text62");
 
                     b.Property<string>("Text63")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text63");
 
                     b.Property<string>("Text64")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text64");
 
                     b.Property<string>("Text65")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text65");
 
                     b.Property<string>("Text66")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text66");
 
                     b.Property<string>("Text67")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text67");
 
                     b.Property<string>("Text68")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text68");
 
                     b.Property<string>("Text69")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text69");
 
                     b.Property<string>("Text7")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text7");
 
                     b.Property<string>("Text70")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text70");
 
                     b.Property<string>("Text71")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text71");
 
                     b.Property<string>("Text72")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text72");
 
                     b.Property<string>("Text73")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text73");
 
                     b.Property<string>("Text74")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text74");
 
                     b.Property<string>("Text75")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text75");
 
                     b.Property<string>("Text76")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text76");
 
                     b.Property<string>("Text77")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text77");
 
                     b.Property<string>("Text78")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text78");
 
                     b.Property<string>("Text79")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text79");
 
                     b.Property<string>("Text8")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text8");
 
                     b.Property<string>("Text80")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text80");
 
                     b.Property<string>("Text81")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text81");
 
                     b.Property<string>("Text82")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text82");
 
                     b.Property<string>("Text83")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text83");
 
                     b.Property<string>("Text84")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text84");
 
                     b.Property<string>("Text85")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text85");
 
                     b.Property<string>("Text86")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text86");
 
                     b.Property<string>("Text87")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text87");
 
                     b.Property<string>("Text88")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text88");
 
                     b.Property<string>("Text89")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text89");
 
                     b.Property<string>("Text9")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text9");
 
                     b.Property<string>("Text90")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text90");
 
                     b.Property<string>("Text91")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text91");
 
                     b.Property<string>("Text92")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text92");
 
                     b.Property<string>("Text93")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text93");
 
                     b.Property<string>("Text94")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text94");
 
                     b.Property<string>("Text95")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text95");
 
                     b.Property<string>("Text96")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text96");
 
                     b.Property<string>("Text97")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text97");
 
                     b.Property<string>("Text98")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text98");
 
                     b.Property<string>("Text99")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text99");
 
@@ -7567,502 +7138,402 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("period1");
 
                     b.Property<string>("Text1")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text1");
 
                     b.Property<string>("Text10")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text10");
 
                     b.Property<string>("Text100")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text100");
 
                     b.Property<string>("Text11")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text11");
 
                     b.Property<string>("Text12")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text12");
 
                     b.Property<string>("Text13")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text13");
 
                     b.Property<string>("Text14")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text14");
 
                     b.Property<string>("Text15")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text15");
 
                     b.Property<string>("Text16")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text16");
 
                     b.Property<string>("Text17")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text17");
 
                     b.Property<string>("Text18")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text18");
 
                     b.Property<string>("Text19")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text19");
 
                     b.Property<string>("Text2")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text2");
 
                     b.Property<string>("Text20")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text20");
 
                     b.Property<string>("Text21")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text21");
 
                     b.Property<string>("Text22")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text22");
 
                     b.Property<string>("Text23")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text23");
 
                     b.Property<string>("Text24")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text24");
 
                     b.Property<string>("Text25")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text25");
 
                     b.Property<string>("Text26")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text26");
 
                     b.Property<string>("Text27")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text27");
 
                     b.Property<string>("Text28")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text28");
 
                     b.Property<string>("Text29")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text29");
 
                     b.Property<string>("Text3")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text3");
 
                     b.Property<string>("Text30")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text30");
 
                     b.Property<string>("Text31")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text31");
 
                     b.Property<string>("Text32")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text32");
 
                     b.Property<string>("Text33")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text33");
 
                     b.Property<string>("Text34")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text34");
 
                     b.Property<string>("Text35")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text35");
 
                     b.Property<string>("Text36")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text36");
 
                     b.Property<string>("Text37")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text37");
 
                     b.Property<string>("Text38")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text38");
 
                     b.Property<string>("Text39")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text39");
 
                     b.Property<string>("Text4")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text4");
 
                     b.Property<string>("Text40")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text40");
 
                     b.Property<string>("Text41")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text41");
 
                     b.Property<string>("Text42")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text42");
 
                     b.Property<string>("Text43")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text43");
 
                     b.Property<string>("Text44")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text44");
 
                     b.Property<string>("Text45")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text45");
 
                     b.Property<string>("Text46")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text46");
 
                     b.Property<string>("Text47")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text47");
 
                     b.Property<string>("Text48")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text48");
 
                     b.Property<string>("Text49")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text49");
 
                     b.Property<string>("Text5")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text5");
 
                     b.Property<string>("Text50")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text50");
 
                     b.Property<string>("Text51")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text51");
 
                     b.Property<string>("Text52")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text52");
 
                     b.Property<string>("Text53")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text53");
 
                     b.Property<string>("Text54")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text54");
 
                     b.Property<string>("Text55")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text55");
 
                     b.Property<string>("Text56")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text56");
 
                     b.Property<string>("Text57")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text57");
 
                     b.Property<string>("Text58")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text58");
 
                     b.Property<string>("Text59")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text59");
 
                     b.Property<string>("Text6")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text6");
 
                     b.Property<string>("Text60")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text60");
 
                     b.Property<string>("Text61")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text61");
 
                     b.Property<string>("Text62")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text62");
 
                     b.Property<string>("Text63")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text63");
 
                     b.Property<string>("Text64")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text64");
 
                     b.Property<string>("Text65")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text65");
 
                     b.Property<string>("Text66")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text66");
 
                     b.Property<string>("Text67")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text67");
 
                     b.Property<string>("Text68")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text68");
 
                     b.Property<string>("Text69")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text69");
 
                     b.Property<string>("Text7")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text7");
 
                     b.Property<string>("Text70")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text70");
 
                     b.Property<string>("Text71")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text71");
 
                     b.Property<string>("Text72")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text72");
 
                     b.Property<string>("Text73")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text73");
 
                     b.Property<string>("Text74")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text74");
 
                     b.Property<string>("Text75")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text75");
 
                     b.Property<string>("Text76")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text76");
 
                     b.Property<string>("Text77")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text77");
 
                     b.Property<string>("Text78")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text78");
 
                     b.Property<string>("Text79")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text79");
 
                     b.Property<string>("Text8")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text8");
 
                     b.Property<string>("Text80")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text80");
 
                     b.Property<string>("Text81")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text81");
 
                     b.Property<string>("Text82")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text82");
 
                     b.Property<string>("Text83")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text83");
 
                     b.Property<string>("Text84")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text84");
 
                     b.Property<string>("Text85")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text85");
 
                     b.Property<string>("Text86")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text86");
 
                     b.Property<string>("Text87")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text87");
 
                     b.Property<string>("Text88")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text88");
 
                     b.Property<string>("Text89")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text89");
 
                     b.Property<string>("Text9")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text9");
 
                     b.Property<string>("Text90")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text90");
 
                     b.Property<string>("Text91")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text91");
 
                     b.Property<string>("Text92")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text92");
 
                     b.Property<string>("Text93")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text93");
 
                     b.Property<string>("Text94")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text94");
 
                     b.Property<string>("Text95")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text95");
 
                     b.Property<string>("Text96")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text96");
 
                     b.Property<string>("Text97")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text97");
 
                     b.Property<string>("Text98")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text98");
 
                     b.Property<string>("Text99")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text99");
 
@@ -9643,502 +9114,402 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("period1");
 
                     b.Property<string>("Text1")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text1");
 
                     b.Property<string>("Text10")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text10");
 
                     b.Property<string>("Text100")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text100");
 
                     b.Property<string>("Text11")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text11");
 
                     b.Property<string>("Text12")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text12");
 
                     b.Property<string>("Text13")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text13");
 
                     b.Property<string>("Text14")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text14");
 
                     b.Property<string>("Text15")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text15");
 
                     b.Property<string>("Text16")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text16");
 
                     b.Property<string>("Text17")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text17");
 
                     b.Property<string>("Text18")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text18");
 
                     b.Property<string>("Text19")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text19");
 
                     b.Property<string>("Text2")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text2");
 
                     b.Property<string>("Text20")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text20");
 
                     b.Property<string>("Text21")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text21");
 
                     b.Property<string>("Text22")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text22");
 
                     b.Property<string>("Text23")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text23");
 
                     b.Property<string>("Text24")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text24");
 
                     b.Property<string>("Text25")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text25");
 
                     b.Property<string>("Text26")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text26");
 
                     b.Property<string>("Text27")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text27");
 
                     b.Property<string>("Text28")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text28");
 
                     b.Property<string>("Text29")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text29");
 
                     b.Property<string>("Text3")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text3");
 
                     b.Property<string>("Text30")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text30");
 
                     b.Property<string>("Text31")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text31");
 
                     b.Property<string>("Text32")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text32");
 
                     b.Property<string>("Text33")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text33");
 
                     b.Property<string>("Text34")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text34");
 
                     b.Property<string>("Text35")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text35");
 
                     b.Property<string>("Text36")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text36");
 
                     b.Property<string>("Text37")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text37");
 
                     b.Property<string>("Text38")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text38");
 
                     b.Property<string>("Text39")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text39");
 
                     b.Property<string>("Text4")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text4");
 
                     b.Property<string>("Text40")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text40");
 
                     b.Property<string>("Text41")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text41");
 
                     b.Property<string>("Text42")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text42");
 
                     b.Property<string>("Text43")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text43");
 
                     b.Property<string>("Text44")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text44");
 
                     b.Property<string>("Text45")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text45");
 
                     b.Property<string>("Text46")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text46");
 
                     b.Property<string>("Text47")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text47");
 
                     b.Property<string>("Text48")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text48");
 
                     b.Property<string>("Text49")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text49");
 
                     b.Property<string>("Text5")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text5");
 
                     b.Property<string>("Text50")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text50");
 
                     b.Property<string>("Text51")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text51");
 
                     b.Property<string>("Text52")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text52");
 
                     b.Property<string>("Text53")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text53");
 
                     b.Property<string>("Text54")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text54");
 
                     b.Property<string>("Text55")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text55");
 
                     b.Property<string>("Text56")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text56");
 
                     b.Property<string>("Text57")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text57");
 
                     b.Property<string>("Text58")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text58");
 
                     b.Property<string>("Text59")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text59");
 
                     b.Property<string>("Text6")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text6");
 
                     b.Property<string>("Text60")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text60");
 
                     b.Property<string>("Text61")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text61");
 
                     b.Property<string>("Text62")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text62");
 
                     b.Property<string>("Text63")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text63");
 
                     b.Property<string>("Text64")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text64");
 
                     b.Property<string>("Text65")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text65");
 
                     b.Property<string>("Text66")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text66");
 
                     b.Property<string>("Text67")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text67");
 
                     b.Property<string>("Text68")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text68");
 
                     b.Property<string>("Text69")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text69");
 
                     b.Property<string>("Text7")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text7");
 
                     b.Property<string>("Text70")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text70");
 
                     b.Property<string>("Text71")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text71");
 
                     b.Property<string>("Text72")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text72");
 
                     b.Property<string>("Text73")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text73");
 
                     b.Property<string>("Text74")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text74");
 
                     b.Property<string>("Text75")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text75");
 
                     b.Property<string>("Text76")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text76");
 
                     b.Property<string>("Text77")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text77");
 
                     b.Property<string>("Text78")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text78");
 
                     b.Property<string>("Text79")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text79");
 
                     b.Property<string>("Text8")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text8");
 
                     b.Property<string>("Text80")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text80");
 
                     b.Property<string>("Text81")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text81");
 
                     b.Property<string>("Text82")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text82");
 
                     b.Property<string>("Text83")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text83");
 
                     b.Property<string>("Text84")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text84");
 
                     b.Property<string>("Text85")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text85");
 
                     b.Property<string>("Text86")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text86");
 
                     b.Property<string>("Text87")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text87");
 
                     b.Property<string>("Text88")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text88");
 
                     b.Property<string>("Text89")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text89");
 
                     b.Property<string>("Text9")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text9");
 
                     b.Property<string>("Text90")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text90");
 
                     b.Property<string>("Text91")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text91");
 
                     b.Property<string>("Text92")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text92");
 
                     b.Property<string>("Text93")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text93");
 
                     b.Property<string>("Text94")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text94");
 
                     b.Property<string>("Text95")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text95");
 
                     b.Property<string>("Text96")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text96");
 
                     b.Property<string>("Text97")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text97");
 
                     b.Property<string>("Text98")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text98");
 
                     b.Property<string>("Text99")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text99");
 
@@ -14683,502 +14054,402 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("period1");
 
                     b.Property<string>("Text1")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text1");
 
                     b.Property<string>("Text10")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text10");
 
                     b.Property<string>("Text100")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text100");
 
                     b.Property<string>("Text11")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text11");
 
                     b.Property<string>("Text12")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text12");
 
                     b.Property<string>("Text13")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text13");
 
                     b.Property<string>("Text14")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text14");
 
                     b.Property<string>("Text15")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text15");
 
                     b.Property<string>("Text16")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text16");
 
                     b.Property<string>("Text17")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text17");
 
                     b.Property<string>("Text18")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text18");
 
                     b.Property<string>("Text19")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text19");
 
                     b.Property<string>("Text2")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text2");
 
                     b.Property<string>("Text20")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text20");
 
                     b.Property<string>("Text21")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text21");
 
                     b.Property<string>("Text22")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text22");
 
                     b.Property<string>("Text23")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text23");
 
                     b.Property<string>("Text24")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text24");
 
                     b.Property<string>("Text25")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text25");
 
                     b.Property<string>("Text26")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text26");
 
                     b.Property<string>("Text27")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text27");
 
                     b.Property<string>("Text28")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text28");
 
                     b.Property<string>("Text29")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text29");
 
                     b.Property<string>("Text3")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text3");
 
                     b.Property<string>("Text30")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text30");
 
                     b.Property<string>("Text31")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text31");
 
                     b.Property<string>("Text32")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text32");
 
                     b.Property<string>("Text33")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text33");
 
                     b.Property<string>("Text34")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text34");
 
                     b.Property<string>("Text35")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text35");
 
                     b.Property<string>("Text36")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text36");
 
                     b.Property<string>("Text37")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text37");
 
                     b.Property<string>("Text38")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text38");
 
                     b.Property<string>("Text39")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text39");
 
                     b.Property<string>("Text4")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text4");
 
                     b.Property<string>("Text40")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text40");
 
                     b.Property<string>("Text41")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text41");
 
                     b.Property<string>("Text42")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text42");
 
                     b.Property<string>("Text43")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text43");
 
                     b.Property<string>("Text44")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text44");
 
                     b.Property<string>("Text45")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text45");
 
                     b.Property<string>("Text46")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text46");
 
                     b.Property<string>("Text47")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text47");
 
                     b.Property<string>("Text48")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text48");
 
                     b.Property<string>("Text49")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text49");
 
                     b.Property<string>("Text5")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text5");
 
                     b.Property<string>("Text50")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text50");
 
                     b.Property<string>("Text51")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text51");
 
                     b.Property<string>("Text52")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text52");
 
                     b.Property<string>("Text53")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text53");
 
                     b.Property<string>("Text54")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text54");
 
                     b.Property<string>("Text55")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text55");
 
                     b.Property<string>("Text56")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text56");
 
                     b.Property<string>("Text57")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text57");
 
                     b.Property<string>("Text58")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text58");
 
                     b.Property<string>("Text59")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text59");
 
                     b.Property<string>("Text6")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text6");
 
                     b.Property<string>("Text60")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text60");
 
                     b.Property<string>("Text61")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text61");
 
                     b.Property<string>("Text62")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text62");
 
                     b.Property<string>("Text63")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text63");
 
                     b.Property<string>("Text64")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text64");
 
                     b.Property<string>("Text65")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text65");
 
                     b.Property<string>("Text66")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text66");
 
                     b.Property<string>("Text67")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text67");
 
                     b.Property<string>("Text68")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text68");
 
                     b.Property<string>("Text69")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text69");
 
                     b.Property<string>("Text7")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text7");
 
                     b.Property<string>("Text70")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text70");
 
                     b.Property<string>("Text71")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text71");
 
                     b.Property<string>("Text72")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text72");
 
                     b.Property<string>("Text73")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text73");
 
                     b.Property<string>("Text74")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text74");
 
                     b.Property<string>("Text75")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text75");
 
                     b.Property<string>("Text76")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text76");
 
                     b.Property<string>("Text77")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text77");
 
                     b.Property<string>("Text78")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text78");
 
                     b.Property<string>("Text79")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text79");
 
                     b.Property<string>("Text8")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text8");
 
                     b.Property<string>("Text80")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text80");
 
                     b.Property<string>("Text81")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text81");
 
                     b.Property<string>("Text82")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text82");
 
                     b.Property<string>("Text83")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text83");
 
                     b.Property<string>("Text84")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text84");
 
                     b.Property<string>("Text85")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text85");
 
                     b.Property<string>("Text86")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text86");
 
                     b.Property<string>("Text87")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text87");
 
                     b.Property<string>("Text88")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text88");
 
                     b.Property<string>("Text89")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text89");
 
                     b.Property<string>("Text9")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text9");
 
                     b.Property<string>("Text90")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text90");
 
                     b.Property<string>("Text91")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text91");
 
                     b.Property<string>("Text92")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text92");
 
                     b.Property<string>("Text93")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text93");
 
                     b.Property<string>("Text94")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text94");
 
                     b.Property<string>("Text95")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text95");
 
                     b.Property<string>("Text96")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text96");
 
                     b.Property<string>("Text97")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text97");
 
                     b.Property<string>("Text98")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text98");
 
                     b.Property<string>("Text99")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text99");
 
@@ -18735,502 +18006,402 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("period1");
 
                     b.Property<string>("Text1")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text1");
 
                     b.Property<string>("Text10")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text10");
 
                     b.Property<string>("Text100")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text100");
 
                     b.Property<string>("Text11")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text11");
 
                     b.Property<string>("Text12")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text12");
 
                     b.Property<string>("Text13")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text13");
 
                     b.Property<string>("Text14")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text14");
 
                     b.Property<string>("Text15")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text15");
 
                     b.Property<string>("Text16")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text16");
 
                     b.Property<string>("Text17")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text17");
 
                     b.Property<string>("Text18")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text18");
 
                     b.Property<string>("Text19")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text19");
 
                     b.Property<string>("Text2")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text2");
 
                     b.Property<string>("Text20")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text20");
 
                     b.Property<string>("Text21")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text21");
 
                     b.Property<string>("Text22")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text22");
 
                     b.Property<string>("Text23")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text23");
 
                     b.Property<string>("Text24")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text24");
 
                     b.Property<string>("Text25")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text25");
 
                     b.Property<string>("Text26")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text26");
 
                     b.Property<string>("Text27")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text27");
 
                     b.Property<string>("Text28")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text28");
 
                     b.Property<string>("Text29")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text29");
 
                     b.Property<string>("Text3")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text3");
 
                     b.Property<string>("Text30")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text30");
 
                     b.Property<string>("Text31")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text31");
 
                     b.Property<string>("Text32")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text32");
 
                     b.Property<string>("Text33")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text33");
 
                     b.Property<string>("Text34")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text34");
 
                     b.Property<string>("Text35")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text35");
 
                     b.Property<string>("Text36")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text36");
 
                     b.Property<string>("Text37")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text37");
 
                     b.Property<string>("Text38")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text38");
 
                     b.Property<string>("Text39")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text39");
 
                     b.Property<string>("Text4")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text4");
 
                     b.Property<string>("Text40")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text40");
 
                     b.Property<string>("Text41")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text41");
 
                     b.Property<string>("Text42")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text42");
 
                     b.Property<string>("Text43")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text43");
 
                     b.Property<string>("Text44")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text44");
 
                     b.Property<string>("Text45")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text45");
 
                     b.Property<string>("Text46")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text46");
 
                     b.Property<string>("Text47")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text47");
 
                     b.Property<string>("Text48")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text48");
 
                     b.Property<string>("Text49")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text49");
 
                     b.Property<string>("Text5")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text5");
 
                     b.Property<string>("Text50")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text50");
 
                     b.Property<string>("Text51")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text51");
 
                     b.Property<string>("Text52")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text52");
 
                     b.Property<string>("Text53")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text53");
 
                     b.Property<string>("Text54")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text54");
 
                     b.Property<string>("Text55")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text55");
 
                     b.Property<string>("Text56")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text56");
 
                     b.Property<string>("Text57")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text57");
 
                     b.Property<string>("Text58")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text58");
 
                     b.Property<string>("Text59")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text59");
 
                     b.Property<string>("Text6")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text6");
 
                     b.Property<string>("Text60")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text60");
 
                     b.Property<string>("Text61")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text61");
 
                     b.Property<string>("Text62")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text62");
 
                     b.Property<string>("Text63")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text63");
 
                     b.Property<string>("Text64")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text64");
 
                     b.Property<string>("Text65")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text65");
 
                     b.Property<string>("Text66")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text66");
 
                     b.Property<string>("Text67")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text67");
 
                     b.Property<string>("Text68")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text68");
 
                     b.Property<string>("Text69")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text69");
 
                     b.Property<string>("Text7")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text7");
 
                     b.Property<string>("Text70")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text70");
 
                     b.Property<string>("Text71")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text71");
 
                     b.Property<string>("Text72")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text72");
 
                     b.Property<string>("Text73")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text73");
 
                     b.Property<string>("Text74")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text74");
 
                     b.Property<string>("Text75")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text75");
 
                     b.Property<string>("Text76")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text76");
 
                     b.Property<string>("Text77")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text77");
 
                     b.Property<string>("Text78")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text78");
 
                     b.Property<string>("Text79")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text79");
 
                     b.Property<string>("Text8")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text8");
 
                     b.Property<string>("Text80")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text80");
 
                     b.Property<string>("Text81")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text81");
 
                     b.Property<string>("Text82")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text82");
 
                     b.Property<string>("Text83")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text83");
 
                     b.Property<string>("Text84")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text84");
 
                     b.Property<string>("Text85")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text85");
 
                     b.Property<string>("Text86")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text86");
 
                     b.Property<string>("Text87")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text87");
 
                     b.Property<string>("Text88")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text88");
 
                     b.Property<string>("Text89")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text89");
 
                     b.Property<string>("Text9")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text9");
 
                     b.Property<string>("Text90")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text90");
 
                     b.Property<string>("Text91")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text91");
 
                     b.Property<string>("Text92")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text92");
 
                     b.Property<string>("Text93")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text93");
 
                     b.Property<string>("Text94")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text94");
 
                     b.Property<string>("Text95")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text95");
 
                     b.Property<string>("Text96")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text96");
 
                     b.Property<string>("Text97")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text97");
 
                     b.Property<string>("Text98")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text98");
 
                     b.Property<string>("Text99")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text99");
 
@@ -19823,502 +18994,402 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("period1");
 
                     b.Property<string>("Text1")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text1");
 
                     b.Property<string>("Text10")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text10");
 
                     b.Property<string>("Text100")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text100");
 
                     b.Property<string>("Text11")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text11");
 
                     b.Property<string>("Text12")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text12");
 
                     b.Property<string>("Text13")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text13");
 
                     b.Property<string>("Text14")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text14");
 
                     b.Property<string>("Text15")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text15");
 
                     b.Property<string>("Text16")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text16");
 
                     b.Property<string>("Text17")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text17");
 
                     b.Property<string>("Text18")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text18");
 
                     b.Property<string>("Text19")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text19");
 
                     b.Property<string>("Text2")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text2");
 
                     b.Property<string>("Text20")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text20");
 
                     b.Property<string>("Text21")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text21");
 
                     b.Property<string>("Text22")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text22");
 
                     b.Property<string>("Text23")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text23");
 
                     b.Property<string>("Text24")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text24");
 
                     b.Property<string>("Text25")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text25");
 
                     b.Property<string>("Text26")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text26");
 
                     b.Property<string>("Text27")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text27");
 
                     b.Property<string>("Text28")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text28");
 
                     b.Property<string>("Text29")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text29");
 
                     b.Property<string>("Text3")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text3");
 
                     b.Property<string>("Text30")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text30");
 
                     b.Property<string>("Text31")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text31");
 
                     b.Property<string>("Text32")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text32");
 
                     b.Property<string>("Text33")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text33");
 
                     b.Property<string>("Text34")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text34");
 
                     b.Property<string>("Text35")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text35");
 
                     b.Property<string>("Text36")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text36");
 
                     b.Property<string>("Text37")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text37");
 
                     b.Property<string>("Text38")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text38");
 
                     b.Property<string>("Text39")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text39");
 
                     b.Property<string>("Text4")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text4");
 
                     b.Property<string>("Text40")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text40");
 
                     b.Property<string>("Text41")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text41");
 
                     b.Property<string>("Text42")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text42");
 
                     b.Property<string>("Text43")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text43");
 
                     b.Property<string>("Text44")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text44");
 
                     b.Property<string>("Text45")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text45");
 
                     b.Property<string>("Text46")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text46");
 
                     b.Property<string>("Text47")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text47");
 
                     b.Property<string>("Text48")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text48");
 
                     b.Property<string>("Text49")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text49");
 
                     b.Property<string>("Text5")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text5");
 
                     b.Property<string>("Text50")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text50");
 
                     b.Property<string>("Text51")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text51");
 
                     b.Property<string>("Text52")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text52");
 
                     b.Property<string>("Text53")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text53");
 
                     b.Property<string>("Text54")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text54");
 
                     b.Property<string>("Text55")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text55");
 
                     b.Property<string>("Text56")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text56");
 
                     b.Property<string>("Text57")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text57");
 
                     b.Property<string>("Text58")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text58");
 
                     b.Property<string>("Text59")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text59");
 
                     b.Property<string>("Text6")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text6");
 
                     b.Property<string>("Text60")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text60");
 
                     b.Property<string>("Text61")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text61");
 
                     b.Property<string>("Text62")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text62");
 
                     b.Property<string>("Text63")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text63");
 
                     b.Property<string>("Text64")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text64");
 
                     b.Property<string>("Text65")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text65");
 
                     b.Property<string>("Text66")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text66");
 
                     b.Property<string>("Text67")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text67");
 
                     b.Property<string>("Text68")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text68");
 
                     b.Property<string>("Text69")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text69");
 
                     b.Property<string>("Text7")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text7");
 
                     b.Property<string>("Text70")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text70");
 
                     b.Property<string>("Text71")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text71");
 
                     b.Property<string>("Text72")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text72");
 
                     b.Property<string>("Text73")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text73");
 
                     b.Property<string>("Text74")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text74");
 
                     b.Property<string>("Text75")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text75");
 
                     b.Property<string>("Text76")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text76");
 
                     b.Property<string>("Text77")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text77");
 
                     b.Property<string>("Text78")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text78");
 
                     b.Property<string>("Text79")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text79");
 
                     b.Property<string>("Text8")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text8");
 
                     b.Property<string>("Text80")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text80");
 
                     b.Property<string>("Text81")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text81");
 
                     b.Property<string>("Text82")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text82");
 
                     b.Property<string>("Text83")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text83");
 
                     b.Property<string>("Text84")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text84");
 
                     b.Property<string>("Text85")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text85");
 
                     b.Property<string>("Text86")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text86");
 
                     b.Property<string>("Text87")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text87");
 
                     b.Property<string>("Text88")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text88");
 
                     b.Property<string>("Text89")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text89");
 
                     b.Property<string>("Text9")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text9");
 
                     b.Property<string>("Text90")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text90");
 
                     b.Property<string>("Text91")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text91");
 
                     b.Property<string>("Text92")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text92");
 
                     b.Property<string>("Text93")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text93");
 
                     b.Property<string>("Text94")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text94");
 
                     b.Property<string>("Text95")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text95");
 
                     b.Property<string>("Text96")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text96");
 
                     b.Property<string>("Text97")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text97");
 
                     b.Property<string>("Text98")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text98");
 
                     b.Property<string>("Text99")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text99");
 
@@ -24863,502 +23934,402 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("period1");
 
                     b.Property<string>("Text1")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text1");
 
                     b.Property<string>("Text10")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text10");
 
                     b.Property<string>("Text100")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text100");
 
                     b.Property<string>("Text11")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text11");
 
                     b.Property<string>("Text12")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text12");
 
                     b.Property<string>("Text13")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text13");
 
                     b.Property<string>("Text14")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text14");
 
                     b.Property<string>("Text15")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text15");
 
                     b.Property<string>("Text16")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text16");
 
                     b.Property<string>("Text17")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text17");
 
                     b.Property<string>("Text18")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text18");
 
                     b.Property<string>("Text19")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text19");
 
                     b.Property<string>("Text2")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text2");
 
                     b.Property<string>("Text20")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text20");
 
                     b.Property<string>("Text21")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text21");
 
                     b.Property<string>("Text22")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text22");
 
                     b.Property<string>("Text23")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text23");
 
                     b.Property<string>("Text24")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text24");
 
                     b.Property<string>("Text25")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text25");
 
                     b.Property<string>("Text26")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text26");
 
                     b.Property<string>("Text27")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text27");
 
                     b.Property<string>("Text28")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text28");
 
                     b.Property<string>("Text29")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text29");
 
                     b.Property<string>("Text3")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text3");
 
                     b.Property<string>("Text30")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text30");
 
                     b.Property<string>("Text31")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text31");
 
                     b.Property<string>("Text32")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text32");
 
                     b.Property<string>("Text33")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text33");
 
                     b.Property<string>("Text34")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text34");
 
                     b.Property<string>("Text35")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text35");
 
                     b.Property<string>("Text36")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text36");
 
                     b.Property<string>("Text37")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text37");
 
                     b.Property<string>("Text38")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text38");
 
                     b.Property<string>("Text39")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text39");
 
                     b.Property<string>("Text4")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text4");
 
                     b.Property<string>("Text40")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text40");
 
                     b.Property<string>("Text41")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text41");
 
                     b.Property<string>("Text42")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text42");
 
                     b.Property<string>("Text43")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text43");
 
                     b.Property<string>("Text44")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text44");
 
                     b.Property<string>("Text45")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text45");
 
                     b.Property<string>("Text46")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text46");
 
                     b.Property<string>("Text47")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text47");
 
                     b.Property<string>("Text48")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text48");
 
                     b.Property<string>("Text49")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text49");
 
                     b.Property<string>("Text5")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text5");
 
                     b.Property<string>("Text50")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text50");
 
                     b.Property<string>("Text51")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text51");
 
                     b.Property<string>("Text52")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text52");
 
                     b.Property<string>("Text53")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text53");
 
                     b.Property<string>("Text54")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text54");
 
                     b.Property<string>("Text55")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text55");
 
                     b.Property<string>("Text56")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text56");
 
                     b.Property<string>("Text57")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text57");
 
                     b.Property<string>("Text58")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text58");
 
                     b.Property<string>("Text59")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text59");
 
                     b.Property<string>("Text6")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text6");
 
                     b.Property<string>("Text60")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text60");
 
                     b.Property<string>("Text61")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text61");
 
                     b.Property<string>("Text62")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text62");
 
                     b.Property<string>("Text63")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text63");
 
                     b.Property<string>("Text64")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text64");
 
                     b.Property<string>("Text65")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text65");
 
                     b.Property<string>("Text66")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text66");
 
                     b.Property<string>("Text67")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text67");
 
                     b.Property<string>("Text68")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text68");
 
                     b.Property<string>("Text69")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text69");
 
                     b.Property<string>("Text7")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text7");
 
                     b.Property<string>("Text70")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text70");
 
                     b.Property<string>("Text71")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text71");
 
                     b.Property<string>("Text72")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text72");
 
                     b.Property<string>("Text73")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text73");
 
                     b.Property<string>("Text74")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text74");
 
                     b.Property<string>("Text75")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text75");
 
                     b.Property<string>("Text76")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text76");
 
                     b.Property<string>("Text77")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text77");
 
                     b.Property<string>("Text78")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text78");
 
                     b.Property<string>("Text79")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text79");
 
                     b.Property<string>("Text8")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text8");
 
                     b.Property<string>("Text80")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text80");
 
                     b.Property<string>("Text81")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text81");
 
                     b.Property<string>("Text82")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text82");
 
                     b.Property<string>("Text83")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text83");
 
                     b.Property<string>("Text84")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text84");
 
                     b.Property<string>("Text85")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text85");
 
                     b.Property<string>("Text86")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text86");
 
                     b.Property<string>("Text87")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text87");
 
                     b.Property<string>("Text88")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text88");
 
                     b.Property<string>("Text89")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text89");
 
                     b.Property<string>("Text9")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text9");
 
                     b.Property<string>("Text90")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text90");
 
                     b.Property<string>("Text91")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text91");
 
                     b.Property<string>("Text92")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text92");
 
                     b.Property<string>("Text93")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text93");
 
                     b.Property<string>("Text94")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text94");
 
                     b.Property<string>("Text95")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text95");
 
                     b.Property<string>("Text96")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text96");
 
                     b.Property<string>("Text97")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text97");
 
                     b.Property<string>("Text98")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text98");
 
                     b.Property<string>("Text99")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text99");
 
@@ -25951,502 +24922,402 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("period1");
 
                     b.Property<string>("Text1")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text1");
 
                     b.Property<string>("Text10")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text10");
 
                     b.Property<string>("Text100")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text100");
 
                     b.Property<string>("Text11")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text11");
 
                     b.Property<string>("Text12")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text12");
 
                     b.Property<string>("Text13")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text13");
 
                     b.Property<string>("Text14")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text14");
 
                     b.Property<string>("Text15")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text15");
 
                     b.Property<string>("Text16")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text16");
 
                     b.Property<string>("Text17")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text17");
 
                     b.Property<string>("Text18")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text18");
 
                     b.Property<string>("Text19")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text19");
 
                     b.Property<string>("Text2")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text2");
 
                     b.Property<string>("Text20")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text20");
 
                     b.Property<string>("Text21")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text21");
 
                     b.Property<string>("Text22")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text22");
 
                     b.Property<string>("Text23")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text23");
 
                     b.Property<string>("Text24")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text24");
 
                     b.Property<string>("Text25")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text25");
 
                     b.Property<string>("Text26")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text26");
 
                     b.Property<string>("Text27")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text27");
 
                     b.Property<string>("Text28")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text28");
 
                     b.Property<string>("Text29")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text29");
 
                     b.Property<string>("Text3")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text3");
 
                     b.Property<string>("Text30")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text30");
 
                     b.Property<string>("Text31")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text31");
 
                     b.Property<string>("Text32")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text32");
 
                     b.Property<string>("Text33")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text33");
 
                     b.Property<string>("Text34")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text34");
 
                     b.Property<string>("Text35")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text35");
 
                     b.Property<string>("Text36")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text36");
 
                     b.Property<string>("Text37")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text37");
 
                     b.Property<string>("Text38")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text38");
 
                     b.Property<string>("Text39")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text39");
 
                     b.Property<string>("Text4")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text4");
 
                     b.Property<string>("Text40")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text40");
 
                     b.Property<string>("Text41")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text41");
 
                     b.Property<string>("Text42")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text42");
 
                     b.Property<string>("Text43")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text43");
 
                     b.Property<string>("Text44")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text44");
 
                     b.Property<string>("Text45")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text45");
 
                     b.Property<string>("Text46")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text46");
 
                     b.Property<string>("Text47")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text47");
 
                     b.Property<string>("Text48")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text48");
 
                     b.Property<string>("Text49")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text49");
 
                     b.Property<string>("Text5")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text5");
 
                     b.Property<string>("Text50")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text50");
 
                     b.Property<string>("Text51")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text51");
 
                     b.Property<string>("Text52")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text52");
 
                     b.Property<string>("Text53")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text53");
 
                     b.Property<string>("Text54")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text54");
 
                     b.Property<string>("Text55")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text55");
 
                     b.Property<string>("Text56")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text56");
 
                     b.Property<string>("Text57")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text57");
 
                     b.Property<string>("Text58")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text58");
 
                     b.Property<string>("Text59")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text59");
 
                     b.Property<string>("Text6")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text6");
 
                     b.Property<string>("Text60")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text60");
 
                     b.Property<string>("Text61")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text61");
 
                     b.Property<string>("Text62")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text62");
 
                     b.Property<string>("Text63")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text63");
 
                     b.Property<string>("Text64")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text64");
 
                     b.Property<string>("Text65")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text65");
 
                     b.Property<string>("Text66")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text66");
 
                     b.Property<string>("Text67")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text67");
 
                     b.Property<string>("Text68")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text68");
 
                     b.Property<string>("Text69")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text69");
 
                     b.Property<string>("Text7")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text7");
 
                     b.Property<string>("Text70")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text70");
 
                     b.Property<string>("Text71")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text71");
 
                     b.Property<string>("Text72")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text72");
 
                     b.Property<string>("Text73")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text73");
 
                     b.Property<string>("Text74")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text74");
 
                     b.Property<string>("Text75")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text75");
 
                     b.Property<string>("Text76")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text76");
 
                     b.Property<string>("Text77")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text77");
 
                     b.Property<string>("Text78")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text78");
 
                     b.Property<string>("Text79")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text79");
 
                     b.Property<string>("Text8")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text8");
 
                     b.Property<string>("Text80")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text80");
 
                     b.Property<string>("Text81")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text81");
 
                     b.Property<string>("Text82")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text82");
 
                     b.Property<string>("Text83")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text83");
 
                     b.Property<string>("Text84")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text84");
 
                     b.Property<string>("Text85")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text85");
 
                     b.Property<string>("Text86")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text86");
 
                     b.Property<string>("Text87")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text87");
 
                     b.Property<string>("Text88")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text88");
 
                     b.Property<string>("Text89")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text89");
 
                     b.Property<string>("Text9")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text9");
 
                     b.Property<string>("Text90")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text90");
 
                     b.Property<string>("Text91")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text91");
 
                     b.Property<string>("Text92")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text92");
 
                     b.Property<string>("Text93")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text93");
 
                     b.Property<string>("Text94")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text94");
 
                     b.Property<string>("Text95")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text95");
 
                     b.Property<string>("Text96")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text96");
 
                     b.Property<string>("Text97")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text97");
 
                     b.Property<string>("Text98")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text98");
 
                     b.Property<string>("Text99")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text99");
 
@@ -27039,502 +25910,402 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("period1");
 
                     b.Property<string>("Text1")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text1");
 
                     b.Property<string>("Text10")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text10");
 
                     b.Property<string>("Text100")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text100");
 
                     b.Property<string>("Text11")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text11");
 
                     b.Property<string>("Text12")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text12");
 
                     b.Property<string>("Text13")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text13");
 
                     b.Property<string>("Text14")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text14");
 
                     b.Property<string>("Text15")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text15");
 
                     b.Property<string>("Text16")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text16");
 
                     b.Property<string>("Text17")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text17");
 
                     b.Property<string>("Text18")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text18");
 
                     b.Property<string>("Text19")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text19");
 
                     b.Property<string>("Text2")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text2");
 
                     b.Property<string>("Text20")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text20");
 
                     b.Property<string>("Text21")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text21");
 
                     b.Property<string>("Text22")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text22");
 
                     b.Property<string>("Text23")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text23");
 
                     b.Property<string>("Text24")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text24");
 
                     b.Property<string>("Text25")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text25");
 
                     b.Property<string>("Text26")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text26");
 
                     b.Property<string>("Text27")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text27");
 
                     b.Property<string>("Text28")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text28");
 
                     b.Property<string>("Text29")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text29");
 
                     b.Property<string>("Text3")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text3");
 
                     b.Property<string>("Text30")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text30");
 
                     b.Property<string>("Text31")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text31");
 
                     b.Property<string>("Text32")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text32");
 
                     b.Property<string>("Text33")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text33");
 
                     b.Property<string>("Text34")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text34");
 
                     b.Property<string>("Text35")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text35");
 
                     b.Property<string>("Text36")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text36");
 
                     b.Property<string>("Text37")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text37");
 
                     b.Property<string>("Text38")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text38");
 
                     b.Property<string>("Text39")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text39");
 
                     b.Property<string>("Text4")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text4");
 
                     b.Property<string>("Text40")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text40");
 
                     b.Property<string>("Text41")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text41");
 
                     b.Property<string>("Text42")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text42");
 
                     b.Property<string>("Text43")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text43");
 
                     b.Property<string>("Text44")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text44");
 
                     b.Property<string>("Text45")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text45");
 
                     b.Property<string>("Text46")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text46");
 
                     b.Property<string>("Text47")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text47");
 
                     b.Property<string>("Text48")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text48");
 
                     b.Property<string>("Text49")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text49");
 
                     b.Property<string>("Text5")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text5");
 
                     b.Property<string>("Text50")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text50");
 
                     b.Property<string>("Text51")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text51");
 
                     b.Property<string>("Text52")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text52");
 
                     b.Property<string>("Text53")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text53");
 
                     b.Property<string>("Text54")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text54");
 
                     b.Property<string>("Text55")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text55");
 
                     b.Property<string>("Text56")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text56");
 
                     b.Property<string>("Text57")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text57");
 
                     b.Property<string>("Text58")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text58");
 
                     b.Property<string>("Text59")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text59");
 
                     b.Property<string>("Text6")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text6");
 
                     b.Property<string>("Text60")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text60");
 
                     b.Property<string>("Text61")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text61");
 
                     b.Property<string>("Text62")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text62");
 
                     b.Property<string>("Text63")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text63");
 
                     b.Property<string>("Text64")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text64");
 
                     b.Property<string>("Text65")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text65");
 
                     b.Property<string>("Text66")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text66");
 
                     b.Property<string>("Text67")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text67");
 
                     b.Property<string>("Text68")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text68");
 
                     b.Property<string>("Text69")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text69");
 
                     b.Property<string>("Text7")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text7");
 
                     b.Property<string>("Text70")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text70");
 
                     b.Property<string>("Text71")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text71");
 
                     b.Property<string>("Text72")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text72");
 
                     b.Property<string>("Text73")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text73");
 
                     b.Property<string>("Text74")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text74");
 
                     b.Property<string>("Text75")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text75");
 
                     b.Property<string>("Text76")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text76");
 
                     b.Property<string>("Text77")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text77");
 
                     b.Property<string>("Text78")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text78");
 
                     b.Property<string>("Text79")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text79");
 
                     b.Property<string>("Text8")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text8");
 
                     b.Property<string>("Text80")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text80");
 
                     b.Property<string>("Text81")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text81");
 
                     b.Property<string>("Text82")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text82");
 
                     b.Property<string>("Text83")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text83");
 
                     b.Property<string>("Text84")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text84");
 
                     b.Property<string>("Text85")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text85");
 
                     b.Property<string>("Text86")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text86");
 
                     b.Property<string>("Text87")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text87");
 
                     b.Property<string>("Text88")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text88");
 
                     b.Property<string>("Text89")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text89");
 
                     b.Property<string>("Text9")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text9");
 
                     b.Property<string>("Text90")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text90");
 
                     b.Property<string>("Text91")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text91");
 
                     b.Property<string>("Text92")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text92");
 
                     b.Property<string>("Text93")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text93");
 
                     b.Property<string>("Text94")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text94");
 
                     b.Property<string>("Text95")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text95");
 
                     b.Property<string>("Text96")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text96");
 
                     b.Property<string>("Text97")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text97");
 
                     b.Property<string>("Text98")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text98");
 
                     b.Property<string>("Text99")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("text99");
 
@@ -27703,7 +26474,6 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("last_login");
 
                     b.Property<string>("Name")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("name");
 
@@ -27736,12 +26506,10 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<byte[]>("FileContent")
-                        .IsRequired()
                         .HasColumnType("bytea")
                         .HasColumnName("file_content");
 
                     b.Property<string>("Name")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("name");
 
@@ -27758,7 +26526,6 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("size");
 
                     b.Property<string>("Type")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("type");
 
@@ -27806,13 +26573,11 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<string>("Description")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("description")
                         .HasColumnOrder(5);
 
                     b.Property<ReportExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex")
                         .HasColumnOrder(9);
@@ -27848,7 +26613,6 @@ namespace Prisarix.Core.Migrations
                         .HasColumnOrder(8);
 
                     b.Property<string>("Title")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("title")
                         .HasColumnOrder(4);
@@ -27890,12 +26654,10 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<string>("Description")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("description");
 
                     b.Property<RoleExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -27908,12 +26670,10 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("order");
 
                     b.Property<Securable>("Securables")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("securables");
 
                     b.Property<string>("Title")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("title");
 
@@ -27954,7 +26714,6 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("created_by");
 
                     b.Property<string>("Description")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("description");
 
@@ -27967,12 +26726,10 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("order");
 
                     b.Property<string>("Script")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("script");
 
                     b.Property<string>("Title")
-                        .IsRequired()
                         .HasColumnType("text")
                         .HasColumnName("title");
 
@@ -28021,7 +26778,6 @@ namespace Prisarix.Core.Migrations
                         .HasColumnName("description");
 
                     b.Property<TableExtra>("Ex")
-                        .IsRequired()
                         .HasColumnType("jsonb")
                         .HasColumnName("ex");
 
@@ -32572,19 +31328,15 @@ namespace Prisarix.Core.Migrations
 
             modelBuilder.Entity("Prisarix.Core.Entity.Base", b =>
                 {
-                    b.Navigation("A")
-                        .IsRequired();
+                    b.Navigation("A");
 
-                    b.Navigation("AOne")
-                        .IsRequired();
+                    b.Navigation("AOne");
 
                     b.Navigation("As");
 
-                    b.Navigation("B")
-                        .IsRequired();
+                    b.Navigation("B");
 
-                    b.Navigation("BOne")
-                        .IsRequired();
+                    b.Navigation("BOne");
 
                     b.Navigation("BaseBaseLefts");
 
@@ -32592,195 +31344,147 @@ namespace Prisarix.Core.Migrations
 
                     b.Navigation("Bs");
 
-                    b.Navigation("C")
-                        .IsRequired();
+                    b.Navigation("C");
 
-                    b.Navigation("COne")
-                        .IsRequired();
+                    b.Navigation("COne");
 
                     b.Navigation("Cs");
 
-                    b.Navigation("D")
-                        .IsRequired();
+                    b.Navigation("D");
 
-                    b.Navigation("DOne")
-                        .IsRequired();
+                    b.Navigation("DOne");
 
                     b.Navigation("Ds");
 
-                    b.Navigation("E")
-                        .IsRequired();
+                    b.Navigation("E");
 
-                    b.Navigation("EOne")
-                        .IsRequired();
+                    b.Navigation("EOne");
 
                     b.Navigation("Es");
 
-                    b.Navigation("F")
-                        .IsRequired();
+                    b.Navigation("F");
 
-                    b.Navigation("FOne")
-                        .IsRequired();
+                    b.Navigation("FOne");
 
                     b.Navigation("Fs");
 
-                    b.Navigation("G")
-                        .IsRequired();
+                    b.Navigation("G");
 
-                    b.Navigation("GOne")
-                        .IsRequired();
+                    b.Navigation("GOne");
 
                     b.Navigation("Gs");
 
-                    b.Navigation("H")
-                        .IsRequired();
+                    b.Navigation("H");
 
-                    b.Navigation("HOne")
-                        .IsRequired();
+                    b.Navigation("HOne");
 
                     b.Navigation("Hs");
 
-                    b.Navigation("I")
-                        .IsRequired();
+                    b.Navigation("I");
 
-                    b.Navigation("IOne")
-                        .IsRequired();
+                    b.Navigation("IOne");
 
                     b.Navigation("Is");
 
-                    b.Navigation("J")
-                        .IsRequired();
+                    b.Navigation("J");
 
-                    b.Navigation("JOne")
-                        .IsRequired();
+                    b.Navigation("JOne");
 
                     b.Navigation("Js");
 
-                    b.Navigation("K")
-                        .IsRequired();
+                    b.Navigation("K");
 
-                    b.Navigation("KOne")
-                        .IsRequired();
+                    b.Navigation("KOne");
 
                     b.Navigation("Ks");
 
-                    b.Navigation("L")
-                        .IsRequired();
+                    b.Navigation("L");
 
-                    b.Navigation("LOne")
-                        .IsRequired();
+                    b.Navigation("LOne");
 
                     b.Navigation("Ls");
 
-                    b.Navigation("M")
-                        .IsRequired();
+                    b.Navigation("M");
 
-                    b.Navigation("MOne")
-                        .IsRequired();
+                    b.Navigation("MOne");
 
                     b.Navigation("Ms");
 
-                    b.Navigation("N")
-                        .IsRequired();
+                    b.Navigation("N");
 
-                    b.Navigation("NOne")
-                        .IsRequired();
+                    b.Navigation("NOne");
 
                     b.Navigation("Ns");
 
-                    b.Navigation("O")
-                        .IsRequired();
+                    b.Navigation("O");
 
-                    b.Navigation("OOne")
-                        .IsRequired();
+                    b.Navigation("OOne");
 
                     b.Navigation("Os");
 
-                    b.Navigation("P")
-                        .IsRequired();
+                    b.Navigation("P");
 
-                    b.Navigation("POne")
-                        .IsRequired();
+                    b.Navigation("POne");
 
                     b.Navigation("Ps");
 
-                    b.Navigation("Q")
-                        .IsRequired();
+                    b.Navigation("Q");
 
-                    b.Navigation("QOne")
-                        .IsRequired();
+                    b.Navigation("QOne");
 
                     b.Navigation("Qs");
 
-                    b.Navigation("R")
-                        .IsRequired();
+                    b.Navigation("R");
 
-                    b.Navigation("ROne")
-                        .IsRequired();
+                    b.Navigation("ROne");
 
                     b.Navigation("Rs");
 
-                    b.Navigation("S")
-                        .IsRequired();
+                    b.Navigation("S");
 
-                    b.Navigation("SOne")
-                        .IsRequired();
+                    b.Navigation("SOne");
 
                     b.Navigation("Ss");
 
-                    b.Navigation("T")
-                        .IsRequired();
+                    b.Navigation("T");
 
-                    b.Navigation("TOne")
-                        .IsRequired();
+                    b.Navigation("TOne");
 
                     b.Navigation("Ts");
 
-                    b.Navigation("U")
-                        .IsRequired();
+                    b.Navigation("U");
 
-                    b.Navigation("UOne")
-                        .IsRequired();
+                    b.Navigation("UOne");
 
                     b.Navigation("Us");
 
-                    b.Navigation("V")
-                        .IsRequired();
+                    b.Navigation("V");
 
-                    b.Navigation("VOne")
-                        .IsRequired();
+                    b.Navigation("VOne");
 
                     b.Navigation("Vs");
 
-                    b.Navigation("W")
-                        .IsRequired();
+                    b.Navigation("W");
 
-                    b.Navigation("WOne")
-                        .IsRequired();
+                    b.Navigation("WOne");
 
                     b.Navigation("Ws");
 
-                    b.Navigation("X")
-                        .IsRequired();
+                    b.Navigation("X");
 
-                    b.Navigation("XOne")
-                        .IsRequired();
+                    b.Navigation("XOne");
 
                     b.Navigation("Xs");
 
-                    b.Navigation("Y")
-                        .IsRequired();
+                    b.Navigation("Y");
 
-                    b.Navigation("YOne")
-                        .IsRequired();
+                    b.Navigation("YOne");
 
                     b.Navigation("Ys");
 
-                    b.Navigation("Z")
-                        .IsRequired();
+                    b.Navigation("Z");
 
-                    b.Navigation("ZOne")
-                        .IsRequired();
+                    b.Navigation("ZOne");
 
                     b.Navigation("Zs");
                 });
@@ -33845,11 +32549,9 @@ namespace Prisarix.Core.Migrations
 
             modelBuilder.Entity("Prisarix.Core.Entity.ReportItem", b =>
                 {
-                    b.Navigation("ReportFileImage")
-                        .IsRequired();
+                    b.Navigation("ReportFileImage");
 
-                    b.Navigation("ReportFileTemplate")
-                        .IsRequired();
+                    b.Navigation("ReportFileTemplate");
                 });
 
             modelBuilder.Entity("Prisarix.Core.Entity.Role", b =>
@@ -33859,8 +32561,7 @@ namespace Prisarix.Core.Migrations
 
             modelBuilder.Entity("Prisarix.Core.Entity.Table", b =>
                 {
-                    b.Navigation("AutoNumber")
-                        .IsRequired();
+                    b.Navigation("AutoNumber");
                 });
 #pragma warning restore 612, 618
         }
