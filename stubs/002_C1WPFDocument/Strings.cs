@@ -13,5 +13,6 @@ namespace C1.WPF.Document
         internal static string ExportXls => "Excel 97";
         internal static string ExportXlsx => "Excel";
         internal static string ExportPdf => "PDF";
+        internal static string ExportTiff => "TIFF";
     }
 }

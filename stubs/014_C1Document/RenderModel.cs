@@ -658,6 +658,22 @@ namespace C1.Document
         /// Whether the pages are output from last to first.
         /// </summary>
         public bool Inverted { get; set; }
+
+        /// <summary>
+        /// How many of the pages <paramref name="first"/> to <paramref name="last"/> the range holds.
+        /// </summary>
+        public int GetPageCount(int first, int last) => System.Math.Max(0, System.Math.Min(To, last) - System.Math.Max(From, first) + 1);
+
+        /// <summary>
+        /// The numbers of the pages <paramref name="first"/> to <paramref name="last"/> that the
+        /// range holds, in output order.
+        /// </summary>
+        public IEnumerator<int> GetEnumerator(int first, int last)
+        {
+            int from = System.Math.Max(From, first), to = System.Math.Min(To, last);
+            for (int i = 0; i <= to - from; i++)
+                yield return Inverted ? to - i : from + i;
+        }
     }
 
     /// <summary>

@@ -216,7 +216,7 @@ namespace C1.WPF.Document.Export
         /// </summary>
         public override ExportProvider ExportProvider
         {
-            get { return C1.WPF.Document.Export.ExportProvider.TiffExportProvider; }
+            get { return C1.Document.Export.ExportProvider.TiffExportProvider; }
         }
 
         /// <summary>

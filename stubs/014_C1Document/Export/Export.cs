@@ -109,6 +109,7 @@ namespace C1.Document.Export
         public static readonly ExportProvider PngExportProvider = new ExportProvider("PNG", "png");
         public static readonly ExportProvider JpegExportProvider = new ExportProvider("JPEG", "jpg");
         public static readonly ExportProvider GifExportProvider = new ExportProvider("GIF", "gif");
+        public static readonly ExportProvider TiffExportProvider = new ExportProvider("TIFF", "tiff");
         public static readonly ExportProvider CsvExportProvider = new ExportProvider("CSV", "csv");
     }
 }
