@@ -408,7 +408,7 @@ namespace C1.Document
         }
     }
 
-    public partial class C1Page
+    public class C1Page
     {
         public C1Page(C1Document document, int pageIndex)
         {
@@ -649,10 +649,24 @@ namespace C1.Document
             To = to;
         }
 
+        /// <summary>
+        /// The pages between two page numbers (in either order), output from last to first when
+        /// <paramref name="inverted"/>.
+        /// </summary>
+        public OutputRange(int page1, int page2, bool inverted) : this(System.Math.Min(page1, page2), System.Math.Max(page1, page2))
+        {
+            Inverted = inverted;
+        }
+
         public int From { get; }
         public int To { get; }
 
         public bool Contains(int pageNo) => pageNo >= From && pageNo <= To;
+
+        /// <summary>
+        /// All pages.
+        /// </summary>
+        public static OutputRange All => new OutputRange(1, int.MaxValue);
 
         /// <summary>
         /// Whether the pages are output from last to first.
