@@ -191,8 +191,8 @@ namespace C1.WPF.Document.Export
                 (float)Unit.Convert(page.FullWidth, this.Document.MeasurementUnits, UnitTypeEnum.Point),
                 (float)Unit.Convert(page.FullHeight, Document.MeasurementUnits, UnitTypeEnum.Point));
             var p = _doc.NewPage();
-            ((C1GcGraphics)_g).GrapeCityGraphics = p.Graphics;
-            ((C1GcGraphics)_g).GrapeCityGraphics.Resolution = ((C1GcGraphics)_g).Resolution;
+            ((C1GcGraphics)_g).NativeGraphics = p.Graphics;
+            ((C1GcGraphics)_g).NativeGraphics.Resolution = ((C1GcGraphics)_g).Resolution;
             ((C1GcGraphics)_g).ResetState();
             // The shared graphics wrapper now targets the new page, with its resolution copied and
             // its state reset before drawing at the origin.
