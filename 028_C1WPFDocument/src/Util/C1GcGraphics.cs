@@ -71,8 +71,8 @@ namespace C1.WPF.Document.Util
 				{
 					vresolution = 96;
 				}
-				var pixelWidth = Math.Round(Convert.ToDouble(width) * 96 / hresolution, 4);
-				double pixelHeight = Math.Round(Convert.ToDouble(height) * 96 / vresolution, 4);
+				var pixelWidth = Math.Round(System.Convert.ToDouble(width) * 96 / hresolution, 4);
+				double pixelHeight = Math.Round(System.Convert.ToDouble(height) * 96 / vresolution, 4);
 				return new C1.Interop.Size(pixelWidth, pixelHeight);
 			}
 
@@ -709,7 +709,7 @@ namespace C1.WPF.Document.Util
 					pen.DashStyle = ToDashStyle(penStyle.DashStyle);
 				}
 
-				NativeGraphics.DrawLine(Convert.ToSingle(x1), Convert.ToSingle(y1), Convert.ToSingle(x2), Convert.ToSingle(y2), lineColor, Convert.ToSingle(lineWidth));
+				NativeGraphics.DrawLine(System.Convert.ToSingle(x1), System.Convert.ToSingle(y1), System.Convert.ToSingle(x2), System.Convert.ToSingle(y2), lineColor, System.Convert.ToSingle(lineWidth));
 			}
 			EndTransform();
 		}
