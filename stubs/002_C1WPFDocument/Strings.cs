@@ -13,6 +13,7 @@ namespace C1.WPF.Document
         internal static string ExportXls => "Excel 97";
         internal static string ExportXlsx => "Excel";
         internal static string ExportPdf => "PDF";
+        internal static string ExportTiff => "TIFF";
 
         /// <summary>
         /// A page could not be drawn for printing; {0} is the printer (or document).
