@@ -137,11 +137,12 @@ namespace C1.Document
     public partial class C1LinkTargetFile
     {
         /// <summary>
-        /// Opens the file or URL with the program the system associates with it.
+        /// Opens the file or URL with the program the system associates with it (with the shell
+        /// verb Command, in Directory).
         /// </summary>
         public void Open()
         {
-            Process.Start(new ProcessStartInfo(FileName) { UseShellExecute = true });
+            Process.Start(new ProcessStartInfo(FileName) { UseShellExecute = true, WorkingDirectory = Directory ?? string.Empty, Verb = Command });
         }
     }
 

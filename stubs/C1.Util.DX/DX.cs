@@ -78,6 +78,8 @@ namespace C1.Util.DX
         public static readonly ColorF Empty = new ColorF();
 
         public static readonly ColorF White = new ColorF(1, 1, 1, 1);
+        public static readonly ColorF Black = new ColorF(0, 0, 0, 1);
+        public static readonly ColorF Red = new ColorF(1, 0, 0, 1);
 
         public bool IsEmpty => R == 0 && G == 0 && B == 0 && A == 0;
 

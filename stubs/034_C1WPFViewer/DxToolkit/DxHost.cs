@@ -111,7 +111,7 @@ namespace C1.WPF.DxToolkit
             _extraFactory = Factory1.Create(FactoryType.MultiThreaded);
             _extraDevice = Device.Create(_extraFactory);
             _wicFactory = ImagingFactory2.Create();
-            _dwFactory = new DWFactory();
+            _dwFactory = DWFactory.Create(C1.Util.DX.DirectWrite.FactoryType.Shared);
         }
 
         protected virtual void DiscardDeviceResources()
