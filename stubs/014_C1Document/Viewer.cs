@@ -1,6 +1,6 @@
 // Stand-in for the parts of the suite's document engine (C1.Document) that its viewer
-// (C1.WPF.Viewer) calls: report locations, source contexts for back/forward navigation, page links
-// and the drill-through action.
+// (C1.WPF.Viewer) calls: report locations, source contexts for back/forward navigation, page links,
+// the drill-through action and the report-server document source.
 namespace C1.Document
 {
     /// <summary>
@@ -105,5 +105,24 @@ namespace C1.Document
         }
 
         public SSRSReportLocationBase Location { get; }
+    }
+}
+
+namespace C1.Document
+{
+    /// <summary>
+    /// A document source that shows a report of a report server (SSRS) at DocumentLocation, in
+    /// the form the viewer's pane names it. No report-server client can be had, so the source
+    /// fetches no pages: its document stays empty.
+    /// </summary>
+    public class C1SSRSDocumentSource : C1DocumentSource
+    {
+        public SSRSReportLocationBase DocumentLocation { get; set; }
+
+        public override bool IsGenerateAllowed() => base.IsGenerateAllowed() && DocumentLocation != null;
+
+        protected override void InternalGenerate(IExecutionContext context)
+        {
+        }
     }
 }
