@@ -16,19 +16,17 @@ namespace C1.WPF.Viewer
     /// </summary>
     internal class PageGridPanel : DxGridPanel
     {
-        readonly FlexViewerPane _pane;
-
         public PageGridPanel(FlexViewerPane pane)
         {
-            _pane = pane;
         }
 
         /// <summary>
-        /// Drops the selection of the page holders; the pane keeps the selected range.
+        /// Drops what the pages drew of the old selection: this panel draws nothing, so it keeps
+        /// none (the pane's selected range is read through its highlighting manager).
         /// </summary>
         public void ClearSelPageHolders()
         {
-            _pane.ClearSelection();
+            Invalidate();
         }
     }
 
@@ -73,11 +71,8 @@ namespace C1.WPF.Viewer
     /// </summary>
     internal class ThumbFlowPanel : DxPanel
     {
-        readonly FlexViewerPane _pane;
-
         public ThumbFlowPanel(FlexViewerPane pane)
         {
-            _pane = pane;
         }
 
         public DxFlowDirection FlowDirection { get; set; }
@@ -148,12 +143,10 @@ namespace C1.WPF.Viewer
     /// </summary>
     internal class ThumbElement : DxElement
     {
-        readonly FlexViewerPane _pane;
         float _numWidth, _numHeight;
 
         public ThumbElement(FlexViewerPane pane, C1PageHolder holder)
         {
-            _pane = pane;
             PageHolder = holder;
             PagePreview = new ThumbPagePreview(holder);
             Content = PagePreview;
