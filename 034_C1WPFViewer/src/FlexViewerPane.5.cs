@@ -1170,7 +1170,7 @@ namespace C1.WPF.Viewer
             C1.WPF.Document.C1PrintOptions printOptions = new C1.WPF.Document.C1PrintOptions()
             {
                 OutputRange = new OutputRange(_printPageTo, _printPageFrom, _printPageDelta < 0),
-                PageScaling = _docSource.DefaultPrintOptions.PageScaling,
+                PageScaling = (C1.WPF.Document.PageScaling)_docSource.DefaultPrintOptions.PageScaling,
                 ImagesScaleFactor = _docSource.DefaultPrintOptions.ImagesScaleFactor,
                 PrintJobName = this.GetPrintJobName(),
                 PrintQueue = _printQueue,

@@ -423,8 +423,8 @@ namespace C1.Document
         public C1Document Document { get; }
         public int PageIndex { get; set; }
         public IC1PageOwner Owner { get; set; }
-        public double X { get; set; }
-        public double Y { get; set; }
+        public int X { get; set; }
+        public int Y { get; set; }
         public bool HasFragments => Fragments.Count > 0;
 
         /// <summary>

@@ -14,6 +14,12 @@ namespace C1.Document
     public abstract partial class C1DocumentSource
     {
         /// <summary>
+        /// The print settings the source offers when nothing else is chosen: pages fit the paper,
+        /// images keep their scale.
+        /// </summary>
+        public C1DocumentPrintOptions DefaultPrintOptions { get; } = new C1DocumentPrintOptions();
+
+        /// <summary>
         /// Raised (on the thread that changed it) when BusyState changes.
         /// </summary>
         public event EventHandler BusyStateChanged;
@@ -158,5 +164,24 @@ namespace C1.Document
                     return true;
             return false;
         }
+    }
+
+    /// <summary>
+    /// How pages are scaled on the sheet when printed.
+    /// </summary>
+    public enum PageScaling
+    {
+        FitToPaper,
+        FitToPrintableArea,
+        None,
+    }
+
+    /// <summary>
+    /// The print settings of a document source.
+    /// </summary>
+    public class C1DocumentPrintOptions
+    {
+        public PageScaling PageScaling { get; set; } = PageScaling.FitToPaper;
+        public float ImagesScaleFactor { get; set; } = 1.0f;
     }
 }

@@ -6,8 +6,12 @@ using System.IO;
 
 namespace C1.Document.Export
 {
-    public abstract class ExportFilter
+    public abstract class ExportFilter : System.IDisposable
     {
+        public virtual void Dispose()
+        {
+        }
+
         public C1Document Document { get; set; }
         public List<C1Page> Pages { get; set; }
         public C1PageSettings PageSettings { get; set; }

@@ -452,7 +452,7 @@ namespace C1.Report {
       public bool Modified;
       public bool IsLast;
       public bool PrintDataRowAtBottom;
-      public double Y;
+      public int Y;
 
       public void Init(Layout layout) {
         PageHeight = layout.PageSize.Height;
@@ -486,7 +486,7 @@ namespace C1.Report {
       public double MarginRight;
       public int PageNo;
       public int PageCount;
-      public double X;
+      public int X;
       public List<RenderedBrick> Bricks = new List<RenderedBrick>();
 
       public void Init(Layout layout) {
