@@ -183,7 +183,7 @@ namespace C1.Document
                 return null;
             int from = i == first ? Start.Offset : 0;
             int to = i == last ? End.Offset : DocumentText.TextOf(fragment).Length;
-            return to > from ? new C1FragmentRange(fragment, from, to - from) : null;
+            return to > from ? new C1TextBlockRange(fragment, from, to - from) : null;
         }
 
         public string GetText()

@@ -44,6 +44,16 @@ namespace C1.Document
             _ranges = new List<C1TextRange>(ranges);
         }
 
+        /// <summary>
+        /// The <paramref name="length"/> characters from <paramref name="start"/> of a fragment's
+        /// text, as one run that the fragment's text layout highlights.
+        /// </summary>
+        public C1TextBlockRange(RenderFragment fragment, int start, int length)
+            : base(fragment, start, length)
+        {
+            _ranges = new List<C1TextRange> { new C1TextRange(start, length) };
+        }
+
         public int Count => _ranges.Count;
 
         public C1TextRange this[int index] => _ranges[index];
