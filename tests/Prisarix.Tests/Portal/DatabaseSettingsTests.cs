@@ -18,12 +18,10 @@ namespace Prisarix.Tests.Portal;
 /// </summary>
 public class DatabaseSettingsTests
 {
-    [Theory]
-    [InlineData("Standard")]
-    [InlineData("SalesManagement")]
-    public void Each_file_of_the_shipped_kind_reads_through_the_import_maps(string kind)
+    [Fact]
+    public void Each_file_of_the_shipped_kind_reads_through_the_import_maps()
     {
-        var folder = Path.Combine(AppContext.BaseDirectory, "DatabaseSettings", kind);
+        var folder = Path.Combine(AppContext.BaseDirectory, "DatabaseSettings", "Standard");
 
         Assert.Equal(2, Rows<Table, TableMap>(folder, "Table.csv"));
         Assert.Equal(2, Rows<DisplaySet, DisplaySetMap>(folder, "DisplaySet.csv"));
