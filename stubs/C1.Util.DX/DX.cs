@@ -1,5 +1,5 @@
 // Stand-in for the base types of the suite's DirectX interop layer (C1.Util.DX): the COM object
-// wrapper, DXUtil, and the ColorF, RectF, Point2F, Size2F, Size2L, and Matrix3x2 value types,
+// wrapper, DXUtil, and the ColorF, RectF, Point2F, Size2F, Size2L, Matrix3x2, and Vector2 value types,
 // with the members that C1.WPF.Rendering and C1.WPF.Document call; and the COM stream of
 // C1.Util.DX.Storage. There is no DirectX device behind them: nothing is drawn.
 using System;
@@ -225,6 +225,47 @@ namespace C1.Util.DX
             return new Matrix3x2(cos, sin, -sin, cos,
                 center.X - center.X * cos + center.Y * sin,
                 center.Y - center.X * sin - center.Y * cos);
+        }
+
+        /// <summary>
+        /// <paramref name="p"/> passed through <paramref name="m"/>.
+        /// </summary>
+        public static Point2F TransformPoint(ref Matrix3x2 m, Point2F p)
+        {
+            return new Point2F(p.X * m.M11 + p.Y * m.M21 + m.M31, p.X * m.M12 + p.Y * m.M22 + m.M32);
+        }
+
+        public static bool operator ==(Matrix3x2 a, Matrix3x2 b)
+        {
+            return a.M11 == b.M11 && a.M12 == b.M12 && a.M21 == b.M21 && a.M22 == b.M22 && a.M31 == b.M31 && a.M32 == b.M32;
+        }
+
+        public static bool operator !=(Matrix3x2 a, Matrix3x2 b) => !(a == b);
+
+        public override bool Equals(object obj) => obj is Matrix3x2 m && this == m;
+
+        public override int GetHashCode() => HashCode.Combine(M11, M12, M21, M22, M31, M32);
+    }
+
+    public struct Vector2
+    {
+        public float X;
+        public float Y;
+
+        public Vector2(float x, float y)
+        {
+            X = x;
+            Y = y;
+        }
+
+        /// <summary>
+        /// The signed angle, in degrees, that turns <paramref name="a"/> onto <paramref name="b"/>.
+        /// </summary>
+        public static double AngleBetween(Vector2 a, Vector2 b)
+        {
+            double sin = a.X * b.Y - a.Y * b.X;
+            double cos = a.X * b.X + a.Y * b.Y;
+            return Math.Atan2(sin, cos) * (180.0 / Math.PI);
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the font subset base of the suite's document engine (C1.Util: FontSubSet, FontKey,
-// FontBuilder's table list, BigEndianBinaryReader), written from the platform font subsets that
+// FontBuilder's table list and font file, BigEndianBinaryReader), written from the platform font subsets that
 // derive from it (C1.WPF.Document's DXFontSubSet): a subset reads a font's tables to learn its
 // family and style, and subsets with glyphs are kept by family and style.
 using System;
@@ -70,6 +70,89 @@ namespace C1.Util
         {
             "OS/2", "cmap", "cvt ", "fpgm", "glyf", "head", "hhea", "hmtx", "loca", "maxp", "name", "post", "prep",
         };
+
+        /// <summary>
+        /// The tables a font can't be drawn without.
+        /// </summary>
+        internal static readonly string[] s_tableNamesRequired = new string[]
+        {
+            "cmap", "glyf", "head", "hhea", "hmtx", "loca", "maxp",
+        };
+
+        /// <summary>
+        /// A TrueType font file made of the tables of <paramref name="subSet"/> (those of
+        /// <see cref="s_tableNamesCMap"/> that it has).
+        /// </summary>
+        public byte[] GetFontData(FontSubSet subSet)
+        {
+            var tables = new SortedDictionary<string, byte[]>(StringComparer.Ordinal);
+            foreach (string name in s_tableNamesCMap)
+            {
+                using (var stream = subSet.GetFontTableStream(name))
+                {
+                    if (stream == null)
+                        continue;
+                    var data = new MemoryStream();
+                    stream.CopyTo(data);
+                    tables[name] = data.ToArray();
+                }
+            }
+            int count = tables.Count;
+            int entrySelector = 0;
+            while (2 << entrySelector <= count)
+                entrySelector++;
+            int searchRange = 16 << entrySelector;
+            int offset = 12 + 16 * count;
+            int size = offset;
+            foreach (var table in tables.Values)
+                size += (table.Length + 3) & ~3;
+            var result = new byte[size];
+            PutUInt32(result, 0, 0x00010000);
+            PutUInt16(result, 4, count);
+            PutUInt16(result, 6, searchRange);
+            PutUInt16(result, 8, entrySelector);
+            PutUInt16(result, 10, count * 16 - searchRange);
+            int record = 12, headOffset = -1;
+            foreach (var table in tables)
+            {
+                if (table.Key == "head" && table.Value.Length >= 12)
+                {
+                    headOffset = offset;
+                    Array.Clear(table.Value, 8, 4);
+                }
+                for (int i = 0; i < 4; i++)
+                    result[record + i] = (byte)table.Key[i];
+                Array.Copy(table.Value, 0, result, offset, table.Value.Length);
+                PutUInt32(result, record + 4, CheckSum(result, offset, table.Value.Length));
+                PutUInt32(result, record + 8, (uint)offset);
+                PutUInt32(result, record + 12, (uint)table.Value.Length);
+                record += 16;
+                offset += (table.Value.Length + 3) & ~3;
+            }
+            if (headOffset >= 0)
+                PutUInt32(result, headOffset + 8, 0xB1B0AFBA - CheckSum(result, 0, result.Length));
+            return result;
+        }
+
+        static uint CheckSum(byte[] data, int offset, int length)
+        {
+            uint sum = 0;
+            for (int i = 0; i < length; i++)
+                sum += (uint)data[offset + i] << (24 - 8 * (i & 3));
+            return sum;
+        }
+
+        static void PutUInt16(byte[] data, int offset, int value)
+        {
+            data[offset] = (byte)(value >> 8);
+            data[offset + 1] = (byte)value;
+        }
+
+        static void PutUInt32(byte[] data, int offset, uint value)
+        {
+            PutUInt16(data, offset, (int)(value >> 16));
+            PutUInt16(data, offset + 2, (int)value);
+        }
     }
 
     /// <summary>
@@ -107,6 +190,32 @@ namespace C1.Util
         public bool CoreFontItalic { get; private set; }
 
         /// <summary>
+        /// The name of the font's own file (its PostScript name, else its full name, else its
+        /// family name): one per face, whatever style a run asks of it.
+        /// </summary>
+        public string FontFileName { get; private set; } = string.Empty;
+
+        /// <summary>
+        /// Whether the subset lacks a table that drawing its glyphs needs (a subset read for its
+        /// information only).
+        /// </summary>
+        public bool IsInvalid
+        {
+            get
+            {
+                foreach (string name in FontBuilder.s_tableNamesRequired)
+                {
+                    using (var stream = GetFontTableStream(name))
+                    {
+                        if (stream == null)
+                            return true;
+                    }
+                }
+                return false;
+            }
+        }
+
+        /// <summary>
         /// The data of the table <paramref name="name"/>, or null when the font has no such table.
         /// </summary>
         public abstract Stream GetFontTableStream(string name);
@@ -116,7 +225,8 @@ namespace C1.Util
         /// </summary>
         protected virtual void Init()
         {
-            FontFamilyName = ReadFamilyName() ?? string.Empty;
+            FontFamilyName = ReadName(1) ?? string.Empty;
+            FontFileName = ReadName(6) ?? ReadName(4) ?? FontFamilyName;
             using (var head = GetFontTableStream("head"))
             {
                 if (head != null && head.Length >= 46)
@@ -147,9 +257,10 @@ namespace C1.Util
         }
 
         /// <summary>
-        /// Name ID 1: the en-US Windows name, else the first Windows name, else the Macintosh one.
+        /// Name <paramref name="id"/> (1: family): the en-US Windows name, else the first Windows
+        /// name, else the Macintosh one.
         /// </summary>
-        string ReadFamilyName()
+        string ReadName(int id)
         {
             using (var stream = GetFontTableStream("name"))
             {
@@ -168,7 +279,7 @@ namespace C1.Util
                     int nameId = reader.ReadUInt16();
                     int length = reader.ReadUInt16();
                     int offset = reader.ReadUInt16();
-                    if (nameId != 1 || stringOffset + offset + length > stream.Length)
+                    if (nameId != id || stringOffset + offset + length > stream.Length)
                         continue;
                     long position = stream.Position;
                     stream.Position = stringOffset + offset;
