@@ -276,6 +276,7 @@ namespace C1.Util.DX.DXGI
     {
         B8G8R8A8_UNorm = 87,
         B8G8R8A8_UNORM = 87,
+        B8G8R8A8UNorm = 87,
     }
 }
 

@@ -8,6 +8,14 @@ namespace C1.Util.DX.Direct2D
 {
     public class Factory : ComObject
     {
+        /// <summary>
+        /// The desktop's resolution; there is no display behind the stand-in, so the default 96 dpi.
+        /// </summary>
+        public void GetDesktopDpi(out float dpiX, out float dpiY)
+        {
+            dpiX = 96;
+            dpiY = 96;
+        }
     }
 
     public enum AlphaMode
@@ -370,8 +378,9 @@ namespace C1.Util.DX.Direct2D
             return true;
         }
 
-        public void EndDraw()
+        public bool EndDraw()
         {
+            return true;
         }
 
         public void SetAntialiasMode(AntialiasMode mode)

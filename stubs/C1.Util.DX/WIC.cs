@@ -1,6 +1,6 @@
 // Stand-in for the WIC (Windows Imaging Component) part of the suite's DirectX interop layer
-// (C1.Util.DX.WIC): imaging factory, bitmaps, decoder, format converter, encoder, stream and the
-// Direct2D image encoder, with the members that C1.WPF.Rendering and C1.WPF.Document call. A plain
+// (C1.Util.DX.WIC): imaging factory, bitmaps, decoder, format converter, encoder, frame options, stream
+// and the Direct2D image encoder, with the members that C1.WPF.Rendering and C1.WPF.Document call. A plain
 // stand-in: nothing is decoded or encoded.
 using System;
 using System.IO;
@@ -31,6 +31,49 @@ namespace C1.Util.DX.WIC
         public static readonly Guid Bmp = new Guid("0af1d87e-fcfe-4188-bdeb-a7906471cbe3");
         public static readonly Guid Png = new Guid("1b7cfaf4-713f-473c-bbcd-6137425faeaf");
         public static readonly Guid Jpeg = new Guid("19e4a5aa-5662-4fc5-a0c0-1758028e1057");
+        public static readonly Guid Tiff = new Guid("163bcc30-e2e9-4f0b-961d-a3e9fdb788a3");
+    }
+
+    /// <summary>
+    /// The TIFF compression schemes (the Windows SDK's WICTiffCompressionOption values).
+    /// </summary>
+    public enum TiffCompressionOption
+    {
+        Ccitt4 = 3,
+        Zip = 6,
+    }
+
+    /// <summary>
+    /// The options of a frame, set before the frame is initialized.
+    /// </summary>
+    public class BitmapEncoderOptions
+    {
+        public TiffCompressionOption TiffCompressionMethod { get; set; }
+    }
+
+    /// <summary>
+    /// What part of a Direct2D image is written into a frame, and at what format and resolution.
+    /// </summary>
+    public struct ImageParameters
+    {
+        public Direct2D.PixelFormat PixelFormat;
+        public float DpiX;
+        public float DpiY;
+        public int Left;
+        public int Top;
+        public int PixelWidth;
+        public int PixelHeight;
+
+        public ImageParameters(Direct2D.PixelFormat pixelFormat, float dpiX, float dpiY, int left, int top, int pixelWidth, int pixelHeight)
+        {
+            PixelFormat = pixelFormat;
+            DpiX = dpiX;
+            DpiY = dpiY;
+            Left = left;
+            Top = top;
+            PixelWidth = pixelWidth;
+            PixelHeight = pixelHeight;
+        }
     }
 
     public enum BitmapCreateCacheOption
@@ -157,6 +200,10 @@ namespace C1.Util.DX.WIC
         public void WriteFrame(Direct2D.Image image, BitmapFrameEncode frameEncode)
         {
         }
+
+        public void WriteFrame(Direct2D.Image image, BitmapFrameEncode frameEncode, ImageParameters imageParameters)
+        {
+        }
     }
 
     public class BitmapFrameEncode : ComObject
@@ -165,6 +212,8 @@ namespace C1.Util.DX.WIC
         {
             return new BitmapFrameEncode();
         }
+
+        public BitmapEncoderOptions Options { get; } = new BitmapEncoderOptions();
 
         public void Initialize()
         {
