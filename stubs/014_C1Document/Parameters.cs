@@ -63,7 +63,7 @@ namespace C1.Document
         public bool Nullable { get; set; }
         public bool MultiValue { get; set; }
         public bool Hidden { get; set; }
-        public LabeledValues AllowedValues { get; set; } = LabeledValues.Empty;
+        public LabeledValues AllowedValues { get; set; }
 
         public override void AssignFrom(object source)
         {
