@@ -487,10 +487,6 @@ namespace C1.Util.DX.DirectWrite
             return data != null;
         }
 
-        public void ReleaseFontTable(IntPtr tableContext)
-        {
-        }
-
         public override void Dispose() => Release();
     }
 

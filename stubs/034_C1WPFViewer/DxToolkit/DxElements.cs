@@ -341,15 +341,6 @@ namespace C1.WPF.DxToolkit
         }
 
         public event EventHandler<DxScrollEventArgs> Scroll;
-
-        /// <summary>
-        /// Moves the bar (as the user does) and raises Scroll.
-        /// </summary>
-        public void ScrollTo(float value)
-        {
-            Value = value;
-            Scroll?.Invoke(this, new DxScrollEventArgs(Value));
-        }
     }
 
     internal class DxVScrollBar : DxScrollBar
@@ -545,7 +536,6 @@ namespace C1.WPF.DxToolkit
     /// </summary>
     internal class TouchTransform
     {
-        public float TranslationX { get; set; }
         public float TranslationY { get; set; }
     }
 

@@ -93,8 +93,6 @@ namespace C1.WPF.DxToolkit
         /// <summary>
         /// The number of the content shown; a new number drops what was drawn for the old one.
         /// </summary>
-        internal int PresentationID => _presentationID;
-
         internal void IncPresentationID()
         {
             _presentationID++;
