@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using DryIoc;
 using H.NotifyIcon;
+using Prisarix.Config.Utils;
 using Prisarix.Core.Utils;
 using Prisarix.Portal.Main;
 using Prisarix.Portal.Properties;
@@ -49,9 +50,24 @@ namespace Prisarix.Portal
 
             PsgsHelper = container.Resolve<PostgresHelper>();
             PsgsHelper.LoadSettingOrInitializeSetting();
-            if (Settings.Default.IsStartLocalServer)
+            if (Settings.Default.IsStartLocalServer && PsgsHelper.StartPostgres())
             {
-                PsgsHelper.StartPostgres();
+                // StartPostgres only queues initdb and pg_ctl in its cmd: wait, at most a minute, for
+                // the server to accept connections before StartupHelper connects.
+                var serverUtils = container.Resolve<ServerUtils>();
+                var until = DateTime.Now.AddMinutes(1);
+                while (DateTime.Now < until)
+                {
+                    try
+                    {
+                        serverUtils.IsConnectedDatabase_DELETE(PsgsHelper.PortalSetting.PsHost, PsgsHelper.PortalSetting.PsPort.ToString(), "postgres", "postgres", "", "");
+                        break;
+                    }
+                    catch (Exception)
+                    {
+                        Thread.Sleep(500);
+                    }
+                }
             }
 
             this.notifyIconViewModel = new NotifyIconViewModel();

@@ -107,7 +107,7 @@ public class ServerManager : IServerManager
             throw new Exception("PsBinFolderPathが空です。");
         }
 
-        var pgDumpExe = Path.Combine(_serverService.ServerSetting.PsBinFolderPath, OperatingSystem.IsWindows() ? "pg_dump.exe" : "pg_dump");
+        var pgDumpExe = Path.Combine(_serverService.ServerSetting.PsBinFolderPath, "pg_dump.exe");
 
         var psPort = _serverService.ServerItem.PsPort;
         var psHost = _serverService.ServerItem.PsHost;
@@ -127,8 +127,8 @@ public class ServerManager : IServerManager
 		};
 
         // ArgumentList quotes each element on its own, so spaces in the output path or connection
-        // string do not split arguments; the program path is quoted by Process itself where needed.
-        var startInfo = new ProcessStartInfo(pgDumpExe);
+        // string do not split arguments.
+        var startInfo = new ProcessStartInfo($"\"{pgDumpExe}\"");
         // User name, password and database are percent-encoded so that characters like @, : or /
         // do not break the URI. Host and port are inserted unchanged.
         startInfo.ArgumentList.Add($"--dbname=postgresql://{Uri.EscapeDataString(psUserName ?? "")}:{Uri.EscapeDataString(psPassword ?? "")}@{psHost}:{psPort}/{Uri.EscapeDataString(psDb ?? "")}");
@@ -230,7 +230,7 @@ public class ServerManager : IServerManager
 		}
 
 		// 接続情報
-		var pgRestoreExe = Path.Combine(_serverService.ServerSetting.PsBinFolderPath, OperatingSystem.IsWindows() ? "pg_restore.exe" : "pg_restore");
+		var pgRestoreExe = Path.Combine(_serverService.ServerSetting.PsBinFolderPath, "pg_restore.exe");
 
         var psPort = _serverService.ServerItem.PsPort;
         var psHost = _serverService.ServerItem.PsHost;
@@ -238,7 +238,7 @@ public class ServerManager : IServerManager
         var psPassword = _serverService.ServerItem.PsPassword;
         var psDb = _serverService.ServerItem.PsDatabase;
 
-		var startInfo = new ProcessStartInfo(pgRestoreExe);
+		var startInfo = new ProcessStartInfo($"\"{pgRestoreExe}\"");
 		startInfo.ArgumentList.Add($"--dbname=postgresql://{Uri.EscapeDataString(psUserName ?? "")}:{Uri.EscapeDataString(psPassword ?? "")}@{psHost}:{psPort}/{Uri.EscapeDataString(psDb ?? "")}");
 		// -c drops existing objects before recreating them. --no-owner and --no-privileges skip
 		// ownership and GRANT commands, so the dump can be restored under a different role.

@@ -9,7 +9,7 @@ namespace Prisarix.Portal.Main
 {
     /// <summary>
     /// Drives PostgreSQL through one long-lived hidden cmd.exe. Commands are written to its
-    /// standard input and never awaited.
+    /// standard input and not awaited; a stop waits for the cmd to exit.
     /// </summary>
     public class PostgresHelper
     {
@@ -162,10 +162,11 @@ namespace Prisarix.Portal.Main
             {
                 if (Directory.Exists(PGAppBinPath))
                 {
-                    // exit ends the cmd process, so the next start opens a new one with current
-                    // settings. Write errors are swallowed.
+                    // exit ends the cmd process once the server has stopped; waiting for it lets the
+                    // next start open a new one with current settings. Write errors are swallowed.
                     PostgresCommandPromptProcess.StandardInput.WriteLine("pg_ctl.exe -w stop");
                     PostgresCommandPromptProcess.StandardInput.WriteLine("exit");
+                    PostgresCommandPromptProcess.WaitForExit();
                 }
             }
             catch (Exception)
