@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Reflection;
 using DryIoc;
 using Npgsql;
@@ -18,17 +17,13 @@ namespace Prisarix.Tests.Config;
 /// <summary>
 /// Backup into the remembered backup folder and restore of that file, as the ribbon's backup and
 /// restore buttons run them: pg_dump and pg_restore of the local PostgreSQL found through the
-/// server setting's bin folder. ServerManager reads the user setting, whose view members have WPF
-/// types, so this runs on Windows.
+/// server setting's bin folder (PG_BIN). ServerManager reads the user setting, whose view members
+/// have WPF types, so this runs on Windows.
 /// </summary>
 [Collection("Core database")]
 public class ServerManagerTests
 {
     private const string Server = "Host=127.0.0.1; Port=5432; Username=postgres; Password=postgres";
-
-    private static string PgBinFolder() =>
-        Environment.GetEnvironmentVariable("PG_BIN")
-        ?? Directory.GetDirectories("/usr/lib/postgresql").OrderBy(x => x).Last() + "/bin";
 
     private static object Scalar(string database, string sql)
     {
@@ -49,7 +44,7 @@ public class ServerManagerTests
             Scalar(database, "CREATE TABLE memo (id int PRIMARY KEY, title text); INSERT INTO memo VALUES (1, '山田')");
             var serverMain = new ServerMain
             {
-                ServerSetting = new ServerSetting { PsBinFolderPath = PgBinFolder() },
+                ServerSetting = new ServerSetting { PsBinFolderPath = Environment.GetEnvironmentVariable("PG_BIN") },
                 ServerItem = new ServerItem { IsCurrent = true, PsHost = "127.0.0.1", PsPort = 5432, PsDatabase = database, PsUserName = "postgres", PsPassword = "postgres" },
             };
             var userSettingMain = new UserSettingMain();
