@@ -61,6 +61,7 @@ public class CateConfigViewModel : NotifyBase, IDisposable
         ButtonPasteCategory = new ReactiveCommand().AddTo(Disposable);
         ButtonPasteCategory.Subscribe(_ => PasteCategory()).AddTo(Disposable);
         ButtonAddCategoryToCateSet = new ReactiveCommand().AddTo(Disposable);
+        ButtonAddCategoryToCateSet.Subscribe(x => AddCategoryToCategorySet((Entity.Category)x)).AddTo(Disposable);
         ButtonRemoveCategory = new ReactiveCommand<Entity.Category>().AddTo(Disposable);
         ButtonRemoveCategory.Subscribe(x => RemoveCategory(x)).AddTo(Disposable);
         ButtonAddCategorySet = new ReactiveCommand().AddTo(Disposable);
@@ -75,6 +76,7 @@ public class CateConfigViewModel : NotifyBase, IDisposable
         ButtonPasteCategoryInCateSet = new ReactiveCommand().AddTo(Disposable);
         ButtonPasteCategoryInCateSet.Subscribe(_ => PasteCategoryInCateSet()).AddTo(Disposable);
         ButtonRemoveCategoryFromCateSet = new ReactiveCommand().AddTo(Disposable);
+        ButtonRemoveCategoryFromCateSet.Subscribe(x => RemoveCategoryFromCateSet((Entity.Category)x)).AddTo(Disposable);
         ButtonSave = new ReactiveCommand().AddTo(Disposable);
         ButtonSave.Subscribe(_ => Save()).AddTo(Disposable);
         ButtonShowDependercyConfig = new ReactiveCommand().AddTo(Disposable);

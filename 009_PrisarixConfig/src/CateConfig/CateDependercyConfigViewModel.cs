@@ -19,7 +19,7 @@ public class CateDependercyConfigViewModel : NotifyBase, IDisposable
     public ReactiveCommand ButtonSelectTargetCategorySetClick { get; }
     public ReactiveCommand TargetCateSetSelectedClearClick { get; }
 
-    public ReactiveCommand<Entity.Category> RemoveDependercyCategoryItemClick { get; }
+    public ReactiveCommand<Entity.DependercyCategoryItem> RemoveDependercyCategoryItemClick { get; }
     public ReactiveCommand<Entity.Category> AddDependercyCategoryIetmClick { get; }
     public ReactiveCommand SaveClick { get; }
     public ReactiveCommand DependercyRemoveClick { get; }
@@ -34,7 +34,7 @@ public class CateDependercyConfigViewModel : NotifyBase, IDisposable
         ButtonSelectCategorySourceClick = new ReactiveCommand<Entity.Category>().WithSubscribe(SelectCategoryOfTarget).AddTo(Disposable);
         ButtonSelectTargetCategorySetClick = new ReactiveCommand().WithSubscribe(ChangeTargetCategorySet).AddTo(Disposable);
         TargetCateSetSelectedClearClick = new ReactiveCommand().WithSubscribe(ClearTargetCategorySet).AddTo(Disposable);
-        RemoveDependercyCategoryItemClick = new ReactiveCommand<Entity.Category>().AddTo(Disposable);
+        RemoveDependercyCategoryItemClick = new ReactiveCommand<Entity.DependercyCategoryItem>().WithSubscribe(RemoveDependercyCategoryItem).AddTo(Disposable);
         AddDependercyCategoryIetmClick = new ReactiveCommand<Entity.Category>().WithSubscribe(AddCategoryToCategoryItems).AddTo(Disposable);
         SaveClick = new ReactiveCommand().WithSubscribe(Save).AddTo(Disposable);
         DependercyRemoveClick = new ReactiveCommand().WithSubscribe(Model.RemoveDependercy).AddTo(Disposable);
