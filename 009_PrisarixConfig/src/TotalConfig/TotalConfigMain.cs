@@ -113,8 +113,6 @@ namespace Prisarix.Config.TotalConfig
 
             SelectedInfoType = CurrentTable.InfoType;
 
-            // This appends without clearing, so each reload (for example after Import) adds
-            // another seven entries to the type list.
             BuildTotalTypeItemList();
             SelectedTotalTypeItem = TotalTypeItemList.First();
 
@@ -136,6 +134,7 @@ namespace Prisarix.Config.TotalConfig
 
         private void BuildTotalTypeItemList()
         {
+            TotalTypeItemList.Clear();
             TotalTypeItemList.Add(new TotalTypeItem() { TotalType = TotalTypes.Count, Title = "個数" });
             TotalTypeItemList.Add(new TotalTypeItem() { TotalType = TotalTypes.Sum, Title = "合計" });
             TotalTypeItemList.Add(new TotalTypeItem() { TotalType = TotalTypes.Average, Title = "平均" });
@@ -267,7 +266,9 @@ namespace Prisarix.Config.TotalConfig
             List<Term> terms = TermMain.Instance.TermListOfEnabledTypeDict[(int)SelectedInfoType];
 
             TermList.Clear();
-            switch (SelectedTotalTypeItem.TotalType)
+            // Null while the type list is rebuilt (the bound list drops its selection), then
+            // the first type is selected again.
+            switch (SelectedTotalTypeItem?.TotalType)
             {
                 case TotalTypes.Sum:
                 case TotalTypes.Median:

@@ -131,6 +131,8 @@ namespace Prisarix.Config.TotalConfig
 
             HelpCommand.Subscribe(_ => { this.Help(); }).AddTo(Disposable);
 
+            ButtonShowDisplaySetConfig.Subscribe(_ => { this.ShowDisplaySetConfig(); }).AddTo(Disposable);
+
             ImportCommand.Subscribe(x =>
             {
                 Import();
