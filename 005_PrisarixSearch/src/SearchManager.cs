@@ -701,10 +701,10 @@ namespace Prisarix.Search
                     break;
             }
 
-            // Escapes quotes, backslashes and control characters without adding surrounding
-            // quotes, because the quotes are added in each case below. Example: a"b becomes a\"b,
-            // then "a\"b" in the script.
-            rightString = Microsoft.CodeAnalysis.CSharp.SymbolDisplay.FormatLiteral(rightString, false);
+            // Escapes quotes, backslashes and control characters, then drops the surrounding quotes
+            // (FormatLiteral escapes a quote only when it adds them), because the quotes are added
+            // in each case below. Example: a"b becomes a\"b, then "a\"b" in the script.
+            rightString = Microsoft.CodeAnalysis.CSharp.SymbolDisplay.FormatLiteral(rightString, true)[1..^1];
 
             switch (conditionItem.TextComparisonType)
             {

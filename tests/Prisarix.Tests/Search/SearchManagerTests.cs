@@ -111,4 +111,38 @@ public class SearchManagerTests
 
         Assert.Equal([ids["hit"]], found);
     }
+
+    /// <summary>
+    /// A search text with a quote, as a company name is often written, is escaped in the script so
+    /// the script compiles. The dialog service and the row helper, which name WPF types, are left
+    /// unset: the script is built without them.
+    /// </summary>
+    [Fact]
+    public void A_search_text_with_a_quote_is_escaped_in_the_script()
+    {
+        var container = new Container();
+        container.Register<PeriodMain>(Reuse.Singleton);
+        container.RegisterInstance<IDialogService>(null);
+        container.RegisterInstance<ConditionHelper>(null);
+        ContainerLocator.Container = container;
+        var text1 = new Term { Id = 1, InfoType = InfoTypes.A, Name = TermNames.Text1, TermType = TermTypes.Text };
+        var condition = new ConditionItemEx((ConditionMain)null)
+        {
+            No = 1, IsFirstExpression = true, RootInfoType = InfoTypes.A, TgtInfoType = InfoTypes.A,
+            SearchRelationType = SearchRelationTypes.None, Term = text1, TermId = text1.Id,
+            TextComparisonType = ComparisonTypes.Contains, ParameterText = "株式会社\"山田\"",
+        };
+
+        var log = "";
+        try
+        {
+            new SearchManager().ExecuteSearch(new ConditionRoot { Title = "山田" }, [condition], ref log);
+        }
+        catch (Exception)
+        {
+            // Without a database the script fails when it runs; the code it ran is logged first.
+        }
+
+        Assert.Contains("x.Text1.Contains(\"株式会社\\\"山田\\\"\")", log);
+    }
 }
