@@ -631,7 +631,8 @@ public class MenuViewModel : NotifyBase, IDisposable, IMenuViewModel {
     /// </summary>
     private void ChangeVisibility() {
         // View-only mode disables the edit group even when the role has input permission.
-        if(!_accountMain.LoginAccount!.Role!.Securables.Input || _accountMain.IsViewOnly) {
+        bool isEnabledEditRibbonGroup = _accountMain.LoginAccount!.Role!.Securables.Input && !_accountMain.IsViewOnly;
+        if(!isEnabledEditRibbonGroup) {
             // 入力権限がなければ
             ChangeByIIsEnabledEditRibbonGroup(false);
         }
@@ -663,12 +664,11 @@ public class MenuViewModel : NotifyBase, IDisposable, IMenuViewModel {
         Menus.AccountConfigIcon.IsEnabled = isEnabledConfigMenu;
         Menus.ServerConfigIcon.IsEnabled = isEnabledConfigMenu;
 
-        // These four icons are set last, so their final state comes from the per-table flags read
-        // in the constructor. This overrides what the input-permission branch above set for them.
-        Menus.AddInfoIcon.IsEnabled = IsEnabledAddInfo.Value;
-        Menus.RemoveCheckedIcon.IsEnabled = IsEnabledRemove.Value;
-        Menus.ExportOneNoteIcon.IsEnabled = IsEnabledExportOneNote.Value;
-        Menus.AddChildrenIcon.IsEnabled = IsEnabledAddChildrenOnCheck.Value;
+        // These four icons also need the per-table flags read in the constructor.
+        Menus.AddInfoIcon.IsEnabled = isEnabledEditRibbonGroup && IsEnabledAddInfo.Value;
+        Menus.RemoveCheckedIcon.IsEnabled = isEnabledEditRibbonGroup && IsEnabledRemove.Value;
+        Menus.ExportOneNoteIcon.IsEnabled = isEnabledEditRibbonGroup && IsEnabledExportOneNote.Value;
+        Menus.AddChildrenIcon.IsEnabled = isEnabledEditRibbonGroup && IsEnabledAddChildrenOnCheck.Value;
     }
 
     /// <summary>
