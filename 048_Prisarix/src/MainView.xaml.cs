@@ -141,6 +141,7 @@ namespace Prisarix
 
             MainViewTabablzControl.ShowDefaultCloseButton = _generalMain.GeneralSetting.TabItemProperty.IsEnabledCloseButton;
             MainViewTabablzControl.FixedHeaderCount = _generalMain.GeneralSetting.TabItemProperty.FixedHeaderCount;
+            MainViewTabablzControl.ClosingItemCallback = MainViewTabablzControlClosing;
         }
 
 
