@@ -106,13 +106,8 @@ public class PhoneUtils
             {
                 case TermTypes.Text:
                     {
-                        // Parsing as decimal drops leading zeros, so "0312345678" is compared as
-                        // "312345678".
-                        if (decimal.TryParse(telNumberDigit, out var number))
-                        {
-                            if (expression.Length > 0) expression.Append(" && ");
-                            expression.Append($"x.{term.Name} == \"{number}\"");
-                        }
+                        if (expression.Length > 0) expression.Append(" && ");
+                        expression.Append($"x.{term.Name} == \"{telNumberDigit}\"");
                         break;
                     }
                 case TermTypes.Int:

@@ -134,8 +134,8 @@ public class CTIPipeTests
             var table = context.Tables.Single();
             var add = new EntityAddRemove(context);
             var info = add.AddAndSave(table);
-            (info.Text1, info.Text2) = ("5551234", "山田 太郎");
-            add.AddAndSave(table).Text1 = "5559999";
+            (info.Text1, info.Text2) = ("0312345678", "山田 太郎");
+            add.AddAndSave(table).Text1 = "0312349999";
             context.SaveChanges();
             (tableId, baseId) = (table.Id, info.BaseId);
         }
@@ -149,11 +149,11 @@ public class CTIPipeTests
             answering.ClientA!.WaitForConnection(10_000);
             for (var i = 0; i < 100 && cti2.ServerA!.ConnectionsCount == 0; i++) await Task.Delay(50);
 
-            cti2.PushMessageFromServerA("555-1234", "0776000000", "555-1234");
+            cti2.PushMessageFromServerA("0312345678", "0776000000", "03-1234-5678");
 
             var records = await call.Records.Task.WaitAsync(System.TimeSpan.FromSeconds(10));
             var record = Assert.Single(records);
-            Assert.Equal(("山田 太郎", "555-1234", tableId, baseId), (record.Value1, record.Tel, record.TableId, record.BaseId));
+            Assert.Equal(("山田 太郎", "0312345678", tableId, baseId), (record.Value1, record.Tel, record.TableId, record.BaseId));
         }
         finally
         {
