@@ -3,6 +3,7 @@ using Prisarix.CTI.Notify;
 using Prisarix.CTIComunication;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
@@ -48,15 +49,32 @@ namespace Prisarix.CTI
         /// </summary>
         public int PopupShowTime { get; set; } = 5;
         public bool IsPlaySound { get; set; } = true;
+        public double TitleFontSize { get; set; } = 18;
+
+        /// <summary>
+        /// The display items (NotifyItemList_: the enabled ones in order), each with its value from
+        /// the caller's record: "No" is Value3, "分類" is Value4, as ReplaceOpenString reads them.
+        /// </summary>
+        public IEnumerable<object> ShowItems => NotifyItemList_.Select(x => new
+        {
+            x.ShowName,
+            x.Width,
+            x.FontSize,
+            x.Color,
+            FontWeight = x.IsBold ? FontWeights.Bold : FontWeights.Normal,
+            Value = x.Name switch { "No" => NoftifyDataShow.Value3, "分類" => NoftifyDataShow.Value4, _ => "" },
+        }).ToList();
 
         #endregion
 
         /// <summary>
-        /// Colours the popup with the receiving line's colour, plays the sound and closes the
+        /// Binds the popup to itself once its creator has set the properties (they raise no change
+        /// notice), colours it with the receiving line's colour, plays the sound and closes the
         /// popup after PopupShowTime seconds (0 or less keeps it open).
         /// </summary>
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
+            DataContext = this;
             Background = new SolidColorBrush(Color);
             if (IsPlaySound) System.Media.SystemSounds.Asterisk.Play();
             if (PopupShowTime <= 0) return;

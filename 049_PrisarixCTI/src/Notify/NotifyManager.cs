@@ -486,6 +486,10 @@ namespace Prisarix.CTI.Notify
                             PopupShowTime = PopupTime,
                             IsPlaySound = IsPlaySound,
                             NotifyItemList = NotifyItemList,
+                            Width = _settingManager.Setting.PopupWidth,
+                            FontSize = _settingManager.Setting.PopupFontSize,
+                            TitleFontSize = _settingManager.Setting.PopupTitleFontSize,
+                            Topmost = _settingManager.Setting.IsPopupTopMost,
                         };
                         window.Show();
                         System.Windows.Threading.Dispatcher.Run();
