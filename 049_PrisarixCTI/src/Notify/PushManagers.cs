@@ -3,10 +3,12 @@ using MailKit.Security;
 using MimeKit;
 using Prisarix.CTI.Interface;
 using Prisarix.CTI.Models;
+using Prisarix.CTI.Remote;
 using Prisarix.CTI.Utils;
 using Prisarix.CTIComunication;
 using Prisarix.Utilities;
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -229,12 +231,32 @@ namespace Prisarix.CTI.Notify
     }
 
     /// <summary>
-    /// ご縁帳への通知。送り先（ご縁帳の受け口）は最初のコミットにないため、何も送りません。
+    /// ご縁帳への通知。ご縁帳の記録（ClickTypeがEvmetoOpenURL、Ex1がご縁帳でのID）を、ライブラリ連携の
+    /// パイプ（pipePrisarixCommunicationB、必要なら開始します）のクライアントへ送ります。受け取るのは
+    /// ご縁帳のプログラムで、このリポジトリにはありません。
     /// </summary>
     internal class EvmetoManager : IEvmetoManager
     {
         public void SendEvmeto(string 受信側電話番号, string 受信側電話番号名称, NotifyData NoftifyDataShow)
         {
+            if (NoftifyDataShow.ClickType != Prisarix.CTIComunication.TitleClickMethods.EvmetoOpenURL) return;
+            ProcessComunication.Instance.StartServerB();
+            ProcessComunication.Instance.PushMessageFromServerB(new List<NotifyInvokeData>
+            {
+                new NotifyInvokeData()
+                {
+                    No = NoftifyDataShow.Value3,
+                    Category = NoftifyDataShow.Value4,
+                    Group = NoftifyDataShow.Value2,
+                    Name = NoftifyDataShow.Value1,
+                    Address = NoftifyDataShow.Value5,
+                    Ex1 = NoftifyDataShow.Ex1,
+                    dt = DateTime.Now,
+                    Tel = NoftifyDataShow.Tel,
+                    FormedTel = NoftifyDataShow.FormedTel,
+                    ReceiverTel = 受信側電話番号,
+                },
+            });
             Console.WriteLine("ご縁帳通知:" + NoftifyDataShow.Ex1);
         }
     }

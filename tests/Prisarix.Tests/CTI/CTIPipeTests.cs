@@ -101,6 +101,47 @@ public class CTIPipeTests
     }
 
     /// <summary>
+    /// The ご縁帳 push: a ご縁帳 record goes out on pipe B with its id there, to the ご縁帳 program
+    /// (played here by a pipe client); a Prisarix record does not.
+    /// </summary>
+    [Fact]
+    public async Task An_evmeto_record_is_pushed_to_the_outside_program_with_its_id()
+    {
+        var container = new Container();
+        container.RegisterInstance<INotifyManagerFactory>(new ReceivedCall());
+        ContainerLocator.Container = container;
+        var cti = ProcessComunication.Instance;
+        cti.StartServerB();
+
+        var received = new TaskCompletionSource<CTIComunicationData>();
+        var outside = new NamedPipeClient<CTIComunicationData>("pipePrisarixCommunicationB", ".");
+        outside.ServerMessage += (connection, data) => received.TrySetResult(data);
+        try
+        {
+            outside.Start();
+            outside.WaitForConnection(10_000);
+            for (var i = 0; i < 100 && cti.ServerB!.ConnectionsCount == 0; i++) await Task.Delay(50);
+
+            var evmeto = new EvmetoManager();
+            evmeto.SendEvmeto("0776000000", "回線1受信", new NotifyData { Value1 = "山田 太郎", Tel = "0312345678", TableId = 1, BaseId = 42 });
+            evmeto.SendEvmeto("0776000000", "回線1受信", new NotifyData
+            {
+                Value1 = "山田 花子", Ex1 = "1234", Tel = "0312345678", ClickType = Prisarix.CTIComunication.TitleClickMethods.EvmetoOpenURL,
+            });
+
+            var sent = await received.Task.WaitAsync(System.TimeSpan.FromSeconds(10));
+            Assert.Equal(CommunicatoinTypes.invokeNotify, sent.CommunicatoinType);
+            var item = Assert.Single(sent.Items!);
+            Assert.Equal(("山田 花子", "1234", "0312345678", "0776000000"), (item.Name, item.Ex1, item.Tel, item.ReceiverTel));
+        }
+        finally
+        {
+            outside.Stop();
+            cti.StopServerB();
+        }
+    }
+
+    /// <summary>
     /// 048's answering side looks the number up in PostgreSQL (PrisarixEntities, so Windows only).
     /// Both sides are made anew, so that they resolve this test's container.
     /// </summary>
