@@ -1,11 +1,9 @@
 using Prisarix.CTI.Interface;
 using Prisarix.CTI.Main;
 using Prisarix.CTI.Models;
-using Prisarix.Utilities;
 using Reactive.Bindings;
 using System;
 using System.Collections.ObjectModel;
-using System.Reactive.Linq;
 
 namespace Prisarix.CTI.ViewModels
 {
@@ -35,18 +33,13 @@ namespace Prisarix.CTI.ViewModels
         public ReactivePropertySlim<string> TelNumber { get; } = new ReactivePropertySlim<string>("");
         public ReactivePropertySlim<string> Name { get; } = new ReactivePropertySlim<string>("");
 
-        /// <summary>
-        /// Adding needs a number with digits: an entry without any would match every caller
-        /// without digits (非通知).
-        /// </summary>
-        public ReactiveCommand AddCommand { get; }
+        public ReactiveCommand AddCommand { get; } = new ReactiveCommand();
         public ReactiveCommand<NuisanceTel> RemoveCommand { get; } = new ReactiveCommand<NuisanceTel>();
         public ReactiveCommand ClearCommand { get; } = new ReactiveCommand();
 
         public NuisanceViewModel(INuisanceManager nuisanceManager, MainViewManager model)
         {
             NuisanceTelList = nuisanceManager.NuisanceTelList;
-            AddCommand = TelNumber.Select(x => OtherUtils.GetdigitFromString(x ?? "") != "").ToReactiveCommand();
             AddCommand.Subscribe(_ => nuisanceManager.AddRecord(new NuisanceTel { TelNumber = TelNumber.Value, Name = Name.Value ?? "" }));
             RemoveCommand.Subscribe(x => nuisanceManager.RemoveRecord(x));
             ClearCommand.Subscribe(_ => nuisanceManager.ClearRecords());
