@@ -9,6 +9,7 @@ using System.Windows.Media;
 using System.Xml.Linq;
 using Prisarix.Utils;
 using C1.WPF.Grid;
+using C1.DataCollection;
 using DryIoc;
 using Prisarix.Calendar;
 using Prisarix.Core;
@@ -426,6 +427,8 @@ namespace Prisarix.InfoGrid
         }
         private void ClearSortAndFilter()
         {
+            _ = InfoDataGrid.DataCollection?.SortAsync();
+            _ = InfoDataGrid.DataCollection?.RemoveFilterAsync();
         }
 
         private void ReSort()

@@ -68,9 +68,7 @@ public partial class CategorySelectorView : Window
         }
         var targetRow = ((C1.WPF.Grid.C1GridControl)sender).Selection.Row;
 
-        // The selection's row number is used one lower to index Rows; the grid's selection
-        // numbering appears to start one past the Rows index.
-        var selectedCategory = (CategorySelectorItem)CategoryGrid.Rows[targetRow - 1].DataItem;
+        var selectedCategory = (CategorySelectorItem)CategoryGrid.Rows[targetRow].DataItem;
         vm.SelectCategorySelectorItem(selectedCategory);
     }
 

@@ -99,7 +99,7 @@ public class MovingSelectorMain : NotifyBase, IDisposable
         ParentInfoGridModel.ShowAll();
     }
 
-    public void Set()
+    public bool Set()
     {
         var mainBaseIds = ParentInfoGridModel.GetCheckedBaseIds();
 
@@ -108,7 +108,7 @@ public class MovingSelectorMain : NotifyBase, IDisposable
         if (mainBaseIds.Count != 1)
         {
             DialogService.ShowWarningDialogOnWindow($"1つのみチェックして下さい。\r\nチェックされている数は、{mainBaseIds.Count}です。");
-            return;
+            return false;
         }
 
         // Find returns null for a missing id, and that null would be stored as BaseMany.
@@ -119,6 +119,7 @@ public class MovingSelectorMain : NotifyBase, IDisposable
         CallerInfoAZ.BaseMany = mainBase;
 
         Context.SaveChanges();
+        return true;
     }
 
     public void Cancel()

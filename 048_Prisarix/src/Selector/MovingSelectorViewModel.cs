@@ -36,7 +36,10 @@ public class MovingSelectorViewModel : NotifyBase, IDisposable
     {
         try
         {
-            Model.Set();
+            if (!Model.Set())
+            {
+                return;
+            }
         }
         catch (Exception e)
         {
@@ -45,8 +48,6 @@ public class MovingSelectorViewModel : NotifyBase, IDisposable
             // again.
             return;
         }
-        // This is reached after a warning return from Model.Set too, so a wrong check count also
-        // closes the dialog.
         CloseAction?.Invoke();
     }
 

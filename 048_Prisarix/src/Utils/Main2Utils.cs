@@ -23,12 +23,12 @@ namespace Prisarix.Utils
         /// </summary>
         public void GetMinPeriodNum_MaxPeriodNum(PeriodFilterItem periodFilterItem,  ref int minYear, ref int maxYear) {
             //リボンにある表示は期首ではなく期末な観点により、期末でカウントする。
-            if (_periodMain.PeriodSetting.PeriodType == PeriodTypes.YearOnly)
+            if (_periodMain.PeriodSetting.PeriodType != PeriodTypes.Quarter)
             {
-                // For plain years the range is in plain years counted from the calendar year of
-                // the current date. Elsewhere it uses the business year.
+                // For years and business years the range is in plain years, as the records store
+                // them: the calendar year or the business year of the current date.
                 var now = DateTime.Now;
-                int year = now.Year;
+                int year = _periodMain.PeriodSetting.PeriodType == PeriodTypes.BusinessYear ? Core.Utils.DateUtils.GetPeriodBusinessYear(now) : now.Year;
                 // Relative filters give one year, so min and max are equal. Example: in 2024,
                 // NextYear gives 2025 to 2025.
                 if (periodFilterItem.PeriodFilterType == PeriodFilterTypes.YearAfterNext) {
@@ -61,23 +61,23 @@ namespace Prisarix.Utils
             }
             else
             {
-                // The other period types encode values as year*10 plus a slot from 0 to 4, so the
-                // ranges compare against year-quarter numbers.
+                // Quarters are stored as year*10 plus the quarter from 1 to 4, so the ranges
+                // compare against year-quarter numbers.
                 int year = Core.Utils.DateUtils.GetPeriodBusinessYear(DateTime.Now);
-                // The slot maps a single quarter selection onto the encoding. Q1, Q2 and any
-                // unlisted type all share slot 0.
+                // The slot maps a single quarter selection onto the encoding. Any unlisted type
+                // gets slot 0.
                 int c = periodFilterItem.PeriodYQType switch {
-                    PeriodYQTypes.Q1 => 0,
-                    PeriodYQTypes.Q2 => 0,
-                    PeriodYQTypes.Q3 => 1,
-                    PeriodYQTypes.Q4 => 2,
+                    PeriodYQTypes.Q1 => 1,
+                    PeriodYQTypes.Q2 => 2,
+                    PeriodYQTypes.Q3 => 3,
+                    PeriodYQTypes.Q4 => 4,
                     PeriodYQTypes.Year => 4,
                     _ => 0,
                 };
 
                 //リボンにある表示は期首ではなく期末な観点により、期末でカウントする。
                 if (periodFilterItem.PeriodFilterType == PeriodFilterTypes.YearAfterNext) {
-                    // Example: business year 2024, NextYear and Q4 give (2025)*10+2 = 20252
+                    // Example: business year 2024, NextYear and Q4 give (2025)*10+4 = 20254
                     // for both bounds.
                     minYear = (year + 2) * 10 + c;
                     maxYear = (year + 2) * 10 + c;
