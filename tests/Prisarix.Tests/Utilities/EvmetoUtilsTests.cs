@@ -16,13 +16,11 @@ public class EvmetoUtilsTests
 {
     public EvmetoUtilsTests()
     {
-        // EvmetoUtils resolves TableMain when the class is first used.
-        if (ContainerLocator.Container == null)
-        {
-            var container = new Container();
-            container.Register<TableMain>(Reuse.Singleton);
-            ContainerLocator.Container = container;
-        }
+        // EvmetoUtils resolves TableMain when the class is first used; other tests may have set
+        // a container without it.
+        var container = new Container();
+        container.Register<TableMain>(Reuse.Singleton);
+        ContainerLocator.Container = container;
     }
 
     [Theory]
