@@ -96,9 +96,7 @@ public class InfoDataSource : IC1FlexReportRecordset
     }
     public void MoveLast()
     {
-        // MoveLast puts the cursor one past the last row, which is the EOF position, not on the
-        // last record.
-        _position = _data.Rows.Count;
+        _position = _data.Rows.Count - 1;
     }
     public void MoveNext()
     {
