@@ -252,7 +252,7 @@ namespace Prisarix.Utilities
 
             if (isEnabledHeader)
             {
-                string headerStr = OtherUtils.ToCsvValue("RowNo", hasQuote) + GetHeaderString(headerItemIdxList, headerFieldList, isEnabledQuotation);
+                string headerStr = OtherUtils.ToCsvValue("RowNo", hasQuote) + comma + GetHeaderString(headerItemIdxList, headerFieldList, isEnabledQuotation);
                 sw.WriteLine(headerStr);
             }
 
@@ -260,7 +260,7 @@ namespace Prisarix.Utilities
             {
                 // The title row gets an empty first cell, so its titles line up under the data
                 // columns after the RowNo column.
-                string headerTitleStr = OtherUtils.ToCsvValue("", hasQuote) + GetHeaderTitleString(headerItemIdxList, headerFieldList, isEnabledQuotation);
+                string headerTitleStr = OtherUtils.ToCsvValue("", hasQuote) + comma + GetHeaderTitleString(headerItemIdxList, headerFieldList, isEnabledQuotation);
                 sw.WriteLine(headerTitleStr);
             }
 
@@ -272,7 +272,7 @@ namespace Prisarix.Utilities
 
                 StringBuilder line = new();
 
-                line.Append(OtherUtils.ToCsvValue(rowNo, hasQuote));
+                line.Append(OtherUtils.ToCsvValue(rowNo, hasQuote) + comma);
 
                 foreach (var headerItem in headerItemIdxList) // headerItemはこの行について
                 {
@@ -411,9 +411,7 @@ namespace Prisarix.Utilities
                 if (term.InfoType != oldInfotype || headerFieldItem.RelationType != oldRelationType) // 1つのInfoでの処理が終わったとき、次のInfoに移行したとき
                 {
                     var restartIdx = i;
-                    // The item passed here is the first field of the new run, not of the run being
-                    // closed. Idx still points at the closed run's fields.
-                    GetRepeatIdxHeaderItem(headerFieldItem, maxRepeatCount, oldstartIdx, oldRelationType, restartIdx, ref headerItemIdxList);
+                    GetRepeatIdxHeaderItem(HeaderFieldList, maxRepeatCount, oldstartIdx, oldRelationType, restartIdx, ref headerItemIdxList);
 
                     oldInfotype = term.InfoType;
                     oldRelationType = headerFieldItem.RelationType;
@@ -432,12 +430,12 @@ namespace Prisarix.Utilities
                 throw new Exception("GetRepatedOrderHeaderItemで、headerFieldItemがnullでした。");
 
             // Closes the last run, which the loop never closes because no later field follows it.
-            GetRepeatIdxHeaderItem(headerFieldItem, maxRepeatCount, oldstartIdx, oldRelationType, restartIdx2, ref headerItemIdxList);
+            GetRepeatIdxHeaderItem(HeaderFieldList, maxRepeatCount, oldstartIdx, oldRelationType, restartIdx2, ref headerItemIdxList);
 
             return headerItemIdxList;
         }
 
-        private static void GetRepeatIdxHeaderItem(HeaderFieldItem item, int maxRepeatCount, int oldstartIdx, RelationTypes oldRelationType, int restartIdx, ref List<HeaderItemCheck> headerItemIdxList)
+        private static void GetRepeatIdxHeaderItem(List<HeaderFieldItem> headerFieldList, int maxRepeatCount, int oldstartIdx, RelationTypes oldRelationType, int restartIdx, ref List<HeaderItemCheck> headerItemIdxList)
         {
             // Only these two relation types repeat. With a maxRepeatCount of 1 or less, the loop
             // adds nothing and each field appears once.
@@ -450,7 +448,7 @@ namespace Prisarix.Utilities
                 {
                     for (int k = oldstartIdx; k < restartIdx; k++)
                     {
-                        headerItemIdxList.Add(new HeaderItemCheck() { Idx = k, No = no, HeaderFieldItem = item });
+                        headerItemIdxList.Add(new HeaderItemCheck() { Idx = k, No = no, HeaderFieldItem = headerFieldList[k] });
                     }
 
                     no++;

@@ -554,7 +554,7 @@ public class DesignedExportMain : NotifyBase
             if (term.InfoType != infoType || headerFieldItem.RelationType != oldRelationType)
             {
                 startIdx = i;
-                GetRepeatIdxHeaderItem(headerFieldItem, maxRepeatCount, oldStartIdx, oldRelationType, startIdx, ref headerItemIdxList);
+                GetRepeatIdxHeaderItem(HeaderFieldList, maxRepeatCount, oldStartIdx, oldRelationType, startIdx, ref headerItemIdxList);
 
                 infoType = term.InfoType;
                 oldRelationType = headerFieldItem.RelationType;
@@ -576,7 +576,7 @@ public class DesignedExportMain : NotifyBase
         }
 
         // 最後は違うタイプも共通で繰り返し終わるから、だからstartIdxをL（= HeaderFieldList.Count）にしている
-        GetRepeatIdxHeaderItem(headerFieldItem, maxRepeatCount, oldStartIdx, oldRelationType, startIdx, ref headerItemIdxList);
+        GetRepeatIdxHeaderItem(HeaderFieldList, maxRepeatCount, oldStartIdx, oldRelationType, startIdx, ref headerItemIdxList);
 
         return headerItemIdxList;
     }
@@ -586,7 +586,7 @@ public class DesignedExportMain : NotifyBase
     /// example, with fields 0..1 Normal and 2..3 OneToMany and maxRepeatCount 3, the plan is
     /// 0,1,2,3 (No 1), then 2,3 (No 2), then 2,3 (No 3). A count of 1 or less adds nothing.
     /// </summary>
-    private static void GetRepeatIdxHeaderItem(HeaderFieldItem item, int maxRepeatCount, int oldstartIdx, RelationTypes oldRelationType, int restartIdx, ref List<HeaderItemCheck> headerItemIdxList)
+    private static void GetRepeatIdxHeaderItem(IList<HeaderFieldItem> headerFieldList, int maxRepeatCount, int oldstartIdx, RelationTypes oldRelationType, int restartIdx, ref List<HeaderItemCheck> headerItemIdxList)
     {
         if (oldRelationType == RelationTypes.Many || oldRelationType == RelationTypes.ManyMany)
         {
@@ -595,10 +595,7 @@ public class DesignedExportMain : NotifyBase
             {
                 for (int j = oldstartIdx; j < restartIdx; j++)
                 {
-                    // Every copy records the item that triggered the close, not the field at j, so
-                    // the cache matching in WriteStream compares against that item's table and
-                    // relation type.
-                    headerItemIdxList.Add(new() { Idx = j, No = no, HeaderFieldItem = item });
+                    headerItemIdxList.Add(new() { Idx = j, No = no, HeaderFieldItem = headerFieldList[j] });
                 }
                 no++;
             }
