@@ -1,8 +1,9 @@
 // Stand-in for GrapeCity.Documents.Excel's workbook (the package is not served), with the members
 // that the grid's Excel export calls: a workbook of sheets that keep their cell values, sizes and
-// formats in memory. Saving writes a real file for the text formats (CSV: the first sheet's
-// values; HTML: each sheet as a table); the binary and PDF formats can't be written here and are
-// refused. Opening an existing file reads nothing from it.
+// formats in memory. Saving writes a real file: a workbook through ClosedXML (.xlsx, and .xlsm for
+// a file so named) or text (CSV: the first sheet's values; HTML: each sheet as a table); the
+// other binary formats and PDF can't be written here and are refused. Opening an existing file
+// reads nothing from it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -79,6 +80,13 @@ namespace GrapeCity.Documents.Excel
 
         public void Save(string fileName, SaveFileFormat saveFileFormat)
         {
+            // ClosedXML takes the kind of workbook (with macros or without) from the file's name.
+            if (saveFileFormat == SaveFileFormat.Xlsx || saveFileFormat == SaveFileFormat.Xlsm)
+            {
+                using (var book = WorkbookWriter.ToXLWorkbook(_sheets.Items))
+                    book.SaveAs(fileName);
+                return;
+            }
             using (var stream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
                 Save(stream, saveFileFormat);
         }
@@ -92,6 +100,10 @@ namespace GrapeCity.Documents.Excel
                     break;
                 case SaveFileFormat.Html:
                     TextWriters.WriteHtml(stream, _sheets.Items);
+                    break;
+                case SaveFileFormat.Xlsx:
+                    using (var book = WorkbookWriter.ToXLWorkbook(_sheets.Items))
+                        book.SaveAs(stream);
                     break;
                 default:
                     throw new NotSupportedException($"A {saveFileFormat} file can't be written here.");
