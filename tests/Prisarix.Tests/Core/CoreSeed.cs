@@ -46,6 +46,32 @@ public static class CoreSeed
         context.SaveChanges();
     }
 
+    /// <summary>
+    /// A table of another type beside A, with its 221 terms numbered as the program's term list
+    /// places them (300 to a type: type B's Text1 is term 301).
+    /// </summary>
+    public static void AddTable(InfoTypes infoType, string title)
+    {
+        using var context = new PrisarixEntities();
+        var displaySet = new DisplaySet { Title = title, Description = "", UIEx = new UIDisplaySet(), Ex = new DisplaySetExtra() };
+        context.Tables.Add(new Table
+        {
+            Order = (int)infoType + 1, InfoType = infoType, Title = title,
+            GridDisplaySet = displaySet, HistoryDisplaySet = displaySet, CombDisplaySet = displaySet,
+            Ex = new TableExtra(),
+        });
+        for (var i = 0; i <= (int)TermNames.Period1; i++)
+        {
+            context.Terms.Add(new Term
+            {
+                Id = (int)infoType * 300 + i + 1, Order = i, InfoType = infoType, TermType = TermTypeOf(i), Name = (TermNames)i, Title = ((TermNames)i).ToString(),
+                ExpressionOnNew = "", ExpressionOfSet = "", ExpressionOfGet = "",
+                ScriptOnNew = "", ScriptOfSet = "", ScriptOfGet = "", Ex = new TermExtra(),
+            });
+        }
+        context.SaveChanges();
+    }
+
     public static IContainer RegisterServices()
     {
         var container = new Container();
