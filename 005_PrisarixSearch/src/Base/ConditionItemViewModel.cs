@@ -108,11 +108,11 @@ namespace Prisarix.Search.Base
             ManyParameterText = Model.ToReactivePropertySlimAsSynchronized(x => x.ManyParameterText).AddTo(Disposable);
             ManyNumberComparisonType = Model.ToReactivePropertySlimAsSynchronized(x => x.ManyNumberComparisonType).AddTo(Disposable);
 
-            // The date inputs follow the date type from the start; the other handlers run only on
-            // a change.
+            // The date inputs and the field list follow their types from the start; the other
+            // handlers run only on a change.
             ExpressionDateType.Subscribe(_ => ChangeVisibilityDateOnParameterDateTerm()).AddTo(Disposable);
             RootInfoType.Skip(1).Subscribe(_ => ChangeRootInfoType()).AddTo(Disposable);
-            TgtInfoType.Skip(1).Subscribe(_ => ChangeTgtInfoType()).AddTo(Disposable);
+            TgtInfoType.Subscribe(_ => ChangeTgtInfoType()).AddTo(Disposable);
             SearchRelationType.Skip(1).Subscribe(_ => ChangeSearchRelationType()).AddTo(Disposable);
             ExpressionFieldItem.Skip(1).Subscribe(_ => ExpressionFieldItemSelected()).AddTo(Disposable);
             ButtonRemoveExpression = new ReactiveCommand().WithSubscribe(RemoveExpression).AddTo(Disposable);
