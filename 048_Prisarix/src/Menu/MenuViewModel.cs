@@ -610,6 +610,9 @@ public class MenuViewModel : NotifyBase, IDisposable, IMenuViewModel {
         Menus.SaveInfoIcon.IsEnabled = isEnabled;
         Menus.AddChildrenIcon.IsEnabled = isEnabled;
         Menus.RemoveCheckedIcon.IsEnabled = isEnabled;
+        // As in ChangeByInfoGridEnabled, these two act on the open grid.
+        Menus.BulkUpdateIcon.IsEnabled = isEnabled && Model.InfoGridModel != null;
+        Menus.ScriptUpdateIcon.IsEnabled = isEnabled && Model.InfoGridModel != null;
 
         Menus.ImportIcon.IsEnabled = isEnabled;
         Menus.TextParseIcon.IsEnabled = isEnabled;
