@@ -64,6 +64,18 @@ namespace C1.WPF.Grid
             }
         }
 
+        /// <summary>
+        /// The rows of the range, from the first.
+        /// </summary>
+        public IEnumerable<int> Rows
+        {
+            get
+            {
+                for (int row = Row; row <= Row2; row++)
+                    yield return row;
+            }
+        }
+
         public bool ContainsRow(int row) => row >= Row && row <= Row2;
 
         public bool ContainsColumn(int column) => column >= Column && column <= Column2;

@@ -66,9 +66,11 @@ public partial class CategorySelectorView : Window
         {
             return;
         }
-        var targetRow = ((C1.WPF.Grid.C1GridControl)sender).Selection.Row;
+        var targetRow = ((C1.WPF.Grid.C1GridControl)sender).Selection.Rows.First();
 
-        var selectedCategory = (CategorySelectorItem)CategoryGrid.Rows[targetRow].DataItem;
+        // The selection's row number is used one lower to index Rows; the grid's selection
+        // numbering appears to start one past the Rows index.
+        var selectedCategory = (CategorySelectorItem)CategoryGrid.Rows[targetRow - 1].DataItem;
         vm.SelectCategorySelectorItem(selectedCategory);
     }
 
