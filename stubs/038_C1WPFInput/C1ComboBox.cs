@@ -335,8 +335,10 @@ namespace C1.WPF.Input
         }
 
         /// <summary>
-        /// Marks the items added to and removed from the selection and brings SelectedIndex,
-        /// SelectedItem and SelectedValue in line with the first selected item.
+        /// Marks the items added to and removed from the selection and brings SelectedValue,
+        /// SelectedIndex and SelectedItem in line with the first selected item. SelectedValue
+        /// comes first, as the change of SelectedItem raises SelectionCommitted, whose handlers
+        /// read it.
         /// </summary>
         private void OnSelectionManagerSelectionChanged(object sender, SelectionChangedEventArgs<int> e)
         {
@@ -345,6 +347,7 @@ namespace C1.WPF.Input
             foreach (var index in e.AddedItems.Where(i => i < Items.Count))
                 Items[index].IsSelected = true;
             var selected = SelectionManager.SelectedItem;
+            UpdateSelectedValue();
             _updatingSelection = true;
             try
             {
@@ -355,7 +358,6 @@ namespace C1.WPF.Input
             {
                 _updatingSelection = false;
             }
-            UpdateSelectedValue();
             SelectedItems.Reset();
         }
     }
