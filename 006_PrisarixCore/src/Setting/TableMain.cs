@@ -1,4 +1,6 @@
+using DryIoc;
 using Prisarix.Core.Entity;
+using Prisarix.Core.Service;
 using Prisarix.Core.Utils;
 using System;
 using System.Collections.Generic;
@@ -47,7 +49,8 @@ public class TableMain : NotifyBase
     };
 
     /// <summary>
-    /// The tables offered as tabs on the menu and on the ribbon.
+    /// The tables offered as tabs on the menu and on the ribbon; the ribbon also offers the home
+    /// and calendar tabs.
     /// </summary>
     public ObservableCollection<SelectableMenuItem> TabMenuItemListOnMenu { get; } = new();
 
@@ -114,6 +117,13 @@ public class TableMain : NotifyBase
 
         TabMenuItemListOnMenu.Clear();
         TabMenuItemListOnRibbon.Clear();
+        // The ids that MenuViewModel.AddTabMenu opens the home (-2) and calendar (-3) tabs by; the
+        // calendar only where it is enabled, as ViewController.ShowCalendarView opens it.
+        TabMenuItemListOnRibbon.Add(new SelectableMenuItem { Id = -2, Title = "ホーム" });
+        if (ContainerLocator.Container.Resolve<GeneralMain>().GeneralSetting.IsEnabledCalendar)
+        {
+            TabMenuItemListOnRibbon.Add(new SelectableMenuItem { Id = -3, Title = "カレンダー" });
+        }
         foreach (var table in TableOrderedList)
         {
             TabMenuItemListOnMenu.Add(new SelectableMenuItem { Id = table.Id, Title = table.Title ?? "" });

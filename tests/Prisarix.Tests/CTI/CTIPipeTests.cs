@@ -167,6 +167,7 @@ public class CTIPipeTests
         var call = new ReceivedCall();
         container.RegisterInstance<INotifyManagerFactory>(call);
         Assert.True(container.Resolve<IAccountMain>().ChangeUser(CoreSeed.Password, CoreSeed.UserName));
+        container.Resolve<GeneralMain>().GeneralSetting = new GeneralSetting();
         container.Resolve<TableMain>().Initialize();
 
         int tableId, baseId;

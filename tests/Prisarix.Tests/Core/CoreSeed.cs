@@ -11,8 +11,8 @@ namespace Prisarix.Tests.Core;
 /// <summary>
 /// The least that the program needs in a new database to log in and add a record of type A: a
 /// role, an account with its password, a display set, the table of type A and its 221 terms, one
-/// for each field slot in TermNames order. And the container entries that EntityAddRemove and
-/// AccountMain resolve.
+/// for each field slot in TermNames order. And the container entries that EntityAddRemove,
+/// AccountMain and TableMain resolve.
 /// </summary>
 public static class CoreSeed
 {
@@ -78,6 +78,8 @@ public static class CoreSeed
         container.Register<AccountUtils>(Reuse.Singleton);
         container.Register<IAccountMain, AccountMain>(Reuse.Singleton);
         container.Register<TableMain>(Reuse.Singleton);
+        // TableMain's ribbon list reads whether the calendar is enabled (the default setting's).
+        container.RegisterDelegate(_ => new GeneralMain { GeneralSetting = new GeneralSetting() }, Reuse.Singleton);
         container.Register<AutoNumberUtils>(Reuse.Singleton);
         ContainerLocator.Container = container;
         return container;
