@@ -427,8 +427,8 @@ namespace Prisarix.InfoGrid
         }
         private void ClearSortAndFilter()
         {
-            _ = InfoDataGrid.DataCollection?.SortAsync();
-            _ = InfoDataGrid.DataCollection?.RemoveFilterAsync();
+            _ = InfoDataGrid.DataCollection.SortAsync();
+            _ = InfoDataGrid.DataCollection.RemoveFilterAsync();
         }
 
         private void ReSort()
