@@ -145,8 +145,8 @@ public class DisplaySetConfigMain : NotifyBase, IDisposable
 
         var copyDisplaySet = new DisplaySet
         {
-            Ex = displaySet.Ex,
-            UIEx = displaySet.UIEx,
+            Ex = JsonSerializer.Deserialize<DisplaySetExtra>(JsonSerializer.Serialize(displaySet.Ex, Globals.JsonOptions), Globals.JsonOptions),
+            UIEx = JsonSerializer.Deserialize<UIDisplaySet>(JsonSerializer.Serialize(displaySet.UIEx, Globals.JsonOptions), Globals.JsonOptions),
             CombLayoutType = displaySet.CombLayoutType,
             InfoType = displaySet.InfoType,
             Order = Context.DisplaySets.Count() + 1,
@@ -180,8 +180,8 @@ public class DisplaySetConfigMain : NotifyBase, IDisposable
                 RelationIndex = item.RelationIndex,
                 IMEType = item.IMEType,
                 Description = item.Description,
-                Common = item.Common,
-                UIEx = item.UIEx,
+                Common = JsonSerializer.Deserialize<CommonProperty>(JsonSerializer.Serialize(item.Common, Globals.JsonOptions), Globals.JsonOptions),
+                UIEx = JsonSerializer.Deserialize<UIDisplayTerm>(JsonSerializer.Serialize(item.UIEx, Globals.JsonOptions), Globals.JsonOptions),
                 DisplaySet = copyDisplaySet
             };
             ndtlist.Add(newDt);

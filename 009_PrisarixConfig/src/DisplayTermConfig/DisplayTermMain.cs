@@ -173,7 +173,7 @@ namespace Prisarix.Config.DisplayTermConfig
         /// </summary>
         private void BackupForCheck()
         {
-            _initialTermList = [.. Context.Terms.OrderBy(x => x.Id)];
+            _initialTermList = [.. Context.Terms.AsNoTracking().OrderBy(x => x.Id)];
 
             foreach (var item in Context.DisplayTerms.ToList())
             {
