@@ -50,6 +50,8 @@ namespace Prisarix.CTI
         public int PopupShowTime { get; set; } = 5;
         public bool IsPlaySound { get; set; } = true;
         public double TitleFontSize { get; set; } = 18;
+        public double LabelWidth { get; set; } = 80;
+        public double LabelFontSize { get; set; } = 12;
 
         /// <summary>
         /// The display items (NotifyItemList_: the enabled ones in order), each with its value from

@@ -1,6 +1,8 @@
 // Stand-in for C1.WPF.DataGrid.4.6.2 (old-generation C1DataGrid): the grid, its rows, row
-// presenters and cell events that Prisarix.CTI's views name. A plain items control: it lists its
-// items and keeps the current row and selection that the views set; it draws no grid.
+// presenters and cell events that Prisarix.CTI's views name. Built on WPF's DataGrid: it generates
+// a column per property of its items, selects rows, and shows them read-only (the CTI's lists are
+// changed through their commands); its rows are DataGridRowPresenters (so a RowStyle for them
+// applies), and it raises LoadedCellPresenter/UnloadedCellPresenter as its cells load and unload.
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -10,15 +12,39 @@ using System.Windows.Markup;
 
 namespace C1.WPF.DataGrid
 {
-    public class C1DataGrid : ItemsControl
+    public class C1DataGrid : System.Windows.Controls.DataGrid
     {
-        public Style RowStyle { get; set; }
-        public DataGridRow CurrentRow { get; set; }
-        public object SelectedItem { get; set; }
-        public int SelectedIndex { get; set; } = -1;
+        static C1DataGrid()
+        {
+            EventManager.RegisterClassHandler(typeof(System.Windows.Controls.DataGridCell), LoadedEvent,
+                new RoutedEventHandler((sender, e) => RaiseCellEvent((System.Windows.Controls.DataGridCell)sender, true)));
+            EventManager.RegisterClassHandler(typeof(System.Windows.Controls.DataGridCell), UnloadedEvent,
+                new RoutedEventHandler((sender, e) => RaiseCellEvent((System.Windows.Controls.DataGridCell)sender, false)));
+        }
+
+        public C1DataGrid()
+        {
+            IsReadOnly = true;
+        }
+
+        public DataGridRow CurrentRow
+        {
+            get => CurrentItem == null ? null : new DataGridRow { DataItem = CurrentItem, Index = Items.IndexOf(CurrentItem) };
+            set => CurrentItem = value?.DataItem;
+        }
 
         public event EventHandler<DataGridCellEventArgs> LoadedCellPresenter;
         public event EventHandler<DataGridCellEventArgs> UnloadedCellPresenter;
+
+        protected override DependencyObject GetContainerForItemOverride() => new DataGridRowPresenter();
+
+        private static void RaiseCellEvent(System.Windows.Controls.DataGridCell cell, bool loaded)
+        {
+            var row = System.Windows.Controls.DataGridRow.GetRowContainingElement(cell) as DataGridRowPresenter;
+            if (row == null || ItemsControlFromItemContainer(row) is not C1DataGrid grid) return;
+            var e = new DataGridCellEventArgs { Cell = new DataGridCell { Row = row.Row, Presenter = cell } };
+            (loaded ? grid.LoadedCellPresenter : grid.UnloadedCellPresenter)?.Invoke(grid, e);
+        }
     }
 
     public class DataGridRow
@@ -27,19 +53,15 @@ namespace C1.WPF.DataGrid
         public int Index { get; set; }
     }
 
-    public class DataGridRowPresenter : Control
+    public class DataGridRowPresenter : System.Windows.Controls.DataGridRow
     {
-        public DataGridRow Row { get; set; }
-    }
-
-    public class DataGridCellPresenter : Control
-    {
+        public DataGridRow Row => new DataGridRow { DataItem = Item, Index = GetIndex() };
     }
 
     public class DataGridCell
     {
         public DataGridRow Row { get; set; }
-        public DataGridCellPresenter Presenter { get; set; }
+        public Control Presenter { get; set; }
     }
 
     public class DataGridCellEventArgs : EventArgs

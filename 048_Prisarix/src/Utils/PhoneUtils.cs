@@ -27,8 +27,8 @@ public class PhoneUtils
         // digits.
         if (string.IsNullOrEmpty(tel)) return null!;
         
-        // Only the digits are compared, so a number written with hyphens or brackets still
-        // matches.
+        // The caller's digits are compared with the stored value with its hyphens taken out, so
+        // 03-1234-5678 and 0312345678 both match.
         string telNumberDigit = OtherUtils.GetdigitFromString(tel);
 
         if (string.IsNullOrEmpty(telNumberDigit))
@@ -107,7 +107,7 @@ public class PhoneUtils
                 case TermTypes.Text:
                     {
                         if (expression.Length > 0) expression.Append(" && ");
-                        expression.Append($"x.{term.Name} == \"{telNumberDigit}\"");
+                        expression.Append($"x.{term.Name}.Replace(\"-\", \"\") == \"{telNumberDigit}\"");
                         break;
                     }
                 case TermTypes.Int:

@@ -93,7 +93,7 @@ namespace Prisarix.CTI.Main
 
         /// <summary>
         /// CTIの開始：迷惑電話リスト、外部参照、ライセンスを読み込み、メインプログラムとの
-        /// パイプを開き、設定に従って回線・サーバー・クライアント・PhoneSCOPE・ログ監視を始めます。
+        /// パイプを開き、設定に従ってライブラリ連携・回線・サーバー・クライアント・PhoneSCOPE・ログ監視を始めます。
         /// </summary>
         public void StartCTI()
         {
@@ -118,6 +118,12 @@ namespace Prisarix.CTI.Main
                 if (Setting.IsAvailablePrisarix)
                 {
                     ProcessComunication.Instance.StartServerA();
+                }
+
+                // 起動時にライブラリ連携（パイプB）を開始する
+                if (Setting.IsWCFStartup)
+                {
+                    ProcessComunication.Instance.StartServerB();
                 }
 
                 if (Setting.IsStartup)

@@ -95,7 +95,8 @@ namespace Prisarix.CTI.Models
 
         public void AddIncomingRecord(IncomingCall r)
         {
-            IncomingCallList.Insert(0, r);
+            // 着信のスレッドから呼ばれます。画面（IncomingViewModel）はこの一覧をロックで同期しています
+            lock (IncomingCallList) IncomingCallList.Insert(0, r);
 
             DirectoryUtils.SafeCreateDirectory(Path.GetDirectoryName(FilePath) ?? "");
             var isNew = !File.Exists(FilePath);

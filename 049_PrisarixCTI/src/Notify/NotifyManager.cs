@@ -489,6 +489,8 @@ namespace Prisarix.CTI.Notify
                             Width = _settingManager.Setting.PopupWidth,
                             FontSize = _settingManager.Setting.PopupFontSize,
                             TitleFontSize = _settingManager.Setting.PopupTitleFontSize,
+                            LabelWidth = _settingManager.Setting.PopupLabelWidth,
+                            LabelFontSize = _settingManager.Setting.PopupLabelFontSize,
                             Topmost = _settingManager.Setting.IsPopupTopMost,
                         };
                         window.Show();

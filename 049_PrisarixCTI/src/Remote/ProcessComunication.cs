@@ -131,6 +131,7 @@ namespace Prisarix.CTI.Remote
         {
             if (ServerB is null) { return; }
             ServerB.Stop();
+            ServerB = null;
         }
 
         internal void PushMessageFromServerB(PhoneData phoneData)

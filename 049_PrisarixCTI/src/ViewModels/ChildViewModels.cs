@@ -4,6 +4,7 @@ using Prisarix.CTI.Models;
 using Reactive.Bindings;
 using System;
 using System.Collections.ObjectModel;
+using System.Windows.Data;
 
 namespace Prisarix.CTI.ViewModels
 {
@@ -17,6 +18,8 @@ namespace Prisarix.CTI.ViewModels
         public IncomingViewModel(IIncomingCallManager incomingCallManager, MainViewManager model)
         {
             IncomingCallList = incomingCallManager.IncomingCallList;
+            // 着信は回線のスレッド（シリアルポート、パイプ、TCP）で追加されるため、画面の一覧へはロックを通して渡す
+            BindingOperations.EnableCollectionSynchronization(IncomingCallList, IncomingCallList);
         }
     }
 
@@ -40,7 +43,7 @@ namespace Prisarix.CTI.ViewModels
         public NuisanceViewModel(INuisanceManager nuisanceManager, MainViewManager model)
         {
             NuisanceTelList = nuisanceManager.NuisanceTelList;
-            AddCommand.Subscribe(_ => nuisanceManager.AddRecord(new NuisanceTel { TelNumber = TelNumber.Value, Name = Name.Value ?? "" }));
+            AddCommand.Subscribe(_ => nuisanceManager.AddRecord(new NuisanceTel { TelNumber = TelNumber.Value, Name = Name.Value }));
             RemoveCommand.Subscribe(x => nuisanceManager.RemoveRecord(x));
             ClearCommand.Subscribe(_ => nuisanceManager.ClearRecords());
         }
@@ -51,11 +54,19 @@ namespace Prisarix.CTI.ViewModels
     /// </summary>
     public class CTIItemEditViewModel
     {
+        public CTIItemEdit Model { get; }
+
         public ObservableCollection<CTIItem> CTIItemList { get; }
+
+        public ReactiveCommand AddCommand { get; } = new ReactiveCommand();
+        public ReactiveCommand RemoveCommand { get; } = new ReactiveCommand();
 
         public CTIItemEditViewModel(CTIItemEdit model)
         {
+            Model = model;
             CTIItemList = model.CTIItemList;
+            AddCommand.Subscribe(_ => model.AddNewRecord());
+            RemoveCommand.Subscribe(_ => model.RemoveRecord(model.SelectedCTIItem));
         }
     }
 
@@ -64,11 +75,19 @@ namespace Prisarix.CTI.ViewModels
     /// </summary>
     public class ReceiverEditViewModel
     {
+        public ReceiverEdit Model { get; }
+
         public ObservableCollection<ReceiverTel> ReceiverTelList { get; }
+
+        public ReactiveCommand AddCommand { get; } = new ReactiveCommand();
+        public ReactiveCommand RemoveCommand { get; } = new ReactiveCommand();
 
         public ReceiverEditViewModel(ReceiverEdit model)
         {
+            Model = model;
             ReceiverTelList = model.ReceiverTelList;
+            AddCommand.Subscribe(_ => model.AddNewRecord());
+            RemoveCommand.Subscribe(_ => model.RemoveRecord(model.SelectedReceiverTel));
         }
     }
 }

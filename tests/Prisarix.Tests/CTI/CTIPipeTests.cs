@@ -101,17 +101,26 @@ public class CTIPipeTests
     }
 
     /// <summary>
-    /// The ご縁帳 push: a ご縁帳 record goes out on pipe B with its id there, to the ご縁帳 program
-    /// (played here by a pipe client); a Prisarix record does not.
+    /// The ご縁帳 push: a ご縁帳 record opens pipe B for the ご縁帳 program (played here by a pipe
+    /// client), also after ライブラリ連携 was started and stopped, and is sent once, with the call's
+    /// records that NotifyManager pushes on pipe B (played here by one push with the call's serial
+    /// number); SendEvmeto sends nothing of its own.
     /// </summary>
     [Fact]
-    public async Task An_evmeto_record_is_pushed_to_the_outside_program_with_its_id()
+    public async Task An_evmeto_record_opens_pipe_B_and_goes_out_once_with_the_call()
     {
         var container = new Container();
         container.RegisterInstance<INotifyManagerFactory>(new ReceivedCall());
         ContainerLocator.Container = container;
         var cti = ProcessComunication.Instance;
         cti.StartServerB();
+        cti.StopServerB();
+        var evmeto = new EvmetoManager();
+        var record = new NotifyData
+        {
+            Value1 = "山田 花子", Ex1 = "1234", Tel = "0312345678", ClickType = Prisarix.CTIComunication.TitleClickMethods.EvmetoOpenURL,
+        };
+        evmeto.SendEvmeto("0776000000", "回線1受信", record);
 
         var received = new TaskCompletionSource<CTIComunicationData>();
         var outside = new NamedPipeClient<CTIComunicationData>("pipePrisarixCommunicationB", ".");
@@ -122,17 +131,13 @@ public class CTIPipeTests
             outside.WaitForConnection(10_000);
             for (var i = 0; i < 100 && cti.ServerB!.ConnectionsCount == 0; i++) await Task.Delay(50);
 
-            var evmeto = new EvmetoManager();
-            evmeto.SendEvmeto("0776000000", "回線1受信", new NotifyData { Value1 = "山田 太郎", Tel = "0312345678", TableId = 1, BaseId = 42 });
-            evmeto.SendEvmeto("0776000000", "回線1受信", new NotifyData
-            {
-                Value1 = "山田 花子", Ex1 = "1234", Tel = "0312345678", ClickType = Prisarix.CTIComunication.TitleClickMethods.EvmetoOpenURL,
-            });
+            evmeto.SendEvmeto("0776000000", "回線1受信", record);
+            cti.PushMessageFromServerB([new NotifyInvokeData { SerialNumber = "42", Name = record.Value1, Ex1 = record.Ex1, Tel = record.Tel, ReceiverTel = "0776000000" }]);
 
             var sent = await received.Task.WaitAsync(System.TimeSpan.FromSeconds(10));
             Assert.Equal(CommunicatoinTypes.invokeNotify, sent.CommunicatoinType);
             var item = Assert.Single(sent.Items!);
-            Assert.Equal(("山田 花子", "1234", "0312345678", "0776000000"), (item.Name, item.Ex1, item.Tel, item.ReceiverTel));
+            Assert.Equal(("42", "山田 花子", "1234"), (item.SerialNumber, item.Name, item.Ex1));
         }
         finally
         {
@@ -175,7 +180,7 @@ public class CTIPipeTests
             var table = context.Tables.Single();
             var add = new EntityAddRemove(context);
             var info = add.AddAndSave(table);
-            (info.Text1, info.Text2) = ("0312345678", "山田 太郎");
+            (info.Text1, info.Text2) = ("03-1234-5678", "山田 太郎");
             add.AddAndSave(table).Text1 = "0312349999";
             context.SaveChanges();
             (tableId, baseId) = (table.Id, info.BaseId);
