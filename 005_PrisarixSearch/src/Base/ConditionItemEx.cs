@@ -135,7 +135,9 @@ public class ConditionItemEx : ConditionItem
     {
         ExpressionCategoryList.Clear();
         // The selected category is reset whenever the list is rebuilt, so a choice from the
-        // previous term cannot survive.
+        // previous term cannot survive; one that the new list holds (a loaded row's own) is
+        // given back after the list is filled.
+        var categoryId = CategoryId;
         CategoryId = 0;
         if (term.CategorySetId == null) return;
 
@@ -146,6 +148,7 @@ public class ConditionItemEx : ConditionItem
             ExpressionCategoryList.Add(new()
                 { Id = category.Id, Title = category.Title });
         }
+        if (ExpressionCategoryList.Any(x => x.Id == categoryId)) CategoryId = categoryId;
     }
 
     /// <summary>
