@@ -91,7 +91,9 @@ public class OverlappingUtils
                     // set made only of blank texts returns "".
                     if (!HasValueInField(str, ref nullCount)) break;
                     if (expression.Length > 0) expression.Append(" && ");
-                    expression.Append($"x.{term.Name} == \"{str}\"");
+                    // Quotes, backslashes and control characters are escaped (FormatLiteral escapes a
+                    // quote only when it adds the quotes, which are dropped), e.g. a"b becomes "a\"b".
+                    expression.Append($"x.{term.Name} == \"{Microsoft.CodeAnalysis.CSharp.SymbolDisplay.FormatLiteral(str, true)[1..^1]}\"");
                     break;
                 }
                 case TermTypes.Int:
