@@ -90,7 +90,7 @@ namespace C1.Document
         void CheckName(INamedObject obj, string oldName, string newName);
     }
 
-    public abstract class OwnedCollectionBase<TItem> : Collection<TItem>
+    public abstract class OwnedCollectionBase<TItem> : Collection<TItem>, IOwnedObject
     {
         public abstract object Owner { get; set; }
     }

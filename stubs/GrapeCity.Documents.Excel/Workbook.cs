@@ -3,11 +3,12 @@
 // formats in memory. Saving writes a real file: a workbook through ClosedXML (.xlsx, and .xlsm for
 // a file so named) or text (CSV: the first sheet's values; HTML: each sheet as a table); the
 // other binary formats and PDF can't be written here and are refused. Opening an existing file
-// reads nothing from it.
+// reads its sheets through ClosedXML, as saving writes them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using ClosedXML.Excel;
 
 namespace GrapeCity.Documents.Excel
 {
@@ -72,10 +73,44 @@ namespace GrapeCity.Documents.Excel
         public IStyles Styles => _styles;
 
         /// <summary>
-        /// Reads nothing: the workbook keeps its own sheets.
+        /// The file's sheets take the place of the workbook's own: each sheet's name, cell values
+        /// with their number formats, hidden rows and columns, and the sizes of rows and columns
+        /// that differ from the sheet's default, in pixels (the inverse of WorkbookWriter).
         /// </summary>
         public void Open(string fileName)
         {
+            using (var book = new XLWorkbook(fileName))
+            {
+                _sheets.Items.Clear();
+                foreach (var xlSheet in book.Worksheets)
+                {
+                    var sheet = (Worksheet)_sheets.Add();
+                    sheet.Name = xlSheet.Name;
+                    foreach (var cell in xlSheet.CellsUsed())
+                    {
+                        var key = (cell.Address.RowNumber - 1, cell.Address.ColumnNumber - 1);
+                        var value = cell.Value;
+                        sheet.Values[key] = value.IsBoolean ? value.GetBoolean() : value.IsNumber ? value.GetNumber()
+                            : value.IsDateTime ? value.GetDateTime() : value.IsTimeSpan ? value.GetTimeSpan() : (object)value.ToString();
+                        if (!string.IsNullOrEmpty(cell.Style.NumberFormat.Format))
+                            sheet.NumberFormats[key] = cell.Style.NumberFormat.Format;
+                    }
+                    foreach (var row in xlSheet.Rows())
+                    {
+                        if (row.IsHidden)
+                            sheet.HiddenRows.Add(row.RowNumber() - 1);
+                        if (row.Height != xlSheet.RowHeight)
+                            sheet.RowHeights[row.RowNumber() - 1] = row.Height / 0.75;
+                    }
+                    foreach (var column in xlSheet.Columns())
+                    {
+                        if (column.IsHidden)
+                            sheet.HiddenColumns.Add(column.ColumnNumber() - 1);
+                        if (column.Width != xlSheet.ColumnWidth)
+                            sheet.ColumnWidths[column.ColumnNumber() - 1] = column.Width * 7 + 5;
+                    }
+                }
+            }
         }
 
         public void Save(string fileName, SaveFileFormat saveFileFormat)
