@@ -2,8 +2,9 @@
 // that the grid's Excel export calls: a workbook of sheets that keep their cell values, sizes and
 // formats in memory. Saving writes a real file: a workbook through ClosedXML (.xlsx, and .xlsm for
 // a file so named) or text (CSV: the first sheet's values; HTML: each sheet as a table); the
-// other binary formats and PDF can't be written here and are refused. Opening an existing file
-// reads its sheets through ClosedXML, as saving writes them.
+// other binary formats and PDF can't be written here and are refused. Opening an existing workbook
+// (.xlsx, .xlsm, .xltx) reads its sheets through ClosedXML, as saving writes them; any other file
+// leaves the book as it is, to be written over.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -75,10 +76,14 @@ namespace GrapeCity.Documents.Excel
         /// <summary>
         /// The file's sheets take the place of the workbook's own: each sheet's name, cell values
         /// with their number formats, hidden rows and columns, and the sizes of rows and columns
-        /// that differ from the sheet's default, in pixels (the inverse of WorkbookWriter).
+        /// that differ from the sheet's default, in pixels (the inverse of WorkbookWriter). Only a
+        /// workbook is read: any other file (HTML, PDF, JSON ...) leaves the book as it is.
         /// </summary>
         public void Open(string fileName)
         {
+            var extension = Path.GetExtension(fileName).ToLowerInvariant();
+            if (extension != ".xlsx" && extension != ".xlsm" && extension != ".xltx")
+                return;
             using (var book = new XLWorkbook(fileName))
             {
                 _sheets.Items.Clear();
@@ -92,8 +97,12 @@ namespace GrapeCity.Documents.Excel
                         var value = cell.Value;
                         sheet.Values[key] = value.IsBoolean ? value.GetBoolean() : value.IsNumber ? value.GetNumber()
                             : value.IsDateTime ? value.GetDateTime() : value.IsTimeSpan ? value.GetTimeSpan() : (object)value.ToString();
-                        if (!string.IsNullOrEmpty(cell.Style.NumberFormat.Format))
-                            sheet.NumberFormats[key] = cell.Style.NumberFormat.Format;
+                        // A built-in format carries only its id.
+                        var numberFormat = cell.Style.NumberFormat;
+                        if (!string.IsNullOrEmpty(numberFormat.Format))
+                            sheet.NumberFormats[key] = numberFormat.Format;
+                        else if (WorkbookWriter.BuiltInFormats.TryGetValue(numberFormat.NumberFormatId, out var builtIn))
+                            sheet.NumberFormats[key] = builtIn;
                     }
                     foreach (var row in xlSheet.Rows())
                     {

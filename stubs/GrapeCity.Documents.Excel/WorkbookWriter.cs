@@ -4,12 +4,27 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using ClosedXML.Excel;
 
 namespace GrapeCity.Documents.Excel
 {
     internal static class WorkbookWriter
     {
+        /// <summary>
+        /// Excel's standard built-in number formats by id: a file holds only the id of such a
+        /// format (Excel shows 14 and 22 in the reader's own date order).
+        /// </summary>
+        public static readonly Dictionary<int, string> BuiltInFormats = new Dictionary<int, string>
+        {
+            { 1, "0" }, { 2, "0.00" }, { 3, "#,##0" }, { 4, "#,##0.00" },
+            { 9, "0%" }, { 10, "0.00%" }, { 11, "0.00E+00" }, { 12, "# ?/?" }, { 13, "# ??/??" },
+            { 14, "mm-dd-yy" }, { 15, "d-mmm-yy" }, { 16, "d-mmm" }, { 17, "mmm-yy" },
+            { 18, "h:mm AM/PM" }, { 19, "h:mm:ss AM/PM" }, { 20, "h:mm" }, { 21, "h:mm:ss" }, { 22, "m/d/yy h:mm" },
+            { 37, "#,##0 ;(#,##0)" }, { 38, "#,##0 ;[Red](#,##0)" }, { 39, "#,##0.00;(#,##0.00)" }, { 40, "#,##0.00;[Red](#,##0.00)" },
+            { 45, "mm:ss" }, { 46, "[h]:mm:ss" }, { 47, "mmss.0" }, { 48, "##0.0E+0" }, { 49, "@" }
+        };
+
         public static XLWorkbook ToXLWorkbook(IEnumerable<Worksheet> sheets)
         {
             var book = new XLWorkbook();
@@ -21,7 +36,15 @@ namespace GrapeCity.Documents.Excel
                     var cell = xlSheet.Cell(pair.Key.Row + 1, pair.Key.Column + 1);
                     cell.Value = XLCellValue.FromObject(pair.Value, CultureInfo.CurrentCulture);
                     if (sheet.NumberFormats.TryGetValue(pair.Key, out var format) && !string.IsNullOrEmpty(format))
-                        cell.Style.NumberFormat.Format = format;
+                    {
+                        // A built-in format is written as its id, so Excel shows it as before (a
+                        // date of id 14 in the reader's own order).
+                        var builtIn = BuiltInFormats.FirstOrDefault(p => p.Value == format).Key;
+                        if (builtIn > 0)
+                            cell.Style.NumberFormat.NumberFormatId = builtIn;
+                        else
+                            cell.Style.NumberFormat.Format = format;
+                    }
                 }
                 // Points are three quarters of a pixel; a column's width counts characters of about
                 // 7 pixels, after 5 pixels of padding.
