@@ -68,65 +68,74 @@ namespace Prisarix.CTI.Models
 
         public void LoadHistory()
         {
-            IncomingCallList.Clear();
-            if (!File.Exists(FilePath)) return;
-
-            using var reader = new StreamReader(FilePath, Encoding.UTF8);
-            using var csv = new CsvReader(reader, CultureInfo.InvariantCulture);
-            csv.Read();
-            csv.ReadHeader();
-            while (csv.Read())
+            lock (IncomingCallList)
             {
-                IncomingCallList.Insert(0, new IncomingCall(_nuisanceManager)
+                IncomingCallList.Clear();
+                if (!File.Exists(FilePath)) return;
+
+                using var reader = new StreamReader(FilePath, Encoding.UTF8);
+                using var csv = new CsvReader(reader, CultureInfo.InvariantCulture);
+                csv.Read();
+                csv.ReadHeader();
+                while (csv.Read())
                 {
-                    SerialNumber = csv.GetField(nameof(IncomingCall.SerialNumber)) ?? "",
-                    DateTime = DateTime.Parse(csv.GetField(nameof(IncomingCall.DateTime)) ?? "", CultureInfo.InvariantCulture),
-                    TelNumber = csv.GetField(nameof(IncomingCall.TelNumber)) ?? "",
-                    Name = csv.GetField(nameof(IncomingCall.Name)) ?? "",
-                    GroupName = csv.GetField(nameof(IncomingCall.GroupName)) ?? "",
-                    Category = csv.GetField(nameof(IncomingCall.Category)) ?? "",
-                    No = csv.GetField(nameof(IncomingCall.No)) ?? "",
-                    IsPrisarixRecord = csv.GetField(nameof(IncomingCall.IsPrisarixRecord)) == bool.TrueString,
-                    TableId = int.TryParse(csv.GetField(nameof(IncomingCall.TableId)), out var tableId) ? tableId : null,
-                    BaseId = int.TryParse(csv.GetField(nameof(IncomingCall.BaseId)), out var baseId) ? baseId : null,
-                });
+                    IncomingCallList.Insert(0, new IncomingCall(_nuisanceManager)
+                    {
+                        SerialNumber = csv.GetField(nameof(IncomingCall.SerialNumber)) ?? "",
+                        DateTime = DateTime.Parse(csv.GetField(nameof(IncomingCall.DateTime)) ?? "", CultureInfo.InvariantCulture),
+                        TelNumber = csv.GetField(nameof(IncomingCall.TelNumber)) ?? "",
+                        Name = csv.GetField(nameof(IncomingCall.Name)) ?? "",
+                        GroupName = csv.GetField(nameof(IncomingCall.GroupName)) ?? "",
+                        Category = csv.GetField(nameof(IncomingCall.Category)) ?? "",
+                        No = csv.GetField(nameof(IncomingCall.No)) ?? "",
+                        IsPrisarixRecord = csv.GetField(nameof(IncomingCall.IsPrisarixRecord)) == bool.TrueString,
+                        TableId = int.TryParse(csv.GetField(nameof(IncomingCall.TableId)), out var tableId) ? tableId : null,
+                        BaseId = int.TryParse(csv.GetField(nameof(IncomingCall.BaseId)), out var baseId) ? baseId : null,
+                    });
+                }
             }
         }
 
         public void AddIncomingRecord(IncomingCall r)
         {
             // 着信のスレッドから呼ばれます。画面（IncomingViewModel）はこの一覧をロックで同期しています
-            lock (IncomingCallList) IncomingCallList.Insert(0, r);
-
-            DirectoryUtils.SafeCreateDirectory(Path.GetDirectoryName(FilePath) ?? "");
-            var isNew = !File.Exists(FilePath);
-            using var writer = new StreamWriter(FilePath, true, Encoding.UTF8);
-            using var csv = new CsvWriter(writer, CultureInfo.InvariantCulture);
-            if (isNew)
+            lock (IncomingCallList)
             {
-                foreach (var name in new[] { nameof(r.SerialNumber), nameof(r.DateTime), nameof(r.TelNumber), nameof(r.Name), nameof(r.GroupName), nameof(r.Category), nameof(r.No), nameof(r.IsPrisarixRecord), nameof(r.TableId), nameof(r.BaseId) })
+                IncomingCallList.Insert(0, r);
+
+                DirectoryUtils.SafeCreateDirectory(Path.GetDirectoryName(FilePath) ?? "");
+                var isNew = !File.Exists(FilePath);
+                using var writer = new StreamWriter(FilePath, true, Encoding.UTF8);
+                using var csv = new CsvWriter(writer, CultureInfo.InvariantCulture);
+                if (isNew)
                 {
-                    csv.WriteField(name);
+                    foreach (var name in new[] { nameof(r.SerialNumber), nameof(r.DateTime), nameof(r.TelNumber), nameof(r.Name), nameof(r.GroupName), nameof(r.Category), nameof(r.No), nameof(r.IsPrisarixRecord), nameof(r.TableId), nameof(r.BaseId) })
+                    {
+                        csv.WriteField(name);
+                    }
+                    csv.NextRecord();
                 }
+                csv.WriteField(r.SerialNumber);
+                csv.WriteField(r.DateTime.ToString("O", CultureInfo.InvariantCulture));
+                csv.WriteField(r.TelNumber);
+                csv.WriteField(r.Name);
+                csv.WriteField(r.GroupName);
+                csv.WriteField(r.Category);
+                csv.WriteField(r.No);
+                csv.WriteField(r.IsPrisarixRecord.ToString());
+                csv.WriteField(r.TableId?.ToString() ?? "");
+                csv.WriteField(r.BaseId?.ToString() ?? "");
                 csv.NextRecord();
             }
-            csv.WriteField(r.SerialNumber);
-            csv.WriteField(r.DateTime.ToString("O", CultureInfo.InvariantCulture));
-            csv.WriteField(r.TelNumber);
-            csv.WriteField(r.Name);
-            csv.WriteField(r.GroupName);
-            csv.WriteField(r.Category);
-            csv.WriteField(r.No);
-            csv.WriteField(r.IsPrisarixRecord.ToString());
-            csv.WriteField(r.TableId?.ToString() ?? "");
-            csv.WriteField(r.BaseId?.ToString() ?? "");
-            csv.NextRecord();
         }
 
         public void ClearIncomingRecord()
         {
-            IncomingCallList.Clear();
-            if (File.Exists(FilePath)) File.Delete(FilePath);
+            lock (IncomingCallList)
+            {
+                IncomingCallList.Clear();
+                if (File.Exists(FilePath)) File.Delete(FilePath);
+            }
         }
     }
 }

@@ -265,6 +265,9 @@ namespace Prisarix.CTI.Notify
                 }
             }
 
+            // Set once the call's records have gone out on ServerB, so the ご縁帳 push below does
+            // not send them a second time.
+            bool isPushedToServerB = false;
             if (ProcessComunication.Instance.ServerB != null)
             {
                 int tempCount = 1;
@@ -304,6 +307,7 @@ namespace Prisarix.CTI.Notify
                     try
                     {
                         ProcessComunication.Instance.PushMessageFromServerB(notifyInvokeDataList);
+                        isPushedToServerB = true;
                     }
                     catch (Exception ex)
                     {
@@ -430,7 +434,7 @@ namespace Prisarix.CTI.Notify
                     {
                         await _chatworkManager.Instance().SendChatworkAsync(受信側電話番号1, 受信側電話番号名称, item);
                     }
-                    if (_settingManager.Setting.EvmetoPushTiming == ExternalPushTimings.OnReceived)
+                    if (_settingManager.Setting.EvmetoPushTiming == ExternalPushTimings.OnReceived && !isPushedToServerB)
                     {
                         _evmetoManager.Instance().SendEvmeto(受信側電話番号1, 受信側電話番号名称, item);
                     }

@@ -8,6 +8,7 @@ using Prisarix.CTI.Utils;
 using Prisarix.CTIComunication;
 using Prisarix.Utilities;
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -230,9 +231,9 @@ namespace Prisarix.CTI.Notify
     }
 
     /// <summary>
-    /// ご縁帳への通知。ご縁帳の記録（ClickTypeがEvmetoOpenURL、Ex1がご縁帳でのID）があれば、ライブラリ連携の
-    /// パイプ（pipePrisarixCommunicationB）を開始します。記録はNotifyManagerが着信ごとにこのパイプのクライアントへ
-    /// 送ります。受け取るのはご縁帳のプログラムです。
+    /// ご縁帳への通知。ご縁帳の記録（ClickTypeがEvmetoOpenURL、Ex1がご縁帳でのID）を、ライブラリ連携の
+    /// パイプ（pipePrisarixCommunicationB、必要なら開始します）のクライアントへ送ります。受け取るのは
+    /// ご縁帳のプログラムです。
     /// </summary>
     internal class EvmetoManager : IEvmetoManager
     {
@@ -240,6 +241,22 @@ namespace Prisarix.CTI.Notify
         {
             if (NoftifyDataShow.ClickType != Prisarix.CTIComunication.TitleClickMethods.EvmetoOpenURL) return;
             ProcessComunication.Instance.StartServerB();
+            ProcessComunication.Instance.PushMessageFromServerB(new List<NotifyInvokeData>
+            {
+                new NotifyInvokeData()
+                {
+                    No = NoftifyDataShow.Value3,
+                    Category = NoftifyDataShow.Value4,
+                    Group = NoftifyDataShow.Value2,
+                    Name = NoftifyDataShow.Value1,
+                    Address = NoftifyDataShow.Value5,
+                    Ex1 = NoftifyDataShow.Ex1,
+                    dt = DateTime.Now,
+                    Tel = NoftifyDataShow.Tel,
+                    FormedTel = NoftifyDataShow.FormedTel,
+                    ReceiverTel = 受信側電話番号,
+                },
+            });
             Console.WriteLine("ご縁帳通知:" + NoftifyDataShow.Ex1);
         }
     }

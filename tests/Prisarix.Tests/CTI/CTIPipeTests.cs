@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -13,6 +14,7 @@ using Prisarix.CTI.Interface;
 using Prisarix.CTI.Models;
 using Prisarix.CTI.Notify;
 using Prisarix.CTI.Remote;
+using Prisarix.CTI.Utils;
 using Prisarix.CTIComunication;
 using Prisarix.Tests.Core;
 using Xunit;
@@ -101,13 +103,16 @@ public class CTIPipeTests
     }
 
     /// <summary>
-    /// The ご縁帳 push: a ご縁帳 record opens pipe B for the ご縁帳 program (played here by a pipe
-    /// client), also after ライブラリ連携 was started and stopped, and is sent once, with the call's
-    /// records that NotifyManager pushes on pipe B (played here by one push with the call's serial
-    /// number); SendEvmeto sends nothing of its own.
+    /// The ご縁帳 push sends its record on pipe B to the ご縁帳 program (played here by a pipe
+    /// client), each record once. A call with pipe B stopped (also after ライブラリ連携 was started
+    /// and stopped), whose record NotifyManager's pipe B feed did not carry: SendEvmeto starts pipe B
+    /// and sends it there, before the program can connect. The test button: SendEvmeto gets the test
+    /// data with the typed ID as MainViewManager.TrySendEvmeto builds it, and its record is the
+    /// first the program gets; a call with pipe B running goes out in the feed only (played here by
+    /// one push with the call's serial number), the next message.
     /// </summary>
     [Fact]
-    public async Task An_evmeto_record_opens_pipe_B_and_goes_out_once_with_the_call()
+    public async Task An_evmeto_record_goes_out_once_from_the_test_button_and_with_pipe_B_stopped()
     {
         var container = new Container();
         container.RegisterInstance<INotifyManagerFactory>(new ReceivedCall());
@@ -116,28 +121,32 @@ public class CTIPipeTests
         cti.StartServerB();
         cti.StopServerB();
         var evmeto = new EvmetoManager();
-        var record = new NotifyData
+        evmeto.SendEvmeto("0776000000", "回線1受信", new NotifyData
         {
             Value1 = "山田 花子", Ex1 = "1234", Tel = "0312345678", ClickType = Prisarix.CTIComunication.TitleClickMethods.EvmetoOpenURL,
-        };
-        evmeto.SendEvmeto("0776000000", "回線1受信", record);
+        });
+        Assert.NotNull(cti.ServerB);
 
-        var received = new TaskCompletionSource<CTIComunicationData>();
+        var received = new BlockingCollection<CTIComunicationData>();
         var outside = new NamedPipeClient<CTIComunicationData>("pipePrisarixCommunicationB", ".");
-        outside.ServerMessage += (connection, data) => received.TrySetResult(data);
+        outside.ServerMessage += (connection, data) => received.Add(data);
         try
         {
             outside.Start();
             outside.WaitForConnection(10_000);
             for (var i = 0; i < 100 && cti.ServerB!.ConnectionsCount == 0; i++) await Task.Delay(50);
 
-            evmeto.SendEvmeto("0776000000", "回線1受信", record);
-            cti.PushMessageFromServerB([new NotifyInvokeData { SerialNumber = "42", Name = record.Value1, Ex1 = record.Ex1, Tel = record.Tel, ReceiverTel = "0776000000" }]);
+            var trial = new NotifyDataUtils(null!, null!, new PhoneUtils()).GetTryingNotifyData();
+            (trial.Ex1, trial.ClickType) = ("5678", Prisarix.CTIComunication.TitleClickMethods.EvmetoOpenURL);
+            evmeto.SendEvmeto("077-999-9999", "回線1受信", trial);
+            cti.PushMessageFromServerB([new NotifyInvokeData { SerialNumber = "42", Name = "山田 花子", Ex1 = "1234", Tel = "0312345678" }]);
 
-            var sent = await received.Task.WaitAsync(System.TimeSpan.FromSeconds(10));
+            Assert.True(received.TryTake(out var sent, 10_000));
             Assert.Equal(CommunicatoinTypes.invokeNotify, sent.CommunicatoinType);
             var item = Assert.Single(sent.Items!);
-            Assert.Equal(("42", "山田 花子", "1234"), (item.SerialNumber, item.Name, item.Ex1));
+            Assert.Equal(("見本 太郎", "5678", "077-999-9999"), (item.Name, item.Ex1, item.ReceiverTel));
+            Assert.True(received.TryTake(out sent, 10_000));
+            Assert.Equal("42", Assert.Single(sent.Items!).SerialNumber);
         }
         finally
         {
