@@ -2,7 +2,7 @@
 // keeps the selected ranges of a C1GridControl. Select replaces them, raising the adapter's
 // cancellable SelectionChanging and then SelectionChanged; MoveSelection puts them where the
 // grid's rows and columns moved to, without asking. The cells of the old and new ranges are
-// redrawn either way.
+// redrawn either way; moving no selection to none (a new grid's adapter) does nothing.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -59,6 +59,8 @@ namespace C1.WPF.Grid
                 .Where(r => r != null)
                 .Select(r => extend && adapter != null ? adapter.GetSelectionRange(r) ?? r : r)
                 .ToArray();
+            if (newRanges.Length == 0 && _selectedRanges.Count == 0)
+                return;
             Apply(newRanges, !revert);
         }
 

@@ -1,5 +1,5 @@
 // Stand-in for Microsoft.Xaml.Behaviors (Behavior, Behavior<T>, BehaviorCollection, Interaction):
-// the members that the suite calls. A behavior is attached to one object by adding it to that
+// the members that the suite and the generated XAML (Interaction.Triggers, see Trigger.cs) call. A behavior is attached to one object by adding it to that
 // object's Interaction.GetBehaviors collection, and detached by removing it.
 using System;
 using System.Collections.ObjectModel;
@@ -104,6 +104,24 @@ namespace Microsoft.Xaml.Behaviors
                 obj.SetValue(BehaviorsProperty, behaviors);
             }
             return behaviors;
+        }
+
+        private static readonly DependencyProperty TriggersProperty = DependencyProperty.RegisterAttached(
+            "ShadowTriggers", typeof(TriggerCollection), typeof(Interaction), new PropertyMetadata(null));
+
+        /// <summary>
+        /// The triggers of <paramref name="obj"/>, made on first use (XAML adds to it through this
+        /// getter).
+        /// </summary>
+        public static TriggerCollection GetTriggers(DependencyObject obj)
+        {
+            var triggers = (TriggerCollection)obj.GetValue(TriggersProperty);
+            if (triggers == null)
+            {
+                triggers = new TriggerCollection(obj);
+                obj.SetValue(TriggersProperty, triggers);
+            }
+            return triggers;
         }
     }
 }

@@ -777,8 +777,8 @@ namespace Prisarix.Utils
         }
 
         /// <summary>
-        /// Maps the term's IMEType to InputMethod attributes. Inherit gives no attributes at all.
-        /// Disable turns the IME off entirely. Every other value enables the IME.
+        /// Maps the term's IMEType to InputMethod attributes. Inherit and NoControl give no
+        /// attributes at all. Disable turns the IME off entirely. Every other value enables the IME.
         /// </summary>
         public static string AddIMEMode(DisplayTerm data)
         {
@@ -786,10 +786,8 @@ namespace Prisarix.Utils
             var mode = "";
             switch (data.IMEType)
             {
-                // NoControl, as well as any unlisted value, leaves ime empty, so
-                // PreferredImeState="" is emitted.
+                // NoControl leaves the IME as it is, so it gets no attributes either.
                 case IMETypes.NoControl:
-                    break;
                 case IMETypes.Inherit:
                     return "";
                 case IMETypes.On:
