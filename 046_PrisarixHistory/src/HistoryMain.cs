@@ -567,8 +567,10 @@ xmlns:x=""http://schemas.microsoft.com/winfx/2006/xaml"">");
                 // missing second term gives "".
                 string title1 = ReplaceSpecialChar(displayTerm1?.Title);
                 string title2 = ReplaceSpecialChar(displayTerm2?.Title);
-                string tex1 = info1Content;
-                string tex2 = info2Content;
+                // A value starting with "{" would be read as a markup extension in Text="...",
+                // so it gets the "{}" escape.
+                string tex1 = info1Content.StartsWith('{') ? "{}" + info1Content : info1Content;
+                string tex2 = info2Content.StartsWith('{') ? "{}" + info2Content : info2Content;
 
                 // Without a partner, the value cell spans columns 2 to 4 of the four defined
                 // below.

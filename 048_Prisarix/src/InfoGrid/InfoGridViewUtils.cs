@@ -205,7 +205,7 @@ namespace Prisarix.InfoGrid
             // もし、FallbackValueが定義されていれば、セットする。
             string fallbackValue = !string.IsNullOrEmpty(term.FallbackValue) ? ", FallbackValue=" + term.FallbackValue : "";
             // もし、StringFormatが定義されていれば、セットする。
-            string stringFormat = !string.IsNullOrEmpty(term.StringFormat) ? ", StringFormat=" + term.StringFormat : "";
+            string stringFormat = Utils.MainUtils.GetStringFormat(term);
             // IMEの設定
             string ime = XAMLUtils.AddIMEMode(term);
             // Converterの設定
@@ -251,8 +251,8 @@ SortMemberPath=""{binding2}""
 </c1:GridColumn.CellEditingTemplate>
 </c1:GridColumn>";
             // The XAML text is parsed at runtime, so each value spliced in from the term must
-            // already be valid XAML. A quote, brace or comma inside a title, format or path
-            // changes the markup or makes XamlReader.Load throw here.
+            // already be valid XAML. A quote, brace or comma inside a title or path (the format
+            // is quoted by GetStringFormat) changes the markup or makes XamlReader.Load throw here.
             var GridColumn = (GridColumn)XamlReader.Load(XmlReader.Create(new StringReader(textBoxXAML)));
             GridColumn.Header = header;
             // Text-like columns align left, while the check box column below is centered.
@@ -500,7 +500,7 @@ SortMemberPath=""{binding}""
             // もし、FallbackValueが定義されていれば、セットする。
             string fallbackValue = !string.IsNullOrEmpty(term.FallbackValue) ? ", FallbackValue=" + term.FallbackValue : "";
             // もし、StringFormatが定義されていれば、セットする。
-            string stringFormat = !string.IsNullOrEmpty(term.StringFormat) ? ", StringFormat=" + term.StringFormat : "";
+            string stringFormat = Utils.MainUtils.GetStringFormat(term);
             string isReadOnly = GetIsReadOnlyOfCheckBoxComboBox(term);
 
             // One property name drives four derived paths. For binding "Status", the column binds

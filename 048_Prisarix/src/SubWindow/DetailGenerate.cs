@@ -262,12 +262,13 @@ namespace Prisarix.SubWindow
             string mode = XAMLUtils.IsSystemTerm(term.TermName) ? ", Mode=OneWay" : "";
 
             string targetNullValue;
-            // String and Byte fields show an empty box for null by default; other types get no
-            // TargetNullValue unless one is configured.
+            // Text, Int and Decimal fields show an empty box for null by default (so a cleared
+            // number field clears its value); other types get no TargetNullValue unless one is
+            // configured.
             if (String.IsNullOrEmpty(term.TargetNullValue))
             {
                 // テキスト項目の場合は既定値を加える。
-                if (term.TermType == TermTypes.Text || term.TermType == TermTypes.Int)
+                if (term.TermType == TermTypes.Text || term.TermType == TermTypes.Int || term.TermType == TermTypes.Decimal)
                 {
                     targetNullValue = ", TargetNullValue=''";
                 }

@@ -18,17 +18,18 @@ namespace Prisarix.Utils
             if (string.IsNullOrEmpty(term.StringFormat)) {
                 return "";
             }
-            // A format beginning with "{" is quoted and prefixed with "{}". Without the "{}"
+            // Every format is quoted, with a ' in it escaped as \', so commas and other binding
+            // separators stay part of it. Example: "#,##0" becomes ", StringFormat='#,##0'".
+            string format = term.StringFormat.Replace("'", "\\'");
+            // A format beginning with "{" is also prefixed with "{}". Without the "{}"
             // escape, the XAML parser would read the brace as the start of a markup extension.
             // Example: "{0:N0}" becomes ", StringFormat='{}{0:N0}'".
-            if (term.StringFormat.StartsWith("{"))
+            if (format.StartsWith("{"))
             {
-                return ", StringFormat='{}" + term.StringFormat + "'";
+                return ", StringFormat='{}" + format + "'";
             }
 
-            // Any other format is inserted without quotes, so it must not contain commas or other
-            // binding separators.
-            return ", StringFormat=" + term.StringFormat;
+            return ", StringFormat='" + format + "'";
         }
 
         /// <summary>
