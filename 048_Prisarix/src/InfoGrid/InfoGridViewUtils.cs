@@ -542,6 +542,8 @@ Tag=""{term.Id}"">
 </DataTemplate>
 </c1:GridColumn.CellEditingTemplate>
 </c1:GridColumn>";
+            // The bh: namespace above is found only in a loaded assembly, so its assembly is loaded first.
+            _ = typeof(Microsoft.Xaml.Behaviors.Interaction);
             var GridColumn = (GridColumn)XamlReader.Load(XmlReader.Create(new StringReader(dateXAML)));
             GridColumn.Header = header;
             GridColumn.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;

@@ -53,7 +53,9 @@ namespace Prisarix.SubWindow
                 XmlReader xmlReader = XmlReader.Create(new StringReader(DetailControlXAML));
                 // Elements such as local:NewLine and the c1 controls resolve through the
                 // namespaces declared in AddUserControlXAML, so those assemblies must be loadable
-                // here.
+                // here. The bh: namespace is found only in a loaded assembly, so its assembly is
+                // loaded first.
+                _ = typeof(Microsoft.Xaml.Behaviors.Interaction);
                 this.DetailViewControl = (UserControl)System.Windows.Markup.XamlReader.Load(xmlReader);
                 this.DetailViewControl.DataContext = viewModel;
             }
