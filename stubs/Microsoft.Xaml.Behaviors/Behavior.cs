@@ -1,6 +1,7 @@
 // Stand-in for Microsoft.Xaml.Behaviors (Behavior, Behavior<T>, BehaviorCollection, Interaction):
-// the members that the suite and the generated XAML (Interaction.Triggers, see Trigger.cs) call. A behavior is attached to one object by adding it to that
-// object's Interaction.GetBehaviors collection, and detached by removing it.
+// the members that the suite and the generated XAML (Interaction.Triggers, see Trigger.cs) call.
+// A behavior is attached to one object by adding it to that object's Interaction.GetBehaviors
+// collection, and detached by removing it.
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;
