@@ -36,7 +36,7 @@ public partial class ReportSettingView : Window, IDisposable
         UpdateBinding();
         // The window stays hidden until Loaded has centred and sized it, so it never flashes at
         // its default position.
-        Visibility = Visibility.Hidden;
+        Visibility = Visibility.Collapsed;
     }
 
     private void Window_Loaded(object sender, RoutedEventArgs e)

@@ -30,7 +30,7 @@ namespace VeltaZa
 
             // Kept hidden until Loaded has moved and sized it, so the user never sees it at its
             // default position.
-            Visibility = Visibility.Hidden;
+            Visibility = Visibility.Collapsed;
         }
 
         /// <summary>

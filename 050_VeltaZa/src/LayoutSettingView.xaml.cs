@@ -26,7 +26,7 @@ namespace VeltaZa
             Tag = vm.Model.DialogService.WindowGuid;
 
             DataContext = vm;
-            Visibility = Visibility.Hidden;
+            Visibility = Visibility.Collapsed;
         }
 
         /// <summary>

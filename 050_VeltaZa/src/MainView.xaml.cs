@@ -39,7 +39,7 @@ namespace VeltaZa
             
             // Kept hidden until Loaded has centered and resized it, so the window never shows at
             // its default position or size first.
-            Visibility = Visibility.Hidden;
+            Visibility = Visibility.Collapsed;
            
             // The service gets the named controls only after InitializeComponent, because those
             // fields are null before it runs.

@@ -33,7 +33,7 @@ namespace Prisarix.Search.Base
 
             // The window stays hidden until Window_Loaded has centred and sized it, so it never
             // shows at the wrong place or size.
-            Visibility = Visibility.Hidden;
+            Visibility = Visibility.Collapsed;
         }
 
         void Window_Loaded(object sender, RoutedEventArgs e)

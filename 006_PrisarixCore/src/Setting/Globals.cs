@@ -2,6 +2,7 @@ using Prisarix.Core.Entity;
 using System.Collections.Generic;
 using System.Text.Encodings.Web;
 using System.Text.Json;
+using System.Text.Json.Serialization;
 using System.Text.Unicode;
 using System.Windows.Media;
 
@@ -17,11 +18,12 @@ public static class Globals
 
     /// <summary>
     /// Options for every JSON value that the program stores: settings, jsonb columns and CSV cells.
-    /// Japanese text is written as it is, not escaped.
+    /// Japanese text is written as it is, not escaped; NaN (automatic sizing) is written and read.
     /// </summary>
     public static JsonSerializerOptions JsonOptions { get; } = new()
     {
-        Encoder = JavaScriptEncoder.Create(UnicodeRanges.All)
+        Encoder = JavaScriptEncoder.Create(UnicodeRanges.All),
+        NumberHandling = JsonNumberHandling.AllowNamedFloatingPointLiterals
     };
 
     /// <summary>
@@ -84,10 +86,12 @@ public static class Globals
     public static TotalProperty DefaultTextBoxProperty => _defaultTextBoxProperty ??= new TotalProperty();
 
     /// <summary>
-    /// A frozen brush for a colour text such as "#FF000000".
+    /// A frozen brush for a colour text such as "#FF000000"; no brush for a null or empty text
+    /// (no colour set).
     /// </summary>
     public static SolidColorBrush GetSolidColorBrush(string colorString)
     {
+        if (string.IsNullOrEmpty(colorString)) return null;
         var brush = new SolidColorBrush((Color)ColorConverter.ConvertFromString(colorString));
         brush.Freeze();
         return brush;

@@ -31,7 +31,7 @@ namespace Prisarix.Config.AccountConfig
             DataContext = vm;
 
             // 半透明表示になり初期位置も調整できていないのでLoadedで表示
-            Visibility = Visibility.Hidden;
+            Visibility = Visibility.Collapsed;
         }
 
         #region IDisposable

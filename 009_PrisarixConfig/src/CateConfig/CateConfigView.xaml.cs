@@ -22,7 +22,7 @@ namespace Prisarix.Config.CateConfig {
             vm.Model.FinishRowEditing ??= FinishRowEditing;
             // The window stays hidden until Window_Loaded has sized and centred it on its screen,
             // which prevents a visible jump.
-            this.Visibility = Visibility.Hidden;//画面サイズ調整終了まで非表示
+            this.Visibility = Visibility.Collapsed;//画面サイズ調整終了まで非表示
         }
         private void Window_Loaded(object sender, RoutedEventArgs e) {
             var screen = WindowsUtils.GetScreenOfWindow(this);

@@ -24,7 +24,7 @@ public partial class CateDependercyConfigView : Window
 
         this.DataContext = vm;
         // The window stays hidden until Loaded has centred and resized it on its screen.
-        Visibility = Visibility.Hidden;
+        Visibility = Visibility.Collapsed;
     }
     private void Window_Loaded(object sender, RoutedEventArgs e)
     {

@@ -53,7 +53,7 @@ public partial class DisplaySetConfigView : Window, IDisposable
 
         // The window stays hidden until Loaded has centred and resized it, so it never shows at
         // its initial position.
-        this.Visibility = Visibility.Hidden;
+        this.Visibility = Visibility.Collapsed;
     }
 
     #endregion Constructor

@@ -30,7 +30,7 @@ namespace Prisarix.Config.GeneralConfig
 			vm.SelectedNaviItem.Value = (ListBoxItem)NavigationListBox.Items[0];
 			// Kept hidden until Loaded has centred and resized it, so the window never shows at
 			// its default spot.
-			this.Visibility = Visibility.Hidden;
+			this.Visibility = Visibility.Collapsed;
 		}
 
 		private void Window_Loaded(object sender, RoutedEventArgs e)

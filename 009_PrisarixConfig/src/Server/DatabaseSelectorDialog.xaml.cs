@@ -31,7 +31,7 @@ public partial class DatabaseSelectorDialog : Window, IDisposable
 
         // Hidden until Loaded has centred and resized the window, so it never shows at the default
         // position.
-        this.Visibility = Visibility.Hidden;
+        this.Visibility = Visibility.Collapsed;
     }
 
     private void Window_Loaded(object sender, RoutedEventArgs e)

@@ -29,7 +29,7 @@ public partial class DatabaseSelectorView : Window, IDisposable
         vm.CloseAction ??= this.Close;
 
         // Hidden until Loaded has positioned the window, so it does not flash at the default spot.
-        this.Visibility = Visibility.Hidden;
+        this.Visibility = Visibility.Collapsed;
     }
 
     private void Window_Loaded(object sender, RoutedEventArgs e)

@@ -70,7 +70,7 @@ namespace Prisarix.Config.Server
             NavigationListBox.SelectedIndex = 0;
             // The window starts hidden and becomes visible only after Window_Loaded has centred
             // and resized it, so it does not appear in one place and then jump.
-            Visibility = Visibility.Hidden;
+            Visibility = Visibility.Collapsed;
         }
 
         /// <summary>

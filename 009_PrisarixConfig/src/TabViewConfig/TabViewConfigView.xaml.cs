@@ -26,7 +26,7 @@ public partial class TabViewConfigView : Window, IDisposable
 
         // Kept hidden until Loaded has centred and sized the window on its screen, so it never
         // shows at the default position first.
-        this.Visibility = Visibility.Hidden;
+        this.Visibility = Visibility.Collapsed;
     }
 
     private void Window_Loaded(object sender, RoutedEventArgs e)

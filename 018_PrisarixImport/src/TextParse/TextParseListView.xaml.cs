@@ -25,7 +25,7 @@ namespace Prisarix.Import.TextParse
             this.DataContext = vm;
             // Starts hidden so the window does not show at its default place before Window_Loaded
             // moves it.
-            this.Visibility = Visibility.Hidden;
+            this.Visibility = Visibility.Collapsed;
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)

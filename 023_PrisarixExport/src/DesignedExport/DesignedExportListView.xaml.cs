@@ -20,7 +20,7 @@ namespace Prisarix.Export.DesignedExport {
 			DataContext = vm;
 			// Kept hidden until Window_Loaded has centered and resized it, so it does not flash on
 			// another display first.
-			this.Visibility = Visibility.Hidden;
+			this.Visibility = Visibility.Collapsed;
 		}
 		/// <summary>
 		/// 画面が読み込まれたとき

@@ -101,7 +101,7 @@ namespace Prisarix.Export.DesignedExport
             Tag = vm.Model.DialogService.WindowGuid;
             DataContext = vm;
             // 非表示にしておかないと移動時にちらつく
-            Visibility = Visibility.Hidden;
+            Visibility = Visibility.Collapsed;
 
             // Only assigned when unset, so a close action supplied earlier by the caller is kept.
             vm.CloseAction ??= new Action(Close);

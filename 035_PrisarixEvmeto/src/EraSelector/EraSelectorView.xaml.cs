@@ -43,7 +43,7 @@ namespace Prisarix.Evmeto.EraSelector
             }
             // The window starts hidden and is shown in Window_Loaded after it has been centered
             // and sized, which avoids a visible jump.
-            Visibility = Visibility.Hidden;
+            Visibility = Visibility.Collapsed;
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace Prisarix.Import
                 viewModel.CloseAction = () => this.Close();
             }
             // Kept hidden until Window_Loaded has placed it on its screen.
-            Visibility = Visibility.Hidden;
+            Visibility = Visibility.Collapsed;
 
             // ウィンドウ位置
             WindowStartupLocation = WindowStartupLocation.CenterScreen;

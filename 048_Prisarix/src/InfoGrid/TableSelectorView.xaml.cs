@@ -30,7 +30,7 @@ namespace Prisarix.InfoGrid
 
             // Kept hidden until Window_Loaded has centred and resized it on its screen, so it
             // never appears at the wrong place or size.
-            this.Visibility = Visibility.Hidden;
+            this.Visibility = Visibility.Collapsed;
         }
 
 

@@ -25,7 +25,7 @@ namespace Prisarix.Search {
                 viewmodel.CloseAction = new Action(() => { Close(); });
             }
 
-            this.Visibility = Visibility.Hidden;
+            this.Visibility = Visibility.Collapsed;
             this.WindowStartupLocation = WindowStartupLocation.CenterScreen;
         }
 

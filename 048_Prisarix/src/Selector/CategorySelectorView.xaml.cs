@@ -27,7 +27,7 @@ public partial class CategorySelectorView : Window
         // The view model closes itself after a pick, so its close action defaults to closing this
         // window unless a caller has already set one.
         vm.CloseAction ??= Close;
-        Visibility = Visibility.Hidden;
+        Visibility = Visibility.Collapsed;
     }
 
     private void Window_Loaded(object sender, RoutedEventArgs e)

@@ -33,7 +33,7 @@ public partial class MovingSelectorView : Window, IDisposable
         SelectInfoGirdView.Children.Add(infoGridView);
 
         // 初期状態は非表示とする
-        Visibility = Visibility.Hidden;
+        Visibility = Visibility.Collapsed;
     }
 
     private void Window_Loaded(object sender, RoutedEventArgs e)
