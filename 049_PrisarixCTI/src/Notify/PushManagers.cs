@@ -1,6 +1,7 @@
 using MailKit.Net.Smtp;
 using MailKit.Security;
 using MimeKit;
+using NamedPipeWrapper;
 using Prisarix.CTI.Interface;
 using Prisarix.CTI.Models;
 using Prisarix.CTI.Remote;
@@ -233,15 +234,20 @@ namespace Prisarix.CTI.Notify
     /// <summary>
     /// ご縁帳への通知。ご縁帳の記録（ClickTypeがEvmetoOpenURL、Ex1がご縁帳でのID）を、ライブラリ連携の
     /// パイプ（pipePrisarixCommunicationB、必要なら開始します）のクライアントへ送ります。受け取るのは
-    /// ご縁帳のプログラムです。
+    /// ご縁帳のプログラムです。パイプは接続済みのクライアントにだけ書くので、ここで開始したパイプでは、
+    /// 記録は最初のクライアントの接続を待って送ります（最大10秒。呼び出し元のスレッドは待たせません）。
     /// </summary>
     internal class EvmetoManager : IEvmetoManager
     {
+        private static readonly TimeSpan ConnectTimeout = TimeSpan.FromSeconds(10);
+        private static readonly object pendingLock = new object();
+        // The records waiting for the first client of a pipe B started here, pushed in order.
+        private static Task pending = Task.CompletedTask;
+
         public void SendEvmeto(string 受信側電話番号, string 受信側電話番号名称, NotifyData NoftifyDataShow)
         {
             if (NoftifyDataShow.ClickType != Prisarix.CTIComunication.TitleClickMethods.EvmetoOpenURL) return;
-            ProcessComunication.Instance.StartServerB();
-            ProcessComunication.Instance.PushMessageFromServerB(new List<NotifyInvokeData>
+            var notifyDataList = new List<NotifyInvokeData>
             {
                 new NotifyInvokeData()
                 {
@@ -256,8 +262,42 @@ namespace Prisarix.CTI.Notify
                     FormedTel = NoftifyDataShow.FormedTel,
                     ReceiverTel = 受信側電話番号,
                 },
-            });
+            };
+            var comunication = ProcessComunication.Instance;
+            lock (pendingLock)
+            {
+                if (comunication.ServerB is null)
+                {
+                    comunication.StartServerB();
+                    pending = WaitForFirstClient(comunication.ServerB!);
+                }
+                if (!pending.IsCompleted)
+                {
+                    pending = pending.ContinueWith(_ =>
+                    {
+                        // Pipe B can have been stopped (ライブラリ連携を停止) while the record waited.
+                        if (comunication.ServerB is null) return;
+                        comunication.PushMessageFromServerB(notifyDataList);
+                        Console.WriteLine("ご縁帳通知:" + NoftifyDataShow.Ex1);
+                    }, TaskScheduler.Default);
+                    return;
+                }
+            }
+            comunication.PushMessageFromServerB(notifyDataList);
             Console.WriteLine("ご縁帳通知:" + NoftifyDataShow.Ex1);
+        }
+
+        /// <summary>
+        /// Completes when a client has connected to the server, or after ConnectTimeout.
+        /// </summary>
+        private static Task WaitForFirstClient(NamedPipeServer<CTIComunicationData> server)
+        {
+            var connected = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
+            ConnectionEventHandler<CTIComunicationData, CTIComunicationData> onConnected = _ => connected.TrySetResult();
+            server.ClientConnected += onConnected;
+            if (server.ConnectionsCount > 0) connected.TrySetResult();
+            return Task.WhenAny(connected.Task, Task.Delay(ConnectTimeout))
+                .ContinueWith(_ => server.ClientConnected -= onConnected, TaskScheduler.Default);
         }
     }
 }

@@ -103,13 +103,14 @@ public class CTIPipeTests
     }
 
     /// <summary>
-    /// The ご縁帳 push sends its record on pipe B to the ご縁帳 program (played here by a pipe
-    /// client), each record once. A call with pipe B stopped (also after ライブラリ連携 was started
-    /// and stopped), whose record NotifyManager's pipe B feed did not carry: SendEvmeto starts pipe B
-    /// and sends it there, before the program can connect. The test button: SendEvmeto gets the test
-    /// data with the typed ID as MainViewManager.TrySendEvmeto builds it, and its record is the
-    /// first the program gets; a call with pipe B running goes out in the feed only (played here by
-    /// one push with the call's serial number), the next message.
+    /// The ご縁帳 push sends its record on pipe B to the ご縁帳 program (played here by pipe
+    /// clients), each record once. The test button with pipe B running (ライブラリ連携): SendEvmeto
+    /// gets the test data with the typed ID as MainViewManager.TrySendEvmeto builds it, and its
+    /// record is the first the program gets; a call with pipe B running goes out in the feed only
+    /// (played here by one push with the call's serial number), the next message. A call with pipe
+    /// B stopped (after ライブラリ連携 was started and stopped), whose record NotifyManager's feed did
+    /// not carry: SendEvmeto starts pipe B, and the record reaches the program that connects when
+    /// it opens, whether it was already waiting for the pipe or connects right after.
     /// </summary>
     [Fact]
     public async Task An_evmeto_record_goes_out_once_from_the_test_button_and_with_pipe_B_stopped()
@@ -118,22 +119,21 @@ public class CTIPipeTests
         container.RegisterInstance<INotifyManagerFactory>(new ReceivedCall());
         ContainerLocator.Container = container;
         var cti = ProcessComunication.Instance;
-        cti.StartServerB();
-        cti.StopServerB();
         var evmeto = new EvmetoManager();
-        evmeto.SendEvmeto("0776000000", "回線1受信", new NotifyData
-        {
-            Value1 = "山田 花子", Ex1 = "1234", Tel = "0312345678", ClickType = Prisarix.CTIComunication.TitleClickMethods.EvmetoOpenURL,
-        });
-        Assert.NotNull(cti.ServerB);
-
         var received = new BlockingCollection<CTIComunicationData>();
-        var outside = new NamedPipeClient<CTIComunicationData>("pipePrisarixCommunicationB", ".");
-        outside.ServerMessage += (connection, data) => received.Add(data);
+        var clients = new List<NamedPipeClient<CTIComunicationData>>();
+        NamedPipeClient<CTIComunicationData> StartEvmetoProgram()
+        {
+            var client = new NamedPipeClient<CTIComunicationData>("pipePrisarixCommunicationB", ".");
+            client.ServerMessage += (connection, data) => received.Add(data);
+            clients.Add(client);
+            client.Start();
+            return client;
+        }
         try
         {
-            outside.Start();
-            outside.WaitForConnection(10_000);
+            cti.StartServerB();
+            StartEvmetoProgram().WaitForConnection(10_000);
             for (var i = 0; i < 100 && cti.ServerB!.ConnectionsCount == 0; i++) await Task.Delay(50);
 
             var trial = new NotifyDataUtils(null!, null!, new PhoneUtils()).GetTryingNotifyData();
@@ -147,10 +147,29 @@ public class CTIPipeTests
             Assert.Equal(("見本 太郎", "5678", "077-999-9999"), (item.Name, item.Ex1, item.ReceiverTel));
             Assert.True(received.TryTake(out sent, 10_000));
             Assert.Equal("42", Assert.Single(sent.Items!).SerialNumber);
+
+            var call = new NotifyData
+            {
+                Value1 = "山田 花子", Ex1 = "1234", Tel = "0312345678", ClickType = Prisarix.CTIComunication.TitleClickMethods.EvmetoOpenURL,
+            };
+            clients[0].Stop();
+            cti.StopServerB();
+            StartEvmetoProgram();
+            evmeto.SendEvmeto("0776000000", "回線1受信", call);
+            Assert.True(received.TryTake(out sent, 10_000));
+            item = Assert.Single(sent.Items!);
+            Assert.Equal(("山田 花子", "1234", "0776000000"), (item.Name, item.Ex1, item.ReceiverTel));
+
+            clients[1].Stop();
+            cti.StopServerB();
+            evmeto.SendEvmeto("0776000000", "回線1受信", call);
+            StartEvmetoProgram();
+            Assert.True(received.TryTake(out sent, 10_000));
+            Assert.Equal("1234", Assert.Single(sent.Items!).Ex1);
         }
         finally
         {
-            outside.Stop();
+            clients.ForEach(client => client.Stop());
             cti.StopServerB();
         }
     }
