@@ -225,8 +225,8 @@ public class NotationSetting : NotifyBase
     }
 
     /// <summary>
-    /// The compiled forms are not tied to the text. Setting NotationExpression or
-    /// NotationExpression2 leaves them as they were; they change only when assigned directly.
+    /// The compiled forms are not tied to the text: TableMain.ReloadTables compiles them from
+    /// NotationExpression and NotationExpression2 on each load of the tables.
     /// </summary>
     [System.ComponentModel.DataAnnotations.Schema.NotMapped]
     public CompiledExpression? CompiledNotationExpression { get; set; } = null;

@@ -88,6 +88,12 @@ public class TableMain : NotifyBase
             cti.CompiledExpression5 = CalcExpression.GetCompiledExpression(cti.Value5!);
             cti.CompiledExpression6 = CalcExpression.GetCompiledExpression(cti.Value6!);
         }
+        // So are the record notations that the titles are computed from.
+        foreach (var notation in TableOrderedList.Select(x => x.Ex.NotationSetting))
+        {
+            notation.CompiledNotationExpression = CalcExpression.GetCompiledExpression(notation.NotationExpression!);
+            notation.CompiledNotationExpression2 = CalcExpression.GetCompiledExpression(notation.NotationExpression2!);
+        }
 
         TableDict = TableOrderedList.ToDictionary(x => x.Id);
         // Tables read through OneRelationTable.Table and RelationTableWithDisplay.Table.

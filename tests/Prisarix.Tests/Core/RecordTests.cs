@@ -43,4 +43,39 @@ public class RecordTests
             Assert.Equal(container.Resolve<IAccountMain>().LoginAccount.Id, info.CreatedBy);
         }
     }
+
+    /// <summary>
+    /// The detail window's title (CombinationMain) and each history entry's (HistoryMain) are the
+    /// table's notations, compiled when TableMain loads the tables, evaluated on the record.
+    /// </summary>
+    [WindowsFact]
+    public void A_record_title_comes_from_the_table_notation_compiled_on_load()
+    {
+        using var database = new CoreDatabase();
+        using (var context = new PrisarixEntities())
+        {
+            context.Database.Migrate();
+        }
+        CoreSeed.Seed();
+        using (var context = new PrisarixEntities())
+        {
+            context.Tables.Single().Ex = new TableExtra { NotationSetting = new() { NotationExpression = "{Text1}", NotationExpression2 = "{Text2}" } };
+            context.SaveChanges();
+        }
+        var container = CoreSeed.RegisterServices();
+        Assert.True(container.Resolve<IAccountMain>().ChangeUser(CoreSeed.Password, CoreSeed.UserName));
+        var tableMain = container.Resolve<TableMain>();
+        tableMain.Initialize();
+
+        using (var context = new PrisarixEntities())
+        {
+            var table = context.Tables.Single();
+            var info = new EntityAddRemove(context).AddAndSave(table);
+            (info.Text1, info.Text2) = ("山田 太郎", "ヤマダ タロウ");
+            context.SaveChanges();
+            var notation = tableMain.TableDict[table.Id].Ex.NotationSetting;
+            Assert.Equal("山田 太郎", CalcExpression.GetValue(null!, notation.CompiledNotationExpression!, info, null));
+            Assert.Equal("ヤマダ タロウ", CalcExpression.GetValue(null!, notation.CompiledNotationExpression2!, info, null));
+        }
+    }
 }
