@@ -560,6 +560,7 @@ namespace Prisarix.SubWindow
             this.ResizeMode = prop.ResizeMode;
             this.ShowInTaskbar = prop.ShowInTaskbar;
             this.SizeToContent = prop.SizeToContent;
+            // The display set's own title goes over the one bound to the record's notation.
             if (!string.IsNullOrEmpty(prop.Title))
             {
                 this.Title = prop.Title;
