@@ -32,9 +32,11 @@ namespace C1.DataCollection
         {
             get
             {
+                // The first read only shows the collection that DataCollection gives: nothing has
+                // changed, so no Reset is announced.
                 if (_source == null && DataCollection is IDataCollection<T> collection)
                 {
-                    SetSource(collection);
+                    Attach(collection);
                 }
 
                 return _source;
@@ -43,6 +45,12 @@ namespace C1.DataCollection
 
         /// <summary>Shows the given collection (a reset).</summary>
         protected void SetSource(IDataCollection<T> source)
+        {
+            Attach(source);
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+        }
+
+        private void Attach(IDataCollection<T> source)
         {
             if (_source != null)
             {
@@ -54,8 +62,6 @@ namespace C1.DataCollection
             {
                 _source.CollectionChanged += OnSourceCollectionChanged;
             }
-
-            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
         }
 
         private void OnSourceCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
