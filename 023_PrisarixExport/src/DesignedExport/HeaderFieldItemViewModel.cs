@@ -1,3 +1,4 @@
+using DryIoc;
 using Prisarix.Core;
 using Prisarix.Core.Setting;
 using Prisarix.Core.Service;
@@ -90,7 +91,7 @@ namespace Prisarix.Export.DesignedExport
         public ReactiveProperty<string> Field2 { get; set; }
 
         #endregion プロパティ
-        private readonly TableMain _tableMain;
+        private readonly TableMain _tableMain = ContainerLocator.Container.Resolve<TableMain>();
 
         /// <summary>
         /// Rebuilds the term choices from the table's info type; with no table the list stays empty
