@@ -770,12 +770,11 @@ namespace Prisarix.Config.DisplayTermConfig
             var orginalDisplaySetDict = termMain.DisplaySetDict;
             var previousDisplayTermList = DisplayTermList.ToList();
 
+            var saved = false;
             try
             {
                 _ = Context.SaveChanges();
-                // The grid that opened this screen regenerates its columns only when SaveChanges
-                // does not throw.
-                SourceInfoGridModel?.GenerateColumnsAction?.Invoke();
+                saved = true;
             }
             catch (Exception ex)
             {
@@ -786,6 +785,12 @@ namespace Prisarix.Config.DisplayTermConfig
             TermMain.Instance.SetTermDict();
             TermMain.Instance.LoadDisplaySetDict();
             LoadContext();
+            // The grid that opened this screen regenerates its columns from the reloaded display
+            // sets, only when SaveChanges did not throw.
+            if (saved)
+            {
+                SourceInfoGridModel?.GenerateColumnsAction?.Invoke();
+            }
         }
 
         public static void ShowDisplaySetConfig()
