@@ -542,8 +542,9 @@ Tag=""{term.Id}"">
 </DataTemplate>
 </c1:GridColumn.CellEditingTemplate>
 </c1:GridColumn>";
-            // The bh: namespace above is found only in a loaded assembly, so its assembly is loaded first.
-            _ = typeof(Microsoft.Xaml.Behaviors.Interaction);
+            // The bh: namespace above is found only in a loaded assembly, so its assembly is
+            // loaded first: reading its Assembly loads it (a bare typeof is dropped by the compiler).
+            _ = typeof(Microsoft.Xaml.Behaviors.Interaction).Assembly;
             var GridColumn = (GridColumn)XamlReader.Load(XmlReader.Create(new StringReader(dateXAML)));
             GridColumn.Header = header;
             GridColumn.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;

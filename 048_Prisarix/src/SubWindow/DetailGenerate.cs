@@ -54,8 +54,9 @@ namespace Prisarix.SubWindow
                 // Elements such as local:NewLine and the c1 controls resolve through the
                 // namespaces declared in AddUserControlXAML, so those assemblies must be loadable
                 // here. The bh: namespace is found only in a loaded assembly, so its assembly is
-                // loaded first.
-                _ = typeof(Microsoft.Xaml.Behaviors.Interaction);
+                // loaded first: reading its Assembly loads it (a bare typeof is dropped by the
+                // compiler).
+                _ = typeof(Microsoft.Xaml.Behaviors.Interaction).Assembly;
                 this.DetailViewControl = (UserControl)System.Windows.Markup.XamlReader.Load(xmlReader);
                 this.DetailViewControl.DataContext = viewModel;
             }
