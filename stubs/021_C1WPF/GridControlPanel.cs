@@ -358,8 +358,11 @@ namespace C1.WPF.Grid
         {
             if (cell.Holder.IsRecycled)
                 return;
-            if (cell.Range != null)
-                Adapter?.UnbindCell(cell.Range, cell);
+            // A cell whose row or column is gone (as in a row view of the manipulation layer,
+            // which no removal reaches) has nothing left in the grid to unbind from.
+            var adapter = Adapter;
+            if (adapter != null && adapter.IsValidRange(cell.Range))
+                adapter.UnbindCell(cell.Range, cell);
             cell.Holder.IsRecycled = true;
             cell.Holder.IsFrozen = false;
             cell.Range = null;

@@ -17,6 +17,7 @@ namespace C1.WPF.Grid
         private double _offset;
         private double _crossOffset;
         private int _displacementCount;
+        private bool _isRecycled;
 
         public C1GridControl Grid { get; private set; }
 
@@ -62,9 +63,23 @@ namespace C1.WPF.Grid
         public bool IsDisplaced { get; set; }
 
         /// <summary>
-        /// Whether the view waits for reuse.
+        /// Whether the view waits for reuse. A recycled view shows no cells: its bands get empty
+        /// ranges until SetData gives it a row (or column) again, so none of them measures a row
+        /// that is gone.
         /// </summary>
-        public bool IsRecycled { get; set; }
+        public bool IsRecycled
+        {
+            get { return _isRecycled; }
+            set
+            {
+                _isRecycled = value;
+                if (value)
+                {
+                    foreach (var panel in Panels)
+                        panel.DisplayRange = GridControlRange.Empty;
+                }
+            }
+        }
 
         /// <summary>
         /// Where the view is drawn now along the drag, while it slides to its target.
@@ -152,7 +167,7 @@ namespace C1.WPF.Grid
         /// </summary>
         internal void UpdateDisplayRanges()
         {
-            if (Grid == null)
+            if (Grid == null || IsRecycled)
                 return;
             var adapter = Grid.Adapter;
             if (IsColumn)
