@@ -19,20 +19,16 @@ namespace C1.WPF.Core
         internal static double Floor(double value) => Math.Floor(value);
 
         /// <summary>
-        /// Clamps value into [min, max], both ends included. With included a max below min gives
-        /// min; without it that is an error.
+        /// Clamps value into [min, max], both ends included. A max below min gives min, as the
+        /// callers use it as a clamp (also on a viewport not measured yet, whose max is 0).
         /// </summary>
         internal static double Between(double min, double max, double value, bool included = false)
         {
-            if (!included && max < min)
-                throw new ArgumentException("max is less than min.");
             return Math.Max(min, Math.Min(max, value));
         }
 
         internal static int Between(int min, int max, int value, bool included = false)
         {
-            if (!included && max < min)
-                throw new ArgumentException("max is less than min.");
             return Math.Max(min, Math.Min(max, value));
         }
     }
