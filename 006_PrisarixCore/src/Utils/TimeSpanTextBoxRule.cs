@@ -45,11 +45,11 @@ public class TimeSpanTextBoxRule : ValidationRule
         var min = IsShortTime && (Min == null || Min < -OneDay) ? -OneDay : Min;
         if (max != null && timeSpan > max)
         {
-            return new ValidationResult(false, $"{max}以下の時間を入力してください。");
+            return new ValidationResult(false, $"{TimeSpanUtils.GetTimeSpanString(max.Value)}以下の時間を入力してください。");
         }
         if (min != null && timeSpan < min)
         {
-            return new ValidationResult(false, $"{min}以上の時間を入力してください。");
+            return new ValidationResult(false, $"{TimeSpanUtils.GetTimeSpanString(min.Value)}以上の時間を入力してください。");
         }
         return ValidationResult.ValidResult;
     }
