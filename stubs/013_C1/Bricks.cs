@@ -64,9 +64,9 @@ namespace C1.Report.Rendering
         public bool PrintAtPageBottom { get => p_a; set => p_a = value; }
 
         /// <summary>
-        /// Whether the brick can be split at <paramref name="position"/>; bricks split nowhere here.
+        /// Whether the whole brick fits in <paramref name="height"/> (the room left on the page).
         /// </summary>
-        public bool m_b(double position) => false;
+        public bool m_b(double height) => FC.LEQ(Height, height);
 
         /// <summary>
         /// The places where the brick may split; none here.

@@ -52,14 +52,29 @@ namespace C1.Report
     {
         readonly ReportScriptContextBase _context;
         readonly DataScope _previous;
+        readonly List<BookmarkHolder> _positions = new List<BookmarkHolder>();
 
+        /// <summary>
+        /// The records' positions of both scopes are put back too: the engine moves to other
+        /// records in the scope (a group's first or last, a page's first) and goes on rendering
+        /// from where it was.
+        /// </summary>
         public DataScopeHolder(ReportScriptContextBase context, DataScope scope)
         {
             _context = context;
             _previous = context.SetDataScope(scope);
+            if (scope?.DataHandler != null)
+                _positions.Add(new BookmarkHolder(scope.DataHandler));
+            if (_previous?.DataHandler != null && _previous.DataHandler != scope?.DataHandler)
+                _positions.Add(new BookmarkHolder(_previous.DataHandler));
         }
 
-        public void Dispose() => _context.SetDataScope(_previous);
+        public void Dispose()
+        {
+            _context.SetDataScope(_previous);
+            foreach (var position in _positions)
+                position.Dispose();
+        }
     }
 
     /// <summary>
@@ -150,11 +165,13 @@ namespace C1.Report
 namespace C1.Document.Util
 {
     /// <summary>
-    /// A text measurement context at 96 dpi over twips; nothing is measured here.
+    /// A text measurement context at 96 dpi over twips; nothing is measured here. The report
+    /// disposes it, and its text layout, when rendering ends.
     /// </summary>
-    public class C1TextMeasurementContext : IC1TextMeasurementContext
+    public class C1TextMeasurementContext : IC1TextMeasurementContext, IDisposable
     {
         public C1TextLayout TextLayout { get; } = new C1TextLayout();
+        public void Dispose() => TextLayout.Dispose();
         public double ToPixelsX(double value, UnitTypeEnum unit) => Unit.Convert(value, unit, UnitTypeEnum.Pixel);
         public double ToPixelsY(double value, UnitTypeEnum unit) => Unit.Convert(value, unit, UnitTypeEnum.Pixel);
         public double FromPixelsX(double value, UnitTypeEnum unit) => Unit.Convert(value, UnitTypeEnum.Pixel, unit);

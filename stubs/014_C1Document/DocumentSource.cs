@@ -183,9 +183,13 @@ namespace C1.Document
 
         int? _pageCount;
 
+        /// <summary>
+        /// The number of pages, as the source counts them while it generates; a document with no
+        /// generated pages has none.
+        /// </summary>
         public int PageCount
         {
-            get => _pageCount ?? Pages.Count;
+            get => _pageCount ?? 0;
             protected set => _pageCount = value;
         }
 
@@ -326,7 +330,8 @@ namespace C1.Document
         }
 
         /// <summary>
-        /// Generates the document: validates the parameters, then runs InternalGenerate.
+        /// Generates the document anew: validates the parameters, then runs InternalGenerate, which
+        /// counts its pages from none and reports its progress to the LongOperation handlers.
         /// </summary>
         public void Generate()
         {
@@ -338,7 +343,8 @@ namespace C1.Document
             BusyState = C1DocumentSourceBusyState.Generating;
             try
             {
-                InternalGenerate(null);
+                ResetPageCount();
+                InternalGenerate(new OperationContext(this));
             }
             finally
             {
@@ -370,7 +376,22 @@ namespace C1.Document
         public void Export(ExportFilter exporter)
         {
             InternalSetupExporter(exporter);
-            InternalExport(exporter, null);
+            InternalExport(exporter, new OperationContext(this));
+        }
+
+        /// <summary>
+        /// The execution context of a generation or export: its progress goes to the source's
+        /// LongOperation handlers, which alone can cancel it.
+        /// </summary>
+        sealed class OperationContext : IExecutionContext
+        {
+            readonly C1DocumentSource _source;
+
+            public OperationContext(C1DocumentSource source) => _source = source;
+
+            public System.Threading.CancellationToken CancellationToken => System.Threading.CancellationToken.None;
+
+            public bool OnLongOperation(double complete, bool canCancel) => _source.OnLongOperation(complete, canCancel);
         }
 
         protected override void Dispose(bool disposing)

@@ -109,7 +109,8 @@ namespace C1.Document
     }
 
     /// <summary>
-    /// The four lines around an object.
+    /// The four lines around an object. A side is never null: one that was not set is a default
+    /// line, which draws nothing and is not written.
     /// </summary>
     public class Border : IC1Serializable, IBorder, System.ComponentModel.INotifyPropertyChanged
     {
@@ -123,11 +124,16 @@ namespace C1.Document
         public Color Color { get; set; }
         public CornerRadius CornerRadius { get; set; }
 
-        public bool ShouldSerialize() => Left != null || Top != null || Right != null || Bottom != null || CornerRadius != CornerRadius.Default;
+        public bool ShouldSerialize() => IsSet(Left) || IsSet(Top) || IsSet(Right) || IsSet(Bottom) || CornerRadius != CornerRadius.Default;
+
+        static bool IsSet(Line line) => line != null && !line.Compare(new Line());
 
         public void Reset()
         {
-            Left = Top = Right = Bottom = null;
+            Left = new Line();
+            Top = new Line();
+            Right = new Line();
+            Bottom = new Line();
             CornerRadius = CornerRadius.Default;
             PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(null));
         }
@@ -136,10 +142,10 @@ namespace C1.Document
         {
             if (source == null)
                 return;
-            Left = source.Left?.Clone();
-            Top = source.Top?.Clone();
-            Right = source.Right?.Clone();
-            Bottom = source.Bottom?.Clone();
+            Left = source.Left?.Clone() ?? new Line();
+            Top = source.Top?.Clone() ?? new Line();
+            Right = source.Right?.Clone() ?? new Line();
+            Bottom = source.Bottom?.Clone() ?? new Line();
             Style = source.Style;
             Width = source.Width;
             Color = source.Color;
@@ -149,7 +155,7 @@ namespace C1.Document
 
         internal static readonly Border Empty = new Border();
 
-        public Border()
+        public Border() : this(new Line())
         {
         }
 
@@ -166,10 +172,10 @@ namespace C1.Document
 
         public Border(Line all)
         {
-            Left = all?.Clone();
-            Top = all?.Clone();
-            Right = all?.Clone();
-            Bottom = all?.Clone();
+            Left = all?.Clone() ?? new Line();
+            Top = all?.Clone() ?? new Line();
+            Right = all?.Clone() ?? new Line();
+            Bottom = all?.Clone() ?? new Line();
         }
 
         public Line Left { get; set; }
@@ -181,10 +187,10 @@ namespace C1.Document
 
         static Border()
         {
-            s_props.RegisterProp("Left", (w, o) => w.WriteObject("Left", o.Left, false), (r, o) => o.Left = (Line)r.ReadObject(o.Left ?? new Line()));
-            s_props.RegisterProp("Top", (w, o) => w.WriteObject("Top", o.Top, false), (r, o) => o.Top = (Line)r.ReadObject(o.Top ?? new Line()));
-            s_props.RegisterProp("Right", (w, o) => w.WriteObject("Right", o.Right, false), (r, o) => o.Right = (Line)r.ReadObject(o.Right ?? new Line()));
-            s_props.RegisterProp("Bottom", (w, o) => w.WriteObject("Bottom", o.Bottom, false), (r, o) => o.Bottom = (Line)r.ReadObject(o.Bottom ?? new Line()));
+            s_props.RegisterProp("Left", (w, o) => { if (IsSet(o.Left)) w.WriteObject("Left", o.Left, false); }, (r, o) => o.Left = (Line)r.ReadObject(o.Left ?? new Line()));
+            s_props.RegisterProp("Top", (w, o) => { if (IsSet(o.Top)) w.WriteObject("Top", o.Top, false); }, (r, o) => o.Top = (Line)r.ReadObject(o.Top ?? new Line()));
+            s_props.RegisterProp("Right", (w, o) => { if (IsSet(o.Right)) w.WriteObject("Right", o.Right, false); }, (r, o) => o.Right = (Line)r.ReadObject(o.Right ?? new Line()));
+            s_props.RegisterProp("Bottom", (w, o) => { if (IsSet(o.Bottom)) w.WriteObject("Bottom", o.Bottom, false); }, (r, o) => o.Bottom = (Line)r.ReadObject(o.Bottom ?? new Line()));
         }
 
         void IC1Serializable.Serialize(C1WriterBase writer) => s_props.Serialize(writer, this);

@@ -323,7 +323,7 @@ namespace C1.Report
             // Only a compiled expression that the script context flags for a second pass, such as
             // one using page numbers, gets a post-processor. It re-evaluates the expression after
             // layout and overwrites the value set a few lines above.
-            if (textValue.CompiledExpression != null && ParentReport.ScriptContext.PrepareForSecondPass(textValue.CompiledExpression, new GroupPageCall(p.RenderFragment, ParentReport.CurrentSectionBinding), ParentReport.MasterReport.ScriptEngineInstance, out pageNumberingFormat))
+            if (textValue.HasTwoPassExpression && ParentReport.ScriptContext.PrepareForSecondPass(textValue.CompiledExpression, new GroupPageCall(p.RenderFragment, ParentReport.CurrentSectionBinding), ParentReport.MasterReport.ScriptEngineInstance, out pageNumberingFormat))
             {
                 ParentReport.MasterReport.AddRenderPostProcessor(new ExpressionFragment()
                 {
