@@ -73,7 +73,8 @@ public partial class FlexReportView : Window
         // GetReportList has read the stream, so it must be rewound before Load or Load starts from
         // the old position.
         vm.Model.ReportStream.Seek(0, System.IO.SeekOrigin.Begin);
-        // groups[0] assumes the file holds at least one report; an empty list throws here.
+        // The file's first report: the designer saves a report under its own name, so the list
+        // holds it.
         vm.Model.FlexReport.Load(vm.Model.ReportStream, groups[0]);
         fv.DocumentSource = vm.Model.FlexReport;
 

@@ -298,8 +298,8 @@ namespace VeltaZa
 		/// <returns></returns>
 		private FlexReport GetReportByInkcanvas()
 		{
-			// The canvas holds only fields, so page layout is carried over from the current
-			// report.
+			// The canvas holds only fields, so page layout, name and data sources are carried over
+			// from the current report.
 			var returnValue = new FlexReport();
 			//レーアウト情報の引き継ぎ
 			returnValue.Layout.Width = ReportCurrent.Layout.Width;
@@ -315,6 +315,17 @@ namespace VeltaZa
 			returnValue.Layout.PageFooter = ReportCurrent.Layout.PageFooter;
 			returnValue.Layout.CustomWidth = ReportCurrent.Layout.CustomWidth;
 			returnValue.Layout.CustomHeight = ReportCurrent.Layout.CustomHeight;
+			//名前とデータソースの引き継ぎ（出力はこの名前でレポートを探し、このデータソースにレコードを渡す）
+			while (returnValue.DataSources.Count > 0)
+				returnValue.DataSources.RemoveAt(0);
+			foreach (DataSource dataSource in ReportCurrent.DataSources)
+			{
+				var copy = new DataSource();
+				copy.AssignFrom(dataSource, true);
+				returnValue.DataSources.Add(copy);
+			}
+			returnValue.DataSourceName = ReportCurrent.DataSourceName;
+			returnValue.ReportName = ReportCurrent.ReportName;
 
 			//セクション情報
             var currentSectionHeight = ReportCurrent.Sections[0].SubSections[0].Height;
@@ -366,12 +377,9 @@ namespace VeltaZa
 			textField.Width = double.IsNaN(item.Width) ? 100 : TwipsUtils.ConvertPixelsToTwips(item.Width, MeasureDirection.Horizontal);
 			textField.Height = double.IsNaN(item.Height) ? 100 : TwipsUtils.ConvertPixelsToTwips(item.Height, MeasureDirection.Vertical);
 
-			//文字色
-			if (textBox.Foreground == null)
-			{
-				textField.ForeColor = System.Drawing.Color.Empty;
-			}
-			else if (textBox.Foreground.GetType() == typeof(System.Windows.Media.SolidColorBrush))
+			//文字色 (a box with none, as loaded from a field of the default colour, keeps the field's own
+			// black: Color.Empty would be written as transparent, 00000000)
+			if (textBox.Foreground?.GetType() == typeof(System.Windows.Media.SolidColorBrush))
 			{
 				// The brush text has the form "#AARRGGBB". The '#' is dropped here, and loading
 				// adds it back before parsing.
@@ -389,12 +397,8 @@ namespace VeltaZa
 				textField.Align = Enum.Parse<FieldAlignEnum>(tmpAlign.Key);
 			}
 
-			//背景色
-			if (textBox.Background == null)
-			{
-				textField.Background = null;
-			}
-			else if (textBox.Background.GetType() == typeof(System.Windows.Media.SolidColorBrush))
+			//背景色 (a box with none keeps the field's own transparent background: the report refuses a null brush)
+			if (textBox.Background?.GetType() == typeof(System.Windows.Media.SolidColorBrush))
 			{
 				textField.Background = new C1.Document.C1SolidBrush(System.Drawing.Color.FromArgb(Convert.ToInt32(textBox.Background.ToString().Substring(1), 16)));
 			}
@@ -514,6 +518,12 @@ namespace VeltaZa
 			var listTextFields = listFields?.Elements("TextField");
 			var listimageFields = listFields?.Elements("ImageField");
 			var xmlSections = tmpReport?.Elements("Sections");
+
+			// The report itself is read too, so that its name and data sources (which the canvas
+			// does not show) are carried over with the layout when it is saved.
+			var reportName = tmpReport?.Element("Name")?.Value;
+			if (reportName != null)
+				ReportCurrent.Load(xml, reportName);
 
 			//--詳細のみを利用する仕様。
 			//ヘッダやフッタの取込を省くのではなく、ヘッダやフッタのタグに関する情報をデータグリッドに持ってこない仕様
