@@ -223,7 +223,11 @@ namespace GrapeCity.Documents.Excel
         public string NumberFormat
         {
             get { return _sheet.NumberFormats.TryGetValue((_row, _column), out var format) ? format : null; }
-            set { _sheet.NumberFormats[(_row, _column)] = value; }
+            set
+            {
+                _sheet.NumberFormats[(_row, _column)] = value;
+                _sheet.NumberFormatIds.Remove((_row, _column));
+            }
         }
 
         public bool WrapText { get; set; }

@@ -97,12 +97,18 @@ namespace GrapeCity.Documents.Excel
                         var value = cell.Value;
                         sheet.Values[key] = value.IsBoolean ? value.GetBoolean() : value.IsNumber ? value.GetNumber()
                             : value.IsDateTime ? value.GetDateTime() : value.IsTimeSpan ? value.GetTimeSpan() : (object)value.ToString();
-                        // A built-in format carries only its id.
+                        // A built-in format carries only its id, and is written back as that id:
+                        // also one the table does not hold (a Japanese Excel's own dates and
+                        // times, 27-36 and 50-58).
                         var numberFormat = cell.Style.NumberFormat;
                         if (!string.IsNullOrEmpty(numberFormat.Format))
                             sheet.NumberFormats[key] = numberFormat.Format;
-                        else if (WorkbookWriter.BuiltInFormats.TryGetValue(numberFormat.NumberFormatId, out var builtIn))
-                            sheet.NumberFormats[key] = builtIn;
+                        else if (numberFormat.NumberFormatId > 0)
+                        {
+                            sheet.NumberFormatIds[key] = numberFormat.NumberFormatId;
+                            if (WorkbookWriter.BuiltInFormats.TryGetValue(numberFormat.NumberFormatId, out var builtIn))
+                                sheet.NumberFormats[key] = builtIn;
+                        }
                     }
                     foreach (var row in xlSheet.Rows())
                     {
@@ -131,6 +137,9 @@ namespace GrapeCity.Documents.Excel
                     book.SaveAs(fileName);
                 return;
             }
+            // A format that can't be written is refused before the file is touched.
+            if (saveFileFormat != SaveFileFormat.Csv && saveFileFormat != SaveFileFormat.Html)
+                throw CantWrite(saveFileFormat);
             using (var stream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
                 Save(stream, saveFileFormat);
         }
@@ -150,9 +159,11 @@ namespace GrapeCity.Documents.Excel
                         book.SaveAs(stream);
                     break;
                 default:
-                    throw new NotSupportedException($"A {saveFileFormat} file can't be written here.");
+                    throw CantWrite(saveFileFormat);
             }
         }
+
+        private static NotSupportedException CantWrite(SaveFileFormat saveFileFormat) => new NotSupportedException($"A {saveFileFormat} file can't be written here.");
 
         private class SheetList : IWorksheets
         {

@@ -4,7 +4,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Linq;
 using ClosedXML.Excel;
 
 namespace GrapeCity.Documents.Excel
@@ -35,16 +34,12 @@ namespace GrapeCity.Documents.Excel
                 {
                     var cell = xlSheet.Cell(pair.Key.Row + 1, pair.Key.Column + 1);
                     cell.Value = XLCellValue.FromObject(pair.Value, CultureInfo.CurrentCulture);
-                    if (sheet.NumberFormats.TryGetValue(pair.Key, out var format) && !string.IsNullOrEmpty(format))
-                    {
-                        // A built-in format is written as its id, so Excel shows it as before (a
-                        // date of id 14 in the reader's own order).
-                        var builtIn = BuiltInFormats.FirstOrDefault(p => p.Value == format).Key;
-                        if (builtIn > 0)
-                            cell.Style.NumberFormat.NumberFormatId = builtIn;
-                        else
-                            cell.Style.NumberFormat.Format = format;
-                    }
+                    // A format read as a built-in id is written as that id, so Excel shows it as
+                    // before (a date of id 14 in the reader's own order); any other as its code.
+                    if (sheet.NumberFormatIds.TryGetValue(pair.Key, out var builtIn))
+                        cell.Style.NumberFormat.NumberFormatId = builtIn;
+                    else if (sheet.NumberFormats.TryGetValue(pair.Key, out var format) && !string.IsNullOrEmpty(format))
+                        cell.Style.NumberFormat.Format = format;
                 }
                 // Points are three quarters of a pixel; a column's width counts characters of about
                 // 7 pixels, after 5 pixels of padding.

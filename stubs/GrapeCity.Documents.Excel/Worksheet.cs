@@ -107,6 +107,12 @@ namespace GrapeCity.Documents.Excel
 
         internal Dictionary<(int Row, int Column), string> NumberFormats { get; } = new Dictionary<(int, int), string>();
 
+        /// <summary>
+        /// The built-in formats that a workbook read gave by their id only; a cell given a format
+        /// since has none here.
+        /// </summary>
+        internal Dictionary<(int Row, int Column), int> NumberFormatIds { get; } = new Dictionary<(int, int), int>();
+
         internal Dictionary<int, double> RowHeights { get; } = new Dictionary<int, double>();
 
         internal HashSet<int> HiddenRows { get; } = new HashSet<int>();
