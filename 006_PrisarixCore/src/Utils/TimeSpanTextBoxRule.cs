@@ -13,6 +13,10 @@ public class TimeSpanTextBoxRule : ValidationRule
 {
     private static readonly TimeSpan OneDay = TimeSpan.FromHours(24);
 
+    // A bound is written as the field writes a time: the hours in total, then the minutes (24:00).
+    private static readonly TimeSpanToStringConverter BoundText = new();
+    private const string BoundFormat = @"'{SumHours}'\:mm";
+
     public TimeSpan? Max { get; set; }
 
     public TimeSpan? Min { get; set; }
@@ -45,11 +49,11 @@ public class TimeSpanTextBoxRule : ValidationRule
         var min = IsShortTime && (Min == null || Min < -OneDay) ? -OneDay : Min;
         if (max != null && timeSpan > max)
         {
-            return new ValidationResult(false, $"{TimeSpanUtils.GetTimeSpanString(max.Value)}以下の時間を入力してください。");
+            return new ValidationResult(false, $"{BoundText.Convert(max.Value, typeof(string), BoundFormat, cultureInfo)}以下の時間を入力してください。");
         }
         if (min != null && timeSpan < min)
         {
-            return new ValidationResult(false, $"{TimeSpanUtils.GetTimeSpanString(min.Value)}以上の時間を入力してください。");
+            return new ValidationResult(false, $"{BoundText.Convert(min.Value, typeof(string), BoundFormat, cultureInfo)}以上の時間を入力してください。");
         }
         return ValidationResult.ValidResult;
     }

@@ -58,17 +58,4 @@ public static class TimeSpanUtils
 
         return true;
     }
-
-    /// <summary>
-    /// Writes a time as a time field shows it and GetTimeSpan reads it back: the hours in total,
-    /// then the minutes, and the seconds when there are any (24 hours is "24:00", minus 90
-    /// minutes "-1:30").
-    /// </summary>
-    public static string GetTimeSpanString(TimeSpan ts)
-    {
-        var sign = ts < TimeSpan.Zero ? "-" : "";
-        ts = ts.Duration();
-        var text = $"{sign}{(long)ts.TotalHours}:{ts.Minutes:00}";
-        return ts.Seconds == 0 ? text : $"{text}:{ts.Seconds:00}";
-    }
 }
