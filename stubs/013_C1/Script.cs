@@ -2,7 +2,8 @@
 // (C1.Report.ScriptEngine: Expression and its kinds, Statement and its kinds, symbols, procedure
 // entries), written from the parser (ScriptEngine) that builds them and the report's callers. It
 // evaluates for real: literals, names (through the engine's GetObjectValue), operators, If/While/
-// For/assignment statements and script procedures. Built-in functions are not provided (their
+// For/assignment statements and script procedures; the page values (Page, Pages) are bound to
+// the first pass's fragment for the second pass. Built-in functions are not provided (their
 // names resolve as variables).
 using System;
 using System.Collections;
@@ -56,7 +57,8 @@ namespace C1.Report.ScriptEngine
         public virtual object Evaluate() => _token.userObject;
 
         /// <summary>
-        /// Keeps the values of the first rendering pass that the second pass needs; nothing here.
+        /// Keeps the values of the first rendering pass that the second pass needs (a page value
+        /// bound to its fragment); a literal keeps nothing.
         /// </summary>
         public virtual void PrepareForSecondPass(object firstPassData, ScriptEngine secondPassEngine)
         {
@@ -207,12 +209,26 @@ namespace C1.Report.ScriptEngine
         public override object Evaluate() => _engine.GetObjectValue(this);
 
         /// <summary>
+        /// What a page value is bound to for the second pass (the page of the first pass's fragment).
+        /// </summary>
+        object _bound;
+
+        public override void PrepareForSecondPass(object firstPassData, ScriptEngine secondPassEngine)
+        {
+            if (UserObject is IObjectHasProvisional provisional)
+                _bound = provisional.BindArgument(secondPassEngine, firstPassData);
+        }
+
+        /// <summary>
         /// The value of the name: a symbol's value, a procedure's result, a value provider's
-        /// value, or the object itself.
+        /// value, or the object itself; a page value as a tag is its display text.
         /// </summary>
         public object GetObjectValue()
         {
-            switch (UserObject)
+            var o = _bound ?? UserObject;
+            if (_engine.EvaluateTags && o is IObjectHasProvisional provisional)
+                return provisional.DisplayText();
+            switch (o)
             {
                 case Symbol s:
                     return s.Value;
@@ -222,7 +238,7 @@ namespace C1.Report.ScriptEngine
                 case IValueProvider v:
                     return v.GetValue();
                 default:
-                    return UserObject;
+                    return o;
             }
         }
 

@@ -21,8 +21,15 @@ namespace C1.Report
     {
     }
 
-    public interface IObjectHasProvisional
+    /// <summary>
+    /// A value that the pages give (the page number, the page count): an expression that names it
+    /// is evaluated again once the pages are made, with the value bound to the first pass's
+    /// fragment; as a tag it is its display text ("{Page}").
+    /// </summary>
+    public interface IObjectHasProvisional : IValueSource
     {
+        object DisplayText();
+        object BindArgument(C1.Report.ScriptEngine.ScriptEngine engine, object value, params object[] options);
     }
 
     public interface IScriptValue

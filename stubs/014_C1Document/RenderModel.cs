@@ -243,21 +243,21 @@ namespace C1.Document
         protected RenderFragment(RenderObject renderObject)
         {
             RenderObject = renderObject;
+            ChildFragments = new RenderFragmentList(this, null);
         }
 
         public RenderObject RenderObject { get; }
-        public RenderFragment ParentFragment { get; private set; }
-        public List<RenderFragment> ChildFragments { get; } = new List<RenderFragment>();
+        public RenderFragment ParentFragment { get; internal set; }
+        public RenderFragmentList ChildFragments { get; }
         public Rect Bounds { get; set; }
-        public C1Page Page { get; set; }
+
+        /// <summary>
+        /// The page that the fragment is on: the one it was added to, else its parent's.
+        /// </summary>
+        public C1Page Page { get => _page ?? ParentFragment?.Page; set => _page = value; }
+        C1Page _page;
         public Thickness BackgroundOffset { get; set; }
         public Thickness ContentOffset { get; set; }
-
-        public void AddChild(RenderFragment fragment)
-        {
-            fragment.ParentFragment = this;
-            ChildFragments.Add(fragment);
-        }
 
         /// <summary>
         /// The bounds of the fragment on its page.
@@ -389,6 +389,31 @@ namespace C1.Document
         Default = None,
     }
 
+    /// <summary>
+    /// The fragments of a page or of a parent fragment: one added is placed on that page or under
+    /// that parent.
+    /// </summary>
+    public class RenderFragmentList : List<RenderFragment>
+    {
+        readonly RenderFragment _parent;
+        readonly C1Page _page;
+
+        internal RenderFragmentList(RenderFragment parent, C1Page page)
+        {
+            _parent = parent;
+            _page = page;
+        }
+
+        public new void Add(RenderFragment fragment)
+        {
+            if (_parent != null)
+                fragment.ParentFragment = _parent;
+            else
+                fragment.Page = _page;
+            base.Add(fragment);
+        }
+    }
+
     public static class FragmentListExtensions
     {
         /// <summary>
@@ -414,6 +439,7 @@ namespace C1.Document
         {
             Document = document;
             PageIndex = pageIndex;
+            Fragments = new RenderFragmentList(null, this);
         }
 
         public C1Page(C1Document document) : this(document, 0)
@@ -443,7 +469,7 @@ namespace C1.Document
         public double FullWidth { get; set; }
         public double FullHeight { get; set; }
         public Thickness Margins { get; set; }
-        public List<RenderFragment> Fragments { get; } = new List<RenderFragment>();
+        public RenderFragmentList Fragments { get; }
     }
 
     /// <summary>

@@ -90,7 +90,7 @@ namespace C1.Document
                 RegisterProp("Style", (w, o) => w.WriteEnum("Style", o.Style, GetDefStyle()), (r, o) => o.Style = r.ReadEnum<DashStyle>());
             }
 
-            public virtual DashStyle GetDefStyle() => DashStyle.Solid;
+            public virtual DashStyle GetDefStyle() => DashStyle.None;
 
             public virtual double GetDefWidth() => 0;
 
