@@ -2,9 +2,9 @@
 // (C1.Report.ScriptEngine: Expression and its kinds, Statement and its kinds, symbols, procedure
 // entries), written from the parser (ScriptEngine) that builds them and the report's callers. It
 // evaluates for real: literals, names (through the engine's GetObjectValue), operators, If/While/
-// For/assignment statements and script procedures; the page values (Page, Pages) are bound to
-// the first pass's fragment for the second pass. Built-in functions are not provided (their
-// names resolve as variables).
+// For/assignment statements and script procedures; the page values (Page, Pages, GroupPage,
+// GroupPages) are bound to the first pass's fragment for the second pass. Built-in functions
+// are not provided (their names resolve as variables).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -209,7 +209,8 @@ namespace C1.Report.ScriptEngine
         public override object Evaluate() => _engine.GetObjectValue(this);
 
         /// <summary>
-        /// What a page value is bound to for the second pass (the page of the first pass's fragment).
+        /// What a page value is bound to for the second pass (the page of the first pass's fragment,
+        /// in the report or in its group area).
         /// </summary>
         object _bound;
 
@@ -217,6 +218,15 @@ namespace C1.Report.ScriptEngine
         {
             if (UserObject is IObjectHasProvisional provisional)
                 _bound = provisional.BindArgument(secondPassEngine, firstPassData);
+            else if (UserObject is GroupPageFunctionBase groupPage)
+            {
+                var args = _parms != null && _parms.Count > 0 ? _parms[0] as ArrayList : null;
+                var values = new List<object>();
+                if (args != null)
+                    foreach (Expression a in args)
+                        values.Add(a.Evaluate());
+                _bound = groupPage.EvaluateGroupPage(secondPassEngine, firstPassData, values.ToArray());
+            }
         }
 
         /// <summary>

@@ -176,15 +176,17 @@ namespace C1.Report
     public class GroupAreaNode
     {
         public Group Group { get; set; }
+        /// <summary>
+        /// The enclosing group area (the report links it when the area is pushed).
+        /// </summary>
         public GroupAreaNode Next { get; set; }
-        public GroupAreaNode Parent { get; set; }
         public List<GroupAreaNode> Children { get; } = new List<GroupAreaNode>();
         public RenderFragment StartArea { get; set; }
         public RenderFragment EndArea { get; set; }
 
         public GroupAreaNode FindByGroup(Group group)
         {
-            for (var n = this; n != null; n = n.Parent)
+            for (var n = this; n != null; n = n.Next)
             {
                 if (n.Group == group)
                     return n;
@@ -194,7 +196,7 @@ namespace C1.Report
 
         public GroupAreaNode FindByName(string name)
         {
-            for (var n = this; n != null; n = n.Parent)
+            for (var n = this; n != null; n = n.Next)
             {
                 if (n.Group != null && string.Equals(n.Group.Name, name, StringComparison.OrdinalIgnoreCase))
                     return n;
