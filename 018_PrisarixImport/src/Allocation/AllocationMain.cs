@@ -874,8 +874,11 @@ namespace Prisarix.Import.Allocation
         public void ShowHeaderSelectorView()
         {
             //項目値選択ウィンドウのインスタンスを表示する。
-            HeaderSelectorViewInstance.Show();
-            HeaderSelectorViewInstance.Activate();
+            // The property is read once: a window just shown is not loaded until the dispatcher
+            // runs, so a second read would make another window for Activate.
+            var view = HeaderSelectorViewInstance;
+            view.Show();
+            view.Activate();
         }
         public void WindowActivated()
         {
