@@ -680,8 +680,11 @@ public class ViewController : IViewController, IViewControllerAlt {
 	/// 集計画面の表示
 	/// </summary>
 	public void ShowImportView() {
-		AllocationMainViewInstance.Show();
-		AllocationMainViewInstance.Activate();
+		// The property is read once: a window just shown is not loaded until the dispatcher
+		// runs, so a second read would make another window for Activate.
+		var view = AllocationMainViewInstance;
+		view.Show();
+		view.Activate();
 	}
 
 	#endregion
@@ -703,8 +706,9 @@ public class ViewController : IViewController, IViewControllerAlt {
 	/// テキスト分析画面の表示
 	/// </summary>
 	public void ShowTextParseView() {
-		TextParseViewInstance.Show();
-		TextParseViewInstance.Activate();
+		var view = TextParseViewInstance;
+		view.Show();
+		view.Activate();
 	}
 	#endregion
 
