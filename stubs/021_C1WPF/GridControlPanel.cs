@@ -19,6 +19,8 @@ namespace C1.WPF.Grid
         private GridControlRange _displayRange = GridControlRange.Empty;
         private Rect _viewport = Rect.Empty;
         private Thickness _outerBorders;
+        // The refreshes asked for while MeasureOverride realizes and measures its cells; null otherwise.
+        private List<(GridControlRange Range, bool RecycleCells)> _deferredRefreshes;
 
         public GridControlPanel(C1GridControl grid)
         {
@@ -107,10 +109,18 @@ namespace C1.WPF.Grid
         /// <summary>
         /// Shows again the cells of <paramref name="range"/> (all when null): with
         /// <paramref name="recycleCells"/> their views are made again, otherwise only prepared
-        /// again.
+        /// again. Asked for while the panel realizes its cells (a cell whose binding writes a value
+        /// back, so that the adapter replaces its row), it waits until they are bound and measured;
+        /// the panel then shows them again in the same layout pass. No view is recycled in the
+        /// middle of its BindCell.
         /// </summary>
         public void Refresh(GridControlRange range, bool recycleCells)
         {
+            if (_deferredRefreshes != null)
+            {
+                _deferredRefreshes.Add((range, recycleCells));
+                return;
+            }
             foreach (var cell in _cells.ToArray())
             {
                 if (cell.Holder.IsRecycled || cell.Holder.IsFrozen || cell.Range == null)
@@ -271,6 +281,30 @@ namespace C1.WPF.Grid
                     Recycle(cell);
             }
 
+            var refreshes = _deferredRefreshes = new List<(GridControlRange Range, bool RecycleCells)>();
+            try
+            {
+                MeasureCells(adapter, wanted);
+            }
+            finally
+            {
+                _deferredRefreshes = null;
+            }
+            if (refreshes.Count > 0)
+            {
+                foreach (var (range, recycleCells) in refreshes)
+                    Refresh(range, recycleCells);
+                return MeasureOverride(availableSize);
+            }
+            return adapter.GetExtentSize(DisplayRange);
+        }
+
+        /// <summary>
+        /// Realizes and prepares the views of <paramref name="wanted"/> that have none, places and
+        /// measures them.
+        /// </summary>
+        private void MeasureCells(GridControlAdapter adapter, List<GridControlRange> wanted)
+        {
             foreach (var range in wanted)
             {
                 var cell = _cells.FirstOrDefault(c => !c.Holder.IsRecycled && c.Range == range);
@@ -292,8 +326,6 @@ namespace C1.WPF.Grid
                 }
                 cell.Measure(position.Size);
             }
-
-            return adapter.GetExtentSize(DisplayRange);
         }
 
         protected override Size ArrangeOverride(Size finalSize)
