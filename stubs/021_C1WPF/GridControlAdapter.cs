@@ -430,20 +430,24 @@ namespace C1.WPF.Grid
 
         /// <summary>
         /// Keeps the size a cell asked for, for its automatic row and column; a larger size lays
-        /// them out again.
+        /// them out again. Returns whether it did.
         /// </summary>
-        internal void SaveDesiredCellSize(GridControlRange range, Size size)
+        internal bool SaveDesiredCellSize(GridControlRange range, Size size)
         {
+            var laidOut = false;
             if (range.ColumnsCount == 1 && (!_desiredColumnWidths.TryGetValue(range.Column, out var width) || width < size.Width))
             {
                 _desiredColumnWidths[range.Column] = size.Width;
                 InvalidateLayout(true);
+                laidOut = true;
             }
             if (range.RowsCount == 1 && (!_desiredRowHeights.TryGetValue(range.Row, out var height) || height < size.Height))
             {
                 _desiredRowHeights[range.Row] = size.Height;
                 InvalidateLayout(false);
+                laidOut = true;
             }
+            return laidOut;
         }
 
         /// <summary>

@@ -19,6 +19,8 @@ namespace C1.WPF.Grid
         private GridControlRange _displayRange = GridControlRange.Empty;
         private Rect _viewport = Rect.Empty;
         private Thickness _outerBorders;
+        // Whether the sizes that the last measure saved laid the rows or columns out again.
+        private bool _measureAgain;
         // The refreshes asked for while MeasureOverride realizes and measures its cells; null otherwise.
         private List<(GridControlRange Range, bool RecycleCells)> _deferredRefreshes;
 
@@ -282,9 +284,10 @@ namespace C1.WPF.Grid
             }
 
             var refreshes = _deferredRefreshes = new List<(GridControlRange Range, bool RecycleCells)>();
+            bool laidOut;
             try
             {
-                MeasureCells(adapter, wanted);
+                laidOut = MeasureCells(adapter, wanted);
             }
             finally
             {
@@ -296,15 +299,21 @@ namespace C1.WPF.Grid
                     Refresh(range, recycleCells);
                 return MeasureOverride(availableSize);
             }
+            // Saved sizes that laid the rows or columns out again move the cells and can bring
+            // others into the viewport: ArrangeOverride asks for the next measure (WPF drops an
+            // InvalidateMeasure made while the panel measures).
+            _measureAgain = laidOut;
             return adapter.GetExtentSize(DisplayRange);
         }
 
         /// <summary>
         /// Realizes and prepares the views of <paramref name="wanted"/> that have none, places and
-        /// measures them.
+        /// measures them; returns whether the sizes they asked for laid the rows or columns out
+        /// again.
         /// </summary>
-        private void MeasureCells(GridControlAdapter adapter, List<GridControlRange> wanted)
+        private bool MeasureCells(GridControlAdapter adapter, List<GridControlRange> wanted)
         {
+            var laidOut = false;
             foreach (var range in wanted)
             {
                 var cell = _cells.FirstOrDefault(c => !c.Holder.IsRecycled && c.Range == range);
@@ -322,10 +331,11 @@ namespace C1.WPF.Grid
                 if (SaveCellsDesiredSize && adapter.SaveDesiredCellSize(range))
                 {
                     cell.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
-                    adapter.SaveDesiredCellSize(range, cell.DesiredSize);
+                    laidOut |= adapter.SaveDesiredCellSize(range, cell.DesiredSize);
                 }
                 cell.Measure(position.Size);
             }
+            return laidOut;
         }
 
         protected override Size ArrangeOverride(Size finalSize)
@@ -334,6 +344,11 @@ namespace C1.WPF.Grid
             {
                 if (!cell.Holder.IsRecycled)
                     cell.Arrange(cell.Holder.Position);
+            }
+            if (_measureAgain)
+            {
+                _measureAgain = false;
+                InvalidateMeasure();
             }
             return finalSize;
         }
