@@ -26,12 +26,68 @@ namespace C1.Report
     /// </summary>
     public class GroupDataScope : DataScope
     {
-        public GroupDataScope(object group, string name, GroupNode node, DataHandler dataHandler) : base(null, dataHandler, name, group)
+        public GroupDataScope(object group, string name, GroupNode node, DataHandler dataHandler) : base(null, new GroupNodeDataHandler(dataHandler, node), name, group)
         {
             GroupNode = node;
         }
 
         public GroupNode GroupNode { get; }
+    }
+
+    /// <summary>
+    /// The records of a group node, in group order, read through the handler that the node's
+    /// bookmarks belong to: moving here moves that handler, its end is the group's break.
+    /// </summary>
+    internal class GroupNodeDataHandler : DataHandler
+    {
+        readonly DataHandler _handler;
+        readonly List<int> _records = new List<int>();
+        int _index;
+
+        public GroupNodeDataHandler(DataHandler handler, GroupNode node)
+        {
+            _handler = handler;
+            Fields = handler.Fields;
+            Add(node.List);
+        }
+
+        void Add(IGroupNodeList list)
+        {
+            if (list is GroupNodeList nodes)
+                foreach (var n in nodes)
+                    Add(n.List);
+            else if (list is BookmarkList records)
+                _records.AddRange(records);
+        }
+
+        void Move(int index)
+        {
+            _index = index;
+            if (_index >= 0 && _index < _records.Count)
+                _handler.SetBookmark(_records[_index]);
+            else if (_index >= _records.Count)
+            {
+                // past the group's last record the fields read nothing, as at the data's end
+                _handler.MoveLast();
+                _handler.MoveNext();
+            }
+        }
+
+        public override bool BOF() => _index < 0 || _records.Count == 0;
+        public override bool EOF() => _index >= _records.Count;
+        public override int GetBookmark() => _handler.GetBookmark();
+        public override void SetBookmark(int bookmark)
+        {
+            _handler.SetBookmark(bookmark);
+            _index = _records.IndexOf(bookmark);
+            if (_index < 0)
+                _index = _records.Count;
+        }
+        public override void MoveFirst() => Move(0);
+        public override void MoveLast() => Move(_records.Count - 1);
+        public override void MoveNext() => Move(_index + 1);
+        public override void MovePrevious() => Move(_index - 1);
+        public override int Count => _records.Count;
     }
 
     /// <summary>
