@@ -2,12 +2,13 @@
 // (C1.Report.ScriptEngine: Expression and its kinds, Statement and its kinds, symbols, procedure
 // entries), written from the parser (ScriptEngine) that builds them and the report's callers. It
 // evaluates for real: literals, names (through the engine's GetObjectValue), operators, If/While/
-// For/assignment statements and script procedures; the page values (Page, Pages, GroupPage,
-// GroupPages) are bound to the first pass's fragment for the second pass. Built-in functions
-// are not provided (their names resolve as variables).
+// For/assignment statements, script procedures and calls of the context's objects (aggregates);
+// the page values (Page, Pages, GroupPage, GroupPages) are bound to the first pass's fragment
+// for the second pass. Built-in functions are not provided (their names resolve as variables).
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 
 namespace C1.Report.ScriptEngine
@@ -231,7 +232,9 @@ namespace C1.Report.ScriptEngine
 
         /// <summary>
         /// The value of the name: a symbol's value, a procedure's result, a value provider's
-        /// value, or the object itself; a page value as a tag is its display text.
+        /// value, a call of an object's Value (an aggregate such as Count(Text1) takes its
+        /// arguments as expressions), or the object itself; a page value as a tag is its display
+        /// text.
         /// </summary>
         public object GetObjectValue()
         {
@@ -248,7 +251,11 @@ namespace C1.Report.ScriptEngine
                 case IValueProvider v:
                     return v.GetValue();
                 default:
-                    return o;
+                    var callArgs = _parms != null && _parms.Count > 0 ? _parms[0] as ArrayList : null;
+                    var value = callArgs == null ? null : o?.GetType().GetMethods().FirstOrDefault(m => m.Name == "Value"
+                        && m.GetParameters().Length == callArgs.Count
+                        && m.GetParameters().All(parameter => parameter.ParameterType == typeof(Expression)));
+                    return value != null ? value.Invoke(o, System.Reflection.BindingFlags.DoNotWrapExceptions, null, callArgs.ToArray(), null) : o;
             }
         }
 
