@@ -180,7 +180,6 @@ namespace C1.Report
         /// The enclosing group area (the report links it when the area is pushed).
         /// </summary>
         public GroupAreaNode Next { get; set; }
-        public List<GroupAreaNode> Children { get; } = new List<GroupAreaNode>();
         public RenderFragment StartArea { get; set; }
         public RenderFragment EndArea { get; set; }
 
