@@ -241,8 +241,9 @@ namespace Prisarix.CTI.Notify
     {
         private static readonly TimeSpan ConnectTimeout = TimeSpan.FromSeconds(10);
         private static readonly object pendingLock = new object();
-        // The records waiting for the first client of a pipe B started here, pushed in order.
+        // The records waiting for the first client of the pipe B started here (pendingServer), pushed in order.
         private static Task pending = Task.CompletedTask;
+        private static NamedPipeServer<CTIComunicationData>? pendingServer;
 
         public void SendEvmeto(string 受信側電話番号, string 受信側電話番号名称, NotifyData NoftifyDataShow)
         {
@@ -269,14 +270,15 @@ namespace Prisarix.CTI.Notify
                 if (comunication.ServerB is null)
                 {
                     comunication.StartServerB();
-                    pending = WaitForFirstClient(comunication.ServerB!);
+                    pending = WaitForFirstClient(pendingServer = comunication.ServerB!);
                 }
-                if (!pending.IsCompleted)
+                var server = comunication.ServerB;
+                if (!pending.IsCompleted && server == pendingServer)
                 {
                     pending = pending.ContinueWith(_ =>
                     {
-                        // Pipe B can have been stopped (ライブラリ連携を停止) while the record waited.
-                        if (comunication.ServerB is null) return;
+                        // Only on the pipe B that the record waited for: stopped meanwhile (ライブラリ連携を停止), it is dropped.
+                        if (comunication.ServerB != server) return;
                         comunication.PushMessageFromServerB(notifyDataList);
                         Console.WriteLine("ご縁帳通知:" + NoftifyDataShow.Ex1);
                     }, TaskScheduler.Default);

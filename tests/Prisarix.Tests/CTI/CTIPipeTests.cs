@@ -110,7 +110,9 @@ public class CTIPipeTests
     /// (played here by one push with the call's serial number), the next message. A call with pipe
     /// B stopped (after ライブラリ連携 was started and stopped), whose record NotifyManager's feed did
     /// not carry: SendEvmeto starts pipe B, and the record reaches the program that connects when
-    /// it opens, whether it was already waiting for the pipe or connects right after.
+    /// it opens, whether it was already waiting for the pipe or connects right after. Where that
+    /// pipe is stopped and started again (ライブラリ連携) before a client connects, the waiting record
+    /// is dropped, and the next record, with the program connected, goes out at once.
     /// </summary>
     [Fact]
     public async Task An_evmeto_record_goes_out_once_from_the_test_button_and_with_pipe_B_stopped()
@@ -166,6 +168,20 @@ public class CTIPipeTests
             StartEvmetoProgram();
             Assert.True(received.TryTake(out sent, 10_000));
             Assert.Equal("1234", Assert.Single(sent.Items!).Ex1);
+
+            clients[2].Stop();
+            cti.StopServerB();
+            var waiting = System.Diagnostics.Stopwatch.StartNew();
+            evmeto.SendEvmeto("0776000000", "回線1受信", call);
+            cti.StopServerB();
+            cti.StartServerB();
+            StartEvmetoProgram().WaitForConnection(5_000);
+            for (var i = 0; i < 100 && cti.ServerB!.ConnectionsCount == 0; i++) await Task.Delay(50);
+            call.Ex1 = "1235";
+            evmeto.SendEvmeto("0776000000", "回線1受信", call);
+            Assert.True(received.TryTake(out sent, 3_000));
+            Assert.Equal("1235", Assert.Single(sent.Items!).Ex1);
+            Assert.False(received.TryTake(out _, 11_000 - (int)waiting.ElapsedMilliseconds));
         }
         finally
         {
