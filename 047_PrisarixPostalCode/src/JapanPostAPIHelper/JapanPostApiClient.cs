@@ -20,8 +20,8 @@ namespace Prisarix.PostalCode.JapanPostAPIHelper
         public string IPAddress { get; set; } = "";
 
         /// <summary>
-        /// The address of the service comes from the program's settings; an empty one keeps the
-        /// public service.
+        /// An empty address keeps the public service, as the program's factory passes none; the
+        /// tests hand in the address of the replacement server on 127.0.0.1.
         /// </summary>
         public JapanPostApiClient(string baseUrl = "")
         {

@@ -32,7 +32,8 @@ public sealed class PostalHelperTests : IDisposable
     public void Dispose() => _server.Dispose();
 
     /// <summary>
-    /// What the start registers (051's factories), with the service address its settings give.
+    /// What the start registers (051's factories), with the replacement server's address handed in
+    /// (the program's factory passes none and keeps the public service).
     /// </summary>
     private sealed class PostalHelperFactory : IPostalHelperFactory
     {
