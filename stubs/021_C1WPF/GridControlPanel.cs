@@ -167,20 +167,23 @@ namespace C1.WPF.Grid
 
         /// <summary>
         /// Moves the views of the cells of <paramref name="range"/> by <paramref name="count"/>
-        /// rows, after rows were inserted (count &gt; 0) or removed before them.
+        /// rows, after rows were inserted (count &gt; 0) or removed before them; the panel then
+        /// shows <paramref name="scrollableRange"/>, its band of the grid as it is now.
         /// </summary>
         public void MoveRows(GridControlRange range, int count, GridControlRange scrollableRange, GridControlRange clipRange)
         {
             Move(range, count, true);
+            DisplayRange = scrollableRange;
         }
 
         /// <summary>
         /// Moves the views of the cells of <paramref name="range"/> by <paramref name="count"/>
-        /// columns.
+        /// columns; the panel then shows <paramref name="scrollableRange"/>.
         /// </summary>
         public void MoveColumns(GridControlRange range, int count, GridControlRange scrollableRange, GridControlRange clipRange)
         {
             Move(range, count, false);
+            DisplayRange = scrollableRange;
         }
 
         private void Move(GridControlRange range, int count, bool rows)
