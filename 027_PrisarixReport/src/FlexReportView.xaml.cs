@@ -91,6 +91,7 @@ public partial class FlexReportView : Window
     /// </summary>
     private void LoadReportList()
     {
+        vm.Model.ReportStream.Seek(0, System.IO.SeekOrigin.Begin);
         var groups = C1.Report.FlexReport.GetReportList(vm.Model.ReportStream);
         // FlexViewer の場合
         var combo = fv.DocumentListCombo;
