@@ -784,6 +784,10 @@ namespace Prisarix.SubWindow
         {
             if (InfoAZ == null) { throw new Exception("CombinationMainのDuplicateで、InfoAZがnullでした。"); }
             using PrisarixEntities copySourceContext = new PrisarixEntities();
+            // The related records to copy are read anew: this window's record keeps those loaded
+            // when it opened, not the children added in its lists since.
+            var sourceInfoAZ = EntityUtils.GetInfoInterfaceOnId(copySourceContext, InfoAZ.Id, InfoAZ.Type);
+            sourceInfoAZ.Base.Table = Table;
 
             // Stack level counts nesting of copies: 1 for the direct copy, raised by one per
             // recursion.
@@ -817,7 +821,7 @@ namespace Prisarix.SubWindow
                         var addedInfo = combVM.AddManyChild_Copy_Save(child, InfoAZ) ?? throw new Exception("DuplicateでaddedInfoがnullでした。");
                         currentStackLevel++;
                         //孫や関連テーブル以下を複製　ここから
-                        SetManyChildOrManyManyBoth(copySourceContext, addedInfo, InfoAZ, 0, ref currentStackLevel);
+                        SetManyChildOrManyManyBoth(copySourceContext, addedInfo, sourceInfoAZ, 0, ref currentStackLevel);
                         currentStackLevel--;
                         //孫や関連テーブル以下を複製　ここまで
                         ViewController.Instance.ShowComb(
@@ -839,7 +843,7 @@ namespace Prisarix.SubWindow
                 copySourceContext.SaveChanges();
                 currentStackLevel++;
                 //孫や関連テーブル以下を複製　ここから
-                SetManyChildOrManyManyBoth(copySourceContext, newInfoAZ, InfoAZ, 0, ref currentStackLevel);
+                SetManyChildOrManyManyBoth(copySourceContext, newInfoAZ, sourceInfoAZ, 0, ref currentStackLevel);
                 currentStackLevel--;
                 //孫や関連テーブル以下を複製　ここまで
                 ViewController.Instance.ShowComb(
