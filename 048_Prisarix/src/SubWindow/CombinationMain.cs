@@ -818,7 +818,7 @@ namespace Prisarix.SubWindow
                     if (child.TableId == Table.Id)
                     {
                         //子として複製する場合
-                        var addedInfo = combVM.AddManyChild_Copy_Save(child, InfoAZ) ?? throw new Exception("DuplicateでaddedInfoがnullでした。");
+                        var addedInfo = combVM.AddManyChild_Copy_Save(child, InfoAZ, false) ?? throw new Exception("DuplicateでaddedInfoがnullでした。");
                         currentStackLevel++;
                         //孫や関連テーブル以下を複製　ここから
                         SetManyChildOrManyManyBoth(copySourceContext, addedInfo, sourceInfoAZ, 0, ref currentStackLevel);
@@ -894,7 +894,7 @@ namespace Prisarix.SubWindow
                         foreach (var sourceInfoId in sourceInfoIds)
                         {
                             var sourceInfoParent = EntityUtils.GetInfoInterfaceOnId(context, sourceInfoId, relationTable.InfoType);
-                            var addedInfo = combVM.AddManyChild_Copy_Save(child, sourceInfoParent) ?? throw new Exception("SetManyChildOrManyManyBothでaddedInfoがnullでした。");
+                            var addedInfo = combVM.AddManyChild_Copy_Save(child, sourceInfoParent, false) ?? throw new Exception("SetManyChildOrManyManyBothでaddedInfoがnullでした。");
 
                             // currentStackLevel is a ref counter shared by the whole recursion, so
                             // each increment must be paired with the decrement after the call, or
