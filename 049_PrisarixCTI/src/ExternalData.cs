@@ -78,12 +78,13 @@ namespace Prisarix.CTI
                 var list = new List<ExternalTel>();
                 while (csv.Read())
                 {
-                    string Get(string column)
+                    // A column setting can name several columns, comma separated (the presets' 氏名,ﾌﾘｶﾞﾅ): their values, joined.
+                    string Get(string column) => string.Join(" ", (column ?? "").Split(',', StringSplitOptions.TrimEntries | StringSplitOptions.RemoveEmptyEntries).Select(GetOne).Where(x => x != ""));
+                    string GetOne(string column)
                     {
-                        if (string.IsNullOrWhiteSpace(column)) return "";
                         if (setting.IsSpecifyWithExternalFileHeader)
                         {
-                            return csv.TryGetField(column.Trim(), out string? named) ? named ?? "" : "";
+                            return csv.TryGetField(column, out string? named) ? named ?? "" : "";
                         }
                         return int.TryParse(column, out var number) && csv.TryGetField(number - 1, out string? field) ? field ?? "" : "";
                     }
