@@ -80,7 +80,8 @@ public partial class SetupDatabase : ISetupDatabase
     /// <summary>
     /// Adds one enabled term for each field slot of the kind, from Text1 to Period1 in TermNames
     /// order, titled by its type and number ("テキスト1", "数値1" ...). The category slots 1 to 3 point
-    /// at the category sets 1 to 3 that SetupCategorys seeds.
+    /// at the category sets 1 to 3 that SetupCategorys seeds. Then the system terms, UpdatedAt to
+    /// BaseOneId, as the older seeding in SetupDatabase.2.cs adds them after the period.
     /// </summary>
     private static void SetTerms(PrisarixEntities context, InfoTypes infoType)
     {
@@ -102,6 +103,14 @@ public partial class SetupDatabase : ISetupDatabase
                 ? GetNewTermOfCategory(infoType, termType, slot, title + no, true, no <= 3 ? no : null)
                 : GetNewTerm(infoType, termType, slot, title + no, true);
             context.Terms.Add(term);
+        }
+        foreach (var (name, termType, title) in new[] {
+            (TermNames.UpdatedAt, TermTypes.Date, "更新日時"), (TermNames.UpdatedBy, TermTypes.Text, "更新者"),
+            (TermNames.CreatedAt, TermTypes.Date, "作成日時"), (TermNames.CreatedBy, TermTypes.Text, "作成者"),
+            (TermNames.Ex, TermTypes.Text, "Ex"), (TermNames.BaseId, TermTypes.Int, "BaseId"),
+            (TermNames.BaseManyId, TermTypes.Int, "BaseManyId"), (TermNames.BaseOneId, TermTypes.Int, "BaseOneId") })
+        {
+            context.Terms.Add(GetNewTermOfSystem(infoType, termType, name, title, true));
         }
     }
 }

@@ -25,7 +25,10 @@ public class DatabaseSettingsTests
 
         Assert.Equal(2, Rows<Table, TableMap>(folder, "Table.csv"));
         Assert.Equal(2, Rows<DisplaySet, DisplaySetMap>(folder, "DisplaySet.csv"));
-        Assert.Equal(26 * ((int)TermNames.Period1 + 1), Read<Term, TermMap>(folder, "Term.csv").Count);
+        var terms = Read<Term, TermMap>(folder, "Term.csv");
+        Assert.Equal(26 * ((int)TermNames.BaseOneId + 1), terms.Count);
+        // The system terms that the designed export's presets and the display terms name (BaseId ...).
+        Assert.Equal(26 * 8, terms.Count(x => x.IsSystem && x.Name > TermNames.Period1));
         Assert.Equal(1, Rows<DisplayTerm, DisplayTermMap>(folder, "DisplayTerm.csv"));
         Assert.Empty(Read<Total, TotalMap>(folder, "Total.csv"));
         Assert.Equal(5, Read<Prisarix.Core.Entity.Category, CategoryMap>(folder, "Category.csv").Count);
