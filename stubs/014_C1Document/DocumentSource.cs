@@ -353,23 +353,32 @@ namespace C1.Document
             }
         }
 
-        public Task GenerateAsync() => Task.Run(() =>
+        /// <summary>
+        /// Generates the document on a pool thread; the source is busy from this call on until
+        /// that generation has ended.
+        /// </summary>
+        public Task GenerateAsync()
         {
-            Exception error = null;
-            try
+            IsBusy = true;
+            return Task.Run(() =>
             {
-                Generate();
-            }
-            catch (Exception ex)
-            {
-                error = ex;
-                throw;
-            }
-            finally
-            {
-                GenerateCompleted?.Invoke(this, new AsyncCompletedEventArgs(error, false, null));
-            }
-        });
+                Exception error = null;
+                try
+                {
+                    Generate();
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                    throw;
+                }
+                finally
+                {
+                    IsBusy = false;
+                    GenerateCompleted?.Invoke(this, new AsyncCompletedEventArgs(error, false, null));
+                }
+            });
+        }
 
         public void ClearContent() => InternalClearContent();
 

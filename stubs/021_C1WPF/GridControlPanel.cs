@@ -150,19 +150,23 @@ namespace C1.WPF.Grid
         }
 
         /// <summary>
-        /// Releases the frozen cells; they are made again at the next layout.
+        /// Releases the frozen cells; they are made again at the next layout. A panel that held
+        /// no frozen cell is left as it is.
         /// </summary>
         public void Unfreeze()
         {
+            var released = false;
             foreach (var cell in _cells.ToArray())
             {
                 if (cell.Holder.IsFrozen)
                 {
                     cell.Holder.IsFrozen = false;
                     Recycle(cell);
+                    released = true;
                 }
             }
-            InvalidateMeasure();
+            if (released)
+                InvalidateMeasure();
         }
 
         /// <summary>
