@@ -14,17 +14,22 @@ namespace C1.WPF.DataGrid
 {
     public class C1DataGrid : System.Windows.Controls.DataGrid
     {
-        static C1DataGrid()
-        {
-            EventManager.RegisterClassHandler(typeof(System.Windows.Controls.DataGridCell), LoadedEvent,
-                new RoutedEventHandler((sender, e) => RaiseCellEvent((System.Windows.Controls.DataGridCell)sender, true)));
-            EventManager.RegisterClassHandler(typeof(System.Windows.Controls.DataGridCell), UnloadedEvent,
-                new RoutedEventHandler((sender, e) => RaiseCellEvent((System.Windows.Controls.DataGridCell)sender, false)));
-        }
-
         public C1DataGrid()
         {
             IsReadOnly = true;
+            // a row view keeps its item while it is shown (WPF's grid would hand a recycled one
+            // another item, with no Unloaded/Loaded of its cells)
+            VirtualizingPanel.SetVirtualizationMode(this, VirtualizationMode.Standard);
+            // WPF raises Loaded/Unloaded only on elements that have a handler of their own (a class
+            // handler is not one): the cells get theirs from this style's event setters
+            CellStyle = new Style(typeof(System.Windows.Controls.DataGridCell))
+            {
+                Setters =
+                {
+                    new EventSetter(LoadedEvent, new RoutedEventHandler((sender, e) => RaiseCellEvent((System.Windows.Controls.DataGridCell)sender, true))),
+                    new EventSetter(UnloadedEvent, new RoutedEventHandler((sender, e) => RaiseCellEvent((System.Windows.Controls.DataGridCell)sender, false))),
+                },
+            };
         }
 
         public DataGridRow CurrentRow
