@@ -686,8 +686,7 @@ namespace VeltaZa
 			if (elemHeight != null)
 				imageBox.Height = TwipsUtils.ConvertTwipsToPixels(double.Parse(elemHeight.Value), MeasureDirection.Horizontal);
 			//ZOrder
-			if (elemZOrder != null)
-				Panel.SetZIndex(imageBox, int.Parse(elemZOrder.Value));
+			Panel.SetZIndex(imageBox, elemZOrder == null ? 1 : int.Parse(elemZOrder.Value)); // none written: the report's default, 1
 			// -- 画像
 			var imageBytes = Convert.FromBase64String(xmlImage.Value);
 			var img = new System.Windows.Media.Imaging.BitmapImage();
@@ -789,8 +788,7 @@ namespace VeltaZa
 			if (elemExpression != null)
 				textBox.Text = "=" + elemExpression.Value;
 			//--ZOrder
-			if (elemZOrder != null)
-				Panel.SetZIndex(textBox, int.Parse(elemZOrder.Value));
+			Panel.SetZIndex(textBox, elemZOrder == null ? 1 : int.Parse(elemZOrder.Value)); // none written: the report's default, 1
 
 			//--配置(縦、横)
 
