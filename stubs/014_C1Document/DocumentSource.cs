@@ -332,17 +332,19 @@ namespace C1.Document
         /// <summary>
         /// Generates the document anew: validates the parameters, then runs InternalGenerate, which
         /// counts its pages from none and reports its progress to the LongOperation handlers.
+        /// The source is no longer busy when its busy state returns to none, so a handler of that
+        /// change may start the next generation.
         /// </summary>
         public void Generate()
         {
-            var errors = new List<ParameterValidationError>();
-            InternalValidateParameters(errors, null);
-            if (errors.Count > 0)
-                throw new C1DocumentSourceException(errors[0].ErrorMessage);
             IsBusy = true;
-            BusyState = C1DocumentSourceBusyState.Generating;
             try
             {
+                var errors = new List<ParameterValidationError>();
+                InternalValidateParameters(errors, null);
+                if (errors.Count > 0)
+                    throw new C1DocumentSourceException(errors[0].ErrorMessage);
+                BusyState = C1DocumentSourceBusyState.Generating;
                 ResetPageCount();
                 InternalGenerate(new OperationContext(this));
             }
@@ -355,7 +357,7 @@ namespace C1.Document
 
         /// <summary>
         /// Generates the document on a pool thread; the source is busy from this call on until
-        /// that generation has ended.
+        /// that generation has ended (Generate clears it).
         /// </summary>
         public Task GenerateAsync()
         {
@@ -374,7 +376,6 @@ namespace C1.Document
                 }
                 finally
                 {
-                    IsBusy = false;
                     GenerateCompleted?.Invoke(this, new AsyncCompletedEventArgs(error, false, null));
                 }
             });
