@@ -377,8 +377,8 @@ namespace VeltaZa
 			textField.Width = double.IsNaN(item.Width) ? 100 : TwipsUtils.ConvertPixelsToTwips(item.Width, MeasureDirection.Horizontal);
 			textField.Height = double.IsNaN(item.Height) ? 100 : TwipsUtils.ConvertPixelsToTwips(item.Height, MeasureDirection.Vertical);
 
-			//文字色 (a box with none, as loaded from a field of the default colour, keeps the field's own
-			// black: Color.Empty would be written as transparent, 00000000)
+			//文字色 (a box with none keeps the field's own black: Color.Empty would be written as
+			// transparent, 00000000)
 			if (textBox.Foreground?.GetType() == typeof(System.Windows.Media.SolidColorBrush))
 			{
 				// The brush text has the form "#AARRGGBB". The '#' is dropped here, and loading
@@ -842,7 +842,7 @@ namespace VeltaZa
 			if (elemForeColor != null)
 				textBox.Foreground = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#" + elemForeColor.Value));
 			else
-				textBox.Foreground = null;
+				textBox.Foreground = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Colors.Black); // none written: the report's default, Black
 			//--　背景色
 			if (elemBackground != null)
 			{
