@@ -79,6 +79,7 @@ public class ScriptUpdateViewModel : NotifyBase, IDisposable
         }
         catch (Exception ex)
         {
+            System.Windows.Input.Mouse.OverrideCursor = null;
             Model.DialogService.ShowErrorDialogOnWindow("エラーが発生しました。", ex.ToString());
         }
     }
