@@ -165,7 +165,7 @@ namespace C1.WPF
             var brush = new SolidColorBrush(Color);
             if (brush.Equals(Brush) == false)
             {
-                Brush?.Freeze();
+                brush.Freeze();
                 Brush = brush;
             }
             // The text colour is chosen from weighted brightness using integer arithmetic, with
