@@ -71,6 +71,7 @@ namespace C1.WPF.Document
                 double temp = pageWidth;
                 pageWidth = pageHeight;
                 pageHeight = temp;
+                factor = pageWidth / pageHeight;
             }
 
             // The page is fitted inside the target and centered along the axis with leftover
