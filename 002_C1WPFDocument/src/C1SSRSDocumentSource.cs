@@ -432,7 +432,7 @@ namespace C1.WPF.Document
           }
           else
           {
-            errMsg = string.Format(Strings.ParameterInvalidValue, c1parameter.Name, c1parameter.DataType, parameterValue, parameterValue.GetType().Name);
+            errMsg = string.Format(Strings.ParameterInvalidValue, c1parameter.Name, c1parameter.DataType, parameterValue, parameterValue?.GetType().Name);
             return false;
           }
 
@@ -446,14 +446,14 @@ namespace C1.WPF.Document
           }
           else
           {
-            errMsg = string.Format(Strings.ParameterInvalidValue, c1parameter.Name, c1parameter.DataType, parameterValue, parameterValue.GetType().Name);
+            errMsg = string.Format(Strings.ParameterInvalidValue, c1parameter.Name, c1parameter.DataType, parameterValue, parameterValue?.GetType().Name);
             return false;
           }
 
         case ParameterType.Float:
           if (!Utils.TryAsNumber(parameterValue, out double f))
           {
-            errMsg = string.Format(Strings.ParameterInvalidValue, c1parameter.Name, c1parameter.DataType, parameterValue, parameterValue.GetType().Name);
+            errMsg = string.Format(Strings.ParameterInvalidValue, c1parameter.Name, c1parameter.DataType, parameterValue, parameterValue?.GetType().Name);
             return false;
           }
           else
@@ -465,7 +465,7 @@ namespace C1.WPF.Document
         case ParameterType.Integer:
           if (!Utils.TryAsNumber(parameterValue, out double i))
           {
-            errMsg = string.Format(Strings.ParameterInvalidValue, c1parameter.Name, c1parameter.DataType, parameterValue, parameterValue.GetType().Name);
+            errMsg = string.Format(Strings.ParameterInvalidValue, c1parameter.Name, c1parameter.DataType, parameterValue, parameterValue?.GetType().Name);
             return false;
           }
           else
