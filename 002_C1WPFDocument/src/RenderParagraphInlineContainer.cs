@@ -49,8 +49,8 @@ namespace C1.WPF.Document
 		/// <param name="source">Object whose values must be assigned to this DocumentObject.</param>
 		public override void AssignFrom(object source)
 		{
-			// Does not call base.AssignFrom, so the tool tip and hyperlink are not copied for
-			// inline containers.
+			// Calls base.AssignFrom first, so the tool tip and hyperlink are copied as well.
+			base.AssignFrom(source);
 			var pic = source as RenderParagraphInlineContainer;
 			if (pic != null)
 			{
