@@ -431,8 +431,8 @@ namespace C1.WPF.Docking
         /// <returns>The object that implements UI automation for this control.</returns>
         protected override AutomationPeer OnCreateAutomationPeer()
         {
-            // Throws when AutomationEnabled is null, which happens when it was never set.
-            return AutomationEnabled.Value ? _peer ?? (_peer = new DockControlAutomationPeer(this)) : null;
+            // No peer is created when AutomationEnabled is null, which happens when it was never set.
+            return AutomationEnabled == true ? _peer ?? (_peer = new DockControlAutomationPeer(this)) : null;
         }
 
         private bool IsUIInitialized { get; set; }
