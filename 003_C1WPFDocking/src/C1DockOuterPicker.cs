@@ -34,8 +34,8 @@ namespace C1.WPF.Docking
         private Popup _elementBottomPopup;
 
         /// <summary>
-        /// Opens the popup for each side whose outer flag is set. A false flag leaves that popup's
-        /// IsOpen as it was. Only a null PickerState closes all four.
+        /// Opens the popup for each side whose outer flag is set. A false flag closes that popup.
+        /// A null PickerState closes all four.
         /// </summary>
         internal override void UpdatePart()
         {
@@ -59,20 +59,36 @@ namespace C1.WPF.Docking
             {
                 this._elementLeftPopup.IsOpen = true;
             }
+            else
+            {
+                this._elementLeftPopup.IsOpen = false;
+            }
 
             if (this.PickerState.ShowTopOuterPart)
             {
                 this._elementTopPopup.IsOpen = true;
+            }
+            else
+            {
+                this._elementTopPopup.IsOpen = false;
             }
 
             if (this.PickerState.ShowRightOuterPart)
             {
                 this._elementRightPopup.IsOpen = true;
             }
+            else
+            {
+                this._elementRightPopup.IsOpen = false;
+            }
 
             if (this.PickerState.ShowBottomOuterPart)
             {
                 this._elementBottomPopup.IsOpen = true;
+            }
+            else
+            {
+                this._elementBottomPopup.IsOpen = false;
             }
         }
 
