@@ -106,6 +106,7 @@ namespace C1.WPF.Docking
             DependencyPropertyEx.Register<C1DockPickerPart, Boolean>("IsDragOver", false,
                 onChanging: null, onChanged: new Action<C1DockPickerPart, Boolean, Boolean>((c, o, n) =>
                 {
+                    c.ChangeVisualStateCommon(true);
                 }), coerce: null, validate: false);
 
         /// <summary>
