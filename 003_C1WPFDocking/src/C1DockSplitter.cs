@@ -294,11 +294,13 @@ namespace C1.WPF.Docking
         {
             var rootDockControl = C1DockControl.GetRoot(this.TabControl);
 
-            this.UpdateTabSplitter(e);
-
             if (rootDockControl != null && rootDockControl.ShowPreview)
             {
                 this.ShowPreview(rootDockControl);
+            }
+            else
+            {
+                this.UpdateTabSplitter(e);
             }
         }
 
