@@ -200,9 +200,8 @@ namespace C1.WPF.Docking
                 if (_loadingMainWindow == null)
                     return;
 
-                // After either event, the next call builds a fresh default canvas and context.
+                // After the main window closes, the next call builds a fresh default canvas and context.
                 _loadingMainWindow.Closed += (a, c) => _defaultCanvas = null;
-                _loadingMainWindow.ContentRendered += (a, c) => _defaultCanvas = null;
                 if (_loadingMainWindow.IsLoaded)
                 {
                     MainWindowLoaded();
@@ -484,8 +483,8 @@ namespace C1.WPF.Docking
                 var oldContext = _context;
                 _canvas.SizeChanged += CanvasSizeChanged;
                 // Reuses the context when the new canvas already has one. Otherwise the old
-                // context is dropped from the map and its lists are cleared for every window that
-                // shared it.
+                // context is dropped from the map and its lists are cleared, but only when no
+                // other window still uses it.
                 if (!_contexts.TryGetValue(_canvas, out _context))
                 {
                     Canvas oldKey = null;
@@ -498,7 +497,7 @@ namespace C1.WPF.Docking
                         }
                     }
 
-                    if (oldKey != null)
+                    if (oldKey != null && oldContext.WindowOrder.Count == 0)
                     {
                         _contexts.Remove(oldKey);
                         oldContext.WindowOrder.Clear();
