@@ -671,10 +671,10 @@ namespace C1.WPF.Docking
                     StoreBorders();
                 }
 
-                if (_hasSetPreviousState && _elementMinimize.ActualHeight > 0)
+                if (_hasSetPreviousState && _elementDrag != null && _elementDrag.ActualHeight > 0)
                 {
                     ClearValue(WidthProperty);
-                    Height = _elementMinimize.ActualHeight + BorderThickness.Top + BorderThickness.Bottom;
+                    Height = _elementDrag.ActualHeight + BorderThickness.Top + BorderThickness.Bottom;
                 }
             }
             else if (oldValue == C1WindowState.Minimized && newValue != C1WindowState.Maximized)
