@@ -21,7 +21,7 @@ namespace C1.WPF.Docking
     }
 
     /// <summary>
-    /// Converts implicitly to and from double; the value itself is stored as given, with no check.
+    /// Converts implicitly to and from double; a negative value is stored as zero.
     /// </summary>
     internal struct PositiveDoubleValue
     {
@@ -29,7 +29,7 @@ namespace C1.WPF.Docking
 
         public static implicit operator PositiveDoubleValue(double value)
         {
-            return new PositiveDoubleValue { _value = value };
+            return new PositiveDoubleValue { _value = System.Math.Max(0.0, value) };
         }
         public static implicit operator double(PositiveDoubleValue value)
         {
