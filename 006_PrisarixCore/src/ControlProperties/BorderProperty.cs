@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using System.Windows;
@@ -101,7 +102,7 @@ namespace Prisarix.Core.ControlProperties
             get => _height;
             set {
                 _height = value;
-                _heightS = value.ToString();
+                _heightS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
         
@@ -111,9 +112,10 @@ namespace Prisarix.Core.ControlProperties
             set {
                 _heightS = value;
                 // Throws on null or on text that is not a number, so a saved null HeightS fails
-                // the load. ToString and Parse both use the current culture: 32.5 is stored as
-                // "32.5" or "32,5" and reads back only under a culture with the same separator.
-                _height = double.Parse(value);
+                // the load. Sizes are written in the invariant culture, so 32.5 is stored as
+                // "32.5" and reads back the same under any culture, as does text written before
+                // under the current culture.
+                _height = PropertyUtils.ParseSize(value);
             }
         }
         // 横アラインメント
@@ -128,7 +130,7 @@ namespace Prisarix.Core.ControlProperties
             get => _maxHeight;
             set {
                 _maxHeight = value;
-                _maxHeightS = value.ToString();
+                _maxHeightS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
         
@@ -137,7 +139,7 @@ namespace Prisarix.Core.ControlProperties
             get => _maxHeightS; 
             set {
                 _maxHeightS = value;
-                _maxHeight = double.Parse(value);
+                _maxHeight = PropertyUtils.ParseSize(value);
             }
         }
         // 最大幅
@@ -147,7 +149,7 @@ namespace Prisarix.Core.ControlProperties
             get => _maxWidth;
             set {
                 _maxWidth = value;
-                _maxWidthS = value.ToString();
+                _maxWidthS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
         
@@ -156,7 +158,7 @@ namespace Prisarix.Core.ControlProperties
             get => _maxWidthS; 
             set {
                 _maxWidthS = value;
-                _maxWidth = double.Parse(value);
+                _maxWidth = PropertyUtils.ParseSize(value);
             }
         }
         // 最小高さ
@@ -191,7 +193,7 @@ namespace Prisarix.Core.ControlProperties
             get => _width;
             set {
                 _width = value;
-                _widthS = value.ToString();
+                _widthS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
         
@@ -200,7 +202,7 @@ namespace Prisarix.Core.ControlProperties
             get => _widthS; 
             set {
                 _widthS = value;
-                _width = double.Parse(value);
+                _width = PropertyUtils.ParseSize(value);
             }
         }
         // 拡張属性

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Media;
 using Prisarix.Core.Utils;
 
@@ -16,5 +17,15 @@ namespace Prisarix.Core.ControlProperties
             if (type != typeof(SolidColorBrush)) return null;
             return value.ToString();
         }
+
+        /// <summary>
+        /// Reads a size's text (HeightS, MaxWidthS ...), which the setters write with the invariant
+        /// culture ("12.5", "Infinity"). Text that the current culture wrote before ("∞" under
+        /// ja-JP) still reads. Null or text that is no number throws, as double.Parse does.
+        /// </summary>
+        public static double ParseSize(string value) =>
+            double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out var result)
+                ? result
+                : double.Parse(value);
     }
 }
