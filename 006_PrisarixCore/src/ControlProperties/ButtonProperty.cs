@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.Json.Serialization;
 using System.Windows;
 using System.Windows.Media;
@@ -98,7 +99,7 @@ namespace Prisarix.Core.ControlProperties
             get => _fontSize;
             set {
                 _fontSize = value;
-                _fontSizeS = value.ToString();
+                _fontSizeS = value.ToString(CultureInfo.InvariantCulture);
             }
         }        
         private string? _fontSizeS;
@@ -108,7 +109,7 @@ namespace Prisarix.Core.ControlProperties
                 _fontSizeS = value;
                 // Throws on null or non-numeric text. There is no empty-text fallback as in
                 // IconHeightS, so a saved null or "" fails the load.
-                _fontSize = double.Parse(value);
+                _fontSize = PropertyUtils.ParseSize(value);
             }
         }
         // フォントデザイン
@@ -131,7 +132,7 @@ namespace Prisarix.Core.ControlProperties
             set {
                 _height = value;
                 // Height = 120 makes HeightS "120", and HeightS = "120" makes Height 120 again.
-                _heightS = value.ToString();
+                _heightS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
         
@@ -140,7 +141,7 @@ namespace Prisarix.Core.ControlProperties
             get => _heightS; 
             set {
                 _heightS = value;
-                _height = double.Parse(value);
+                _height = PropertyUtils.ParseSize(value);
             }
         }
         // 横アラインメント
@@ -156,7 +157,7 @@ namespace Prisarix.Core.ControlProperties
             get => _maxHeight;
             set {
                 _maxHeight = value;
-                _maxHeightS = value.ToString();
+                _maxHeightS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
         
@@ -165,7 +166,7 @@ namespace Prisarix.Core.ControlProperties
             get => _maxHeightS; 
             set {
                 _maxHeightS = value;
-                _maxHeight = double.Parse(value);
+                _maxHeight = PropertyUtils.ParseSize(value);
             }
         }
         // 最大幅
@@ -175,7 +176,7 @@ namespace Prisarix.Core.ControlProperties
             get => _maxWidth;
             set {
                 _maxWidth = value;
-                _maxWidthS = value.ToString();
+                _maxWidthS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
         
@@ -184,7 +185,7 @@ namespace Prisarix.Core.ControlProperties
             get => _maxWidthS; 
             set {
                 _maxWidthS = value;
-                _maxWidth = double.Parse(value);
+                _maxWidth = PropertyUtils.ParseSize(value);
             }
         }
         // 最小高さ
@@ -221,7 +222,7 @@ namespace Prisarix.Core.ControlProperties
             get => _width;
             set {
                 _width = value;
-                _widthS = value.ToString();
+                _widthS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
         
@@ -230,7 +231,7 @@ namespace Prisarix.Core.ControlProperties
             get => _widthS; 
             set {
                 _widthS = value;
-                _width = double.Parse(value);
+                _width = PropertyUtils.ParseSize(value);
             }
         }
         // 図形内のブラシ
@@ -252,7 +253,7 @@ namespace Prisarix.Core.ControlProperties
             get => _iconHeight;
             set {
                 _iconHeight = value;
-                _iconHeightS = value.ToString();
+                _iconHeightS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
         
@@ -263,10 +264,10 @@ namespace Prisarix.Core.ControlProperties
                 _iconHeightS = value;
                 // Null or empty text reads as NaN, so an icon size may be left blank in saved
                 // data. The reverse does not hold: NaN set through IconHeight is stored as the
-                // culture's NaN text, not as an empty string.
+                // invariant culture's NaN text, not as an empty string.
                 _iconHeight = string.IsNullOrEmpty(value)
                                 ? double.NaN
-                                : double.Parse(value);
+                                : PropertyUtils.ParseSize(value);
             }
         }
         
@@ -276,7 +277,7 @@ namespace Prisarix.Core.ControlProperties
             get => _iconWidth;
             set {
                 _iconWidth = value;
-                _iconWidthS = value.ToString();
+                _iconWidthS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
         
@@ -287,7 +288,7 @@ namespace Prisarix.Core.ControlProperties
                 _iconWidthS = value;
                 _iconWidth = string.IsNullOrEmpty(value)
                                 ? double.NaN
-                                : double.Parse(value);
+                                : PropertyUtils.ParseSize(value);
             }
         }
         // 拡張属性
