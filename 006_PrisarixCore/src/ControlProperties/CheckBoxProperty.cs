@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.Json.Serialization;
 using System.Windows;
 using System.Windows.Media;
@@ -95,7 +96,7 @@ namespace Prisarix.Core.ControlProperties
             get => _fontSize;
             set {
                 _fontSize = value;
-                _fontSizeS = value.ToString();
+                _fontSizeS = value.ToString(CultureInfo.InvariantCulture);
             }
         }        
         private string? _fontSizeS;
@@ -104,8 +105,9 @@ namespace Prisarix.Core.ControlProperties
             set {
                 _fontSizeS = value;
                 // Throws on null or non-numeric text, so a saved null FontSizeS fails the load.
-                // Both directions use the current culture's number format.
-                _fontSize = double.Parse(value);
+                // Sizes are written in the invariant culture; text that the current culture wrote
+                // before still reads.
+                _fontSize = PropertyUtils.ParseSize(value);
             }
         }
 
@@ -130,7 +132,7 @@ namespace Prisarix.Core.ControlProperties
                 _height = value;
                 // Setting Height rewrites HeightS, and setting HeightS rewrites Height, so the two
                 // always agree.
-                _heightS = value.ToString();
+                _heightS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
         
@@ -139,7 +141,7 @@ namespace Prisarix.Core.ControlProperties
             get => _heightS; 
             set {
                 _heightS = value;
-                _height = double.Parse(value);
+                _height = PropertyUtils.ParseSize(value);
             }
         }
         // 横アラインメント
@@ -155,7 +157,7 @@ namespace Prisarix.Core.ControlProperties
             get => _maxHeight;
             set {
                 _maxHeight = value;
-                _maxHeightS = value.ToString();
+                _maxHeightS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
         
@@ -164,7 +166,7 @@ namespace Prisarix.Core.ControlProperties
             get => _maxHeightS; 
             set {
                 _maxHeightS = value;
-                _maxHeight = double.Parse(value);
+                _maxHeight = PropertyUtils.ParseSize(value);
             }
         }
         // 最大幅
@@ -174,7 +176,7 @@ namespace Prisarix.Core.ControlProperties
             get => _maxWidth;
             set {
                 _maxWidth = value;
-                _maxWidthS = value.ToString();
+                _maxWidthS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
         
@@ -183,7 +185,7 @@ namespace Prisarix.Core.ControlProperties
             get => _maxWidthS; 
             set {
                 _maxWidthS = value;
-                _maxWidth = double.Parse(value);
+                _maxWidth = PropertyUtils.ParseSize(value);
             }
         }
         // 最小高さ
@@ -225,7 +227,7 @@ namespace Prisarix.Core.ControlProperties
             set {
                 _width = value;
                 // Width = 150 makes WidthS "150", and WidthS = "150" makes Width 150 again.
-                _widthS = value.ToString();
+                _widthS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
         
@@ -234,7 +236,7 @@ namespace Prisarix.Core.ControlProperties
             get => _widthS; 
             set {
                 _widthS = value;
-                _width = double.Parse(value);
+                _width = PropertyUtils.ParseSize(value);
             }
         }
         public double SizeScale { get; set; }
