@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.ComponentModel.DataAnnotations.Schema;
 using Prisarix.Core.Utils;
 using System.Text.Json.Serialization;
@@ -32,7 +33,7 @@ namespace Prisarix.Core.ControlProperties
         private string ? _maxWidthS;
         private double _width;
         private string ? _widthS;
-        private string _fontSizeS = double.NaN.ToString();
+        private string _fontSizeS = double.NaN.ToString(CultureInfo.InvariantCulture);
 
         public TabItemProperty()
         {
@@ -63,9 +64,8 @@ namespace Prisarix.Core.ControlProperties
             ContentStringFormat = "";
             FontFamily = "";
             // Defaults go through the double setters, which also fill the text fields. After
-            // SetDefault, FontSizeS, HeightS and WidthS hold the culture's NaN text, and
-            // MaxHeightS and MaxWidthS hold its infinity text. Under en-US on .NET 8 these are
-            // "NaN" and "∞".
+            // SetDefault, FontSizeS, HeightS and WidthS hold the invariant culture's NaN text, and
+            // MaxHeightS and MaxWidthS hold its infinity text: "NaN" and "Infinity".
             FontSize = double.NaN;
             FontStretch = ExFontStretches.Normal;
             FontWeight = ExFontWeights.Normal;
@@ -129,11 +129,11 @@ namespace Prisarix.Core.ControlProperties
         {
             get => _fontSize;
             // Keeps the text in step with the number. For example, FontSize = 12.5 sets FontSizeS
-            // to "12.5" under en-US, or to "12,5" under a culture that uses a decimal comma.
+            // to "12.5" under any culture.
             set
             {
                 _fontSize = value;
-                _fontSizeS = value.ToString();
+                _fontSizeS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -142,11 +142,10 @@ namespace Prisarix.Core.ControlProperties
             get => _fontSizeS;
             set
             {
-                // double.Parse uses the current culture, as ToString did when the text was
-                // written. Text saved under one culture has to be read back under the same culture
-                // to give the same number.
+                // The invariant culture is read first, as FontSize writes it; text that the current
+                // culture wrote before ("∞") still reads.
                 _fontSizeS = value;
-                _fontSize = double.Parse(value);
+                _fontSize = PropertyUtils.ParseSize(value);
             }
         }
 
@@ -168,7 +167,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _height = value;
-                _heightS = value.ToString();
+                _heightS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -181,7 +180,7 @@ namespace Prisarix.Core.ControlProperties
                 // A null, empty or non-numeric string throws here, as ArgumentNullException or
                 // FormatException. A stored HeightS must therefore hold a number or the NaN or
                 // infinity text. The null-forgiving operator only silences the compiler.
-                _height = double.Parse(value!);
+                _height = PropertyUtils.ParseSize(value!);
             }
         }
 
@@ -197,7 +196,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _maxHeight = value;
-                _maxHeightS = value.ToString();
+                _maxHeightS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -207,7 +206,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _maxHeightS = value;
-                _maxHeight = double.Parse(value!);
+                _maxHeight = PropertyUtils.ParseSize(value!);
             }
         }
 
@@ -218,7 +217,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _maxWidth = value;
-                _maxWidthS = value.ToString();
+                _maxWidthS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -228,7 +227,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _maxWidthS = value;
-                _maxWidth = double.Parse(value!);
+                _maxWidth = PropertyUtils.ParseSize(value!);
             }
         }
 
@@ -261,7 +260,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _width = value;
-                _widthS = value.ToString();
+                _widthS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -271,7 +270,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _widthS = value;
-                _width = double.Parse(value!);
+                _width = PropertyUtils.ParseSize(value!);
             }
         }
     }
@@ -363,7 +362,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _fontSize = value;
-                _fontSizeS = value.ToString();
+                _fontSizeS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -373,7 +372,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _fontSizeS = value;
-                _fontSize = double.Parse(value!);
+                _fontSize = PropertyUtils.ParseSize(value!);
             }
         }
 
@@ -401,7 +400,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _height = value;
-                _heightS = value.ToString();
+                _heightS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -411,7 +410,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _heightS = value;
-                _height = double.Parse(value!);
+                _height = PropertyUtils.ParseSize(value!);
             }
         }
 
@@ -423,7 +422,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _lineHeight = value;
-                _lineHeightS = value.ToString();
+                _lineHeightS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -433,7 +432,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _lineHeightS = value;
-                _lineHeight = double.Parse(value!);
+                _lineHeight = PropertyUtils.ParseSize(value!);
             }
         }
 
@@ -449,7 +448,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _maxHeight = value;
-                _maxHeightS = value.ToString();
+                _maxHeightS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -459,7 +458,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _maxHeightS = value;
-                _maxHeight = double.Parse(value!);
+                _maxHeight = PropertyUtils.ParseSize(value!);
             }
         }
 
@@ -473,7 +472,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _maxWidth = value;
-                _maxWidthS = value.ToString();
+                _maxWidthS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -483,7 +482,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _maxWidthS = value;
-                _maxWidth = double.Parse(value!);
+                _maxWidth = PropertyUtils.ParseSize(value!);
             }
         }
 
@@ -528,7 +527,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _width = value;
-                _widthS = value.ToString();
+                _widthS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -538,7 +537,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _widthS = value;
-                _width = double.Parse(value!);
+                _width = PropertyUtils.ParseSize(value!);
             }
         }
 
@@ -650,7 +649,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _fontSize = value;
-                _fontSizeS = value.ToString();
+                _fontSizeS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -660,7 +659,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _fontSizeS = value;
-                _fontSize = double.Parse(value!);
+                _fontSize = PropertyUtils.ParseSize(value!);
             }
         }
 
@@ -683,7 +682,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _height = value;
-                _heightS = value.ToString();
+                _heightS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -693,7 +692,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _heightS = value;
-                _height = double.Parse(value!);
+                _height = PropertyUtils.ParseSize(value!);
             }
         }
 
@@ -709,7 +708,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _maxHeight = value;
-                _maxHeightS = value.ToString();
+                _maxHeightS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -719,7 +718,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _maxHeightS = value;
-                _maxHeight = double.Parse(value!);
+                _maxHeight = PropertyUtils.ParseSize(value!);
             }
         }
 
@@ -733,7 +732,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _maxWidth = value;
-                _maxWidthS = value.ToString();
+                _maxWidthS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -743,7 +742,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _maxWidthS = value;
-                _maxWidth = double.Parse(value!);
+                _maxWidth = PropertyUtils.ParseSize(value!);
             }
         }
 
@@ -791,7 +790,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _width = value;
-                _widthS = value.ToString();
+                _widthS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -801,7 +800,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _widthS = value;
-                _width = double.Parse(value!);
+                _width = PropertyUtils.ParseSize(value!);
             }
         }
 
@@ -1044,7 +1043,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _fontSize = value;
-                _fontSizeS = value.ToString();
+                _fontSizeS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -1054,7 +1053,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _fontSizeS = value;
-                _fontSize = double.Parse(value!);
+                _fontSize = PropertyUtils.ParseSize(value!);
             }
         }
 
@@ -1080,7 +1079,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _height = value;
-                _heightS = value.ToString();
+                _heightS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -1090,7 +1089,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _heightS = value;
-                _height = double.Parse(value!);
+                _height = PropertyUtils.ParseSize(value!);
             }
         }
 
@@ -1107,7 +1106,7 @@ namespace Prisarix.Core.ControlProperties
                 _left = value;
                 // Left = 100 stores LeftS as "100". A later LeftS assignment parses back into
                 // Left, so both always describe the same position.
-                _leftS = value.ToString();
+                _leftS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -1117,7 +1116,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _leftS = value;
-                _left = double.Parse(value!);
+                _left = PropertyUtils.ParseSize(value!);
             }
         }
 
@@ -1130,7 +1129,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _maxHeight = value;
-                _maxHeightS = value.ToString();
+                _maxHeightS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -1140,7 +1139,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _maxHeightS = value;
-                _maxHeight = double.Parse(value!);
+                _maxHeight = PropertyUtils.ParseSize(value!);
             }
         }
 
@@ -1151,7 +1150,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _maxWidth = value;
-                _maxWidthS = value.ToString();
+                _maxWidthS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -1161,7 +1160,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _maxWidthS = value;
-                _maxWidth = double.Parse(value!);
+                _maxWidth = PropertyUtils.ParseSize(value!);
             }
         }
 
@@ -1205,7 +1204,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _top = value;
-                _topS = value.ToString();
+                _topS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -1215,7 +1214,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _topS = value;
-                _top = double.Parse(value!);
+                _top = PropertyUtils.ParseSize(value!);
             }
         }
 
@@ -1232,7 +1231,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _width = value;
-                _widthS = value.ToString();
+                _widthS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
 
@@ -1242,7 +1241,7 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _widthS = value;
-                _width = double.Parse(value!);
+                _width = PropertyUtils.ParseSize(value!);
             }
         }
 
