@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.Json.Serialization;
 using System.Windows;
 using System.Windows.Media;
@@ -149,9 +150,8 @@ public class DatePickerProperty : NotifyBase
         set
         {
             _fontSize = value;
-            // ToString uses the current culture. A value written under one culture may not parse
-            // under another, for example 12.5 saved as "12,5".
-            _fontSizeS = value.ToString();
+            // Written with the invariant culture, so the text reads back the same under any culture.
+            _fontSizeS = value.ToString(CultureInfo.InvariantCulture);
         }
     }
 
@@ -162,8 +162,8 @@ public class DatePickerProperty : NotifyBase
         {
             _fontSizeS = value;
             // double.Parse throws on null, empty or non-numeric text, and a failed parse still
-            // leaves the new text stored. JSON holding a null size therefore cannot be read.
-            _fontSize = double.Parse(value);
+            // leaves the new text stored. Text written before under the current culture still reads.
+            _fontSize = PropertyUtils.ParseSize(value);
         }
     }
     public ExFontStretches FontStretch { get; set; }
@@ -186,7 +186,7 @@ public class DatePickerProperty : NotifyBase
         set
         {
             _height = value;
-            _heightS = value.ToString();
+            _heightS = value.ToString(CultureInfo.InvariantCulture);
         }
     }
 
@@ -196,7 +196,7 @@ public class DatePickerProperty : NotifyBase
         set
         {
             _heightS = value;
-            _height = double.Parse(value);
+            _height = PropertyUtils.ParseSize(value);
         }
     }
     public HorizontalAlignment HorizontalAlignment { get; set; }
@@ -211,7 +211,7 @@ public class DatePickerProperty : NotifyBase
         set
         {
             _maxHeight = value;
-            _maxHeightS = value.ToString();
+            _maxHeightS = value.ToString(CultureInfo.InvariantCulture);
         }
     }
 
@@ -221,7 +221,7 @@ public class DatePickerProperty : NotifyBase
         set
         {
             _maxHeightS = value;
-            _maxHeight = double.Parse(value);
+            _maxHeight = PropertyUtils.ParseSize(value);
         }
     }
 
@@ -232,7 +232,7 @@ public class DatePickerProperty : NotifyBase
         set
         {
             _maxWidth = value;
-            _maxWidthS = value.ToString();
+            _maxWidthS = value.ToString(CultureInfo.InvariantCulture);
         }
     }
 
@@ -242,7 +242,7 @@ public class DatePickerProperty : NotifyBase
         set
         {
             _maxWidthS = value;
-            _maxWidth = double.Parse(value);
+            _maxWidth = PropertyUtils.ParseSize(value);
         }
     }
     public DateTime MinDate { get; set; }
@@ -287,7 +287,7 @@ public class DatePickerProperty : NotifyBase
         set
         {
             _width = value;
-            _widthS = value.ToString();
+            _widthS = value.ToString(CultureInfo.InvariantCulture);
         }
     }
 
@@ -297,7 +297,7 @@ public class DatePickerProperty : NotifyBase
         set
         {
             _widthS = value;
-            _width = double.Parse(value);
+            _width = PropertyUtils.ParseSize(value);
         }
     }
 
