@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.Json.Serialization;
 using System.Windows;
 using System.Windows.Media;
@@ -39,8 +40,8 @@ public class DetailProperty : NotifyBase
         // left and top instead of stretched and centred.
         BorderThickness = new Thickness(0);
         FontFamily = "";
-        // Assigning through the double setters also fills the text fields, with "NaN" and the
-        // infinity symbol for the unbounded sizes.
+        // Assigning through the double setters also fills the text fields, with the invariant text
+        // for NaN and infinity for the unbounded sizes.
         FontSize = double.NaN;
         FontStretch = ExFontStretches.Normal;
         FontStyle = ExFontStyles.Normal;
@@ -100,7 +101,7 @@ public class DetailProperty : NotifyBase
             _fontSize = value;
             // Writing the double always refreshes FontSizeS, so a saved file carries the current
             // value as text.
-            _fontSizeS = value.ToString();
+            _fontSizeS = value.ToString(CultureInfo.InvariantCulture);
         }
     }
 
@@ -111,8 +112,8 @@ public class DetailProperty : NotifyBase
         {
             _fontSizeS = value;
             // double.Parse throws on null or non-numeric text, and by then the text has already
-            // been replaced. Parsing uses the current culture.
-            _fontSize = double.Parse(value);
+            // been replaced. Parsing tries the invariant culture first, then the current culture.
+            _fontSize = ParseSize(value);
         }
     }
     public ExFontStretches FontStretch { get; set; }
@@ -135,7 +136,7 @@ public class DetailProperty : NotifyBase
         set
         {
             _height = value;
-            _heightS = value.ToString();
+            _heightS = value.ToString(CultureInfo.InvariantCulture);
         }
     }
 
@@ -145,7 +146,7 @@ public class DetailProperty : NotifyBase
         set
         {
             _heightS = value;
-            _height = double.Parse(value);
+            _height = ParseSize(value);
         }
     }
     public HorizontalAlignment HorizontalAlignment { get; set; }
@@ -159,7 +160,7 @@ public class DetailProperty : NotifyBase
         set
         {
             _maxHeight = value;
-            _maxHeightS = value.ToString();
+            _maxHeightS = value.ToString(CultureInfo.InvariantCulture);
         }
     }
 
@@ -169,7 +170,7 @@ public class DetailProperty : NotifyBase
         set
         {
             _maxHeightS = value;
-            _maxHeight = double.Parse(value);
+            _maxHeight = ParseSize(value);
         }
     }
 
@@ -180,7 +181,7 @@ public class DetailProperty : NotifyBase
         set
         {
             _maxWidth = value;
-            _maxWidthS = value.ToString();
+            _maxWidthS = value.ToString(CultureInfo.InvariantCulture);
         }
     }
 
@@ -190,7 +191,7 @@ public class DetailProperty : NotifyBase
         set
         {
             _maxWidthS = value;
-            _maxWidth = double.Parse(value);
+            _maxWidth = ParseSize(value);
         }
     }
     public double MinHeight { get; set; }
@@ -216,7 +217,7 @@ public class DetailProperty : NotifyBase
         set
         {
             _width = value;
-            _widthS = value.ToString();
+            _widthS = value.ToString(CultureInfo.InvariantCulture);
         }
     }
 
@@ -226,7 +227,7 @@ public class DetailProperty : NotifyBase
         set
         {
             _widthS = value;
-            _width = double.Parse(value);
+            _width = ParseSize(value);
         }
     }
 
@@ -236,6 +237,11 @@ public class DetailProperty : NotifyBase
     public string InnerAfterXAML { get; set; }
     public bool IsXAMLUse { get; set; }
     public string DetailXAML { get; set; }
+
+    static double ParseSize(string value) =>
+        double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out var result)
+            ? result
+            : double.Parse(value);
 
     /// <summary>
     /// Shallow copy
