@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -146,21 +147,21 @@ namespace Prisarix.Core.ControlProperties
         public string ColumnHeaderFontFamily { get; set; }
 
         /// <summary>
-        /// Each double with an S twin follows this pattern. Setting the double writes
-        /// value.ToString() into the twin, and setting the twin parses it back with double.Parse.
-        /// Both use the current culture, so saved text must be read under the culture it was
-        /// written in. A null, empty or non-numeric twin makes double.Parse throw, so a twin cannot
-        /// be cleared, only replaced by another number.
+        /// Each double with an S twin follows this pattern. Setting the double writes its
+        /// invariant-culture text into the twin, and setting the twin parses it back through
+        /// PropertyUtils.ParseSize, which also reads text written before under the current culture.
+        /// A null, empty or non-numeric twin makes the parse throw, so a twin cannot be cleared,
+        /// only replaced by another number.
         /// </summary>
         private double _columnHeaderFontSize;
         private string _columnHeaderFontSizeS;
         [JsonIgnore]
-        public double ColumnHeaderFontSize { get { return _columnHeaderFontSize; } set { _columnHeaderFontSize = value; _columnHeaderFontSizeS = value.ToString(); } }
+        public double ColumnHeaderFontSize { get { return _columnHeaderFontSize; } set { _columnHeaderFontSize = value; _columnHeaderFontSizeS = value.ToString(CultureInfo.InvariantCulture); } }
         /// <summary>
         /// Deserialization restores the font size through this setter, since the double itself is
         /// not serialized.
         /// </summary>
-        public string ColumnHeaderFontSizeS { get { return _columnHeaderFontSizeS; } set { _columnHeaderFontSizeS = value; _columnHeaderFontSize = double.Parse(value); } }
+        public string ColumnHeaderFontSizeS { get { return _columnHeaderFontSizeS; } set { _columnHeaderFontSizeS = value; _columnHeaderFontSize = PropertyUtils.ParseSize(value); } }
  
         public ExFontStyles ColumnHeaderFontStyle { get; set; }
         public ExFontWeights ColumnHeaderFontWeight { get; set; }
@@ -220,8 +221,8 @@ namespace Prisarix.Core.ControlProperties
         private double _fontSize;
         private string _fontSizeS;
         [JsonIgnore]
-        public double FontSize { get { return _fontSize; } set { _fontSize = value; _fontSizeS = value.ToString(); } }
-        public string FontSizeS { get { return _fontSizeS; } set { _fontSizeS = value; _fontSize = double.Parse(value); } }
+        public double FontSize { get { return _fontSize; } set { _fontSize = value; _fontSizeS = value.ToString(CultureInfo.InvariantCulture); } }
+        public string FontSizeS { get { return _fontSizeS; } set { _fontSizeS = value; _fontSize = PropertyUtils.ParseSize(value); } }
  
         public ExFontStretches FontStretch { get; set; }
         public ExFontStyles FontStyle { get; set; }
@@ -244,8 +245,8 @@ namespace Prisarix.Core.ControlProperties
         private double _height;
         private string _heightS;
         [JsonIgnore]
-        public double Height { get { return _height; } set { _height = value; _heightS = value.ToString(); } }
-        public string HeightS { get { return _heightS; } set { _heightS = value; _height = double.Parse(value); } }
+        public double Height { get { return _height; } set { _height = value; _heightS = value.ToString(CultureInfo.InvariantCulture); } }
+        public string HeightS { get { return _heightS; } set { _heightS = value; _height = PropertyUtils.ParseSize(value); } }
  
         public HorizontalAlignment HorizontalAlignment { get; set; }
         public HorizontalAlignment HorizontalContentAlignment { get; set; }
@@ -256,26 +257,26 @@ namespace Prisarix.Core.ControlProperties
         private double _maxColumnWidth;
         private string _maxColumnWidthS;
         [JsonIgnore]
-        public double MaxColumnWidth { get { return _maxColumnWidth; } set { _maxColumnWidth = value; _maxColumnWidthS = value.ToString(); } }
-        public string MaxColumnWidthS { get { return _maxColumnWidthS; } set { _maxColumnWidthS = value; _maxColumnWidth = double.Parse(value); } }
+        public double MaxColumnWidth { get { return _maxColumnWidth; } set { _maxColumnWidth = value; _maxColumnWidthS = value.ToString(CultureInfo.InvariantCulture); } }
+        public string MaxColumnWidthS { get { return _maxColumnWidthS; } set { _maxColumnWidthS = value; _maxColumnWidth = PropertyUtils.ParseSize(value); } }
  
         private double _maxHeight;
         private string _maxHeightS;
         [JsonIgnore]
-        public double MaxHeight { get { return _maxHeight; } set { _maxHeight = value; _maxHeightS = value.ToString(); } }
-        public string MaxHeightS { get { return _maxHeightS; } set { _maxHeightS = value; _maxHeight = double.Parse(value); } }
+        public double MaxHeight { get { return _maxHeight; } set { _maxHeight = value; _maxHeightS = value.ToString(CultureInfo.InvariantCulture); } }
+        public string MaxHeightS { get { return _maxHeightS; } set { _maxHeightS = value; _maxHeight = PropertyUtils.ParseSize(value); } }
  
         private double _maxRowHeight;
         private string _maxRowHeightS;
         [JsonIgnore]
-        public double MaxRowHeight { get { return _maxRowHeight; } set { _maxRowHeight = value; _maxRowHeightS = value.ToString(); } }
-        public string MaxRowHeightS { get { return _maxRowHeightS; } set { _maxRowHeightS = value; _maxRowHeight = double.Parse(value); } }
+        public double MaxRowHeight { get { return _maxRowHeight; } set { _maxRowHeight = value; _maxRowHeightS = value.ToString(CultureInfo.InvariantCulture); } }
+        public string MaxRowHeightS { get { return _maxRowHeightS; } set { _maxRowHeightS = value; _maxRowHeight = PropertyUtils.ParseSize(value); } }
  
         private double _maxWidth;
         private string _maxWidthS;
         [JsonIgnore]
-        public double MaxWidth { get { return _maxWidth; } set { _maxWidth = value; _maxWidthS = value.ToString(); } }
-        public string MaxWidthS { get { return _maxWidthS; } set { _maxWidthS = value; _maxWidth = double.Parse(value); } }
+        public double MaxWidth { get { return _maxWidth; } set { _maxWidth = value; _maxWidthS = value.ToString(CultureInfo.InvariantCulture); } }
+        public string MaxWidthS { get { return _maxWidthS; } set { _maxWidthS = value; _maxWidth = PropertyUtils.ParseSize(value); } }
  
         public double MinHeight { get; set; }
         public double MinRowHeight { get; set; }
@@ -301,8 +302,8 @@ namespace Prisarix.Core.ControlProperties
         private double _rowHeaderFontSize;
         private string _rowHeaderFontSizeS;
         [JsonIgnore]
-        public double RowHeaderFontSize { get { return _rowHeaderFontSize; } set { _rowHeaderFontSize = value; _rowHeaderFontSizeS = value.ToString(); } }
-        public string RowHeaderFontSizeS { get { return _rowHeaderFontSizeS; } set { _rowHeaderFontSizeS = value; _rowHeaderFontSize = double.Parse(value); } }
+        public double RowHeaderFontSize { get { return _rowHeaderFontSize; } set { _rowHeaderFontSize = value; _rowHeaderFontSizeS = value.ToString(CultureInfo.InvariantCulture); } }
+        public string RowHeaderFontSizeS { get { return _rowHeaderFontSizeS; } set { _rowHeaderFontSizeS = value; _rowHeaderFontSize = PropertyUtils.ParseSize(value); } }
  
         public ExFontStyles RowHeaderFontStyle { get; set; }
         public ExFontWeights RowHeaderFontWeight { get; set; }
@@ -344,8 +345,8 @@ namespace Prisarix.Core.ControlProperties
         private double _width;
         private string _widthS;
         [JsonIgnore]
-        public double Width { get { return _width; } set { _width = value; _widthS = value.ToString(); } }
-        public string WidthS { get { return _widthS; } set { _widthS = value; _width = double.Parse(value); } }
+        public double Width { get { return _width; } set { _width = value; _widthS = value.ToString(CultureInfo.InvariantCulture); } }
+        public string WidthS { get { return _widthS; } set { _widthS = value; _width = PropertyUtils.ParseSize(value); } }
 
         public string ExProperty { get; set; }
 
