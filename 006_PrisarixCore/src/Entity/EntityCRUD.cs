@@ -206,11 +206,13 @@ public static class EntityCRUD
             case InfoTypes.A:
                 var A = new InfoA();
                 pBase.A = A;
+                pBase.Type = InfoTypes.A;
                 info = A;
                 break;
             case InfoTypes.B:
                 var B = new InfoB();
                 pBase.B = B;
+                pBase.Type = InfoTypes.B;
                 info = B;
                 break;
 
