@@ -109,12 +109,12 @@ namespace Prisarix.Core.Entity
                         // When parsing fails, TryParse writes 0, not 5. For example,
                         // "FixedRowCount:x" gives 0. When a key appears more than once, the last
                         // occurrence wins.
-                        int.TryParse(item["FixedRowCount:".Length..], out fixedRowCount);
+                        int.TryParse(item[Math.Min("FixedRowCount:".Length, item.Length)..], out fixedRowCount);
                     }
                     else if (item.StartsWith("IsEnabledExportNenkiCheck", StringComparison.CurrentCultureIgnoreCase))
                     {
                         // When parsing fails, the flag becomes false, not its default of true.
-                        bool.TryParse(item["IsEnabledExportNenkiCheck:".Length..], out isEnabledExportNenkiCheck);
+                        bool.TryParse(item[Math.Min("IsEnabledExportNenkiCheck:".Length, item.Length)..], out isEnabledExportNenkiCheck);
                     }
                 }
             }
