@@ -460,6 +460,7 @@ public class AutoNumberSetting : NotifyBase
     {
         if (TermId == 0 || Globals.IsCreatingDatabase)
         {
+            if (TermId == 0) Term = null;
             return;
         }
         Term = TermMain.Instance.TermListFixed[TermId - 1];
@@ -580,6 +581,7 @@ public class TermWithId : NotifyBase
     {
         if (TermId == 0 || Globals.IsCreatingDatabase)
         {
+            if (TermId == 0) Term = null;
             return;
         }
         Term = TermMain.Instance.TermListFixed[TermId - 1];
