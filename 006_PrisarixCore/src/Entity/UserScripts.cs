@@ -107,7 +107,10 @@ public static class UserScripts
 
         // The lookup above matches by simple name among assemblies that are already loaded. None
         // gives null, more than one throws, and that throw happens outside the try below.
-        scriptOptions = scriptOptions.AddReferences(assembly);
+        if (assembly != null)
+        {
+            scriptOptions = scriptOptions.AddReferences(assembly);
+        }
 
         Script script = null;
         try
