@@ -311,7 +311,7 @@ namespace Prisarix.Core.Migrations
             migrationBuilder.AddPrimaryKey(
                 "PK_tbl_UserExtra",
                 "tbl_UserExtra",
-                "UserName");
+                "Username");
 
             // tbl_User moves from Username to RecordIndex. From here on the key no longer rejects
             // a repeated Username.
@@ -418,12 +418,12 @@ namespace Prisarix.Core.Migrations
                 "tbl_GroupAccessClaim",
                 "RecordIndex");
 
-            // tbl_LedgerType gets LedgerTypeID back, the same column Down restores, so this pair
-            // only drops and recreates the constraint.
+            // tbl_LedgerType moves from LedgerTypeID to RecordIndex, and Down restores
+            // LedgerTypeID.
             migrationBuilder.AddPrimaryKey(
                 "PK_tbl_LedgerType",
                 "tbl_LedgerType",
-                "LedgerTypeID");
+                "RecordIndex");
 
             // tbl_Ledger moves from LedgerID to RecordIndex. LedgerID stays an identity column in
             // the model, so the table keeps two independent sequences.
@@ -1990,8 +1990,8 @@ namespace Prisarix.Core.Migrations
                             .HasColumnType("timestamp with time zone");
 
                         // LedgerTypeID is not an identity column, so a 0 is left out of the INSERT
-                        // and nothing here assigns it. It is the column Up and Down both key
-                        // tbl_LedgerType on.
+                        // and nothing here assigns it. It is the column Down keys tbl_LedgerType
+                        // on.
                         b.Property<int>("LedgerTypeID")
                             .ValueGeneratedOnAdd()
                             .HasColumnType("integer");
