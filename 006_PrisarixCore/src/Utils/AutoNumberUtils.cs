@@ -12,6 +12,8 @@ namespace Prisarix.Core.Utils
     /// </summary>
     public class AutoNumberUtils
     {
+        private static readonly object AutoNumberLock = new();
+
         /// <summary>
         /// 自動採番をセットする
         /// </summary>
@@ -105,12 +107,19 @@ namespace Prisarix.Core.Utils
                 return "";
             }
             using PrisarixEntities context = new();
-            // First throws when the table has no AutoNumbers row.
-            int nowValue = context.AutoNumbers.Where(x => x.TableId == table.Id).First().CurrentNumber;
-            nowValue++;
-            // The counter is saved before the number is formatted, so every call uses up a number
-            // even if the caller discards it.
-            SetAutoNumber(context, table, nowValue);
+            int nowValue;
+            lock (AutoNumberLock)
+            {
+                // First throws when the table has no AutoNumbers row.
+                nowValue = context.AutoNumbers.Where(x => x.TableId == table.Id).First().CurrentNumber;
+                nowValue++;
+                // The counter is saved before the number is formatted, so every call uses up a number
+                // even if the caller discards it.
+                if (!SetAutoNumber(context, table, nowValue))
+                {
+                    throw new InvalidOperationException("The auto number counter could not be saved.");
+                }
+            }
 
             //数値に変換する
             string autoNumberValue = nowValue.ToString();
