@@ -23,7 +23,8 @@ public class TimeSpanToStringConverter : MarkupExtension, IValueConverter
                 var timeSpan = (TimeSpan)value;
 
                 // TotalHours folds days into the hours, so 1 day 2:03:04 gives 26. Minutes and
-                // seconds are made positive so only the hours carry the sign.
+                // seconds are made positive; without a parameter the sign is written once in front,
+                // so -0:30:00 gives "-0:30:0".
                 var sumHours = (int)timeSpan.TotalHours;
                 var minute = Math.Abs(timeSpan.Minutes);
                 var second = Math.Abs(timeSpan.Seconds);
@@ -31,7 +32,7 @@ public class TimeSpanToStringConverter : MarkupExtension, IValueConverter
                 // Without a parameter there is no padding, for example "26:3:4". A parameter is a
                 // TimeSpan format, and {SumHours} and {Sign} are replaced in the formatted text.
                 returnVal = parameter == null
-                    ? $"{sumHours}:{minute}:{second}"
+                    ? $"{(timeSpan < TimeSpan.Zero ? "-" : "")}{Math.Abs(sumHours)}:{minute}:{second}"
                     : timeSpan.ToString((string)parameter)
                         .Replace("{SumHours}", sumHours.ToString())
                         .Replace("{Sign}", timeSpan < TimeSpan.Zero ? "-" : "");
