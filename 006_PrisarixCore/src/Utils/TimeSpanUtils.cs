@@ -21,30 +21,37 @@ public static class TimeSpanUtils
         var minutes = 0;
         var seconds = 0;
 
-        switch (div.Length)
+        try
         {
-            case 1:
-                // int.Parse throws on numbers beyond the int range instead of returning false.
-                hours = int.Parse(div[0]);
-                break;
-            case 2:
-                hours = int.Parse(div[0]);
-                minutes = int.Parse(div[1]);
-                break;
-            case 3:
-                hours = int.Parse(div[0]);
-                minutes = int.Parse(div[1]);
-                seconds = int.Parse(div[2]);
-                break;
-            case 4:
-                days = int.Parse(div[0]);
-                hours = int.Parse(div[1]);
-                minutes = int.Parse(div[2]);
-                seconds = int.Parse(div[3]);
-                break;
-            // No numbers, or more than four, returns false and leaves ts as it was.
-            default:
-                return false;
+            switch (div.Length)
+            {
+                case 1:
+                    // int.Parse throws on numbers beyond the int range; that returns false below.
+                    hours = int.Parse(div[0]);
+                    break;
+                case 2:
+                    hours = int.Parse(div[0]);
+                    minutes = int.Parse(div[1]);
+                    break;
+                case 3:
+                    hours = int.Parse(div[0]);
+                    minutes = int.Parse(div[1]);
+                    seconds = int.Parse(div[2]);
+                    break;
+                case 4:
+                    days = int.Parse(div[0]);
+                    hours = int.Parse(div[1]);
+                    minutes = int.Parse(div[2]);
+                    seconds = int.Parse(div[3]);
+                    break;
+                // No numbers, or more than four, returns false and leaves ts as it was.
+                default:
+                    return false;
+            }
+        }
+        catch (OverflowException)
+        {
+            return false;
         }
 
         if (isMinus)
