@@ -90,13 +90,17 @@ namespace C1.WPF.Report
 												break;
 											}
 
-										// The skipped subtree still needs a matching end element
-										// in the output; the start tag it closes comes from the
-										// writer's current open element.
+										// The skipped subtree is read up to its own end element,
+										// so the loop's next read continues after it and nothing
+										// is written for it.
 										if (xhtmlStepped)
 										{
-											xReader.Skip();
-											xWriter.WriteEndElement();
+											xReader.MoveToElement();
+											if (!isEmptyElement)
+											{
+												int depth = xReader.Depth;
+												while (xReader.Read() && xReader.Depth > depth) { }
+											}
 										}
 										else
 										{
