@@ -219,8 +219,8 @@ namespace C1.WPF.Grid
                         }
                         else
                         {
-                            // With zero digits this format also carries no percent symbol.
-                            columnFormat = $"#{percentGroupSeparator}##0";
+                            // With zero digits this format still carries the percent symbol.
+                            columnFormat = $"#{percentGroupSeparator}##0{percentSymbol}";
                             break;
                         }
                     }
@@ -242,7 +242,7 @@ namespace C1.WPF.Grid
                     {
                         // Example: in en-US, doubles get "#####.#####", which shows up to five
                         // decimal places.
-                        columnFormat = $"#####{numberDecimalSeparator}#####";
+                        columnFormat = isZero ? "0" : $"#####{numberDecimalSeparator}#####";
                     }
 
                     break;
