@@ -1277,9 +1277,9 @@ namespace C1.WPF.Grid
             using (var stream = new MemoryStream())
             {
                 var image = BitmapImage2Bitmap(bitMap);
-                // The shape's image type is chosen from the decoded bitmap's RawFormat, and any
+                // The shape's image type is chosen from the format written to the stream, and any
                 // unmatched format defaults to PNG.
-                var formatOriginal = image.RawFormat;
+                var formatOriginal = ImageFormat.Jpeg;
                 var jgpEncoder = GetEncoderInfo("image/jpeg");
                 var myEncoder = Encoder.Quality;
                 var myEncoderParameter = new EncoderParameter(myEncoder, 75L);
@@ -1577,9 +1577,13 @@ namespace C1.WPF.Grid
                     (range.Interior.Gradient as GrapeCity.Documents.Excel.ILinearGradient).ColorStops.Add(color.Offset).Color = System.Drawing.Color.FromArgb(ColorEx.ToArgb(color.Color));
                 }
 
-                // The angle is read from start and end points, which requires a
+                // The angle is read from start and end points, so it is set only for a
                 // LinearGradientBrush.
-                var linearBrush = (LinearGradientBrush)gradient;
+                if (!(gradient is LinearGradientBrush linearBrush))
+                {
+                    return;
+                }
+
                 var start = linearBrush.StartPoint;
                 var end = linearBrush.EndPoint;
                 var angle = Math.Atan2(end.Y - start.Y, end.X - start.X);
