@@ -150,10 +150,13 @@ namespace Prisarix.Config.AccountConfig
                     return;
                 }
 
-                // The password hash is always overwritten, even when only the memo changed.
-                string hashPassword = _accountUtils.GetHashPassword(Password);
-
-                SelectedAccount.AccountOther.Password = hashPassword;
+                // The password hash is overwritten only when the password box was edited; an
+                // emptied box sets an empty password.
+                if (Password != null)
+                {
+                    string hashPassword = _accountUtils.GetHashPassword(Password);
+                    SelectedAccount.AccountOther.Password = hashPassword;
+                }
                 SelectedAccount.Memo = Memo;
                 // Account id 1 is the built-in admin; only its password and memo change, keeping
                 // its name, role and active flag.
