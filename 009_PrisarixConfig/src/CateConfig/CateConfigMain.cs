@@ -396,13 +396,17 @@ namespace Prisarix.Config.CateConfig {
             if (SelectedCategorySet == null) {
                 return;
             }
+            FinishRowEditing();
             var configMain = new CateDependercyConfigMain(SelectedCategorySet.Id);
             var viewModel = new CateDependercyConfigViewModel(configMain);
             var view = new CateDependercyConfigView(viewModel);
             view.ShowDialog();
             // The dependency window saves through its own context, so the selected set is reloaded
-            // to pick up those changes.
-            Context.Entry(SelectedCategorySet).Reload();
+            // to pick up those changes and its new version; its unsaved edits are put back after.
+            var entry = Context.Entry(SelectedCategorySet);
+            var edits = entry.Properties.Where(x => x.IsModified).Select(x => (x.Metadata.Name, x.CurrentValue)).ToList();
+            entry.Reload();
+            edits.ForEach(x => entry.Property(x.Name).CurrentValue = x.CurrentValue);
         }
 
         public void Closing() {
