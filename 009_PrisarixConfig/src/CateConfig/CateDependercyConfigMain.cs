@@ -230,7 +230,7 @@ public class CateDependercyConfigMain : NotifyBase, IDisposable
     private void RemoveCategoryItemFromContext()
     {
         // Removes every link whose source set is this one, whatever its target category.
-        var items = Context.DependercyCategoryItems.Where(x => x.SourceCategorySetId == SourceCategorySet.Id).ToList();
+        var items = Context.DependercyCategoryItems.Local.Where(x => x.SourceCategorySetId == SourceCategorySet.Id).ToList();
         Context.DependercyCategoryItems.RemoveRange(items);
     }
     public void ShowSelectCategorySet()
@@ -268,7 +268,7 @@ public class CateDependercyConfigMain : NotifyBase, IDisposable
     public void RemoveDependercy()
     {
         //依存先から削除、ターゲットから削除
-        var removeList = Context.DependercyCategoryItems.Where(x => x.SourceCategorySetId == SourceCategorySet.Id).ToList();
+        var removeList = Context.DependercyCategoryItems.Local.Where(x => x.SourceCategorySetId == SourceCategorySet.Id).ToList();
         Context.DependercyCategoryItems.RemoveRange(removeList);
         SourceCategorySet.DependercyTargetCategorySetId = -1;
         // Removing the dependency saves at once, without asking the user.
