@@ -124,7 +124,7 @@ public class DisplaySetConfigViewModel : NotifyBase, IDisposable
 		}).AddTo(Disposable);
 
 		// Runs after the bindings, because it reads SelectedDisplaySet.Value from the model; a
-		// null selection at construction throws here, since SetVisibility has no null check.
+		// null selection at construction leaves every property group disabled and unchecked.
 		SetVisibility();
 	}
 
@@ -140,20 +140,20 @@ public class DisplaySetConfigViewModel : NotifyBase, IDisposable
 	/// </summary>
 	private void SetVisibility()
 	{
-		// No null guard, unlike ChangeDisplaySet and CopyDisplaySet, so a null selection or a null
-		// UIEx throws out of this method.
+		// A null selection leaves every group disabled and unchecked; a null UIEx still throws
+		// out of this method.
 		var displaySet = SelectedDisplaySet.Value;
-		IsEnableWindowProperty.Value = displaySet.UIEx.WindowProperty != null;
-		IsEnableDetailGridProperty.Value = displaySet.UIEx.DetailGridProperty != null;
-		IsEnableDisplayProperty.Value = displaySet.UIEx.DisplayProperty != null;
-		IsEnableGridProperty.Value = displaySet.UIEx.GridProperty != null;
-		IsEnableScriptProperty.Value = displaySet.UIEx.ScriptProperty != null;
+		IsEnableWindowProperty.Value = displaySet?.UIEx.WindowProperty != null;
+		IsEnableDetailGridProperty.Value = displaySet?.UIEx.DetailGridProperty != null;
+		IsEnableDisplayProperty.Value = displaySet?.UIEx.DisplayProperty != null;
+		IsEnableGridProperty.Value = displaySet?.UIEx.GridProperty != null;
+		IsEnableScriptProperty.Value = displaySet?.UIEx.ScriptProperty != null;
 
-		IsCheckedWindowProperty.Value = displaySet.UIEx.WindowProperty != null;
-		IsCheckedDetailGridProperty.Value = displaySet.UIEx.DetailGridProperty != null;
-		IsCheckedDisplayProperty.Value = displaySet.UIEx.DisplayProperty != null;
-		IsCheckedGridProperty.Value = displaySet.UIEx.GridProperty != null;
-		IsCheckedScriptProperty.Value = displaySet.UIEx.ScriptProperty != null;
+		IsCheckedWindowProperty.Value = displaySet?.UIEx.WindowProperty != null;
+		IsCheckedDetailGridProperty.Value = displaySet?.UIEx.DetailGridProperty != null;
+		IsCheckedDisplayProperty.Value = displaySet?.UIEx.DisplayProperty != null;
+		IsCheckedGridProperty.Value = displaySet?.UIEx.GridProperty != null;
+		IsCheckedScriptProperty.Value = displaySet?.UIEx.ScriptProperty != null;
 	}
 
 	private void ShowDisplaySet(BaseTerm.DisplaySet x)
