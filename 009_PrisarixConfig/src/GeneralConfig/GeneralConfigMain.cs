@@ -215,7 +215,7 @@ namespace Prisarix.Config.GeneralConfig
                         {
 							// A row is acted on only when its existence column is "はい" or,
 							// case-insensitively, "true"; any other value skips the row.
-							if (item.IsExsits == "はい" || item.IsExsits.ToLower() == "true")
+							if (item.IsExsits == "はい" || item.IsExsits?.ToLower() == "true")
                             {
 								// The CSV number is matched against Text1 of InfoA; a row with no
 								// matching record is skipped silently.
