@@ -102,7 +102,7 @@ namespace Prisarix.Config.Property
         /// <param name="viewModel">再設定するVM</param>
         public void ReloadDataContext(PropertyViewModel viewModel)
         {
-            this.DataContext = this.vm;
+            this.DataContext = viewModel;
         }
 
         /// <summary>
