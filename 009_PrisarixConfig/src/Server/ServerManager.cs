@@ -148,6 +148,10 @@ public class ServerManager : IServerManager
         if (isWaitForExit)
         {
             process.WaitForExit();
+            if (process.ExitCode != 0)
+            {
+                throw new InvalidOperationException("データベースのバックアップに失敗しました。");
+            }
         }
     }
 
