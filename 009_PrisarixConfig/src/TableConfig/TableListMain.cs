@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Text.Json;
 using System.Windows;
 using DryIoc;
 using Prisarix.Core;
@@ -227,8 +228,8 @@ namespace Prisarix.Config.TableConfig
         }
 
         /// <summary>
-        /// Duplicates the settings into a new row. Ex is the same object instance as the source
-        /// table's, and CombTableId keeps pointing at the source's combo table, not at the copy.
+        /// Duplicates the settings into a new row. Ex is a separate copy of the source table's
+        /// settings, and CombTableId keeps pointing at the source's combo table, not at the copy.
         /// </summary>
         public void Copy(Table table)
         {
@@ -238,7 +239,7 @@ namespace Prisarix.Config.TableConfig
             }
             var newTable = new Table
             {
-                Ex = table.Ex,
+                Ex = JsonSerializer.Deserialize<TableExtra>(JsonSerializer.Serialize(table.Ex)),
                 Description = table.Description,
                 CombDisplaySetId = table.CombDisplaySetId,
                 CombTableId = table.CombTableId,
