@@ -355,6 +355,9 @@ namespace Prisarix.Config.TotalConfig
             context.SaveChanges();
 
             LoadContextAndList(CurrentTable);
+
+            CurrentTotalEntity = null;
+            ReloadAction?.Invoke();
         }
         #endregion Import Export
 
