@@ -13,7 +13,7 @@ namespace C1.BarCode
     {
         private string m_Value = string.Empty;
         private bool m_CheckDigit = true;
-        private bool m_IsDirty;
+        private bool m_IsDirty = true;
         /// <summary>
         /// This is null until the first InitBarCode call, which is why DefaultQuietZone can return
         /// null.
@@ -131,7 +131,7 @@ namespace C1.BarCode
 
             Size output = m_BarCode.CalculateSize();
             // A zero computed width falls back to the requested width.
-            if (output.Width == 0)
+            if (output.Width == 0 && !desiredSize.IsEmpty)
             {
                 output.Width = desiredSize.Width;
             }
@@ -168,7 +168,6 @@ namespace C1.BarCode
             {
                 return;
             }
-            m_IsDirty = false;
             // A fresh inner barcode is created rather than updated, so every option is applied
             // again from the current settings.
             m_BarCode = OnCreateBarCode();
@@ -181,6 +180,7 @@ namespace C1.BarCode
             // Encoding runs now, so invalid data throws BarCodeException here rather than during
             // Render.
             m_BarCode.ConvertCode();
+            m_IsDirty = false;
         }
     }
 
