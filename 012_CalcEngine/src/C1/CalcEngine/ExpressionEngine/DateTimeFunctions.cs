@@ -118,10 +118,10 @@ namespace C1.CalcEngine.ExpressionEngine
         {
             DateTime date1 = Expression.GetDateTime(source[0]), date2 = Expression.GetDateTime(source[1]);
 
-            // Hours gives only the hour part of the difference (0 to 23), not the total hours: a
-            // gap of 1 day 2 hours returns 2. The Minutes, Seconds and Milliseconds variants below
+            // Counts whole hours of date2 minus date1, truncated toward zero: a gap of 1 day 2 hours
+            // returns 26. The Minutes, Seconds and Milliseconds variants below
             // behave the same way.
-            return (date2 - date1).Hours;
+            return (int)(date2 - date1).TotalHours;
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace C1.CalcEngine.ExpressionEngine
         {
             DateTime date1 = Expression.GetDateTime(source[0]), date2 = Expression.GetDateTime(source[1]);
 
-            return (date2 - date1).Milliseconds;
+            return (long)(date2 - date1).TotalMilliseconds;
         }
 
         /// <summary>
@@ -143,7 +143,7 @@ namespace C1.CalcEngine.ExpressionEngine
         {
             DateTime date1 = Expression.GetDateTime(source[0]), date2 = Expression.GetDateTime(source[1]);
 
-            return (date2 - date1).Minutes;
+            return (long)(date2 - date1).TotalMinutes;
         }
 
         /// <summary>
@@ -154,7 +154,7 @@ namespace C1.CalcEngine.ExpressionEngine
         {
             DateTime date1 = Expression.GetDateTime(source[0]), date2 = Expression.GetDateTime(source[1]);
 
-            return (date2 - date1).Seconds;
+            return (long)(date2 - date1).TotalSeconds;
         }
 
         /// <summary>
@@ -165,7 +165,7 @@ namespace C1.CalcEngine.ExpressionEngine
         {
             DateTime date1 = Expression.GetDateTime(source[0]), date2 = Expression.GetDateTime(source[1]);
 
-            // Ticks is the full difference, unlike the hour, minute, second and millisecond
+            // Ticks is the full difference, like the hour, minute, second and millisecond
             // variants.
             return (date2 - date1).Ticks;
         }
