@@ -490,15 +490,18 @@ internal class ExpressionRegistry : IExpressionSyntax
         _fieldNames.Clear();
         foreach (var key in _aliasCollection.Keys)
         {
-            if (_fieldNames.ContainsKey(key))
+            foreach (var field in _aliasCollection[key])
             {
-                // ToList copies each alias list so later appends from attributes do not change the
-                // source alias table.
-                _fieldNames[key].AddRange(_aliasCollection[key].ToList());
-            }
-            else
-            {
-                _fieldNames.Add(key, _aliasCollection[key].ToList());
+                if (_fieldNames.ContainsKey(field))
+                {
+                    // New lists are built per field so later appends from attributes do not change
+                    // the source alias table.
+                    _fieldNames[field].Add(key);
+                }
+                else
+                {
+                    _fieldNames.Add(field, new List<string> { key });
+                }
             }
         }
 
