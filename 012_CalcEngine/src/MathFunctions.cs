@@ -129,7 +129,7 @@ internal static class MathFunctions
     /// </summary>
     public static object Int(List<IExpression> p)
     {
-        return (int)Expression.GetDouble(p[0]);
+        return Math.Floor(Expression.GetDouble(p[0]));
     }
 
     /// <summary>
@@ -246,6 +246,8 @@ internal static class MathFunctions
     /// </summary>
     public static object TruncateDefault(List<IExpression> p)
     {
+        if (p.Count < 2)
+            return Math.Truncate(Expression.GetDouble(p[0]));
         return TruncateDigits(p);
     }
 }
