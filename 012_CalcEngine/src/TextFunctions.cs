@@ -53,7 +53,8 @@ internal static class TextFunctions
         int count = 1;
         if (p.Count > 1)
             count = (int)Expression.GetDouble(p[1]);
-        return Expression.GetString(p[0]).Substring(0, count);
+        string s = Expression.GetString(p[0]);
+        return s.Substring(0, Math.Min(count, s.Length));
     }
 
     /// <summary>
@@ -70,7 +71,7 @@ internal static class TextFunctions
     public static object Proper(List<IExpression> p)
     {
         string s = Expression.GetString(p[0]);
-        return s.Substring(0, 1).ToUpper() + s.Substring(1).ToLower();
+        return CultureInfo.CurrentCulture.TextInfo.ToTitleCase(s.ToLower());
     }
 
     /// <summary>
@@ -94,7 +95,7 @@ internal static class TextFunctions
         if (p.Count > 1)
             count = (int)Expression.GetDouble(p[1]);
         string s = Expression.GetString(p[0]);
-        return s.Substring(s.Length - count);
+        return s.Substring(Math.Max(0, s.Length - count));
     }
 
     /// <summary>
