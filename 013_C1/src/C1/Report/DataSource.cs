@@ -321,10 +321,10 @@ namespace C1.Report
 					{
 						if (string.Compare(pd.Name, RecordSource, true) == 0)
 						{
-							// GetValue is called with null because the properties come from
-							// GetItemProperties(null) of the container list; a null or non-IList
-							// result goes to CreateFromIList as null.
-							IList list = pd.GetValue(null) as IList;
+							// GetValue is called with the container list's item because the
+							// properties come from GetItemProperties(null) of the container list;
+							// a null or non-IList result goes to CreateFromIList as null.
+							IList list = pd.GetValue(((IList)source)[0]) as IList;
 							CreateFromIList(list, externalFilterExpression);
 							return;
 						}
