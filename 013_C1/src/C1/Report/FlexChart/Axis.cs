@@ -288,7 +288,7 @@ namespace C1.Report.FlexChart
     }
 
     /// <see cref="IC1Cloneable.CreateSame"/>
-    public override object CreateSame() { return new Axis(null); }
+    public override object CreateSame() { return new Axis(Owner as FlexChartField); }
 
     /// <see cref="IC1Cloneable.AssignFrom"/>
     public override void AssignFrom(object source)
