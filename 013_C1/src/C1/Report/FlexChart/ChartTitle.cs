@@ -29,8 +29,8 @@ namespace C1.Report.FlexChart
         HorizontalAlignment _align = HorizontalAlignment.Center;
 
         /// <summary>
-        /// Requires a non-null field, since both styles read its Font; CreateSame passes null and
-        /// would throw here.
+        /// Requires a non-null field, since both styles read its Font; CreateSame passes this
+        /// title's own field.
         /// </summary>
         internal ChartTitle(FlexChartFieldBase chartField)
         {
@@ -116,8 +116,8 @@ namespace C1.Report.FlexChart
         /// <summary>Creates a copy of this instance.</summary>
         public override object CreateSame()
         {
-            // Passes a null field to a constructor that reads the field's Font.
-            return new ChartTitle(null);
+            // Passes this title's field to a constructor that reads the field's Font.
+            return new ChartTitle(Field);
         }
 
         /// <summary>
