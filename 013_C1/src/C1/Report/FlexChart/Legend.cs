@@ -157,9 +157,8 @@ namespace C1.Report.FlexChart
         /// <inheritdoc skipif="Silverlight"/>
         public override object CreateSame()
         {
-            // The constructor reads fieldBase.Font, so passing null here throws a
-            // NullReferenceException as the code stands.
-            return new Legend(null);
+            // The constructor reads fieldBase.Font, so the owning field is passed.
+            return new Legend(Field);
         }
 
         /// <inheritdoc/>
