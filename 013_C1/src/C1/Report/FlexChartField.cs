@@ -336,12 +336,14 @@ namespace C1.Report
                     if (string.IsNullOrEmpty(seriesData.documentSeries.Text))
                         seriesData.documentSeries.Text = ExtractName(sourceSeries.YExpression);
 
-                    // Column layout: 0 is the first Y, 1 is X when present, and the remaining Y
-                    // expressions follow. The record loop below writes to columns[j + 1], which
-                    // assumes that X column exists.
+                    // Column layout: 0 is the first Y, 1 is X (left empty when there is no X
+                    // expression), and the remaining Y expressions follow. The record loop below
+                    // writes to columns[j + 1].
                     seriesData.columns.Add(new ValueColumn());
                     if (info.xExpression != null)
                         seriesData.columns.Add(new ValueColumn());
+                    else
+                        seriesData.columns.Add(new ValueColumn { dataType = DataType.Number });
                     for (int j = 1; j < info.yExpressions.Length; j++)
                         seriesData.columns.Add(new ValueColumn());
 
@@ -763,11 +765,14 @@ namespace C1.Report
 
             if (nestedExporters != null)
             {
-                // Nested sources add labels only when no other builder ran. If several nested
-                // sources do so, each appends its own labels to the same xItems list.
+                // Nested sources add labels only when no other builder ran. Only the first
+                // nested source appends its labels to the xItems list.
                 bool withLabel = aggregateExporter == null && mainTableExp == null;
                 foreach (DataSourceChartBuilder exp in nestedExporters)
+                {
                     exp.Build(this, cache, withLabel);
+                    withLabel = false;
+                }
             }
 
             return cache;
