@@ -582,9 +582,11 @@ namespace C1.Report
 				if (recordsPerPage > 0 && recordCount == recordsPerPage)
 				{
 					// In brick mode the page break is placed after the last brick instead of
-					// starting a page. It relies on the loop having rendered a brick before
-					// recordCount reaches RecordsPerPage.
-					lastBrick.ForcePageBreak |= ForcePageBreakEnum.After;
+					// starting a page. No break is placed when the last record produced no brick.
+					if (lastBrick != null)
+					{
+						lastBrick.ForcePageBreak |= ForcePageBreakEnum.After;
+					}
 					recordCount = 0;
 				}
 				lastBrick = RenderSectionBricks(detailSection, renderContext);
