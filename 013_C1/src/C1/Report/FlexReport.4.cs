@@ -33,7 +33,7 @@ namespace C1.Report
             // default conversion. All of them use the script context's culture.
             if (type == ParameterType.DateTime)
             {
-                return ScriptEngineContext.ValueToString(value, ScriptContext.Culture, "T");
+                return ScriptEngineContext.ValueToString(value, ScriptContext.Culture, "G");
             }
             else if (type == ParameterType.Date)
             {
