@@ -1448,12 +1448,12 @@ namespace C1.Report
         /// <returns><see cref="FieldBase"/> instantiated object</returns>
         public virtual FieldBase CreateField(XmlNodeWrapperBase fieldNode, String typeName)
         {
-            // A name with no dot is taken as a short name in the namespace of this object's
-            // runtime type, so a derived report class in another namespace changes where it is
-            // looked up. Any dot makes it count as a full name.
+            // A name with no dot is taken as a short name in the FlexReport namespace, so a
+            // derived report class in another namespace does not change where it is looked up.
+            // Any dot makes it count as a full name.
             if (!typeName.Contains("."))
             {
-                typeName = GetType().Namespace + "." + typeName;
+                typeName = typeof(FlexReport).Namespace + "." + typeName;
             }
             // Type.GetType with a non-assembly-qualified name only searches the calling assembly
             // and the core library. Returns null when found but not a FieldBase; throws when the
