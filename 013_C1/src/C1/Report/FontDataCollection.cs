@@ -141,7 +141,7 @@ namespace C1.Report
         {
             foreach (var fontData in this)
             {
-                fontData.PropertyChanged -= PropertyChanged;
+                fontData.PropertyChanged -= OnItemPropertyChanged;
                 fontData.Reset();
             }
             base.ClearItems();
@@ -152,7 +152,7 @@ namespace C1.Report
         /// <param name="item">The font data to insert.</param>
         protected override void InsertItem(int index, FontData item)
         {
-            item.PropertyChanged += PropertyChanged;
+            item.PropertyChanged += OnItemPropertyChanged;
             base.InsertItem(index, item);
         }
 
@@ -162,7 +162,7 @@ namespace C1.Report
         {
             if (index >= 0 && index < this.Count)
             {
-                this[index].PropertyChanged -= PropertyChanged;
+                this[index].PropertyChanged -= OnItemPropertyChanged;
             }
             base.RemoveItem(index);
         }
@@ -174,9 +174,9 @@ namespace C1.Report
         {
             if (index >= 0 && index < this.Count)
             {
-                this[index].PropertyChanged -= PropertyChanged;
+                this[index].PropertyChanged -= OnItemPropertyChanged;
             }
-            item.PropertyChanged += PropertyChanged;
+            item.PropertyChanged += OnItemPropertyChanged;
             base.SetItem(index, item);
         }
 #endregion
@@ -186,12 +186,18 @@ namespace C1.Report
         /// </summary>
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
+        private void OnItemPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            var handler = PropertyChanged;
+            if (handler != null)
+                handler(sender, e);
+        }
+
         void Document.Serialization.IC1SerializableCollection.Add(object item)
         {
             FontData fontData = item as FontData;
             if (!Contains(fontData))
             {
-                fontData.PropertyChanged += this.PropertyChanged;
                 Add(fontData);
             }
         }
