@@ -53,10 +53,10 @@ namespace C1.Report
                         c2fb._section = (SectionTypeEnum)header2;
                     else if (s == footer1)
                         c2fb._section = (SectionTypeEnum)footer2;
-                    else if (s > footer1 && s <= footer2)
-                        c2fb._section = (SectionTypeEnum)((int)c2fb._section - 2);
-                    else if (s < header1 && s >= header2)
-                        c2fb._section = (SectionTypeEnum)((int)c2fb._section + 2);
+                    else if (s == header2)
+                        c2fb._section = (SectionTypeEnum)header1;
+                    else if (s == footer2)
+                        c2fb._section = (SectionTypeEnum)footer1;
                 }
             }
 
