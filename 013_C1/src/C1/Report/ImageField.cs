@@ -279,6 +279,10 @@ namespace C1.Report
                 {
                     m_pictureHolder = PictureHolder.FromObject(m_picture, FlexReport.GetActualBasePath(ParentReport), ParentReport);
                 }
+                else
+                {
+                    m_pictureHolder = null;
+                }
                 OnPropertyChanged();
             }
         }
