@@ -347,7 +347,7 @@ namespace C1.Report
 			get
 			{
 				// The size is computed lazily and cached. Setters that affect it call
-				// InvalidatePageSize; Columns does not.
+				// InvalidatePageSize.
 				if (_renderedPageSize == null)
 					calcPageSize();
 
@@ -482,6 +482,7 @@ namespace C1.Report
 				if (_cols != value)
 				{
 					_cols = value;
+					InvalidatePageSize();
 					signalChanged();
 				}
 			}
