@@ -325,7 +325,7 @@ namespace C1.Report
             if (!string.IsNullOrEmpty(text))
             {
                 string trimmed = text.Trim();
-                if (trimmed[0] == '=')
+                if (trimmed.Length > 0 && trimmed[0] == '=')
                 {
                     return new PictureHolder() { _strValue = trimmed.Substring(1), _type = PictureHolderType.Expression };
                 }
