@@ -28,9 +28,10 @@ namespace C1.Report
 		public ReportLinkTargetUrl(string target)
 			: this()
 		{
-			// Replaces the ScriptStringValue made by this(), so the url object gets no Owner from
-			// this constructor.
+			// Replaces the ScriptStringValue made by this(), so the new url object is given this
+			// target as its Owner.
 			_url = (ScriptStringValue)target;
+			_url.Owner = this;
 		}
 
 		#region Internal
