@@ -292,7 +292,7 @@ namespace C1.Report.ScriptEngine
             if (_isGlobal)
                 _procTbl = new Dictionary<string, ProcedureEntry>(StringComparer.OrdinalIgnoreCase);
             else if (checkSyntaxOnly)
-                savedProcTbl = _procTbl;
+                savedProcTbl = new Dictionary<string, ProcedureEntry>(_procTbl, StringComparer.OrdinalIgnoreCase);
 
             Statement rv = null;
             try
