@@ -40,9 +40,9 @@ namespace C1.Report.ScriptEngine
             if (o is uint) return ((uint)o).ToString(format, culture);
             if (o is ulong) return ((ulong)o).ToString(format, culture);
             if (o is decimal) return ((decimal)o).ToString(format, culture);
-            // Float ignores the format string and uses only the culture, unlike the other numeric
+            // Float uses the format string and the culture, like the other numeric
             // types.
-            if (o is float) return ((float)o).ToString(culture);
+            if (o is float) return ((float)o).ToString(format, culture);
             if (o is double) return ((double)o).ToString(format, culture);
             if (o is DateTime) return ((DateTime)o).ToString(format, culture);
 
