@@ -31,7 +31,7 @@ namespace C1.Report
 					},
 					delegate(C1ReaderBase r, ShapeField o)
 					{
-						o.m_shape = r.ReadObject(null, null) as ShapeBase;
+						o.Shape = r.ReadObject(null, null) as ShapeBase;
 					}
 				);
 				RegisterProp(
