@@ -544,7 +544,7 @@ namespace C1.Report
             var dX = rect.X * cosAngle - rect.Y * sinAngle;
             var dY = rect.X * sinAngle + rect.Y * cosAngle;
 
-            var mat =  Matrix3x2.CreateRotation((float)angle);
+            var mat =  Matrix3x2.CreateRotation((float)(angle * Math.PI / 180));
 
             // use different relative points and angles as referants to simplify calculation
             double newAngle = 0;
@@ -624,7 +624,8 @@ namespace C1.Report
                 this.Border.Style = DashStyle.Dash;
                 if ( temp.SelectSingleNode("BorderRadius") != null)
                     Border.CornerRadius = new CornerRadius(Legacy.Utils.ReadInt(temp, "BorderRadius", 0));
-                Border.CornerRadius = ReadCornerRadiusFromXml(temp);
+                else
+                    Border.CornerRadius = ReadCornerRadiusFromXml(temp);
             }
 
             var color1 = FlexReport.LegacyUtils.ReadColor(temp, "ColorFrom", C1Colors.Blue);
