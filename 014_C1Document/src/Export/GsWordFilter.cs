@@ -560,6 +560,7 @@ namespace C1.Document.Export
                 float width = ConvertToPoints(pageSettings.Width, 0.0);
                 float height = ConvertToPoints(pageSettings.Height, 0.0);
                 SizeF ef = new SizeF(width, height);
+                docSection.PageSetup.Size.Width = ef.Width;
                 docSection.PageSetup.Size.Height = ef.Height;
                 docSection.PageSetup.Margin.Left = ConvertToPoints(pageSettings.LeftMargin, 0.0);
                 docSection.PageSetup.Margin.Top = ConvertToPoints(pageSettings.TopMargin, 0.0);
@@ -763,7 +764,7 @@ namespace C1.Document.Export
                     {
                         p.Format.TextFlowDirection = TextFlowDirection.TopToBottomRightToLeft;
                     }
-                    if (Math.Abs(style.Rotation - 279f) < 0.5f)
+                    if (Math.Abs(style.Rotation - 270f) < 0.5f)
                     {
                         p.Format.TextFlowDirection = TextFlowDirection.TopToBottomLeftToRight;
                     }
@@ -1784,7 +1785,7 @@ namespace C1.Document.Export
 
                     oldPar = this.m_par;
                     oldRange = m_range;
-                    m_range = res.GetRange();
+                    m_range = res != null ? res.GetRange() : paragraph.GetRange();
                     blockHyperlink = true;
                 }
             }
@@ -1936,8 +1937,8 @@ namespace C1.Document.Export
                     shapeText = info.FormatString;
 
                 Shape shape = m_groupShape.AddShape(width, height, shapeText);
-                shape.Position.Horizontal.Offset = GetPoints(node.Bounds.Left, 0.0);
-                shape.Position.Vertical.Offset = GetPoints(node.Bounds.Top, 0.0);
+                shape.Position.Horizontal.Offset = GetPoints(node.Bounds.Left - m_x0, 0.0);
+                shape.Position.Vertical.Offset = GetPoints(node.Bounds.Top - m_y0, 0.0);
                 shape.Size.Width.Value = width;
                 shape.Size.Height.Value = height;
                 SetShapeLayout(shape, node.RenderObject.Style);
@@ -1995,7 +1996,6 @@ namespace C1.Document.Export
             {
                 range = hyperlink.GetRange();
             }
-            else
             {
                 AddText(par,
                         text,
