@@ -216,6 +216,8 @@ namespace C1.WPF.ColorPicker
 			if (_updatingCurrentColor)
 				return;
 			int index = _elementGradientStopsSlider.SelectedIndex;
+			if (index < 0)
+				return;
 			_stops[index] = new GradientStop(_elementColorEditor.Color, _stops[index].Offset);
 			_currentColor = _elementColorEditor.Color;
 			UpdateBrush();
