@@ -237,7 +237,7 @@ namespace C1.WPF.ColorPicker
             KeyDown += (s, e) =>
             {
                 // Arrow keys move the indicator one pixel from where it is now, clamped to the
-                // canvas bounds. Any other key also runs SetLumSatFromPoint and is marked handled.
+                // canvas bounds. Any other key is left unhandled for normal focus navigation.
                 double left = Canvas.GetLeft(_elementIndicator);
                 double top = Canvas.GetTop(_elementIndicator);
 
@@ -255,6 +255,8 @@ namespace C1.WPF.ColorPicker
                     case Key.Up:
                         top = Math.Max(top - 1, 0);
                         break;
+                    default:
+                        return;
                 }
                 SetLumSatFromPoint(new System.Windows.Point(left, top));
                 e.Handled = true;
