@@ -530,17 +530,19 @@ namespace Prisarix.Utilities
             cs.WriteRecords(reportItems);
 
             var path = Path.GetDirectoryName(filename);
-            // Each item goes into a folder named after its Order, under ReportItems. If two items
-            // share an Order, they end up in the same folder.
+            // Each item goes into a folder named after its Id, under ReportItems, so every item
+            // has its own folder.
             foreach (var report in reportItems.OrderBy(x => x.Order).ToList())
             {
                 // Main data
                 var jsonString = JsonSerializer.Serialize(report, Globals.JsonOptions);
-                var d1 = Path.Combine(path, "ReportItems", report.Order.ToString());
+                var d1 = Path.Combine(path, "ReportItems", report.Id.ToString());
                 DirectoryUtils.SafeCreateDirectory(d1);
-                // The file name is the raw Title. ImportReportItemWithReportFile later reads the
-                // first .json file in each folder, so extra JSON files there are ignored.
-                using var sw = new StreamWriter(d1 + "\\" + report.Title + ".json");
+                // The file name is the Title with characters not allowed in file names replaced.
+                // ImportReportItemWithReportFile later reads the first .json file in each folder,
+                // so extra JSON files there are ignored.
+                var safeTitle = string.Join("_", (report.Title ?? "").Split(Path.GetInvalidFileNameChars()));
+                using var sw = new StreamWriter(d1 + "\\" + safeTitle + ".json");
                 sw.Write(jsonString);
 
                 // template file
