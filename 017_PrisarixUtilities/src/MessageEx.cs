@@ -887,9 +887,9 @@ namespace Prisarix.Utilities
 
             // Convert.ChangeType targets the unwrapped type, so an int? property given the string
             // "5" receives the int 5. A null value skips conversion and is written as null. The
-            // value must be IConvertible, and string parsing follows the current culture, so "1.5"
-            // can convert differently on different machines.
-            object? safeValue = (value == null) ? null : Convert.ChangeType(value, propertyType);
+            // value must already be of the property type or be IConvertible, and string parsing
+            // follows the current culture, so "1.5" can convert differently on different machines.
+            object? safeValue = (value == null) ? null : propertyType.IsInstanceOfType(value) ? value : Convert.ChangeType(value, propertyType);
 
             propertyInfo.SetValue(sender, safeValue, null);
         }
