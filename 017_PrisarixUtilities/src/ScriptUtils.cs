@@ -65,9 +65,9 @@ namespace Prisarix.Utilities
             string bodyStr = body == null ? "" : body.ToString();
             // A blank subject is replaced with one space, so the subject parameter is never empty.
             subjectStr = string.IsNullOrEmpty(subjectStr) ? " " : subjectStr;
-            // Parts are inserted without escaping, so '&' or '?' in the subject or body would
-            // change how the mail client splits the link.
-            string url = $"mailto:{to}?subject={subjectStr}&body={bodyStr}";
+            // Subject and body are escaped, so '&' or '?' in them do not change how the mail
+            // client splits the link.
+            string url = $"mailto:{to}?subject={Uri.EscapeDataString(subjectStr)}&body={Uri.EscapeDataString(bodyStr)}";
             try
             {
                 var processStartInfo = new ProcessStartInfo(url);
