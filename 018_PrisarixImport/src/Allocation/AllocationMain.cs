@@ -976,6 +976,8 @@ namespace Prisarix.Import.Allocation
             var path = _exportImportUtils.GetJsonFileName();
             if (String.IsNullOrEmpty(path)) return;
 
+            this.ResetOrder();
+            SelectedSetting.HeaderFieldItemList = AllocationHeaderFieldList.ToList();
             using (StreamWriter sw = new StreamWriter(path))
             {
                 // Only the selected setting is written, in the same JSON options used for the
