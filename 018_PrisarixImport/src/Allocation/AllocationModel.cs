@@ -153,6 +153,7 @@ namespace Prisarix.Import.Allocation
         /// </summary>
         private int GetColumnOnHeader(string headerName)
         {
+            if (CSVRowList.Count == 0) return -1;
             var cells = CSVRowList[0]
                 .Select((item, index) => new { Index = index, Value = item })
                 .Where(item => item.Value == headerName)
