@@ -823,8 +823,8 @@ namespace C1.WPF.Calendar
             set { SetValue(MaxSelectionCountProperty, value); }
         }
         /// <summary>
-        /// Changing MaxSelectionCount trims the current selection from the end. In Multiple and
-        /// Extended modes, -1 leaves it unchanged.
+        /// Changing MaxSelectionCount trims the current selection from the end; -1 leaves it
+        /// unchanged.
         /// </summary>
         void OnMaxSelectionCountChanged()
         {
@@ -833,7 +833,7 @@ namespace C1.WPF.Calendar
                 return;
             }
             List<DateTime> selectedDates = new List<DateTime>(SelectedDates);
-            if (SelectionMode == SelectionMode.Single)
+            if (SelectionMode == SelectionMode.Single && MaxSelectionCount > -1)
             {
                 for (int i = selectedDates.Count - 1; i >= MaxSelectionCount; i--)
                 {
