@@ -134,10 +134,15 @@ namespace C1.WPF.Calendar
         {
             if (IsUIInitialized)
             {
-                // FinalizeUI also removes the Loaded and Unloaded handlers, and this method does
-                // not add them back. After a template is reapplied, OnLoaded no longer subscribes
-                // to the render loop.
+                // FinalizeUI also removes the Loaded and Unloaded handlers and the render-loop
+                // hook, so they are added back here, including the hook when already loaded.
                 FinalizeUI();
+                Loaded += OnLoaded;
+                Unloaded += OnUnloaded;
+                if (IsLoaded)
+                {
+                    C1RenderThread.Rendering += OnRendering;
+                }
             }
             base.OnApplyTemplate();
             IsUIInitialized = true;
