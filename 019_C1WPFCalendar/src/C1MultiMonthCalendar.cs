@@ -333,9 +333,9 @@ namespace C1.WPF.Calendar
             try
             {
                 _changingSelection = true;
-                // FirstOrDefault returns default(DateTime), not null, when the list is empty; the
-                // flag keeps this write from feeding back into SelectedDates.
-                SelectedDate = ActualSelectedDates.FirstOrDefault();
+                // An empty list makes SelectedDate null; the flag keeps this write from feeding
+                // back into SelectedDates.
+                SelectedDate = ActualSelectedDates.Count > 0 ? ActualSelectedDates[0] : (DateTime?)null;
                 foreach (C1Calendar calendar in _calendarItemsBase)
                 {
                     // Each month is refreshed one after another in order; the async void handler
