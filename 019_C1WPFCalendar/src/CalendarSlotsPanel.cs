@@ -246,6 +246,13 @@ namespace C1.WPF.Calendar
                     }
 
                     var recyclingKey = Adapter.GetSlotKind(slotInfo);
+                    // A kept presenter created for another kind is recycled and replaced.
+                    if (holder != null && !Equals(holder.RecyclingKey, recyclingKey))
+                    {
+                        RecycleSlot(holder);
+                        holder = null;
+                        slot = null;
+                    }
                     // A queue is only used when no presenter is already attached. A slot with a
                     // null kind always gets a new presenter.
                     if (slot == null && recyclingKey != null)
