@@ -42,7 +42,7 @@ namespace C1.WPF.Calendar
         {
             // Checks only the count and the weekday of the first date, not that the dates are
             // consecutive.
-            if (this.Count % 7 != 0)
+            if (this.Count == 0 || this.Count % 7 != 0)
             {
                 return false;
             }
