@@ -1050,7 +1050,7 @@ namespace C1.WPF.Grid
                     }
                     return new GridControlRange(row, r.Column, rows, r.ColumnsCount)!;
                 });
-                _selectionHandler.MoveSelection(updatedSelectedRanges, false);
+                _selectionHandler.MoveSelection(updatedSelectedRanges.Where(r => r != null).ToArray(), false);
             }
         }
 
