@@ -708,8 +708,8 @@ namespace C1.WPF.Grid
 
                 try
                 {
-                    // The semaphore is released in the finally block and again in CancelDrag. Both
-                    // paths need the drag state, so that only one release follows each wait.
+                    // The semaphore is released in the finally block. CancelDrag takes and releases
+                    // it on its own, so that only one release follows each wait.
                     await this._draggingSemaphore.WaitAsync();
 
                     await ManipulationLayer.DropColumnAsync();
@@ -798,7 +798,7 @@ namespace C1.WPF.Grid
 
         internal void CancelDrag()
         {
-            if (IsDragging)
+            if (IsDragging && this._draggingSemaphore.Wait(0))
             {
                 StopAutoScrolling();
                 SuspendAnimations = false;
