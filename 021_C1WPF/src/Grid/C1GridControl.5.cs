@@ -404,7 +404,7 @@ namespace C1.WPF.Grid
                     {
                         var columnIndex = GetIndexFromDisplacedIndex(col);
                         // Zero-size items are skipped so invisible entries produce no cells.
-                        if (Adapter.GetRowRenderHeight(columnIndex) == 0.0)
+                        if (Adapter.GetColumnRenderWidth(columnIndex) == 0.0)
                         {
                             continue;
                         }
@@ -468,7 +468,7 @@ namespace C1.WPF.Grid
                     for (var col = colStart; col < Adapter.ColumnsCount; col++)
                     {
                         var columnIndex = GetIndexFromDisplacedIndex(col);
-                        if (Adapter.GetRowRenderHeight(columnIndex) == 0.0)
+                        if (Adapter.GetColumnRenderWidth(columnIndex) == 0.0)
                         {
                             continue;
                         }
@@ -830,7 +830,7 @@ namespace C1.WPF.Grid
 				}
 
 				var position = e.GetPosition(panel);
-				var rect = panel.GetVisibleRect(this);
+				var rect = panel.GetVisibleRect(null);
 				if (rect.IsEmpty)
 				{
 					continue;
