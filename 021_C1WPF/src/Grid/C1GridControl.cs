@@ -636,7 +636,7 @@ namespace C1.WPF.Grid
                 double? x = null, y = null;
                 // Only the scrollable content area is considered. An axis whose start lies in a
                 // frozen band stays null, and ChangeView leaves that axis unchanged.
-                if (range.Column >= ContentPanel.DisplayRange.Column)
+                if (range.Column >= ContentPanel.DisplayRange.Column && range.Column <= ContentPanel.DisplayRange.Column2)
                 {
                     var l = Adapter.GetColumnOffset(ContentPanel.DisplayRange.Column, range.Column);
                     var r = Adapter.GetColumnOffset(range.Column, range.Column + range.ColumnsCount);
