@@ -148,6 +148,9 @@ namespace C1.WebStandards.Css
                 var group = match.Groups["param"];
                 var stopParameters = group.Captures.Cast<Capture>().Select(c => c.Value).ToArray();
 
+                if (stopParameters.Length == 0)
+                    continue;
+
                 CssLength location = null;
 
                 if (stopParameters.Length > 1 && CssLength.TryParse(stopParameters[1].AsSpan(), out var sl))
