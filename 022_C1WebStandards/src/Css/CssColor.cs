@@ -940,7 +940,7 @@ namespace C1.WebStandards.Css
     public static CssColor Parse(string c)
     {
       // Parse never throws for unrecognised text. It returns null, which is what TryParse leaves
-      // in color when it fails. Malformed hex or hsl digits can still throw from inside TryParse.
+      // in color when it fails.
       TryParse(c, out CssColor result);
       return result;
     }
@@ -978,30 +978,35 @@ namespace C1.WebStandards.Css
         // r=255, g=136, b=0, with alpha 255.
         if (text.Length == 4)
         {
-          // byte.Parse throws FormatException on a non-hex digit, so this path does not report
-          // failure through the return value.
-          var r = byte.Parse(new string((char)text[1], 2), NumberStyles.HexNumber);
-          var g = byte.Parse(new string((char)text[2], 2), NumberStyles.HexNumber);
-          var b = byte.Parse(new string((char)text[3], 2), NumberStyles.HexNumber);
-          color = new CssColor(CssColorKind.Hexadecimal, 255, r, g, b);
-          return true;
+          // A non-hex digit makes the parse fail, and the method returns false.
+          if (byte.TryParse(new string((char)text[1], 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out var r)
+              && byte.TryParse(new string((char)text[2], 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out var g)
+              && byte.TryParse(new string((char)text[3], 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out var b))
+          {
+            color = new CssColor(CssColorKind.Hexadecimal, 255, r, g, b);
+            return true;
+          }
         }
         else if (text.Length == 7)
         {
-          var r = byte.Parse(text.Slice(1, 2), NumberStyles.HexNumber);
-          var g = byte.Parse(text.Slice(3, 2), NumberStyles.HexNumber);
-          var b = byte.Parse(text.Slice(5, 2), NumberStyles.HexNumber);
-          color = new CssColor(CssColorKind.Hexadecimal, 255, r, g, b);
-          return true;
+          if (byte.TryParse(text.Slice(1, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out var r)
+              && byte.TryParse(text.Slice(3, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out var g)
+              && byte.TryParse(text.Slice(5, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out var b))
+          {
+            color = new CssColor(CssColorKind.Hexadecimal, 255, r, g, b);
+            return true;
+          }
         }
         else if (text.Length == 9)
         {
-          var a = byte.Parse(text.Slice(1, 2), NumberStyles.HexNumber);
-          var r = byte.Parse(text.Slice(3, 2), NumberStyles.HexNumber);
-          var g = byte.Parse(text.Slice(5, 2), NumberStyles.HexNumber);
-          var b = byte.Parse(text.Slice(7, 2), NumberStyles.HexNumber);
-          color = new CssColor(CssColorKind.Hexadecimal, a, r, g, b);
-          return true;
+          if (byte.TryParse(text.Slice(1, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out var r)
+              && byte.TryParse(text.Slice(3, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out var g)
+              && byte.TryParse(text.Slice(5, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out var b)
+              && byte.TryParse(text.Slice(7, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out var a))
+          {
+            color = new CssColor(CssColorKind.Hexadecimal, a, r, g, b);
+            return true;
+          }
         }
 
         color = null;
@@ -1035,10 +1040,10 @@ namespace C1.WebStandards.Css
               var b = (int)(n3.Unit == CssLengthUnit.Percent ? (n3.Value * 255d / 100d) : n3.Value);
               var a = 255;
               // Alpha defaults to 255 when there is no fourth part. A percent alpha is scaled like
-              // the channels, so 50% gives 127. A plain number is taken as it stands.
+              // the channels, so 50% gives 127. A plain number is a 0..1 fraction, so 0.5 also gives 127.
               if (vals.Length > 3 && CssLength.TryParse(vals[3], out var o))
               {
-                a = (int)(o.Unit == CssLengthUnit.Percent ? (o.Value * 255d / 100d) : o.Value);
+                a = (int)(o.Unit == CssLengthUnit.Percent ? (o.Value * 255d / 100d) : o.Value * 255d);
               }
               // Kind is Rgba whether the text said rgb or rgba. ToString then always writes
               // "rgb(...)".
@@ -1057,52 +1062,60 @@ namespace C1.WebStandards.Css
             var vals = cv.ToString().Split(new[] { ',', ' ', '/' }, StringSplitOptions.RemoveEmptyEntries);
             if (vals.Length > 2)
             {
-              // Hue must be an integer in degrees and is normalised to turns, so 120 becomes 1/3.
-              // int.Parse throws on fractional or unit-suffixed hues rather than returning false.
-              var h = int.Parse(vals[0], CultureInfo.InvariantCulture.NumberFormat) / 360.0;
-              double s;
-              // Saturation with '%' becomes a fraction, so 100% is 1.0. Without '%' the integer is
-              // used unscaled.
-              if (vals[1].EndsWith('%'))
+              try
               {
-                s = int.Parse(vals[1].TrimEnd('%'), CultureInfo.InvariantCulture.NumberFormat) / 100.0;
-              }
-              else
-              {
-                s = int.Parse(vals[1], CultureInfo.InvariantCulture.NumberFormat);
-              }
-              double l;
-              if (vals[2].EndsWith('%'))
-              {
-                l = int.Parse(vals[2].TrimEnd('%'), CultureInfo.InvariantCulture.NumberFormat) / 100.0;
-              }
-              else
-              {
-                l = int.Parse(vals[2], CultureInfo.InvariantCulture.NumberFormat);
-              }
-              var a = 1.0;
-              if (vals.Length > 3)
-              {
-                // A percent alpha is an integer divided by 100. Otherwise alpha is a double, read
-                // as a 0..1 fraction, for example 0.5.
-                if (vals[3].EndsWith('%'))
+                // Hue is a number in degrees, with an optional "deg" unit, and is normalised to turns,
+                // so 120 becomes 1/3.
+                var hueText = vals[0].EndsWith("deg", StringComparison.OrdinalIgnoreCase) ? vals[0].Substring(0, vals[0].Length - 3) : vals[0];
+                var h = double.Parse(hueText, CultureInfo.InvariantCulture.NumberFormat) / 360.0;
+                double s;
+                // Saturation with '%' becomes a fraction, so 100% is 1.0. Without '%' the number is
+                // used unscaled.
+                if (vals[1].EndsWith('%'))
                 {
-                  a = int.Parse(vals[3].TrimEnd('%'), CultureInfo.InvariantCulture.NumberFormat) / 100.0;
+                  s = double.Parse(vals[1].TrimEnd('%'), CultureInfo.InvariantCulture.NumberFormat) / 100.0;
                 }
                 else
                 {
-                  a = double.Parse(vals[3], CultureInfo.InvariantCulture.NumberFormat);
+                  s = double.Parse(vals[1], CultureInfo.InvariantCulture.NumberFormat);
                 }
+                double l;
+                if (vals[2].EndsWith('%'))
+                {
+                  l = double.Parse(vals[2].TrimEnd('%'), CultureInfo.InvariantCulture.NumberFormat) / 100.0;
+                }
+                else
+                {
+                  l = double.Parse(vals[2], CultureInfo.InvariantCulture.NumberFormat);
+                }
+                var a = 1.0;
+                if (vals.Length > 3)
+                {
+                  // A percent alpha is a number divided by 100. Otherwise alpha is a double, read
+                  // as a 0..1 fraction, for example 0.5.
+                  if (vals[3].EndsWith('%'))
+                  {
+                    a = double.Parse(vals[3].TrimEnd('%'), CultureInfo.InvariantCulture.NumberFormat) / 100.0;
+                  }
+                  else
+                  {
+                    a = double.Parse(vals[3], CultureInfo.InvariantCulture.NumberFormat);
+                  }
+                }
+                FromHSL(h, s, l, out var r, out var g, out var b);
+                // The 0..1 outputs are scaled to bytes by truncation. For example, a = 0.5 gives
+                // 127.
+                color = new CssColor(CssColorKind.Hsla, (byte)(a * 255), (byte)(r * 255), (byte)(g * 255), (byte)(b * 255));
+                return true;
               }
-              FromHSL(h, s, l, out var r, out var g, out var b);
-              // The 0..1 outputs are scaled to bytes by truncation. For example, a = 0.5 gives
-              // 127.
-              color = new CssColor(CssColorKind.Hsla, (byte)(a * 255), (byte)(r * 255), (byte)(g * 255), (byte)(b * 255));
-              return true;
+              catch (FormatException)
+              {
+                // A part that is not a number makes the parse fail, and the method returns false.
+              }
             }
           }
         }
-        else if (NamedColors.TryGetValue(text.ToString(), out color))
+        else if (NamedColors.TryGetValue(text.ToString().ToLowerInvariant(), out color))
         {
           return true;
         }
@@ -1224,8 +1237,8 @@ namespace C1.WebStandards.Css
       {
         if (A != 255)
         {
-          // Alpha comes first (AARRGGBB), mirroring the nine-character parse above.
-          return $"#{A:X2}{R:X2}{G:X2}{B:X2}";
+          // Alpha comes last (RRGGBBAA), mirroring the nine-character parse above.
+          return $"#{R:X2}{G:X2}{B:X2}{A:X2}";
         }
         return $"#{R:X2}{G:X2}{B:X2}";
       }
@@ -1332,6 +1345,8 @@ namespace C1.WebStandards.Css
     /// <returns></returns>
     public object Clone()
     {
+      if (Kind != CssColorKind.Rgba && Kind != CssColorKind.Hexadecimal && Kind != CssColorKind.Hsla)
+        return new CssColor(ToString(), Kind, A, R, G, B);
       return new CssColor(this);
     }
 
