@@ -115,9 +115,9 @@ namespace C1.WebStandards.Css
         {
             if (obj is CssCornerRadius radius)
             {
-                // Equals compares corners only and ignores Keyword, so two instances made from
-                // different global values compare equal because their default corners match.
-                return radius.TopLeft == this.TopLeft && radius.TopRight == this.TopRight && radius.BottomRight == this.BottomRight && radius.BottomLeft == this.BottomLeft;
+                // Equals compares Keyword as well as corners, so two instances made from
+                // different global values do not compare equal.
+                return radius.Keyword == this.Keyword && radius.TopLeft == this.TopLeft && radius.TopRight == this.TopRight && radius.BottomRight == this.BottomRight && radius.BottomLeft == this.BottomLeft;
             }
 
             return false;
@@ -150,8 +150,8 @@ namespace C1.WebStandards.Css
                 return false;
             }
 
-            // Like Equals, this compares corners only and ignores Keyword.
-            return c1.TopLeft == c2.TopLeft && c1.TopRight == c2.TopRight && c1.BottomRight == c2.BottomRight && c1.BottomLeft == c2.BottomLeft;
+            // Like Equals, this compares Keyword as well as corners.
+            return c1.Keyword == c2.Keyword && c1.TopLeft == c2.TopLeft && c1.TopRight == c2.TopRight && c1.BottomRight == c2.BottomRight && c1.BottomLeft == c2.BottomLeft;
         }
 
         /// <summary>
@@ -216,30 +216,37 @@ namespace C1.WebStandards.Css
             // "10px /" gives one piece and parses as circular corners.
             string[] split = text?.Split(new char[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
 
-            // A null text leaves split null, so both length tests fail and the method returns
-            // false.
-            if (split?.Length == 1)
+            try
             {
-                var (topLeft, topRight, bottomRight, bottomLeft) = ParseCornerRadiusRow(split[0]);
+                // A null text leaves split null, so both length tests fail and the method returns
+                // false.
+                if (split?.Length == 1)
+                {
+                    var (topLeft, topRight, bottomRight, bottomLeft) = ParseCornerRadiusRow(split[0]);
 
-                cornerRadius = new CssCornerRadius(topLeft, topRight, bottomRight, bottomLeft);
+                    cornerRadius = new CssCornerRadius(topLeft, topRight, bottomRight, bottomLeft);
 
-                return true;
+                    return true;
+                }
+                else if (split?.Length == 2)
+                {
+                    // Each side expands separately to four values, then the pieces pair up per corner,
+                    // e.g. "10px 20px / 5px" gives top-left (10px, 5px) and top-right (20px, 5px).
+                    var (topLeft1, topRight1, bottomRight1, bottomLeft1) = ParseCornerRadiusRow(split[0]);
+                    var (topLeft2, topRight2, bottomRight2, bottomLeft2) = ParseCornerRadiusRow(split[1]);
+
+                    cornerRadius = new CssCornerRadius(
+                        new CssCornerValue(topLeft1, topLeft2),
+                        new CssCornerValue(topRight1, topRight2),
+                        new CssCornerValue(bottomRight1, bottomRight2),
+                        new CssCornerValue(bottomLeft1, bottomLeft2));
+
+                    return true;
+                }
             }
-            else if (split?.Length == 2)
+            catch (ArgumentException)
             {
-                // Each side expands separately to four values, then the pieces pair up per corner,
-                // e.g. "10px 20px / 5px" gives top-left (10px, 5px) and top-right (20px, 5px).
-                var (topLeft1, topRight1, bottomRight1, bottomLeft1) = ParseCornerRadiusRow(split[0]);
-                var (topLeft2, topRight2, bottomRight2, bottomLeft2) = ParseCornerRadiusRow(split[1]);
-
-                cornerRadius = new CssCornerRadius(
-                    new CssCornerValue(topLeft1, topLeft2),
-                    new CssCornerValue(topRight1, topRight2),
-                    new CssCornerValue(bottomRight1, bottomRight2),
-                    new CssCornerValue(bottomLeft1, bottomLeft2));
-
-                return true;
+                // A row with zero or more than four lengths falls through and returns false.
             }
 
             // Three or more slash pieces fall through to here and return false.
@@ -345,8 +352,8 @@ namespace C1.WebStandards.Css
                 return (values[0].Value, values[1].Value, values[2].Value, values[3].Value);
             }
 
-            // Zero or more than four parsed lengths throw here, so TryParse can throw rather than
-            // return false for such text.
+            // Zero or more than four parsed lengths throw here; TryParse catches this and returns
+            // false for such text.
             throw new ArgumentException(nameof(text));
         }
     }
