@@ -129,6 +129,10 @@ namespace C1.WebStandards.Css
                 // Functions are joined with single spaces, e.g. "blur(2px) sepia(1)".
                 return string.Join(" ", Functions.Select(f => f.ToString()));
             }
+            else if (Kind == CssFilterKind.Url)
+            {
+                return new CssFilterFunction("url", Url).ToString();
+            }
             else
             {
                 return base.ToString();
