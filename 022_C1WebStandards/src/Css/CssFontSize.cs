@@ -111,8 +111,8 @@ namespace C1.WebStandards.Css
         /// <param name="global">Global value.</param>
         public static implicit operator CssFontSize(CssGlobalValue global)
         {
-            // Each call makes a new Global-kind instance, and equality compares only Kind and
-            // Length, so any two global font sizes compare equal whatever their keyword.
+            // Each call makes a new Global-kind instance, and equality compares Kind, Keyword and
+            // Length, so two global font sizes compare equal only when their keyword matches.
             return new CssFontSize(global.Keyword, CssFontSizeKind.Global);
         }
 
@@ -236,9 +236,9 @@ namespace C1.WebStandards.Css
                 return false;
             }
 
-            // Keyword sizes of the same kind all have a null Length, so, for example, small and
-            // large compare equal here.
-            return c1.Kind == c2.Kind && c1.Length == c2.Length;
+            // Keyword sizes of the same kind all have a null Length, so the keyword is compared
+            // too, and, for example, small and large are not equal here.
+            return c1.Kind == c2.Kind && string.Equals(c1.Keyword, c2.Keyword, StringComparison.Ordinal) && c1.Length == c2.Length;
         }
 
         /// <summary>
@@ -261,9 +261,9 @@ namespace C1.WebStandards.Css
         {
             if (obj is CssFontSize fontSize)
             {
-                // Equals has the same rule as ==, so keyword sizes of the same kind are equal to
-                // each other.
-                return fontSize.Kind == this.Kind && fontSize.Length == this.Length;
+                // Equals has the same rule as ==, so keyword sizes of the same kind are equal only
+                // when their keyword matches.
+                return fontSize.Kind == this.Kind && string.Equals(fontSize.Keyword, this.Keyword, StringComparison.Ordinal) && fontSize.Length == this.Length;
             }
 
             return false;
@@ -274,9 +274,8 @@ namespace C1.WebStandards.Css
         /// </summary>
         public override int GetHashCode()
         {
-            // A null Length adds zero, so keyword sizes of the same kind share one hash, in line
-            // with Equals.
-            return this.Kind.GetHashCode() ^ (this.Length?.GetHashCode() ?? 0);
+            // A null Length or Keyword adds zero, and the keyword is hashed, in line with Equals.
+            return this.Kind.GetHashCode() ^ (this.Keyword?.GetHashCode() ?? 0) ^ (this.Length?.GetHashCode() ?? 0);
         }
 
         /// <summary>
