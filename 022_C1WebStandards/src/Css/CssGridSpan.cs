@@ -105,7 +105,12 @@ namespace C1.WebStandards.Css
                     else if (int.TryParse(splits[1], out var value))
                     {
                         // A plain end line is turned into a span by subtraction, for example "2 /
-                        // 5" gives span 3; an end before the start gives a negative span.
+                        // 5" gives span 3; an end that cannot be expressed as a span keeps the text.
+                        if (value <= index || (index < 0) != (value < 0))
+                        {
+                            span = new CssGridSpan(text.Trim());
+                            return true;
+                        }
                         gridSpan = value - index;
                     }
                 }
