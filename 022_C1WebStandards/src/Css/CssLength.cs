@@ -252,10 +252,10 @@ namespace C1.WebStandards.Css
                 return false;
             }
 
-            // Two keyword lengths always have NaN values, and NaN == NaN is false, so they are
-            // never equal unless they are the same reference. This includes auto compared with a
-            // parsed copy of auto.
-            return c1.HasValue == c2.HasValue && c1.Unit == c2.Unit && c1.Value == c2.Value;
+            // Keyword lengths have NaN values, which Equals compares as equal, so their keywords
+            // decide, as in Equals.
+            return c1.HasValue == c2.HasValue && c1.Unit == c2.Unit && c1.Value.Equals(c2.Value)
+                && (c1.HasValue || string.Equals(c1.Keyword, c2.Keyword));
         }
 
 #pragma warning disable CS8602
@@ -268,7 +268,8 @@ namespace C1.WebStandards.Css
         {
             if (obj is CssLength length)
             {
-                return length.HasValue == HasValue && length.Unit == Unit && length.Value == Value;
+                return length.HasValue == HasValue && length.Unit == Unit && length.Value.Equals(Value)
+                    && (HasValue || string.Equals(length.Keyword, Keyword));
             }
 
             return false;
