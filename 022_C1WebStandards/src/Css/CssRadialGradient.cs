@@ -42,9 +42,9 @@ namespace C1.WebStandards.Css
         /// </summary>
         public override string ToString()
         {
-            // A definition equal to default is omitted; equality compares only Shape and Size, so
-            // a definition with a position but no shape or size is also omitted.
-            string definition = Definition != default(CssRadialGradientDefinition) ? $"{Definition}," : "";
+            // A definition equal to default is omitted; since equality compares only Shape and Size,
+            // the written form is also compared so that a position alone is still written.
+            string definition = Definition != default(CssRadialGradientDefinition) || $"{Definition}" != $"{default(CssRadialGradientDefinition)}" ? $"{Definition}," : "";
             // Stops are written the same way as in linear gradients: offset only when set, joined
             // by commas without spaces.
             string stops = string.Join(",", GradientStops.Select(gs => gs.Offset != default ? $"{gs.Color} {gs.Offset}" : $"{gs.Color}").ToArray());
