@@ -55,10 +55,10 @@ namespace C1.WebStandards.Css
 
         /// <summary>
         /// Every part is optional, so text made only of whitespace still matches; an explicit
-        /// position is two word tokens separated by single spaces, and "at" must be followed by one
+        /// position is two length tokens separated by single spaces, and "at" must be followed by one
         /// space.
         /// </summary>
-        private static Regex RADIAL_DEFINITION_REGEX = new Regex(@"^\s*(?<shape>circle|ellipse)?\s*(?<size>farthest-corner|closest-side|closest-corner|farthest-side)?\s*(at (?<position>center|(?<positionx>\w*) (?<positiony>\w*)))?$", RegexOptions.Compiled);
+        private static Regex RADIAL_DEFINITION_REGEX = new Regex(@"^\s*(?<shape>circle|ellipse)?\s*(?<size>farthest-corner|closest-side|closest-corner|farthest-side)?\s*(at (?<position>center|(?<positionx>[\w.%-]*) (?<positiony>[\w.%-]*)))?$", RegexOptions.Compiled);
 
         /// <summary>
         /// Tries to parse the text and convert to a <see cref="CssRadialGradientDefinition"/> instance.
