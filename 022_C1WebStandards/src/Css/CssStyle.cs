@@ -267,9 +267,8 @@ namespace C1.WebStandards.Css
         /// </summary>
         public double? StrokeWidth
         {
-            // A value that is not a plain number makes double.Parse throw here rather than return
-            // null.
-            get => GetAttributeValue<double?>("stroke-width", x => double.Parse(x, CultureInfo.InvariantCulture));
+            // A trailing px unit is ignored; other text that is not a plain number reads as null.
+            get => GetAttributeValue<double?>("stroke-width", x => double.TryParse(x.Trim().EndsWith("px") ? x.Trim().Substring(0, x.Trim().Length - 2) : x, NumberStyles.Float, CultureInfo.InvariantCulture, out var d) ? d : (double?)null);
             set => SetAttributeValue("stroke-width", value, v => v?.ToString(CultureInfo.InvariantCulture));
         }
         public CssPaint Stroke
@@ -361,11 +360,11 @@ namespace C1.WebStandards.Css
 
         /// <summary>
         /// Unlike StrokeWidth, this parses with the current culture; text that is not an integer
-        /// throws on read.
+        /// reads as null.
         /// </summary>
         public int? ZIndex
         {
-            get => GetAttributeValue("z-index", int.Parse);
+            get => GetAttributeValue<int?>("z-index", x => int.TryParse(x, out var i) ? i : (int?)null);
             set => SetAttributeValue("z-index", value);
         }
 
@@ -599,9 +598,9 @@ namespace C1.WebStandards.Css
             var stylePairs = style.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             foreach (var pair in stylePairs)
             {
-                var split = pair.Split(':');
-                // Pairs with no colon or with more than one colon, such as a value containing
-                // "url(http:...)", are ignored. Names are trimmed and lower-cased; values are
+                var split = pair.Split(new[] { ':' }, 2);
+                // Pairs with no colon are ignored; the split is at the first colon, so a value
+                // may contain further colons. Names are trimmed and lower-cased; values are
                 // trimmed only.
                 if (split.Length == 2)
                 {
