@@ -388,6 +388,11 @@ namespace C1.WebStandards.Svg
         static bool TryParsePoints(string? value, out List<Vector2>? points)
         {
             var pts = new List<float>();
+            if (value is null)
+            {
+                points = null;
+                return false;
+            }
 
             foreach (var str in value.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries))
             {
@@ -442,7 +447,7 @@ namespace C1.WebStandards.Svg
 
         static bool TryParseImageSource(string? input, out SvgImageSource imageSource)
         {
-            var m = Base64HrefRegex.Match(input);
+            var m = Base64HrefRegex.Match(input ?? string.Empty);
             // Group1 = mime, group2 = base64 data
             if (m.Success)
             {
@@ -573,7 +578,7 @@ namespace C1.WebStandards.Svg
                 if (node.NodeType == XmlNodeType.Text)
                 {
                     var textSpan = new SvgTextSpan();
-                    textSpan.Text = node.ToString().Trim();
+                    textSpan.Text = ((XText)node).Value.Trim();
                     RegisterElement(svgDoc, text, textSpan);
                 }
                 else if (node.NodeType == XmlNodeType.Element && node is XElement element && 
@@ -698,7 +703,7 @@ namespace C1.WebStandards.Svg
         /// </summary>
         static void ParseCommonGradientAttributes(C1SvgDoc doc, XElement element, SvgGradient gradient)
         {
-            gradient.Id = element.Attribute("id").Value;
+            gradient.Id = element.Attribute("id")?.Value;
             gradient.Href = element.Attribute("href")?.Value ?? element.Attribute(XName.Get("href", XLINK_NAMESPACE))?.Value;
             if (TryParseUnits((element.Attribute("gradientUnits")?.Value).AsSpan(), out var units))
                 gradient.GradientUnits = units;
@@ -919,12 +924,12 @@ namespace C1.WebStandards.Svg
                             float x = helper.NextFloat();
                             float y = helper.NextFloat();
 
-                            // For a relative moveto, the subpath start moves by the same offset as
-                            // the command. For an absolute one, it is set directly.
+                            // For a relative moveto, the subpath start is the current point moved
+                            // by the command's offset. For an absolute one, it is set directly.
                             if (char.IsLower(cmd))
                             {
-                                subX += x;
-                                subY += y;
+                                subX = px + x;
+                                subY = py + y;
                                 result.Add(new SvgMoveCommand(SvgCommandCoordinates.Relative, x, y));
 
                                 px += x;
@@ -1178,7 +1183,7 @@ namespace C1.WebStandards.Svg
                 this.s = str;
                 this.pos = pos;
                 this.n = s.Length;
-                this.current = s[pos];
+                this.current = pos < n ? s[pos] : '\0';
             }
 
             /// <summary>
