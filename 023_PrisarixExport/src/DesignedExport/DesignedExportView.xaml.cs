@@ -237,7 +237,7 @@ namespace Prisarix.Export.DesignedExport
             }
 
             // 後ろへ移動させているとき
-            if (targetRow > draggedRow + draggingData.Count)
+            if (targetRow >= draggedRow + draggingData.Count)
             {
                 // 移動先位置を移動する要素数分減算する
                 targetRow -= draggingData.Count;
