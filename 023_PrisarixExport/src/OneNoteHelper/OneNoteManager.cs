@@ -103,8 +103,9 @@ namespace OneNoteHelper
             var doc = XDocument.Parse(status);
             var ns = doc.Root.Name.Namespace;
 
-            // Compares only the "name" attribute. GetObjectId also falls back to "nickname".
-            var result = doc.Descendants(ns + "Notebook").Where(n => n.Attribute("name").Value == notebookName).FirstOrDefault();
+            // Falls back to "nickname", as GetObjectId does, for notebooks that have no "name".
+            var result = doc.Descendants(ns + "Notebook").Where(n => n.Attribute("name")?.Value == notebookName).FirstOrDefault()
+                ?? doc.Descendants(ns + "Notebook").Where(n => n.Attribute("nickname")?.Value == notebookName).FirstOrDefault();
             return result;
         }
         private string GetNotebookPath(string notebookName)
@@ -119,6 +120,10 @@ namespace OneNoteHelper
         public void CratePage(string notebookName, string sectionName, string pageName, List<OEChildrenProperty> oeChildrenList)
         {
             var notebookId = GetObjectId(null, HierarchyScope.hsNotebooks, notebookName);
+            if (string.IsNullOrEmpty(notebookId))
+            {
+                return;
+            }
             var sectionId = GetObjectId(notebookId, HierarchyScope.hsSections, sectionName);
             if (string.IsNullOrEmpty(sectionId))
             {
