@@ -554,6 +554,8 @@ namespace C1.WPF.Rendering
                 p.Fill = _fill;
             if (_strokePattern != null)
                 p.StrokeDashArray = GetStrokePattern();
+            if (_clip != null)
+                p.Clip = new RectangleGeometry() { Rect = _clip.Rect };
             _cnv.Children.Add(p);
         }
 
