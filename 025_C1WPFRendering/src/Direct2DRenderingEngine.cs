@@ -281,8 +281,9 @@ namespace C1.WPF.Rendering
         {
             if (!(bool)e.NewValue && _canvas != null)
             {
+                var canvas = _canvas;
                 Dispose();
-                _canvas.InvalidateArrange();
+                canvas.InvalidateArrange();
             }
         }
 
