@@ -5583,8 +5583,8 @@ namespace C1.WPF.FlexViewer
 			StatusText = string.Empty;
 
 			var options = new C1PrintOptions();
-			// Range end comes first; for reverse order the dialog already swapped from and to.
-			options.OutputRange = new OutputRange(_printToPage, _printFromPage, _printDirection < 0);
+			// Range start comes first; for reverse order the dialog already swapped from and to.
+			options.OutputRange = new OutputRange(_printFromPage, _printToPage, _printDirection < 0);
 			options.PageScaling = _documentSource.DefaultPrintOptions.PageScaling;
 			options.ImagesScaleFactor = _documentSource.DefaultPrintOptions.ImagesScaleFactor;
 			options.PrintJobName = GetPrintJobName();
