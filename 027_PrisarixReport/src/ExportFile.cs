@@ -112,7 +112,7 @@ namespace Prisarix.Report
             // Header goes on row 1 and the records start on row 2, one inner list per worksheet
             // row.
             wsG.Cell(1, 1).InsertData(listHeader, true);
-            wsG.Cell(2, 1).InsertData(gList.AsEnumerable(), true);
+            wsG.Cell(2, 1).InsertData(gList.AsEnumerable(), false);
         }
 
         /// <summary>
