@@ -208,10 +208,10 @@ namespace Prisarix.Report
             ReportExportTypeList.Add(new ReportExportTypeItem() { ReportExportType = ReportExportTypes.FlexReport, Title = "フレックスレポート" });
 
 
-            // A relative URI built from an absolute path is passed as-is; NoImage is frozen so it
+            // An absolute URI is built from the application path; NoImage is frozen so it
             // can be shared as the fallback image for every item.
             var path = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\') + "/ReportImages/noimage.bmp";
-            NoImage = new BitmapImage(new Uri(path, UriKind.Relative));
+            NoImage = new BitmapImage(new Uri(path, UriKind.Absolute));
             NoImage.Freeze();
         }
 
@@ -1017,7 +1017,7 @@ namespace Prisarix.Report
             }
             else
             {
-                excelFilePath = ExportReportItemFile(reportItem, folderPath, doublePluralReplacedFileName);
+                excelFilePath = ExportReportItemFile(reportItem, folderPath, string.IsNullOrWhiteSpace(doublePluralReplacedFileName) ? "" : doublePluralReplacedFileName + Path.GetExtension(reportItem.ReportFileTemplate.Name));
                 _excelUtils.ExportExcelCom(excelFilePath, exportCSVPathSheetNameList, false);
             }
 
