@@ -362,10 +362,11 @@ public class ReportSettingMain : NotifyBase
         var size = fi.Length;
         var type = fi.Extension;
         using FileStream fs = new(filePath, FileMode.Open, FileAccess.Read);
-        UploadFile(fs, name, size, type, ReportFileTypes.TemplateFile);
-        // The ! relies on UploadFile having linked a new template; if the upload fails, the old
-        // file was already removed and this throws.
-        CurrentItem.ReportFileTemplate!.Name = name;
+        // The ! relies on UploadFile having linked a new template, so the name is set only on success.
+        if (UploadFile(fs, name, size, type, ReportFileTypes.TemplateFile))
+        {
+            CurrentItem.ReportFileTemplate!.Name = name;
+        }
     }
 
     /// <summary>
@@ -473,7 +474,10 @@ public class ReportSettingMain : NotifyBase
         var name = DateTime.Now.ToString("yyyyMMdd HHmmss") + fileMiddleName + "Image.png";
         long size = output.Length;
 
-        UploadFile(output, name, size, ".png", ReportFileTypes.ImageFile);
+        if (!UploadFile(output, name, size, ".png", ReportFileTypes.ImageFile))
+        {
+            return;
+        }
 
         ReportImage = bitMapSource;
     }
@@ -491,6 +495,7 @@ public class ReportSettingMain : NotifyBase
     {
         // The old file is removed first so the item has at most one file of each kind; the removal
         // is committed by the same SaveChanges.
+        var previous = tgt == ReportFileTypes.TemplateFile ? CurrentItem?.ReportFileTemplate : CurrentItem?.ReportFileImage;
         RemoveFile(tgt);
         bool flg = false;
         try
@@ -504,12 +509,35 @@ public class ReportSettingMain : NotifyBase
             {
                 reportFile.ReportItemImage = this.CurrentItem;
             }
-            // Any exception is swallowed, and false is then the only sign of failure; callers here
-            // ignore the result.
+            // On any exception the pending file changes are undone, an error is shown, and false is
+            // returned.
             flg = context.SaveChanges() > 0;
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            foreach (var entry in context.ChangeTracker.Entries<ReportFile>().ToList())
+            {
+                if (entry.State == EntityState.Added)
+                {
+                    entry.State = EntityState.Detached;
+                }
+                else if (entry.State == EntityState.Deleted)
+                {
+                    entry.State = EntityState.Unchanged;
+                }
+            }
+            if (CurrentItem != null)
+            {
+                if (tgt == ReportFileTypes.TemplateFile)
+                {
+                    CurrentItem.ReportFileTemplate = previous;
+                }
+                else
+                {
+                    CurrentItem.ReportFileImage = previous;
+                }
+            }
+            DialogService.ShowErrorDialogOnWindow("ファイルを登録しようとしましたが、エラーが発生しました。", ex.Message);
         }
         return flg;
     }
@@ -609,8 +637,8 @@ public class ReportSettingMain : NotifyBase
     {
         if (CurrentItem == null)
         {
-            // A dialog closed with no definition loaded throws here.
-            throw new NullReferenceException();
+            // A dialog closed with no definition loaded has nothing to save.
+            return;
         }
 
         // Ex changes inside the object may not be seen by the change tracker, so the property is
