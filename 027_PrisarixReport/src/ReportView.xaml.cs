@@ -56,11 +56,12 @@ public partial class ReportView : Window
                 }
             }
 
-            // Reached only without an exception; on failure the cursor is not reset here.
+            // Reached only without an exception; on failure the catch resets the cursor.
             Mouse.OverrideCursor = null;
         }
         catch (System.Exception ex)
         {
+            Mouse.OverrideCursor = null;
             vm.Model.DialogService.ShowErrorDialogOnWindow("エラーが発生しました。", ex.ToString());
         }
     }
