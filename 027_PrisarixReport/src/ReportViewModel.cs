@@ -27,6 +27,7 @@ public partial class ReportViewModel : NotifyBase, IDisposable
         // export.
         ReportItemCommand
             .Throttle(TimeSpan.FromMilliseconds(500))
+            .ObserveOnUIDispatcher()
             .Subscribe(x => ExportReport(x))
             .AddTo(Disposable);
 
