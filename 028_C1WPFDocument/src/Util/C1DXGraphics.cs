@@ -1402,6 +1402,7 @@ namespace C1.WPF.Document.Util
                         dxMetafile.Draw(this, bounds);
                     }
                 }
+                rtfMetaFile.Dispose();
             }
             else
             {
