@@ -165,7 +165,7 @@ namespace C1.WPF.Document.Util
 
 			public override int GetHashCode()
 			{
-				return Name.GetHashCode() ^ (int)Weight ^ (int)Style ^ (int)Stretch ^ (Data == null ? 0 : Data.Length);
+				return (Name == null ? 0 : Name.GetHashCode()) ^ (int)Weight ^ (int)Style ^ (int)Stretch ^ (Data == null ? 0 : Data.Length);
 			}
 		}
 
@@ -456,6 +456,8 @@ namespace C1.WPF.Document.Util
 							DWFontStyle = style,
 							DWFontStretch = stretch,
 						};
+						fontFace.Dispose();
+						_fontFaces[new FontKey(name, weight, style, stretch, fontData)] = ffi;
 						ffi.FontFace.GetMetrics(ref ffi.Metrics);
 						GetTabWidthAndSpaceGlyphIndex(ffi.FontFace, ffi.Metrics.DesignUnitsPerEm, out ffi.TabWidth, out ffi.SpaceGlyphIndex);
 						return new FontItem()
@@ -789,7 +791,7 @@ namespace C1.WPF.Document.Util
 			public int SetLineBreakpoints(int textPosition, int textLength, IntPtr lineBreakpoints)
 			{
 				if (textLength > 0)
-					DXUtil.CopyMemory(Owner._lineBreakpoints.Ptr, lineBreakpoints, Owner._lineBreakpoints.ItemSize * textLength);
+					DXUtil.CopyMemory(Owner._lineBreakpoints.Ptr + Owner._lineBreakpoints.ItemSize * textPosition, lineBreakpoints, Owner._lineBreakpoints.ItemSize * textLength);
 				return S_OK;
 			}
 		}
@@ -1491,6 +1493,7 @@ namespace C1.WPF.Document.Util
 				r.GlyphStart = glyphStart;
 				int glyphCount;
 				GetGlyphs(r, r.TextStart, r.TextLength, glyphStart, fontFacePtr, ref totalGlyphCount, out glyphCount);
+				glyphIndices = (short*)_glyphIndices.Ptr;
 				// NoVisual runs are never checked for missing glyphs, since control characters
 				// often map to glyph 0 on purpose.
 				bool hasMissingGlyphs = (r.Script.Shapes & ScriptShapes.NoVisual) == 0;
@@ -3077,7 +3080,7 @@ namespace C1.WPF.Document.Util
 					spi.Before.Size += line.RotatedHeight * LineSpacing;
 					spi.Before.Length += line.Length;
 				}
-				if (i >= Lines.Count - minOrphanLines)
+				if (i >= Lines.Count - Math.Max(minOrphanLines, 1))
 					return false;
 				line = (Line2)Lines[i + 1];
 				spi.Before.Size += line.RotatedHeight + GetLineRotateOffset(line) - line.RotatedHeight * LineSpacing;
