@@ -1228,9 +1228,9 @@ namespace C1.WPF.Document.Util
                   dWidth += ga[i];
                 }
 
-                // The glyph advances are scaled with ToDipX before being compared with the GDI+
+                // The glyph advances are converted with FromDipX before being compared with the GDI+
                 // measured width.
-                dWidth = (float)ToDipX(dWidth);
+                dWidth = (float)FromDipX(dWidth);
                 // we cannot be 100% sure that measurement is the same as it was when DirectWrite engine measured the text,
                 // because we use GDI here instead of DirectWrite. Lets try to compare measurements and draw substring with
                 // DirectWrite width if they are different.
