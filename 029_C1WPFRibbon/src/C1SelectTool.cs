@@ -184,9 +184,12 @@ namespace C1.WPF.Ribbon
         }
         private void InitializeUI()
         {
-            // A custom converter set by the user is overwritten here on every template
-            // application, unless a subclass overrides InitializeItemConverter.
-            InitializeItemConverter();
+            // A custom converter set by the user is kept; the default bridge is rebuilt for
+            // the current combo box.
+            if (ItemConverter == null || ItemConverter is ComboBoxItemConverterBridge)
+            {
+                InitializeItemConverter();
+            }
             _elementComboBox.ItemConverter = ItemConverter;
             _elementComboBox.SelectedIndexChanged += (s, e) =>
             {
@@ -196,10 +199,9 @@ namespace C1.WPF.Ribbon
             _elementComboBox.SelectedItemChanged += (s, e) =>
             {
                 // Setting SelectedItem writes the same value back to the combo box, which is
-                // assumed to raise no further change. Execute then raises SelectedItemChanged a
-                // second time, with the combo box's old value.
+                // assumed to raise no further change. The property callback raises
+                // SelectedItemChanged, once.
                 SelectedItem = _elementComboBox.SelectedItem;
-                Execute(e.OldValue);
             };
             _elementComboBox.EditCompleted += (s, e) => OnEditCompleted();
 
