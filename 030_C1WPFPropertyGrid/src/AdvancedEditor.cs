@@ -332,10 +332,18 @@ namespace C1.WPF.PropertyGrid
         /// </summary>
         private void PropagatePropsToDialog(Window wnd, FrameworkElement parentWindow, FrameworkElement owner)
         {
+            if (owner == null)
+            {
+                owner = parentWindow;
+            }
+            if (owner == null)
+            {
+                return;
+            }
             var ownerResources = owner.Resources;
             if (ownerResources == null || (ownerResources.MergedDictionaries.Count == 0 && ownerResources.Keys.Count == 0))
             {
-                ownerResources = parentWindow.Resources;
+                ownerResources = parentWindow?.Resources ?? ownerResources;
             }
 
             owner.PropagatePropertiesToDialog(wnd, ownerResources);
