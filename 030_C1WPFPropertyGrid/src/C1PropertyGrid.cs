@@ -165,7 +165,7 @@ namespace C1.WPF.PropertyGrid
                     // Properties are collected from every selected object. Indexers are dropped
                     // because they take parameters. Each candidate can be cancelled by
                     // AutoGeneratingPropertyAttribute handlers.
-                    foreach ((object obj, PropertyInfo info) in SelectedObjects.SelectMany(obj => GetAllProperties(obj, AutoGenerateProperties, false), (obj, info) => (obj, info)).Where(a => a.info.GetIndexParameters().Length == 0))
+                    foreach ((object obj, PropertyInfo info) in SelectedObjects.SelectMany(obj => GetAllProperties(obj, AutoGenerateProperties, false), (obj, info) => (obj, info)).Where(a => a.info.GetIndexParameters().Length == 0).GroupBy(a => a.info.Name).Select(g => g.First()))
                     {
                         var propertyAttribute = new PropertyAttribute(obj, info);
                         var eventArgs = new PropertyGridAttributeAutoGeneratingEventArgs(true, propertyAttribute);
