@@ -20,7 +20,8 @@ namespace C1.WPF.PropertyGrid
 
         public override void Attach(GridLengthEditorControl editor, PropertyGroup group, Action<GridLengthEditorControl, object> valueChanged)
         {
-            // Unlike the other editors, this one never disables the control for read-only groups.
+            // Like the other editors, this one disables the control for read-only groups.
+            editor.IsEnabled = !group.IsReadOnly;
             editor.Value = group.GetValue<GridLength>();
             EventHandler handler = (s, e) => valueChanged?.Invoke(editor, editor.Value);
             editor.ValueChanged += handler;
