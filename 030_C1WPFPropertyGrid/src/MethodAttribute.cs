@@ -48,10 +48,11 @@ namespace C1.WPF.PropertyGrid
         /// Initializes a new instance of the <see cref="MethodAttribute"/> class using the specific <see cref="MethodAttribute"/> instance.
         /// </summary>
         /// <param name="methodAttribute">The specific <see cref="MethodAttribute"/> object.</param>
-        public MethodAttribute(MethodAttribute methodAttribute)
+        public MethodAttribute(MethodAttribute methodAttribute) : base(methodAttribute)
         {
-            // The arrays are shared with the source, not copied; the base member data is not
-            // copied either.
+            // The arrays are shared with the source, not copied; the base member data and the
+            // selected object are copied.
+            SelectedObject = methodAttribute.SelectedObject;
             Parameters = methodAttribute.Parameters;
             ParameterValues = methodAttribute.ParameterValues;
         }
