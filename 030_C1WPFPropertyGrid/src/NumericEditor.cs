@@ -66,6 +66,10 @@ namespace C1.WPF.PropertyGrid
             numericBox.AllowNull = typeOfProperty.Equals(typeof(double)) || typeOfProperty.Equals(typeof(float)) ||
                                    typeOfProperty.Equals(typeof(double?)) || typeOfProperty.Equals(typeof(float?));
 
+            // The box is shared between properties, so the previous property's bounds are cleared
+            // first; otherwise the new bounds would be clamped against them.
+            numericBox.Minimum = double.NegativeInfinity;
+            numericBox.Maximum = double.PositiveInfinity;
             if (!double.IsNaN(group.MinimumValue))
             {
                 numericBox.Minimum = group.MinimumValue;
