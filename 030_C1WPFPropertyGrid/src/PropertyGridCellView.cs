@@ -105,8 +105,8 @@ namespace C1.WPF.PropertyGrid
             {
                 if (hasErrors)
                 {
-                    // Target and Errors are only refreshed on that change, so a new non-empty list
-                    // that replaces another non-empty list does not reach the decorator.
+                    // Target and Errors are set when errors first appear; later non-empty lists
+                    // are passed on below.
                     _validationDecorator.Target = Content;
                     _validationDecorator.Errors = Errors;
                     AddVisualChild(_validationDecorator);
@@ -119,6 +119,11 @@ namespace C1.WPF.PropertyGrid
                 }
                 _showingErrors = hasErrors;
                 InvalidateArrange();
+            }
+            else if (hasErrors)
+            {
+                _validationDecorator.Target = Content;
+                _validationDecorator.Errors = Errors;
             }
         }
 
