@@ -187,7 +187,7 @@ namespace C1.WPF.PropertyGrid
                 };
                 // Wrappers are keyed by the caller's handler so remove can find them; adding the
                 // same handler twice throws.
-                _handlers.Add(handler, value);
+                _handlers.Add(value, handler);
                 foreach (var prop in Properties)
                 {
                     prop.ValueChanged += handler;
@@ -195,14 +195,14 @@ namespace C1.WPF.PropertyGrid
             }
             remove
             {
-                // The entry is not removed from _handlers, so the same handler cannot be added
-                // again.
+                // The entry is removed from _handlers, so the same handler can be added again.
                 if (_handlers.TryGetValue(value, out var handler))
                 {
                     foreach (var prop in Properties)
                     {
                         prop.ValueChanged -= handler;
                     }
+                    _handlers.Remove(value);
                 }
             }
         }
