@@ -120,7 +120,7 @@ namespace C1.WPF.ListView
                         var isGoUp = dif > 0;
 
                         var indexFrom = isGoUp ? e.OldStartingIndex + e.OldItems.Count : e.NewStartingIndex;
-                        var indexto = isGoUp ? e.NewStartingIndex : e.OldStartingIndex - e.OldItems.Count;
+                        var indexto = isGoUp ? e.NewStartingIndex + e.OldItems.Count - 1 : e.OldStartingIndex - 1;
 
                         foreach (var item in GetCachedItems(indexFrom, indexto))
                         {
