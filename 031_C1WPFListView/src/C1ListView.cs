@@ -253,6 +253,7 @@ namespace C1.WPF.ListView
         _dragHelper.DragDelta -= OnDragDelta;
         _dragHelper.DragCompleted -= OnDragCompleted;
         _dragHelper.FinalizeHelper();
+        _dragHelper = null;
       }
     }
 
@@ -1524,7 +1525,7 @@ namespace C1.WPF.ListView
             UpdateSelectionApi();
           }
 
-          if (FocusIndex > 0)
+          if (FocusIndex >= 0)
           {
             // Focus inside the removed range is cleared, and focus after it moves down. Example:
             // removing 3 items at 2 turns focus 8 into 5 and focus 3 into -1.
@@ -2682,7 +2683,7 @@ namespace C1.WPF.ListView
         return RectEx.Empty;
       var res = _panel.GetItemPosition(index, new Size(ActualWidth, ActualHeight));
       var p = _panel.GetPosition(this);
-      RectEx.Offset(res, p);
+      res = RectEx.Offset(res, p);
       return res;
     }
 
