@@ -65,7 +65,7 @@ namespace C1.WPF.ListView
             DependencyPropertyEx.Register<ListViewItemView, C1ListBoxItemState>(nameof(State),
                     C1ListBoxItemState.Full,
                 (c, o, n) => {},
-                (c, o, n) => { });
+                (c, o, n) => c.ChangeVisualStatePreview(true));
 
         /// <summary>
         /// Identifies the <see cref="PreviewContent"/> dependency property.
@@ -310,6 +310,7 @@ namespace C1.WPF.ListView
             // A touch on the check box is marked handled, so it does not bubble to the item and
             // its ancestors.
             _elementCheckBox.TouchDown += _elementCheckBox_TouchDown;
+            _elementCheckBox.IsChecked = IsSelected;
             // Applies Show or Hide without animation, matching ShowCheckBox at the moment the
             // template is applied.
             UpdateCheckBoxState(false);
