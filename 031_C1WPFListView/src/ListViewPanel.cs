@@ -666,9 +666,9 @@ namespace C1.WPF.ListView
                 {
                     w = widthExists ? ItemWidth : itemContainer.DesiredSize.Width;
                     h = heightExists ? ItemHeight : Math.Max(itemContainer.DesiredSize.Height, finalSize.Height);
-                    // Width and height are at least 1 before the scrollbar is subtracted; the
+                    // Width and height are at least 1 after the scrollbar is subtracted; the
                     // scroll offset is applied by moving each rect.
-                    Rect finalRect = new Rect(Padding.Left + offset, Padding.Top, Math.Max(1, w), Math.Max(1, h) - scrollbarSize);
+                    Rect finalRect = new Rect(Padding.Left + offset, Padding.Top, Math.Max(1, w), Math.Max(1, h - scrollbarSize));
                     itemContainer.Arrange(finalRect.Translate(-Offset.X, -Offset.Y));
                     offset += itemContainer.ActualWidth;
                 }
@@ -676,7 +676,7 @@ namespace C1.WPF.ListView
                 {
                     w = widthExists ? ItemWidth : Math.Max(Viewport.Width, finalSize.Width);
                     h = heightExists ? ItemHeight : itemContainer.DesiredSize.Height;
-                    Rect finalRect = new Rect(Padding.Left, Padding.Top + offset, Math.Max(1, w) - scrollbarSize, Math.Max(1, h));
+                    Rect finalRect = new Rect(Padding.Left, Padding.Top + offset, Math.Max(1, w - scrollbarSize), Math.Max(1, h));
                     itemContainer.Arrange(finalRect.Translate(-Offset.X, -Offset.Y));
                     offset += itemContainer.ActualHeight;
                 }
