@@ -2552,7 +2552,7 @@ public class AxisRenderer
         var rect = new _Rect(pos.X, pos.Y, size.Height + 2, size.Width);
         // Hide mode draws a label only if it does not hit a label already drawn; Show and Trim
         // always draw.
-        bool render = _axis.OverlappingLabels == OverlappingLabels.Show || _axis.OverlappingLabels == OverlappingLabels.Trim || _axis.OverlappingLabels == OverlappingLabels.Hide && _CheckHeader(rect);
+        bool render = _axis.OverlappingLabels == OverlappingLabels.Show || _axis.OverlappingLabels == OverlappingLabels.Trim || _axis.OverlappingLabels == OverlappingLabels.WordWrap || _axis.OverlappingLabels == OverlappingLabels.Hide && _CheckHeader(rect);
         if (render)
         {
             _labelRects.Add(rect);
@@ -3129,9 +3129,9 @@ public class AxisRenderer
         while (cur <= end)
         {
             dates.Add(cur);
-            // The step is rounded to whole units; a step below 0.5 rounds to 0 and would not
-            // advance.
-            cur = _GetTimeUnitStart(unit, cur, (int)Math.Round(step), ref number);
+            // The step is rounded to whole units, with at least one unit so the loop always
+            // advances.
+            cur = _GetTimeUnitStart(unit, cur, Math.Max(1, (int)Math.Round(step)), ref number);
         }
     }
 
@@ -3891,9 +3891,9 @@ public class AxisRenderer
         }
         if (_axis.Reversed)
         {
-            return _axisRect.Bottom - (_customConvert(val, _axisRect.Top, _axisRect.Height) - _axisRect.Top);
+            return _axisRect.Bottom - (_customConvert(val, _axisRect.Top, _axisRect.Bottom) - _axisRect.Top);
         }
-        return _customConvert(val, _axisRect.Top, _axisRect.Height);
+        return _customConvert(val, _axisRect.Top, _axisRect.Bottom);
     }
 
     private Dictionary<double, string> _GetBoundLabels(IEnumerable itemsSource, string binding)
