@@ -366,6 +366,11 @@ namespace C1.Chart
             // For the three area entries, the fill defaults to 0 and the stroke is cleared, so the
             // legend shows only the fill. These assignments change the object that GetStyle
             // returned.
+            if (s == null)
+            {
+                return null;
+            }
+
             if (s.Fill == null)
             {
               s.Fill = 0;
