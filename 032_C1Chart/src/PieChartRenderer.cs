@@ -501,11 +501,19 @@ namespace C1.Chart
             {
                 return this.processedData;
             }
-            // The new list is processed at once without resetting the index counter, dictionary or
-            // value lists.
+            // The new list is processed at once after resetting the index counter, dictionary and
+            // value lists. The top items keep their ParentItem, which the chart reads to drill up.
             set
             {
                 this.processedData = value;
+
+                this.rootIndex = 0;
+                this.index = 0;
+                this.currentLevel = 1;
+                this.values.Clear();
+                this.names.Clear();
+                this.dicTreeItem.Clear();
+                this.stack.Clear();
 
                 legendLabels.Clear();
                 this.sum = this.CalculateValueAndLevel(this.processedData, 1);
