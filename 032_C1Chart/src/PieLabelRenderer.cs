@@ -40,6 +40,7 @@ namespace C1.Chart
 				return;
 			}
 			offset = GetOffset();
+			textAngle = 0;
 
 			// The first segment's p_b sets the label radius for every segment.
 			var firstArea = (PieSegmentHitArea)areas[0];
@@ -1117,7 +1118,7 @@ namespace C1.Chart
 				return multiPieChart.NGroups;
 			}
 
-			return 0;
+			return 1;
 		}
 	}
 }
