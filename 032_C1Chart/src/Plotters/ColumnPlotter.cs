@@ -415,12 +415,12 @@ namespace C1.Chart.Plotters
                     double y = xs[i];
                     _Style symStyle = GetSymbolStyle(series, i, count);
 
-                    // A custom symbol style replaces the fill and stroke for this point and every
-                    // later point, because the values are not reset afterwards.
+                    // A custom symbol style replaces the fill and stroke for this point only.
+                    object pointFill = fillObj, pointStroke = strokeObj;
                     if (symStyle != null)
                     {
-                        fillObj = symStyle.Fill;
-                        strokeObj = symStyle.Stroke;
+                        pointFill = symStyle.Fill;
+                        pointStroke = symStyle.Stroke;
                     }
 
                     // The baseline is recomputed for every point, so an override of
@@ -438,8 +438,8 @@ namespace C1.Chart.Plotters
                         }
                     }
 
-                    engine.SetFill(fillObj);
-                    engine.SetStroke(strokeObj);
+                    engine.SetFill(pointFill);
+                    engine.SetStroke(pointStroke);
                     engine.SetStrokeThickness(style.StrokeThickness);
                     engine.SetStrokePattern(style.StrokePattern);
                     if (DataUtils.IsValid(x, y))
@@ -672,14 +672,15 @@ namespace C1.Chart.Plotters
                     }
 
                     _Style symStyle = GetSymbolStyle(series, i, count);
+                    object pointFill = fillObj, pointStroke = strokeObj;
                     if (symStyle != null)
                     {
-                        fillObj = symStyle.Fill;
-                        strokeObj = symStyle.Stroke;
+                        pointFill = symStyle.Fill;
+                        pointStroke = symStyle.Stroke;
                     }
 
-                    engine.SetFill(fillObj);
-                    engine.SetStroke(strokeObj);
+                    engine.SetFill(pointFill);
+                    engine.SetStroke(pointStroke);
                     engine.SetStrokeThickness(style.StrokeThickness);
                     engine.SetStrokePattern(style.StrokePattern);
                     if (DataUtils.IsValid(x, y))
