@@ -262,8 +262,11 @@ namespace C1.Chart.Plotters
         object fill = style != null && style.Fill != null ? style.Fill : Chart.GetColor(i);
         engine.SetStroke(stroke);
         engine.SetFill(fill);
-        engine.SetStrokeThickness(style.StrokeThickness);
-        engine.SetStrokePattern(style.StrokePattern);
+        if (style != null)
+        {
+            engine.SetStrokeThickness(style.StrokeThickness);
+            engine.SetStrokePattern(style.StrokePattern);
+        }
 
         _Style x = symStyle != null && i == selIdx ? symStyle : null;
         if (xval < 0 && x == null && altStyle != null)
