@@ -142,11 +142,10 @@ namespace C1.Chart.Plotters
             if (definedType != ChartType.RangedHistogram)
             {
                 var ha = hser.HistogramAppearance;
-                // The flag tests use OR rather than AND: the result equals the single flag only
-                // when the appearance has no bits outside it, so a combined value of Histogram and
-                // FrequencyPolygon sets neither flag.
-                fCurve = (ha | HistogramAppearance.Histogram) == HistogramAppearance.Histogram;
-                fPoly = (ha | HistogramAppearance.FrequencyPolygon) == HistogramAppearance.FrequencyPolygon;
+                // The flag tests mask the appearance with AND, so a combined value of Histogram
+                // and FrequencyPolygon sets both flags.
+                fCurve = (ha & HistogramAppearance.Histogram) == HistogramAppearance.Histogram;
+                fPoly = (ha & HistogramAppearance.FrequencyPolygon) == HistogramAppearance.FrequencyPolygon;
             }
 
             var hr = definedType == ChartType.RangedHistogram ? (IDistributionSeries)series : hser;
@@ -381,8 +380,8 @@ namespace C1.Chart.Plotters
                 {
                     double xx = yv != null ? yv[i] : i; // x is category (depth)
                     double yy = xv[i]; // y is value in category
-                    frqXArr.Add(xAxis.Convert(xx + area / 2));
-                    frqYArr.Add(yAxis.Convert(yy));
+                    frqXArr.Add(xAxis.Convert(yy));
+                    frqYArr.Add(yAxis.Convert(xx + area / 2));
                     // get the point-specific style
                     X0 = xAxis.Convert(GetSymbolOrigin(series, baseline, i, len)); // transform to pixel?
                     var syi = GetSymbolStyle(series, i, len);
