@@ -532,8 +532,8 @@ namespace C1.Chart
 
 		/// <summary>
 		/// Clip paths are cached by rectangle so repeated calls with the same clip reuse one
-		/// clipPath element. A rotated clip with the same rectangle also gets the cached entry,
-		/// whatever its transform.
+		/// clipPath element. Clips created with a transform are not cached and always get their
+		/// own clipPath element.
 		/// </summary>
 		private Dictionary<_Rect, string> clipPathDictionary = new Dictionary<_Rect, string>();
 
@@ -841,9 +841,9 @@ namespace C1.Chart
 		protected string CreateClipPath(_Rect clipRect, string transform = null)
 		{
 			string clipPathId;
-			// A cached id is returned whatever transform is asked for, so the first transform used
-			// with a given rectangle stays in effect.
-			if (clipPathDictionary.TryGetValue(clipRect, out clipPathId))
+			// A cached id is returned only for clips without a transform; transformed clips are
+			// always created anew.
+			if (transform == null && clipPathDictionary.TryGetValue(clipRect, out clipPathId))
 			{
 				return clipPathId;
 			}
@@ -866,7 +866,10 @@ namespace C1.Chart
 			// not checked.
 			clipPathId = "clip" + rnd.Next().ToString();
 			clipPath.SetAttributeValue("id", clipPathId);			
-			clipPathDictionary[clipRect] = clipPathId;
+			if (transform == null)
+			{
+				clipPathDictionary[clipRect] = clipPathId;
+			}
 			_svg.Add(clipPath);
 			return clipPathId;
 		}
