@@ -263,7 +263,7 @@ namespace C1.WPF.Viewer
                 // Elements in _pagePanel hold only pages _viewMinPage.._viewMaxPage, so the page
                 // index is shifted to an element index.
                 int elementIndex = _pageIndex - _viewMinPage;
-                if (elementIndex < 0)
+                if (elementIndex < 0 || elementIndex >= _pagePanel.Elements.Count)
                 {
                     return null;
                 }
@@ -1169,7 +1169,7 @@ namespace C1.WPF.Viewer
 
             C1.WPF.Document.C1PrintOptions printOptions = new C1.WPF.Document.C1PrintOptions()
             {
-                OutputRange = new OutputRange(_printPageTo, _printPageFrom, _printPageDelta < 0),
+                OutputRange = new OutputRange(_printPageFrom, _printPageTo, _printPageDelta < 0),
                 PageScaling = (C1.WPF.Document.PageScaling)_docSource.DefaultPrintOptions.PageScaling,
                 ImagesScaleFactor = _docSource.DefaultPrintOptions.ImagesScaleFactor,
                 PrintJobName = this.GetPrintJobName(),
