@@ -49,6 +49,7 @@ namespace C1.WPF.DataFilter
         private Control _elementLowerEditor;
         private Control _elementUpperEditor;
         private C1RangeSlider _elementSlider;
+        private T _subscribedFilter;
 
         #region Dependency Properties
 
@@ -223,16 +224,18 @@ namespace C1.WPF.DataFilter
         {
             // Filter must be set before the template is applied; it is subscribed to here without
             // a null check. The template must also supply Slider.
-            Filter.AttachedStateChanged += FilterOnAttachedStateChanged;
-            Filter.PropertyChanged += FilterOnPropertyChanged;
+            _subscribedFilter = Filter;
+            _subscribedFilter.AttachedStateChanged += FilterOnAttachedStateChanged;
+            _subscribedFilter.PropertyChanged += FilterOnPropertyChanged;
             _elementSlider.LowerValueChanged += OnSliderLowerValueChanged;
             _elementSlider.UpperValueChanged += OnSliderUpperValueChanged;
         }
 
         private void FinalizeUI()
         {
-            Filter.AttachedStateChanged -= FilterOnAttachedStateChanged;
-            Filter.PropertyChanged -= FilterOnPropertyChanged;
+            _subscribedFilter.AttachedStateChanged -= FilterOnAttachedStateChanged;
+            _subscribedFilter.PropertyChanged -= FilterOnPropertyChanged;
+            _subscribedFilter = null;
             _elementSlider.LowerValueChanged -= OnSliderLowerValueChanged;
             _elementSlider.UpperValueChanged -= OnSliderUpperValueChanged;
         }
