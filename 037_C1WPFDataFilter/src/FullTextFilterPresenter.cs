@@ -70,7 +70,13 @@ namespace C1.WPF.DataFilter
             // initialized, Loaded does nothing more.
             if (!IsUIInitialized)
             {
-                ApplyTemplate();
+                // A presenter loaded again after unloading keeps its applied template, so its UI is
+                // set up again here.
+                if (!ApplyTemplate() && _elementTxtSearchBox != null)
+                {
+                    IsUIInitialized = true;
+                    InitializeUI();
+                }
             }
         }
 
@@ -82,8 +88,8 @@ namespace C1.WPF.DataFilter
             }
 
             // Clearing the flag makes a repeated Unloaded return early.
-            IsUIInitialized = false;
             FinalizeUI();
+            IsUIInitialized = false;
         }
 
         void IFilterPresenter.FinalizeUI()
