@@ -121,6 +121,9 @@ namespace C1.WPF.Input {
 				OnAutoComplete(e);
 				// Handlers may defer the result, so nothing is applied until all deferrals finish.
 				await e.WaitDeferralsAsync();
+				if (text != Text) {
+					return;
+				}
 				// We dont want to trigger autocomplete when we are setting away text.
 				try {
 					_afterAutoComplete = true;
