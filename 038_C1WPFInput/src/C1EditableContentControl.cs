@@ -217,9 +217,9 @@ namespace C1.WPF.Input
         protected sealed override void OnContentChanged(object oldContent, object newContent)
         {
             base.OnContentChanged(oldContent, newContent);
-            // Sealed so that every Content assignment, including one from XAML or a binding, also
-            // flows into ActualContent.
-            if (ActualContent != newContent)
+            // Sealed so that, unless SeparateActualContent is set, every Content assignment,
+            // including one from XAML or a binding, also flows into ActualContent.
+            if (!SeparateActualContent && ActualContent != newContent)
             {
                 ActualContent = newContent;
             }
