@@ -512,6 +512,7 @@ namespace C1.WPF.Input
             // The first key is held until focus arrives, because the text box is only written in
             // the GotFocus handler.
             keyChar = inputEventArgs.Text;
+            GotFocus -= NumericColumn_GotFocus;
             GotFocus += NumericColumn_GotFocus;
             return true;
         }
@@ -524,6 +525,7 @@ namespace C1.WPF.Input
                 GotFocus -= NumericColumn_GotFocus;
                 return;
             }
+            GotFocus -= NumericColumn_GotFocus;
             _elementText.Text = keyChar;
             // After a lone decimal separator the caret is left where it is. After any other key it
             // goes past the key text.
