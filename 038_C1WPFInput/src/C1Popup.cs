@@ -210,6 +210,8 @@ namespace C1.WPF.Input
                 _root = (FrameworkElement)ActualPlacementTarget.C1GetRootVisual();
             }
 
+            // Each opening starts without a baseline, so the first layout pass only records one.
+            _lastPlacementTargetPosition = null;
             // _root must be assigned first, since both calls read it.
             this.AttachEvents();
             // Offsets are computed once on open; later changes arrive through the size, layout and
