@@ -159,6 +159,7 @@ namespace C1.WPF.Input
 					}
 				}
 			}
+			base.Dispose(disposing);
 		}
 	}
 
