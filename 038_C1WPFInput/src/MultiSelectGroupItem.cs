@@ -166,7 +166,7 @@ namespace C1.WPF.Input
                         // length.
                         bool moveFront = d0 > 0;
                         int rstart = moveFront ? e.OldStartingIndex + e.OldItems.Count : e.NewStartingIndex;
-                        int rend = moveFront ? e.NewStartingIndex : e.OldStartingIndex - e.OldItems.Count;
+                        int rend = moveFront ? e.NewStartingIndex + e.OldItems.Count - 1 : e.OldStartingIndex - 1;
                         foreach (var item in GetCachedItems(rstart, rend))
                         {
                             item.Item.DataIndex += moveFront ? -e.OldItems.Count : e.OldItems.Count;
