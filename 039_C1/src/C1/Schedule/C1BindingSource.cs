@@ -1285,11 +1285,10 @@ namespace C1.Schedule
             else if (_listINotifyCollectionChanged != null)
             {
                 _listINotifyCollectionChanged.CollectionChanged += List_CollectionChanged;
-                // Every item must implement INotifyPropertyChanged, or the cast in foreach throws
-                // InvalidCastException.
-                foreach (INotifyPropertyChanged ch in _list)
+                // Only items that implement INotifyPropertyChanged are hooked; others and nulls are skipped.
+                foreach (object ch in _list)
                 {
-                    ch.PropertyChanged += List_PropertyChanged;
+                    HookItemPropertyChanged(ch as INotifyPropertyChanged);
                 }
             }
         }
@@ -1303,9 +1302,9 @@ namespace C1.Schedule
             {
                 // Items are unhooked before the collection so no change arrives between the two
                 // steps.
-                foreach (INotifyPropertyChanged ch in _list)
+                foreach (object ch in _list)
                 {
-                    ch.PropertyChanged -= List_PropertyChanged;
+                    UnhookItemPropertyChanged(ch as INotifyPropertyChanged);
                 }
                 _listINotifyCollectionChanged.CollectionChanged -= List_CollectionChanged;
             }
@@ -1544,8 +1543,10 @@ namespace C1.Schedule
                 {
                     return typeof(object);
                 }
-                // A null member value falls back to the member's declared type.
-                data = prop.GetValue(dataSource) ?? prop.PropertyType;
+                // For a list the member is read from the first item; a null member value, or no
+                // item, falls back to the member's declared type.
+                object item = dataSource is IEnumerable ? GetFirstOrDefaultEnumerableItem((IEnumerable)dataSource) : dataSource;
+                data = (item == null ? null : prop.GetValue(item)) ?? prop.PropertyType;
             }
             Type type = data as Type;
             if (type != null)
