@@ -21,7 +21,7 @@ namespace C1.Schedule
         }
 
         internal CategoryCollection(object owner)
-            : base(null)
+            : base(owner)
         {            
             // Because of this call, a collection is empty only after it has been cleared
             // explicitly.
