@@ -78,7 +78,7 @@ namespace C1.Schedule
         {
             foreach (DateTime d in days)
             {
-                if (_list.BinarySearch(d) >= 0)
+                if (_list.BinarySearch(d.Date) >= 0)
                     return true;
             }
             return false;
@@ -88,7 +88,7 @@ namespace C1.Schedule
         {
             foreach (DateTime d in days)
             {
-                if (_list.BinarySearch(d) >= 0)
+                if (_list.BinarySearch(d.Date) >= 0)
                     return true;
             }
             return false;
