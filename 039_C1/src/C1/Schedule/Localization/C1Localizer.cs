@@ -27,7 +27,7 @@ namespace C1.Schedule.Localization
 
 		/// <summary>
 		/// Runs once per type; every later lookup shares this one cache, which is keyed by
-		/// dictionary name and then by culture.
+		/// assembly and dictionary name and then by culture.
 		/// </summary>
 		static C1Localizer()
 		{
@@ -218,8 +218,8 @@ namespace C1.Schedule.Localization
 
 		/// <summary>
 		/// Caches per dictionary and culture, including null results, so a missing set is searched
-		/// for only once per dictionary and culture. The cache key leaves out the assembly name, so
-		/// the first assembly asked for a dictionary decides every later result.
+		/// for only once per dictionary and culture. The cache key includes the assembly name, so
+		/// each assembly keeps its own sets for a dictionary.
 		/// </summary>
 		private static ResourceSet GetOrAddResourceSet(string assemblyName, string resourceDictionary, CultureInfo culture)
 		{
@@ -227,9 +227,10 @@ namespace C1.Schedule.Localization
 			Dictionary<CultureInfo, ResourceSet> cultureResourceSets;
 			Assembly assembly;
 			// Find ResourceSets, which has been created earlier, for the specific resource dictionary and culture.
+			var cacheKey = assemblyName + "," + resourceDictionary;
 			lock (_storedResourceSets)
 			{
-				if (_storedResourceSets.TryGetValue(resourceDictionary, out cultureResourceSets))
+				if (_storedResourceSets.TryGetValue(cacheKey, out cultureResourceSets))
 				{
 					lock (cultureResourceSets)
 						if (cultureResourceSets.TryGetValue(culture, out resourceSet))
@@ -238,7 +239,7 @@ namespace C1.Schedule.Localization
 				else
 				{
 					cultureResourceSets = new Dictionary<CultureInfo, ResourceSet>();
-					_storedResourceSets.Add(resourceDictionary, cultureResourceSets);
+					_storedResourceSets.Add(cacheKey, cultureResourceSets);
 				}
 			}
 
