@@ -1102,15 +1102,13 @@ namespace C1.Schedule
 			List<DateTime> list = new List<DateTime>();
 			DateTime occ;
 			DateTime ps = start.Date < _patternStartDate ? _patternStartDate : start.Date;
-			DateTime pe = end.Date > _patternEndDate ? _patternEndDate : end.Date;
-			// If start and end are the same date, the range is widened by one minute so that the
-			// single day is still checked.
-			pe = (ps == pe) ? ps.AddMinutes(1) : pe;
+			DateTime pe = (!_noEndDate && end.Date > _patternEndDate) ? _patternEndDate : end.Date;
 			// When the end is the open limit, the scan is capped at one year so the day loop stays
 			// finite.
 			if (pe == _daysLimit)
 				pe = ps.AddYears(1);
-			for (occ = ps; occ < pe; occ = occ.AddDays(1))
+			// Both the start and the end day are checked.
+			for (occ = ps; occ <= pe; occ = occ.AddDays(1))
 			{
 				if (IsValidOccurrence(occ, calendar)) list.Add(occ);
 			}
@@ -1286,10 +1284,9 @@ namespace C1.Schedule
 
 			if (RecurrenceType == RecurrenceTypeEnum.Workdays || RecurrenceType == RecurrenceTypeEnum.Weekly)
 			{
-				// This subtracts (DayOfWeek - WeekStart) days. If the pattern starts on a day
-				// earlier in the enum than WeekStart, the difference is negative, so it adds days
-				// instead.
-				_firstDayOfWeek = PatternStartDate.Date.Subtract(TimeSpan.FromDays((int)PatternStartDate.DayOfWeek - (int)calendar.WeekStart));
+				// This subtracts (DayOfWeek - WeekStart) days, taken modulo 7, so the anchor never
+				// lies after the pattern start.
+				_firstDayOfWeek = PatternStartDate.Date.Subtract(TimeSpan.FromDays(((int)PatternStartDate.DayOfWeek - (int)calendar.WeekStart + 7) % 7));
 				// A weekly pattern with a count but no weekdays could never reach its count, and
 				// the loop below would spin to DateTime.MaxValue. Ending it on its start date
 				// stops that.
@@ -1332,9 +1329,10 @@ namespace C1.Schedule
 
 		internal RecurrencePattern CreateCopy()
 		{
-			// The shallow copy shares the weekday list until SetDirty rebuilds it. The exception
+			// The shallow copy gets its own weekday list. The exception
 			// lists are cloned, and the copy is detached from the owner.
 			RecurrencePattern rc = (RecurrencePattern)MemberwiseClone();
+			rc._dayOfWeekList = new List<DayOfWeek>(_dayOfWeekList);
 			rc._exceptions = Exceptions.CreateCopy();
 			rc._removed = RemovedOccurrences.CreateCopy();
 			rc.Owner = null;
