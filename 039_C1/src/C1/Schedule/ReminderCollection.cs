@@ -250,7 +250,12 @@ namespace C1.Schedule
 			// The change is raised for the new item before the base replace, and recurring masters
 			// are never stored.
 			RaiseReminderChange(this, new ReminderEventArgs(item));
-			if (!item.ParentAppointment.IsRecurring) base.SetItem(index, item);
+			if (!item.ParentAppointment.IsRecurring)
+			{
+				Reminder oldReminder = this.Items[index];
+				if (oldReminder != item) KillReminder(oldReminder);
+				base.SetItem(index, item);
+			}
 		}
 
 		#endregion C1ObservableCollection implementation
