@@ -61,19 +61,19 @@ namespace C1.Schedule
 			var culture = storage == null ? CalendarInfo.Culture : ((C1ScheduleStorage)storage.ScheduleStorage).Info.CultureInfo;
 			Status busy = this[StatusTypeEnum.Busy];
 			if (busy != null)
-				busy.Text = busy.MenuCaption = Localization.C1Localizer.GetString("Statuses", "Busy", "Busy");
+				busy.Text = busy.MenuCaption = new Status(StatusTypeEnum.Busy, culture).Text;
 			Status free = this[StatusTypeEnum.Free];
 			if (free != null)
-				free.Text = free.MenuCaption = Localization.C1Localizer.GetString("Statuses", "Free", "Free");
+				free.Text = free.MenuCaption = new Status(StatusTypeEnum.Free, culture).Text;
 			Status outOfOffice = this[StatusTypeEnum.OutOfOffice];
 			if (outOfOffice != null)
-				outOfOffice.Text = outOfOffice.MenuCaption = Localization.C1Localizer.GetString("Statuses", "OutOfOffice", "Out Of Office");
+				outOfOffice.Text = outOfOffice.MenuCaption = new Status(StatusTypeEnum.OutOfOffice, culture).Text;
 			Status tentative = this[StatusTypeEnum.Tentative];
 			if (tentative != null)
-				tentative.Text = tentative.MenuCaption = Localization.C1Localizer.GetString("Statuses", "Tentative", "Tentative");
+				tentative.Text = tentative.MenuCaption = new Status(StatusTypeEnum.Tentative, culture).Text;
 			Status workingElsewhere = this[StatusTypeEnum.WorkingElsewhere];
 			if (workingElsewhere != null)
-				workingElsewhere.Text = workingElsewhere.MenuCaption = Localization.C1Localizer.GetString("Statuses", "WorkingElsewhere", "Working Elsewhere");
+				workingElsewhere.Text = workingElsewhere.MenuCaption = new Status(StatusTypeEnum.WorkingElsewhere, culture).Text;
 		}
 
 		/// <summary>
