@@ -103,10 +103,12 @@ namespace C1.Schedule
 				}
 				else
 				{
-					// A null collection is dereferenced here, so assigning null throws instead of
-					// clearing the mappings.
-					Mappings.IdMapping = null;
-					Mappings.IndexMapping = null;
+					// A null collection holds no Id and Index mappings, so there is nothing to clear.
+					if (Mappings != null)
+					{
+						Mappings.IdMapping = null;
+						Mappings.IndexMapping = null;
+					}
 				}
 			}
 		}
