@@ -69,9 +69,12 @@ namespace C1.Schedule
 		{
 			get
 			{
-					// The match is made by substring on the standard name, so the first zone
-					// containing that name is returned.
-					return GetTimeZone(System.TimeZoneInfo.Local.StandardName);
+					// The zone with the local Id is returned; without one, the match falls back
+					// to the standard name.
+					var local = System.TimeZoneInfo.Local;
+					foreach (TimeZoneInfo tz in _tzs)
+						if (tz._timeZoneInfo.Id == local.Id) return tz;
+					return GetTimeZone(local.StandardName);
 			}
 		}
 
@@ -125,10 +128,18 @@ namespace C1.Schedule
 		{
 			// A null or empty name means the local zone.
 			if (String.IsNullOrEmpty(name)) name = CurrentTimeZone.StandardName;
+			foreach (TimeZoneInfo tz in _tzs)
+			{
+				if (tz._timeZoneInfo.Id == name || tz.DisplayName == name ||
+					tz.StandardName == name || tz.DaylightName == name)
+				{
+					return tz;
+				}
+			}
 			foreach (TimeZoneInfo tz in TimeZones)
 			{
-				// Matching is a case-sensitive substring test on Id, display, standard and
-				// daylight names; the first match in list order is returned.
+				// Without an exact match, a case-sensitive substring test is made on Id, display,
+				// standard and daylight names; the first match in list order is returned.
 				if (tz._timeZoneInfo.Id.Contains(name) ||
 					tz.DisplayName.Contains(name) ||
 					tz.StandardName.Contains(name) ||
