@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.Json.Serialization;
 using Prisarix.Core.ControlProperties;
 
@@ -49,7 +50,7 @@ namespace Prisarix.Core.BaseTerm
             set
             {
                 _columnWidth = value;
-                _columnWidthS = value.ToString();
+                _columnWidthS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
         public String ColumnWidthS
@@ -58,9 +59,9 @@ namespace Prisarix.Core.BaseTerm
             set
             {
                 _columnWidthS = value;
-                // Null or empty gives 0. Other text that Double.Parse rejects throws
+                // Null or empty gives 0. Other text that is no number throws
                 // FormatException, whether it is assigned or deserialized.
-                _columnWidth = String.IsNullOrEmpty(value) ? 0 : Double.Parse(value);
+                _columnWidth = String.IsNullOrEmpty(value) ? 0 : PropertyUtils.ParseSize(value);
             }
         }
         private Double _columnWidth;
@@ -77,7 +78,7 @@ namespace Prisarix.Core.BaseTerm
             set
             {
                 _detailFieldWidth = value;
-                _detailFieldWidthS = value.ToString();
+                _detailFieldWidthS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
         public String DetailFieldWidthS
@@ -86,7 +87,7 @@ namespace Prisarix.Core.BaseTerm
             set
             {
                 _detailFieldWidthS = value;
-                _detailFieldWidth = String.IsNullOrEmpty(value) ? 0 : Double.Parse(value);
+                _detailFieldWidth = String.IsNullOrEmpty(value) ? 0 : PropertyUtils.ParseSize(value);
             }
         }
         private Double _detailFieldWidth;
@@ -103,7 +104,7 @@ namespace Prisarix.Core.BaseTerm
             set
             {
                 _detailFieldHeight = value;
-                _detailFieldHeightS = value.ToString();
+                _detailFieldHeightS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
         public String DetailFieldHeightS
@@ -112,7 +113,7 @@ namespace Prisarix.Core.BaseTerm
             set
             {
                 _detailFieldHeightS = value;
-                _detailFieldHeight = String.IsNullOrEmpty(value) ? 0 : Double.Parse(value);
+                _detailFieldHeight = String.IsNullOrEmpty(value) ? 0 : PropertyUtils.ParseSize(value);
             }
         }
         private Double _detailFieldHeight;

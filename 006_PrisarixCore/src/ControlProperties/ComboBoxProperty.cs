@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.Json.Serialization;
 using System.Windows;
 using System.Windows.Media;
@@ -90,7 +91,7 @@ namespace Prisarix.Core.ControlProperties
             get => _fontSize;
             set {
                 _fontSize = value;
-                _fontSizeS = value.ToString();
+                _fontSizeS = value.ToString(CultureInfo.InvariantCulture);
             }
         }        
         private string? _fontSizeS;
@@ -98,7 +99,7 @@ namespace Prisarix.Core.ControlProperties
             get => _fontSizeS; 
             set {
                 _fontSizeS = value;
-                _fontSize = double.Parse(value);
+                _fontSize = PropertyUtils.ParseSize(value);
             }
         }
 
@@ -125,7 +126,7 @@ namespace Prisarix.Core.ControlProperties
             get => _height;
             set {
                 _height = value;
-                _heightS = value.ToString();
+                _heightS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
         
@@ -135,8 +136,9 @@ namespace Prisarix.Core.ControlProperties
             set {
                 _heightS = value;
                 // Throws on null or non-numeric text, so a saved null HeightS fails the load.
-                // Parse and ToString both follow the current culture.
-                _height = double.Parse(value);
+                // Written in the invariant culture; text that the current culture wrote before
+                // still reads.
+                _height = PropertyUtils.ParseSize(value);
             }
         }
         // 横アラインメント
@@ -152,7 +154,7 @@ namespace Prisarix.Core.ControlProperties
             get => _maxHeight;
             set {
                 _maxHeight = value;
-                _maxHeightS = value.ToString();
+                _maxHeightS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
         
@@ -161,7 +163,7 @@ namespace Prisarix.Core.ControlProperties
             get => _maxHeightS; 
             set {
                 _maxHeightS = value;
-                _maxHeight = double.Parse(value);
+                _maxHeight = PropertyUtils.ParseSize(value);
             }
         }
         // 最大幅
@@ -171,7 +173,7 @@ namespace Prisarix.Core.ControlProperties
             get => _maxWidth;
             set {
                 _maxWidth = value;
-                _maxWidthS = value.ToString();
+                _maxWidthS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
         
@@ -180,7 +182,7 @@ namespace Prisarix.Core.ControlProperties
             get => _maxWidthS; 
             set {
                 _maxWidthS = value;
-                _maxWidth = double.Parse(value);
+                _maxWidth = PropertyUtils.ParseSize(value);
             }
         }
         // 最小高さ
@@ -214,7 +216,7 @@ namespace Prisarix.Core.ControlProperties
             get => _width;
             set {
                 _width = value;
-                _widthS = value.ToString();
+                _widthS = value.ToString(CultureInfo.InvariantCulture);
             }
         }
         
@@ -223,7 +225,7 @@ namespace Prisarix.Core.ControlProperties
             get => _widthS; 
             set {
                 _widthS = value;
-                _width = double.Parse(value);
+                _width = PropertyUtils.ParseSize(value);
             }
         }
         public string? ExProperty { get; set; }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Windows;
 using System.Windows.Media;
 using System.Text.Json.Serialization;
@@ -73,12 +74,12 @@ namespace Prisarix.Core.ControlProperties
         private double _fontSize;
         private string _fontSizeS;
         [JsonIgnore]
-        public double FontSize { get { return _fontSize; } set { _fontSize = value; _fontSizeS = value.ToString(); } }
+        public double FontSize { get { return _fontSize; } set { _fontSize = value; _fontSizeS = value.ToString(CultureInfo.InvariantCulture); } }
         /// <summary>
-        /// double.Parse throws on null or empty text and uses the current culture. FontSizeS must
-        /// therefore hold a number written under that same culture.
+        /// The parse throws on null or empty text. FontSizeS holds a number written in the
+        /// invariant culture, or one that the current culture wrote before.
         /// </summary>
-        public string FontSizeS { get { return _fontSizeS; } set { _fontSizeS = value; _fontSize = double.Parse(value); } }
+        public string FontSizeS { get { return _fontSizeS; } set { _fontSizeS = value; _fontSize = PropertyUtils.ParseSize(value); } }
  
         public ExFontStretches FontStretch { get; set; }
         public ExFontStyles FontStyle { get; set; }
@@ -90,8 +91,8 @@ namespace Prisarix.Core.ControlProperties
         private double _height;
         private string _heightS;
         [JsonIgnore]
-        public double Height { get { return _height; } set { _height = value; _heightS = value.ToString(); } }
-        public string HeightS { get { return _heightS; } set { _heightS = value; _height = double.Parse(value); } }
+        public double Height { get { return _height; } set { _height = value; _heightS = value.ToString(CultureInfo.InvariantCulture); } }
+        public string HeightS { get { return _heightS; } set { _heightS = value; _height = PropertyUtils.ParseSize(value); } }
  
         public HorizontalAlignment HorizontalAlignment { get; set; }
         public HorizontalAlignment HorizontalContentAlignment { get; set; }
@@ -100,14 +101,14 @@ namespace Prisarix.Core.ControlProperties
         private double _maxHeight;
         private string _maxHeightS;
         [JsonIgnore]
-        public double MaxHeight { get { return _maxHeight; } set { _maxHeight = value; _maxHeightS = value.ToString(); } }
-        public string MaxHeightS { get { return _maxHeightS; } set { _maxHeightS = value; _maxHeight = double.Parse(value); } }
+        public double MaxHeight { get { return _maxHeight; } set { _maxHeight = value; _maxHeightS = value.ToString(CultureInfo.InvariantCulture); } }
+        public string MaxHeightS { get { return _maxHeightS; } set { _maxHeightS = value; _maxHeight = PropertyUtils.ParseSize(value); } }
  
         private double _maxWidth;
         private string _maxWidthS;
         [JsonIgnore]
-        public double MaxWidth { get { return _maxWidth; } set { _maxWidth = value; _maxWidthS = value.ToString(); } }
-        public string MaxWidthS { get { return _maxWidthS; } set { _maxWidthS = value; _maxWidth = double.Parse(value); } }
+        public double MaxWidth { get { return _maxWidth; } set { _maxWidth = value; _maxWidthS = value.ToString(CultureInfo.InvariantCulture); } }
+        public string MaxWidthS { get { return _maxWidthS; } set { _maxWidthS = value; _maxWidth = PropertyUtils.ParseSize(value); } }
  
         public double MinHeight { get; set; }
         public double MinWidth { get; set; }
@@ -137,8 +138,8 @@ namespace Prisarix.Core.ControlProperties
         private double _width;
         private string _widthS;
         [JsonIgnore]
-        public double Width { get { return _width; } set { _width = value; _widthS = value.ToString(); } }
-        public string WidthS { get { return _widthS; } set { _widthS = value; _width = double.Parse(value); } }
+        public double Width { get { return _width; } set { _width = value; _widthS = value.ToString(CultureInfo.InvariantCulture); } }
+        public string WidthS { get { return _widthS; } set { _widthS = value; _width = PropertyUtils.ParseSize(value); } }
 
         public string ExProperty { get; set; }
 
