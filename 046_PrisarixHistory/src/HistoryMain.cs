@@ -1828,7 +1828,7 @@ Background=""{backgroundColorRow}""
 
             TimeSpan timeSpanStringFormat = (TimeSpan)timeSpan;
             // The cast truncates toward zero. 26:05:03 gives 26. A span of -0:30 gives 0, so the
-            // minus sign only survives through {Sign}.
+            // minus sign is written apart from the hours.
             int sumHours = (int)timeSpanStringFormat.TotalHours;
             // Minutes and seconds are made positive so that a negative span shows its sign once,
             // in the hours or {Sign}, not on every part.
@@ -1837,8 +1837,9 @@ Background=""{backgroundColorRow}""
 
             if (string.IsNullOrEmpty(format))
             {
-                // With no format there is no zero padding. 26:05:03 renders as "26:5:3".
-                return $"{sumHours}:{minutes}:{seconds}";
+                // With no format there is no zero padding. 26:05:03 renders as "26:5:3", and
+                // -0:30:00 as "-0:30:0".
+                return $"{(timeSpanStringFormat < TimeSpan.Zero ? "-" : "")}{Math.Abs(sumHours)}:{minutes}:{seconds}";
             }
             else
             {

@@ -702,14 +702,14 @@ namespace Prisarix.Export.OneNoteExport
             if (timeSpan == null) { return ""; }
             var x = timeSpan.Value;
             // Hours are totalled past 24, so 1 day 2:05:09 becomes 26 hours. Minutes and seconds
-            // are absolute, so only the hours carry a minus sign.
+            // are absolute, and the sign is written once in front.
             var totalHours = (int)x.TotalHours;
             var m = Math.Abs(x.Minutes);
             var s = Math.Abs(x.Seconds);
-            // The default output is not zero-padded: 26 hours, 5 minutes, 9 seconds gives
-            // "26:5:9".
-            if (string.IsNullOrEmpty(format)) { return $"{totalHours}:{m}:{s}"; }
             var sign = x < TimeSpan.Zero ? "-" : "";
+            // The default output is not zero-padded: 26 hours, 5 minutes, 9 seconds gives
+            // "26:5:9", and -0:30:00 gives "-0:30:0".
+            if (string.IsNullOrEmpty(format)) { return $"{sign}{Math.Abs(totalHours)}:{m}:{s}"; }
             // The TimeSpan is formatted first, and then the {SumHours} and {Sign} markers are
             // replaced, so the format has to get those markers through TimeSpan.ToString intact.
             return x.ToString(format).Replace("{SumHours}", totalHours.ToString()).Replace("{Sign}", sign);
