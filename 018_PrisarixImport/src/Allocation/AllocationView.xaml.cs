@@ -190,7 +190,7 @@ namespace Prisarix.Import.Allocation
             if (draggedRow < rowNum)
             {
                 // 挿入位置 > ソースの場合は挿入位置を調整
-                if (rowNum > this.draggedRow + draggingData.Count)
+                if (rowNum >= this.draggedRow + draggingData.Count)
                 {
                     rowNum -= draggingData.Count;
                 }
