@@ -387,6 +387,10 @@ namespace Prisarix.Config.CateConfig {
             _exportImportUtils.ImportCategorySet(context, path + @"\CategorySet.csv", false, true);
             context.SaveChanges();
             LoadContextAndList();
+            // The selected set and its member list belong to the replaced context, so edits to
+            // them would never be saved.
+            CategoryListOfSelectedSet.Clear();
+            SelectedCategorySet = null!;
         }
 
         /// <summary>
