@@ -7,6 +7,7 @@ using Prisarix.Core.BaseTerm;
 using Prisarix.Core.Entity;
 using Prisarix.Core.Setting;
 using Prisarix.Import;
+using Prisarix.Import.Allocation;
 using Prisarix.Import.TextParse;
 using Prisarix.Tests.Core;
 using DryIoc;
@@ -31,6 +32,17 @@ public class ParseImportTests
         ParseImport.InfoInterfaceFromContent(item, info, 3, messages, new List<CategoryUnregistered>());
 
         Assert.Equal("3行：整数1の、「十二」は、整数に変換できません。\r\n", messages.ToString());
+    }
+
+    [Fact]
+    public void A_header_name_read_before_any_CSV_is_loaded_is_reported_not_thrown()
+    {
+        // The import window's CSV holds no rows until a file is chosen.
+        var csv = new AllocationCSV();
+        var error = "";
+
+        Assert.Equal("", csv.GetValue(1, "氏名", ref error));
+        Assert.Equal("氏名はヘッダー名ではありません。", error);
     }
 
     [WindowsFact]
