@@ -173,7 +173,7 @@ internal static class MathFunctions
     {
         double number = Expression.GetDouble(p[0]);
         double divisor = Expression.GetDouble(p[1]);
-        return (int)(number / divisor);
+        return Math.Truncate(number / divisor);
     }
 
     /// <summary>
@@ -209,7 +209,7 @@ internal static class MathFunctions
         else // spaces are integers
         {
             // integers truncation (spaces <= 0)
-            ret = (int)Math.Floor(number);
+            ret = Math.Floor(number);
             ret = ret - (ret % Math.Pow(10, spaces * -1));
         }
 
