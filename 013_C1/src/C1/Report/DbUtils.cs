@@ -84,10 +84,16 @@ namespace C1.Report
                     }
                   }
 
+                  // The skipped subtree is read up to its own end element, so the loop's next
+                  // read continues after it and nothing is written for it.
                   if (xhtmlFound)
                   {
-                    reader.Skip();
-                    writer.WriteEndElement();
+                    reader.MoveToElement();
+                    if (!isempty)
+                    {
+                      var depth = reader.Depth;
+                      while (reader.Read() && reader.Depth > depth) { }
+                    }
                     break;
                   }
 
