@@ -25,9 +25,8 @@ namespace C1.WPF.Document
     {
         /// <summary>
         /// Builds a transform that scales a width x height page uniformly into rect, centered on
-        /// the axis with spare room, optionally rotated by degrees. The aspect ratio is taken
-        /// before the swap, so for 90 or 270 the fit uses the unrotated ratio while the scale uses
-        /// the swapped sides.
+        /// the axis with spare room, optionally rotated by degrees. For 90 or 270 the fit and the
+        /// scale both use the swapped sides.
         /// </summary>
         private Matrix3x2 AlignInRect(Rect rect, double width, double height, float degrees = 0)
         {
@@ -41,6 +40,7 @@ namespace C1.WPF.Document
                 double tempValue = width;
                 width = height;
                 height = tempValue;
+                ratio = width / height;
             }
             // The rect is relatively wider than the page, so height limits the scale and the
             // leftover width is split evenly. Example: rect 800x600, page ratio 1.0 gives
