@@ -1328,6 +1328,7 @@ namespace C1.WPF.Document.Util
 				if (ffi == null)
 					continue;
 				GetGlyphs(r, r.TextStart, r.TextLength, glyphStart, ffi.FontFace.NativePointer, ref totalGlyphCount, out glyphCount);
+				glyphIndices = (short*)_glyphIndices.Ptr;
 				int missedCount = 0;
 				for (int i = 0; i < glyphCount; i++)
 					if (glyphIndices[glyphStart + i] == 0)
