@@ -443,9 +443,9 @@ namespace C1.WPF.Docking
                 Closed(this, EventArgs.Empty);
             }
 
-            // The shared context is dropped once it has no modal, no history and no active window.
-            // WindowOrder is not checked.
-            if (_context.ModalWindow.Count == 0 && _context.PreviousActiveWindows.Count == 0 && _context.ActiveWindow == null)
+            // The shared context is dropped once it has no window, no modal, no history and no
+            // active window.
+            if (_context.WindowOrder.Count == 0 && _context.ModalWindow.Count == 0 && _context.PreviousActiveWindows.Count == 0 && _context.ActiveWindow == null)
             {
                 _contexts.Remove(_canvas);
             }
