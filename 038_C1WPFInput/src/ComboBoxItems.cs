@@ -94,7 +94,7 @@ namespace C1.WPF.Input
 					{
 						var rev = mdelta > 0;
 						var startingIndex = rev ? e.OldStartingIndex + e.OldItems.Count : e.NewStartingIndex;
-						var endingIndex = rev ? e.NewStartingIndex : e.OldStartingIndex - e.OldItems.Count;
+						var endingIndex = rev ? e.NewStartingIndex + e.OldItems.Count - 1 : e.OldStartingIndex - 1;
 						foreach (var item in GetCachedItems(startingIndex, endingIndex))
 						{
 							item.Item.DataIndex += rev ? -e.OldItems.Count : e.OldItems.Count;
