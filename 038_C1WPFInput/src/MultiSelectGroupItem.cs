@@ -249,6 +249,7 @@ namespace C1.WPF.Input
                     }
                 }
             }
+            base.Dispose(disposing);
         }
     }
 }
