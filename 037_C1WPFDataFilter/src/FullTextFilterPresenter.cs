@@ -43,6 +43,7 @@ namespace C1.WPF.DataFilter
         private CheckBox _elementChkBoxMatchCase;
         private CheckBox _elementChkBoxMatchWholeWord;
         private TextBox _elementTxtSearchBox;
+        private FullTextFilter _subscribedFilter;
 
         #region ** dependency properties
 
@@ -101,14 +102,18 @@ namespace C1.WPF.DataFilter
 
         private void SubscribeFilterEvents()
         {
-            Filter.AttachedStateChanged += FilterOnAttachedStateChanged;
-            Filter.PropertyChanged += FilterOnPropertyChanged;
+            _subscribedFilter = Filter;
+            _subscribedFilter.AttachedStateChanged += FilterOnAttachedStateChanged;
+            _subscribedFilter.PropertyChanged += FilterOnPropertyChanged;
         }
 
         private void UnsubscribeFilterEvents()
         {
-            Filter.AttachedStateChanged -= FilterOnAttachedStateChanged;
-            Filter.PropertyChanged -= FilterOnPropertyChanged;
+            if (_subscribedFilter != null)
+            {
+                _subscribedFilter.AttachedStateChanged -= FilterOnAttachedStateChanged;
+                _subscribedFilter.PropertyChanged -= FilterOnPropertyChanged;
+            }
         }
 
         public void ImplementLocalization()
@@ -283,8 +288,8 @@ namespace C1.WPF.DataFilter
 
         private void FinalizeUI()
         {
-            // Filter events are removed whether or not the UI is initialized, so Filter must be
-            // non-null here. Part handlers are removed only while initialized, because the parts
+            // Filter events are removed from the filter they were added to, whether or not the UI
+            // is initialized. Part handlers are removed only while initialized, because the parts
             // are read in OnApplyTemplate.
             UnsubscribeFilterEvents();
 
