@@ -44,6 +44,7 @@ namespace C1.WPF.PropertyGrid
         /// <inheritdoc />
         public override void Attach(PasswordBox editor, PropertyGroup group, Action<PasswordBox, object> valueChanged)
         {
+            editor.IsEnabled = !group.IsReadOnly;
             editor.Password = group.GetValue<string>();
 
             // PasswordBox cannot bind its Password, so every change is forwarded through
