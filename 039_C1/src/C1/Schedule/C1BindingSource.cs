@@ -1323,9 +1323,9 @@ namespace C1.Schedule
                     // Items are reported one by one at consecutive indexes from the starting
                     // index; a starting index of -1 gives events at -1, 0, 1 and so on.
                     int index = e.NewStartingIndex;
-                    foreach (INotifyPropertyChanged obj in e.NewItems)
+                    foreach (object obj in e.NewItems)
                     {
-                        HookItemPropertyChanged(obj);
+                        HookItemPropertyChanged(obj as INotifyPropertyChanged);
                         var listChangedEventArgs = new ListChangedEventArgs(ListChangedType.ItemAdded, index);
                         OnListChanged(listChangedEventArgs);
                         ++index;
@@ -1335,9 +1335,9 @@ namespace C1.Schedule
                     index = e.OldStartingIndex;
                     // Each removal is reported at increasing indexes, so removing items at 3 and 4
                     // reports 3 then 4 even though the second one shifted.
-                    foreach (INotifyPropertyChanged obj in e.OldItems)
+                    foreach (object obj in e.OldItems)
                     {
-                        UnhookItemPropertyChanged(obj);
+                        UnhookItemPropertyChanged(obj as INotifyPropertyChanged);
                         ListChangedEventArgs listChangedEventArgs = new ListChangedEventArgs(ListChangedType.ItemDeleted, index);
                         OnListChanged(listChangedEventArgs);
                         ++index;
@@ -1348,17 +1348,17 @@ namespace C1.Schedule
                     // Replace and Move are reported as deletions of the old items followed by
                     // additions of the new ones.
                     index = e.OldStartingIndex;
-                    foreach (INotifyPropertyChanged obj in e.OldItems)
+                    foreach (object obj in e.OldItems)
                     {
-                        UnhookItemPropertyChanged(obj);
+                        UnhookItemPropertyChanged(obj as INotifyPropertyChanged);
                         ListChangedEventArgs listChangedEventArgs = new ListChangedEventArgs(ListChangedType.ItemDeleted, index);
                         OnListChanged(listChangedEventArgs);
                         ++index;
                     }
                     index = e.NewStartingIndex;
-                    foreach (INotifyPropertyChanged obj in e.NewItems)
+                    foreach (object obj in e.NewItems)
                     {
-                        HookItemPropertyChanged(obj);
+                        HookItemPropertyChanged(obj as INotifyPropertyChanged);
                         var listChangedEventArgs = new ListChangedEventArgs(ListChangedType.ItemAdded, index);
                         OnListChanged(listChangedEventArgs);
                         ++index;
