@@ -353,7 +353,7 @@ internal class VCalendarFormat : SchedulePersisterBase
     // EXRULEs either.
     while (rangePatterns.Count > 0)
     {
-      foreach (DateTime dt in rangePatterns[0].GetOccurrenceDates(pattern.PatternStartDate, pattern.PatternEndDate, Storage.Info))
+      foreach (DateTime dt in rangePatterns[0].GetOccurrenceDates(pattern.PatternStartDate, pattern.NoEndDate ? DateTime.MaxValue : pattern.PatternEndDate, Storage.Info))
       {
         if (apptInfo.removedDates.Contains(dt) == false)
         {
