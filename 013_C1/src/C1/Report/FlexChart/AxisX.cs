@@ -15,6 +15,6 @@ namespace C1.Report.FlexChart
 		internal override C1.Chart.Position DefaultPosition() { return C1.Chart.Position.Bottom; }
 		internal override C1.Chart.TickMark DefaultMajorTickMarks() => C1.Chart.TickMark.Outside;
 		/// <summary>Copies all values to a new instance of the same class.</summary>
-		public override object CreateSame() => new AxisX(null);
+		public override object CreateSame() => new AxisX(Owner as FlexChartField);
 	}
 }

@@ -15,6 +15,6 @@ namespace C1.Report.FlexChart
 		internal override bool DefaultMajorGrid() => true;
 		internal override bool DefaultAxisLine() => false;
 		/// <summary>Copies all values to a new instance of the same class.</summary>
-		public override object CreateSame() => new AxisY(null);
+		public override object CreateSame() => new AxisY(Owner as FlexChartField);
 	}
 }
