@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Microsoft.EntityFrameworkCore;
@@ -37,5 +38,29 @@ public class StartupDatabaseTests
         }
 
         Assert.False(helper.InitializeDatabase());
+    }
+
+    /// <summary>
+    /// On a Japanese PC the shipped display sets' sizes ("Infinity", written in the invariant
+    /// culture) are read while the new database is seeded; ja-JP writes infinity as "∞".
+    /// </summary>
+    [WindowsFact]
+    public void A_start_on_a_Japanese_PC_seeds_the_shipped_display_sets()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("ja-JP");
+        try
+        {
+            using var database = new CoreDatabase();
+            PortalContainer.Create();
+
+            Assert.True(new StandardStartupHelper().InitializeDatabase());
+            using var context = new PrisarixEntities();
+            Assert.All(context.DisplaySets.ToList(), x => Assert.Equal(double.PositiveInfinity, x.UIEx.WindowProperty.MaxHeight));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 }
