@@ -43,6 +43,7 @@ namespace C1.WPF.DataFilter
         private CheckBox _elementChkBoxMatchCase;
         private CheckBox _elementChkBoxMatchWholeWord;
         private TextBox _elementTxtSearchBox;
+        private FullTextFilter _subscribedFilter;
 
         #region ** dependency properties
 
@@ -70,7 +71,13 @@ namespace C1.WPF.DataFilter
             // initialized, Loaded does nothing more.
             if (!IsUIInitialized)
             {
-                ApplyTemplate();
+                // A presenter loaded again after unloading keeps its applied template, so its UI is
+                // set up again here.
+                if (!ApplyTemplate() && _elementTxtSearchBox != null)
+                {
+                    IsUIInitialized = true;
+                    InitializeUI();
+                }
             }
         }
 
@@ -82,8 +89,8 @@ namespace C1.WPF.DataFilter
             }
 
             // Clearing the flag makes a repeated Unloaded return early.
-            IsUIInitialized = false;
             FinalizeUI();
+            IsUIInitialized = false;
         }
 
         void IFilterPresenter.FinalizeUI()
@@ -95,14 +102,18 @@ namespace C1.WPF.DataFilter
 
         private void SubscribeFilterEvents()
         {
-            Filter.AttachedStateChanged += FilterOnAttachedStateChanged;
-            Filter.PropertyChanged += FilterOnPropertyChanged;
+            _subscribedFilter = Filter;
+            _subscribedFilter.AttachedStateChanged += FilterOnAttachedStateChanged;
+            _subscribedFilter.PropertyChanged += FilterOnPropertyChanged;
         }
 
         private void UnsubscribeFilterEvents()
         {
-            Filter.AttachedStateChanged -= FilterOnAttachedStateChanged;
-            Filter.PropertyChanged -= FilterOnPropertyChanged;
+            if (_subscribedFilter != null)
+            {
+                _subscribedFilter.AttachedStateChanged -= FilterOnAttachedStateChanged;
+                _subscribedFilter.PropertyChanged -= FilterOnPropertyChanged;
+            }
         }
 
         public void ImplementLocalization()
@@ -277,8 +288,8 @@ namespace C1.WPF.DataFilter
 
         private void FinalizeUI()
         {
-            // Filter events are removed whether or not the UI is initialized, so Filter must be
-            // non-null here. Part handlers are removed only while initialized, because the parts
+            // Filter events are removed from the filter they were added to, whether or not the UI
+            // is initialized. Part handlers are removed only while initialized, because the parts
             // are read in OnApplyTemplate.
             UnsubscribeFilterEvents();
 

@@ -1285,11 +1285,10 @@ namespace C1.Schedule
             else if (_listINotifyCollectionChanged != null)
             {
                 _listINotifyCollectionChanged.CollectionChanged += List_CollectionChanged;
-                // Every item must implement INotifyPropertyChanged, or the cast in foreach throws
-                // InvalidCastException.
-                foreach (INotifyPropertyChanged ch in _list)
+                // Only items that implement INotifyPropertyChanged are hooked; others and nulls are skipped.
+                foreach (object ch in _list)
                 {
-                    ch.PropertyChanged += List_PropertyChanged;
+                    HookItemPropertyChanged(ch as INotifyPropertyChanged);
                 }
             }
         }
@@ -1303,9 +1302,9 @@ namespace C1.Schedule
             {
                 // Items are unhooked before the collection so no change arrives between the two
                 // steps.
-                foreach (INotifyPropertyChanged ch in _list)
+                foreach (object ch in _list)
                 {
-                    ch.PropertyChanged -= List_PropertyChanged;
+                    UnhookItemPropertyChanged(ch as INotifyPropertyChanged);
                 }
                 _listINotifyCollectionChanged.CollectionChanged -= List_CollectionChanged;
             }
@@ -1324,9 +1323,9 @@ namespace C1.Schedule
                     // Items are reported one by one at consecutive indexes from the starting
                     // index; a starting index of -1 gives events at -1, 0, 1 and so on.
                     int index = e.NewStartingIndex;
-                    foreach (INotifyPropertyChanged obj in e.NewItems)
+                    foreach (object obj in e.NewItems)
                     {
-                        HookItemPropertyChanged(obj);
+                        HookItemPropertyChanged(obj as INotifyPropertyChanged);
                         var listChangedEventArgs = new ListChangedEventArgs(ListChangedType.ItemAdded, index);
                         OnListChanged(listChangedEventArgs);
                         ++index;
@@ -1336,9 +1335,9 @@ namespace C1.Schedule
                     index = e.OldStartingIndex;
                     // Each removal is reported at increasing indexes, so removing items at 3 and 4
                     // reports 3 then 4 even though the second one shifted.
-                    foreach (INotifyPropertyChanged obj in e.OldItems)
+                    foreach (object obj in e.OldItems)
                     {
-                        UnhookItemPropertyChanged(obj);
+                        UnhookItemPropertyChanged(obj as INotifyPropertyChanged);
                         ListChangedEventArgs listChangedEventArgs = new ListChangedEventArgs(ListChangedType.ItemDeleted, index);
                         OnListChanged(listChangedEventArgs);
                         ++index;
@@ -1349,17 +1348,17 @@ namespace C1.Schedule
                     // Replace and Move are reported as deletions of the old items followed by
                     // additions of the new ones.
                     index = e.OldStartingIndex;
-                    foreach (INotifyPropertyChanged obj in e.OldItems)
+                    foreach (object obj in e.OldItems)
                     {
-                        UnhookItemPropertyChanged(obj);
+                        UnhookItemPropertyChanged(obj as INotifyPropertyChanged);
                         ListChangedEventArgs listChangedEventArgs = new ListChangedEventArgs(ListChangedType.ItemDeleted, index);
                         OnListChanged(listChangedEventArgs);
                         ++index;
                     }
                     index = e.NewStartingIndex;
-                    foreach (INotifyPropertyChanged obj in e.NewItems)
+                    foreach (object obj in e.NewItems)
                     {
-                        HookItemPropertyChanged(obj);
+                        HookItemPropertyChanged(obj as INotifyPropertyChanged);
                         var listChangedEventArgs = new ListChangedEventArgs(ListChangedType.ItemAdded, index);
                         OnListChanged(listChangedEventArgs);
                         ++index;
@@ -1544,8 +1543,10 @@ namespace C1.Schedule
                 {
                     return typeof(object);
                 }
-                // A null member value falls back to the member's declared type.
-                data = prop.GetValue(dataSource) ?? prop.PropertyType;
+                // For a list the member is read from the first item; a null member value, or no
+                // item, falls back to the member's declared type.
+                object item = dataSource is IEnumerable ? GetFirstOrDefaultEnumerableItem((IEnumerable)dataSource) : dataSource;
+                data = (item == null ? null : prop.GetValue(item)) ?? prop.PropertyType;
             }
             Type type = data as Type;
             if (type != null)
