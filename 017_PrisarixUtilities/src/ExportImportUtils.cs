@@ -541,7 +541,7 @@ namespace Prisarix.Utilities
                 // The file name is the Title with characters not allowed in file names replaced.
                 // ImportReportItemWithReportFile later reads the first .json file in each folder,
                 // so extra JSON files there are ignored.
-                var safeTitle = string.Join("_", (report.Title ?? "").Split(Path.GetInvalidFileNameChars()));
+                var safeTitle = new FileUtils().MakeValidFileName(report.Title ?? "");
                 using var sw = new StreamWriter(d1 + "\\" + safeTitle + ".json");
                 sw.Write(jsonString);
 

@@ -113,7 +113,7 @@ public class DetailProperty : NotifyBase
             _fontSizeS = value;
             // double.Parse throws on null or non-numeric text, and by then the text has already
             // been replaced. Parsing tries the invariant culture first, then the current culture.
-            _fontSize = ParseSize(value);
+            _fontSize = PropertyUtils.ParseSize(value);
         }
     }
     public ExFontStretches FontStretch { get; set; }
@@ -146,7 +146,7 @@ public class DetailProperty : NotifyBase
         set
         {
             _heightS = value;
-            _height = ParseSize(value);
+            _height = PropertyUtils.ParseSize(value);
         }
     }
     public HorizontalAlignment HorizontalAlignment { get; set; }
@@ -170,7 +170,7 @@ public class DetailProperty : NotifyBase
         set
         {
             _maxHeightS = value;
-            _maxHeight = ParseSize(value);
+            _maxHeight = PropertyUtils.ParseSize(value);
         }
     }
 
@@ -191,7 +191,7 @@ public class DetailProperty : NotifyBase
         set
         {
             _maxWidthS = value;
-            _maxWidth = ParseSize(value);
+            _maxWidth = PropertyUtils.ParseSize(value);
         }
     }
     public double MinHeight { get; set; }
@@ -227,7 +227,7 @@ public class DetailProperty : NotifyBase
         set
         {
             _widthS = value;
-            _width = ParseSize(value);
+            _width = PropertyUtils.ParseSize(value);
         }
     }
 
@@ -237,11 +237,6 @@ public class DetailProperty : NotifyBase
     public string InnerAfterXAML { get; set; }
     public bool IsXAMLUse { get; set; }
     public string DetailXAML { get; set; }
-
-    static double ParseSize(string value) =>
-        double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out var result)
-            ? result
-            : double.Parse(value);
 
     /// <summary>
     /// Shallow copy
