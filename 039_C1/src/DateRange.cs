@@ -28,7 +28,7 @@ internal class DateRange
         TimeSpan timeSpan;
         // If the second part is not a date-time, it is read as a duration and added to the start.
         // For example, a 2 hour duration on a 9:00 start gives an 11:00 end.
-        if (!IcsFormat.TryParseDateTime(array[1], timeZone, out result.end))
+        if (array[1].IndexOfAny(new char[] { 'P', 'p' }) >= 0 || !IcsFormat.TryParseDateTime(array[1], timeZone, out result.end))
         {
             if (!IcsFormat.TryParseDuration(array[1], out timeSpan))
             {
