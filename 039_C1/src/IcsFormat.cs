@@ -360,7 +360,7 @@ internal static class IcsFormat
             wr.WriteLine("ACTION:DISPLAY");
             wr.WriteLine("DESCRIPTION:" + cliAppt.Subject);
         }
-        wr.WriteLine("TRIGGER:" + FormatDuration(cliAppt.ReminderTimeBeforeStart));
+        wr.WriteLine("TRIGGER:" + FormatDuration(cliAppt.ReminderTimeBeforeStart.Negate()));
         wr.WriteLine("END:VALARM");
     }
 
