@@ -180,7 +180,7 @@ internal class IcsTimeZone : TimeZoneInfo
 			}
                else
 			{
-				return _rules[firstDate];
+				break;
 			}
 		}
 
@@ -195,31 +195,32 @@ internal class IcsTimeZone : TimeZoneInfo
 		//Create unique entries for recurrence dates
 		int initialCount = _rules.Count;
 		// Only the periods that existed before this pass are walked. Periods added here have no
-		// RecurrenceDates, and since adding can shift keys, the index i can come to refer to a
-		// different period.
+		// RecurrenceDates, and the periods are taken from a snapshot so that adding keys does not
+		// change which period the index i refers to.
+		List<TimeZonePeriod> initialPeriods = new List<TimeZonePeriod>(_rules.Values);
 		for (int i = 0; i < initialCount; i++)
 		{
-			while (_rules[_rules.Keys[i]].RecurrenceDates.Count > 0)
+			while (initialPeriods[i].RecurrenceDates?.Count > 0)
 			{
 				//Takes the first remaining date and adds it to the rules list
-				DateTime newDateTime = _rules[_rules.Keys[i]].RecurrenceDates[0];
+				DateTime newDateTime = initialPeriods[i].RecurrenceDates[0];
 				if (!_rules.ContainsKey(newDateTime))
-					_rules.Add(newDateTime, new TimeZonePeriod(_rules[_rules.Keys[i]], newDateTime));
+					_rules.Add(newDateTime, new TimeZonePeriod(initialPeriods[i], newDateTime));
 
 				//Removes it from the old rule
-				_rules[_rules.Keys[i]].RecurrenceDates.RemoveAt(0);
+				initialPeriods[i].RecurrenceDates.RemoveAt(0);
 			}
 		}
 
 		//Create unique entries for recurrent rules
 		foreach (TimeZonePeriod tzr in new List<TimeZonePeriod>(_rules.Values))
 		{
-			// Periods created by the copy constructor have a null Recurrences list. Reaching one
-			// stops expansion of every period that follows it.
+			// Periods created by the copy constructor have a null Recurrences list. Such a
+			// period is skipped and expansion goes on with the next one.
 			if (tzr.Recurrences == null)
 			{
 				System.Diagnostics.Trace.WriteLine("iCal import: Historical time zone rules are null");
-				return;
+				continue;
 			}
 
 			foreach (RecurrenceState rule in tzr.Recurrences)
@@ -250,10 +251,11 @@ internal class IcsTimeZone : TimeZoneInfo
 						while (ruleDate < end)
 						{
 							// The first day of the month that matches the Nth-weekday rule becomes
-							// a period start. If that key already exists, Add throws.
+							// a period start. If that key already exists, it is kept as it is.
 							if (ruleDate >= dateTime && rule.IsOccurrenceDate(ruleDate, _storage.Info))
 							{
-								_rules.Add(ruleDate, new TimeZonePeriod(tzr, ruleDate));
+								if (!_rules.ContainsKey(ruleDate))
+									_rules.Add(ruleDate, new TimeZonePeriod(tzr, ruleDate));
 								break;
 							}
 							ruleDate = ruleDate.AddDays(1);
