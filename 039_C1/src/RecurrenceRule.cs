@@ -539,7 +539,7 @@ internal class RecurrenceRule
         }
         // If the result has more than one state, COUNT cannot be split across them, so the rule is
         // rejected.
-        if (states.Count > 1 && rule.count > 0)
+        if (list.Count > 1 && rule.count > 0)
         {
             return false;
         }
