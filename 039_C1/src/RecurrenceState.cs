@@ -30,6 +30,7 @@ internal class RecurrenceState
 		m_startDate = helper.m_startDate;
 		m_duration = helper.m_duration;
 		m_dowMask = helper.m_dowMask;
+		m_instance = helper.m_instance;
 		m_firstDoW = helper.m_firstDoW;
 		m_patternEndDate = helper.m_patternEndDate;
 		m_patternStartDate = helper.m_patternStartDate;
@@ -263,9 +264,9 @@ internal class RecurrenceState
 				break;
 
 			case RecurrenceTypeEnum.Monthly:
-				// The month test compares month numbers only, ignoring the year. For example, with
-				// Interval 2 and a start in March, April qualifies because (4 - 3 + 1) % 2 == 0.
-				if ((dt.Month - m_patternStartDate.Month + 1) % Interval == 0)
+				// The month test counts whole months from the pattern start, across years. For example,
+				// with Interval 2 and a start in March, May qualifies because (5 - 3) % 2 == 0.
+				if (((dt.Year - m_patternStartDate.Year) * 12 + dt.Month - m_patternStartDate.Month) % Interval == 0)
 				{
 					int da = CalendarInfo.Culture.Calendar.GetDaysInMonth(dt.Year, dt.Month);
 					// A day beyond the month's length falls back to the last day. For example,
@@ -279,7 +280,7 @@ internal class RecurrenceState
 			case RecurrenceTypeEnum.MonthlyNth:
 				if (m_patternDayList.Count == 0)
 					return false;
-				if ((dt.Month - m_patternStartDate.Month + 1) % Interval == 0 
+				if (((dt.Year - m_patternStartDate.Year) * 12 + dt.Month - m_patternStartDate.Month) % Interval == 0 
 					&& m_patternDayList.Contains(dt.DayOfWeek))
 					b = isInstanceRecurring(dt);
 				break;
@@ -393,7 +394,7 @@ internal class RecurrenceState
 				b = true;
 				lastDayOfWeek = date.AddDays(-1);
 				// The date is rejected if an earlier matching day already lies in the window.
-				while (firstDayOfWeek < lastDayOfWeek)
+				while (firstDayOfWeek <= lastDayOfWeek)
 				{
 					if (m_patternDayList.Contains(lastDayOfWeek.DayOfWeek))
 					{
