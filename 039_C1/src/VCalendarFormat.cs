@@ -62,9 +62,9 @@ internal class VCalendarFormat : SchedulePersisterBase
     _hasRecurring = false;
     foreach (Appointment a in Appointments)
     {
-      // Only the first appointment is looked at to decide whether a time zone is written.
+      // Any recurring appointment in the collection decides that a time zone is written.
       if (a.IsRecurring == false)
-        break;
+        continue;
       _hasRecurring = true;
       break;
     }
