@@ -22,7 +22,7 @@ namespace C1.Chart
 
             ICollectionView dataView = itemsSource as ICollectionView;
             // A view with no groups falls through and is treated like a plain sequence.
-            if (dataView != null && dataView.Groups.Count > 0)
+            if (dataView != null && dataView.Groups != null && dataView.Groups.Count > 0)
             {
                 return ParseGroupCV(dataView, binding);
             }
