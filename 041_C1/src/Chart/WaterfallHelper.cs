@@ -31,15 +31,15 @@ namespace C1.Chart
                 _intermediateTotalPos.Clear();
                 if (_waterfall.RelativeData)
                 {
-                    // In relative mode each output is this input plus the previous input, e.g. 5,
-                    // 3, 2 gives 5, 8, 5.
+                    // In relative mode each output is the running total of the inputs, e.g. 5,
+                    // 3, 2 gives 5, 8, 10.
                     double prev = 0, next = 0;
                     double[] relative = new double[original.Length];
                     for (int i = 0; i < relative.Length; i++)
                     {
                         next = original[i];
                         relative[i] = prev + next;
-                        prev = next;
+                        prev = relative[i];
                     }
                     _yValues = relative;
                 }
