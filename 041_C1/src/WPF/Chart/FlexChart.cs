@@ -118,6 +118,8 @@ namespace C1.WPF.Chart
         ObservableCollection<IChartLayer> _layers = new ObservableCollection<IChartLayer>();
         ObservableCollection<PlotArea> _plotAreas = new ObservableCollection<PlotArea>();
         ObservableCollection<IBehavior> _behaviors = new ObservableCollection<IBehavior>();
+        List<IBehavior> _attachedBehaviors = new List<IBehavior>();
+        List<IChartLayer> _attachedLayers = new List<IChartLayer>();
         DataLabel _dataLabel;
         IList<ISeries> _seriesList;
         internal const string CanvasElementName = "canvas";
@@ -864,8 +866,8 @@ namespace C1.WPF.Chart
             // The legend hit index is taken as a position in Series.
             var index = _legend.HitTest(pt.X, pt.Y);
             // In Funnel charts the legend entries map to a single series, so every legend hit
-            // toggles the first one. A miss (negative index) also becomes 0.
-            index = ChartType == ChartType.Funnel ? 0 : index; 
+            // toggles the first one. A miss (negative index) stays negative.
+            index = ChartType == ChartType.Funnel && index >= 0 ? 0 : index; 
             if (index >= 0 && index < this.Series.Count)
             {
                 var s = this.Series[index];
@@ -969,14 +971,14 @@ namespace C1.WPF.Chart
                 HandleLegendToggle(pt);
             }
 
-            // Series axes are added without de-duplication, so a shared axis can be hit-tested and
-            // toggled more than once per click.
+            // Series axes are added once each, so a shared axis is hit-tested and toggled only
+            // once per click.
             List<IAxis> axes = new List<IAxis>() { AxisX, AxisY };
             foreach (var ser in this.Series)
             {
-                if (ser.AxisX != null)
+                if (ser.AxisX != null && !axes.Contains(ser.AxisX))
                     axes.Add(ser.AxisX);
-                if (ser.AxisY != null)
+                if (ser.AxisY != null && !axes.Contains(ser.AxisY))
                     axes.Add(ser.AxisY);
             }
 
@@ -1108,7 +1110,7 @@ namespace C1.WPF.Chart
 
         /// <summary>
         /// Only Add, Remove and Reset are handled, so Replace and Move neither attach nor detach.
-        /// Reset normally reports no OldItems, so cleared behaviors are not detached.
+        /// On Reset, attached behaviors no longer in the collection are detached.
         /// </summary>
         void OnBehaviorCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
@@ -1116,12 +1118,14 @@ namespace C1.WPF.Chart
                 {
                     b.Chart = null;
                     b.OnDetach();
+                    _attachedBehaviors.Remove(b);
                 };
 
             Action<IBehavior> attach = b =>
                 {
                     b.Chart = this;
                     b.OnAttach();
+                    _attachedBehaviors.Add(b);
                 };
 
             if (e.Action == NotifyCollectionChangedAction.Add)
@@ -1140,9 +1144,10 @@ namespace C1.WPF.Chart
             }
             else if (e.Action == NotifyCollectionChangedAction.Remove || e.Action == NotifyCollectionChangedAction.Reset)
             {
-                if (e.OldItems != null)
+                IList oldItems = e.Action == NotifyCollectionChangedAction.Reset ? (IList)_attachedBehaviors.Where(x => !_behaviors.Contains(x)).ToList() : e.OldItems;
+                if (oldItems != null)
                 {
-                    foreach (var item in e.OldItems)
+                    foreach (var item in oldItems)
                     {
                         IBehavior b = item as IBehavior;
                         if (b != null)
@@ -1170,6 +1175,7 @@ namespace C1.WPF.Chart
                         if (l != null)
                         {
                             l.Chart = this;
+                            _attachedLayers.Add(l);
                             if (_layersCanvas != null && !(l is IAnnotationLayer))
                             {
                                 // Non-annotation layers are assumed to be Controls. The cast
@@ -1182,14 +1188,16 @@ namespace C1.WPF.Chart
             }
             else if (e.Action == NotifyCollectionChangedAction.Remove || e.Action == NotifyCollectionChangedAction.Reset)
             {
-                if (e.OldItems != null)
+                IList oldItems = e.Action == NotifyCollectionChangedAction.Reset ? (IList)_attachedLayers.Where(x => !_layers.Contains(x)).ToList() : e.OldItems;
+                if (oldItems != null)
                 {
-                    foreach (var item in e.OldItems)
+                    foreach (var item in oldItems)
                     {
                         var l = item as IChartLayer;
                         if (l != null)
                         {
                             l.Chart = null;
+                            _attachedLayers.Remove(l);
                             if (_layersCanvas != null && !(l is IAnnotationLayer))
                             {
                                 _layersCanvas.Children.Remove((item as Control));
