@@ -79,6 +79,7 @@ namespace C1.WPF.Chart.Interaction
                     }
 
                     _parentAxis = value;
+                    _initialized = false;
                     InitializeAxisScrollbar();
                 }
             }
