@@ -200,8 +200,8 @@ public class CalendarManager : NotifyBase, ICalendarManager
 
         }
 
-        // The script is built once from the settings read at that time; Refresh does not clear it,
-        // so later changes to the settings do not alter the generated code.
+        // The script is built from the settings read at that time; Refresh clears it,
+        // so it is rebuilt from the reread settings on the next call.
         if (CompiledScript is null)
         {
             StringBuilder stringBuilder = new();
@@ -292,6 +292,7 @@ public class CalendarManager : NotifyBase, ICalendarManager
         // IsLoadedContext makes that call reread the settings and replace the context.
         _contextLoadedYearMonthList.Clear();
         _showList.Clear();
+        CompiledScript = null;
         IsLoadedContext = false;
     }
 
