@@ -115,9 +115,11 @@ namespace C1.WPF.Core
                     if (!cancellationToken.IsCancellationRequested)
                     {
                         var currentTimeStamp = DateTime.Now;
-                        // With a zero Duration the ratio becomes infinite once the delay has
-                        // passed, so progress jumps straight to 1.
-                        currentProgress = Math.Max(0, Math.Min(1, (currentTimeStamp.Ticks - firstTimeStamp.Ticks) / (double)duration.Ticks));
+                        // With a zero Duration, progress jumps straight to 1 once the delay has
+                        // passed.
+                        currentProgress = duration.Ticks == 0
+                            ? (currentTimeStamp.Ticks >= firstTimeStamp.Ticks ? 1 : 0)
+                            : Math.Max(0, Math.Min(1, (currentTimeStamp.Ticks - firstTimeStamp.Ticks) / (double)duration.Ticks));
                         action.Invoke(easing != null ? easing.Ease(currentProgress) : currentProgress);
                     }
                 }
