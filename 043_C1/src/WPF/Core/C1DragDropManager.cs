@@ -396,7 +396,10 @@ namespace C1.WPF.Core
 			_keyMonitor.Focus();
 			// Runs one move pass right away so the target, cursor and marker reflect the start
 			// position before the pointer moves again.
-			_canvas_MouseMove(_canvas, e);
+			if (e != null)
+			{
+				_canvas_MouseMove(_canvas, e);
+			}
 		}
 
 		/// <summary>
@@ -449,6 +452,7 @@ namespace C1.WPF.Core
 			// The threshold uses the Manhattan distance: a move of 5 right and 4 down gives 9,
 			// which exceeds the default of 8 and starts the drag.
 			if (_sources.TryGetValue(sender as UIElement, out info)
+				&& (Keyboard.Modifiers & info.Keys) == info.Keys
 				&& (Math.Abs(e.CumulativeTranslation.X) + Math.Abs(e.CumulativeTranslation.Y)) > DragThreshold)
 			{
 				// Completing the helper's gesture here stops further DragDelta events while the
