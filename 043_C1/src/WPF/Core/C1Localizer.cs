@@ -281,7 +281,7 @@ namespace C1.WPF.Core
                     break;
                 }
 
-                if (targetType != null && grandParent.GetType().IsAssignableFrom(targetType)) return grandParent;
+                if (targetType != null && targetType.IsAssignableFrom(grandParent.GetType())) return grandParent;
 
                 parent = grandParent;
                 grandParent = null;
