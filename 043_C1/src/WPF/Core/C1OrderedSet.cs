@@ -361,9 +361,8 @@ namespace C1.WPF.Core
 					// only its tail, moved to removed.LowerBound: 5-8 with block 4-5 becomes 4-6.
 					if (r.LowerBound < removed.LowerBound)
                     {
-						// Reaching here means r ends exactly at removed.LowerBound, so only that
-						// last item is cut.
-						if (r.UpperBound <= removed.LowerBound)
+						// When r ends inside the block, only its part below the block is kept.
+						if (r.UpperBound <= removed.UpperBound)
 							adjusteds = new Range<int>[] {
 								new Range<int>(r.LowerBound, removed.LowerBound - 1) };
 						else
@@ -711,12 +710,8 @@ namespace C1.WPF.Core
                 {
                     if (range1.Overlaps(range2))
                     {
-                        res.Remove(range1);
-                        //Add the items in range1 not in range2:
-                        foreach (var r in range1.Substract(range2,
-                            number => number + 1,
-                            number => number - 1))
-                            res.Add(r);
+                        //Remove the items of range2 still in the result:
+                        res.Remove(range2);
                     }
                 }
             }
