@@ -730,7 +730,7 @@ namespace C1.WPF.Grid
 					continue;
 
 				// write this cell
-				if (sb.Length > 0)
+				if (ncols > 0 || sb.Length > 0)
 					sb.Append(parms[0]);
 				string s = GetCellText(p, row, col, format);
 				s = s.Replace(parms[1], parms[2]);
