@@ -375,7 +375,7 @@ namespace C1.WPF.Grid
                 case GridSortIconPosition.Left:
                 default:
                     sortPosition = new Rect(finalPosition.X, finalPosition.Y, sortsDesiredSize.Width, finalPosition.Height);
-                    titlePosition = new Rect(finalPosition.X + sortPosition.Width, finalPosition.Y, finalPosition.Width - sortPosition.Width, finalPosition.Height);
+                    titlePosition = new Rect(finalPosition.X + sortPosition.Width, finalPosition.Y, Math.Max(0, finalPosition.Width - sortPosition.Width), finalPosition.Height);
                     break;
 
                 case GridSortIconPosition.Inline:
