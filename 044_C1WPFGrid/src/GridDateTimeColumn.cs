@@ -111,7 +111,7 @@ namespace C1.WPF.Grid
                 };
                 datePicker.SetBackground(Grid.EditorBackground);
                 datePicker.SetForeground(Grid.EditorForeground);
-                datePicker.SelectedDate = val.Value.Date;
+                datePicker.SelectedDate = val?.Date;
                 datePicker.CustomFormat = Format ?? "";
                 if (Grid.PopupStyle != null)
                 {
