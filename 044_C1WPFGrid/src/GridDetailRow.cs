@@ -74,9 +74,9 @@ namespace C1.WPF.Grid
         {
             if (cellType == GridCellType.Cell)
             {
-                // Only the cell in the first non-frozen column gets the detail view; with 2 frozen
-                // columns that is column index 2, and every other data cell gets no content.
-                if (col.Index != Grid.ActualFrozenColumns)
+                // Only the cell in column 0, where the merged range starts, gets the detail view,
+                // and every other data cell gets no content.
+                if (col.Index != 0)
                     return null;
 
                 return _provider.CreateDetails(this);
