@@ -98,7 +98,7 @@ namespace C1.WPF.Grid
             else
             {
                 // The content is taken from the row's data item, not from the cell value.
-                return (string)_contentBindingFunction(dataItem);
+                return _contentBindingFunction(dataItem)?.ToString() ?? "";
             }
         }
 
