@@ -92,7 +92,7 @@ namespace C1.WPF.Grid
                     // value, including null, shows Placeholder.
                     if (val is string v && !string.IsNullOrWhiteSpace(v) && Uri.IsWellFormedUriString(v, UriKind.RelativeOrAbsolute))
                     {
-                        LoadImageInBackground(imgView, new Uri(v));
+                        LoadImageInBackground(imgView, new Uri(v, UriKind.RelativeOrAbsolute));
                         return;
                     }
                     else if (val is Uri uri)
@@ -135,8 +135,9 @@ namespace C1.WPF.Grid
         /// </summary>
         private async void LoadImageInBackground(System.Windows.Controls.Image imageView, Uri url)
         {
-            if (url == null || string.IsNullOrWhiteSpace(url.AbsoluteUri))
+            if (url == null || string.IsNullOrWhiteSpace(url.OriginalString))
             {
+               imageView.Tag = null;
                imageView.Source = Placeholder;
                 return;
             }
@@ -177,7 +178,7 @@ namespace C1.WPF.Grid
             }
 
             // handling sync issue: make sure that the same view has this url
-            if ((int)imageView.Tag != url.GetHashCode())
+            if (!Equals(imageView.Tag, url.GetHashCode()))
             {
                 return;
             }
