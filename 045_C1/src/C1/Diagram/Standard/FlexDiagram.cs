@@ -202,9 +202,9 @@ namespace C1.Diagram.Standard
                 engine.SetFill(null);
             }
 
-            // Paint builds a new renderer on each call instead of using _renderer, so layout done
-            // here is not seen by HitTest, GetRect or the legend labels.
-            var renderer = new DiagramRenderer(this);
+            // Paint uses the shared _renderer, so layout done here is seen by HitTest, GetRect
+            // and the legend labels.
+            var renderer = _renderer;
             renderer?.RenderChart(this as IChartBase, engine, x, y, width, height);
         }
 
