@@ -65,7 +65,7 @@ internal class DiagramDataBinder
             // paths rather than by nested collections.
             if (childPaths == null)
             {
-                BindFlat(null, values, bindings);
+                BindFlat(null, values ?? new List<object>() { _diagram.DataSource }, bindings);
             }
             else
             {
