@@ -657,6 +657,11 @@ class FlowchartParser
         var a = ParseNodeDescription(o.part);
 
         var vnd = GetNextNodeInfo(nw);
+        if (vnd.nextline.Length == 0)
+        {
+            AddNode(a);
+            return vnd.nextline;
+        }
         var c = ParseNodeDescription(GetDescription(vnd.nextline).part);
         AddNode(a);
         AddNode(c);
@@ -707,14 +712,14 @@ class FlowchartParser
         string id = instruction.Item1 == -1 ? line : line.Substring(0, instruction.Item1);
         string desc = line;
         var nodeType = Stage.Unspecified;
-        var p = FindLast(line, _nodeDescInst1);
+        var p = instruction.Item1 == -1 ? new Tuple<int, int>(-1, 0) : FindLast(line, new[] { _nodeDescInst1[instruction.Item3] });
         // A label is taken only when a closer comes after the opener. Otherwise the label is the
         // whole text and the shape is left unspecified.
         if (instruction.Item1 >= 0 && p.Item1 > instruction.Item1)
         {
             // For example, in "A([text])" the opener "([" is at 1 with length 2, and the last "])"
             // is at 7. That gives Substring(3, 7 - 1 - 2) = "text".
-            desc = line.Substring(instruction.Item1 + instruction.Item2, p.Item1 - instruction.Item1 - p.Item2);
+            desc = line.Substring(instruction.Item1 + instruction.Item2, p.Item1 - instruction.Item1 - instruction.Item2);
             desc = desc.Trim(new[] { '"' });
             nodeType = GetNodeType(line.Substring(instruction.Item1, p.Item1 - instruction.Item1 + p.Item2));
         }
@@ -729,26 +734,25 @@ class FlowchartParser
     }
 
     /// <summary>
-    /// Returns the position and length of the first token in list order that occurs anywhere, along
-    /// with its list index. If none is found, the position is -1 and the index equals the number of
-    /// tokens.
+    /// Returns the position and length of the earliest token in the line, taking list order on a
+    /// tie, along with its list index. If none is found, the position is -1 and the index equals the
+    /// number of tokens.
     /// </summary>
     Tuple<int, int, int> FindFirst(string line, string[] words)
     {
         int pos = -1;
         int length = 0;
 
-        int index = 0;
-        foreach (string w in words)
+        int index = words.Length;
+        for (int k = 0; k < words.Length; k++)
         {
-            pos = line.IndexOf(w);
-            length = w.Length;
-            if (pos != -1)
+            int found = line.IndexOf(words[k]);
+            if (found != -1 && (pos == -1 || found < pos))
             {
-                break;
+                pos = found;
+                length = words[k].Length;
+                index = k;
             }
-
-            index++;
         }
 
         return new Tuple<int, int, int>(pos, length, index);
@@ -835,7 +839,7 @@ class FlowchartParser
             return (words[1].Trim(), words[0].Trim());
         }
 
-        return (words[0].Trim(), "");
+        return (words.Length > 0 ? words[0].Trim() : "", "");
     }
     #endregion
 
@@ -856,9 +860,9 @@ class FlowchartParser
             return ( nodeStyle: style, titleStyle: titleStyle );
         }
 
-        // Splitting on commas as well as semicolons supports both separators, but it also breaks
-        // values that contain commas, such as rgb(...).
-        string[] words = cStr.Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries);
+        // Commas and semicolons both separate entries, except commas inside parentheses, such as
+        // in rgb(...).
+        string[] words = SplitStyleParts(cStr);
        // ["fill:#fff", "stroke-width:2px"],
 
         foreach (var w in words)
@@ -927,6 +931,38 @@ class FlowchartParser
         return (nodeStyle: style, titleStyle: titleStyle);
     }
 
+    private static string[] SplitStyleParts(string cStr)
+    {
+        var parts = new List<string>();
+        int depth = 0;
+        int start = 0;
+        for (int k = 0; k < cStr.Length; k++)
+        {
+            char ch = cStr[k];
+            if (ch == '(')
+            {
+                depth++;
+            }
+            else if (ch == ')' && depth > 0)
+            {
+                depth--;
+            }
+            else if ((ch == ';' || ch == ',') && depth == 0)
+            {
+                if (k > start)
+                {
+                    parts.Add(cStr.Substring(start, k - start));
+                }
+                start = k + 1;
+            }
+        }
+        if (cStr.Length > start)
+        {
+            parts.Add(cStr.Substring(start));
+        }
+        return parts.ToArray();
+    }
+
     /// <summary>
     /// Parses a color given as rgb(...), #RGB, #RRGGBB, #AARRGGBB or a color name.
     /// </summary>
@@ -958,9 +994,8 @@ class FlowchartParser
             }
         }
 
-        // Note that this is not an else-if, so an rgb(...) value also runs the else branch below,
-        // which overwrites the result with FromName.
-        if (cStr.IndexOf("#") == 0)
+        // An rgb(...) value skips the branches below.
+        else if (cStr.IndexOf("#") == 0)
         {
             if (cStr.Length == 4)
             {
