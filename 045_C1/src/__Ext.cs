@@ -81,7 +81,7 @@ class ArrowRenderer
             // Any other del widens the base by del/2 on each side and adds a circle around the tip
             // of radius x/cos(alpha). For del=2 that gives x=1 and r of about 1.02.
             double x = 0.5 * del;
-            C1.Chart._Point top = new C1.Chart._Point(x * orth.X, x * orth.Y);
+            C1.Chart._Point top = new C1.Chart._Point(x * -dirNormalized.Y, x * dirNormalized.X);
 
             double alpha = halfArrowAngle;
             orth.X *= PointExtensions2.Length(dirNormalized) * Math.Tan(alpha);
@@ -95,7 +95,7 @@ class ArrowRenderer
             points[1] = new C1.Chart._Point(fromPoint.X - orth.X, fromPoint.Y - orth.Y);
             points[2] = new C1.Chart._Point(toPoint.X - top.X, toPoint.Y - top.Y);
             points[3] = new C1.Chart._Point(toPoint.X + top.X, toPoint.Y + top.Y);
-            C1.Chart._Point arcCenter = new C1.Chart._Point(toPoint.X - dir.X * x * Math.Tan(alpha), toPoint.Y - dir.Y * x * Math.Tan(alpha));
+            C1.Chart._Point arcCenter = new C1.Chart._Point(toPoint.X - dirNormalized.X * x * Math.Tan(alpha), toPoint.Y - dirNormalized.Y * x * Math.Tan(alpha));
             double r = x/Math.Cos(alpha);
             engine.DrawEllipse(arcCenter.X - r, arcCenter.Y - r, 2 * r, 2 * r);
         }
