@@ -240,6 +240,7 @@ xmlns:x=""http://schemas.microsoft.com/winfx/2006/xaml"">");
             // no is the position of the item within this page. It is written into the XAML as the
             // InfoList index, so it has to advance once per item in the same order as
             // InfoList.Add.
+            InfoList.Clear();
             int no = 0;
             foreach (Core.Entity.Base item in tgtList)
             {
@@ -299,6 +300,14 @@ xmlns:x=""http://schemas.microsoft.com/winfx/2006/xaml"">");
                 _ => throw new InvalidOperationException(),
             };
 
+            // Added before the null check, so a null info still takes a slot in InfoList and later
+            // positions stay aligned with no.
+            InfoList.Add(info);
+            if (info is null)
+            {
+                return "";
+            }
+
             // ホームのヒストリー用のTable
             if (IsHomeHistory)
             {
@@ -354,14 +363,6 @@ xmlns:x=""http://schemas.microsoft.com/winfx/2006/xaml"">");
             }
 
             #region XAML StringBuilder
-            // Added before the null check, so a null info still takes a slot in InfoList.
-            InfoList.Add(info);
-
-            if (info is null)
-            {
-                return "";
-            }
-
             // When the display set has no background, "#E1EFF6" is used. This colour applies to
             // odd rows and the first row; even rows are white.
             string backgroundColor = string.IsNullOrEmpty(ds.UIEx.DisplayProperty?.BackgroundS) ? "#E1EFF6" : ds.UIEx.DisplayProperty.BackgroundS;
