@@ -46,6 +46,7 @@ namespace Prisarix.History
                     // calling into a disposed view after vm is released.
                     vm.Model.GetHistFlowDocumentAction = null;
                     vm.Model.StartTaskFlowDocumentAction = null;
+                    _backgroundThread = null;
                     vm.Dispose();
                     vm = null;
                     this.DataContext = null;
@@ -94,7 +95,7 @@ namespace Prisarix.History
         private void StartTaskFlowDocument()
         {
             // A new thread is started on every call, so repeated requests can run several GetXAML
-            // calls at once and finish in any order; the last one to finish sets the document.
+            // calls at once and finish in any order; only the latest started one sets the document.
             _backgroundThread = new System.Threading.Thread(new System.Threading.ThreadStart(DoGenerateDocument));
             // WPF objects require an STA thread, so the thread is set to STA before Start;
             // SetApartmentState throws once the thread is running.
@@ -108,6 +109,7 @@ namespace Prisarix.History
         /// </summary>
         private void DoGenerateDocument()
         {
+            var thread = System.Threading.Thread.CurrentThread;
             try
             {
                 // GetXAML runs off the UI thread, so it must not touch UI-bound objects; only the
@@ -115,11 +117,17 @@ namespace Prisarix.History
                 string xamlString = vm.Model.GetXAML();
                 //background thread communicates with main thread.
                 this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal,
-                    new System.Action<string>(FinishedGeneratingFromString), xamlString);
+                    new System.Action(() =>
+                    {
+                        if (!disposedValue && _backgroundThread == thread)
+                            FinishedGeneratingFromString(xamlString);
+                    }));
             }
             catch(Exception ex)
             { 
                 _logger.Error("ヒストリーを表示する際に、エラーが発生しました。 : " + ex.Message);
+                if (disposedValue || _backgroundThread != thread)
+                    return;
                 // This catch runs on the background thread, so it uses MessageEx instead of the
                 // model's dialog service, which is used only from the UI thread.
                 MessageEx.ShowErrorDialog("ヒストリーを表示する際に、エラーが発生しました。", ex.Message);
