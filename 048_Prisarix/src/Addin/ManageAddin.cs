@@ -597,6 +597,18 @@ namespace Prisarix.Addin
                         return;
                     }
                     break;
+                case "GroupList_Adding":
+                    if (!AvailableAddinMethods.GroupList_Adding)
+                    {
+                        return;
+                    }
+                    break;
+                case "GroupList_Removing":
+                    if (!AvailableAddinMethods.GroupList_Removing)
+                    {
+                        return;
+                    }
+                    break;
             }
             // The list is passed whole as a single argument.
             InvokeMethod(invokeName, new object[] { grpList });
