@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
@@ -111,7 +112,10 @@ namespace Prisarix
 
             セット順番 = 1; // 順序の初期化
 
-            
+            // 読込前から未保存の変更は取り消さない
+            var 読込前の変更 = context.ChangeTracker.Entries().Where(x => x.State != EntityState.Unchanged).Select(x => x.Entity).ToList();
+            try
+            {
                 using (var sr = new System.IO.StreamReader(csvPath))
                 {
                     using (var csv = new CsvReader(sr))
@@ -133,6 +137,29 @@ namespace Prisarix
                         }
                     }
                 }
+            }
+            catch (System.Exception ex)
+            {
+                //読込途中の変更を取り消す
+                foreach (var entry in context.ChangeTracker.Entries().Where(x => !読込前の変更.Contains(x.Entity)).ToList())
+                {
+                    if (entry.State == EntityState.Added)
+                    {
+                        entry.State = EntityState.Detached;
+                    }
+                    else if (entry.State == EntityState.Modified || entry.State == EntityState.Deleted)
+                    {
+                        entry.CurrentValues.SetValues(entry.OriginalValues);
+                        entry.State = EntityState.Unchanged;
+                    }
+                }
+                System.Windows.MessageBox.Show("CSVファイルを読み込めませんでした。" +
+                              "\r\n\r\n" + "エラー内容:" +
+                      "\r\n" + ex.Message,
+                              "エラー",
+                              System.Windows.MessageBoxButton.OK);
+                return;
+            }
             
             // Saved once after all records, so a failure here saves none of this file's changes
             // and only shows the message.
