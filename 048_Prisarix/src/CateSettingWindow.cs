@@ -75,9 +75,9 @@ namespace Prisarix
                 {
                     if (_rowsNumberOffset > 0)
                     {
-                        // Downward bounds are checked against the first index, so a block near the
-                        // end can reach the indexer below out of range.
-                        if (firstDataItemIndex + _rowsNumberOffset > _currentItems.Count - 1)
+                        // Downward bounds are checked against the last index, matching the
+                        // indexer below.
+                        if (lastDataItemIndex + _rowsNumberOffset > _currentItems.Count - 1)
                         {
                             // last item cannot be moved down
                             _isDragging = false;
