@@ -41,9 +41,9 @@ namespace Prisarix
                     ("エラーが発生しました。サーバーに接続されていない可能性があります。" + "\r\n" + "\r\n"
                      + "エラー内容" + "\r\n" + ex, MessageBoxButton.OK, MessageBoxImage.Error, null);
                 mbe.ShowDialog();
-                // If the accounts cannot be loaded, the window closes during construction, and the
+                // If the accounts cannot be loaded, the window closes as soon as it is loaded, and the
                 // error shown includes the full exception.
-                Close();
+                Loaded += (s, args) => Close();
                 return;
             }
         }
@@ -69,7 +69,18 @@ namespace Prisarix
             // Commits the row being edited first; otherwise a pending cell edit would not reach
             // the context before the save.
             categoryDataGrid.EndEditRow(true);
-            UpdateRecord();
+            try
+            {
+                UpdateRecord();
+            }
+            catch (Exception ex)
+            {
+                MessageBoxEx mbe = new MessageBoxEx
+                    ("エラーが発生しました。" + "\r\n" + "\r\n"
+                     + "エラー内容" + "\r\n" + ex, MessageBoxButton.OK, MessageBoxImage.Error, null);
+                mbe.ShowDialog();
+                return;
+            }
             ReloadRecord();
         }
 
@@ -85,15 +96,20 @@ namespace Prisarix
         private void UpdateRecord()
         {
             Mouse.OverrideCursor = Cursors.Wait;
-            if (context.ChangeTracker.HasChanges())
+            try
             {
-                // SaveChanges runs only when the tracker reports changes, so a save with no edits
-                // skips the database round trip but still refreshes the category cache below.
-                context.SaveChanges();
+                if (context.ChangeTracker.HasChanges())
+                {
+                    // SaveChanges runs only when the tracker reports changes, so a save with no edits
+                    // skips the database round trip but still refreshes the category cache below.
+                    context.SaveChanges();
+                }
+                CategorySettings更新();
             }
-            CategorySettings更新();
-
-            Mouse.OverrideCursor = null;
+            finally
+            {
+                Mouse.OverrideCursor = null;
+            }
         }
 
         /// <summary>
