@@ -109,12 +109,23 @@ namespace Prisarix.Category
                 // headers would have to match property names.
                 csv.Context.RegisterClassMap<CategoryInputOutputMapper>();
 
-                // Records are read lazily while the file is open, so every row must be handled
-                // inside these using blocks.
-                foreach (var item in csv.GetRecords<CategoryInputOutput>())
+                // Every record is read while the file is open, and every ID is checked before any
+                // row is applied.
+                var records = new List<CategoryInputOutput>(csv.GetRecords<CategoryInputOutput>());
+
+                foreach (var item in records)
                 {
-                    // A non-numeric or empty ID throws FormatException here, which the save
-                    // try/catch does not cover.
+                    int parsedId;
+                    if (!int.TryParse(item.ID, out parsedId))
+                    {
+                        MessageBox.Show("読み込んだファイルに不正なIDが含まれているため、インポートできませんでした。\r\n\r\nID: " + item.ID, "エラー", MessageBoxButton.OK);
+                        return;
+                    }
+                }
+
+                foreach (var item in records)
+                {
+                    // Every ID was checked above, so parsing here does not fail.
                     var id_num = int.Parse(item.ID);
 
                     SetItemToCategoryRecord(today, item, id_num);
