@@ -23,7 +23,7 @@ namespace Prisarix.Category
             // the previous tab are caught here before its grid is replaced.
             if (context.ChangeTracker.HasChanges())
             {
-                var result = MessageBox.Show("入力したデータが登録されていません。登録しますか？", "確認", MessageBoxButton.YesNo, MessageBoxImage.Warning);
+                var result = MessageBox.Show("入力したデータが登録されていません。登録しますか？", "確認", MessageBoxButton.YesNoCancel, MessageBoxImage.Warning);
                 if (result == MessageBoxResult.Yes)
                 {
                     // Saving happens before the new list is queried, so the usage counts below are
