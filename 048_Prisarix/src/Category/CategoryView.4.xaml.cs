@@ -343,10 +343,10 @@ namespace Prisarix.Category
                     else
                     {
                         if (((step > 0) 
-                                    ? ((row.Index >= rowIndex) 
-                                    && (row.Index < (rowIndex + this._rowsNumberOffset))) 
-                                    : ((row.Index <= rowIndex) 
-                                    && (row.Index > (rowIndex + this._rowsNumberOffset)))))
+                                    ? ((row.Index >= (rowIndex - this._rowsNumberOffset)) 
+                                    && (row.Index < rowIndex)) 
+                                    : ((row.Index <= (rowIndex - this._rowsNumberOffset)) 
+                                    && (row.Index > rowIndex))))
                         {
                             // Displaced rows move by the selection height, opposite to the drag
                             // direction. The multiplication by step flips the sign for upward
