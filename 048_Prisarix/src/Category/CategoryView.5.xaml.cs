@@ -120,7 +120,7 @@ namespace Prisarix.Category
 
                 categoryDataGrid.Selection.BeginUpdate();
                 categoryDataGrid.Selection.Clear();
-                foreach (var item in range)
+                foreach (var item in selectedObjects)
                 {
                     DataGridRow row = categoryDataGrid.Rows[item];
                     categoryDataGrid.Selection.Add(row, row);
