@@ -319,9 +319,10 @@ namespace Prisarix.Category
         {
             var displayDict = DisplaySetting.Instance.DisplaySetDict;
 
-            // The saved column order comes from each item's Order value, not from its position in
-            // DisplayTermList. OrderBy is stable, so equal Order values keep their list order.
-            var rebuildTermList = DisplayTermList.OrderBy(x => x.Order).ToList();
+            // The saved column order comes from each item's position in DisplayTermList, and
+            // Order is renumbered to match that position.
+            var rebuildTermList = DisplayTermList.ToList();
+            for (int i = 0; i < rebuildTermList.Count; i++) { rebuildTermList[i].Order = i + 1; }
 
             // The set gets a new List, so it no longer shares a list with the working copy.
             SelectedDisplaySet.DisplayTermList = rebuildTermList;
