@@ -144,7 +144,7 @@ namespace Prisarix.Category
         private void Help()
         {
             // Opens the help page with the shell's default handler.
-            System.Diagnostics.Process.Start(@"https://vendor.example/customer/help/display-list-setting/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(@"https://vendor.example/customer/help/display-list-setting/") { UseShellExecute = true });
         }
         
         /// <summary>
