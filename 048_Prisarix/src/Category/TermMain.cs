@@ -409,6 +409,9 @@ namespace Prisarix.Category
             {
                 HasHeaderRecord = true
             };
+            var added = new List<Term>();
+            try
+            {
             using (var sr = new StreamReader(path))
             using (var reader = new CsvReader(sr, conf, false))
             {
@@ -424,8 +427,16 @@ namespace Prisarix.Category
                     i.CreatedBy = "Admin";
                     i.UpdatedBy = "Admin";
                     context.Terms.Add(i);
+                    added.Add(i);
                 }
             };
+            }
+            catch (Exception ex)
+            {
+                context.Terms.RemoveRange(added);
+                MessageBox.Show("ファイルを読み込むことができませんでした。" + "\r\n\r\nエラー内容:\r\n" + ex.Message, "エラー", MessageBoxButton.OK);
+                return;
+            }
 
             // With no maximum, nothing is deleted and the imported rows are only added.
             if (maxID != null)
