@@ -94,7 +94,7 @@ namespace Prisarix.Category
             {
                 MessageBoxEx exception = new MessageBoxEx("エラーが発生しました。サーバーに接続されていない可能性があります。", e.ToString(), MessageBoxButton.OK, MessageBoxImage.Hand);
                 exception.ShowDialog();
-                Close();
+                Dispatcher.BeginInvoke(new Action(Close));
             }
 
             GridSelectedItem.Subscribe(_ =>
@@ -263,7 +263,15 @@ namespace Prisarix.Category
         {
             // This commits the row being edited so the context tracks it before saving.
             categoryDataGrid.EndEditRow(true);
-            UpdateRecord();
+            try
+            {
+                UpdateRecord();
+            }
+            catch (Exception e)
+            {
+                new MessageBoxEx("エラーが発生しました。", e.ToString(), MessageBoxButton.OK, MessageBoxImage.Hand).ShowDialog();
+                return;
+            }
             // After saving, a fresh context is used so later edits start with an empty change
             // tracker.
             ReloadRecord();
@@ -300,7 +308,15 @@ namespace Prisarix.Category
                 var result = Utils.Context登録確認(this, MessageBoxButton.YesNoCancel);
                 if (result == MessageBoxResult.Yes)
                 {
-                    UpdateRecord();
+                    try
+                    {
+                        UpdateRecord();
+                    }
+                    catch (Exception ex)
+                    {
+                        new MessageBoxEx("エラーが発生しました。", ex.ToString(), MessageBoxButton.OK, MessageBoxImage.Hand).ShowDialog();
+                        e.Cancel = true;
+                    }
                 }
                 else if (result == MessageBoxResult.Cancel)
                 {
@@ -322,17 +338,22 @@ namespace Prisarix.Category
         {
             // The wait cursor covers the save and the category reload, and it is reset afterwards.
             Mouse.OverrideCursor = Cursors.Wait;
-            // SaveChanges runs only when the tracker reports changes. The category reload below
-            // runs either way.
-            if (context.ChangeTracker.HasChanges())
+            try
             {
-                context.SaveChanges();
+                // SaveChanges runs only when the tracker reports changes. The category reload below
+                // runs either way.
+                if (context.ChangeTracker.HasChanges())
+                {
+                    context.SaveChanges();
+                }
+                // The category data is reloaded and 置換用語 is reset to null after every update, even
+                // when nothing was saved.
+                CategorySettings更新();
             }
-            // The category data is reloaded and 置換用語 is reset to null after every update, even
-            // when nothing was saved.
-            CategorySettings更新();
-
-            Mouse.OverrideCursor = null;
+            finally
+            {
+                Mouse.OverrideCursor = null;
+            }
         }
 
         private void CategorySettings更新()
