@@ -38,7 +38,7 @@ namespace Prisarix
         {
             // Removes the prefix and trailing bar, so "BackgroundHeader:#FF336699|" yields
             // "#FF336699". An empty Style gives Global.HeaderColor.
-            get => Style == "" ? Global.HeaderColor : Style.Replace("BackgroundHeader:", "").Replace("|", "");
+            get => string.IsNullOrEmpty(Style) ? Global.HeaderColor : Style.Replace("BackgroundHeader:", "").Replace("|", "");
             set
             {
                 _pickedColorBackgroundHeader = value;
