@@ -37,8 +37,8 @@ namespace Prisarix
         public string PickedColorBackgroundHeader
         {
             // Removes the prefix and bar, so "BackgroundHeader:#FF336699|" gives "#FF336699". An
-            // empty Style gives Global.HeaderColor.
-            get => Style == "" ? Global.HeaderColor : Style.Replace("BackgroundHeader:", "").Replace("|", "");
+            // empty or null Style gives Global.HeaderColor.
+            get => string.IsNullOrEmpty(Style) ? Global.HeaderColor : Style.Replace("BackgroundHeader:", "").Replace("|", "");
             set
             {
                 _pickedColorBackgroundHeader = value;
