@@ -300,6 +300,7 @@
 			}
 
 
+			this.escPressed = false;
 			Mouse.OverrideCursor = Cursors.Wait;
 
 			SaveFilesOnGrpList(grpList, folder2);
