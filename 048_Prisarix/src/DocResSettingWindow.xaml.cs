@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Entity;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -123,6 +124,9 @@ namespace Prisarix
             }
             catch (Exception ex)
             {
+                // 保存されなかった追加を取り消す
+                context.DocResources.Remove(newItem);
+
                 MessageBoxEx mes = new MessageBoxEx
                 {
                     Message = "新規に追加しようとしましたが、エラーが発生しました。\r\n\r\n" + ex.Message,
@@ -239,6 +243,10 @@ namespace Prisarix
             }
             catch (Exception ex)
             {
+                // 保存されなかった削除を取り消す
+                foreach (var entry in context.ChangeTracker.Entries().Where(x => x.State == EntityState.Deleted).ToList())
+                    entry.State = EntityState.Unchanged;
+
                 MessageBoxEx mes = new MessageBoxEx
                 {
                     Message = "削除しようとしましたが、エラーが発生しました。\r\n\r\n" + ex.Message,
@@ -305,7 +313,7 @@ namespace Prisarix
 
         /// <summary>
         /// Stores a new file and points currentItem at it, deleting the file it replaces in the
-        /// same save; failures are swallowed and give false.
+        /// same save; failures are reported, undone in the context and give false.
         /// </summary>
         private bool HandleUpload2(Stream fileStream, string name, long size, string type, 対象ファイル tgt)
         {
@@ -378,8 +386,31 @@ namespace Prisarix
                 // SQLを実行してDBを更新して確定
                 handleUpload = context.SaveChanges() > 0;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                // 保存されなかった追加と削除を取り消す
+                foreach (var entry in context.ChangeTracker.Entries<StoredFile>().ToList())
+                {
+                    if (entry.State == EntityState.Added)
+                        entry.State = EntityState.Detached;
+                    else if (entry.State == EntityState.Deleted)
+                        entry.State = EntityState.Unchanged;
+                }
+
+                if (currentItem != null)
+                {
+                    if (tgt == 対象ファイル.出力ファイル)
+                        currentItem.StoredFileID = 削除対象ID;
+                    else
+                        currentItem.ImageStoredFileID = 削除対象ID;
+                }
+
+                MessageBoxEx mes = new MessageBoxEx
+                {
+                    Message = "ファイルを保存しようとしましたが、エラーが発生しました。\r\n\r\n" + ex.Message,
+                    Image = MessageBoxImage.Exclamation
+                };
+                mes.ShowDialog();
             }
 
 
@@ -398,6 +429,7 @@ namespace Prisarix
             {
                 string[] fileNames = e.Data.GetData(DataFormats.FileDrop) as string[];
 
+                var 前の画像 = ファイルImage.Source;
                 var bi = new BitmapImage();
                 try
                 {
@@ -430,7 +462,8 @@ namespace Prisarix
                 using (Stream stremObj = new FileStream(fullpath, FileMode.Open, FileAccess.Read))
                 {
                     // 送信処理
-                    HandleUpload2(stremObj, name, size, type, 対象ファイル.画像ファイル);
+                    if (!HandleUpload2(stremObj, name, size, type, 対象ファイル.画像ファイル))
+                        ファイルImage.Source = 前の画像;
                 }
 
                 e.Handled = true;
@@ -463,10 +496,11 @@ namespace Prisarix
                 using (Stream stremObj = new FileStream(fullpath, FileMode.Open, FileAccess.Read))
                 {
                     // 送信処理
-                    HandleUpload2(stremObj, name, size, type, 対象ファイル.出力ファイル);
+                    if (!HandleUpload2(stremObj, name, size, type, 対象ファイル.出力ファイル))
+                        return;
                 }
 
-                // The name and size are shown even if the upload returned false.
+                // The name and size are shown only when the upload succeeded.
                 ファイルTextBox.Text = name;
                 ファイルサイズTextBox.Text = Utils.SizeSuffix(size);
             }
