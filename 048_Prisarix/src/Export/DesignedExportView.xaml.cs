@@ -203,7 +203,7 @@ namespace Prisarix.Export
 				_draggingSelection = false;
 
 				var list = new System.Collections.Generic.List<HeaderFieldItemViewModel>();
-				var rows = HeaderFieldListDataGrid.Selection.SelectedRows.Select(r => r.DataItem);
+				var rows = HeaderFieldListDataGrid.Selection.SelectedRows.Select(r => r.DataItem).ToList();
 				foreach (var row in rows)
 				{
 					list.Add((HeaderFieldItemViewModel)row);
