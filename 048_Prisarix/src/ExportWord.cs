@@ -105,9 +105,11 @@ namespace Prisarix
 
                 // 置き換え用語の置換
                 PreReplaceWord();
+                ReplaceWord();
             }
             catch (Exception ex)
             {
+                ((_Application)WordApp).Quit(false);
                 Mouse.OverrideCursor = null;
                 MessageBox.Show("Wordファイルを開く際に、なんらかのエラーが発生しました。\r\n\r\nエラー内容\r\n" + ex.Message, "エラー", MessageBoxButton.OK);
                 return;
