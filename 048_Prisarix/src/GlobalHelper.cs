@@ -16,6 +16,7 @@ namespace Prisarix
         /// Field order and types must match the native version structure, because it is filled in
         /// place through out; OsVersionInfoSize is not set before the call.
         /// </summary>
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
         public struct OsVersionInfo
         {
             private readonly uint OsVersionInfoSize;
