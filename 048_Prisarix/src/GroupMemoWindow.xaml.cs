@@ -164,7 +164,7 @@ namespace Prisarix
 
             // With this setting on, a register click also closes the window, going through the
             // same path as the close button.
-            if (SettingInfo.GetInstance.IsEnabledCloseAfterUpdate)
+            if (SettingInfo.GetInstance.IsEnabledCloseAfterUpdate && 追加検索用レコード == null)
             {
                 CloseInfo();
             }
@@ -185,6 +185,7 @@ namespace Prisarix
             {
                 Is追加検索実行 = false;
                 Close();
+                return;
             }
 
             // Read-only accounts can view and close but never reach the save.
@@ -499,8 +500,12 @@ namespace Prisarix
             }
             else
             {
-                var hist = new Hist() { ID = currentItem.HistID };
-                context.Hists.Attach(hist);
+                var hist = context.Hists.Local.FirstOrDefault(x => x.ID == currentItem.HistID);
+                if (hist == null)
+                {
+                    hist = new Hist() { ID = currentItem.HistID };
+                    context.Hists.Attach(hist);
+                }
                 context.Hists.Remove(hist);
                 context.GroupMemoes.Remove(currentItem);
             }
