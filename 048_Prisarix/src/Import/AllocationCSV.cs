@@ -99,6 +99,8 @@ namespace Prisarix.Import
         private int GetColumnOnHeader(string headerName)
         {
             // Row 0 of the CSV is treated as the header row; matching is exact and case-sensitive.
+            if (CSVRowList.Count == 0)
+                return -1;
             var idxCollection = CSVRowList[0].Select((item, index) => new { Index = index, Value = item }).Where(item => item.Value == headerName).Select(item => item.Index);
             if (idxCollection.Count() == 0)
                 return -1;
