@@ -239,8 +239,8 @@ namespace Prisarix.Import
                 // SplitAddressLoad writes its parts into shared state on AllocationMain.Current
                 // rather than into currentValue, and a later SplitAddress command reads them back.
                 // The parts therefore outlive this chain and are visible to the other fields of
-                // this row. When the source value is empty, nothing is written and the parts from
-                // the previous split stay in place.
+                // this row. When the source value is empty, every part is cleared to an empty
+                // string.
                 if (item.CommandField == AllocationCommand.SplitAddressLoad)
                 {
                     // 値の取得に使用するカラム名並びに呼び出すメソッド名を動的に変更する処理を別メソッドに移動
@@ -265,6 +265,21 @@ namespace Prisarix.Import
                         AllocationMain.Current.都道府県フリガナ = address.都道府県フリガナ;
                         AllocationMain.Current.政令市郡_市区町村フリガナ = address.政令市郡_市区町村フリガナ;
                         AllocationMain.Current.政令市_市区町村フリガナ = address.政令市_市区町村フリガナ;
+                    }
+                    else
+                    {
+                        AllocationMain.Current.都道府県 = "";
+                        AllocationMain.Current.政令市郡_市区町村 = "";
+                        AllocationMain.Current.政令市_市区町村 = "";
+                        AllocationMain.Current.住所1_2 = "";
+                        AllocationMain.Current.住所1 = "";
+                        AllocationMain.Current.住所2 = "";
+                        AllocationMain.Current.都道府県ふりがな = "";
+                        AllocationMain.Current.政令市郡_市区町村ふりがな = "";
+                        AllocationMain.Current.政令市_市区町村ふりがな = "";
+                        AllocationMain.Current.都道府県フリガナ = "";
+                        AllocationMain.Current.政令市郡_市区町村フリガナ = "";
+                        AllocationMain.Current.政令市_市区町村フリガナ = "";
                     }
                     continue;
                     #endregion
