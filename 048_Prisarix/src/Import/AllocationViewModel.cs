@@ -405,7 +405,7 @@ namespace Prisarix.Import
             this.DialogVM.ConditionRootNo.Value = SelectedSetting.Value.No;
 
             await this.DialogVM.IsOpen;
-            if (DialogVM.IsOK.Value.Value == true)
+            if (DialogVM.IsOK.Value == true)
             {
                 SelectedSetting.Value.Title = this.DialogVM.ConditionRootTitle.Value;
                 SelectedSetting.Value.No = this.DialogVM.ConditionRootNo.Value;
