@@ -70,26 +70,26 @@ namespace Prisarix.Import
 			string 名前姓フリガナ = r.PersonName.FirstOrDefault()?.LastName?.pronunciation?.ToString() ?? "";
 			名前姓フリガナ = KanaEx.ToZenkakuKana(名前姓フリガナ);
 
-			string 自宅または予備郵便番号 = mainAddressItem.AddressCode.FirstOrDefault()?.Value?.ToString() ?? "";
-			string 自宅または予備都道府県 = mainAddressItem.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Prefecture).FirstOrDefault()?.Value?.ToString() ?? "";
-			string 自宅または予備市区町村 = mainAddressItem.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.City).FirstOrDefault()?.Value?.ToString() ?? "";
-			string 自宅または予備住所1 = mainAddressItem.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Town).FirstOrDefault()?.Value?.ToString() ?? "";
-			string 自宅または予備住所2 = mainAddressItem.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Number).FirstOrDefault()?.Value?.ToString() ?? "";
-			string 自宅または予備住所予備 = mainAddressItem.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Building).FirstOrDefault()?.Value?.ToString() ?? "";
+			string 自宅または予備郵便番号 = mainAddressItem?.AddressCode.FirstOrDefault()?.Value?.ToString() ?? "";
+			string 自宅または予備都道府県 = mainAddressItem?.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Prefecture).FirstOrDefault()?.Value?.ToString() ?? "";
+			string 自宅または予備市区町村 = mainAddressItem?.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.City).FirstOrDefault()?.Value?.ToString() ?? "";
+			string 自宅または予備住所1 = mainAddressItem?.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Town).FirstOrDefault()?.Value?.ToString() ?? "";
+			string 自宅または予備住所2 = mainAddressItem?.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Number).FirstOrDefault()?.Value?.ToString() ?? "";
+			string 自宅または予備住所予備 = mainAddressItem?.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Building).FirstOrDefault()?.Value?.ToString() ?? "";
 
-			string 会社または予備郵便番号 = sub1AddressItem.AddressCode.FirstOrDefault()?.Value?.ToString() ?? "";
-			string 会社または予備都道府県 = sub1AddressItem.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Prefecture).FirstOrDefault()?.Value?.ToString() ?? "";
-			string 会社または予備市区町村 = sub1AddressItem.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.City).FirstOrDefault()?.Value?.ToString() ?? "";
-			string 会社または予備住所1 = sub1AddressItem.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Town).FirstOrDefault()?.Value?.ToString() ?? "";
-			string 会社または予備住所2 = sub1AddressItem.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Number).FirstOrDefault()?.Value?.ToString() ?? "";
-			string 会社または予備住所予備 = sub1AddressItem.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Building).FirstOrDefault()?.Value?.ToString() ?? "";
+			string 会社または予備郵便番号 = sub1AddressItem?.AddressCode.FirstOrDefault()?.Value?.ToString() ?? "";
+			string 会社または予備都道府県 = sub1AddressItem?.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Prefecture).FirstOrDefault()?.Value?.ToString() ?? "";
+			string 会社または予備市区町村 = sub1AddressItem?.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.City).FirstOrDefault()?.Value?.ToString() ?? "";
+			string 会社または予備住所1 = sub1AddressItem?.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Town).FirstOrDefault()?.Value?.ToString() ?? "";
+			string 会社または予備住所2 = sub1AddressItem?.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Number).FirstOrDefault()?.Value?.ToString() ?? "";
+			string 会社または予備住所予備 = sub1AddressItem?.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Building).FirstOrDefault()?.Value?.ToString() ?? "";
 
-			string 予備または会社郵便番号 = sub2AddressItem.AddressCode.FirstOrDefault()?.Value?.ToString() ?? "";
-			string 予備または会社都道府県 = sub2AddressItem.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Prefecture).FirstOrDefault()?.Value?.ToString() ?? "";
-			string 予備または会社市区町村 = sub2AddressItem.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.City).FirstOrDefault()?.Value?.ToString() ?? "";
-			string 予備または会社住所1 = sub2AddressItem.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Town).FirstOrDefault()?.Value?.ToString() ?? "";
-			string 予備または会社住所2 = sub2AddressItem.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Number).FirstOrDefault()?.Value?.ToString() ?? "";
-			string 予備または会社住所予備 = sub2AddressItem.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Building).FirstOrDefault()?.Value?.ToString() ?? "";
+			string 予備または会社郵便番号 = sub2AddressItem?.AddressCode.FirstOrDefault()?.Value?.ToString() ?? "";
+			string 予備または会社都道府県 = sub2AddressItem?.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Prefecture).FirstOrDefault()?.Value?.ToString() ?? "";
+			string 予備または会社市区町村 = sub2AddressItem?.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.City).FirstOrDefault()?.Value?.ToString() ?? "";
+			string 予備または会社住所1 = sub2AddressItem?.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Town).FirstOrDefault()?.Value?.ToString() ?? "";
+			string 予備または会社住所2 = sub2AddressItem?.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Number).FirstOrDefault()?.Value?.ToString() ?? "";
+			string 予備または会社住所予備 = sub2AddressItem?.AddressLine.Where(x => x.addressLineType == AddressLineAddressLineType.Building).FirstOrDefault()?.Value?.ToString() ?? "";
 
 			// These labels name the first sub address and its phone block after the location
 			// actually chosen for sub1. The default covers the case where sub1 is Home.
