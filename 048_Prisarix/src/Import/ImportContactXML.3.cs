@@ -20,12 +20,12 @@ namespace Prisarix.Import
             //住所はホームが未入力でオフィスが入力されている場合のみオフィスを主とする
             bool iH = !string.IsNullOrEmpty(r.Address.Where(
                 x => x.locationType == AddressItemLocationType.Home
-                ).FirstOrDefault().FullAddress.Value?.ToString());
+                ).FirstOrDefault()?.FullAddress?.Value?.ToString());
             AddressItem tofice = r.Address.Where(
                 x => x.locationType == AddressItemLocationType.Office
                 ).FirstOrDefault();
             string bureu = r.Occupation?.FirstOrDefault()?.OrganizationName?.Value?.ToString() ?? "";
-            bool iW = !string.IsNullOrEmpty(tofice.FullAddress.Value?.ToString()) || !string.IsNullOrEmpty(bureu);
+            bool iW = !string.IsNullOrEmpty(tofice?.FullAddress?.Value?.ToString()) || !string.IsNullOrEmpty(bureu);
             AddressItemLocationType tgtMainLocation = AddressItemLocationType.Home;
             AddressItemLocationType tgtSub1Location = AddressItemLocationType.Office;
             PhoneItemUsage tgtMainPhone = PhoneItemUsage.Private;
@@ -64,56 +64,56 @@ namespace Prisarix.Import
 
             //ホーム
             //会社と二択
-            string tgtHome_Yubin1 = tgtMain.AddressCode?.Where(
+            string tgtHome_Yubin1 = tgtMain?.AddressCode?.Where(
                 x => x.codeDomain == AddressCodeCodeDomain.ZIP7
                 ).FirstOrDefault()?.Value?.ToString() ?? "";
-            string tgtHome_Ken1 = tgtMain.AddressLine?.Where(
+            string tgtHome_Ken1 = tgtMain?.AddressLine?.Where(
                 x => x.addressLineType == AddressLineAddressLineType.Prefecture
                 ).FirstOrDefault()?.Value?.ToString() ?? "";
-            string tgtHome_Shi1 = tgtMain.AddressLine?.Where(
+            string tgtHome_Shi1 = tgtMain?.AddressLine?.Where(
                 x => x.addressLineType == AddressLineAddressLineType.City
                 ).FirstOrDefault()?.Value?.ToString() ?? "";
-            string tgtHome_Chou1 = tgtMain.AddressLine?.Where(
+            string tgtHome_Chou1 = tgtMain?.AddressLine?.Where(
                 x => x.addressLineType == AddressLineAddressLineType.Town
                 ).FirstOrDefault()?.Value?.ToString() ?? "";
-            string tgtHome_Ota1 = tgtMain.AddressLine?.Where(
+            string tgtHome_Ota1 = tgtMain?.AddressLine?.Where(
                 x => x.addressLineType == AddressLineAddressLineType.Others
                 ).FirstOrDefault()?.Value?.ToString() ?? "";
             // Town and "Others" are joined without a separator into one street line, so 住所1 holds
             // both.
             string tgtHome_Jyusyo1 = tgtHome_Chou1 + tgtHome_Ota1;
-            string tgtHome_Mansion1 = tgtMain.AddressLine?.Where(
+            string tgtHome_Mansion1 = tgtMain?.AddressLine?.Where(
                 x => x.addressLineType == AddressLineAddressLineType.Building
                 ).FirstOrDefault()?.Value?.ToString() ?? "";
-            string tgtHome_Yubin2 = tgtSub1.AddressCode?.Where(
+            string tgtHome_Yubin2 = tgtSub1?.AddressCode?.Where(
                 x => x.codeDomain == AddressCodeCodeDomain.ZIP7
                 ).FirstOrDefault()?.Value?.ToString() ?? "";
-            string tgtHome_Ken2 = tgtSub1.AddressLine?.Where(
+            string tgtHome_Ken2 = tgtSub1?.AddressLine?.Where(
                 x => x.addressLineType == AddressLineAddressLineType.Prefecture
                 ).FirstOrDefault()?.Value?.ToString() ?? "";
-            string tgtHome_Shi2 = tgtSub1.AddressLine?.Where(
+            string tgtHome_Shi2 = tgtSub1?.AddressLine?.Where(
                 x => x.addressLineType == AddressLineAddressLineType.City
                 ).FirstOrDefault()?.Value?.ToString() ?? "";
-            string tgtHome_Chou2 = tgtSub1.AddressLine?.Where(
+            string tgtHome_Chou2 = tgtSub1?.AddressLine?.Where(
                 x => x.addressLineType == AddressLineAddressLineType.Town
                 ).FirstOrDefault()?.Value?.ToString() ?? "";
-            string tgtHome_Ota2 = tgtSub1.AddressLine?.Where(
+            string tgtHome_Ota2 = tgtSub1?.AddressLine?.Where(
                 x => x.addressLineType == AddressLineAddressLineType.Others
                 ).FirstOrDefault()?.Value?.ToString() ?? "";
             string tgtHome_Jyusyo2 = tgtHome_Chou2 + tgtHome_Ota2;
-            string tgtHome_Mansion2 = tgtSub1.AddressLine?.Where(
+            string tgtHome_Mansion2 = tgtSub1?.AddressLine?.Where(
                 x => x.addressLineType == AddressLineAddressLineType.Building
                 ).FirstOrDefault()?.Value?.ToString() ?? "";
             //都道府県市区町村が分割されていなければ強制引き渡し
             if (tgtHome_Ken1 == "" && tgtHome_Shi1 == "" && tgtHome_Jyusyo1 == "" && tgtHome_Mansion1 == "")
             {
-                tgtHome_Jyusyo1 = (tgtMain.FullAddress?.Value?.ToString() ?? "").Replace("\r", "").Replace("\n", "");
+                tgtHome_Jyusyo1 = (tgtMain?.FullAddress?.Value?.ToString() ?? "").Replace("\r", "").Replace("\n", "");
             }
             // This is the same fallback for the sub address, so the memo block below still shows
             // an address when only FullAddress was filled.
             if (tgtHome_Ken2 == "" && tgtHome_Shi2 == "" && tgtHome_Jyusyo2 == "" && tgtHome_Mansion2 == "")
             {
-                tgtHome_Jyusyo2 = (tgtSub1.FullAddress?.Value?.ToString() ?? "").Replace("\r", "").Replace("\n", "");
+                tgtHome_Jyusyo2 = (tgtSub1?.FullAddress?.Value?.ToString() ?? "").Replace("\r", "").Replace("\n", "");
             }
             //サブ側のFullAddress作成
             string tgtHome_Full1 = "■住所\r\n";
