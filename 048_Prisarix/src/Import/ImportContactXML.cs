@@ -217,6 +217,7 @@ namespace Prisarix.Import
 
 				// カテゴリー
 				List<string> csX_Category = info.ContactXMLItem.Select(x => x.Extension.Where(y => y.name == "X-Category").FirstOrDefault()?.Value?.ToString()).Distinct().ToList();
+				csX_Category.Remove(null);
 				AddNewItem(csX_Category, "Category000");
 
 				List<string> csX_Relation1 = info.ContactXMLItem.Select(x => x.Extension.Where(y => y.name == "X-Relation1").FirstOrDefault()?.Value?.ToString()).Distinct().ToList();
