@@ -257,11 +257,15 @@ namespace Prisarix.Import
                     try
                     {
                         // All rows are saved in a single SaveChanges, so a failure saves none of
-                        // them. The context still holds the unsaved memos after a failure.
+                        // them. The unsaved memos are detached from the context after a failure.
                         context.SaveChanges();
                     }
                     catch (Exception ex)
                     {
+                        foreach (var entry in context.ChangeTracker.Entries().Where(x => x.State == EntityState.Added).ToList())
+                        {
+                            entry.State = EntityState.Detached;
+                        }
                         var mb = new MessageBoxEx
                         {
                             Message = $"データベースに読み込んだデータを保存しようとした時に、エラーが発生しました。\r\n\r\n{ex.Message}",
