@@ -165,6 +165,11 @@ namespace Prisarix.Import
                     CheckUtils.CheckDecimal(rowNo, resultMessage, record.情報A数値3, "情報A数値3");
                     CheckUtils.CheckDecimal(rowNo, resultMessage, record.情報A数値4, "情報A数値4");
                     CheckUtils.CheckLength(rowNo, resultMessage, record.情報A名前, "情報A名前", 100);  // 100文字
+                    CheckUtils.CheckDateTime(rowNo, resultMessage, record.情報A作成日時, "情報A作成日時");
+                    if (record.情報A作成日時 == "")
+                    {
+                        resultMessage.Append($"{rowNo}行：情報A作成日時は、空欄にできません。\r\n");
+                    }
                     CheckUtils.CheckDateTime(rowNo, resultMessage, record.情報A修正日時, "情報A修正日時");
                     CheckUtils.CheckLength(rowNo, resultMessage, record.情報A修正者, "情報A修正者", 50);   // 50文字
                     CheckUtils.CheckInt(rowNo, resultMessage, record.該当年, "該当年");
@@ -396,8 +401,8 @@ namespace Prisarix.Import
 
             ia.情報A名前 = r.情報A名前;
 
-            // 作成日時 and 作成者 are not validated in the check, so a bad value here throws during
-            // import.
+            // The check makes sure that 作成日時 is a date and not empty. 作成者 is not validated in
+            // the check.
             ia.CreatedAt = DateTime.Parse(r.情報A作成日時);
             ia.CreatedBy = r.情報A作成者;
             ia.UpdatedAt = DateTime.Parse(r.情報A修正日時);
