@@ -148,6 +148,11 @@ namespace Prisarix.Import
 
                     CheckUtils.CheckLength(lineNo, resultMessage, record.情報B名前, "情報B名前", 100);
                     
+                    CheckUtils.CheckDateTime(lineNo, resultMessage, record.情報B作成日時, "情報B作成日時");
+                    if (record.情報B作成日時 == "")
+                    {
+                        resultMessage.Append(string.Format("{0}行：情報B作成日時は、空欄にできません。\r\n", lineNo));
+                    }
                     CheckUtils.CheckDateTime(lineNo, resultMessage, record.情報B修正日時, "情報B修正日時");
                     CheckUtils.CheckLength(lineNo, resultMessage, record.情報B修正者, "情報B修正者", 50);
                     CheckUtils.CheckInt(lineNo, resultMessage, record.該当年, "該当年");
