@@ -183,7 +183,7 @@ namespace Prisarix
         {
             this.Update();
 
-            if (SettingInfo.GetInstance.IsEnabledCloseAfterUpdate)
+            if (SettingInfo.GetInstance.IsEnabledCloseAfterUpdate && this.追加検索用レコード == null)
             {
                 this.CloseInfo();
             }
@@ -208,6 +208,7 @@ namespace Prisarix
             {
                 this.Is追加検索実行 = false;
                 this.Close();
+                return;
             }
 
             //閲覧アカウントの場合更新しない
@@ -294,6 +295,11 @@ namespace Prisarix
             if (LoginUser.Type == AccountType.閲覧) return;
 
             if (this.IsSampleWindow)
+            {
+                return;
+            }
+
+            if (this.currentItem == null)
             {
                 return;
             }
