@@ -317,7 +317,7 @@ namespace Prisarix {
         {
             Update();
 
-            if (SettingInfo.GetInstance.IsEnabledCloseAfterUpdate)
+            if (SettingInfo.GetInstance.IsEnabledCloseAfterUpdate && 追加検索用レコード == null)
             {
                 CloseInfo();
             }
@@ -584,6 +584,11 @@ namespace Prisarix {
                         }
                         UpdateRecord();
                         SetIsNeedReloadIfTypeListPage();
+                        if (!Is閉じるだけ && context.ChangeTracker.HasChanges())
+                        {
+                            e.Cancel = true;
+                            return;
+                        }
                     }
                     else if (res == MessageBoxResult.Cancel)
                     {
