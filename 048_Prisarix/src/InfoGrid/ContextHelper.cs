@@ -530,7 +530,8 @@ public class ContextHelper
 
 
         // Only the link rows are marked for removal; the records and their bases stay.
-        Context.BaseBases.RemoveRange(removeBaseBases);
+        if (removeBaseBases != null)
+            Context.BaseBases.RemoveRange(removeBaseBases);
 
         return ListIds;
     }
