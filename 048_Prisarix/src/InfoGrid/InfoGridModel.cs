@@ -749,6 +749,7 @@ namespace Prisarix.InfoGrid
             // TableOrderedList is indexed by the numeric InfoTypes value, so the enum value must
             // match the list position.
             Table = _tableMain.TableOrderedList[(int)Type];
+            LoadDisplaySet();
             this.Context = new PrisarixEntities();
             contextHelper = new ContextHelper(Table, Type, Context);
             this.InfoGridModelConfiguration = infoGridModelConfiguration;
@@ -757,8 +758,8 @@ namespace Prisarix.InfoGrid
                 NavigationVisibility = Visibility.Collapsed;
             }
 
-            // Rows load before Set so that SetCount in Set counts them. No DialogService or
-            // display set is loaded on this path.
+            // Rows load before Set so that SetCount in Set counts them. No DialogService is
+            // loaded on this path.
             ShowListByIdsList(ids);
             TableTitle = Table.Title;
 
