@@ -736,7 +736,7 @@ namespace Prisarix.InfoGrid
             {
                 if (col.ColumnName == columnName || (columnLongShortName != "" && col.ColumnName == columnLongShortName))
                 {
-                    columnNum = col.Index + 1;
+                    columnNum = col.Index;
                     break;
                 }
             }
