@@ -125,9 +125,11 @@ namespace Prisarix
                 using (var npgsqlConnection = new NpgsqlConnection(Connection.GetConnectionString()))
                 {
                     npgsqlConnection.Open();
+                    using (var npgsqlTransaction = npgsqlConnection.BeginTransaction())
                     using (NpgsqlCommand command = new NpgsqlCommand())
                     {
                         command.Connection = npgsqlConnection;
+                        command.Transaction = npgsqlTransaction;
 
                         DateTime dt = Utils.GetDateTimeNowShort();
                         // Identifiers are double-quoted because PostgreSQL folds unquoted names to
@@ -193,6 +195,7 @@ namespace Prisarix
                         command.ExecuteNonQuery();
 
                         dataContext.SaveChanges();
+                        npgsqlTransaction.Commit();
                         ts.Commit();
                     }
                 }
