@@ -74,9 +74,9 @@ namespace Prisarix
             {
                 using (DbContextTransaction transaction = entities.Database.BeginTransaction())
                 {
-                    using (var cnnection = new NpgsqlConnection(Connection.GetConnectionString()))
+                    var cnnection = (NpgsqlConnection)entities.Database.Connection;
                     {
-                        cnnection.Open();
+                        if (cnnection.State != System.Data.ConnectionState.Open) { cnnection.Open(); }
                         using (var cmd = new NpgsqlCommand())
                         {
                             // Every inserted row gets the same fixed timestamp and the "Admin"
@@ -85,6 +85,7 @@ namespace Prisarix
                             DateTime dateTime = new DateTime(2018, 6, 17);
 
                             cmd.Connection = cnnection;
+                            cmd.Transaction = (NpgsqlTransaction)transaction.UnderlyingTransaction;
 
                             //すべてのレコード削除
                             cmd.CommandText = @"DELETE FROM ""Term""";
