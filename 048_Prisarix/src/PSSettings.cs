@@ -22,7 +22,7 @@ namespace Prisarix
     /// default when older stored XML lacks it.
     /// </summary>
     [Serializable]
-    public class PSSettingItem
+    public class PSSettingItem : System.ComponentModel.INotifyPropertyChanged
     {
         /// <summary>
         /// Unique only because the window assigns max + 1. The first seeded item has 0.
