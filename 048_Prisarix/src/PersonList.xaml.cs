@@ -1402,6 +1402,7 @@ namespace Prisarix
             {
                 Mouse.OverrideCursor = null;
                 MessageEx.ShowDialog("データ更新中にエラーが発生しました。\r\n考えられる原因：リストを表示してから、編集するとエラーになります。", saveException.Message, MessageBoxButton.OK, MessageBoxImage.Error);
+                return;
             }
 
             // Changing a person can change the group's representative name and search index. Both
