@@ -514,6 +514,12 @@ namespace Prisarix
                             CallAddin("Person_Updating", currentItem, currentItem.Grp);
                         }
                         UpdateRecord();
+                        if (!Is閉じるだけ && context.ChangeTracker.HasChanges())
+                        {
+                            // The save did not go through, so the window stays open with the edits.
+                            e.Cancel = true;
+                            return;
+                        }
                         SetIsNeedReloadIfTypeListPage();
                     }
                     else if (result == MessageBoxResult.Cancel)
