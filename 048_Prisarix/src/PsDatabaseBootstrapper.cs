@@ -42,9 +42,9 @@ namespace Prisarix
             Console.WriteLine("IsConnectedDatabase Check Start");
             try
             {
-                // The target database is probed with the given username but the postgres password;
+                // The target database is probed with the given username and password;
                 // success here means it already exists, and configuration stops.
-                var is_connected = psServerHelper.IsConnectedDatabase(host, port, database, username, postgresPassword, append);
+                var is_connected = psServerHelper.IsConnectedDatabase(host, port, database, username, password, append);
                 if (is_connected)
                 {
                     return false;
@@ -70,7 +70,7 @@ namespace Prisarix
 
             // The restore is confirmed by connecting to the new database, not by the restore
             // call's result.
-            var is_create = psServerHelper.IsConnectedDatabase(host, port, database, username, postgresPassword, append);
+            var is_create = psServerHelper.IsConnectedDatabase(host, port, database, username, password, append);
             if (is_create == false) 
             {
                 new MessageBoxEx
@@ -101,7 +101,10 @@ namespace Prisarix
             try
             {
                 // Runs only after the settings above are assigned.
-                InitilizeDatabase();
+                if (InitilizeDatabase() == false)
+                {
+                    return false;
+                }
             }
             catch (Exception ex)
             {
