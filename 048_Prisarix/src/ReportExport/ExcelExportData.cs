@@ -293,6 +293,7 @@ namespace Prisarix.ReportExport {
                     // The row is added only after every field is set, so a failure partway through
                     // an item leaves no partial row for that repetition.
                     _data.Rows.Add(newRow);
+                    count++;
                 }
 
             }
