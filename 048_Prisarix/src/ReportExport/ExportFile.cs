@@ -270,7 +270,7 @@ namespace Prisarix.ReportExport
                     // Records are written in GroupData order, one call per organisation.
                     foreach (var o in GroupData)
                     {
-                        WriteGroupCsv(o, number, writer, is団体個人インポート用);
+                        WriteGroupCsv(o, number++, writer, is団体個人インポート用);
                     }
                 }
             }
@@ -278,6 +278,7 @@ namespace Prisarix.ReportExport
             catch (SystemException e)
             {
                 Console.WriteLine(e.Message);
+                System.Windows.MessageBox.Show(e.Message);
             }
         }
 
