@@ -98,9 +98,9 @@ namespace Prisarix.ReportExport
 
         public void MoveFirst() => _position = 0;
         /// <summary>
-        /// Puts the cursor at Count, one past the last row, where EOF reports true.
+        /// Puts the cursor on the last row, at Count - 1.
         /// </summary>
-        public void MoveLast() => _position = _data.Rows.Count;
+        public void MoveLast() => _position = _data.Rows.Count - 1;
         public void MoveNext() => _position++;
         public void MovePrevious() => _position--;
         /// <summary>
@@ -335,6 +335,7 @@ namespace Prisarix.ReportExport
                     }
 
                     _data.Rows.Add(row);
+                    count++;
                 }
             }
         }
