@@ -299,6 +299,7 @@ namespace Prisarix.ReportExport
                     row.SetField("A8", Utils.ToCsvValue(activ.Mid(8, 1)));
 
                     _data.Rows.Add(row);
+                    index++;
                 }
             }
         }
