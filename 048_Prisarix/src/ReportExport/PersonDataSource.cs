@@ -134,9 +134,8 @@ namespace Prisarix.ReportExport
 
         public void MoveLast()
         {
-            // This sets the position to Count rather than Count-1, so EOF is true right after this
-            // call.
-            _position = _data.Rows.Count;
+            // This sets the position to Count-1, the last valid row.
+            _position = _data.Rows.Count - 1;
         }
 
         public void MoveNext()
@@ -240,6 +239,7 @@ namespace Prisarix.ReportExport
                     row.SetField("印刷連名", sendPrintRenmei);
 
                     _data.Rows.Add(row);
+                    index++;
                 }
             }
         }
