@@ -83,9 +83,11 @@ namespace Prisarix.ReportExport
 				// Strips the four-character escaped brackets on each side, e.g.
 				// "&lt;&lt;Name&gt;&gt;" (18 chars) yields the 4-char "Name".
 				string befRepTerm = keyword.Substring("&lt;&lt;".Length, keyword.Length - ("&lt;&lt;&gt;&gt;".Length));
-				// A placeholder whose term is not a key of 置換用語 makes this lookup fail and stops
-				// the replacement.
-				string aftRepTerm = SettingInfo.GetInstance.置換用語[befRepTerm];
+				// A placeholder whose term is not a key of 置換用語 is left as it is.
+				string aftRepTerm;
+				if (!SettingInfo.GetInstance.置換用語.TryGetValue(befRepTerm, out aftRepTerm)) {
+					continue;
+				}
 				// Replaces every occurrence at once, so later matches of the same term find
 				// nothing left to change.
 				_reportFlxrText = _reportFlxrText.Replace(keyword, aftRepTerm);
@@ -135,9 +137,6 @@ namespace Prisarix.ReportExport
 				_reportStream.Seek(0, SeekOrigin.Begin);
 				// Load replaces the report definition, so the data source is assigned again below.
 				_flexReport.Load(_reportStream, reportName);
-				// show the report
-				fv.DocumentSource = _flexReport;
-				fv.FocusPane();
 			}
 
 			// external data
@@ -150,6 +149,12 @@ namespace Prisarix.ReportExport
 				_flexReport.DataSource.Recordset = this.infoAListSource;
 			} else if (開いた時の書類出力元 == 書類出力元.InfoBList || 開いた時の書類出力元 == 書類出力元.InfoB) {
 				_flexReport.DataSource.Recordset = this.infoBListSource;
+			}
+
+			if (!string.IsNullOrEmpty(reportName)) {
+				// show the report
+				fv.DocumentSource = _flexReport;
+				fv.FocusPane();
 			}
 		}
 
