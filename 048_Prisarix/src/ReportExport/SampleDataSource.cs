@@ -89,8 +89,8 @@ namespace Prisarix.ReportExport
 
 		public void MoveLast()
 		{
-			// Moves past the last row, where EOF is true, instead of onto it.
-			_position = _data.Rows.Count;
+			// Moves onto the last row.
+			_position = _data.Rows.Count - 1;
 		}
 
 		public void MoveNext()
