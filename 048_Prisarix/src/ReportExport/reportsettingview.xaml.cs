@@ -564,8 +564,8 @@ namespace Prisarix.ReportExport
                 };
 
                 //対象レコードに結合
-                if (tgt == 対象ファイル.出力ファイル) { CurrentItem.StoredFileID = objUploaded.ID; }
-                else { CurrentItem.ImageStoredFileID = objUploaded.ID; }
+                if (tgt == 対象ファイル.出力ファイル) { CurrentItem.StoredFile1 = objUploaded; }
+                else { CurrentItem.StoredFile = objUploaded; }
 
 
                 context.StoredFiles.Add(objUploaded);
@@ -579,13 +579,15 @@ namespace Prisarix.ReportExport
                     context.StoredFiles.Remove(record);
                 }
 
-                // Reports success when at least one row was written. Exceptions are swallowed, so
-                // callers only see false.
+                // Reports success when at least one row was written. Exceptions are shown to the
+                // user, and callers see false.
                 success = context.SaveChanges() > 0;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 //登録失敗 -> そのまま
+                new MessageBoxEx { Message = "ファイルを登録しようとしましたが、エラーが発生しました。\r\n\r\n" + ex.Message,
+                                   Image = MessageBoxImage.Exclamation }.ShowDialog();
             }
 
             return success;
