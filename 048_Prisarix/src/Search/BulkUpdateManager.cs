@@ -12,7 +12,7 @@ namespace Prisarix.Search
     /// One selectable update field. Type is kept out of XML because XmlSerializer cannot write
     /// System.Type, so its full name is stored in TypeFullName instead.
     /// </summary>
-    public class ExpressionField
+    public class ExpressionField : INotifyPropertyChanged
     {
         /// <summary>
         /// フィールドタイブ
@@ -120,7 +120,7 @@ namespace Prisarix.Search
     /// Only ID, No, Title and IsLock raise PropertyChanged. TargetTable and ConditionItemList are
     /// plain auto-properties, starting as None and as an empty list.
     /// </summary>
-    public class ConditionRoot
+    public class ConditionRoot : INotifyPropertyChanged
     {
         /// <summary>
         /// ID
