@@ -17,6 +17,9 @@ namespace Prisarix.Search
     {
         private PrisarixEntities context;
 
+        // True when the built expression is evaluated in memory rather than by the database.
+        private bool truncateInMemory;
+
         /// <summary>
         /// 検索を実行します
         /// </summary>
@@ -43,6 +46,7 @@ namespace Prisarix.Search
 
             // This must run before the switch below, because it also creates the parameter whose
             // type has to match the lambda type used in each branch.
+            truncateInMemory = tgt == TargetTableType.Person && list.Any(x => x.ExpressionFieldItem.Name.EndsWith("年齢"));
             body = GetExpressionBodyAll(list, tgt, ref param);
 
 
@@ -330,6 +334,11 @@ namespace Prisarix.Search
                             else
                             {
                                 value = null;
+                                if (item.ExpressionFieldItem.Type == typeof(decimal))
+                                {
+                                    // ここまでしないと検索できない
+                                    throw new ArgumentNullException();
+                                }
                             }
                             op = GetOperatorType(item.ComparisonDecimal.Type);
                             break;
@@ -516,8 +525,8 @@ namespace Prisarix.Search
                     break;
                 case ExpressionFieldType.Date:
                     // For these two columns the stored time of day is cut off with
-                    // DbFunctions.TruncateTime, so 今日 matches any time on that day. This runs only
-                    // in the database provider, and value must be a non-null DateTime here.
+                    // DbFunctions.TruncateTime, so 今日 matches any time on that day. In-memory
+                    // searches use a local equivalent, and value must be a non-null DateTime here.
                     if (fieldName == "UpdatedAt" || fieldName == "CreatedAt")
                     {
                         var field = fieldName;
@@ -526,11 +535,13 @@ namespace Prisarix.Search
 
                         // TruncateTime takes DateTime?, so the column and the constant are both
                         // lifted to DateTime? to keep the operand types equal.
-                        var memberConvert1 = Expression.Convert(Expression.PropertyOrField(param, field), typeof(DateTime?));
+                        var memberConvert1 = Expression.Convert(me, typeof(DateTime?));
                         me2 =
                             Expression.Call(
                                     null,
-                                    typeof(System.Data.Entity.DbFunctions).GetMethod("TruncateTime", new Type[] { typeof(DateTime?) }),
+                                    truncateInMemory
+                                        ? typeof(SearchMain).GetMethod(nameof(TruncateTimeInMemory), BindingFlags.NonPublic | BindingFlags.Static)
+                                        : typeof(System.Data.Entity.DbFunctions).GetMethod("TruncateTime", new Type[] { typeof(DateTime?) }),
                                     memberConvert1
                                 );
                         ce = Expression.Constant((DateTime?)value);
@@ -803,6 +814,11 @@ namespace Prisarix.Search
 
             return Expression.Lambda(body, param);
         }
+        private static DateTime? TruncateTimeInMemory(DateTime? dateValue)
+        {
+            return dateValue?.Date;
+        }
+
         /// <summary>
         /// Same path walk on an existing parameter. The path needs at least one segment for the
         /// cast to MemberExpression to hold.
