@@ -91,7 +91,7 @@ namespace Prisarix
             {
                 MessageBoxEx mes = new MessageBoxEx
                 {
-                    Message = string.Format("データベースのバックアップができませんでした。詳しくは、ヘルプをご覧下さい。\r\n\r\nエラー内容\r\n" + ex.Message),
+                    Message = string.Format("データベースのバックアップができませんでした。詳しくは、ヘルプをご覧下さい。\r\n\r\nエラー内容\r\n{0}", ex.Message),
                     Image = MessageBoxImage.Exclamation
                 };
                 mes.ShowDialog();
@@ -176,15 +176,15 @@ namespace Prisarix
                 server.DetachDatabase(rstr.Database, false);
 
                 rstr.Devices.AddDevice(backTrgt, DeviceType.File);
-                // The restore is started asynchronously, so the success message can show before it
-                // has finished, and errors raised later never reach this catch.
-                rstr.SqlRestoreAsync(server);
+                // The restore runs to completion here, so the success message shows only after it
+                // has finished, and its errors reach this catch.
+                rstr.SqlRestore(server);
             }
             catch (Exception ex)
             {
                 MessageBoxEx mes = new MessageBoxEx
                 {
-                    Message = string.Format("データベースの復元に失敗しました。詳しくは、ヘルプをご覧下さい。\r\n\r\nエラー内容\r\n" + ex.Message),
+                    Message = string.Format("データベースの復元に失敗しました。詳しくは、ヘルプをご覧下さい。\r\n\r\nエラー内容\r\n{0}", ex.Message),
                     Image = MessageBoxImage.Exclamation
                 };
                 mes.ShowDialog();
