@@ -778,9 +778,8 @@ namespace Prisarix.Setting
 			string fileName = sfd.FileName;
 
 
-			context.Configs.Load();
 			// Ordered by ID so repeated exports list the rows in the same order.
-			var list = context.Configs.Local.OrderBy(x => x.ID);
+			var list = context.Configs.AsNoTracking().OrderBy(x => x.ID).ToList();
 
 			try
 			{
@@ -840,11 +839,67 @@ namespace Prisarix.Setting
 			// The singleton is reloaded from the database after the import has replaced the
 			// Configs rows.
 			SettingInfo.GetInstance.データをSettingInfoに読み込む();
+			ReloadReactiveProperties();
 
 			//データコンテキスト崩れ対策
 			DataContext = DependencyProperty.UnsetValue;
 			//データコンテキスト崩れ対策
 			DataContext = this;
+		}
+
+		private void ReloadReactiveProperties()
+		{
+			var s = SettingInfo.GetInstance;
+			IsAvaialbleClosingCheck.Value = s.IsAvaialbleClosingCheck;
+			IsShowMoveButton.Value = s.IsShowMoveButton;
+			IsShowDuplicateButton.Value = s.IsShowDuplicateButton;
+			IsShowAddinProcessButton.Value = s.IsShowAddinProcessButton;
+			FudemamePath.Value = s.FudemamePath;
+			ConvertFolderPath.Value = s.ConvertFolderPath;
+			ConvertFolderAppended.Value = s.ConvertFolderAppended;
+			IsExportToUserFolder.Value = s.IsExportToUserFolder;
+			IsAvailableAddin.Value = s.IsAvailableAddin;
+			IsAvailableGroupSearchHome.Value = s.IsAvailableGroupSearchHome;
+			IsAvailablePersonSearchHome.Value = s.IsAvailablePersonSearchHome;
+			IsSearchBoxCommon.Value = s.IsSearchBoxCommon;
+			IsAvailableConditionOfSearchBox.Value = s.IsAvailableConditionOfSearchBox;
+			AutoNumberUsageSelected.Value = s.AutoNumberUsage.ToString();
+			IsAvailableAutoNumberDate.Value = s.IsAvailableAutoNumberDate;
+			AutoNumberPrefix.Value = s.AutoNumberPrefix;
+			AutoNumberSuffix.Value = s.AutoNumberSuffix;
+			AutoNumberDigit.Value = s.AutoNumberDigit;
+			IsAvailableGroupOverlapping.Value = s.IsAvailableGroupOverlapping;
+			GroupOverlappingFields.Value = s.GroupOverlappingFields;
+			IsAvailablePersonOverlapping.Value = s.IsAvailablePersonOverlapping;
+			PersonOverlappingFields.Value = s.PersonOverlappingFields;
+			IsAvailableUserFolder.Value = s.IsAvailableUserFolder;
+			IsAvailableUserFolderShortcutOpen.Value = s.IsAvailableUserFolderShortcutOpen;
+			UserFolderPath.Value = s.UserFolderPath;
+			UserFolderPathExpression.Value = s.UserFolderPathExpression;
+			IsAvailableGroupCopy.Value = s.IsAvailableGroupCopy;
+			GroupCopyExpression.Value = s.GroupCopyExpression;
+			IsBackupOnStart.Value = s.IsBackupOnStart;
+			IsBackupOnClose.Value = s.IsBackupOnClose;
+			BackupFolderPath.Value = s.BackupFolderPath;
+			BackupIntervalHours.Value = s.BackupIntervalHours;
+			IsAvailableCTINotifyNameWithPerson.Value = s.IsAvailableCTINotifyNameWithPerson;
+			IsAvailableCTIOpenPrisarix.Value = s.IsAvailableCTIOpenPrisarix;
+			CTIExpressionName1ByGroup.Value = s.CTIExpressionName1ByGroup;
+			CTIExpressionName2ByGroup.Value = s.CTIExpressionName2ByGroup;
+			CTIExpressionName3ByGroup.Value = s.CTIExpressionName3ByGroup;
+			CTIExpressionName4ByGroup.Value = s.CTIExpressionName4ByGroup;
+			CTIExpressionNoByGroup.Value = s.CTIExpressionNoByGroup;
+			CTIExpressionPersonCategoryByGroup.Value = s.CTIExpressionPersonCategoryByGroup;
+			CTIExpressionGroupCategoryByGroup.Value = s.CTIExpressionGroupCategoryByGroup;
+			CTIExpressionGroupNameByGroup.Value = s.CTIExpressionGroupNameByGroup;
+			CTIExpressionAddressByGroup.Value = s.CTIExpressionAddressByGroup;
+			CTIExpressionName1ByPerson.Value = s.CTIExpressionName1ByPerson;
+			CTIExpressionName2ByPerson.Value = s.CTIExpressionName2ByPerson;
+			CTIExpressionNoByPerson.Value = s.CTIExpressionNoByPerson;
+			CTIExpressionPersonCategoryByPerson.Value = s.CTIExpressionPersonCategoryByPerson;
+			CTIExpressionGroupCategoryByPerson.Value = s.CTIExpressionGroupCategoryByPerson;
+			CTIExpressionGroupNameByPerson.Value = s.CTIExpressionGroupNameByPerson;
+			CTIExpressionAddressByPerson.Value = s.CTIExpressionAddressByPerson;
 		}
 
 		/// <summary>
@@ -880,11 +935,12 @@ namespace Prisarix.Setting
 			initilizeConfig.InitilizeConfigs();
 
 			SettingInfo.GetInstance.データをSettingInfoに読み込む();
+			ReloadReactiveProperties();
 
 			//データコンテキスト崩れ対策
 			DataContext = DependencyProperty.UnsetValue;
 			//データコンテキスト崩れ対策
-			DataContext = SettingInfo.GetInstance;
+			DataContext = this;
 		}
 
 
