@@ -25,10 +25,12 @@ namespace Prisarix
     public partial class SettingWindow : Window
     {
         private CollectionViewSource accountViewSource;
+        private bool passwordTyped;
 
         public SettingWindow()
         {
             InitializeComponent();
+            tbPassword.TextChanged += (s, e) => passwordTyped = true;
 
             accountViewSource = ((CollectionViewSource)(this.FindResource("accountViewSource")));
 
@@ -163,8 +165,8 @@ namespace Prisarix
                 newRecord.CreatedBy = LoginUser.Name;
             }
 
-            // The password is rewritten on every add or change, including when the box is empty,
-            // and the selection handler always clears the box.
+            // The password is rewritten for a new account or once the box has been typed in (an
+            // emptied box sets an empty password), because the selection handler always clears it.
             hashPassword = AESCryption.Encrypt(tbPassword.Text);
 
             // The combo text must match an AccountType name, though case is ignored.
@@ -175,7 +177,10 @@ namespace Prisarix
             {
                 newRecord.Type = type;
             }
-            newRecord.Password = hashPassword;
+            if (isNewRecord || passwordTyped)
+            {
+                newRecord.Password = hashPassword;
+            }
             newRecord.UpdatedAt = updatedAt;
             newRecord.UpdatedBy = LoginUser.Name;
 
@@ -258,6 +263,7 @@ namespace Prisarix
             tbAccountName.Text = currentAccount.Name;
             // The stored password is never shown; a new one has to be typed to change it.
             tbPassword.Text = "";
+            passwordTyped = false;
             AccountTypeComboBox.SelectedItem = currentAccount.TypeName;
         }
 
