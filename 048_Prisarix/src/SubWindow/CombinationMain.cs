@@ -31,6 +31,7 @@ namespace Prisarix.SubWindow
     {
         private bool _hasChanged;
         private bool _hasSaved;
+        private bool _isSaveCancelled;
 
         private readonly IAccountMain _account = ContainerLocator.Container.Resolve<IAccountMain>();
         public PrisarixEntities Context { get; private set; }
@@ -525,7 +526,13 @@ namespace Prisarix.SubWindow
         {
             try
             {
+                _isSaveCancelled = false;
                 ExeSaveAndReloadInfoGrid();
+                if (_isSaveCancelled)
+                {
+                    Mouse.OverrideCursor = null;
+                    return false;
+                }
                 HasChanged = false;
                 HasSaved = true;
             }
@@ -583,8 +590,9 @@ namespace Prisarix.SubWindow
                     //重複チェック
                     if (!IsContinueAfterCheckOverlapping())
                     {
-                        // A cancel in the duplicate dialog returns without saving; Save still
-                        // clears HasChanged and sets HasSaved, because no exception was thrown.
+                        // A cancel in the duplicate dialog returns without saving; Save sees
+                        // the cancel flag and reports that nothing was saved.
+                        _isSaveCancelled = true;
                         return;
                     }
                 }
