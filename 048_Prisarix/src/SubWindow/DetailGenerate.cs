@@ -486,9 +486,8 @@ namespace Prisarix.SubWindow
 
             string additional = addProperty.ToString();
 
-            // Term.Title goes into the markup unescaped, so characters like < or & in a title will
-            // break parsing.
-            return $@"<TextBlock {additional}>{term.Title}</TextBlock>";
+            // Term.Title is escaped before it goes into the markup.
+            return $@"<TextBlock {additional}>{System.Security.SecurityElement.Escape(term.Title)}</TextBlock>";
         }
 
         /// <summary>
@@ -677,7 +676,7 @@ namespace Prisarix.SubWindow
             }
             string additional = prop.ToString();
 
-            return $@"<TextBlock {additional}>{term.Title}</TextBlock>";
+            return $@"<TextBlock {additional}>{System.Security.SecurityElement.Escape(term.Title)}</TextBlock>";
         }
 
         /// <summary>
@@ -695,9 +694,8 @@ namespace Prisarix.SubWindow
 
         public static string AddExpanderXAML(DisplayTerm term)
         {
-            // The title goes straight into the Header attribute, so a double quote in it ends the
-            // attribute early.
-            string additional = @"<Expander Header=""" + term.Title + @""">
+            // The title is escaped before it goes into the Header attribute.
+            string additional = @"<Expander Header=""" + System.Security.SecurityElement.Escape(term.Title) + @""">
 <WrapPanel>";
             return AddPreWrapPostControls(term, additional, true);
         }
