@@ -12,6 +12,8 @@ public partial class DetailView : UserControl
     public DetailView(DetailViewModel viewModel)
     {
         InitializeComponent();
+        vm = viewModel;
+        DataContext = viewModel;
     }
 
     public void ExeDispose()
