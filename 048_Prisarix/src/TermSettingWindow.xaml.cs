@@ -66,7 +66,7 @@ namespace Prisarix
             {
                 var mw = new MessageBoxEx("エラーが発生しました。サーバーに接続されていない可能性があります。\r\n\r\nエラー内容\r\n" + ex, MessageBoxButton.OK, MessageBoxImage.Error);
                 mw.ShowDialog();
-                this.Close();
+                Dispatcher.BeginInvoke(new Action(Close));
             }
 
             // The first view shows every category, sorted by 順番, until a tab is chosen.
@@ -136,6 +136,10 @@ namespace Prisarix
                 if (result == MessageBoxResult.Yes)
                 {
                     UpdateRecord();
+                    if (context.ChangeTracker.HasChanges())
+                    {
+                        e.Cancel = true;
+                    }
                 }
                 else if (result == MessageBoxResult.Cancel)
                 {
@@ -158,7 +162,16 @@ namespace Prisarix
 
             if (context.ChangeTracker.HasChanges() == true)
             {
-                context.SaveChanges();
+                try
+                {
+                    context.SaveChanges();
+                }
+                catch (Exception ex)
+                {
+                    Mouse.OverrideCursor = null;
+                    MessageBox.Show("データベースに保存できませんでした。\r\n\r\nエラー内容:\r\n" + ex.Message, "エラー", MessageBoxButton.OK);
+                    return;
+                }
             }
 
             //SettingInfoのSetter/Getterも更新
@@ -426,6 +439,9 @@ namespace Prisarix
             DateTime ymdhms = Utils.GetDateTimeNowShort();
 
             //ファイルを読み込んで既存のDBに復元
+            var added = new List<Term>();
+            try
+            {
             using (StreamReader reader = new StreamReader(path))
             using (CsvReader csv = new CsvReader(reader))
             {
@@ -433,8 +449,7 @@ namespace Prisarix
                 csv.Configuration.RegisterClassMap<TermMapper>();
 
                 // Records are added as they are read. If the file cannot be read or parsed, the
-                // exception leaves the window and none of the entities added so far are removed
-                // from the context.
+                // entities added so far are detached from the context.
                 foreach (var record in csv.GetRecords<Term>())
                 {
                     record.CreatedAt = ymdhms;
@@ -442,7 +457,18 @@ namespace Prisarix
                     record.CreatedBy = "Admin";
                     record.UpdatedBy = "Admin";
                     context.Terms.Add(record);
+                    added.Add(record);
                 }
+            }
+            }
+            catch (Exception ex)
+            {
+                foreach (var r in added)
+                {
+                    context.Entry(r).State = EntityState.Detached;
+                }
+                MessageBox.Show("ファイルを読み込むことができませんでした。\r\n\r\nエラー内容:\r\n" + ex.Message, "エラー", MessageBoxButton.OK);
+                return;
             }
 
             //削除
