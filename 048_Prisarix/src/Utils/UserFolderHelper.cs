@@ -91,6 +91,9 @@ public class UserFolderHelper
             var wshShortcut = (IWshShortcut)shell.CreateShortcut(fileName);
             // リンク先のパスを取得
             var path = wshShortcut.TargetPath.ToString();
+            // リンク先のフォルダが存在しない場合はスキップ
+            if (!Directory.Exists(path))
+                continue;
             // リンク先のパスの属性を判定し、フォルダの場合は処理を実施
             FileAttributes attr = System.IO.File.GetAttributes(path);
             // Shortcuts pointing to files are skipped; only folder targets are opened.
