@@ -123,6 +123,7 @@ namespace Prisarix {
 				Name = "rootDockPanel",
 			};
 			tgtRootGrid.Children.Add(rootDockPanel);
+			UnregisterNameInGrid(rootDockPanel.Name);
 			tgtRootGrid.RegisterName(rootDockPanel.Name, rootDockPanel);
 
 
@@ -256,7 +257,7 @@ namespace Prisarix {
 
 
                     // トグルボタン
-                    string ToggleName = "toggle" + DateTime.Now.ToString("yyyyMMddHHmmssfff");
+                    string ToggleName = "toggle" + Guid.NewGuid().ToString("N");
                     ToggleButton toggleButton = new ToggleButton
                     {
                         Margin = new Thickness(0),
@@ -1028,6 +1029,7 @@ namespace Prisarix {
 
 
                     // 登録する
+                    UnregisterNameInGrid(conDate.Name);
                     stPanel.Children.Add(conDate);
 					if (!string.IsNullOrEmpty(conDate.Name))
 					{
@@ -1373,6 +1375,8 @@ namespace Prisarix {
                 SetStyleToTextBox(conTxt, data, tmpStyle);
 
                 SetIMEMode(data, conTxt);
+
+                UnregisterNameInGrid(conTxt.Name);
 
                 dcPanel.Children.Add(conTxt);
 
