@@ -390,12 +390,17 @@ namespace Prisarix
         private const string SemaphoreName = "07DB2E72-87EA-4278-9E03-F578C1BE1139 Prisarix CTI";
 
         /// <summary>
+        /// Keeps the named semaphore handle open for the lifetime of the window.
+        /// </summary>
+        private Semaphore semaphoreCTI;
+
+        /// <summary>
         /// Starts the phone (CTI) integration only if no other process already holds the named
         /// system semaphore. IsNewSemaphoreCTI records whether this call created it.
         /// </summary>
         private void CTIonWindowLoaded()
         {
-            Semaphore s = new System.Threading.Semaphore(1, 1, SemaphoreName, out IsNewSemaphoreCTI);
+            semaphoreCTI = new System.Threading.Semaphore(1, 1, SemaphoreName, out IsNewSemaphoreCTI);
 
             // Another holder of the same semaphore name means CTI runs elsewhere. CTI stays off
             // here, and CTIMenuItem変更 disables its menus for the same reason.
