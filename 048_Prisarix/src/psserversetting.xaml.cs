@@ -160,9 +160,13 @@ namespace Prisarix
 
             // Must be read before SaveConfigs2, which copies the selected values into the stored
             // settings; compared afterwards it would always come out false.
-            var isnew = this.IsNewSetting2();
+            int portnum;
+            var isnew = int.TryParse(this.PSSettingSelected.Value.PS_Port, out portnum) && this.IsNewSetting2();
 
-            this.SaveConfigs2();
+            if (!this.SaveConfigs2())
+            {
+                return;
+            }
 
             if (isnew)
             {
