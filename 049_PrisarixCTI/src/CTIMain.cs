@@ -406,8 +406,10 @@ namespace Prisarix.CTI
 
         }
         //CTIをクライアントとして起動
+        private static int clientGeneration = 0;
         public static async void OpenCTIClientAsync()
         {
+            int generation = ++clientGeneration;
             try
             {
                 //すでに接続されている場合は一端切断
@@ -427,12 +429,15 @@ namespace Prisarix.CTI
             }
             finally
             {
-                IsCTIClientOn = false;
-                if (_mainViewManager != null) _mainViewManager.IsCTIClientOn = false;
+                if (generation == clientGeneration)
+                {
+                    IsCTIClientOn = false;
+                    if (_mainViewManager != null) _mainViewManager.IsCTIClientOn = false;
 
-                // Runs when the connection task ends for any reason, removing the finished client
-                // from the list.
-                StopCTIClient(false);
+                    // Runs when the connection task ends for any reason, removing the finished client
+                    // from the list.
+                    StopCTIClient(false);
+                }
             }
         }
         //CTIサーバーを起動する。
