@@ -103,7 +103,7 @@ namespace Prisarix.CTI
                 }
                 catch (Exception ex)
                 {
-                    throw ex;
+                    Console.WriteLine("LINEに通知が完了しませんでした。" + ex.Message);
                 }
             }
             
