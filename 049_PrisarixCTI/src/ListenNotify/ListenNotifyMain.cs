@@ -50,8 +50,8 @@ namespace Prisarix.CTI.ListenNotify
         }
 
         /// <summary>
-        /// Set by StartListen and never cleared here, so once set every received notice re-arms the
-        /// listener.
+        /// Set by StartListen and never cleared here, so once set a received notice re-arms the
+        /// listener if the listening connection is no longer open.
         /// </summary>
         private bool IsEnableListen { get; set; }
 
@@ -153,15 +153,19 @@ namespace Prisarix.CTI.ListenNotify
                             npgsqlCommand.ExecuteNonQuery();
 
                         listenConnection.Notification += PostgresNotification;
-                        // WaitAsync returns after one notification has been delivered, so
-                        // listening ends after each notice until PostgresNotification restarts it.
-                        await listenConnection.WaitAsync(listenCancel.Token);
+                        // WaitAsync returns after one notification has been delivered, so it is
+                        // repeated on the same connection until cancelled or the connection fails.
+                        while (true)
+                            await listenConnection.WaitAsync(listenCancel.Token);
                     }
                 }
             }
             catch (Exception ex)
             {
-
+                if (!listenCancel.IsCancellationRequested)
+                {
+                    logger.Error(ex.Message + "\r\nPostgreSQLサーバーとの受信待ちが終了しました。");
+                }
             }
         }
 
@@ -452,11 +456,12 @@ namespace Prisarix.CTI.ListenNotify
         /// </summary>
         private async void PostgresNotification(object sender, NpgsqlNotificationEventArgs e)
         {
-            // Processed before listening restarts, so a notice arriving in between may be missed.
+            // Listening continues on the same connection, so it is restarted only if that
+            // connection is no longer open.
             var data = e.Payload;
             ProcessReceivedData(data);
 
-            if (IsEnableListen)
+            if (IsEnableListen && (listenConnection == null || listenConnection.State != ConnectionState.Open))
             {
                 StartListening();
             }
