@@ -67,9 +67,14 @@ namespace Prisarix.CTI.Log
         private void SetCurrentLineOfLog()
         {
             syslogPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Prisarix\\Customer\\Logs\\");
-            // This takes the first file whose name ends with today's date. First() throws if no
-            // such file exists yet.
-            string latestFile = Directory.GetFiles(Path.GetDirectoryName(syslogPath), "*" + DateTime.Now.ToString("yyyyMMdd") + ".log").First();
+            // This takes the first file whose name ends with today's date. If no such file exists
+            // yet, there is no starting position to set.
+            string latestFile = Directory.GetFiles(Path.GetDirectoryName(syslogPath), "*" + DateTime.Now.ToString("yyyyMMdd") + ".log").FirstOrDefault();
+            if (latestFile == null)
+            {
+                return;
+            }
+            currentFileName = Path.GetFileName(latestFile);
 
             try
             {
