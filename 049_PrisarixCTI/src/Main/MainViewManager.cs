@@ -444,6 +444,7 @@ namespace Prisarix.CTI.Main
                     StartInfo =
                     {
                         FileName = exePath,
+                        Arguments = args,
                         Verb = "RunAs", //runas で管理者権限で起動
                         UseShellExecute = true
                     }
