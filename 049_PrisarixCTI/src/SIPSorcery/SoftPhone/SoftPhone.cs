@@ -90,7 +90,7 @@ namespace SIPSorcery.SoftPhone
                     _stunClient.Run();
                 }
 
-                Initialize();
+                Task.Run(() => Initialize()).GetAwaiter().GetResult();
 
                 return true;
             }catch(Exception)
@@ -171,6 +171,8 @@ namespace SIPSorcery.SoftPhone
         /// </summary>
         public void CloseSoftphone()
         {
+            _sipRegistrationClient?.Stop();
+
             foreach (var sipClient in _sipClients)
             {
                 sipClient.Shutdown();
