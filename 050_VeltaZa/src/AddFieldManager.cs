@@ -149,9 +149,9 @@ namespace VeltaZa
                 while (sr.Peek() > -1)
                 {
                     var item = (sr.ReadLine() ?? throw new NullReferenceException()).Split(Convert.ToChar(","));
-                    // GetFullPath resolves against the process working directory, not the
-                    // executable folder.
-                    var imageSource = new Uri(Path.GetFullPath("Res/DesignerImages/" + item[1]));
+                    // The path is resolved against the executable folder, not the process
+                    // working directory.
+                    var imageSource = new Uri(Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "Res/DesignerImages/" + item[1])));
                     // The URI constructor of BitmapImage starts loading the file. A missing file
                     // fails here or on first render, so the list is only partly built.
                     var source = new System.Windows.Media.Imaging.BitmapImage(imageSource);
