@@ -104,18 +104,21 @@ namespace VeltaZa
 					Directory.CreateDirectory(tempDir);
 					tgtFilePath = Path.Combine(tempDir, fileNameFromDocResource);
 				}
+				var textBeforeSave = flxrTextOnLoaded;
 				SaveReportAsXml(tgtFilePath);
 				if (!string.IsNullOrEmpty(fileNameFromDocResource))
 				{
 					try
 					{
-						// The host takes over the temp file here. A failure is only reported to
-						// the user, and the temp folder is still removed in finally.
+						// The host takes over the temp file here. A failure is reported to the
+						// user, the previous baseline is restored, and the temp folder is still
+						// removed in finally.
 						iReportMain.SaveFlexReport(tgtFilePath);
 					}
 					catch (Exception e)
 					{
 						DialogService.ShowErrorDialogOnWindow("保存できませんでした。", e.Message);
+						flxrTextOnLoaded = textBeforeSave;
 					}
 				}
 			}
@@ -445,11 +448,23 @@ namespace VeltaZa
 
 			//それぞれ　インスタンス
 			var bitmapImage = new System.Windows.Media.Imaging.BitmapImage();
-			// An InteropBitmap source is not a BitmapImage, so for it the empty BitmapImage
-			// created above is what gets encoded.
+			// An InteropBitmap source is not a BitmapImage, so for it the picture is re-encoded
+			// into the BitmapImage created above.
 			if (imageBox.Source is not System.Windows.Interop.InteropBitmap)
 			{
 				bitmapImage = (System.Windows.Media.Imaging.BitmapImage)imageBox.Source;
+			}
+			else
+			{
+				var encoder = new System.Windows.Media.Imaging.BmpBitmapEncoder();
+				encoder.Frames.Add(System.Windows.Media.Imaging.BitmapFrame.Create((System.Windows.Media.Imaging.BitmapSource)imageBox.Source));
+				var interopStream = new MemoryStream();
+				encoder.Save(interopStream);
+				interopStream.Position = 0;
+				bitmapImage.BeginInit();
+				bitmapImage.CacheOption = System.Windows.Media.Imaging.BitmapCacheOption.OnLoad;
+				bitmapImage.StreamSource = interopStream;
+				bitmapImage.EndInit();
 			}
 			var imgNew = Base64Utils.ToBase64(bitmapImage, "BMP");
 
@@ -471,13 +486,14 @@ namespace VeltaZa
 			{
 				return;
 			}
+			var xmlString = File.ReadAllText(ofd.FileName, System.Text.Encoding.UTF8);
+			var xmlDoc = XDocument.Parse(xmlString);
+
 			filePathCurrent = ofd.FileName;
 			ViewTitle = "tormera レポート デザイナー - " + Path.GetFileName(filePathCurrent);
 			// Opening a file detaches from any host-supplied report, so Save writes to this file.
 			fileNameFromDocResource = "";
 
-			var xmlString = File.ReadAllText(filePathCurrent, System.Text.Encoding.UTF8);
-			var xmlDoc = XDocument.Parse(xmlString);
 			LoadReportXML(xmlDoc);
 			// The canvas and layout callbacks run after LoadReportXML has filled ReportCurrent and
 			// the canvas.
@@ -1078,7 +1094,8 @@ namespace VeltaZa
 			int height = srs.PixelHeight;
 			// Bytes per row, with bits rounded up to whole bytes. 100 pixels at 32 bpp gives 100 *
 			// 4 = 400.
-			int stride = width * ((srs.Format.BitsPerPixel + 7) / 8);
+			var converted = new System.Windows.Media.Imaging.FormatConvertedBitmap(srs, System.Windows.Media.PixelFormats.Bgra32, null, 0);
+			int stride = width * ((converted.Format.BitsPerPixel + 7) / 8);
 			nint ptr = IntPtr.Zero;
 
 			try
@@ -1086,8 +1103,8 @@ namespace VeltaZa
 				// Unmanaged buffer of height * stride bytes. It is freed in finally, including
 				// when copying fails.
 				ptr = Marshal.AllocHGlobal(height * stride);
-				srs.CopyPixels(new System.Windows.Int32Rect(0, 0, width, height), ptr, height * stride, stride);
-				using var btm = new System.Drawing.Bitmap(width, height, stride, System.Drawing.Imaging.PixelFormat.Format1bppIndexed, ptr);
+				converted.CopyPixels(new System.Windows.Int32Rect(0, 0, width, height), ptr, height * stride, stride);
+				using var btm = new System.Drawing.Bitmap(width, height, stride, System.Drawing.Imaging.PixelFormat.Format32bppArgb, ptr);
 				// Clone the bitmap so that we can dispose it and
 				// release the unmanaged memory at ptr
 				return new System.Drawing.Bitmap(btm);
