@@ -335,12 +335,18 @@ public class MainViewModel : NotifyBase, IDisposable
     }
 
     /// <summary>
-    /// Unlike the other handlers, this one has no try/catch, so exceptions from report generation
-    /// reach the caller.
+    /// Like the other handlers, exceptions from report generation are shown in an error dialog.
     /// </summary>
     private void GenerateReport()
     {
-        Model.GenerateReport();
+        try
+        {
+            Model.GenerateReport();
+        }
+        catch (Exception e)
+        {
+            Model.DialogService.ShowErrorDialogOnWindow("エラーが発生しました。", e.ToString());
+        }
     }
 
     private void ChangeMeasure()
