@@ -28,11 +28,11 @@ namespace VeltaZa.Model
         object item;
 
         /// <summary>
-        /// Claims only FontFamily properties, even though it edits a Color.
+        /// Claims only Color properties.
         /// </summary>
         bool C1.WPF.Extended.ITypeEditorControl.Supports(C1.WPF.Extended.PropertyAttribute Property)
         {
-            return Property.PropertyInfo.PropertyType == typeof(System.Windows.Media.FontFamily);
+            return Property.PropertyInfo.PropertyType == typeof(System.Windows.Media.Color);
         }
 
         ITypeEditorControl ITypeEditorControl.Create()
