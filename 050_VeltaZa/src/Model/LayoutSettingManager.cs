@@ -155,9 +155,9 @@ namespace VeltaZa.Model
             ReportCurrent.Layout.Orientation = Orientation;
             ReportCurrent.Layout.Columns = Columns;
             ReportCurrent.Layout.ColumnLayout = ColumnLayout;
-            // Save needs a selected paper. If the report's PaperSize matches no Name in the list,
-            // SelectedPaper starts as null and this line throws unless the user picks one.
-            ReportCurrent.Layout.PaperSize = SelectedPaper.Name;
+            // If the report's PaperSize matches no Name in the list, SelectedPaper starts as null
+            // and the stored PaperSize is kept unless the user picks one.
+            ReportCurrent.Layout.PaperSize = SelectedPaper?.Name ?? ReportCurrent.Layout.PaperSize;
             ReportCurrent.Layout.PageHeader = PageHeader;
             ReportCurrent.Layout.PageFooter = PageFooter;
             ReportCurrent.Layout.CustomPageWidth = TwipsUtils.mmToTwip(CustomPageWidth);
