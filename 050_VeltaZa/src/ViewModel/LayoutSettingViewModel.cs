@@ -53,6 +53,7 @@ namespace VeltaZa.ViewModel
             Columns = Model.ToReactivePropertyAsSynchronized(x => x.Columns).AddTo(Disposable);
             ColumnLayout = Model.ToReactivePropertyAsSynchronized(x => x.ColumnLayout).AddTo(Disposable);
             SelectedPaper = Model.ToReactivePropertyAsSynchronized(x => x.SelectedPaper).AddTo(Disposable);
+            PageHeader = Model.ToReactivePropertyAsSynchronized(x => x.PageHeader).AddTo(Disposable);
             PageFooter = Model.ToReactivePropertyAsSynchronized(x => x.PageFooter).AddTo(Disposable);
             CustomPageWidth = Model.ToReactivePropertyAsSynchronized(x => x.CustomPageWidth).AddTo(Disposable);
             CustomPageHeight = Model.ToReactivePropertyAsSynchronized(x => x.CustomPageHeight).AddTo(Disposable);
@@ -142,6 +143,7 @@ namespace VeltaZa.ViewModel
         void IDisposable.Dispose()
         {
             disposables.Dispose();
+            Disposable.Dispose();
         }
 
         #region Implementation of INotifyPropertyChanged
