@@ -199,7 +199,7 @@ namespace Prisarix.Portal
 
         private void ButtonHelp(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start("https://vendor.example/customer/help/portal/");
+            System.Diagnostics.Process.Start(new ProcessStartInfo("https://vendor.example/customer/help/portal/") { UseShellExecute = true });
         }
     }
 }
