@@ -138,14 +138,20 @@ public class NotifyIconViewModel : NotifyBase, IDisposable
     }
 
     /// <summary>
-    /// Has no try/catch, unlike the start and stop commands, so a failure here is not shown in the
-    /// error dialog.
+    /// Like the start and stop commands, a failure here is shown in the error dialog.
     /// </summary>
     private void ReStartServer()
     {
-        // Stops the server before starting it again, so the two calls must stay in this order.
-        _postgresHelper.ClosePostgres(true);
-        _postgresHelper.StartPostgres();
+        try
+        {
+            // Stops the server before starting it again, so the two calls must stay in this order.
+            _postgresHelper.ClosePostgres(true);
+            _postgresHelper.StartPostgres();
+        }
+        catch (Exception ex)
+        {
+            Utilities.MessageEx.ShowErrorDialog("データベースサーバーを再起動する時に、エラーが発生しました。", $"{ex}");
+        }
     }
 
     private void StopServer()
