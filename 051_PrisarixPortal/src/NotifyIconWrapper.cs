@@ -140,7 +140,7 @@ namespace Prisarix.Portal
 
         private void ToolStripMenuItem_Help_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start("https://vendor.example/customer/help/portal/");
+            System.Diagnostics.Process.Start(new ProcessStartInfo("https://vendor.example/customer/help/portal/") { UseShellExecute = true });
         }
 
         private void ToolStripMenuItem_Exit_Click(object sender, EventArgs e)
