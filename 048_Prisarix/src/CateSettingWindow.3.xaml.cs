@@ -33,10 +33,10 @@ namespace Prisarix
             if (context.ChangeTracker.HasChanges())
             {
                 MessageBoxResult result = MessageBox.Show("入力したデータが登録されていません。登録しますか？", "確認",
-                                MessageBoxButton.YesNo, MessageBoxImage.Warning);
-                // A Yes answer saves through UpdateRecord. Any other answer rolls the context
-                // back, so discarded edits are not carried into the next tab's data and are not
-                // saved by a later update.
+                                MessageBoxButton.YesNoCancel, MessageBoxImage.Warning);
+                // A Yes answer saves through UpdateRecord, Cancel keeps the current tab, and No
+                // rolls the context back, so discarded edits are not carried into the next tab's
+                // data and are not saved by a later update.
                 if (MessageBoxResult.Yes == result)
                     UpdateRecord();
                 else if (MessageBoxResult.Cancel == result)
