@@ -83,14 +83,22 @@ namespace Prisarix
 				return;
 			}
 
-			// Only tracked changes trigger the prompt: Yes saves and lets the window close, Cancel
-			// keeps it open, and No closes without saving.
+			// Only tracked changes trigger the prompt: Yes saves and lets the window close (a failed
+			// save keeps it open), Cancel keeps it open, and No closes without saving.
 			if (context.ChangeTracker.HasChanges())
 			{
 				MessageBoxResult result = Utils.Context登録確認(this, MessageBoxButton.YesNoCancel);
 				if (result == MessageBoxResult.Yes)
 				{
-					UpdateRecord();
+					try
+					{
+						UpdateRecord();
+					}
+					catch (Exception ex)
+					{
+						new MessageBoxEx("エラーが発生しました。" + "\r\n" + "\r\n" + "エラー内容" + "\r\n" + ex, MessageBoxButton.OK, MessageBoxImage.Error, null).ShowDialog();
+						e.Cancel = true;
+					}
 				}
 				else if (result == MessageBoxResult.Cancel)
 				{
