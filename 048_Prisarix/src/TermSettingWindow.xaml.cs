@@ -670,7 +670,7 @@ namespace Prisarix
                     {
                         // If the block would move past the last item, the drag ends here with
                         // nothing renumbered and the selection left as it was.
-                        if (start + _rowsNumberOffset > _currentItems.Count - 1)
+                        if (end + _rowsNumberOffset > _currentItems.Count - 1)
                         {
                             return;
                         }
