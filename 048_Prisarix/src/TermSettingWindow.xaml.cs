@@ -715,7 +715,7 @@ namespace Prisarix
                 //並べ替えた行の選択状態を復元
                 this.termDataGrid.Selection.BeginUpdate();
                 this.termDataGrid.Selection.Clear();
-                foreach (var it in selectedItems)
+                foreach (var it in items)
                 {
                     var row = this.termDataGrid.Rows[it];
                     this.termDataGrid.Selection.Add(row, row);
