@@ -195,10 +195,9 @@ namespace Prisarix.Import
                 _draggingSelection = false;
 
                 var rangeItems = new List<AllocationHeaderFieldItemViewModel>();
-                // vms is a lazy query over the current selection. It is read before
-                // Selection.Clear to fill rangeItems, and read again in the restore loop further
-                // down.
-                var vms = AllocationHeaderFieldListDataGrid.Selection.SelectedRows.Select(r => r.DataItem);
+                // vms is taken from the current selection before Selection.Clear, so the restore
+                // loop further down reselects the same items.
+                var vms = AllocationHeaderFieldListDataGrid.Selection.SelectedRows.Select(r => r.DataItem).ToList();
 
                 foreach (var v in vms)
                 {
