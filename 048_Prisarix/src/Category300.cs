@@ -38,7 +38,7 @@ namespace Prisarix
         {
             // Unwraps the stored form, so "BackgroundHeader:#FF336699|" becomes "#FF336699". An
             // empty Style shows Global.HeaderColor.
-            get => Style == "" ? Global.HeaderColor : Style.Replace("BackgroundHeader:", "").Replace("|", "");
+            get => string.IsNullOrEmpty(Style) ? Global.HeaderColor : Style.Replace("BackgroundHeader:", "").Replace("|", "");
             set
             {
                 _pickedColorBackgroundHeader = value;

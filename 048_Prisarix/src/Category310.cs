@@ -37,7 +37,7 @@ namespace Prisarix
         {
             // Takes the colour out of the stored form, so "BackgroundHeader:#FF336699|" gives
             // "#FF336699". An empty Style gives Global.HeaderColor.
-            get => Style == "" ? Global.HeaderColor : Style.Replace("BackgroundHeader:", "").Replace("|", "");
+            get => string.IsNullOrEmpty(Style) ? Global.HeaderColor : Style.Replace("BackgroundHeader:", "").Replace("|", "");
             set
             {
                 _pickedColorBackgroundHeader = value;
