@@ -78,17 +78,17 @@ namespace Prisarix
 
         private void ShowWebSiteButton_Click(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start("https://www.product.example/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://www.product.example/") { UseShellExecute = true });
         }
 
         private void ShowSupportButton_Click(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start("https://www.product.example/customer/help/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://www.product.example/customer/help/") { UseShellExecute = true });
         }
 
         private void RequestButton_Click(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start("https://www.product.example/customer/contact/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://www.product.example/customer/contact/") { UseShellExecute = true });
         }
 
         /// <summary>

@@ -60,7 +60,7 @@ namespace Prisarix
         void Help()
         {
             // Opens the page with the system's default handler for the URL.
-            System.Diagnostics.Process.Start("https://help.example/customer/help/user-change/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://help.example/customer/help/user-change/") { UseShellExecute = true });
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

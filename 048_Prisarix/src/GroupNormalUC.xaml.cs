@@ -257,7 +257,7 @@ namespace Prisarix
 
             try
             {
-                Process.Start(targetURL);
+                Process.Start(new ProcessStartInfo(targetURL) { UseShellExecute = true });
             }
             catch (Exception ex)
             {

@@ -1688,7 +1688,7 @@ namespace Prisarix
                 string 住所2 = tmp.Grp.住所2;
                 // The four address parts are appended to the configured map URL with nothing
                 // between them.
-                System.Diagnostics.Process.Start(SettingInfo.GetInstance.地図URL + 都道府県 + 市区町村 + 住所1 + 住所2);
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(SettingInfo.GetInstance.地図URL + 都道府県 + 市区町村 + 住所1 + 住所2) { UseShellExecute = true });
             }
             catch (Exception ex)
             {

@@ -2234,7 +2234,7 @@ namespace Prisarix
 
         private void Help_Executed(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start("https://support.example/customer/help/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://support.example/customer/help/") { UseShellExecute = true });
         }
 
         private void Close_Executed(object sender, RoutedEventArgs e)
@@ -2296,7 +2296,7 @@ namespace Prisarix
 
         private void サポートMenuItem_Click(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start("https://support.example/customer/help/about_support/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://support.example/customer/help/about_support/") { UseShellExecute = true });
 
         }
         
@@ -2309,12 +2309,12 @@ namespace Prisarix
 
         private void 固定客MenuItem_Click(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start("https://support.example/customer/method/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://support.example/customer/method/") { UseShellExecute = true });
         }
 
         private void 要望MenuItem_Click(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start("https://support.example/customer/contact/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://support.example/customer/contact/") { UseShellExecute = true });
 
         }
 

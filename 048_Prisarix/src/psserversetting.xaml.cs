@@ -128,7 +128,7 @@ namespace Prisarix
         private void Help()
         {
             string url = "https://vendor.example/customer/help/server-setting/";
-            System.Diagnostics.Process.Start(url);
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(url) { UseShellExecute = true });
         }
 
         private void Cancel()

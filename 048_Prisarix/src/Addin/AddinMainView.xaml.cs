@@ -222,7 +222,7 @@ namespace Prisarix.Addin
         private void Help()
         {
             // Opens the help page with the shell's default handler for the address.
-            System.Diagnostics.Process.Start(@"https://help.example/customer/help/addin/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(@"https://help.example/customer/help/addin/") { UseShellExecute = true });
         }
 
         /// <summary>

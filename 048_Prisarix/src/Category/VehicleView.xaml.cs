@@ -228,7 +228,7 @@ namespace Prisarix.Category
         /// </summary>
         private void Help()
         {
-            Process.Start("https://docs.example/customer/help/setting-category/");
+            Process.Start(new ProcessStartInfo("https://docs.example/customer/help/setting-category/") { UseShellExecute = true });
         }
 
         private void SelectItemChanged(string selectedItem)

@@ -44,7 +44,7 @@ namespace Prisarix.CategorySelector
         {
             // Opens the help page through the shell, which on .NET Framework starts the default
             // browser.
-            System.Diagnostics.Process.Start("https://help.example/customer/help/category-selector/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://help.example/customer/help/category-selector/") { UseShellExecute = true });
         }
 
         private void SelectOK()

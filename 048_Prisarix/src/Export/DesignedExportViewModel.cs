@@ -351,7 +351,7 @@ namespace Prisarix.Export
         {
             // On .NET Framework Process.Start uses the shell by default, so passing a URL opens it
             // in the default browser.
-            System.Diagnostics.Process.Start("https://help.example/customer/help/selected_export/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://help.example/customer/help/selected_export/") { UseShellExecute = true });
         }
 
         #region "Close"

@@ -355,7 +355,7 @@ namespace Prisarix.Import
 
         private void Help()
         {
-            System.Diagnostics.Process.Start($@"https://help.example/customer/help/allocation/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo($@"https://help.example/customer/help/allocation/") { UseShellExecute = true });
         }
 
         /// <summary>

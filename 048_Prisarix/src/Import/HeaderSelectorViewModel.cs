@@ -115,7 +115,7 @@ namespace Prisarix.Import
 
         private void Help()
         {
-            _ = Process.Start("https://docs.example/customer/help/allocation/");
+            _ = Process.Start(new ProcessStartInfo("https://docs.example/customer/help/allocation/") { UseShellExecute = true });
         }
 
         private void Close()

@@ -195,7 +195,7 @@ namespace Prisarix.Import
         /// </summary>
         private void Help()
         {
-            System.Diagnostics.Process.Start("https://help.example/customer/help/textparse/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://help.example/customer/help/textparse/") { UseShellExecute = true });
         }
 
         private void Close()

@@ -872,7 +872,7 @@ namespace Prisarix.ReportExport
 
         private void HelpButton_Click(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start("https://help.example/customer/help/export-document/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://help.example/customer/help/export-document/") { UseShellExecute = true });
         }
 
         private void 閉じるButton_Click(object sender, RoutedEventArgs e)

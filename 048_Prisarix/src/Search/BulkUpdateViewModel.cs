@@ -233,7 +233,7 @@ namespace Prisarix.Search
         {
             // On .NET Framework, Process.Start goes through the shell by default, so a web address
             // opens in the default browser.
-            System.Diagnostics.Process.Start("https://vendor.example/customer/help/bulkupdate/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://vendor.example/customer/help/bulkupdate/") { UseShellExecute = true });
         }
 
         /// <summary>

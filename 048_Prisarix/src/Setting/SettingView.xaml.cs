@@ -588,8 +588,8 @@ namespace Prisarix.Setting
 
 			try
 			{
-				// Passing a URL to Process.Start opens it in the default browser.
-				Process.Start(url);
+				// Through the shell, Process.Start opens a URL in the default browser.
+				Process.Start(new ProcessStartInfo(url) { UseShellExecute = true });
 			}
 			catch (Exception ex)
 			{
