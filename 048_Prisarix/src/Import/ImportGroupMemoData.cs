@@ -131,6 +131,10 @@ namespace Prisarix.Import
                         CheckUtils.CheckDateTime(i, resultMessage, record.団体メモ日付1, "団体メモ日付1");
                         CheckUtils.CheckLength(i, resultMessage, record.団体メモ名前, "団体メモ名前", 100);
                         CheckUtils.CheckDateTime(i, resultMessage, record.団体メモ作成日時, "団体メモ作成日時");
+                        if (record.団体メモ作成日時 == "")
+                        {
+                            resultMessage.Append($"{i}行：団体メモ作成日時は、空欄にできません。\r\n");
+                        }
                         CheckUtils.CheckLength(i, resultMessage, record.団体メモ作成者, "団体メモ作成者", 50);
                         CheckUtils.CheckDateTime(i, resultMessage, record.団体メモ修正日時, "団体メモ修正日時");
                         CheckUtils.CheckLength(i, resultMessage, record.団体メモ修正者, "団体メモ修正者", 50);
