@@ -362,12 +362,16 @@ namespace Prisarix.Import
                     try
                     {
                         // Nothing reaches the database until this single SaveChanges. A failure
-                        // here saves none of the rows, but the added entities remain in the
-                        // context.
+                        // here saves none of the rows, and the added entities are detached from
+                        // the context.
                         context.SaveChanges();
                     }
                     catch (Exception ex)
                     {
+                        foreach (var entry in context.ChangeTracker.Entries().Where(x => x.State == EntityState.Added).ToList())
+                        {
+                            entry.State = EntityState.Detached;
+                        }
                         MessageBoxEx messageBox3 = new MessageBoxEx
                         {
                             Message = "データベースに読み込んだデータを保存しようとした時に、エラーが発生しました。\r\n\r\n" + ex.Message,

@@ -302,6 +302,10 @@ namespace Prisarix.Import
                 }
                 catch (Exception ex)
                 {
+                    foreach (var entry in context.ChangeTracker.Entries().Where(x => x.State == EntityState.Added).ToList())
+                    {
+                        entry.State = EntityState.Detached;
+                    }
                     var msg3 = new MessageBoxEx
                     {
                         Message = "データベースに読み込んだデータを保存しようとした時に、エラーが発生しました。\r\n\r\n" + ex.Message,
