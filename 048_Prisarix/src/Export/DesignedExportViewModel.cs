@@ -397,7 +397,7 @@ namespace Prisarix.Export
                 // The code below assumes the dialog has closed and IsOK holds the user's choice.
                 await DialogVM.IsOpen;
 
-                if (DialogVM.IsOK.Value.Value == true)
+                if (DialogVM.IsOK.Value == true)
                 {
                     // On cancel Title and No stay as they were and nothing is saved or reloaded.
                     SelectedSetting.Value.Title = DialogVM.ConditionRootTitle.Value;

@@ -127,7 +127,7 @@ namespace Prisarix.Import
                 DialogVM.TextParseExpressionTitle.Value = SelectedTextParseExpression.Value.Title;
                 await DialogVM.IsOpen;
                 // 「OK」なら新しいタイトルで保存
-                if (DialogVM.IsOK.Value.Value)
+                if (DialogVM.IsOK.Value == true)
                 {
                     SelectedTextParseExpression.Value.Title = DialogVM.TextParseExpressionTitle.Value;
                 }
