@@ -282,6 +282,11 @@ namespace Prisarix
                 return;
             }
 
+            if (currentItem == null)
+            {
+                return;
+            }
+
             ViewController.ShowTextSelector((TextBox)((Button)sender).Tag, currentItem.Grp);
         }
 
