@@ -603,6 +603,11 @@ namespace Prisarix
                             #endregion
                         }
                         UpdateRecord();
+                        if (!Is閉じるだけ && context.ChangeTracker.HasChanges())
+                        {
+                            e.Cancel = true;
+                            return;
+                        }
                     }
                     else if (msgboxr == MessageBoxResult.Cancel)
                     {

@@ -635,6 +635,11 @@ namespace Prisarix
                         }
                         this.UpdateInfoARecord();
                         SetIsNeedReloadIfTypeListPage();
+                        if (!this.Is閉じるだけ && this.context.ChangeTracker.HasChanges())
+                        {
+                            e.Cancel = true;
+                            return;
+                        }
                     }
                     else if (result == MessageBoxResult.Cancel)
                     {
