@@ -172,9 +172,8 @@ namespace Prisarix.ReportExport {
         /// Moves the position of the recordset to its last record.
         /// </summary>
         public void MoveLast() {
-            // Puts the position at Count, not at Count - 1, so EOF() is true immediately after
-            // this call.
-            _position = _data.Rows.Count; // one record past the end!
+            // Puts the position on the last row, at Count - 1.
+            _position = _data.Rows.Count - 1;
         }
 
         /// <summary>

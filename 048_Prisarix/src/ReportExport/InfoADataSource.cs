@@ -142,8 +142,8 @@ namespace Prisarix.ReportExport
 
         public void MoveLast()
         {
-            // This sets the position to Count, so EOF is immediately true.
-            _position = _data.Rows.Count;
+            // This sets the position to Count-1, the last valid row.
+            _position = _data.Rows.Count - 1;
         }
 
         public void MoveNext()
