@@ -403,8 +403,6 @@ namespace Prisarix.ReportExport
             }
             catch (System.SystemException ex)
             {
-                // The error is shown to the user here, unlike the other CSV exports, which only
-                // log it.
                 Console.WriteLine(ex.Message);
                 System.Windows.MessageBox.Show(ex.Message);
             }
@@ -679,6 +677,7 @@ namespace Prisarix.ReportExport
             catch (System.SystemException ex)
             {
                 Console.WriteLine(ex.Message);
+                System.Windows.MessageBox.Show(ex.Message);
             }
 
         }
@@ -909,6 +908,7 @@ namespace Prisarix.ReportExport
             catch (System.SystemException ex)
             {
                 Console.WriteLine(ex.Message);
+                System.Windows.MessageBox.Show(ex.Message);
             }
 
         }
