@@ -163,7 +163,7 @@ namespace Prisarix
                 {
                     if (Error表示)
                     {
-                        new MessageBoxEx() { Message = string.Format("{0}のサーバには接続あるいはログイン出来ませんでした。\r\n接続できなかった原因は、いくつか考えれらます。詳しくは、HPをご覧ください。\r\n\r\nエラー内容\r\n" + ex.Message, dataSource), Image = MessageBoxImage.Warning }.ShowDialog();
+                        new MessageBoxEx() { Message = string.Format("{0}のサーバには接続あるいはログイン出来ませんでした。\r\n接続できなかった原因は、いくつか考えれらます。詳しくは、HPをご覧ください。\r\n\r\nエラー内容\r\n{1}", dataSource, ex.Message), Image = MessageBoxImage.Warning }.ShowDialog();
                     }
                     return false;
                 }
