@@ -551,13 +551,13 @@ namespace Prisarix.Utils
             // button has textblock set to "".
             if (term.UIEx?.TextBlockProperty != null)
             {
-                textblock = $"<TextBlock Text=\"{term.Title}\"{textblockProperty} />";
+                textblock = $"<TextBlock Text=\"{System.Security.SecurityElement.Escape(term.Title)}\"{textblockProperty} />";
             }
             else if (string.IsNullOrEmpty(term.UIEx?.ButtonProperty?.Path))
             {
                 // The closing quote and VerticalAlignment live inside the interpolated expression.
                 // The result is Text="<title>" VerticalAlignment="Center".
-                textblock = $"<TextBlock Text=\"{term.Title + "\" VerticalAlignment=\"Center\" />"}";
+                textblock = $"<TextBlock Text=\"{System.Security.SecurityElement.Escape(term.Title) + "\" VerticalAlignment=\"Center\" />"}";
             }
             else
             {
