@@ -258,11 +258,13 @@ namespace Prisarix.CTI.Main
             }
         }
 
+        private int clientGeneration = 0;
         /// <summary>
         /// CTIサーバーに、クライアントとして接続します。
         /// </summary>
         public async void OpenCTIClientAsync()
         {
+            int generation = ++clientGeneration;
             try
             {
                 if (WrappedTcpClientList.Count > 0)
@@ -290,8 +292,11 @@ namespace Prisarix.CTI.Main
             }
             finally
             {
-                IsCTIClientOn = false;
-                StopCTIClient(true);
+                if (generation == clientGeneration)
+                {
+                    IsCTIClientOn = false;
+                    StopCTIClient(true);
+                }
             }
         }
 
