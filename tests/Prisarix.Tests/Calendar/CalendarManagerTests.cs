@@ -92,4 +92,26 @@ public class CalendarManagerTests
 
         Assert.Equal(new[] { "面談", "説明会" }, manager.GetRecordOfDate(Day).Select(x => x.Title));
     }
+
+    [WindowsFact]
+    public void A_changed_setting_shows_after_Refresh()
+    {
+        using var database = new CoreDatabase();
+        var container = SetUp();
+        var manager = container.Resolve<ICalendarManager>();
+        AddRecord(Day, "面談");
+        Assert.Equal("Green", manager.GetRecordOfDate(Day).Single().Foreground);
+
+        using (var context = new PrisarixEntities())
+        {
+            var configuration = context.Configurations.Single(x => x.Name == "CalendarItem");
+            var settings = JsonSerializer.Deserialize<List<CalendarSettingItem>>(configuration.Value, Globals.JsonOptions);
+            settings[0].Foreground = "Red";
+            configuration.Value = JsonSerializer.Serialize(settings, Globals.JsonOptions);
+            context.SaveChanges();
+        }
+        manager.Refresh();
+
+        Assert.Equal("Red", manager.GetRecordOfDate(Day).Single().Foreground);
+    }
 }
