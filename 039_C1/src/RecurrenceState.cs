@@ -306,7 +306,7 @@ internal class RecurrenceState
 			case RecurrenceTypeEnum.YearlyNth:
 				if (m_patternDayList.Count == 0)
 					return false;
-				if (((dt.Year - m_patternStartDate.Year + 1) % Interval == 0) 
+				if (((dt.Year - m_patternStartDate.Year) % Interval == 0) 
 					&& (dt.Month == MonthOfYear)
 					&& m_patternDayList.Contains(dt.DayOfWeek) )
 					b = isInstanceRecurring(dt);
