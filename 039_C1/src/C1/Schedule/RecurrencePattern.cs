@@ -1207,7 +1207,7 @@ namespace C1.Schedule
 				}
 				// If start lies before the window, this loop runs from the window end with result
 				// still false, so the outcome stays false.
-				for (; curr < monthEnd; monthEnd = monthEnd.AddDays(-1))
+				for (; curr <= monthEnd; monthEnd = monthEnd.AddDays(-1))
 				{
 					if (_dayOfWeek == WeekDaysEnum.WorkDays)
 					{
