@@ -198,13 +198,13 @@ namespace Prisarix
         private void BuyLicense()
         {
             string url = "https://vendor.example/customer/subscription/";
-            System.Diagnostics.Process.Start(url);
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(url) { UseShellExecute = true });
         }
 
         private void UserRegistration()
         {
             string url = "https://vendor.example/customer/register/";
-            System.Diagnostics.Process.Start(url);
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(url) { UseShellExecute = true });
         }
 
         public event PropertyChangedEventHandler PropertyChanged;

@@ -260,9 +260,8 @@ namespace Prisarix.CTI.ViewModels
 
         private void Help()
         {
-            // On .NET Framework, Process.Start uses the shell by default, so a URL opens in the
-            // default browser.
-            Process.Start("https://cti-help.example/customer/help/cti_setting/");
+            // A URL opens in the default browser only through the shell.
+            Process.Start(new ProcessStartInfo("https://cti-help.example/customer/help/cti_setting/") { UseShellExecute = true });
         }
 
         private void Save()
