@@ -333,8 +333,7 @@ public class AllocationHeaderFieldItem : NotifyBase, IDisposable
                     // The split parts go into the shared AllocationMain.Current, not into this
                     // field. A later SplitAddress command, in this field or in any field evaluated
                     // after it, reads them from there. The order in which fields are evaluated
-                    // therefore matters. Empty content leaves the parts from an earlier split in
-                    // place.
+                    // therefore matters. Empty content clears the parts from an earlier split.
                     AllocationMain.Current.都道府県 = addressSplitter.都道府県;
                     AllocationMain.Current.政令市郡_市区町村 = addressSplitter.政令市郡_市区町村;
                     AllocationMain.Current.政令市_市区町村 = addressSplitter.政令市_市区町村;
@@ -348,6 +347,21 @@ public class AllocationHeaderFieldItem : NotifyBase, IDisposable
                     AllocationMain.Current.都道府県フリガナ = addressSplitter.都道府県フリガナ;
                     AllocationMain.Current.政令市郡_市区町村フリガナ = addressSplitter.政令市郡_市区町村フリガナ;
                     AllocationMain.Current.政令市_市区町村フリガナ = addressSplitter.政令市_市区町村フリガナ;
+                }
+                else
+                {
+                    AllocationMain.Current.都道府県 = "";
+                    AllocationMain.Current.政令市郡_市区町村 = "";
+                    AllocationMain.Current.政令市_市区町村 = "";
+                    AllocationMain.Current.住所1_2 = "";
+                    AllocationMain.Current.住所1 = "";
+                    AllocationMain.Current.住所2 = "";
+                    AllocationMain.Current.都道府県ふりがな = "";
+                    AllocationMain.Current.政令市郡_市区町村ふりがな = "";
+                    AllocationMain.Current.政令市_市区町村ふりがな = "";
+                    AllocationMain.Current.都道府県フリガナ = "";
+                    AllocationMain.Current.政令市郡_市区町村フリガナ = "";
+                    AllocationMain.Current.政令市_市区町村フリガナ = "";
                 }
             }
 
