@@ -317,7 +317,7 @@ namespace Prisarix {
         {
             Update();
 
-            if (SettingInfo.GetInstance.IsEnabledCloseAfterUpdate)
+            if (SettingInfo.GetInstance.IsEnabledCloseAfterUpdate && 追加検索用レコード == null)
             {
                 CloseInfo();
             }
@@ -439,6 +439,11 @@ namespace Prisarix {
             }
 
             if (IsSampleWindow)
+            {
+                return;
+            }
+
+            if (currentItem == null)
             {
                 return;
             }
@@ -584,6 +589,11 @@ namespace Prisarix {
                         }
                         UpdateRecord();
                         SetIsNeedReloadIfTypeListPage();
+                        if (!Is閉じるだけ && context.ChangeTracker.HasChanges())
+                        {
+                            e.Cancel = true;
+                            return;
+                        }
                     }
                     else if (res == MessageBoxResult.Cancel)
                     {

@@ -390,12 +390,17 @@ namespace Prisarix
         private const string SemaphoreName = "07DB2E72-87EA-4278-9E03-F578C1BE1139 Prisarix CTI";
 
         /// <summary>
+        /// Keeps the named semaphore handle open for the lifetime of the window.
+        /// </summary>
+        private Semaphore semaphoreCTI;
+
+        /// <summary>
         /// Starts the phone (CTI) integration only if no other process already holds the named
         /// system semaphore. IsNewSemaphoreCTI records whether this call created it.
         /// </summary>
         private void CTIonWindowLoaded()
         {
-            Semaphore s = new System.Threading.Semaphore(1, 1, SemaphoreName, out IsNewSemaphoreCTI);
+            semaphoreCTI = new System.Threading.Semaphore(1, 1, SemaphoreName, out IsNewSemaphoreCTI);
 
             // Another holder of the same semaphore name means CTI runs elsewhere. CTI stays off
             // here, and CTIMenuItem変更 disables its menus for the same reason.
@@ -2229,7 +2234,7 @@ namespace Prisarix
 
         private void Help_Executed(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start("https://support.example/customer/help/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://support.example/customer/help/") { UseShellExecute = true });
         }
 
         private void Close_Executed(object sender, RoutedEventArgs e)
@@ -2291,7 +2296,7 @@ namespace Prisarix
 
         private void サポートMenuItem_Click(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start("https://support.example/customer/help/about_support/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://support.example/customer/help/about_support/") { UseShellExecute = true });
 
         }
         
@@ -2304,12 +2309,12 @@ namespace Prisarix
 
         private void 固定客MenuItem_Click(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start("https://support.example/customer/method/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://support.example/customer/method/") { UseShellExecute = true });
         }
 
         private void 要望MenuItem_Click(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start("https://support.example/customer/contact/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://support.example/customer/contact/") { UseShellExecute = true });
 
         }
 

@@ -351,7 +351,7 @@ namespace Prisarix.Export
         {
             // On .NET Framework Process.Start uses the shell by default, so passing a URL opens it
             // in the default browser.
-            System.Diagnostics.Process.Start("https://help.example/customer/help/selected_export/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://help.example/customer/help/selected_export/") { UseShellExecute = true });
         }
 
         #region "Close"
@@ -397,7 +397,7 @@ namespace Prisarix.Export
                 // The code below assumes the dialog has closed and IsOK holds the user's choice.
                 await DialogVM.IsOpen;
 
-                if (DialogVM.IsOK.Value.Value == true)
+                if (DialogVM.IsOK.Value == true)
                 {
                     // On cancel Title and No stay as they were and nothing is saved or reloaded.
                     SelectedSetting.Value.Title = DialogVM.ConditionRootTitle.Value;

@@ -355,7 +355,7 @@ namespace Prisarix.Import
 
         private void Help()
         {
-            System.Diagnostics.Process.Start($@"https://help.example/customer/help/allocation/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo($@"https://help.example/customer/help/allocation/") { UseShellExecute = true });
         }
 
         /// <summary>
@@ -405,7 +405,7 @@ namespace Prisarix.Import
             this.DialogVM.ConditionRootNo.Value = SelectedSetting.Value.No;
 
             await this.DialogVM.IsOpen;
-            if (DialogVM.IsOK.Value.Value == true)
+            if (DialogVM.IsOK.Value == true)
             {
                 SelectedSetting.Value.Title = this.DialogVM.ConditionRootTitle.Value;
                 SelectedSetting.Value.No = this.DialogVM.ConditionRootNo.Value;

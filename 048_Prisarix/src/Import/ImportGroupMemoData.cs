@@ -131,6 +131,10 @@ namespace Prisarix.Import
                         CheckUtils.CheckDateTime(i, resultMessage, record.団体メモ日付1, "団体メモ日付1");
                         CheckUtils.CheckLength(i, resultMessage, record.団体メモ名前, "団体メモ名前", 100);
                         CheckUtils.CheckDateTime(i, resultMessage, record.団体メモ作成日時, "団体メモ作成日時");
+                        if (record.団体メモ作成日時 == "")
+                        {
+                            resultMessage.Append($"{i}行：団体メモ作成日時は、空欄にできません。\r\n");
+                        }
                         CheckUtils.CheckLength(i, resultMessage, record.団体メモ作成者, "団体メモ作成者", 50);
                         CheckUtils.CheckDateTime(i, resultMessage, record.団体メモ修正日時, "団体メモ修正日時");
                         CheckUtils.CheckLength(i, resultMessage, record.団体メモ修正者, "団体メモ修正者", 50);
@@ -257,11 +261,15 @@ namespace Prisarix.Import
                     try
                     {
                         // All rows are saved in a single SaveChanges, so a failure saves none of
-                        // them. The context still holds the unsaved memos after a failure.
+                        // them. The unsaved memos are detached from the context after a failure.
                         context.SaveChanges();
                     }
                     catch (Exception ex)
                     {
+                        foreach (var entry in context.ChangeTracker.Entries().Where(x => x.State == EntityState.Added).ToList())
+                        {
+                            entry.State = EntityState.Detached;
+                        }
                         var mb = new MessageBoxEx
                         {
                             Message = $"データベースに読み込んだデータを保存しようとした時に、エラーが発生しました。\r\n\r\n{ex.Message}",

@@ -127,7 +127,7 @@ namespace Prisarix.Import
                 DialogVM.TextParseExpressionTitle.Value = SelectedTextParseExpression.Value.Title;
                 await DialogVM.IsOpen;
                 // 「OK」なら新しいタイトルで保存
-                if (DialogVM.IsOK.Value.Value)
+                if (DialogVM.IsOK.Value == true)
                 {
                     SelectedTextParseExpression.Value.Title = DialogVM.TextParseExpressionTitle.Value;
                 }
@@ -195,7 +195,7 @@ namespace Prisarix.Import
         /// </summary>
         private void Help()
         {
-            System.Diagnostics.Process.Start("https://help.example/customer/help/textparse/");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://help.example/customer/help/textparse/") { UseShellExecute = true });
         }
 
         private void Close()
