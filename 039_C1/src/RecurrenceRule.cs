@@ -114,18 +114,18 @@ internal class RecurrenceRule
     internal static bool TryParseRule(string value, List<RecurrenceState> states)
     {
         RecurrenceRule rule = new RecurrenceRule();
-        string[] array = value.Split(new char[] { ';' });
-        for (int partIndex = 0; partIndex < array.Length; partIndex++)
+        string[] parts = value.Split(new char[] { ';' });
+        for (int partIndex = 0; partIndex < parts.Length; partIndex++)
         {
-            // A part with no '=' leaves array2 with one element, so the array2[1] reads in the
+            // A part with no '=' leaves keyValue with one element, so the keyValue[1] reads in the
             // cases below would throw rather than return false.
-            string[] array2 = array[partIndex].Split(new char[] { '=' });
+            string[] keyValue = parts[partIndex].Split(new char[] { '=' });
             // Unknown keys fall to the default case and are skipped. Recognised keys either
             // continue the loop or return false.
-            switch (array2[0].ToUpper())
+            switch (keyValue[0].ToUpper())
             {
                 case "FREQ":
-                    switch (array2[1].ToUpper())
+                    switch (keyValue[1].ToUpper())
                     {
                         case "WEEKLY":
                             rule.frequency = RecurrenceTypeEnum.Weekly;
@@ -145,26 +145,26 @@ internal class RecurrenceRule
                     return false;
                 case "UNTIL":
                     // The empty time-zone string is passed directly to IcsFormat's parser.
-                    if (!IcsFormat.TryParseDateTime(array2[1].ToUpper().Trim(), "", out rule.until))
+                    if (!IcsFormat.TryParseDateTime(keyValue[1].ToUpper().Trim(), "", out rule.until))
                     {
                         return false;
                     }
                     continue;
                 case "COUNT":
-                    if (!int.TryParse(array2[1], out rule.count))
+                    if (!int.TryParse(keyValue[1], out rule.count))
                     {
                         return false;
                     }
                     continue;
                 case "INTERVAL":
-                    if (!int.TryParse(array2[1], out rule.interval))
+                    if (!int.TryParse(keyValue[1], out rule.interval))
                     {
                         return false;
                     }
                     continue;
                 case "BYSECOND":
                     {
-                        string[] array3 = array2[1].Split(new char[] { ',' });
+                        string[] array3 = keyValue[1].Split(new char[] { ',' });
                         List<int> list = new List<int>();
                         string[] array4 = array3;
                         int num = 0;
@@ -198,7 +198,7 @@ internal class RecurrenceRule
                     }
                 case "BYMINUTE":
                     {
-                        string[] array5 = array2[1].Split(new char[] { ',' });
+                        string[] array5 = keyValue[1].Split(new char[] { ',' });
                         List<int> list2 = new List<int>();
                         string[] array4 = array5;
                         int num = 0;
@@ -228,7 +228,7 @@ internal class RecurrenceRule
                     }
                 case "BYHOUR":
                     {
-                        string[] array6 = array2[1].Split(new char[] { ',' });
+                        string[] array6 = keyValue[1].Split(new char[] { ',' });
                         List<int> list3 = new List<int>();
                         string[] array4 = array6;
                         int num = 0;
@@ -258,13 +258,13 @@ internal class RecurrenceRule
                     }
                 case "BYDAY":
                     {
-                        string[] array7 = array2[1].Split(new char[] { ',' });
+                        string[] days = keyValue[1].Split(new char[] { ',' });
                         int dayIndex = 0;
-                        while (dayIndex < array7.Length)
+                        while (dayIndex < days.Length)
                         {
                             // Invalid BYDAY items are skipped silently, while invalid numbers in
                             // the other BY parts reject the whole rule.
-                            ByDayEntry entry = ByDayEntry.Parse(array7[dayIndex]);
+                            ByDayEntry entry = ByDayEntry.Parse(days[dayIndex]);
                             if (entry != null)
                             {
                                 rule.byDays.Add(entry);
@@ -274,7 +274,7 @@ internal class RecurrenceRule
                         continue;
                     }
                 case "BYMONTHDAY":
-                    if (RecurrenceRule.TryParseNumberList(array2[1], 1, 31, rule.monthDays, true))
+                    if (RecurrenceRule.TryParseNumberList(keyValue[1], 1, 31, rule.monthDays, true))
                     {
                         continue;
                     }
@@ -285,7 +285,7 @@ internal class RecurrenceRule
                 case "BYYEARDAY":
                     break;
                 case "BYMONTH":
-                    if (RecurrenceRule.TryParseNumberList(array2[1], 1, 12, rule.months, false))
+                    if (RecurrenceRule.TryParseNumberList(keyValue[1], 1, 12, rule.months, false))
                     {
                         continue;
                     }
@@ -293,13 +293,13 @@ internal class RecurrenceRule
                 case "BYSETPOS":
                     // Only one set position can be mapped onto a single Instance, so a list with
                     // two or more entries rejects the rule.
-                    if (RecurrenceRule.TryParseNumberList(array2[1], 1, 5, rule.setPositions, true) && rule.setPositions.Count <= 1)
+                    if (RecurrenceRule.TryParseNumberList(keyValue[1], 1, 5, rule.setPositions, true) && rule.setPositions.Count <= 1)
                     {
                         continue;
                     }
                     return false;
                 case "WKST":
-                    if (!RecurrenceRule.TryParseDay(array2[1], out DayOfWeek dayOfWeek))
+                    if (!RecurrenceRule.TryParseDay(keyValue[1], out DayOfWeek dayOfWeek))
                     {
                         return false;
                     }
@@ -431,14 +431,14 @@ internal class RecurrenceRule
                     rule.byDays.RemoveAt(0);
                     while (rule.byDays.Count > 0)
                     {
-                        RecurrenceState item2 = new RecurrenceState(item);
-                        item2.DayOfWeekMask = RecurrenceRule.ToWeekDays(rule.byDays[0].Day);
-                        item2.Instance = (WeekOfMonthEnum)rule.byDays[0].Ordinal;
-                        if (item2.Instance != WeekOfMonthEnum.First)
+                        RecurrenceState dayState = new RecurrenceState(item);
+                        dayState.DayOfWeekMask = RecurrenceRule.ToWeekDays(rule.byDays[0].Day);
+                        dayState.Instance = (WeekOfMonthEnum)rule.byDays[0].Ordinal;
+                        if (dayState.Instance != WeekOfMonthEnum.First)
                         {
-                            item2.RecurrenceType = RecurrenceTypeEnum.MonthlyNth;
+                            dayState.RecurrenceType = RecurrenceTypeEnum.MonthlyNth;
                         }
-                        list.Add(item2);
+                        list.Add(dayState);
                         rule.byDays.RemoveAt(0);
                     }
                 }
@@ -448,9 +448,9 @@ internal class RecurrenceRule
                     rule.monthDays.RemoveAt(0);
                     while (rule.monthDays.Count > 0)
                     {
-                        RecurrenceState item3 = new RecurrenceState(item);
-                        item3.DayOfMonth = rule.monthDays[0];
-                        list.Add(item3);
+                        RecurrenceState monthDayState = new RecurrenceState(item);
+                        monthDayState.DayOfMonth = rule.monthDays[0];
+                        list.Add(monthDayState);
                         rule.monthDays.RemoveAt(0);
                     }
                 }
@@ -474,14 +474,14 @@ internal class RecurrenceRule
                     rule.byDays.RemoveAt(0);
                     while (rule.byDays.Count > 0)
                     {
-                        RecurrenceState item4 = new RecurrenceState(item);
-                        item4.DayOfWeekMask = RecurrenceRule.ToWeekDays(rule.byDays[0].Day);
-                        item4.Instance = (WeekOfMonthEnum)rule.byDays[0].Ordinal;
-                        if (item4.Instance != WeekOfMonthEnum.First)
+                        RecurrenceState dayState = new RecurrenceState(item);
+                        dayState.DayOfWeekMask = RecurrenceRule.ToWeekDays(rule.byDays[0].Day);
+                        dayState.Instance = (WeekOfMonthEnum)rule.byDays[0].Ordinal;
+                        if (dayState.Instance != WeekOfMonthEnum.First)
                         {
-                            item4.RecurrenceType = RecurrenceTypeEnum.YearlyNth;
+                            dayState.RecurrenceType = RecurrenceTypeEnum.YearlyNth;
                         }
-                        list.Add(item4);
+                        list.Add(dayState);
                         rule.byDays.RemoveAt(0);
                     }
                 }
@@ -493,9 +493,9 @@ internal class RecurrenceRule
                     rule.monthDays.RemoveAt(0);
                     while (rule.monthDays.Count > 0)
                     {
-                        RecurrenceState item5 = new RecurrenceState(item);
-                        item5.DayOfMonth = rule.monthDays[0];
-                        list.Add(item5);
+                        RecurrenceState monthDayState = new RecurrenceState(item);
+                        monthDayState.DayOfMonth = rule.monthDays[0];
+                        list.Add(monthDayState);
                         rule.monthDays.RemoveAt(0);
                     }
                 }
@@ -505,9 +505,9 @@ internal class RecurrenceRule
                     rule.months.RemoveAt(0);
                     while (rule.months.Count > 0)
                     {
-                        RecurrenceState item6 = new RecurrenceState(item);
-                        item6.MonthOfYear = rule.months[0];
-                        list.Add(item6);
+                        RecurrenceState monthState = new RecurrenceState(item);
+                        monthState.MonthOfYear = rule.months[0];
+                        list.Add(monthState);
                         rule.months.RemoveAt(0);
                     }
                 }
@@ -517,9 +517,9 @@ internal class RecurrenceRule
         // touch the newly built list.
         if (rule.startTimes.Count > 0)
         {
-            foreach (RecurrenceState item7 in states)
+            foreach (RecurrenceState state in states)
             {
-                item7.StartTime = rule.startTimes[0];
+                state.StartTime = rule.startTimes[0];
             }
         }
         if (rule.startTimes.Count > 1)
@@ -531,9 +531,9 @@ internal class RecurrenceRule
             {
                 for (int stateIndex = 0; stateIndex < count; stateIndex++)
                 {
-                    RecurrenceState item8 = new RecurrenceState(states[stateIndex]);
-                    item8.StartTime = rule.startTimes[timeIndex];
-                    states.Add(item8);
+                    RecurrenceState timeState = new RecurrenceState(states[stateIndex]);
+                    timeState.StartTime = rule.startTimes[timeIndex];
+                    states.Add(timeState);
                 }
             }
         }
@@ -708,31 +708,31 @@ internal class RecurrenceRule
         writer.WriteLine(text);
         if (pattern.RemovedOccurrences.Count > 0 || pattern.Exceptions.Count > 0)
         {
-            string text2 = "EXDATE;TZID=" + IcsFormat.ZoneId + ":";
+            string excludedDates = "EXDATE;TZID=" + IcsFormat.ZoneId + ":";
             foreach (Appointment appointment in pattern.RemovedOccurrences)
             {
                 // Each excluded date keeps the parent's time of day, so it lines up with the
                 // occurrence the rule would produce on that date.
-                text2 = text2 + IcsFormat.FormatDateTime(appointment.Start.Date.Add(pattern.ParentAppointment.Start.TimeOfDay)) + ",";
+                excludedDates = excludedDates + IcsFormat.FormatDateTime(appointment.Start.Date.Add(pattern.ParentAppointment.Start.TimeOfDay)) + ",";
             }
-            foreach (Appointment appointment2 in pattern.Exceptions)
+            foreach (Appointment exceptionAppointment in pattern.Exceptions)
             {
                 // Each exception is listed twice: here it excludes the original slot, and in the
                 // RDATE line it adds the moved start.
-                text2 = text2 + IcsFormat.FormatDateTime(appointment2.Start.Date.Add(pattern.ParentAppointment.Start.TimeOfDay)) + ",";
+                excludedDates = excludedDates + IcsFormat.FormatDateTime(exceptionAppointment.Start.Date.Add(pattern.ParentAppointment.Start.TimeOfDay)) + ",";
             }
             // Removes the trailing comma; the branch only runs when at least one date has been
             // added.
-            writer.WriteLine(text2.Substring(0, text2.Length - 1));
+            writer.WriteLine(excludedDates.Substring(0, excludedDates.Length - 1));
         }
         if (pattern.Exceptions.Count > 0)
         {
-            string text3 = "RDATE;TZID=" + IcsFormat.ZoneId + ":";
-            foreach (Appointment appointment3 in pattern.Exceptions)
+            string addedDates = "RDATE;TZID=" + IcsFormat.ZoneId + ":";
+            foreach (Appointment exceptionAppointment in pattern.Exceptions)
             {
-                text3 = text3 + IcsFormat.FormatDateTime(appointment3.Start) + ",";
+                addedDates = addedDates + IcsFormat.FormatDateTime(exceptionAppointment.Start) + ",";
             }
-            writer.WriteLine(text3.Substring(0, text3.Length - 1));
+            writer.WriteLine(addedDates.Substring(0, addedDates.Length - 1));
         }
     }
 
