@@ -315,10 +315,8 @@ namespace C1.Document.Export
                 }
             }
             int length = dst.Length;
-            string oldValue = "[Page]";
-            string str4 = "[Pages]";
-            dst.Replace(str4, pageCount.ToString());
-            dst.Replace(oldValue, num.ToString());
+            dst.Replace("[Pages]", pageCount.ToString());
+            dst.Replace("[Page]", num.ToString());
             // The length changes only if [Page] or [Pages] was replaced, which means the text was
             // a concatenation expression. Only then are the '&' joiners and the quotes stripped,
             // so ordinary text that contains '&' or '"' keeps them.
@@ -328,10 +326,8 @@ namespace C1.Document.Export
                 dst.Replace("&", string.Empty);
                 dst.Replace("\"", string.Empty);
             }
-            string str5 = "[PageNo]";
-            string str6 = "[PageCount]";
-            dst.Replace(str5, num.ToString());
-            dst.Replace(str6, pageCount.ToString());
+            dst.Replace("[PageNo]", num.ToString());
+            dst.Replace("[PageCount]", pageCount.ToString());
             dst.Replace("[GeneratedDateTime]", DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString());
             dst.Replace("[PrintedDateTime]", DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString());
         }
@@ -359,14 +355,11 @@ namespace C1.Document.Export
                 process.Replace("{Page}", "\x0001");
                 process.Replace("{Pages}", "\x0002");
             }
-            string oldValue = "[PageNo]";
-            string str2 = "[PageCount]";
-            string str3 = "[PrintedDateTime]";
             // [PrintedDateTime] becomes a DATE field, a space and a TIME field, so the result
             // reads "date time" the same way AdjustAnchor formats it.
-            process.Replace(str3, "\x0003 \x0004");
-            process.Replace(str2, "\x0002");
-            process.Replace(oldValue, "\x0001");
+            process.Replace("[PrintedDateTime]", "\x0003 \x0004");
+            process.Replace("[PageCount]", "\x0002");
+            process.Replace("[PageNo]", "\x0001");
             AdjustAnchor(process, hyper);
             StringBuilder buffer = new StringBuilder();
             List<ContentObject> list = new List<ContentObject>();
