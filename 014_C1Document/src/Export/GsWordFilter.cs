@@ -304,7 +304,7 @@ namespace C1.Document.Export
 
         void AdjustAnchor(StringBuilder dst, C1Hyperlink hyper)
         {
-            int num = m_page.PageNo;
+            int pageNumber = m_page.PageNo;
             int pageCount = m_page.PageCount;
             if ((hyper != null) && (hyper.LinkTarget is C1LinkTarget))
             {
@@ -316,7 +316,7 @@ namespace C1.Document.Export
             }
             int length = dst.Length;
             dst.Replace("[Pages]", pageCount.ToString());
-            dst.Replace("[Page]", num.ToString());
+            dst.Replace("[Page]", pageNumber.ToString());
             // The length changes only if [Page] or [Pages] was replaced, which means the text was
             // a concatenation expression. Only then are the '&' joiners and the quotes stripped,
             // so ordinary text that contains '&' or '"' keeps them.
@@ -326,7 +326,7 @@ namespace C1.Document.Export
                 dst.Replace("&", string.Empty);
                 dst.Replace("\"", string.Empty);
             }
-            dst.Replace("[PageNo]", num.ToString());
+            dst.Replace("[PageNo]", pageNumber.ToString());
             dst.Replace("[PageCount]", pageCount.ToString());
             dst.Replace("[GeneratedDateTime]", DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString());
             dst.Replace("[PrintedDateTime]", DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString());
@@ -335,7 +335,7 @@ namespace C1.Document.Export
         ContentObject[] AddText(Paragraph par, string text, C1.Document.Export.Style style, C1Hyperlink hyper, double maxWidth)
         {
             int pageIndex = m_page.PageIndex;
-            int num = 1 + pageIndex;
+            int pageNumber = 1 + pageIndex;
             int pageCount = m_page.PageCount;
             StringBuilder process = new StringBuilder(text);
             process.Replace("\t", new string(' ', 8));
@@ -380,26 +380,26 @@ namespace C1.Document.Export
                 {
                     case (char)1:
                         {
-                            SimpleField num3 = range.SimpleFields.Add("PAGE", num.ToString());
-                            list.Add(num3);
+                            SimpleField field = range.SimpleFields.Add("PAGE", pageNumber.ToString());
+                            list.Add(field);
                             break;
                         }
                     case (char)2:
                         {
-                            SimpleField num4 = range.SimpleFields.Add("NUMPAGES", pageCount.ToString());
-                            list.Add(num4);
+                            SimpleField field = range.SimpleFields.Add("NUMPAGES", pageCount.ToString());
+                            list.Add(field);
                             break;
                         }
                     case '\x0003':
                         {
-                            SimpleField num5 = range.SimpleFields.Add("DATE", DateTime.Now.ToShortDateString());
-                            list.Add(num5);
+                            SimpleField field = range.SimpleFields.Add("DATE", DateTime.Now.ToShortDateString());
+                            list.Add(field);
                             break;
                         }
                     case '\x0004':
                         {
-                            SimpleField num6 = range.SimpleFields.Add("TIME", DateTime.Now.ToShortTimeString());
-                            list.Add(num6);
+                            SimpleField field = range.SimpleFields.Add("TIME", DateTime.Now.ToShortTimeString());
+                            list.Add(field);
                             break;
                         }
                     case '\r':
@@ -490,14 +490,14 @@ namespace C1.Document.Export
             while (true)
             {
                 SizeF ef = StructureFilter.MeasureText(text, font2);
-                double num = maxWidth - ef.Width;
+                double slack = maxWidth - ef.Width;
                 // Text must not be empty here. A zero length would divide by zero in the size
                 // step, so the caller only passes runs that AddText has already collected.
-                if ((Math.Abs(num) < .1) || (num < -text.Length))
+                if ((Math.Abs(slack) < .1) || (slack < -text.Length))
                 {
                     break;
                 }
-                float size = font2.Size + (float)((2.0 * num) / text.Length);
+                float size = font2.Size + (float)((2.0 * slack) / text.Length);
                 font2 = new C1.Util.Font(font2.Name, size, font2.Style);
             }
             return font2;
@@ -934,16 +934,16 @@ namespace C1.Document.Export
             // Leading and trailing '#' are trimmed before testing. Paths that exist locally get a
             // file prefix, and bare host names get an http prefix. Anything else is returned
             // untouched.
-            string str3 = link.Trim(new char[] { '#' });
-            if (!IsWebFile(str3))
+            string trimmed = link.Trim(new char[] { '#' });
+            if (!IsWebFile(trimmed))
             {
-                if (IsValidFile(str3))
+                if (IsValidFile(trimmed))
                 {
-                    return ("file:\\\\" + str3);
+                    return ("file:\\\\" + trimmed);
                 }
                 if (IsWebHost(link))
                 {
-                    return ("http:\\\\" + str3);
+                    return ("http:\\\\" + trimmed);
                 }
             }
             return link;
@@ -1433,9 +1433,9 @@ namespace C1.Document.Export
                 else
                 {
                     RenderObject prevChild = null;
-                    foreach (RenderObject obj1 in area.ChildObjects)
+                    foreach (RenderObject child in area.ChildObjects)
                     {
-                        RectangleF rect = GetRectangle(obj1);
+                        RectangleF rect = GetRectangle(child);
                         if (prevChild != null)
                         {
                             GetRectangle(prevChild);
@@ -1450,15 +1450,15 @@ namespace C1.Document.Export
                                 GetObjCount(m_range);
                             }
                         }
-                        PrintRenderObject(obj1);
+                        PrintRenderObject(child);
 
                         // The vertical gap between consecutive children becomes space before the
                         // current paragraph. For example, if the previous child is at Y 10 with
                         // height 20 and the next is at Y 45, the gap is 45 - 10 - 20 = 15 pt.
                         // Math.Max keeps any larger spacing that was already set.
-                        if ((prevChild != null) && (obj1.Position is C1Position) && (prevChild.Position is C1Position))
+                        if ((prevChild != null) && (child.Position is C1Position) && (prevChild.Position is C1Position))
                         {
-                            C1Position pos = (obj1.Position as C1Position);
+                            C1Position pos = (child.Position as C1Position);
                             C1Position prevPos = (prevChild.Position as C1Position);
                             float prevPar = ConvertToPoints(prevPos.Height, 1.0);
                             if (pos != null)
@@ -1472,7 +1472,7 @@ namespace C1.Document.Export
                                 }
                             }
                         }
-                        prevChild = obj1;
+                        prevChild = child;
                     }
                 }
             }
@@ -1516,11 +1516,11 @@ namespace C1.Document.Export
                 else
                 {
                     RenderObject previousObj = null;
-                    foreach (RenderObject obj1 in section.ChildObjects)
+                    foreach (RenderObject child in section.ChildObjects)
                     {
                         if (previousObj != null && previousObj.Position is C1Position)
                         {
-                            C1Position pos = (obj1.Position as C1Position);
+                            C1Position pos = (child.Position as C1Position);
                             C1Position prevPos = (previousObj.Position as C1Position);
                             float prevPar = ConvertToPoints(prevPos.Height, 1.0);
                             if (pos != null)
@@ -1534,7 +1534,7 @@ namespace C1.Document.Export
                                 }
                             }
                         }
-                        previousObj = obj1;
+                        previousObj = child;
                     }
                 }
             }
@@ -1574,7 +1574,7 @@ namespace C1.Document.Export
 
         void PrintParagraph(RenderParagraph paragraph, RenderFragment fragment = null)
         {
-            double num = 0.0;
+            double originalWidth = 0.0;
             RangeBase oldRange = m_range;
             // A paragraph split across pages continues from FirstCharIndex. Content before that
             // point is skipped, and the run it falls in is cut. For example, with runs "abc" and
@@ -1586,12 +1586,12 @@ namespace C1.Document.Export
             m_range = textBox.TextFrame.GetRange();
 
             // record the original Width
-            num = textBox.Size.Width.Value;
+            originalWidth = textBox.Size.Width.Value;
 
             #region create RenderParagraphObjects
 
             Paragraph newPar = m_range.Paragraphs.Add();
-            int num5 = 0;
+            int charCount = 0;
             foreach (RenderParagraphObject obj in paragraph.Content)
             {
                 if (((obj is RenderParagraphValue) || (obj is RenderParagraphText)))
@@ -1615,15 +1615,15 @@ namespace C1.Document.Export
 
                     if (!(string.IsNullOrEmpty(text)))
                     {
-                        int num6 = num5;
-                        num5 += text.Length;
-                        if (firstCharIndex <= num5)
+                        int runStart = charCount;
+                        charCount += text.Length;
+                        if (firstCharIndex <= charCount)
                         {
-                            if (firstCharIndex > num6)
+                            if (firstCharIndex > runStart)
                             {
-                                text = text.Substring(firstCharIndex - num6);
+                                text = text.Substring(firstCharIndex - runStart);
                             }
-                            ContentObject[] que = this.AddText(newPar, text, objStyle, objHyperlink, num);
+                            ContentObject[] que = this.AddText(newPar, text, objStyle, objHyperlink, originalWidth);
 
                             // The loop only clears m_paragraphIndentDisabled, so after any text is
                             // added, later content is not treated as the start of a line.
@@ -2012,18 +2012,18 @@ namespace C1.Document.Export
             // A paragraph with no non-empty value or text item adds nothing, so it leaves no empty
             // line behind.
             bool isValid = false;
-            foreach (RenderParagraphObject obj2 in rp.Content)
+            foreach (RenderParagraphObject content in rp.Content)
             {
 
-                RenderParagraphValue obj3 = obj2 as RenderParagraphValue;
-                if (obj3 != null && !String.IsNullOrEmpty(obj3.Text))
+                RenderParagraphValue paragraphValue = content as RenderParagraphValue;
+                if (paragraphValue != null && !String.IsNullOrEmpty(paragraphValue.Text))
                 {
                     isValid = true;
                     break;
                 }
 
-                RenderParagraphText obj4 = obj2 as RenderParagraphText;
-                if (obj4 != null && !String.IsNullOrEmpty(obj4.Text))
+                RenderParagraphText paragraphText = content as RenderParagraphText;
+                if (paragraphText != null && !String.IsNullOrEmpty(paragraphText.Text))
                 {
                     isValid = true;
                     break;
@@ -2120,19 +2120,19 @@ namespace C1.Document.Export
                     C1.Document.Export.Style style1;
                     C1Hyperlink hyper;
                     string text = string.Empty;
-                    RenderParagraphValue value2 = x as RenderParagraphValue;
-                    if (value2 != null)
+                    RenderParagraphValue paragraphValue = x as RenderParagraphValue;
+                    if (paragraphValue != null)
                     {
-                        hyper = value2.Hyperlink;
-                        style1 = value2.Style;
-                        text = value2.Text;
+                        hyper = paragraphValue.Hyperlink;
+                        style1 = paragraphValue.Style;
+                        text = paragraphValue.Text;
                     }
                     else
                     {
-                        RenderParagraphText text2 = (RenderParagraphText)x;
-                        hyper = text2.Hyperlink;
-                        style1 = text2.Style;
-                        text = text2.Text;
+                        RenderParagraphText paragraphText = (RenderParagraphText)x;
+                        hyper = paragraphText.Hyperlink;
+                        style1 = paragraphText.Style;
+                        text = paragraphText.Text;
                     }
 
                     if (info1 != null && !string.IsNullOrEmpty(info1.FormatString))
