@@ -507,9 +507,9 @@ namespace C1.WPF.Calendar
             {
                 foreach (var item in _recyclingQueues.Values)
                 {
-                    foreach (var item2 in item)
+                    foreach (var holder in item)
                     {
-                        item2.Dispose();
+                        holder.Dispose();
                     }
                     item.Clear();
                 }

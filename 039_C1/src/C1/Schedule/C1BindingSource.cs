@@ -1231,9 +1231,9 @@ namespace C1.Schedule
             // _pendingAttachList is dropped.
             if (_pendingAttachList != null)
             {
-                IList list2 = _pendingAttachList;
+                IList pendingList = _pendingAttachList;
                 _pendingAttachList = null;
-                SetList(list2);
+                SetList(pendingList);
             }
         }
         /// <summary>
