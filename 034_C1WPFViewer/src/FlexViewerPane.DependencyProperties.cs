@@ -122,15 +122,15 @@ namespace C1.WPF.Viewer
         public static readonly DependencyProperty ScrollModeProperty = DependencyProperty.Register("ScrollMode", typeof(ScrollMode), typeof(FlexViewerPane), new PropertyMetadata(C1.WPF.Viewer.ScrollMode.Continuous, OnScrollModeChanged));
         public static readonly DependencyProperty WideLayoutProperty = DependencyProperty.Register("WideLayout", typeof(bool), typeof(FlexViewerPane), new PropertyMetadata(true, OnWideLayoutChanged));
         public static readonly DependencyProperty FacingPagesProperty = DependencyProperty.Register("FacingPages", typeof(bool), typeof(FlexViewerPane), new PropertyMetadata(false, OnFacingPagesChanged));
-        public static readonly DependencyProperty PageRowsProperty = DependencyProperty.Register("PageRows", typeof(int), typeof(FlexViewerPane), new PropertyMetadata(1, OnPageRowsChanged));
-        public static readonly DependencyProperty PageColumnsProperty = DependencyProperty.Register("PageColumns", typeof(int), typeof(FlexViewerPane), new PropertyMetadata(1, OnPageColumnsChanged));
+        public static readonly DependencyProperty PageRowsProperty = DependencyProperty.Register("PageRows", typeof(int), typeof(FlexViewerPane), new PropertyMetadata(def_PageRows, OnPageRowsChanged));
+        public static readonly DependencyProperty PageColumnsProperty = DependencyProperty.Register("PageColumns", typeof(int), typeof(FlexViewerPane), new PropertyMetadata(def_PageColumns, OnPageColumnsChanged));
         public static readonly DependencyProperty ZoomModeProperty = DependencyProperty.Register("ZoomMode", typeof(FlexViewerZoomMode), typeof(FlexViewerPane), new PropertyMetadata(FlexViewerZoomMode.ActualSize, OnZoomModeChanged));
         /// <summary>
         /// 1.0 shows the page at 100%.
         /// </summary>
-        public static readonly DependencyProperty ZoomFactorProperty = DependencyProperty.Register("ZoomFactor", typeof(double), typeof(FlexViewerPane), new PropertyMetadata(1.0, OnZoomFactorChanged));
+        public static readonly DependencyProperty ZoomFactorProperty = DependencyProperty.Register("ZoomFactor", typeof(double), typeof(FlexViewerPane), new PropertyMetadata(def_ZoomFactor, OnZoomFactorChanged));
         public static readonly DependencyProperty MinZoomFactorProperty = DependencyProperty.Register("MinZoomFactor", typeof(double), typeof(FlexViewerPane), new PropertyMetadata(def_MinZoomFactor, OnMinZoomFactorChanged));
-        public static readonly DependencyProperty MaxZoomFactorProperty = DependencyProperty.Register("MaxZoomFactor", typeof(double), typeof(FlexViewerPane), new PropertyMetadata(10.0, OnMaxZoomFactorChanged));
+        public static readonly DependencyProperty MaxZoomFactorProperty = DependencyProperty.Register("MaxZoomFactor", typeof(double), typeof(FlexViewerPane), new PropertyMetadata(def_MaxZoomFactor, OnMaxZoomFactorChanged));
         public static readonly DependencyProperty LinkOverpanProperty = DependencyProperty.Register("LinkOverpan", typeof(Size), typeof(FlexViewerPane), new PropertyMetadata(def_LinkOverpan, OnLinkOverpanChanged));
         public static readonly DependencyProperty PageOverpanProperty = DependencyProperty.Register("PageOverpan", typeof(Size), typeof(FlexViewerPane), new PropertyMetadata(def_PageOverpan, OnPageOverpanChanged));
         public static readonly DependencyProperty PageSpacingProperty = DependencyProperty.Register("PageSpacing", typeof(Size), typeof(FlexViewerPane), new PropertyMetadata(def_PageSpacing, OnPageSpacingChanged));
@@ -170,7 +170,7 @@ namespace C1.WPF.Viewer
         public static readonly DependencyProperty ThumbPaddingProperty = DependencyProperty.Register("ThumbPadding", typeof(Thickness), typeof(FlexViewerPane), new PropertyMetadata(def_ThumbPadding, OnThumbPaddingChanged));
         public static readonly DependencyProperty ThumbPageNumSizeProperty = DependencyProperty.Register("ThumbPageNumSize", typeof(Size), typeof(FlexViewerPane), new PropertyMetadata(def_ThumbPageNumSize, OnThumbPageNumSizeChanged));
         public static readonly DependencyProperty ThumbPageNumFontSizeProperty = DependencyProperty.Register("ThumbPageNumFontSize", typeof(double), typeof(FlexViewerPane), new PropertyMetadata(def_ThumbPageNumFontSize, OnThumbPageNumFontSizeChanged));
-        public static readonly DependencyProperty ThumbPageNumSpacingProperty = DependencyProperty.Register("ThumbPageNumSpacing", typeof(double), typeof(FlexViewerPane), new PropertyMetadata(10.0, OnThumbPageNumSpacingChanged));
+        public static readonly DependencyProperty ThumbPageNumSpacingProperty = DependencyProperty.Register("ThumbPageNumSpacing", typeof(double), typeof(FlexViewerPane), new PropertyMetadata(def_ThumbPageNumSpacing, OnThumbPageNumSpacingChanged));
         #endregion
 
         #region -- fields
@@ -181,14 +181,14 @@ namespace C1.WPF.Viewer
         /// </summary>
         bool _openActionEnabled = true;
         bool _closeActionEnabled = true;
-        int _pageRefreshRate = 10;
+        int _pageRefreshRate = def_PageRefreshRate;
         bool _asyncRendering = true;
         bool _paginated = true;
         int _searchedOnPage = -1;
         ScrollMode _scrollMode = C1.WPF.Viewer.ScrollMode.Continuous;
         bool _wideLayout = true;
-        int _rows = 1;
-        int _cols = 1;
+        int _rows = def_PageRows;
+        int _cols = def_PageColumns;
         Size _pageOverpan = def_PageOverpan;
         Size _linkOverpan = def_LinkOverpan;
         Size _pageSpacing = def_PageSpacing;
@@ -221,8 +221,8 @@ namespace C1.WPF.Viewer
         Size _thumbPagePreviewSize = def_ThumbPagePreviewSize;
         Thickness _thumbAreaPadding = def_ThumbAreaPadding;
         Thickness _thumbPadding = def_ThumbPadding;
-        double _thumbPageNumFontSize = 14;
-        double _thumbPageNumSpacing = 10;
+        double _thumbPageNumFontSize = def_ThumbPageNumFontSize;
+        double _thumbPageNumSpacing = def_ThumbPageNumSpacing;
         bool _allowThumbView = true;
         int _targetThumbIndex = -1;
         #endregion
