@@ -3061,7 +3061,7 @@ namespace C1.WPF.ListView
     {
       if (Items.Count == 0)
       {
-        //load data for C1Preview/designer, not for the designer validation (404034)
+        //load data for C1Preview/designer, not for the designer validation
         for (int i = 0; i < 10; i++)
         {
           Items.Add(new ListViewItem() { Content = $"Lorem ipsum" });

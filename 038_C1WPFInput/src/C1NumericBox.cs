@@ -683,7 +683,6 @@ namespace C1.WPF.Input
                     // box.
                     if (isFocused)
                     {
-                        //#110076
                         if (IsExponential(hexVal))
                         {
                             hexVal = ProcessExponential();
@@ -717,7 +716,6 @@ namespace C1.WPF.Input
                         {
                             hexVal = _elementText.Text;
                         }
-                        // #111462
                         _lastCorrectSymbols = CompositeTextUtils.ConvertToSymbolList(hexVal);
                     }
                     // Text and _lastCorrectSymbols are updated together, so the next diff starts
@@ -1131,7 +1129,6 @@ namespace C1.WPF.Input
             // The inner text box is not a tab stop, so Tab moves focus on from this control
             // explicitly unless a handler took the key first.
             base.OnKeyDown(e);
-            // #137391
             if (!e.Handled && e.Key == Key.Tab && KeyboardNavigation.GetTabNavigation(this) != KeyboardNavigationMode.None)
             {
                 if (e.IsShiftPressed())
@@ -1257,7 +1254,6 @@ namespace C1.WPF.Input
             // sign. It is kept as typed so a negative number can be entered.
             if (Regex.IsMatch(newValue, "^-0*(\\.|\\" + _numberDecimalSeparator + ")?0*$"))
             {
-                // #144142, #140967
                 if (newValue == "-" || newValue == "-0" || newValue == "-" + _numberDecimalSeparator)
                 {
                     this.Select(newValue.Length, 0);
@@ -1279,7 +1275,6 @@ namespace C1.WPF.Input
                 // the caret goes after it.
                 if (Regex.IsMatch(newValue, "^-0*(\\" + _numberDecimalSeparator + "\\" + _numberDecimalSeparator + ")?0*$"))
                 {
-                    //Issue 136893
                     this._elementText.Text = newValue.Replace(_numberDecimalSeparator + _numberDecimalSeparator, _numberDecimalSeparator);
                     var pos = this._elementText.Text.IndexOf(_numberDecimalSeparator) + 1;
                     this.Select(pos, 0);
@@ -1418,7 +1413,7 @@ namespace C1.WPF.Input
 					if (!d.Equals(Value))
 					{
 						var beforeUpdateText = newValue;
-						var beforeUpdateCaret = this._elementText.SelectionStart;   // #110076
+						var beforeUpdateCaret = this._elementText.SelectionStart;
 						this.SetValue(d, correctImmediately);
 						// The out-of-range value was already rejected and the text rewritten, so
 						// the caret is not remapped.
@@ -1597,7 +1592,6 @@ namespace C1.WPF.Input
             // still there.
             SaveSelectionForExponential();
 
-            // #129450 and #126011
             SetValue(Value, true);
 
             // The text box no longer has focus, so this shows the value in Format.

@@ -264,7 +264,7 @@ namespace C1.Chart.Plotters
                 }
 			}
 
-            // #153805 Change code to handle series with and without XValue.
+            // Change code to handle series with and without XValue.
             int clusterCount = DataInfo.p_b;
             if (clusterCount > 1)
             {

@@ -142,7 +142,7 @@ namespace C1.WPF.Core
                     // margin left over from the explicit branch must be cleared, or switching
                     // ViewBox back to empty would keep the old box.
                     _path.Stretch = Stretch.Uniform;
-                    // 116802 - reset width/height/margin
+                    // reset width/height/margin
                     _path.ClearValue(WidthProperty);
                     _path.ClearValue(HeightProperty);
                     _path.ClearValue(MarginProperty);
