@@ -770,33 +770,33 @@ namespace C1.WPF.Rendering
         public void DrawPieSegment(double cx, double cy, double radius, double angle, double sweep)
         {
             if (radius <= 0d) return;
-            double num = radius, num2 = radius;
+            double radiusX = radius, radiusY = radius;
             var point = new Point2F((float)cx, (float)cy);
             // A sweep of exactly one full turn would put the arc's start and end points at the
             // same place, leaving an empty arc. It is nudged just below 2π (6.2832 becomes
             // 6.2822), so a full pie shows as a closed disc with a hairline gap.
             if (sweep == Math.PI * 2) sweep = Math.PI * 2 - 0.001;
-            double num3 = angle, num4 = angle + sweep;
+            double startAngle = angle, endAngle = angle + sweep;
 
-            double num5 = Math.Cos(num3);
-            double num6 = Math.Sin(num3);
-            double num7 = Math.Cos(num4);
-            double num8 = Math.Sin(num4);
+            double cosStart = Math.Cos(startAngle);
+            double sinStart = Math.Sin(startAngle);
+            double cosEnd = Math.Cos(endAngle);
+            double sinEnd = Math.Sin(endAngle);
 
-            var point2F = new Point2F((float)(point.X + num * num5), (float)(point.Y + num2 * num6));
-            var point2F2 = new Point2F((float)(point.X + num * num7), (float)(point.Y + num2 * num8));
+            var startPoint = new Point2F((float)(point.X + radiusX * cosStart), (float)(point.Y + radiusY * sinStart));
+            var endPoint = new Point2F((float)(point.X + radiusX * cosEnd), (float)(point.Y + radiusY * sinEnd));
 
             var geometry = C1.Util.DX.Direct2D.PathGeometry.Create(_resourceManager.D2dFactory);
             var geometrySink = geometry.Open();
             geometrySink.BeginFigure(point, FigureBegin.Filled);
-            geometrySink.AddLine(point2F);
+            geometrySink.AddLine(startPoint);
 
             var arc = new C1.Util.DX.Direct2D.ArcSegment();
-            arc.Size = new Size2F((float)num, (float)num2);
+            arc.Size = new Size2F((float)radiusX, (float)radiusY);
             // Direct2D has to be told which of the two possible arcs between the endpoints to
             // take. Any slice wider than half a turn (π) needs the large one.
             arc.ArcSize = sweep > Math.PI ? ArcSize.Large : ArcSize.Small;
-            arc.Point = point2F2;
+            arc.Point = endPoint;
             arc.SweepDirection = C1.Util.DX.Direct2D.SweepDirection.Clockwise;
 
             geometrySink.AddArc(arc);
@@ -830,47 +830,47 @@ namespace C1.WPF.Rendering
 
             var point = new Point(cx, cy);
 
-            var num = radius;
-            var num2 = radius;
-            var num3 = innerRadius;
-            var num4 = innerRadius;
+            var radiusX = radius;
+            var radiusY = radius;
+            var innerRadiusX = innerRadius;
+            var innerRadiusY = innerRadius;
 
             // As in DrawPieSegment, a full ring is shortened by 0.001 radians so that the outer
             // and inner arcs do not collapse to zero length.
             if (sweep == Math.PI * 2) sweep = Math.PI * 2 - 0.001;
-            var num5 = angle;
-            var num6 = angle + sweep;
-            var num7 = Math.Cos(num5);
-            var num8 = Math.Sin(num5);
-            var num9 = Math.Cos(num6);
-            var num10 = Math.Sin(num6);
+            var startAngle = angle;
+            var endAngle = angle + sweep;
+            var cosStart = Math.Cos(startAngle);
+            var sinStart = Math.Sin(startAngle);
+            var cosEnd = Math.Cos(endAngle);
+            var sinEnd = Math.Sin(endAngle);
 
             // The outline runs along the outer arc from the start angle to the end angle. It then
             // steps inward and returns along the inner arc to its starting point. The points are
             // ordered to follow that path.
-            var point2F = new Point2F((float)(point.X + num * num7), (float)(point.Y + num2 * num8));
-            var point2F2 = new Point2F((float)(point.X + num * num9), (float)(point.Y + num2 * num10));
-            var point2F3 = new Point2F((float)(point.X + num3 * num9), (float)(point.Y + num4 * num10));
-            var point2F4 = new Point2F((float)(point.X + num3 * num7), (float)(point.Y + num4 * num8));
+            var outerStart = new Point2F((float)(point.X + radiusX * cosStart), (float)(point.Y + radiusY * sinStart));
+            var outerEnd = new Point2F((float)(point.X + radiusX * cosEnd), (float)(point.Y + radiusY * sinEnd));
+            var innerEnd = new Point2F((float)(point.X + innerRadiusX * cosEnd), (float)(point.Y + innerRadiusY * sinEnd));
+            var innerStart = new Point2F((float)(point.X + innerRadiusX * cosStart), (float)(point.Y + innerRadiusY * sinStart));
 
             var geometry = C1.Util.DX.Direct2D.PathGeometry.Create(_resourceManager.D2dFactory);
             var geometrySink = geometry.Open();
             geometrySink.SetFillMode(FillMode.Alternate);
-            geometrySink.BeginFigure(point2F4, FigureBegin.Filled);
+            geometrySink.BeginFigure(innerStart, FigureBegin.Filled);
 
-            geometrySink.AddLine(point2F);
+            geometrySink.AddLine(outerStart);
 
             var segment = new C1.Util.DX.Direct2D.ArcSegment();
-            segment.Point = point2F2;
-            segment.Size = new Size2F((float)num, (float)num2);
+            segment.Point = outerEnd;
+            segment.Size = new Size2F((float)radiusX, (float)radiusY);
             segment.SweepDirection = C1.Util.DX.Direct2D.SweepDirection.Clockwise;
             segment.ArcSize = sweep > Math.PI ? ArcSize.Large : ArcSize.Small;
             geometrySink.AddArc(segment);
 
-            geometrySink.AddLine(point2F3);
+            geometrySink.AddLine(innerEnd);
             var innerSegment = new C1.Util.DX.Direct2D.ArcSegment();
-            innerSegment.Point = point2F4;
-            innerSegment.Size = new Size2F((float)num3, (float)num4);
+            innerSegment.Point = innerStart;
+            innerSegment.Size = new Size2F((float)innerRadiusX, (float)innerRadiusY);
             // The inner arc runs back from the end angle to the start angle, so it must sweep in
             // the opposite direction to the outer arc.
             innerSegment.SweepDirection = C1.Util.DX.Direct2D.SweepDirection.CounterClockwise;
