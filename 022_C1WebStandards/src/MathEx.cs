@@ -33,13 +33,13 @@ namespace C1.WebStandards
 
             // Starting from double.MinValue means a NaN in values is ignored unless it comes last,
             // because Math.Max returns NaN whenever either argument is NaN.
-            double tmp = double.MinValue;
+            double max = double.MinValue;
             foreach (var d in values)
             {
-                tmp = Math.Max(tmp, d);
+                max = Math.Max(max, d);
             }
 
-            return tmp;
+            return max;
         }
 
         internal static int Max(params int[] values)
@@ -49,13 +49,13 @@ namespace C1.WebStandards
                 throw new ArgumentException("values should have at least one element");
             }
 
-            int tmp = int.MinValue;
+            int max = int.MinValue;
             foreach (var d in values)
             {
-                tmp = Math.Max(tmp, d);
+                max = Math.Max(max, d);
             }
 
-            return tmp;
+            return max;
         }
 
         /// <summary>
