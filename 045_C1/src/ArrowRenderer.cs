@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using C1.Chart;
 
-static class PointExtensions2
+static class ChartPointExtensions
 {
     public static double Length(this C1.Chart._Point p)
     {
@@ -56,7 +56,7 @@ class ArrowRenderer
         {
             C1.Chart._Point dir1 =  new C1.Chart._Point(toPoint.X - fromPoint.X, toPoint.Y - fromPoint.Y);
             // A zero-length segment divides by zero here and produces NaN points.
-            double height = PointExtensions2.Length(new C1.Chart._Point(dir1.X / PointExtensions2.Length(dir1), dir1.Y / PointExtensions2.Length(dir1))) * Math.Tan(halfArrowAngle);
+            double height = ChartPointExtensions.Length(new C1.Chart._Point(dir1.X / ChartPointExtensions.Length(dir1), dir1.Y / ChartPointExtensions.Length(dir1))) * Math.Tan(halfArrowAngle);
             C1.Chart._Point off = new C1.Chart._Point(-dir1.Y * height, dir1.X * height);
             points = new C1.Chart._Point[] { new C1.Chart._Point(fromPoint.X + off.X, fromPoint.Y + off.Y),
                                          new C1.Chart._Point(toPoint.X, toPoint.Y),
@@ -75,7 +75,7 @@ class ArrowRenderer
             // triangle f-t-t
             // circle of center c
             C1.Chart._Point dir = new C1.Chart._Point(toPoint.X - fromPoint.X, toPoint.Y - fromPoint.Y);
-            C1.Chart._Point dirNormalized = new C1.Chart._Point(dir.X / PointExtensions2.Length(dir), dir.Y / PointExtensions2.Length(dir));
+            C1.Chart._Point dirNormalized = new C1.Chart._Point(dir.X / ChartPointExtensions.Length(dir), dir.Y / ChartPointExtensions.Length(dir));
             C1.Chart._Point orth = new C1.Chart._Point(-dir.Y, dir.X);
 
             // Any other del widens the base by del/2 on each side and adds a circle around the tip
@@ -84,8 +84,8 @@ class ArrowRenderer
             C1.Chart._Point top = new C1.Chart._Point(x * -dirNormalized.Y, x * dirNormalized.X);
 
             double alpha = halfArrowAngle;
-            orth.X *= PointExtensions2.Length(dirNormalized) * Math.Tan(alpha);
-            orth.Y *= PointExtensions2.Length(dirNormalized) * Math.Tan(alpha);
+            orth.X *= ChartPointExtensions.Length(dirNormalized) * Math.Tan(alpha);
+            orth.Y *= ChartPointExtensions.Length(dirNormalized) * Math.Tan(alpha);
 
             orth.X += top.X;
             orth.Y += top.Y;
