@@ -101,7 +101,7 @@ namespace C1.WPF.PropertyGrid
                                                                      },
                                                                      (c, o, n) =>
                                                                      {
-                                                                         ((AdvancedEditor)c).OnEditorChanged();
+                                                                         c.OnEditorChanged();
                                                                      });
 
         /// <summary>
@@ -126,7 +126,7 @@ namespace C1.WPF.PropertyGrid
                                                                      },
                                                                      (c, o, n) =>
                                                                      {
-                                                                         ((AdvancedEditor)c).OnWindowStyleChanged();
+                                                                         c.OnWindowStyleChanged();
                                                                      });
 
         /// <summary>
@@ -139,7 +139,7 @@ namespace C1.WPF.PropertyGrid
                                                                      },
                                                                      (c, o, n) =>
                                                                      {
-                                                                         ((AdvancedEditor)c).OnOpenButtonStyleChanged();
+                                                                         c.OnOpenButtonStyleChanged();
                                                                      });
 
         /// <summary>
@@ -248,7 +248,7 @@ namespace C1.WPF.PropertyGrid
                                                                      },
                                                                      (c, o, n) =>
                                                                      {
-                                                                         ((AdvancedEditor)c).OnTextChanged();
+                                                                         c.OnTextChanged();
                                                                      });
 
         #endregion

@@ -1517,7 +1517,7 @@ namespace C1.WPF.PropertyGrid
         /// </summary>
         public object SelectedObject
         {
-            get { return (object)GetValue(SelectedObjectProperty); }
+            get { return GetValue(SelectedObjectProperty); }
             set { SetValue(SelectedObjectProperty, value); }
         }
         #endregion Properties
