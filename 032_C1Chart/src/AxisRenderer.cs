@@ -356,8 +356,7 @@ public class AxisRenderer
 
     private double _ComputeIncrement(double actualamin, double actualamax)
     {
-        double increment = 0.1 * (actualamax - actualamin);
-        return increment;
+        return 0.1 * (actualamax - actualamin);
     }
 
     // compute number of decimals to show

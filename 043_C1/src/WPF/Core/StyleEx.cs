@@ -131,8 +131,7 @@ namespace C1.WPF.Core
 
     public static Brush GetForeground(this Style style)
     {
-      var brush = style.GetValue(Control.ForegroundProperty) as Brush;
-      return brush;
+      return style.GetValue(Control.ForegroundProperty) as Brush;
     }
 
     public static void SetBackground(this Style style, Brush brush)
