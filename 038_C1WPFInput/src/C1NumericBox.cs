@@ -1787,7 +1787,7 @@ namespace C1.WPF.Input
                 return str;
 
             StringBuilder result = new StringBuilder(str.Length);
-            String num = str as String;
+            String num = str;
             for (int i = 0; i < num.Length; i++)
             {
                 var symbol = num[i];

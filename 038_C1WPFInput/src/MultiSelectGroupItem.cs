@@ -37,7 +37,7 @@ namespace C1.WPF.Input
             {
                 // Level selects the grouping description this header belongs to; a Level past the
                 // last description yields null.
-                var groupDescriptions = ((IDataCollection<object>)ListView.DataCollection).GetGroupDescriptions();
+                var groupDescriptions = ListView.DataCollection.GetGroupDescriptions();
                 if (Level < groupDescriptions.Count)
                 {
                     return groupDescriptions[Level].GroupPath;

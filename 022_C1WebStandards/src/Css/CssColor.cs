@@ -979,9 +979,9 @@ namespace C1.WebStandards.Css
         if (text.Length == 4)
         {
           // A non-hex digit makes the parse fail, and the method returns false.
-          if (byte.TryParse(new string((char)text[1], 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out var r)
-              && byte.TryParse(new string((char)text[2], 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out var g)
-              && byte.TryParse(new string((char)text[3], 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out var b))
+          if (byte.TryParse(new string(text[1], 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out var r)
+              && byte.TryParse(new string(text[2], 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out var g)
+              && byte.TryParse(new string(text[3], 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out var b))
           {
             color = new CssColor(CssColorKind.Hexadecimal, 255, r, g, b);
             return true;
