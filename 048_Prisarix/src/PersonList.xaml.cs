@@ -198,8 +198,8 @@ namespace Prisarix
                 return;
             }
             C1.WPF.DataGrid.DataGridCell cell = dg.GetCellFromPoint(e.GetPosition(window));
-            var tmp = cell.Row.DataItem as Person;
-            activeWindow = Utils.ShowPersonDetail(tmp.ID, this);
+            var person = cell.Row.DataItem as Person;
+            activeWindow = Utils.ShowPersonDetail(person.ID, this);
             // The double-click opens the detail window while the mouse is still down. The flag
             // lets the MouseUp that follows bring that window to the front.
             IsDataGridDoubleclicked = true;
@@ -1680,12 +1680,12 @@ namespace Prisarix
             {
                 var target = (e.OriginalSource as Button).Parent as DataGridCellPresenter;
 
-                Person tmp = (Person)target.Row.DataItem;
+                Person person = (Person)target.Row.DataItem;
 
-                string 都道府県 = tmp.Grp.都道府県;
-                string 市区町村 = tmp.Grp.市区町村;
-                string 住所1 = tmp.Grp.住所1;
-                string 住所2 = tmp.Grp.住所2;
+                string 都道府県 = person.Grp.都道府県;
+                string 市区町村 = person.Grp.市区町村;
+                string 住所1 = person.Grp.住所1;
+                string 住所2 = person.Grp.住所2;
                 // The four address parts are appended to the configured map URL with nothing
                 // between them.
                 System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(SettingInfo.GetInstance.地図URL + 都道府県 + 市区町村 + 住所1 + 住所2) { UseShellExecute = true });

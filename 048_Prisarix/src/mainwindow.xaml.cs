@@ -2889,14 +2889,14 @@ namespace Prisarix
         {
             if (TgtShowPage == 表示するPage.GroupDetail || TgtShowPage == 表示するPage.GroupList)
             {
-                var tmp = contentFrame1.Content as GroupList;
+                var groupList = contentFrame1.Content as GroupList;
 
-                if (tmp == null)
+                if (groupList == null)
                 {
                     return;
                 }
 
-                tmp.ReGenerateGridColumn();
+                groupList.ReGenerateGridColumn();
 
                 var gd = contentFrame2.Content as GroupDetail;
                 if (gd == null)
@@ -2908,33 +2908,33 @@ namespace Prisarix
             }
             else if (TgtShowPage == 表示するPage.PersonList)
             {
-                var tmp = contentFrame3.Content as PersonList;
-                if (tmp == null)
+                var personList = contentFrame3.Content as PersonList;
+                if (personList == null)
                 {
                     return;
                 }
 
-                tmp.ReGenerateGridColumn();
+                personList.ReGenerateGridColumn();
             }
             else if (TgtShowPage == 表示するPage.InfoA)
             {
-                var tmp = contentFrame3.Content as InfoAList;
-                if (tmp == null)
+                var infoAList = contentFrame3.Content as InfoAList;
+                if (infoAList == null)
                 {
                     return;
                 }
 
-                tmp.ReGenerateGridColumn();
+                infoAList.ReGenerateGridColumn();
             }
             else if (TgtShowPage == 表示するPage.InfoB)
             {
-                var tmp = contentFrame3.Content as InfoBList;
-                if (tmp == null)
+                var infoBList = contentFrame3.Content as InfoBList;
+                if (infoBList == null)
                 {
                     return;
                 }
 
-                tmp?.ReGenerateGridColumn();
+                infoBList?.ReGenerateGridColumn();
             }
 
         }
