@@ -731,9 +731,9 @@ namespace Prisarix {
 
 
 						//TextBoxのマージンが狭ければ、ボタンのマージンも狭くする
-						var tmp = rightMargin - 5 - btnFontSize;
-						tmp = tmp < 0 ? 0 : tmp;
-						txtSelectorBtm.Margin = new Thickness(0, 0, tmp, 0);     //TextBoxの赤いマージンにサイズを合わせる
+						var btnRightMargin = rightMargin - 5 - btnFontSize;
+						btnRightMargin = btnRightMargin < 0 ? 0 : btnRightMargin;
+						txtSelectorBtm.Margin = new Thickness(0, 0, btnRightMargin, 0);     //TextBoxの赤いマージンにサイズを合わせる
 
 
 						if (newGroupMemoW != null)   //団体メモ編集から呼び出され
@@ -872,9 +872,9 @@ namespace Prisarix {
 					//TextBoxのマージンが狭ければ、ボタンのマージンも狭くする
 					var rightMargin2 = conCmbo.Margin.Right;
 					conCmbo.Margin = new Thickness(0, 0, 5, 0);
-					var tmp2 = rightMargin2 - 5 - btnFontSize2;
-					tmp2 = tmp2 < 0 ? 0 : tmp2;
-					ctgrSelectorBtm.Margin = new Thickness(0, 0, tmp2, 0);     //TextBoxの赤いマージンにサイズを合わせる
+					var btnRightMargin2 = rightMargin2 - 5 - btnFontSize2;
+					btnRightMargin2 = btnRightMargin2 < 0 ? 0 : btnRightMargin2;
+					ctgrSelectorBtm.Margin = new Thickness(0, 0, btnRightMargin2, 0);     //TextBoxの赤いマージンにサイズを合わせる
 
 
 					// Only the first non-null host in this order receives the click handler.

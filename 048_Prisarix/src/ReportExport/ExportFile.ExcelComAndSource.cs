@@ -187,9 +187,9 @@ namespace Prisarix.ReportExport
                 // The postal code is split at the hyphen, so "123-4567" gives "123" and "4567".
                 // Without a hyphen, the whole value goes in the first column and the second column
                 // is empty.
-                var tmp = d.郵便番号.Split('-');
-                var 郵便番号下4桁 = tmp.Length > 1 ? tmp[1] : "";
-                sb.Append(Utils.ToCsvValue(tmp[0], true));
+                var 郵便番号Parts = d.郵便番号.Split('-');
+                var 郵便番号下4桁 = 郵便番号Parts.Length > 1 ? 郵便番号Parts[1] : "";
+                sb.Append(Utils.ToCsvValue(郵便番号Parts[0], true));
                 sb.Append(Utils.ToCsvValue(郵便番号下4桁, true));
                 // For an organisation whose type is "団体", the mailing name is the organisation
                 // name. For any other type, it is the representative's name.
