@@ -96,10 +96,10 @@ namespace Prisarix {
 			clsLlist.Add(new Term { 順番 = 1, 内部名称 = "", 用語 = "チェック", LabelCtrlName = "lbFamilyCheck1", inputCtrlName = "checkBoxFamily1", 表示 = "表示", CtrlType = "CheckBox", 大きさ = "中", ElementName = "", Path = "date", Mode = "OneWay", ValidatesOnExceptions = true, NotifyOnValidationError = true, IsReadOnlyPropertyLock連動 = true });
 
 			CategoryLists.Category300List = new List<Category300>();
-			Category300 hoge1 = new Category300 { 名前 = "項目１", ID = 1 };
-			Category300 hoge2 = new Category300 { 名前 = "項目2", ID = 1 };
-			CategoryLists.Category300List.Add(hoge1);
-			CategoryLists.Category300List.Add(hoge2);
+			Category300 項目1 = new Category300 { 名前 = "項目１", ID = 1 };
+			Category300 項目2 = new Category300 { 名前 = "項目2", ID = 1 };
+			CategoryLists.Category300List.Add(項目1);
+			CategoryLists.Category300List.Add(項目2);
 
 		}
 
