@@ -3170,8 +3170,8 @@ namespace Prisarix
                 }
             };
 
-            string tmp1 = ("000-00-0000" ?? "") as string;
-            string tmp2 = ("" ?? "") as string;
+            string tmp1 = ("000-00-0000" ?? "");
+            string tmp2 = ("" ?? "");
             var 対象電話番号 = (string.IsNullOrEmpty(tmp1) ? tmp2 : tmp1);
             var colorx = (Color)ColorConverter.ConvertFromString("#FFFFFFE2");
 
