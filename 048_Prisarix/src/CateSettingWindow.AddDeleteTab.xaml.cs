@@ -36,7 +36,7 @@ namespace Prisarix
                 order = (item.順番 > order) ? item.順番 : order; // 最も大きい順番の値を取得
             }
 
-            newItem.順番 = (int)(order + 1); // 取得した順番+1をセット
+            newItem.順番 = order + 1; // 取得した順番+1をセット
 
             newItem.Style = "";//初期色設定
             newItem.Color = "";//初期色設定
