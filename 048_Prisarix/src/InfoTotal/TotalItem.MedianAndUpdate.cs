@@ -93,8 +93,7 @@ namespace Prisarix.InfoTotal
         /// </summary>
         public void UpdateValue()
         {
-            var value = GetValue() ?? "";
-            Value = value;
+            Value = GetValue() ?? "";
         }
 
         /// <summary>
