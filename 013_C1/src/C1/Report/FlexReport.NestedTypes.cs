@@ -18,7 +18,7 @@ using System.Diagnostics.CodeAnalysis;
 
 namespace C1.Report {
   public partial class FlexReport : C1DocumentSource, IC1Serializable, IReportDefinition {
-#if FLEXREPORT7_PROPSCACHE // a second copy of PropsCache; the one in FlexReport.6.cs is built
+#if FLEXREPORT_SECOND_PROPSCACHE // a second copy of PropsCache; the one in FlexReport.ImportAndPropsCache.cs is built
     internal partial class PropsCache<T0> : C1PropsTable<T0> where T0 : FlexReport {
       public PropsCache() {
         base.RegisterProp("Name", ((C1WriterBase w, T0 rep) => {
