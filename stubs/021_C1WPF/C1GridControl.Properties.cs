@@ -1,7 +1,7 @@
 // Stand-in for the part of C1GridControl that the suite's code generator makes from the
 // [C1DependencyProperty] fields of C1GridControl.cs and C1GridControl.FieldsAndPrinting.cs (the
-// property wrappers are in C1GridControl.Model.cs): the registration of each dependency property with the field's
-// default value, its On...Changed method and the callbacks the attribute names.
+// property wrappers are in C1GridControl.Model.cs): the registration of each dependency property
+// with the field's default value, its On...Changed method and the callbacks the attribute names.
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;

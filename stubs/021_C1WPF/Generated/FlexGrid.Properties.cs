@@ -1,7 +1,8 @@
 // Stand-in for the part of FlexGrid that the suite's code generator makes from the property
 // definitions of FlexGrid.cs (the registrations are in FlexGrid.PropertyRegistration.cs, most
 // wrappers in FlexGrid.FieldsAndConstructor.cs, .PropertyWrappers.cs and .FontsAndIcons.cs): the
-// fields of the dependency properties, the wrappers of the properties that no file holds, and the helper that freezes the brushes the grid keeps in its styles.
+// fields of the dependency properties, the wrappers of the properties that no file holds, and the
+// helper that freezes the brushes the grid keeps in its styles.
 using System.Windows;
 using System.Windows.Media;
 
