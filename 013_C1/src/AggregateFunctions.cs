@@ -265,7 +265,7 @@ internal abstract class AggregateFunctionBase
     if (dataScope == null)
       return null;
 
-    // issue 13848: cache values for only on aggregate table and return cached values if we have ones
+    // cache values for only on aggregate table and return cached values if we have ones
     var key = new CacheKey()
     {
       Descriptor = Descriptor,

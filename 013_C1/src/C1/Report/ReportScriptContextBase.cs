@@ -446,8 +446,8 @@ namespace C1.Report
         if (_dataScope != null && _dataScope.DataHandler.Fields.fieldsByName.TryGetValue(name, out dataField))
         {
           // all column names in the current scope should take precedence
-          // over object model property with the same name (e.g. issue 150840);
-          // unfortunately there are more such properties (e.g. WeekOfMonth/ip 159319),
+          // over object model property with the same name;
+          // unfortunately there are more such properties (e.g. WeekOfMonth),
           // so test field first here
           return dataField;
         }
