@@ -261,7 +261,7 @@ namespace C1.Report
 			// columns and offset 7, it skips 2 rows of detail height and starts in column 2.
 			int newOffset = this.LabelOffset / Layout.Columns;
 			currentColumnIndex = (this.LabelOffset % Layout.Columns) + 1;
-			EmptyDataHandler   += this.Sections.Detail.Height * newOffset;
+			currentY   += this.Sections.Detail.Height * newOffset;
 			currentX           += this.Layout.Width * (currentColumnIndex - 1);
 			this.BreakMode      = (newOffset <= 0);
 			columnMode          = LayoutMode.Columns;
@@ -313,7 +313,7 @@ namespace C1.Report
 							double renderHeight = pageHeaderSection.RenderHeight;
 							// When the header does not fit in the first segment's remaining space,
 							// the page header is dropped for every segment on this page.
-							if (iSegment == 0 && FC.L(currentPageLayout.Bottom - EmptyDataHandler, renderHeight))
+							if (iSegment == 0 && FC.L(currentPageLayout.Bottom - currentY, renderHeight))
 							{
 								pageHeaderRendered = false;
 								break; // break for segment loop
@@ -321,14 +321,14 @@ namespace C1.Report
 
 							if (BehaviorOptions.AllowHorizontalSplitting)
 							{
-								RenderFooterSection(pageHeaderSection, currentDescriptor.MarginLeft, EmptyDataHandler,
-									currentDescriptor.PageWidth - currentDescriptor.MarginRight, EmptyDataHandler + renderHeight);
+								RenderFooterSection(pageHeaderSection, currentDescriptor.MarginLeft, currentY,
+									currentDescriptor.PageWidth - currentDescriptor.MarginRight, currentY + renderHeight);
 							}
 							else
 							{
 								RenderFooterSection(pageHeaderSection,
-									currentDescriptor.MarginLeft, EmptyDataHandler,
-									currentDescriptor.MarginLeft + (currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount), EmptyDataHandler + renderHeight);
+									currentDescriptor.MarginLeft, currentY,
+									currentDescriptor.MarginLeft + (currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount), currentY + renderHeight);
 							}
 							maxRenderHeight = Math.Max(maxRenderHeight, renderHeight);
 						}
@@ -337,9 +337,9 @@ namespace C1.Report
 					{
 						// The tallest header across all segments sets the common body start, so
 						// the segments stay aligned.
-						EmptyDataHandler += maxRenderHeight;
-						bottomPosition = EmptyDataHandler;
-						maxBottom = EmptyDataHandler;
+						currentY += maxRenderHeight;
+						bottomPosition = currentY;
+						maxBottom = currentY;
 						currentPageLayout.Top += maxRenderHeight;
 					}
 				}
@@ -383,7 +383,7 @@ namespace C1.Report
 					isLastPage = false;
 				}
 
-				RenderPageFooters(EmptyDataHandler);
+				RenderPageFooters(currentY);
 				AddPages(currentPageLayout);
 				OnEndPage(currentPageLayout.Columns[currentPageLayout.Columns.Count - 1].PageNo);
 

@@ -660,7 +660,7 @@ namespace C1.Report
                     // Without pagination the height has no limit.
                     return double.MaxValue;
                 }
-                return this.currentPageLayout.Bottom - this.EmptyDataHandler;
+                return this.currentPageLayout.Bottom - this.currentY;
             }
         }
 

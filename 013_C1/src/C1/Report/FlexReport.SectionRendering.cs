@@ -172,7 +172,7 @@ namespace C1.Report
 		{
 			if (currentPageLayout.ColumnCount > 1 && columnMode != brick.m)
 			{
-				EmptyDataHandler = maxBottom;
+				currentY = maxBottom;
 				currentX = currentPageLayout.Columns[0].MarginLeft;
 				columnMode = brick.m;
 				currentColumnIndex = 1;
@@ -181,11 +181,11 @@ namespace C1.Report
 			// For example, 3 columns of 2.0 give 6.0, unless the brick is wider.
 			if (columnMode == LayoutMode.a)
 			{
-				PlaceSectionOnCanvas(brick, currentX, EmptyDataHandler, System.Math.Max(currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount, brick.Width));
+				PlaceSectionOnCanvas(brick, currentX, currentY, System.Math.Max(currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount, brick.Width));
 			}
 			else
 			{
-				PlaceSectionOnCanvas(brick, currentX, EmptyDataHandler, currentPageLayout.ColumnWidth);
+				PlaceSectionOnCanvas(brick, currentX, currentY, currentPageLayout.ColumnWidth);
 			}
 			// Snaking columns place the next brick beside the last one and wrap below the tallest
 			// one after the last column. Other modes stack bricks downward.
@@ -195,7 +195,7 @@ namespace C1.Report
 				if (currentColumnIndex >= currentPageLayout.ColumnCount)
 				{
 					currentColumnIndex = 1;
-					EmptyDataHandler = maxBottom;
+					currentY = maxBottom;
 					currentX = currentPageLayout.Columns[0].MarginLeft;
 					BreakMode = false;
 				}
@@ -207,11 +207,11 @@ namespace C1.Report
 			}
 			else
 			{
-				EmptyDataHandler = brick.Bottom;
-				maxBottom = EmptyDataHandler;
+				currentY = brick.Bottom;
+				maxBottom = currentY;
 				if (columnMode == LayoutMode.a)
 				{
-					bottomPosition = EmptyDataHandler;
+					bottomPosition = currentY;
 				}
 			}
 			ApplyContainerOffsets(brick);
@@ -418,15 +418,15 @@ namespace C1.Report
 				};
 				currentDescriptor.InitUnpaged(layout);
 				currentPageLayout.Columns.Add(currentDescriptor);
-				EmptyDataHandler = currentPageLayout.Top;
-				bottomPosition = EmptyDataHandler;
+				currentY = currentPageLayout.Top;
+				bottomPosition = currentY;
 				maxBottom = currentPageLayout.Top;
 				currentX = currentDescriptor.MarginLeft;
 				currentColumnIndex = 1;
 				ExecuteOnPageScript();
 				currentPageLayout.InitUnpaged(layout);
 				currentDescriptor.InitUnpaged(layout);
-				EmptyDataHandler = currentPageLayout.Top;
+				currentY = currentPageLayout.Top;
 				maxBottom = currentPageLayout.Top;
 				currentX = currentDescriptor.MarginLeft;
 				MoveDataToFirstRecord();
@@ -493,7 +493,7 @@ namespace C1.Report
 		private bool CanFitDeferredSections(List<DeferredSectionQueue.DeferredSection> items)
 		{
 			double num = 0.0;
-			double num2 = currentPageLayout.Bottom - EmptyDataHandler;
+			double num2 = currentPageLayout.Bottom - currentY;
 			int i = 0;
 			while (i < items.Count)
 			{
@@ -691,7 +691,7 @@ namespace C1.Report
 					{
 						currentColumnIndex++;
 						currentX += currentPageLayout.ColumnWidth;
-						EmptyDataHandler = bottomPosition;
+						currentY = bottomPosition;
 						RenderRepeatingHeaders(false, brick);
 						for (int i = 0; i < columnSpecs.Count; i++)
 						{
@@ -710,7 +710,7 @@ namespace C1.Report
 				}
 				else
 				{
-					num5 = EmptyDataHandler;
+					num5 = currentY;
 				}
 				RenderPageFooters(num5);
 				AddPages(currentPageLayout);
@@ -742,8 +742,8 @@ namespace C1.Report
 			};
 			currentDescriptor.Init(layout);
 			currentPageLayout.Columns.Add(currentDescriptor);
-			EmptyDataHandler = currentPageLayout.Top;
-			bottomPosition = EmptyDataHandler;
+			currentY = currentPageLayout.Top;
+			bottomPosition = currentY;
 			maxBottom = currentPageLayout.Top;
 			// Geometry is set up once before the OnPage script and again after it, because the
 			// script may change layout values or page settings.
@@ -752,7 +752,7 @@ namespace C1.Report
 			ExecuteOnPageScript();
 			currentPageLayout.Init(layout);
 			currentDescriptor.Init(layout);
-			EmptyDataHandler = currentPageLayout.Top;
+			currentY = currentPageLayout.Top;
 			maxBottom = currentPageLayout.Top;
 			currentX = currentDescriptor.MarginLeft;
 			if (!hasKeepTogether && (!isLastPage || layout.PageHeader == HdrFtrEnum.AllPages || layout.PageHeader == HdrFtrEnum.NotWithReportHdr))
@@ -769,8 +769,8 @@ namespace C1.Report
 					{
 						RenderFooterSection(sections.PageHeader, currentDescriptor.MarginLeft, currentPageLayout.MarginTop, currentDescriptor.MarginLeft + currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount, num4);
 					}
-					EmptyDataHandler += num4;
-					bottomPosition = EmptyDataHandler;
+					currentY += num4;
+					bottomPosition = currentY;
 					currentPageLayout.Top += num4;
 				}
 			}
@@ -940,7 +940,7 @@ namespace C1.Report
 
 		private void RenderSectionInColumns(RenderedBrick brick)
 		{
-			if (FC.G(GetSectionHeight(brick), currentPageLayout.Bottom - EmptyDataHandler) && !BreakMode)
+			if (FC.G(GetSectionHeight(brick), currentPageLayout.Bottom - currentY) && !BreakMode)
 			{
 				StartNewPage(false, brick);
 			}
@@ -948,12 +948,12 @@ namespace C1.Report
 			brick.j.ApplyStyle((SectionRenderBrick)brick);
 			pageDataScope = CurrentDataScope;
 			bookmarkIndex = dataHandler.GetBookmark();
-			PlaceSection(brick, currentPageLayout.Columns[0], currentX, EmptyDataHandler, currentX + currentPageLayout.ColumnWidth, currentPageLayout.Bottom);
+			PlaceSection(brick, currentPageLayout.Columns[0], currentX, currentY, currentX + currentPageLayout.ColumnWidth, currentPageLayout.Bottom);
 			maxBottom = System.Math.Max(maxBottom, brick.Bottom);
 			if (currentColumnIndex >= currentPageLayout.ColumnCount)
 			{
 				currentColumnIndex = 1;
-				EmptyDataHandler = maxBottom;
+				currentY = maxBottom;
 				currentX = currentPageLayout.Columns[0].MarginLeft;
 				BreakMode = false;
 			}
@@ -975,15 +975,15 @@ namespace C1.Report
 				PlaceSection(brick, currentPageLayout.Columns[0], currentX, top, currentX + currentPageLayout.ColumnWidth, bottom);
 			}
 			// BreakMode is cleared only once content actually moves the top downward.
-			if (FC.G(brick.Bottom, EmptyDataHandler))
+			if (FC.G(brick.Bottom, currentY))
 			{
 				BreakMode = false;
 			}
-			EmptyDataHandler = brick.Bottom;
-			maxBottom = System.Math.Max(maxBottom, EmptyDataHandler);
+			currentY = brick.Bottom;
+			maxBottom = System.Math.Max(maxBottom, currentY);
 			if (columnMode == LayoutMode.a)
 			{
-				bottomPosition = EmptyDataHandler;
+				bottomPosition = currentY;
 			}
 		}
 
@@ -1001,7 +1001,7 @@ namespace C1.Report
 			SplitPositionBase splitPositionBase;
 			while (true)
 			{
-				double num = currentPageLayout.Bottom - EmptyDataHandler;
+				double num = currentPageLayout.Bottom - currentY;
 				// Explicit breaks that fall inside the remaining room are tried first, in order,
 				// and the first one that gives a split position wins.
 				if (breaksList.Count > 0 && FC.LEQ(breaksList[0].Position, num))
@@ -1027,7 +1027,7 @@ namespace C1.Report
 							bookmarkIndex = dataHandler.GetBookmark();
 						}
 						RenderedBrick a2 = (RenderedBrick)brick.VSplit(splitPositionBase);
-						PlaceSectionAt(a2, EmptyDataHandler, currentPageLayout.Bottom);
+						PlaceSectionAt(a2, currentY, currentPageLayout.Bottom);
 						// A column break moves to the next column, while a page break starts a new
 						// page. The break list is then rebuilt against what is left of the brick,
 						// because positions are relative to its top.
@@ -1052,7 +1052,7 @@ namespace C1.Report
 								pageDataScope = CurrentDataScope;
 								bookmarkIndex = dataHandler.GetBookmark();
 							}
-							PlaceSectionAt(brick, EmptyDataHandler, currentPageLayout.Bottom);
+							PlaceSectionAt(brick, currentY, currentPageLayout.Bottom);
 							return;
 						}
 						StartNewPage(true, brick);
@@ -1069,7 +1069,7 @@ namespace C1.Report
 						pageDataScope = CurrentDataScope;
 						bookmarkIndex = dataHandler.GetBookmark();
 					}
-					PlaceSectionAt(brick, EmptyDataHandler, currentPageLayout.Bottom);
+					PlaceSectionAt(brick, currentY, currentPageLayout.Bottom);
 					return;
 				}
 				// With no explicit break, the brick is split at the available height.
@@ -1085,7 +1085,7 @@ namespace C1.Report
 						bookmarkIndex = dataHandler.GetBookmark();
 					}
 					RenderedBrick a3 = (RenderedBrick)brick.VSplit(splitPositionBase);
-					PlaceSectionAt(a3, EmptyDataHandler, currentPageLayout.Bottom);
+					PlaceSectionAt(a3, currentY, currentPageLayout.Bottom);
 					StartNewPage(true, brick);
 					breaksList.Clear();
 					brick.VBuildBreaks(this, breaksList, brick.Height, 0.0, 0.0, brick.Height);
@@ -1121,7 +1121,7 @@ namespace C1.Report
 				pageDataScope = CurrentDataScope;
 				bookmarkIndex = dataHandler.GetBookmark();
 			}
-			PlaceSectionAt(brick, EmptyDataHandler, currentPageLayout.Bottom);
+			PlaceSectionAt(brick, currentY, currentPageLayout.Bottom);
 		}
 
 		private bool RenderSectionLayout(RenderedBrick brick)
@@ -1129,7 +1129,7 @@ namespace C1.Report
 			formatter.m_g(brick);
 			if (currentPageLayout.ColumnCount > 1 && columnMode != brick.m)
 			{
-				EmptyDataHandler = maxBottom;
+				currentY = maxBottom;
 				currentX = currentPageLayout.Columns[0].MarginLeft;
 				columnMode = brick.m;
 				currentColumnIndex = 1;

@@ -176,7 +176,7 @@ namespace C1.Report
 		private int currentGroupIndex;
 		private PageColumnMode columnMode;
 		private double bottomPosition;
-		private double EmptyDataHandler;
+		private double currentY;
 		private double maxBottom;
 		private double currentX;
 		private bool BreakMode;
@@ -682,7 +682,7 @@ namespace C1.Report
         /// Places group footers that print at the page bottom, stacked upward from FooterTop,
         /// working from the innermost spec outward and stopping at the first footer without
         /// PrintAtPageBottom; the remaining footers from the outer side are then placed downward
-        /// from EmptyDataHandler while space remains.
+        /// from currentY while space remains.
         /// </summary>
         private void RenderBottomSections()
         {
@@ -725,7 +725,7 @@ namespace C1.Report
             {
                 // Stops once the flowing position reaches the space already taken by the
                 // bottom-anchored footers.
-                if (!FC.L(EmptyDataHandler, posForAbsoluteFooter)) break;
+                if (!FC.L(currentY, posForAbsoluteFooter)) break;
                 ColumnSpec gi = columnSpecs[j];
                 if (gi.Sizing == ColumnSizing.Expanded)
                 {
@@ -743,8 +743,8 @@ namespace C1.Report
 
                         footer.ApplyStyle(row);
 
-                        PlaceSection(row, currentDescriptor, currentX, EmptyDataHandler, currentX + currentPageLayout.ColumnWidth, EmptyDataHandler + footer.RenderHeight);
-                        EmptyDataHandler = row.Bottom;
+                        PlaceSection(row, currentDescriptor, currentX, currentY, currentX + currentPageLayout.ColumnWidth, currentY + footer.RenderHeight);
+                        currentY = row.Bottom;
                         ApplyContainerOffsets(row);
                     }
                     scriptContext.SetDataScope(oldScope);
@@ -758,7 +758,7 @@ namespace C1.Report
                 maxBottom = System.Math.Max(maxBottom, currentPageLayout.MaxBottom);
                 return;
             }
-            maxBottom = System.Math.Max(maxBottom, EmptyDataHandler);
+            maxBottom = System.Math.Max(maxBottom, currentY);
         }
 
         /// <summary>
@@ -1039,17 +1039,17 @@ namespace C1.Report
 
                     if (currentPageLayout.ColumnCount > 1 && pageHeader.UseColumnLayout)
                     {
-                        PlaceSection(row, currentDescriptor, currentX, EmptyDataHandler, currentX + currentPageLayout.ColumnWidth, EmptyDataHandler + add);
-                        this.EmptyDataHandler += add;
+                        PlaceSection(row, currentDescriptor, currentX, currentY, currentX + currentPageLayout.ColumnWidth, currentY + add);
+                        this.currentY += add;
                     }
                     else 
                     {
-                        RenderBodySection(row, this.EmptyDataHandler, EmptyDataHandler + add);
+                        RenderBodySection(row, this.currentY, currentY + add);
                         // A full-width header pushes the body top down, so later rows start below
                         // it.
                         this.currentPageLayout.Top += add;
-                        this.EmptyDataHandler += add;
-                        this.bottomPosition = this.EmptyDataHandler;
+                        this.currentY += add;
+                        this.bottomPosition = this.currentY;
                     }
 
                     ApplyContainerOffsets(row);
