@@ -148,9 +148,6 @@ namespace C1.Report
     {
         public const PageColumnMode Normal = PageColumnMode.Normal;
         public const PageColumnMode Columns = PageColumnMode.Columns;
-        public const PageColumnMode a = PageColumnMode.Normal;
-        public const PageColumnMode b = PageColumnMode.Columns;
-        public const PageColumnMode c = PageColumnMode.PageBreak;
     }
 
     public enum SectionColumnMode

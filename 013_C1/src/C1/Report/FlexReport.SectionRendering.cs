@@ -177,9 +177,9 @@ namespace C1.Report
 				columnMode = brick.m;
 				currentColumnIndex = 1;
 			}
-			// Mode a spans every column, so its width is at least column width times column count.
+			// Normal mode spans every column, so its width is at least column width times column count.
 			// For example, 3 columns of 2.0 give 6.0, unless the brick is wider.
-			if (columnMode == LayoutMode.a)
+			if (columnMode == LayoutMode.Normal)
 			{
 				PlaceSectionOnCanvas(brick, currentX, currentY, System.Math.Max(currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount, brick.Width));
 			}
@@ -189,7 +189,7 @@ namespace C1.Report
 			}
 			// Snaking columns place the next brick beside the last one and wrap below the tallest
 			// one after the last column. Other modes stack bricks downward.
-			if (columnMode == LayoutMode.c && layout.Columns > 1)
+			if (columnMode == PageColumnMode.PageBreak && layout.Columns > 1)
 			{
 				maxBottom = System.Math.Max(maxBottom, brick.Bottom);
 				if (currentColumnIndex >= currentPageLayout.ColumnCount)
@@ -209,7 +209,7 @@ namespace C1.Report
 			{
 				currentY = brick.Bottom;
 				maxBottom = currentY;
-				if (columnMode == LayoutMode.a)
+				if (columnMode == LayoutMode.Normal)
 				{
 					bottomPosition = currentY;
 				}
@@ -682,7 +682,7 @@ namespace C1.Report
 			if (currentPageLayout != null)
 			{
 				double num5;
-				if (currentPageLayout.ColumnCount > 1 && columnMode == LayoutMode.b)
+				if (currentPageLayout.ColumnCount > 1 && columnMode == LayoutMode.Columns)
 				{
 					RenderBottomSections();
 					// A column move resets the top to bottomPosition, the level below full-width
@@ -966,7 +966,7 @@ namespace C1.Report
 
 		private void PlaceSectionAt(RenderedBrick brick, double top, double bottom)
 		{
-			if (columnMode == LayoutMode.a)
+			if (columnMode == LayoutMode.Normal)
 			{
 				RenderBodySection(brick, top, bottom);
 			}
@@ -981,7 +981,7 @@ namespace C1.Report
 			}
 			currentY = brick.Bottom;
 			maxBottom = System.Math.Max(maxBottom, currentY);
-			if (columnMode == LayoutMode.a)
+			if (columnMode == LayoutMode.Normal)
 			{
 				bottomPosition = currentY;
 			}
@@ -1167,7 +1167,7 @@ namespace C1.Report
 			}
 			// Snaking columns in multi-column layouts place each section whole into the next
 			// column slot and never split it.
-			if (columnMode == LayoutMode.c && layout.Columns > 1)
+			if (columnMode == PageColumnMode.PageBreak && layout.Columns > 1)
 			{
 				RenderSectionInColumns(brick);
 			}
