@@ -311,16 +311,16 @@ namespace C1.Report
 
 		private void RenderDetailRecords(IExecutionContext context, DataHandler handler, RecordProgress progress)
 		{
-			int num = 0;
-			int num2 = RecordsPerPage;
+			int renderedCount = 0;
+			int recordsPerPage = RecordsPerPage;
 			Section detail = sections.Detail;
 			handler.MoveFirst();
 			// Keeps rendering while records remain or until RecordsPerPage rows exist, so blank
 			// detail rows pad out the count when data runs short.
-			while (!handler.EOF() || num < num2)
+			while (!handler.EOF() || renderedCount < recordsPerPage)
 			{
 				RenderSectionElement(detail);
-				num++;
+				renderedCount++;
 				progress.SectionIndex++;
 				// Progress is reported only within the known record count; it maps to 0.1 to 0.9
 				// of the whole operation.
@@ -430,12 +430,12 @@ namespace C1.Report
 				maxBottom = currentPageLayout.Top;
 				currentX = currentDescriptor.MarginLeft;
 				MoveDataToFirstRecord();
-				bool flag2 = false;
-				bool flag = RenderSectionElement(sections.Header);
+				bool withReportFooter = false;
+				bool withReportHeader = RenderSectionElement(sections.Header);
 				context.LongOperationThrowIfCancelled(0.05);
 				// The report header result decides whether a page header marked NotWithReportHdr
 				// is suppressed.
-				RenderHeaderFooter(sections.PageHeader, layout.PageHeader, flag, flag2);
+				RenderHeaderFooter(sections.PageHeader, layout.PageHeader, withReportHeader, withReportFooter);
 				context.LongOperationThrowIfCancelled(0.1);
 				// With no data, Detail is rendered once so that static content still appears.
 				if (dataHandler == global::EmptyDataHandler.Instance)
@@ -464,8 +464,8 @@ namespace C1.Report
 					}
 				}
 				MoveDataToLastRecord();
-				flag2 = RenderSectionElement(sections.Footer);
-				RenderHeaderFooter(sections.PageFooter, layout.PageFooter, flag, flag2);
+				withReportFooter = RenderSectionElement(sections.Footer);
+				RenderHeaderFooter(sections.PageFooter, layout.PageFooter, withReportHeader, withReportFooter);
 				// The whole flow result is built as one page; deferred actions run only after it
 				// exists.
 				BuildRenderPage();
@@ -492,38 +492,39 @@ namespace C1.Report
 
 		private bool CanFitDeferredSections(List<DeferredSectionQueue.DeferredSection> items)
 		{
-			double num = 0.0;
-			double num2 = currentPageLayout.Bottom - currentY;
+			double totalHeight = 0.0;
+			double availableHeight = currentPageLayout.Bottom - currentY;
 			int i = 0;
 			while (i < items.Count)
 			{
-				DeferredSectionQueue.DeferredSection a2 = items[i];
-				if (!a2.Visible)
+				DeferredSectionQueue.DeferredSection item = items[i];
+				if (!item.Visible)
 				{
 					i++;
 					continue;
 				}
-				num += a2.Height;
-				if (FC.G(num, num2))
+				totalHeight += item.Height;
+				if (FC.G(totalHeight, availableHeight))
 				{
 					return false;
 				}
 				i++;
-				// Skips ahead to the next item with c set, so the checks below compare the item
+				// Skips ahead to the next visible item, so the checks below compare the item
 				// just added with the following counted item, if there is one.
 				for (; i < items.Count && !items[i].Visible; i++)
 				{
 				}
-				// The last counted item fails only when e is set without f; an earlier one fails
-				// when d or e is set, since more content must still follow it on the same page.
+				// The last counted item fails only when AnySubPrintAtBottom is set without
+				// SubPrintAtBottom; an earlier one fails when PrintAtBottom or AnySubPrintAtBottom is
+				// set, since more content must still follow it on the same page.
 				if (i >= items.Count)
 				{
-					if (a2.AnySubPrintAtBottom && !a2.SubPrintAtBottom)
+					if (item.AnySubPrintAtBottom && !item.SubPrintAtBottom)
 					{
 						return false;
 					}
 				}
-				else if (a2.PrintAtBottom || a2.AnySubPrintAtBottom)
+				else if (item.PrintAtBottom || item.AnySubPrintAtBottom)
 				{
 					return false;
 				}
@@ -681,7 +682,7 @@ namespace C1.Report
 			int pageNo;
 			if (currentPageLayout != null)
 			{
-				double num5;
+				double footerTop;
 				if (currentPageLayout.ColumnCount > 1 && columnMode == LayoutMode.Columns)
 				{
 					RenderBottomSections();
@@ -706,13 +707,13 @@ namespace C1.Report
 					}
 					// For columns, the page footer goes below the tallest column (maxBottom), not
 					// the last one used.
-					num5 = maxBottom;
+					footerTop = maxBottom;
 				}
 				else
 				{
-					num5 = currentY;
+					footerTop = currentY;
 				}
-				RenderPageFooters(num5);
+				RenderPageFooters(footerTop);
 				AddPages(currentPageLayout);
 				OnEndPage(currentPageLayout.Columns[currentPageLayout.Columns.Count - 1].PageNo);
 				if (MaxPages > 0 && pagesHolder.Pages.Count >= MaxPages)
@@ -760,18 +761,18 @@ namespace C1.Report
 				sections.PageHeader.ComputeLayoutHeight(false, true);
 				if (sections.PageHeader.Visible)
 				{
-					double num4 = sections.PageHeader.RenderHeight;
+					double pageHeaderHeight = sections.PageHeader.RenderHeight;
 					if (BehaviorOptions.AllowHorizontalSplitting)
 					{
-						RenderFooterSection(sections.PageHeader, currentDescriptor.MarginLeft, currentPageLayout.MarginTop, currentDescriptor.PageWidth - currentDescriptor.MarginRight, num4);
+						RenderFooterSection(sections.PageHeader, currentDescriptor.MarginLeft, currentPageLayout.MarginTop, currentDescriptor.PageWidth - currentDescriptor.MarginRight, pageHeaderHeight);
 					}
 					else
 					{
-						RenderFooterSection(sections.PageHeader, currentDescriptor.MarginLeft, currentPageLayout.MarginTop, currentDescriptor.MarginLeft + currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount, num4);
+						RenderFooterSection(sections.PageHeader, currentDescriptor.MarginLeft, currentPageLayout.MarginTop, currentDescriptor.MarginLeft + currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount, pageHeaderHeight);
 					}
-					currentY += num4;
+					currentY += pageHeaderHeight;
 					bottomPosition = currentY;
-					currentPageLayout.Top += num4;
+					currentPageLayout.Top += pageHeaderHeight;
 				}
 			}
 			RenderRepeatingHeaders(true, brick);
@@ -891,46 +892,46 @@ namespace C1.Report
 			// to the bottom of the client area when they fit.
 			if (brick.p_a)
 			{
-				double num2 = System.Math.Min(bottom - top, brick.Height);
-				brick.Bounds = new Rect(left, bottom - num2, right - left, num2);
-				double d2 = 0.0;
-				LayoutBricks(brick, 0, brick.l.Count, ref d2);
+				double height = System.Math.Min(bottom - top, brick.Height);
+				brick.Bounds = new Rect(left, bottom - height, right - left, height);
+				double offset = 0.0;
+				LayoutBricks(brick, 0, brick.l.Count, ref offset);
 			}
 			else
 			{
-				double num = 0.0;
-				int num3 = 0;
-				while (num3 < brick.l.Count && !brick.l[num3].PrintAtPageBottom)
+				double topHeight = 0.0;
+				int bottomIndex = 0;
+				while (bottomIndex < brick.l.Count && !brick.l[bottomIndex].PrintAtPageBottom)
 				{
-					num += brick.l[num3].Height;
-					num3++;
+					topHeight += brick.l[bottomIndex].Height;
+					bottomIndex++;
 				}
-				if (num3 >= brick.l.Count)
+				if (bottomIndex >= brick.l.Count)
 				{
 					brick.Bounds = new Rect(left, top, right - left, brick.Height);
-					double d3 = 0.0;
-					LayoutBricks(brick, 0, brick.l.Count, ref d3);
+					double offset = 0.0;
+					LayoutBricks(brick, 0, brick.l.Count, ref offset);
 				}
 				else
 				{
 					brick.Bounds = new Rect(left, top, right - left, bottom - top);
-					double d4 = 0.0;
-					LayoutBricks(brick, 0, num3, ref d4);
+					double offset = 0.0;
+					LayoutBricks(brick, 0, bottomIndex, ref offset);
 					double clientHeight = brick.ClientHeight;
 					// The bottom group moves down only when it is shorter than the space left, and
 					// it never moves up.
-					if (FC.L(brick.l[num3].Height, clientHeight - d4))
+					if (FC.L(brick.l[bottomIndex].Height, clientHeight - offset))
 					{
-						d4 = clientHeight - brick.l[num3].Height;
+						offset = clientHeight - brick.l[bottomIndex].Height;
 					}
-					LayoutBricks(brick, num3, brick.l.Count, ref d4);
+					LayoutBricks(brick, bottomIndex, brick.l.Count, ref offset);
 				}
 			}
 			descriptor.Bricks.Add(brick);
 			RegisterRenderedSection(brick);
 			if (brick.k != SectionTypeEnum.PageFooter && brick.k != SectionTypeEnum.PageHeader)
 			{
-				// After body content is placed, every column spec's e flag is cleared.
+				// After body content is placed, every column spec's Visible flag is cleared.
 				foreach (ColumnSpec spec in columnSpecs)
 				{
 					spec.Visible = false;
