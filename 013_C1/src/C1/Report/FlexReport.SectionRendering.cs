@@ -289,10 +289,10 @@ namespace C1.Report
 			// Group levels map to section type values from level*2+6. Running sums in fields at
 			// this level or deeper, and in Detail fields, are reset once the group's footer data
 			// is complete.
-			int num = level * 2 + 6;
+			int footerSectionType = level * 2 + 6;
 			foreach (FieldBase item in fields)
 			{
-				if ((int)item.Section >= num || item.Section == SectionTypeEnum.Detail)
+				if ((int)item.Section >= footerSectionType || item.Section == SectionTypeEnum.Detail)
 				{
 					item.ResetRunningSum();
 				}
@@ -841,8 +841,8 @@ namespace C1.Report
 			sections.PageHeader.ComputeLayoutHeight(false, true);
 			if (sections.PageHeader.Visible)
 			{
-				double num = sections.PageHeader.RenderHeight;
-				RenderFooterSection(sections.PageHeader, currentDescriptor.MarginLeft, currentPageLayout.MarginTop, currentDescriptor.PageWidth - currentDescriptor.MarginRight, num);
+				double pageHeaderHeight = sections.PageHeader.RenderHeight;
+				RenderFooterSection(sections.PageHeader, currentDescriptor.MarginLeft, currentPageLayout.MarginTop, currentDescriptor.PageWidth - currentDescriptor.MarginRight, pageHeaderHeight);
 			}
 		}
 
@@ -862,16 +862,16 @@ namespace C1.Report
 			{
 				return brick.Height;
 			}
-			double num = 0.0;
+			double height = 0.0;
 			for (int i = 0; i < brick.l.Count; i++)
 			{
-				num += brick.l[i].Height;
+				height += brick.l[i].Height;
 				if (brick.l[i].PrintAtPageBottom)
 				{
 					break;
 				}
 			}
-			return num;
+			return height;
 		}
 
 		private void LayoutBricks(RenderedBrick brick, int start, int end, ref double offset)
@@ -997,21 +997,21 @@ namespace C1.Report
 		{
 			// Keeps the OnPrint script and the bookmark capture to one run per brick, however many
 			// pieces the brick is split into.
-			bool flag = true;
+			bool isFirstPiece = true;
 			SplitContext splitContext = new SplitContext(this);
 			SplitPositionBase splitPositionBase;
 			while (true)
 			{
-				double num = currentPageLayout.Bottom - currentY;
+				double availableHeight = currentPageLayout.Bottom - currentY;
 				// Explicit breaks that fall inside the remaining room are tried first, in order,
 				// and the first one that gives a split position wins.
-				if (breaksList.Count > 0 && FC.LEQ(breaksList[0].Position, num))
+				if (breaksList.Count > 0 && FC.LEQ(breaksList[0].Position, availableHeight))
 				{
 					int i = 0;
 					splitPositionBase = null;
-					for (; i < breaksList.Count && FC.LEQ(breaksList[i].Position, num); i++)
+					for (; i < breaksList.Count && FC.LEQ(breaksList[i].Position, availableHeight); i++)
 					{
-						splitPositionBase = brick.VFindSplitPosition(new RequestedSplitPosition(breaksList[i], num - breaksList[i].Position), splitContext);
+						splitPositionBase = brick.VFindSplitPosition(new RequestedSplitPosition(breaksList[i], availableHeight - breaksList[i].Position), splitContext);
 						if (splitPositionBase != null)
 						{
 							break;
@@ -1019,16 +1019,16 @@ namespace C1.Report
 					}
 					if (splitPositionBase != null)
 					{
-						if (flag)
+						if (isFirstPiece)
 						{
 							ExecuteOnPrintScript(brick.j);
 							brick.j.ApplyStyle((SectionRenderBrick)brick);
-							flag = false;
+							isFirstPiece = false;
 							pageDataScope = CurrentDataScope;
 							bookmarkIndex = dataHandler.GetBookmark();
 						}
-						RenderedBrick a2 = (RenderedBrick)brick.VSplit(splitPositionBase);
-						PlaceSectionAt(a2, currentY, currentPageLayout.Bottom);
+						RenderedBrick piece = (RenderedBrick)brick.VSplit(splitPositionBase);
+						PlaceSectionAt(piece, currentY, currentPageLayout.Bottom);
 						// A column break moves to the next column, while a page break starts a new
 						// page. The break list is then rebuilt against what is left of the brick,
 						// because positions are relative to its top.
@@ -1041,15 +1041,15 @@ namespace C1.Report
 					// When the last usable break lands exactly on the available height and nothing
 					// split, the brick fits only if a fresh page or column was just begun;
 					// otherwise a new one is begun and the loop tries again.
-					if (FC.EQ(breaksList[i - 1].Position, num))
+					if (FC.EQ(breaksList[i - 1].Position, availableHeight))
 					{
 						if (BreakMode)
 						{
-							if (flag)
+							if (isFirstPiece)
 							{
 								ExecuteOnPrintScript(brick.j);
 								brick.j.ApplyStyle((SectionRenderBrick)brick);
-								flag = false;
+								isFirstPiece = false;
 								pageDataScope = CurrentDataScope;
 								bookmarkIndex = dataHandler.GetBookmark();
 							}
@@ -1060,13 +1060,13 @@ namespace C1.Report
 						continue;
 					}
 				}
-				if (brick.m_b(num))
+				if (brick.m_b(availableHeight))
 				{
-					if (flag)
+					if (isFirstPiece)
 					{
 						ExecuteOnPrintScript(brick.j);
 						brick.j.ApplyStyle((SectionRenderBrick)brick);
-						flag = false;
+						isFirstPiece = false;
 						pageDataScope = CurrentDataScope;
 						bookmarkIndex = dataHandler.GetBookmark();
 					}
@@ -1074,19 +1074,19 @@ namespace C1.Report
 					return;
 				}
 				// With no explicit break, the brick is split at the available height.
-				splitPositionBase = brick.VFindSplitPosition(new RequestedSplitPosition(num, 0.0), splitContext);
+				splitPositionBase = brick.VFindSplitPosition(new RequestedSplitPosition(availableHeight, 0.0), splitContext);
 				if (splitPositionBase != null)
 				{
-					if (flag)
+					if (isFirstPiece)
 					{
 						ExecuteOnPrintScript(brick.j);
 						brick.j.ApplyStyle((SectionRenderBrick)brick);
-						flag = false;
+						isFirstPiece = false;
 						pageDataScope = CurrentDataScope;
 						bookmarkIndex = dataHandler.GetBookmark();
 					}
-					RenderedBrick a3 = (RenderedBrick)brick.VSplit(splitPositionBase);
-					PlaceSectionAt(a3, currentY, currentPageLayout.Bottom);
+					RenderedBrick piece = (RenderedBrick)brick.VSplit(splitPositionBase);
+					PlaceSectionAt(piece, currentY, currentPageLayout.Bottom);
 					StartNewPage(true, brick);
 					breaksList.Clear();
 					brick.VBuildBreaks(this, breaksList, brick.Height, 0.0, 0.0, brick.Height);
@@ -1114,11 +1114,11 @@ namespace C1.Report
 					StartNewPage(true, brick);
 				}
 			}
-			if (flag)
+			if (isFirstPiece)
 			{
 				ExecuteOnPrintScript(brick.j);
 				brick.j.ApplyStyle((SectionRenderBrick)brick);
-				flag = false;
+				isFirstPiece = false;
 				pageDataScope = CurrentDataScope;
 				bookmarkIndex = dataHandler.GetBookmark();
 			}
