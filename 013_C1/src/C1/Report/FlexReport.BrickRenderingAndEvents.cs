@@ -886,13 +886,13 @@ namespace C1.Report
 		internal void RunGlobalScripts()
 		{
 			OnStartReport();
-			scriptContext.Execute(new Script(subtitleTextValue, c_ScriptNameGlobalScripts, true), true);
+			scriptContext.Execute(new Script(globalScriptsValue, c_ScriptNameGlobalScripts, true), true);
 		}
 
 		internal void CloseReportScripts()
 		{
 			OnEndReport();
-			scriptContext.Execute(footerTextValue, c_ScriptNameOnClose, true);
+			scriptContext.Execute(onCloseValue, c_ScriptNameOnClose, true);
 		}
 
 		internal void ExecuteOnPrintScript(Section section)
@@ -952,13 +952,13 @@ namespace C1.Report
 			// only non-fatal errors are absorbed.
 			if (!OnReportError(currentDescriptor == null ? 0 : currentDescriptor.PageNo, exception, fatal))
 				throw exception;
-			scriptContext.Execute(titleTextValue, c_ScriptNameReportOnError, false);
+			scriptContext.Execute(onErrorValue, c_ScriptNameReportOnError, false);
 		}
 
 		internal void NotifyNoReportData()
 		{
 			OnNoReportData();
-			scriptContext.Execute(pageHeaderTextValue, c_ScriptNameReportOnNoData, true);
+			scriptContext.Execute(onNoDataValue, c_ScriptNameReportOnNoData, true);
 		}
 
 		public override bool OnLongOperation(double complete, bool canCancel)
@@ -1086,9 +1086,9 @@ namespace C1.Report
 			reportInfo.PropertyChanged += OnRightToLeftPropertyChanged;
 			ReportStateInfo = new RenderedPageSet(CreateDocument());
 			DataScopeRestorer = new RenderedPageSet(CreateDocument());
-			showHeaders     = true;
-			isDirty         = false;
-			showFooters     = true;
+			doEventsValue     = true;
+			exposeScriptObjectsValue         = false;
+			ignoreScriptErrorsValue     = true;
 			// One section pair is created per existing group, so sections and groups stay in step.
 			sections.AddGroupSections(groups.Count);
 		}

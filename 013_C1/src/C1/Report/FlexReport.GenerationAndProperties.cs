@@ -1007,15 +1007,15 @@ namespace C1.Report
         {
             get
             {
-                return renderLock;
+                return tagValue;
             }
             set
             {
                 // This is a reference comparison, so assigning an equal but distinct object, such
                 // as a newly boxed number, still raises the change notification.
-                if (renderLock != value)
+                if (tagValue != value)
                 {
-                    renderLock = value;
+                    tagValue = value;
                     OnReportDefinitionChanged();
                 }
             }
@@ -1152,15 +1152,15 @@ namespace C1.Report
         {
             get
             {
-                return pageWidthValue;
+                return maxPagesValue;
             }
             set
             {
-                if (pageWidthValue == value)
+                if (maxPagesValue == value)
                 {
                     return;
                 }
-                pageWidthValue = value;
+                maxPagesValue = value;
                 OnReportDefinitionChanged();
             }
         }
@@ -1173,11 +1173,11 @@ namespace C1.Report
         {
             get
             {
-                return showHeaders;
+                return doEventsValue;
             }
             set
             {
-                this.showHeaders = value;
+                this.doEventsValue = value;
             }
         }
         // <summary>
@@ -1211,12 +1211,12 @@ namespace C1.Report
         {
             get
             {
-                return headerTextValue;
+                return onOpenValue;
             }
             // The script setters raise no change notification, unlike most settings here.
             set
             {
-                this.headerTextValue = value;
+                this.onOpenValue = value;
             }
         }
         // Gets or sets the script that runs when the report finishes rendering.
@@ -1228,11 +1228,11 @@ namespace C1.Report
         {
             get
             {
-                return footerTextValue;
+                return onCloseValue;
             }
             set
             {
-                this.footerTextValue = value;
+                this.onCloseValue = value;
             }
         }
         //Gets or sets the script that runs if the report has no data.
@@ -1244,11 +1244,11 @@ namespace C1.Report
         {
             get
             {
-                return pageHeaderTextValue;
+                return onNoDataValue;
             }
             set
             {
-                this.pageHeaderTextValue = value;
+                this.onNoDataValue = value;
             }
         }
         // Gets or sets the script that runs when a new page is created.
@@ -1260,11 +1260,11 @@ namespace C1.Report
         {
             get
             {
-                return pageFooterTextValue;
+                return onPageValue;
             }
             set
             {
-                this.pageFooterTextValue = value;
+                this.onPageValue = value;
             }
         }
         //  Gets or sets the script that runs if an error occurs.
@@ -1276,11 +1276,11 @@ namespace C1.Report
         {
             get
             {
-                return titleTextValue;
+                return onErrorValue;
             }
             set
             {
-                this.titleTextValue = value;
+                this.onErrorValue = value;
             }
         }
         // Gets or sets the script module where global (within the current report) scripts can be defined.
@@ -1293,11 +1293,11 @@ namespace C1.Report
         {
             get
             {
-                return subtitleTextValue;
+                return globalScriptsValue;
             }
             set
             {
-                this.subtitleTextValue = value;
+                this.globalScriptsValue = value;
             }
         }
     }

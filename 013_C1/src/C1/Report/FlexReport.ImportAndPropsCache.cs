@@ -100,21 +100,21 @@ namespace C1.Report
 			}
 
 			// load script-related props
-			headerTextValue		= Legacy.Utils.ReadString(node, "OnOpen", null);
-			footerTextValue		= Legacy.Utils.ReadString(node, "OnClose", null);
-			pageHeaderTextValue	= Legacy.Utils.ReadString(node, "OnNoData", null);
-			pageFooterTextValue	= Legacy.Utils.ReadString(node, "OnPage", null);
-			titleTextValue		= Legacy.Utils.ReadString(node, "OnError", null);
-			subtitleTextValue = Legacy.Utils.ReadString(node, "GlobalScripts", null);
+			onOpenValue		= Legacy.Utils.ReadString(node, "OnOpen", null);
+			onCloseValue		= Legacy.Utils.ReadString(node, "OnClose", null);
+			onNoDataValue	= Legacy.Utils.ReadString(node, "OnNoData", null);
+			onPageValue	= Legacy.Utils.ReadString(node, "OnPage", null);
+			onErrorValue		= Legacy.Utils.ReadString(node, "OnError", null);
+			globalScriptsValue = Legacy.Utils.ReadString(node, "GlobalScripts", null);
 
-			pageWidthValue		= Legacy.Utils.ReadInt(node, "MaxPages", 0);
-			this.showHeaders = Legacy.Utils.ReadBool(node, "DoEvents", true);
-			this.renderLock = Legacy.Utils.ReadTag(node, "Tag", null);
+			maxPagesValue		= Legacy.Utils.ReadInt(node, "MaxPages", 0);
+			this.doEventsValue = Legacy.Utils.ReadBool(node, "DoEvents", true);
+			this.tagValue = Legacy.Utils.ReadTag(node, "Tag", null);
 			this.growShrinkMode = Legacy.Utils.ReadEnum<GrowShrinkModeEnum>(node, "GrowShrinkMode", GrowShrinkModeEnum.C1Report);
-			this.showFooters = Legacy.Utils.ReadBool(node, "IgnoreScriptErrors", true);
-			this.isDirty = Legacy.Utils.ReadBool(node, "ExposeScriptObjects", false);
+			this.ignoreScriptErrorsValue = Legacy.Utils.ReadBool(node, "IgnoreScriptErrors", true);
+			this.exposeScriptObjectsValue = Legacy.Utils.ReadBool(node, "ExposeScriptObjects", false);
 
-			copyCountValue = Legacy.Utils.ReadInt(node, "RecordsPerPage", 0);
+			recordsPerPageValue = Legacy.Utils.ReadInt(node, "RecordsPerPage", 0);
 
 			rightToLeftOverride = Legacy.Utils.ReadNullableBool(xnLayout, "RightToLeft", default(bool?));
 
@@ -289,32 +289,32 @@ namespace C1.Report
 														(r, rep) => rep.reportNameValue = r.ReadString());
 				RegisterProp(DataSourceNameKey,			(w, rep) => w.WriteString(DataSourceNameKey, rep.dataSourceName), 
 														(r, rep) => rep.dataSourceName = r.ReadString());
-				RegisterProp(MaxPagesKey,				(w, rep) => w.WriteInt(MaxPagesKey, rep.pageWidthValue, 0), 
-														(r, rep) => rep.pageWidthValue = r.ReadInt());
-				RegisterProp(IgnoreScriptErrorsKey,		(w, rep) => w.WriteBool(IgnoreScriptErrorsKey, rep.showFooters, true), 
-														(r, rep) => rep.showFooters = r.ReadBool());
-				RegisterProp(ExposeScriptObjectsKey,	(w, rep) => w.WriteBool(ExposeScriptObjectsKey, rep.isDirty, false), 
-														(r, rep) => rep.isDirty = r.ReadBool());
-				RegisterProp(OnCloseKey,				(w, rep) => w.WriteIfNotNullOrEmpty(OnCloseKey, rep.footerTextValue), 
-														(r, rep) => rep.footerTextValue = r.ReadString());
-				RegisterProp(OnErrorKey,				(w, rep) => w.WriteIfNotNullOrEmpty(OnErrorKey, rep.titleTextValue), 
-														(r, rep) => rep.titleTextValue = r.ReadString());
-				RegisterProp(OnNoDataKey,				(w, rep) => w.WriteIfNotNullOrEmpty(OnNoDataKey, rep.pageHeaderTextValue), 
-														(r, rep) => rep.pageHeaderTextValue = r.ReadString());
-				RegisterProp(OnOpenKey,					(w, rep) => w.WriteIfNotNullOrEmpty(OnOpenKey, rep.headerTextValue), 
-														(r, rep) => rep.headerTextValue = r.ReadString());
-				RegisterProp(OnPageKey,					(w, rep) => w.WriteIfNotNullOrEmpty(OnPageKey, rep.pageFooterTextValue), 
-														(r, rep) => rep.pageFooterTextValue = r.ReadString());
-				RegisterProp(GlobalScriptsKey,			(w, rep) => w.WriteIfNotNullOrEmpty(GlobalScriptsKey, rep.subtitleTextValue), 
-														(r, rep) => rep.subtitleTextValue = r.ReadString());
-				RegisterProp(TagKey,					(w, rep) => { if (rep.renderLock != null) w.WriteObject(TagKey, rep.renderLock, false, true); }, 
-														(r, rep) => rep.renderLock = r.ReadObject());
-				RegisterProp(LabelOffsetKey,			(w, rep) => w.WriteInt(LabelOffsetKey, rep.pageCountValue, 0), 
-														(r, rep) => rep.pageCountValue = r.ReadInt());
+				RegisterProp(MaxPagesKey,				(w, rep) => w.WriteInt(MaxPagesKey, rep.maxPagesValue, 0), 
+														(r, rep) => rep.maxPagesValue = r.ReadInt());
+				RegisterProp(IgnoreScriptErrorsKey,		(w, rep) => w.WriteBool(IgnoreScriptErrorsKey, rep.ignoreScriptErrorsValue, true), 
+														(r, rep) => rep.ignoreScriptErrorsValue = r.ReadBool());
+				RegisterProp(ExposeScriptObjectsKey,	(w, rep) => w.WriteBool(ExposeScriptObjectsKey, rep.exposeScriptObjectsValue, false), 
+														(r, rep) => rep.exposeScriptObjectsValue = r.ReadBool());
+				RegisterProp(OnCloseKey,				(w, rep) => w.WriteIfNotNullOrEmpty(OnCloseKey, rep.onCloseValue), 
+														(r, rep) => rep.onCloseValue = r.ReadString());
+				RegisterProp(OnErrorKey,				(w, rep) => w.WriteIfNotNullOrEmpty(OnErrorKey, rep.onErrorValue), 
+														(r, rep) => rep.onErrorValue = r.ReadString());
+				RegisterProp(OnNoDataKey,				(w, rep) => w.WriteIfNotNullOrEmpty(OnNoDataKey, rep.onNoDataValue), 
+														(r, rep) => rep.onNoDataValue = r.ReadString());
+				RegisterProp(OnOpenKey,					(w, rep) => w.WriteIfNotNullOrEmpty(OnOpenKey, rep.onOpenValue), 
+														(r, rep) => rep.onOpenValue = r.ReadString());
+				RegisterProp(OnPageKey,					(w, rep) => w.WriteIfNotNullOrEmpty(OnPageKey, rep.onPageValue), 
+														(r, rep) => rep.onPageValue = r.ReadString());
+				RegisterProp(GlobalScriptsKey,			(w, rep) => w.WriteIfNotNullOrEmpty(GlobalScriptsKey, rep.globalScriptsValue), 
+														(r, rep) => rep.globalScriptsValue = r.ReadString());
+				RegisterProp(TagKey,					(w, rep) => { if (rep.tagValue != null) w.WriteObject(TagKey, rep.tagValue, false, true); }, 
+														(r, rep) => rep.tagValue = r.ReadObject());
+				RegisterProp(LabelOffsetKey,			(w, rep) => w.WriteInt(LabelOffsetKey, rep.labelOffsetValue, 0), 
+														(r, rep) => rep.labelOffsetValue = r.ReadInt());
 				RegisterProp(GrowShrinkModeKey,			(w, rep) => w.WriteEnum(GrowShrinkModeKey, rep.growShrinkMode, GrowShrinkModeEnum.C1Report), 
 														(r, rep) => rep.growShrinkMode = r.ReadEnum<GrowShrinkModeEnum>());
-				RegisterProp(RecordsPerPageKey,			(w, rep) => w.WriteInt(RecordsPerPageKey, rep.copyCountValue, 0), 
-														(r, rep) => rep.copyCountValue = r.ReadInt());
+				RegisterProp(RecordsPerPageKey,			(w, rep) => w.WriteInt(RecordsPerPageKey, rep.recordsPerPageValue, 0), 
+														(r, rep) => rep.recordsPerPageValue = r.ReadInt());
 				RegisterProp(ReportInfoKey,				(w, rep) => { if (rep.reportInfo.ShouldSerialize()) w.WriteObject(ReportInfoKey, rep.reportInfo); }, 
 														(r, rep) => r.ReadObject(rep.reportInfo));
 				RegisterProp(BehaviorOptionsKey,		(w, rep) => { if (rep.behaviorSettings.ShouldSerialize()) w.WriteObject(BehaviorOptionsKey, rep.behaviorSettings); }, 

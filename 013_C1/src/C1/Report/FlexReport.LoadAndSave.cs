@@ -32,9 +32,9 @@ namespace C1.Report
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public Int32 LabelOffset
         {
-            // Stored in pageCountValue, which Clear resets to 0 and CopyDefinitionFrom copies from
+            // Stored in labelOffsetValue, which Clear resets to 0 and CopyDefinitionFrom copies from
             // the source.
-            get { return pageCountValue; }
+            get { return labelOffsetValue; }
 
             set
             {
@@ -45,11 +45,11 @@ namespace C1.Report
                 }
                 // Assigning the current value neither marks the definition changed nor raises
                 // ReportDefinitionChanged. The other setters below follow the same rule.
-                if (pageCountValue == value)
+                if (labelOffsetValue == value)
                 {
                     return;
                 }
-                pageCountValue = value;
+                labelOffsetValue = value;
                 OnReportDefinitionChanged();
 
             }
@@ -90,16 +90,16 @@ namespace C1.Report
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public Boolean IgnoreScriptErrors
         {
-            // Stored in showFooters, which ResetState sets to true, in line with
+            // Stored in ignoreScriptErrorsValue, which ResetState sets to true, in line with
             // DefaultValue(true).
-            get { return showFooters; }
+            get { return ignoreScriptErrorsValue; }
             set
             {
-                if (showFooters == value)
+                if (ignoreScriptErrorsValue == value)
                 {
                     return;
                 }
-                showFooters = value;
+                ignoreScriptErrorsValue = value;
                 OnReportDefinitionChanged();
             }
         }
@@ -114,15 +114,15 @@ namespace C1.Report
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public Boolean ExposeScriptObjects
         {
-            // Stored in isDirty, which ResetState sets to false, in line with DefaultValue(false).
-            get { return isDirty; }
+            // Stored in exposeScriptObjectsValue, which ResetState sets to false, in line with DefaultValue(false).
+            get { return exposeScriptObjectsValue; }
             set
             {
-                if (isDirty == value)
+                if (exposeScriptObjectsValue == value)
                 {
                     return;
                 }
-                isDirty = value;
+                exposeScriptObjectsValue = value;
                 OnReportDefinitionChanged();
             }
         }
@@ -139,17 +139,17 @@ namespace C1.Report
         {
             get
             {
-                // Stored in copyCountValue. The setter accepts any value, including negatives, and
+                // Stored in recordsPerPageValue. The setter accepts any value, including negatives, and
                 // ResetState restores 0.
-                return copyCountValue;
+                return recordsPerPageValue;
             }
             set
             {
-                if (copyCountValue == value)
+                if (recordsPerPageValue == value)
                 {
                     return;
                 }
-                copyCountValue = value;
+                recordsPerPageValue = value;
                 OnReportDefinitionChanged();
             }
         }
@@ -446,19 +446,19 @@ namespace C1.Report
             overlayValue.Reset();
             rightToLeftOverride = null;
             reportInfo.Clear();
-            isDirty = false;
-            showFooters = true;
+            exposeScriptObjectsValue = false;
+            ignoreScriptErrorsValue = true;
             reportNameValue = null;
-            pageWidthValue = 0;
-            headerTextValue = null;
-            footerTextValue = null;
-            pageHeaderTextValue = null;
-            pageFooterTextValue = null;
-            titleTextValue = null;
-            subtitleTextValue = null;
-            pageCountValue = 0;
+            maxPagesValue = 0;
+            onOpenValue = null;
+            onCloseValue = null;
+            onNoDataValue = null;
+            onPageValue = null;
+            onErrorValue = null;
+            globalScriptsValue = null;
+            labelOffsetValue = 0;
             growShrinkMode = GrowShrinkModeEnum.C1Report;
-            copyCountValue = 0;
+            recordsPerPageValue = 0;
             fileNameValue = null;
             passwordValue = null;
             // Groups were cleared above, so this is always called with 0.
@@ -823,23 +823,23 @@ namespace C1.Report
             this.overlayValue.AssignFrom(source.overlayValue);
             reportInfo.AssignFrom(source.reportInfo);
 
-            this.pageWidthValue = source.pageWidthValue;
+            this.maxPagesValue = source.maxPagesValue;
             this.reportNameValue = source.reportNameValue;
-            this.headerTextValue = source.headerTextValue;
-            this.footerTextValue = source.footerTextValue;
-            this.pageHeaderTextValue = source.pageHeaderTextValue;
-            this.pageFooterTextValue = source.pageFooterTextValue;
-            this.titleTextValue = source.titleTextValue;
-            this.subtitleTextValue = source.subtitleTextValue;
+            this.onOpenValue = source.onOpenValue;
+            this.onCloseValue = source.onCloseValue;
+            this.onNoDataValue = source.onNoDataValue;
+            this.onPageValue = source.onPageValue;
+            this.onErrorValue = source.onErrorValue;
+            this.globalScriptsValue = source.globalScriptsValue;
             this.dataSourceName = source.dataSourceName;
             // Scalar and reference fields are assigned directly from the source. The collections
             // below are rebuilt with CopyItemsFrom instead.
-            renderLock = source.renderLock;
+            tagValue = source.tagValue;
 
-            this.pageCountValue = source.pageCountValue;
+            this.labelOffsetValue = source.labelOffsetValue;
             growShrinkMode = source.growShrinkMode;
             this.networkCredentialValue = source.networkCredentialValue;
-            this.copyCountValue = source.copyCountValue;
+            this.recordsPerPageValue = source.recordsPerPageValue;
             this.cultureInfoValue = source.cultureInfoValue;
             this.fileNameValue = source.fileNameValue;
             this.passwordValue = source.passwordValue;
@@ -1059,11 +1059,11 @@ namespace C1.Report
             // Reparses only when the flag is set and the stored text is non-empty.
             if (autoPaginate)
             {
-                if (!String.IsNullOrEmpty(subtitleTextValue))
+                if (!String.IsNullOrEmpty(globalScriptsValue))
                 {
                     try
                     {
-                        scriptContext.ParseStatement(new Script(subtitleTextValue, c_ScriptNameGlobalScripts, true));
+                        scriptContext.ParseStatement(new Script(globalScriptsValue, c_ScriptNameGlobalScripts, true));
                         // The flag clears only on success. A parse error is swallowed and leaves
                         // the flag set, so the next call retries.
                         autoPaginate = false;

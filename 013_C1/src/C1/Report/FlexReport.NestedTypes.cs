@@ -34,71 +34,71 @@ namespace C1.Report {
         }));
 
         base.RegisterProp("MaxPages", ((C1WriterBase w, T0 rep) => {
-          w.WriteInt("MaxPages", ((FlexReport) rep).pageWidthValue, 0);
+          w.WriteInt("MaxPages", ((FlexReport) rep).maxPagesValue, 0);
         }), ((C1ReaderBase r, T0 rep) => {
-          ((FlexReport) rep).pageWidthValue = r.ReadInt();
+          ((FlexReport) rep).maxPagesValue = r.ReadInt();
         }));
 
         base.RegisterProp("IgnoreScriptErrors", ((C1WriterBase w, T0 rep) => {
-          w.WriteBool("IgnoreScriptErrors", ((FlexReport) rep).showFooters, true);
+          w.WriteBool("IgnoreScriptErrors", ((FlexReport) rep).ignoreScriptErrorsValue, true);
         }), ((C1ReaderBase r, T0 rep) => {
-          ((FlexReport) rep).showFooters = r.ReadBool();
+          ((FlexReport) rep).ignoreScriptErrorsValue = r.ReadBool();
         }));
 
         base.RegisterProp("ExposeScriptObjects", ((C1WriterBase w, T0 rep) => {
-          w.WriteBool("ExposeScriptObjects", ((FlexReport) rep).isDirty, false);
+          w.WriteBool("ExposeScriptObjects", ((FlexReport) rep).exposeScriptObjectsValue, false);
         }), ((C1ReaderBase r, T0 rep) => {
-          ((FlexReport) rep).isDirty = r.ReadBool();
+          ((FlexReport) rep).exposeScriptObjectsValue = r.ReadBool();
         }));
 
         base.RegisterProp("OnClose", ((C1WriterBase w, T0 rep) => {
-          w.WriteIfNotNullOrEmpty("OnClose", ((FlexReport) rep).footerTextValue);
+          w.WriteIfNotNullOrEmpty("OnClose", ((FlexReport) rep).onCloseValue);
         }), ((C1ReaderBase r, T0 rep) => {
-          ((FlexReport) rep).footerTextValue = r.ReadString();
+          ((FlexReport) rep).onCloseValue = r.ReadString();
         }));
 
         base.RegisterProp("OnError", ((C1WriterBase w, T0 rep) => {
-          w.WriteIfNotNullOrEmpty("OnError", ((FlexReport) rep).titleTextValue);
+          w.WriteIfNotNullOrEmpty("OnError", ((FlexReport) rep).onErrorValue);
         }), ((C1ReaderBase r, T0 rep) => {
-          ((FlexReport) rep).titleTextValue = r.ReadString();
+          ((FlexReport) rep).onErrorValue = r.ReadString();
         }));
 
         base.RegisterProp("OnNoData", ((C1WriterBase w, T0 rep) => {
-          w.WriteIfNotNullOrEmpty("OnNoData", ((FlexReport) rep).pageHeaderTextValue);
+          w.WriteIfNotNullOrEmpty("OnNoData", ((FlexReport) rep).onNoDataValue);
         }), ((C1ReaderBase r, T0 rep) => {
-          ((FlexReport) rep).pageHeaderTextValue = r.ReadString();
+          ((FlexReport) rep).onNoDataValue = r.ReadString();
         }));
 
         base.RegisterProp("OnOpen", ((C1WriterBase w, T0 rep) => {
-          w.WriteIfNotNullOrEmpty("OnOpen", ((FlexReport) rep).headerTextValue);
+          w.WriteIfNotNullOrEmpty("OnOpen", ((FlexReport) rep).onOpenValue);
         }), ((C1ReaderBase r, T0 rep) => {
-          ((FlexReport) rep).headerTextValue = r.ReadString();
+          ((FlexReport) rep).onOpenValue = r.ReadString();
         }));
 
         base.RegisterProp("OnPage", ((C1WriterBase w, T0 rep) => {
-          w.WriteIfNotNullOrEmpty("OnPage", ((FlexReport) rep).pageFooterTextValue);
+          w.WriteIfNotNullOrEmpty("OnPage", ((FlexReport) rep).onPageValue);
         }), ((C1ReaderBase r, T0 rep) => {
-          ((FlexReport) rep).pageFooterTextValue = r.ReadString();
+          ((FlexReport) rep).onPageValue = r.ReadString();
         }));
 
         base.RegisterProp("GlobalScripts", ((C1WriterBase w, T0 rep) => {
-          w.WriteIfNotNullOrEmpty("GlobalScripts", ((FlexReport) rep).subtitleTextValue);
+          w.WriteIfNotNullOrEmpty("GlobalScripts", ((FlexReport) rep).globalScriptsValue);
         }), ((C1ReaderBase r, T0 rep) => {
-          ((FlexReport) rep).subtitleTextValue = r.ReadString();
+          ((FlexReport) rep).globalScriptsValue = r.ReadString();
         }));
 
         base.RegisterProp("Tag", ((C1WriterBase w, T0 rep) => {
-          if (((FlexReport) rep).renderLock != null) {
-            w.WriteObject("Tag", ((FlexReport) rep).renderLock, false, true, false);
+          if (((FlexReport) rep).tagValue != null) {
+            w.WriteObject("Tag", ((FlexReport) rep).tagValue, false, true, false);
           }
         }), ((C1ReaderBase r, T0 rep) => {
-          ((FlexReport) rep).renderLock = r.ReadObject();
+          ((FlexReport) rep).tagValue = r.ReadObject();
         }));
 
         base.RegisterProp("LabelOffset", ((C1WriterBase w, T0 rep) => {
-          w.WriteInt("LabelOffset", ((FlexReport) rep).pageCountValue, 0);
+          w.WriteInt("LabelOffset", ((FlexReport) rep).labelOffsetValue, 0);
         }), ((C1ReaderBase r, T0 rep) => {
-          ((FlexReport) rep).pageCountValue = r.ReadInt();
+          ((FlexReport) rep).labelOffsetValue = r.ReadInt();
         }));
 
         base.RegisterProp("GrowShrinkMode", ((C1WriterBase w, T0 rep) => {
@@ -108,9 +108,9 @@ namespace C1.Report {
         }));
 
         base.RegisterProp("RecordsPerPage", ((C1WriterBase w, T0 rep) => {
-          w.WriteInt("RecordsPerPage", ((FlexReport) rep).copyCountValue, 0);
+          w.WriteInt("RecordsPerPage", ((FlexReport) rep).recordsPerPageValue, 0);
         }), ((C1ReaderBase r, T0 rep) => {
-          ((FlexReport) rep).copyCountValue = r.ReadInt();
+          ((FlexReport) rep).recordsPerPageValue = r.ReadInt();
         }));
 
         base.RegisterProp("ReportInfo", ((C1WriterBase w, T0 rep) => {

@@ -112,9 +112,9 @@ namespace C1.Report
 
 		protected C1ReportSerializer m_serializer = new C1ReportSerializer();
 
-		private bool showHeaders = true;
-		private bool showFooters = true;
-		private bool isDirty;
+		private bool doEventsValue = true;
+		private bool ignoreScriptErrorsValue = true;
+		private bool exposeScriptObjectsValue;
 		private FieldCollection2 fields;
 
 		private SectionCollection sections;
@@ -128,19 +128,19 @@ namespace C1.Report
 
 		private string reportNameValue;
 
-		internal int pageWidthValue;
-		internal string headerTextValue;
-		internal string footerTextValue;
-		internal string pageHeaderTextValue;
-		internal string pageFooterTextValue;
-		internal string titleTextValue;
-		internal string subtitleTextValue;
+		internal int maxPagesValue;
+		internal string onOpenValue;
+		internal string onCloseValue;
+		internal string onNoDataValue;
+		internal string onPageValue;
+		internal string onErrorValue;
+		internal string globalScriptsValue;
 
 		private bool autoPaginate = true;
-		private object renderLock;
-		private int pageCountValue;
+		private object tagValue;
+		private int labelOffsetValue;
 		private GrowShrinkModeEnum growShrinkMode;
-		private int copyCountValue;
+		private int recordsPerPageValue;
 		private NetworkCredential networkCredentialValue;
 		private string dataSourceName;
 		private CultureInfo cultureInfoValue;
