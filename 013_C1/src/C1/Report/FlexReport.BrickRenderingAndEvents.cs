@@ -414,7 +414,7 @@ namespace C1.Report
 				pendingBreaks = null;
 				columnSpecs = null;
 				postRenderSteps = null;
-				BookmarkState = null;
+				currentGroupArea = null;
 				defaultStyle = null;
 				groupFooterStyle = null;
 				detailStyle = null;
@@ -435,7 +435,7 @@ namespace C1.Report
 					context.Bricks.Add(brick);
 					if (context.Bricks.Count >= Layout.Columns)
 					{
-						RenderItem.AddBrick(BrickLayout.CombineColumns(context.Bricks, Layout.Width));
+						brickSink.AddBrick(BrickLayout.CombineColumns(context.Bricks, Layout.Width));
 						context.Position++;
 						context.Bricks = new BrickCollection<RenderedBrick>();
 					}
@@ -446,11 +446,11 @@ namespace C1.Report
 					// output order is preserved.
 					if (context.Bricks.Count > 0)
 					{
-						RenderItem.AddBrick(BrickLayout.CombineColumns(context.Bricks, Layout.Width));
+						brickSink.AddBrick(BrickLayout.CombineColumns(context.Bricks, Layout.Width));
 						context.Position++;
 						context.Bricks = new BrickCollection<RenderedBrick>();
 					}
-					RenderItem.AddBrick(brick);
+					brickSink.AddBrick(brick);
 					context.Position++;
 				}
 				// Every open group block is extended to the current brick count. Nested groups
@@ -636,7 +636,7 @@ namespace C1.Report
 		{
 			// A report already attached to a render target answers from its live data handler and
 			// does not reopen the source.
-			if (RenderItem != null)
+			if (brickSink != null)
 			{
 				return dataHandler != null && !dataHandler.Empty;
 			}
@@ -713,7 +713,7 @@ namespace C1.Report
 				// would be dropped.
 				if (renderContext.Bricks.Count > 0)
 				{
-					RenderItem.AddBrick(BrickLayout.CombineColumns(renderContext.Bricks, Layout.Width));
+					brickSink.AddBrick(BrickLayout.CombineColumns(renderContext.Bricks, Layout.Width));
 				}
 			}
 			finally
@@ -722,7 +722,7 @@ namespace C1.Report
 				scriptEngine.Reset();
 				scriptContext.Reset();
 				CloseDataSource();
-				BookmarkState = null;
+				currentGroupArea = null;
 				foreach (Section section in sections)
 				{
 					section.AfterRender();
@@ -787,7 +787,7 @@ namespace C1.Report
 
 		internal GroupAreaNode CurrentSectionBinding
 		{
-			get { return BookmarkState; }
+			get { return currentGroupArea; }
 		}
 
 		internal DataHandler ActiveDataHandler
@@ -812,34 +812,34 @@ namespace C1.Report
 
 		internal List<C1Page> MasterPages
 		{
-			get { return MasterReport?.pagesHolder?.Pages; }
+			get { return MasterReport?.renderingPageSet?.Pages; }
 		}
 
 		protected override List<C1Page> Pages
 		{
-			get { return MasterReport.footerHolder.Pages; }
+			get { return MasterReport.loadedPageSet.Pages; }
 		}
 
 		public C1Document RenderDocument
 		{
-			get { return MasterReport?.pagesHolder?.Document; }
+			get { return MasterReport?.renderingPageSet?.Document; }
 		}
 
 		public FlexReport MasterReport
 		{
-			// Walks up through RenderItem parents until it reaches a report with no RenderItem.
+			// Walks up through brickSink parents until it reaches a report with no brickSink.
 			get
 			{
-				if (RenderItem == null)
+				if (brickSink == null)
 					return this;
-				return RenderItem.ParentReport.MasterReport;
+				return brickSink.ParentReport.MasterReport;
 			}
 		}
 
 		internal IBrickSink RenderTracker
 		{
-			get { return RenderItem; }
-			set { RenderItem = value; }
+			get { return brickSink; }
+			set { brickSink = value; }
 		}
 
 		internal static bool IsVersionValid()
@@ -1047,10 +1047,10 @@ namespace C1.Report
 				return;
 			// The dirty flag on the shared page holder is set under the same lock that page
 			// readers use.
-			lock (IReportContainer)
+			lock (renderLock)
 			{
-				if(footerHolder != null)
-					footerHolder.IsNew = true;
+				if(loadedPageSet != null)
+					loadedPageSet.IsNew = true;
 			}
 			Dirty = true;
 			if (ReportDefinitionChanged != null)
@@ -1069,7 +1069,7 @@ namespace C1.Report
 			scriptEngine    = CreateScriptEngine();
 			scriptContext   = new ReportScriptContext(this);
 
-			IReportContainer = new object();
+			renderLock = new object();
 			fields          = new FieldCollection2(this);
 			sections        = new SectionCollection(this);
 			groups          = new GroupCollection(this);
@@ -1084,8 +1084,8 @@ namespace C1.Report
 			overlayValue    = new Watermark(this);
 			reportInfo      = new ReportInfo();
 			reportInfo.PropertyChanged += OnRightToLeftPropertyChanged;
-			ReportStateInfo = new RenderedPageSet(CreateDocument());
-			DataScopeRestorer = new RenderedPageSet(CreateDocument());
+			paginatedPageSet = new RenderedPageSet(CreateDocument());
+			unpaginatedPageSet = new RenderedPageSet(CreateDocument());
 			doEventsValue     = true;
 			exposeScriptObjectsValue         = false;
 			ignoreScriptErrorsValue     = true;
@@ -1172,10 +1172,10 @@ namespace C1.Report
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		protected override C1BookmarkPosition InternalGetLinkTargetPosition(C1LinkTargetBase linkTarget, IExecutionContext context)
 		{
-			lock (IReportContainer)
+			lock (renderLock)
 			{
-				// Rendered pages are preferred, and footerHolder is used when none exist.
-				var doc = (pagesHolder != null) ? pagesHolder : footerHolder;
+				// Rendered pages are preferred, and loadedPageSet is used when none exist.
+				var doc = (renderingPageSet != null) ? renderingPageSet : loadedPageSet;
 				var lt = linkTarget as C1LinkTarget;
 				if (lt != null)
 					return FindBookmarkPosition(doc, lt.Bookmark);
@@ -1187,9 +1187,9 @@ namespace C1.Report
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		protected override C1Page InternalGetPage(int pageIndex, IExecutionContext context)
 		{
-			lock (IReportContainer)
+			lock (renderLock)
 			{
-				var doc = footerHolder;
+				var doc = loadedPageSet;
 				// A null holder yields null. An index outside the page list throws.
 				return doc == null ? null : doc.Pages[pageIndex];
 			}

@@ -273,15 +273,15 @@ namespace C1.Report
         [EditorBrowsable(EditorBrowsableState.Never)]
         protected override void InternalGenerate(IExecutionContext context)
         {
-            // Paginated output renders into ReportStateInfo, otherwise into DataScopeRestorer.
+            // Paginated output renders into paginatedPageSet, otherwise into unpaginatedPageSet.
             // InternalExport makes the same choice, but from the exporter.
-            RenderedPageSet pageSet = base.Paginated ? this.ReportStateInfo : this.DataScopeRestorer;
+            RenderedPageSet pageSet = base.Paginated ? this.paginatedPageSet : this.unpaginatedPageSet;
             // Both holders are swapped under the lock the Document getter takes, so a reader never
             // sees them half-updated.
-            lock (this.IReportContainer)
+            lock (this.renderLock)
             {
-                this.footerHolder = pageSet;
-                this.pagesHolder = pageSet;
+                this.loadedPageSet = pageSet;
+                this.renderingPageSet = pageSet;
             }
             try
             {
@@ -301,11 +301,11 @@ namespace C1.Report
             }
             finally
             {
-                // pagesHolder is cleared even on failure. footerHolder keeps the set, so Document
+                // renderingPageSet is cleared even on failure. loadedPageSet keeps the set, so Document
                 // returns its document after generation.
-                lock (this.IReportContainer)
+                lock (this.renderLock)
                 {
-                    this.pagesHolder = null;
+                    this.renderingPageSet = null;
                 }
             }
         }
@@ -314,11 +314,11 @@ namespace C1.Report
         protected override void InternalSetupExporter(C1.Document.Export.ExportFilter exporter)
         {
             base.InternalSetupExporter(exporter);
-            // A page count is passed only for an existing ReportStateInfo whose c is false.
+            // A page count is passed only for an existing paginatedPageSet whose IsNew is false.
             // Otherwise the exporter gets no upper bound.
-            if (this.ReportStateInfo != null && !this.ReportStateInfo.IsNew)
+            if (this.paginatedPageSet != null && !this.paginatedPageSet.IsNew)
             {
-                exporter.MaxPageNumber = this.ReportStateInfo.Pages.Count;
+                exporter.MaxPageNumber = this.paginatedPageSet.Pages.Count;
             }
             else
             {
@@ -334,12 +334,12 @@ namespace C1.Report
             progress.End = 0.5;
             bool paginated = exporter.IsPaginated();
             // Chosen by the exporter's own pagination, not by the report's Paginated setting.
-            RenderedPageSet pageSet = paginated ? this.ReportStateInfo : this.DataScopeRestorer;
+            RenderedPageSet pageSet = paginated ? this.paginatedPageSet : this.unpaginatedPageSet;
             // The report is rendered again into a new RenderedPageSet used only for this export.
-            // footerHolder, and so Document, stay as they were.
+            // loadedPageSet, and so Document, stay as they were.
             if (pageSet.IsNew)
             {
-                this.pagesHolder = new RenderedPageSet(CreateDocument());
+                this.renderingPageSet = new RenderedPageSet(CreateDocument());
                 try
                 {
                     this.hasPagesLoaded = false;
@@ -351,12 +351,12 @@ namespace C1.Report
                     {
                         RenderReport(progress);
                     }
-                    // The temporary set is taken before the finally clears pagesHolder.
-                    pageSet = this.pagesHolder;
+                    // The temporary set is taken before the finally clears renderingPageSet.
+                    pageSet = this.renderingPageSet;
                 }
                 finally
                 {
-                    this.pagesHolder = null;
+                    this.renderingPageSet = null;
                 }
             }
             exporter.Pages = pageSet.Pages;
@@ -628,9 +628,9 @@ namespace C1.Report
                 {
                     return rightToLeftOverride.Value;
                 }
-                else if (this.RenderItem != null)
+                else if (this.brickSink != null)
                 {
-                    return this.RenderItem.gww;
+                    return this.brickSink.gww;
                 }
                 else
                 {
@@ -795,9 +795,9 @@ namespace C1.Report
             {
                 C1.Document.C1Document result;
                 // Uses the same lock as the holder swap in InternalGenerate.
-                lock (IReportContainer)
+                lock (renderLock)
                 {
-                    result = ((this.footerHolder == null) ? null : this.footerHolder.Document);
+                    result = ((this.loadedPageSet == null) ? null : this.loadedPageSet.Document);
                 }
                 return result;
             }

@@ -198,11 +198,11 @@ namespace C1.Report
         {
             get
             {
-                // Null whenever the report has no RenderItem, i.e. it is not being rendered as a
+                // Null whenever the report has no brickSink, i.e. it is not being rendered as a
                 // subreport.
-                if (RenderItem != null)
+                if (brickSink != null)
                 {
-                    return RenderItem.ParentReport;
+                    return brickSink.ParentReport;
                 }
                 else
                 {
@@ -400,13 +400,13 @@ namespace C1.Report
         {
             // Takes the same lock as ResetState. The result is null both before generation and for
             // an index past the pages produced so far, which matters during async generation.
-            lock (IReportContainer)
+            lock (renderLock)
             {
-                if (footerHolder == null || pageIndex >= footerHolder.Pages.Count)
+                if (loadedPageSet == null || pageIndex >= loadedPageSet.Pages.Count)
                 {
                     return null;
                 }
-                return footerHolder.Pages[pageIndex];
+                return loadedPageSet.Pages[pageIndex];
             }
         }
 
@@ -425,10 +425,10 @@ namespace C1.Report
         {
             // Takes the same lock as GetLoadedPage, so a page lookup never sees half-cleared state
             // info.
-            lock (IReportContainer)
+            lock (renderLock)
             {
-                ReportStateInfo.Reset();
-                DataScopeRestorer.Reset();
+                paginatedPageSet.Reset();
+                unpaginatedPageSet.Reset();
             }
             fields.ClearItems();
             sections.ClearItems();
@@ -1664,7 +1664,7 @@ namespace C1.Report
 
         DataScope IReportHost.HostDataScope
         {
-            get { return LicenseHelper; }
+            get { return reportDataScope; }
         }
         #endregion
     }

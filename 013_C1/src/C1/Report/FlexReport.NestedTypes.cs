@@ -327,7 +327,7 @@ namespace C1.Report {
           Scope = report.scriptContext.DataScope;
           Handler = handler;
           Bookmark = Handler.GetBookmark();
-          GroupArea = report.BookmarkState;
+          GroupArea = report.currentGroupArea;
           ColumnIndex = report.columnSpecs.ActiveIndex;
           RebindFields = rebindFields;
           Target = section;

@@ -33,7 +33,7 @@ namespace C1.Report
 			{
 				scriptContext.SetDataScope(item.Scope);
 				item.Handler.SetBookmark(item.Bookmark);
-				BookmarkState = item.GroupArea;
+				currentGroupArea = item.GroupArea;
 				// The stored column count is clamped to the current columnSpecs count, which may
 				// have shrunk since the section was queued.
 				columnSpecs.ActiveIndex = System.Math.Min(item.ColumnIndex, columnSpecs.Count);
@@ -54,9 +54,9 @@ namespace C1.Report
 		/// <summary>Initializes a report.</summary>
 		protected virtual void InitializeRendering(IExecutionContext context)
 		{
-			lock (IReportContainer)
+			lock (renderLock)
 			{
-				pagesHolder.Reset();
+				renderingPageSet.Reset();
 			}
 			isFirstPass = false;
 			m_measureContext = new C1TextMeasurementContext();
@@ -138,14 +138,14 @@ namespace C1.Report
 		{
 			// Page headers and footers are kept out of the group area range; each open group node
 			// on the stack has its end area extended to this fragment.
-			if (BookmarkState != null && brick.k != SectionTypeEnum.PageHeader && brick.k != SectionTypeEnum.PageFooter)
+			if (currentGroupArea != null && brick.k != SectionTypeEnum.PageHeader && brick.k != SectionTypeEnum.PageFooter)
 			{
-				if (BookmarkState.StartArea == null)
+				if (currentGroupArea.StartArea == null)
 				{
-					BookmarkState.StartArea = brick.RenderFragment;
+					currentGroupArea.StartArea = brick.RenderFragment;
 				}
-				BookmarkState.EndArea = brick.RenderFragment;
-				for (GroupAreaNode node = BookmarkState.Next; node != null; node = node.Next)
+				currentGroupArea.EndArea = brick.RenderFragment;
+				for (GroupAreaNode node = currentGroupArea.Next; node != null; node = node.Next)
 				{
 					node.EndArea = brick.RenderFragment;
 				}
@@ -334,13 +334,13 @@ namespace C1.Report
 
 		private void BuildRenderPage()
 		{
-			lock (IReportContainer)
+			lock (renderLock)
 			{
 				PageDescriptor descriptor = currentPageLayout.Columns[0];
 				C1Page c1Page;
 				RenderSection renderSection;
 				RenderSectionFragment val;
-				if (pagesHolder.Pages.Count <= 0)
+				if (renderingPageSet.Pages.Count <= 0)
 				{
 					c1Page = new C1Page(RenderDocument);
 					c1Page.Owner = (IC1PageOwner)this;
@@ -351,14 +351,14 @@ namespace C1.Report
 					c1Page.PageCount = descriptor.PageCount;
 					c1Page.Margins = new Thickness(0.0, 0.0, 0.0, 0.0);
 					renderSection = new RenderSection();
-					pagesHolder.Document.Body.Sections.Add(renderSection);
+					renderingPageSet.Document.Body.Sections.Add(renderSection);
 					val = new RenderSectionFragment(renderSection);
 					c1Page.Fragments.Add(val);
 				}
 				else
 				{
-					c1Page = pagesHolder.Pages[0];
-					renderSection = pagesHolder.Document.Body.Sections[0];
+					c1Page = renderingPageSet.Pages[0];
+					renderSection = renderingPageSet.Document.Body.Sections[0];
 					val = (RenderSectionFragment)c1Page.Fragments[0];
 				}
 				c1Page.FullWidth = System.Math.Max(pageSizeValue.Width, currentDescriptor.PageWidth);
@@ -388,7 +388,7 @@ namespace C1.Report
 				{
 					renderSection.PageLayouts.Default.Watermark = val2.RenderObject;
 				}
-				pagesHolder.Pages.Add(c1Page);
+				renderingPageSet.Pages.Add(c1Page);
 			}
 			if (hasPagesLoaded)
 			{
@@ -482,7 +482,7 @@ namespace C1.Report
 				FinalizeRendering();
 				currentPageLayout = null;
 				currentDescriptor = null;
-				BookmarkState = null;
+				currentGroupArea = null;
 				postRenderSteps = null;
 				defaultStyle = null;
 				groupFooterStyle = null;
@@ -561,8 +561,8 @@ namespace C1.Report
 				activeDataSource = null;
 				dataHandler = global::EmptyDataHandler.Instance;
 				groupNodeList = null;
-				LicenseHelper = new ReportDataScope(this);
-				scriptContext.SetDataScope(LicenseHelper);
+				reportDataScope = new ReportDataScope(this);
+				scriptContext.SetDataScope(reportDataScope);
 				ExecuteOnOpenScript();
 			}
 			else
@@ -573,8 +573,8 @@ namespace C1.Report
 					DoOnError(new DataAccessException(string.Format(Strings.DataSourceNotFound, dataSourceName)), true);
 					dataHandler = global::EmptyDataHandler.Instance;
 					groupNodeList = null;
-					LicenseHelper = new ReportDataScope(this);
-					scriptContext.SetDataScope(LicenseHelper);
+					reportDataScope = new ReportDataScope(this);
+					scriptContext.SetDataScope(reportDataScope);
 					ExecuteOnOpenScript();
 				}
 				else
@@ -583,8 +583,8 @@ namespace C1.Report
 					{
 						activeDataSource.Open(openArgument);
 						dataHandler = activeDataSource.DataHandler;
-						LicenseHelper = new ReportDataScope(this);
-						scriptContext.SetDataScope(LicenseHelper);
+						reportDataScope = new ReportDataScope(this);
+						scriptContext.SetDataScope(reportDataScope);
 						ExecuteOnOpenScript();
 						// Grouping errors that are not data errors are wrapped with a grouping
 						// message. The outer catch then reports every failure, falls back to an
@@ -610,8 +610,8 @@ namespace C1.Report
 						DoOnError(new DataAccessException(string.Format(Strings.DataSourceCanNotOpen, dataSourceName, ex.Message), ex), true);
 						dataHandler = global::EmptyDataHandler.Instance;
 						groupNodeList = null;
-						LicenseHelper = new ReportDataScope(this);
-						scriptContext.SetDataScope(LicenseHelper);
+						reportDataScope = new ReportDataScope(this);
+						scriptContext.SetDataScope(reportDataScope);
 					}
 				}
 			}
@@ -636,15 +636,15 @@ namespace C1.Report
 
 		private void PushSectionStack(GroupAreaNode node)
 		{
-			node.Next = BookmarkState;
-			BookmarkState = node;
+			node.Next = currentGroupArea;
+			currentGroupArea = node;
 		}
 
 		private void PopSectionStack()
 		{
-			GroupAreaNode next = BookmarkState.Next;
-			BookmarkState.Next = null;
-			BookmarkState = next;
+			GroupAreaNode next = currentGroupArea.Next;
+			currentGroupArea.Next = null;
+			currentGroupArea = next;
 		}
 
 		private void MoveDataToFirstRecord()
@@ -716,7 +716,7 @@ namespace C1.Report
 				RenderPageFooters(footerTop);
 				AddPages(currentPageLayout);
 				OnEndPage(currentPageLayout.Columns[currentPageLayout.Columns.Count - 1].PageNo);
-				if (MaxPages > 0 && pagesHolder.Pages.Count >= MaxPages)
+				if (MaxPages > 0 && renderingPageSet.Pages.Count >= MaxPages)
 				{
 					throw new MaxPagesExceededException();
 				}
@@ -780,7 +780,7 @@ namespace C1.Report
 			Section footer = sections.Footer;
 			// The footer visibility script is evaluated in report scope, and the previous scope is
 			// restored afterward.
-			DataScope dataScope = scriptContext.SetDataScope(LicenseHelper);
+			DataScope dataScope = scriptContext.SetDataScope(reportDataScope);
 			pageFooter.ComputeLayoutHeight(false, true);
 			scriptContext.SetDataScope(dataScope);
 			// The page footer height and the repeating report footer height are reserved by

@@ -162,14 +162,14 @@ namespace C1.Report
 		private DataHandler dataHandler;
 		private GroupNodeList groupNodeList;
 		private DataSource activeDataSource;
-		private DataScope LicenseHelper;
-		private GroupAreaNode BookmarkState;
-		private IBrickSink RenderItem;
-		private object IReportContainer;
-		private RenderedPageSet ReportStateInfo;
-		private RenderedPageSet DataScopeRestorer;
-		private RenderedPageSet footerHolder;
-		private RenderedPageSet pagesHolder;
+		private DataScope reportDataScope;
+		private GroupAreaNode currentGroupArea;
+		private IBrickSink brickSink;
+		private object renderLock;
+		private RenderedPageSet paginatedPageSet;
+		private RenderedPageSet unpaginatedPageSet;
+		private RenderedPageSet loadedPageSet;
+		private RenderedPageSet renderingPageSet;
 		private PageLayout currentPageLayout;
 		private PageDescriptor currentDescriptor;
 		private int currentColumnIndex;
@@ -572,7 +572,7 @@ namespace C1.Report
         }
 
         /// <summary>
-        /// Turns one laid-out chunk into C1Page objects under IReportContainer, all sharing the
+        /// Turns one laid-out chunk into C1Page objects under renderLock, all sharing the
         /// first body section; each page is drawn from the bottom layer up as watermark, content,
         /// then overlay.
         /// </summary>
@@ -580,29 +580,29 @@ namespace C1.Report
         {
             int pageIndex;
 
-            lock (IReportContainer)
+            lock (renderLock)
             {
                 RenderSection section;
 
-                if (this.pagesHolder.Document.Body.Sections.Count > 0)
+                if (this.renderingPageSet.Document.Body.Sections.Count > 0)
                 {
-                    section = this.pagesHolder.Document.Body.Sections[0];
+                    section = this.renderingPageSet.Document.Body.Sections[0];
                 }
                 else
                 {
                     section = new RenderSection();
-                    this.pagesHolder.Document.Body.Sections.Add(section);
+                    this.renderingPageSet.Document.Body.Sections.Add(section);
                 }
 
                 // pageIndex is the index of the first page added here, and is reported to
                 // OnPagesLoaded after the lock is released.
-                pageIndex = this.pagesHolder.Pages.Count;
+                pageIndex = this.renderingPageSet.Pages.Count;
 
                 foreach (PageDescriptor row in chunk.Columns)
                 {
                     C1Page page = new C1Page(RenderDocument);
                     page.Owner = this;
-                    page.PageIndex = this.pagesHolder.Pages.Count;
+                    page.PageIndex = this.renderingPageSet.Pages.Count;
 
                     page.X = row.X;
                     page.Y = chunk.Y;
@@ -646,7 +646,7 @@ namespace C1.Report
                     }
 
                     // add page to full chunk:
-                    this.pagesHolder.Pages.Add(page);
+                    this.renderingPageSet.Pages.Add(page);
                 }
             }
 
@@ -662,9 +662,9 @@ namespace C1.Report
 
         private void RenderFooterSection(Section a, double x0, double y0, double x1, double y1)
         {
-            // The footer renders in the LicenseHelper data scope, and the previous scope is put
+            // The footer renders in the report data scope, and the previous scope is put
             // back afterwards.
-            DataScope sds0 = scriptContext.SetDataScope(LicenseHelper);
+            DataScope sds0 = scriptContext.SetDataScope(reportDataScope);
 
             ExecuteOnPrintScript(a);
 
