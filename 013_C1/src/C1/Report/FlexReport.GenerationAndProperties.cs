@@ -295,7 +295,7 @@ namespace C1.Report
                     RenderReport(context);
                 }
                 // Reached only when rendering did not throw. InternalSetupExporter and
-                // InternalExport treat a set whose c is still true differently from one where it
+                // InternalExport treat a set whose IsNew is still true differently from one where it
                 // is false.
                 pageSet.IsNew = false;
             }

@@ -673,8 +673,8 @@ namespace C1.Report
 
 		/// <summary>
 		/// Ends the current page, or moves to the next column, and sets up a new page. In column
-		/// mode b with nextColumn set, it only moves to the next free column, keeping the page and
-		/// footers. It throws once MaxPages is reached.
+		/// mode Columns with nextColumn set, it only moves to the next free column, keeping the page
+		/// and footers. It throws once MaxPages is reached.
 		/// </summary>
 		private void StartNewPage(bool nextColumn, RenderedBrick brick)
 		{
@@ -784,7 +784,7 @@ namespace C1.Report
 			pageFooter.ComputeLayoutHeight(false, true);
 			scriptContext.SetDataScope(dataScope);
 			// The page footer height and the repeating report footer height are reserved by
-			// lowering the limits h and i, so body content stops above them.
+			// lowering the limits MaxBottom and Bottom, so body content stops above them.
 			if (pageFooter.Visible && (!hasKeepTogether || layout.PageFooter == HdrFtrEnum.AllPages || layout.PageFooter == HdrFtrEnum.NotWithReportFtr) && (!isLastPage || layout.PageFooter == HdrFtrEnum.AllPages || layout.PageFooter == HdrFtrEnum.NotWithReportHdr))
 			{
 				currentPageLayout.IsLast = true;
@@ -797,8 +797,8 @@ namespace C1.Report
 				currentPageLayout.MaxBottom -= footer.RenderHeight;
 				currentPageLayout.Bottom -= footer.RenderHeight;
 			}
-			// Column sizing kind b reserves its height from both limits, while kind c reserves it
-			// only from h.
+			// Column sizing Collapsed reserves its height from both limits, while Expanded reserves
+			// it only from Bottom.
 			foreach (ColumnSpec current in columnSpecs)
 			{
 				switch (current.Sizing)
