@@ -16,7 +16,7 @@ namespace Prisarix.Splash
         {
             if (Splasher.Splash is not SplashScreen splash) return;
 
-            splash.label2.Content = message;
+            splash.messageLabel.Content = message;
             splash.Dispatcher.Invoke(DispatcherPriority.Background, new Action(() => { }));
         }
     }

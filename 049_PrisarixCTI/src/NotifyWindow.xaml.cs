@@ -26,7 +26,7 @@ namespace Prisarix.CTI
         /// Wrapper rebuilt by the NotifyItemList setter, so it always reflects the last list
         /// assigned there.
         /// </summary>
-        NotifyItemList<NotifyData> NotifyItemList_ { get; set; } = new NotifyItemList<NotifyData>();
+        NotifyItemList<NotifyData> EnabledNotifyItems { get; set; } = new NotifyItemList<NotifyData>();
         List<NotifyItem> _NotifyItemList { get; set; } = new List<NotifyItem>();
         public List<NotifyItem> NotifyItemList
         {
@@ -36,7 +36,7 @@ namespace Prisarix.CTI
                 // Assign the field first: the wrapper is built from the new list, so swapping
                 // these two lines would wrap the old one.
                 _NotifyItemList = value;
-                NotifyItemList_ = new NotifyItemList<NotifyData>(_NotifyItemList);                
+                EnabledNotifyItems = new NotifyItemList<NotifyData>(_NotifyItemList);                
             }
         }
         public NotifyData NoftifyDataShow { get; set; } = new NotifyData();
@@ -54,10 +54,10 @@ namespace Prisarix.CTI
         public double LabelFontSize { get; set; } = 12;
 
         /// <summary>
-        /// The display items (NotifyItemList_: the enabled ones in order), each with its value from
+        /// The display items (EnabledNotifyItems: the enabled ones in order), each with its value from
         /// the caller's record: "No" is Value3, "分類" is Value4, as ReplaceOpenString reads them.
         /// </summary>
-        public IEnumerable<object> ShowItems => NotifyItemList_.Select(x => new
+        public IEnumerable<object> ShowItems => EnabledNotifyItems.Select(x => new
         {
             x.ShowName,
             x.Width,

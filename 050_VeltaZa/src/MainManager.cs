@@ -1088,7 +1088,7 @@ namespace VeltaZa
 		/// </summary>
 		/// <param name="srs"></param>
 		/// <returns></returns>
-		public static System.Drawing.Bitmap BitmapSourceToBitmap2(System.Windows.Media.Imaging.BitmapSource srs)
+		public static System.Drawing.Bitmap BitmapSourceToBitmap(System.Windows.Media.Imaging.BitmapSource srs)
 		{
 			int width = srs.PixelWidth;
 			int height = srs.PixelHeight;

@@ -661,12 +661,12 @@ namespace Prisarix.CTI.Main
             try
             {
                 // The Evmeto ID and click type are set on the test data just before it is sent.
-                var nyummy = _notifyDataUtils.GetTryingNotifyData();
+                var testData = _notifyDataUtils.GetTryingNotifyData();
 
-                nyummy.Ex1 = evmetoID;
-                nyummy.ClickType = Prisarix.CTIComunication.TitleClickMethods.EvmetoOpenURL;
+                testData.Ex1 = evmetoID;
+                testData.ClickType = Prisarix.CTIComunication.TitleClickMethods.EvmetoOpenURL;
 
-                _evmetoManager.Instance().SendEvmeto("077-999-9999", "回線1受信", nyummy);
+                _evmetoManager.Instance().SendEvmeto("077-999-9999", "回線1受信", testData);
             }
             catch (Exception ex)
             {
@@ -701,11 +701,11 @@ namespace Prisarix.CTI.Main
             // Server B must be started before the push calls that follow.
             ProcessComunication.Instance.StartServerB();
 
-            var nyummy = _notifyDataUtils.GetTryingNotifyData();
+            var testData = _notifyDataUtils.GetTryingNotifyData();
 
             // The first message carries only the caller and receiver numbers. The second repeats
             // them together with the name and address fields.
-            var nin1 = new NotifyInvokeData() { SerialNumber = "1", dt = DateTime.Now, Tel = nyummy.Tel, FormedTel = nyummy.FormedTel, ReceiverTel = "0123456789" };
+            var nin1 = new NotifyInvokeData() { SerialNumber = "1", dt = DateTime.Now, Tel = testData.Tel, FormedTel = testData.FormedTel, ReceiverTel = "0123456789" };
 
             var ninBigList = new List<NotifyInvokeData>() { nin1 };
 
@@ -724,15 +724,15 @@ namespace Prisarix.CTI.Main
             var nin4 = new NotifyInvokeData()
             {
                 SerialNumber = "1",
-                No = nyummy.Value3,
-                Category = nyummy.Value4,
-                Group = nyummy.Value2,
-                Name = nyummy.Value1,
-                Address = nyummy.Value5,
-                Ex1 = nyummy.Ex1,
+                No = testData.Value3,
+                Category = testData.Value4,
+                Group = testData.Value2,
+                Name = testData.Value1,
+                Address = testData.Value5,
+                Ex1 = testData.Ex1,
                 dt = DateTime.Now,
-                Tel = nyummy.Tel,
-                FormedTel = nyummy.FormedTel,
+                Tel = testData.Tel,
+                FormedTel = testData.FormedTel,
                 ReceiverTel = "0123456789"
             };
 

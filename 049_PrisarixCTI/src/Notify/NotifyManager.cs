@@ -212,14 +212,14 @@ namespace Prisarix.CTI.Notify
 
             if (Is迷惑電話)
             {
-                int count3 = 1;
+                int taggedCount = 1;
                 foreach (NotifyData item in list)
                 {
-                    if (count3 > maxCount)
+                    if (taggedCount > maxCount)
                     {
                         break;
                     }
-                    count3++;
+                    taggedCount++;
                     // The prefix check keeps repeated runs over the same entries from tagging them
                     // twice.
                     if (item.Value1.StartsWith("[迷惑電話] ") == false)
@@ -236,14 +236,14 @@ namespace Prisarix.CTI.Notify
                 string? countryName = _phoneUtils.CheckInternationalCallAndGetCountryName(電話番号);
                 if (!string.IsNullOrEmpty(countryName))
                 {
-                    int tempCounter1 = 1;
+                    int countryTaggedCount = 1;
                     foreach (NotifyData item in list)
                     {
-                        if (tempCounter1 > maxCount)
+                        if (countryTaggedCount > maxCount)
                         {
                             break;
                         }
-                        tempCounter1++;
+                        countryTaggedCount++;
 
                         // Both existing tag orders are checked so that a country tag is never
                         // added a second time.
@@ -270,7 +270,7 @@ namespace Prisarix.CTI.Notify
             bool isPushedToServerB = false;
             if (ProcessComunication.Instance.ServerB != null)
             {
-                int tempCount = 1;
+                int pushedCount = 1;
                 // A local copy is used, so these serial numbers match the ones the record loop
                 // assigns later. For example, a counter of 41 with three entries gives 42, 43 and
                 // 44.
@@ -278,11 +278,11 @@ namespace Prisarix.CTI.Notify
                 List<NotifyInvokeData> notifyInvokeDataList = new List<NotifyInvokeData>();
                 foreach (NotifyData item in list)
                 {
-                    if (tempCount > maxCount)
+                    if (pushedCount > maxCount)
                     {
                         break;
                     }
-                    tempCount++;
+                    pushedCount++;
                     sn++;
                     string callTel = (item.Tel == "Anonymous") ? "非通知" : item.Tel;
                     notifyInvokeDataList.Add(new NotifyInvokeData()
@@ -320,15 +320,15 @@ namespace Prisarix.CTI.Notify
             // applied.
             if (_ctiMain.IsCTIServerOn)
             {
-                int tempCounter = 1;
+                int sentCount = 1;
                 List<NotifyData> notifyDataList = new List<NotifyData>();
                 foreach (NotifyData item in list)
                 {
-                    if (tempCounter > maxCount)
+                    if (sentCount > maxCount)
                     {
                         break;
                     }
-                    tempCounter++;
+                    sentCount++;
                     notifyDataList.Add(item);
                 }
                 var sendData = new NotifySendData()

@@ -181,11 +181,11 @@ namespace Prisarix.Portal.Main
         }
         public void OpenLogFolder()
         {
-            string org_user_setting_dir_path2 = System.IO.Path.Combine(
+            string log_dir_path = System.IO.Path.Combine(
                 Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"Prisarix\CustomerPro\Logs\");
 
             // Shows the application log folder, not the PostgreSQL log.
-            Process.Start("EXPLORER.EXE", org_user_setting_dir_path2);
+            Process.Start("EXPLORER.EXE", log_dir_path);
         }
 
         public void RegistStartup()
