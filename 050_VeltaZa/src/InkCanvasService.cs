@@ -874,10 +874,8 @@ namespace VeltaZa
             {
                 //mm
                 var mm = interval * zoomLevel;
-                var tempX = TwipsUtils.mmToPixel(mm, MeasureDirection.Horizontal);
-                var tempY = TwipsUtils.mmToPixel(mm, MeasureDirection.Vertical);
-                intervalX = tempX;
-                intervalY = tempY;
+                intervalX = TwipsUtils.mmToPixel(mm, MeasureDirection.Horizontal);
+                intervalY = TwipsUtils.mmToPixel(mm, MeasureDirection.Vertical);
 
                 GuidelinePixel = TwipsUtils.mmToPixel(mm, MeasureDirection.Horizontal);
             }

@@ -345,14 +345,12 @@ namespace VeltaZa
 				// テキストボックス
 				if (item is FlexTextBox)
 				{
-					var tmpTextField = CreateTextField(item);
-					section.Fields.Add(tmpTextField);
+					section.Fields.Add(CreateTextField(item));
 				}
 				// 画像
 				else if (item is FlexImage)
 				{
-					var tmpImageField = CreateImageField(item);
-					section.Fields.Add(tmpImageField);
+					section.Fields.Add(CreateImageField(item));
 				}
 			}
 			return returnValue;

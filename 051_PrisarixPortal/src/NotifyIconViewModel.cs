@@ -194,8 +194,7 @@ public class NotifyIconViewModel : NotifyBase, IDisposable
         if (_userSettingMain.UserSetting.IsBackupOnClose)
         {
             // バックアップする
-            var m = _serverManagerFactory.Create();
-            m.PreBackup(isBackupAs: false, isWaitForExit: true);
+            _serverManagerFactory.Create().PreBackup(isBackupAs: false, isWaitForExit: true);
         }
 
         // Prisarix.Portal が終了してもGanges.MainView が動いている？ようなのでShutdownする

@@ -13,12 +13,10 @@ namespace Prisarix.Utility {
         /// ウインドウが現在いるスクリーンを取得
         /// </summary>
         public static Screen GetScreenOfWindow(Window window) {
-            IntPtr handle;
             // The window must already have a handle for the screen lookup to reflect its real
             // position.
             var helper = new WindowInteropHelper(window);
-            handle = helper.Handle;
-            return Screen.FromHandle(handle);
+            return Screen.FromHandle(helper.Handle);
         }
 
         /// <summary>
