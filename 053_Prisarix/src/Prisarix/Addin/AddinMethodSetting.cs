@@ -16,7 +16,7 @@ namespace Prisarix.Addin
         /// <summary>
         /// Private fields are never serialized, with or without XmlIgnore. The XML element names
         /// come from the public properties, several of which differ from their field names (Grpr,
-        /// TextFieldName, GroupmyVar).
+        /// TextFieldName).
         /// </summary>
         [XmlIgnore]
         private bool _isAvailable_InfoA_SumInfoANumberOnGrpr;
@@ -26,7 +26,7 @@ namespace Prisarix.Addin
         private string _sumInfoANumberOnGrp_InfoANumberTextFieldName;
         [XmlIgnore]
         private string _sumInfoANumberOnGrp_GroupNumberTextFieldName;
-        private bool _isAvailable_CountMemoCategory_GroupmyVar;
+        private bool _isAvailable_CountMemoCategory_Group;
         private bool _isAvailable_CountMemoCategory_GroupList;
         private string _countMemoCategoryOnGrp_Terms;
         private string _countMemoCategoryOnGrp_GroupNumberFieldName;
@@ -101,16 +101,16 @@ namespace Prisarix.Addin
         { 
             get
             {
-                return _isAvailable_CountMemoCategory_GroupmyVar;
+                return _isAvailable_CountMemoCategory_Group;
             }
             set
             {
-                SetField(ref _isAvailable_CountMemoCategory_GroupmyVar, value);
+                SetField(ref _isAvailable_CountMemoCategory_Group, value);
             }
         }
         /// <summary>
         /// This property is backed by _isAvailable_CountMemoCategory_GroupList, and the Group
-        /// switch above by _isAvailable_CountMemoCategory_GroupmyVar. Keep each pair intact so that
+        /// switch above by _isAvailable_CountMemoCategory_Group. Keep each pair intact so that
         /// each switch writes its own field.
         /// </summary>
         public bool IsAvailable_CountMemoCategory_List 
