@@ -1260,7 +1260,6 @@ namespace Prisarix.Report
                         ? GetTermDictWithSystemEntity(table.InfoType)
                         : GetTermDictWithSystemEntity(table.InfoType);
 
-            //#139
             header = isEnabledHeaderInfoType ? table.InfoType + " " : "";
             foreach (Term term in termList)
             {
@@ -1275,7 +1274,6 @@ namespace Prisarix.Report
             }
 
             //OneTable
-            //#139
             foreach (OneRelationTable item in table.Ex.OneRelationTableList)
             {
                 header = isEnabledHeaderInfoType ? item.InfoType + " One " : "";
