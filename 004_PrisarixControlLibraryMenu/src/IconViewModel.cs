@@ -24,12 +24,12 @@ namespace Prisarix.ControlLibrary.Menu
                 VisualTree = bitmapElement
             };
 
-            FrameworkElementFactory bitmapElement2 = new(typeof(C1BitmapIcon));
-            bitmapElement2.SetValue(C1BitmapIcon.SourceProperty, new BitmapImage(new Uri("pack://application:,,,/Resources/Images/icons8-close-window-48-gray.png")));
+            FrameworkElementFactory bitmapGrayElement = new(typeof(C1BitmapIcon));
+            bitmapGrayElement.SetValue(C1BitmapIcon.SourceProperty, new BitmapImage(new Uri("pack://application:,,,/Resources/Images/icons8-close-window-48-gray.png")));
 
             BitmapGrayTemplate = new C1IconTemplate
             {
-                VisualTree = bitmapElement2
+                VisualTree = bitmapGrayElement
             };
 
             FrameworkElementFactory pathElement = new(typeof(C1PathIcon));
@@ -51,12 +51,12 @@ namespace Prisarix.ControlLibrary.Menu
                 VisualTree = bitmapElement
             };
 
-            FrameworkElementFactory bitmapElement2 = new(typeof(C1BitmapIcon));
-            bitmapElement2.SetValue(C1BitmapIcon.SourceProperty, new BitmapImage(new Uri(resourceBasePath + imageGrayName)));
+            FrameworkElementFactory bitmapGrayElement = new(typeof(C1BitmapIcon));
+            bitmapGrayElement.SetValue(C1BitmapIcon.SourceProperty, new BitmapImage(new Uri(resourceBasePath + imageGrayName)));
 
             BitmapGrayTemplate = new C1IconTemplate
             {
-                VisualTree = bitmapElement2
+                VisualTree = bitmapGrayElement
             };
 
             FrameworkElementFactory pathElement = new(typeof(C1PathIcon));

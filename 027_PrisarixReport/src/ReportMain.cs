@@ -625,8 +625,8 @@ namespace Prisarix.Report
                 var manyCsvFilePrefixName = "Many" + manyTable.InfoType;
                 var manyCsvFilePath = Path.Combine(folderPath, manyCsvFilePrefixName + ".csv");
                 exportCSVPathSheetNameList.Add((manyCsvFilePath, manyCsvFilePrefixName));
-                List<HeaderFieldItem> headerFieldItems2 = new List<HeaderFieldItem>();
-                headerFieldItems2 = GetHeaderFieldList(manyTable, reportItemExtra.IsEnabledValidTermOnly, reportItemExtra.IsEnabledHeaderTermName, reportItemExtra.IsEnabledHeaderInfoType, false);
+                List<HeaderFieldItem> manyHeaderFieldItems = new List<HeaderFieldItem>();
+                manyHeaderFieldItems = GetHeaderFieldList(manyTable, reportItemExtra.IsEnabledValidTermOnly, reportItemExtra.IsEnabledHeaderTermName, reportItemExtra.IsEnabledHeaderInfoType, false);
                 // OrderBy(string) comes from System.Linq.Dynamic.Core, so this must be a valid
                 // dynamic-LINQ ordering expression over the child entity, or the query throws.
                 var orderString = manyTable.Ex.OrderPropertySet.OrderString;
@@ -799,7 +799,7 @@ namespace Prisarix.Report
                     }
                 }
 
-                _exportUtils.ExecuteDesignedExport(reportItem, manyCsvFilePath, manyTable, baseInfoOtherIds, headerFieldItems2, reportItemExtra.ChildRepeatCount, reportItemExtra.IsEnabledHeader, reportItemExtra.IsEnabledQuotation, reportItemExtra.IsEnabledTitleHeader);
+                _exportUtils.ExecuteDesignedExport(reportItem, manyCsvFilePath, manyTable, baseInfoOtherIds, manyHeaderFieldItems, reportItemExtra.ChildRepeatCount, reportItemExtra.IsEnabledHeader, reportItemExtra.IsEnabledQuotation, reportItemExtra.IsEnabledTitleHeader);
             }
             #endregion
 
@@ -813,8 +813,8 @@ namespace Prisarix.Report
                 var manyManyCsvFilePath = Path.Combine(folderPath, manyCsvFilePrefixName + ".csv");
                 exportCSVPathSheetNameList.Add((manyManyCsvFilePath, manyCsvFilePrefixName));
 
-                List<HeaderFieldItem> headerFieldItems3 = new List<HeaderFieldItem>();
-                headerFieldItems3 = GetHeaderFieldList(manyManyTable, reportItemExtra.IsEnabledValidTermOnly, reportItemExtra.IsEnabledHeaderTermName, reportItemExtra.IsEnabledHeaderInfoType, false);
+                List<HeaderFieldItem> manyManyHeaderFieldItems = new List<HeaderFieldItem>();
+                manyManyHeaderFieldItems = GetHeaderFieldList(manyManyTable, reportItemExtra.IsEnabledValidTermOnly, reportItemExtra.IsEnabledHeaderTermName, reportItemExtra.IsEnabledHeaderInfoType, false);
 
                 var baseInfoOtherIds = new List<int>();
                 var basesForManyMany = new List<BaseBase>();
@@ -982,7 +982,7 @@ namespace Prisarix.Report
                         }
                 }
 
-                _exportUtils.ExecuteDesignedExport(reportItem, manyManyCsvFilePath, manyManyTable, baseInfoOtherIds, headerFieldItems3, reportItemExtra.ChildRepeatCount, reportItemExtra.IsEnabledHeader, reportItemExtra.IsEnabledQuotation, reportItemExtra.IsEnabledTitleHeader);
+                _exportUtils.ExecuteDesignedExport(reportItem, manyManyCsvFilePath, manyManyTable, baseInfoOtherIds, manyManyHeaderFieldItems, reportItemExtra.ChildRepeatCount, reportItemExtra.IsEnabledHeader, reportItemExtra.IsEnabledQuotation, reportItemExtra.IsEnabledTitleHeader);
 
                 //BaseBases用のマップ処理
                 var csvBaseBasesFileName = $"BaseBases{item.InfoType}.csv";

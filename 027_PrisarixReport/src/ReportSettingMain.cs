@@ -148,11 +148,11 @@ public class ReportSettingMain : NotifyBase
 
         // Order starts at 1 for an empty table, otherwise it is one past the current maximum, e.g.
         // 7 becomes 8.
-        var tmpMaxNum = 1;
+        var nextOrder = 1;
         var anyCheck = context.ReportItems.Any();
         if (anyCheck)
         {
-            tmpMaxNum = context.ReportItems.Max(x => x.Order) + 1;
+            nextOrder = context.ReportItems.Max(x => x.Order) + 1;
         }
 
         var newItem = new ReportItem()
@@ -164,7 +164,7 @@ public class ReportSettingMain : NotifyBase
             Title = "新規",
             ReportTypeId = 1, // 単票（個人の全情報を記載する）
             Description = "",
-            Order = tmpMaxNum,
+            Order = nextOrder,
             Ex = new ReportExtra()
             {
                 IsEnabledValidTermOnly = true,
@@ -497,7 +497,7 @@ public class ReportSettingMain : NotifyBase
         // is committed by the same SaveChanges.
         var previous = tgt == ReportFileTypes.TemplateFile ? CurrentItem?.ReportFileTemplate : CurrentItem?.ReportFileImage;
         RemoveFile(tgt);
-        bool flg = false;
+        bool isSaved = false;
         try
         {
             var reportFile = _exportImportUtils.UploadToReportFile(stream, name, size, type, context);
@@ -511,7 +511,7 @@ public class ReportSettingMain : NotifyBase
             }
             // On any exception the pending file changes are undone, an error is shown, and false is
             // returned.
-            flg = context.SaveChanges() > 0;
+            isSaved = context.SaveChanges() > 0;
         }
         catch (Exception ex)
         {
@@ -539,7 +539,7 @@ public class ReportSettingMain : NotifyBase
             }
             DialogService.ShowErrorDialogOnWindow("ファイルを登録しようとしましたが、エラーが発生しました。", ex.Message);
         }
-        return flg;
+        return isSaved;
     }
 
     /// <summary>

@@ -234,7 +234,7 @@ public class CalendarManager : NotifyBase, ICalendarManager
                 }
                 // Each setting gets its own braced block so the variables list and item can be
                 // declared again by every setting without a name clash.
-                var tempScript = $$"""
+                var settingScript = $$"""
 
                 {
                 var list = context.Info{{infoType}}s.Local.Where(x => x.{{dateName}} != null && ((DateTime)x.{{dateName}}).Date == date).OrderBy(x=> x.Id).ToList();
@@ -246,7 +246,7 @@ public class CalendarManager : NotifyBase, ICalendarManager
                 }
 
                 """;
-                stringBuilder.Append(tempScript);
+                stringBuilder.Append(settingScript);
             }
 
             stringBuilder.Append("return calendarItemList;");
@@ -271,15 +271,15 @@ public class CalendarManager : NotifyBase, ICalendarManager
         List<CalendarDataItem> dataItemList = [];
         // The script sees the fields context and date as its globals; the compared value is the
         // full date passed in, so a time part other than midnight matches no row.
-        GlobalParamsCalendarItem gl = new() { context = Context, date = date };
+        GlobalParamsCalendarItem globals = new() { context = Context, date = date };
         // Reading Result blocks the calling thread until the script finishes; errors from the
         // script are thrown from here.
-        var futureInt = CompiledScript.RunAsync(gl);
+        var scriptRun = CompiledScript.RunAsync(globals);
 
-        if (futureInt.Result is null || futureInt.Result.ReturnValue is null) return dataItemList;
+        if (scriptRun.Result is null || scriptRun.Result.ReturnValue is null) return dataItemList;
 
         // A cast is needed because the script is untyped and ReturnValue is an object.
-        dataItemList = (List<CalendarDataItem>)futureInt.Result.ReturnValue;
+        dataItemList = (List<CalendarDataItem>)scriptRun.Result.ReturnValue;
         return dataItemList;
     }
 
@@ -374,12 +374,12 @@ public class CalendarManager : NotifyBase, ICalendarManager
 
         List<CalendarDataItem> dataItemList = [];
         // A new context is created for every call and is not disposed here.
-        GlobalParamsCalendarItem gl = new() { context = new PrisarixEntities(), date = date };
-        var futureInt = CompiledScript.RunAsync(gl);
+        GlobalParamsCalendarItem globals = new() { context = new PrisarixEntities(), date = date };
+        var scriptRun = CompiledScript.RunAsync(globals);
 
-        if (futureInt.Result is null || futureInt.Result.ReturnValue is null) return dataItemList;
+        if (scriptRun.Result is null || scriptRun.Result.ReturnValue is null) return dataItemList;
 
-        dataItemList = (List<CalendarDataItem>)futureInt.Result.ReturnValue;
+        dataItemList = (List<CalendarDataItem>)scriptRun.Result.ReturnValue;
         return dataItemList;
     }
 

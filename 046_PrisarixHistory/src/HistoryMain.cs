@@ -211,10 +211,10 @@ namespace Prisarix.History
             {
                 // The ids are copied into a plain List<int> so EF Core can translate Contains into
                 // an SQL IN clause. A list of tuples cannot be translated that way.
-                List<int> temp = [.. NaviClass.HistoryBase_TableIdBase_TableIdList.Select(y => y.Item1)];
+                List<int> historyBaseIds = [.. NaviClass.HistoryBase_TableIdBase_TableIdList.Select(y => y.Item1)];
 
                 tgtItemList = [.. context.Bases
-                        .Where(x => temp.Contains(x.Id))
+                        .Where(x => historyBaseIds.Contains(x.Id))
                         .OrderByDescending(x => x.Date)
                         .Skip(tgtStartRow)
                         .Take(tgtFetchRows)];
@@ -314,21 +314,21 @@ xmlns:x=""http://schemas.microsoft.com/winfx/2006/xaml"">");
                 // Both dictionary lookups throw KeyNotFoundException if NaviClass has no table
                 // registered for this type.
                 tableId = NaviClass.InfoTypeDetailTableIdDict[info.Type];
-                Table tempTable = NaviClass.InfoTypeHistoryTableDict[info.Type];
+                Table historyTable = NaviClass.InfoTypeHistoryTableDict[info.Type];
                 // Checked before indexing so the user gets a message naming the table and the
                 // missing display-set id, not a bare KeyNotFoundException.
-                if (!TermMain.Instance.DisplaySetDict.ContainsKey(tempTable.HistoryDisplaySetId))
+                if (!TermMain.Instance.DisplaySetDict.ContainsKey(historyTable.HistoryDisplaySetId))
                 {
-                    throw new KeyNotFoundException($"テーブル「{tempTable.Title}」のヒストリーを表示しようとしましたが、表示セットの設定が不正です。表示セットで、「利用する」にチェックが入っているか確認して下さい。"
-                        + $"キーに無い表示セットId：{tempTable.HistoryDisplaySetId}");
+                    throw new KeyNotFoundException($"テーブル「{historyTable.Title}」のヒストリーを表示しようとしましたが、表示セットの設定が不正です。表示セットで、「利用する」にチェックが入っているか確認して下さい。"
+                        + $"キーに無い表示セットId：{historyTable.HistoryDisplaySetId}");
                 }
-                ds = TermMain.Instance.DisplaySetDict[tempTable.HistoryDisplaySetId];
+                ds = TermMain.Instance.DisplaySetDict[historyTable.HistoryDisplaySetId];
 
                 // The lookup is discarded. It is done only so an unknown tableId throws here,
                 // before any XAML is built.
                 _ = _tableMain.TableDict[tableId];
                 // Assigning the table here lets the notation expression below read baseItem.Table.
-                baseItem.Table = tempTable;
+                baseItem.Table = historyTable;
             }
             // 組合せ画面のヒストリーは別のテーブルのケースがあるので、そのTableを設定
             else
@@ -353,13 +353,13 @@ xmlns:x=""http://schemas.microsoft.com/winfx/2006/xaml"">");
                 // (TableIdBase). The history may show a related table's layout while the edit
                 // button opens another table.
                 tableId = TableId;
-                Table tempTable = _tableMain.TableDict[TableIdBase];
+                Table historyTable = _tableMain.TableDict[TableIdBase];
                 // Unlike the home branch, a missing display-set id here surfaces as a plain
                 // KeyNotFoundException.
-                ds = TermMain.Instance.DisplaySetDict[tempTable.HistoryDisplaySetId];
+                ds = TermMain.Instance.DisplaySetDict[historyTable.HistoryDisplaySetId];
                 // Set through info.Base, not baseItem. The expression below reads baseItem.Table,
                 // so both must refer to the same Base object.
-                info.Base.Table = tempTable;
+                info.Base.Table = historyTable;
             }
 
             #region XAML StringBuilder

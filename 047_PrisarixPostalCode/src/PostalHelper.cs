@@ -223,16 +223,16 @@ namespace Prisarix.PostalCode
             var city = EntityUtils.GetContentFromShortName(infoAZ, cityTermName);
             var address1 = EntityUtils.GetContentFromShortName(infoAZ, address1TermName);
             var address2 = EntityUtils.GetContentFromShortName(infoAZ, address2TermName);
-            var rst = await GetPostalCodeOrAddressAsync(postalCode, prefecture, city, address1, address2);
-            if (rst != null)
+            var resultPostal = await GetPostalCodeOrAddressAsync(postalCode, prefecture, city, address1, address2);
+            if (resultPostal != null)
             {
-                if (rst.SelectedPostalType == SelectedPostalTypes.AddressToPostalCode)
+                if (resultPostal.SelectedPostalType == SelectedPostalTypes.AddressToPostalCode)
                 {
-                    SetPostalCodeToFiled(rst.SelectedPostalCode);
+                    SetPostalCodeToFiled(resultPostal.SelectedPostalCode);
                 }
                 else
                 {
-                    SetAddressToField(rst.SelectedAddress);
+                    SetAddressToField(resultPostal.SelectedAddress);
                 }
             }
         }
@@ -381,8 +381,8 @@ namespace Prisarix.PostalCode
             {
                 // Only digits are kept, so "123-4567" becomes "1234567"; input with no digits
                 // skips the call.
-                var postalCode1 = OtherUtils.GetdigitFromString(postalCode);
-                if (postalCode1 == "")
+                var postalCodeDigits = OtherUtils.GetdigitFromString(postalCode);
+                if (postalCodeDigits == "")
                 {
                     return addressList;
                 }
@@ -390,7 +390,7 @@ namespace Prisarix.PostalCode
                 // not set up. The resulting exception is caught below and reported like a failed
                 // lookup.
                 List<AddressData1>? addresslist =
-                    (await japanPostApiHelper?.SearchCodeWithRetryAsync(postalCode1)).addresses?.ToList();
+                    (await japanPostApiHelper?.SearchCodeWithRetryAsync(postalCodeDigits)).addresses?.ToList();
                 foreach (var result in addresslist)
                 {
                     addressList.Add(new PostalCodeItem()
@@ -506,20 +506,20 @@ namespace Prisarix.PostalCode
                     // Components 0 and 1 are the prefecture and city; every component after them
                     // is joined into Address3.
                     int lg = result["components"].Count();
-                    string add3 = "";
+                    string address3 = "";
                     for (int i = 2; i < lg; i++)
                     {
-                        add3 += result["components"][i]?.ToString();
+                        address3 += result["components"][i]?.ToString();
                     }
                     // The zip is taken as seven digits, so "1234567" becomes "123-4567"; a shorter
                     // value throws.
-                    string postalCode2 = result["zipcode"].ToString().Insert(3, "-");
+                    string hyphenatedPostalCode = result["zipcode"].ToString().Insert(3, "-");
                     postalCodeList.Add(new PostalCodeItem()
                     {
-                        PostalCode = postalCode2,
+                        PostalCode = hyphenatedPostalCode,
                         Address1 = result["components"][0].ToString(),
                         Address2 = result["components"][1].ToString(),
-                        Address3 = add3,
+                        Address3 = address3,
                     });
                 }
             }

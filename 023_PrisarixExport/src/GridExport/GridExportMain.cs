@@ -55,7 +55,7 @@ namespace Prisarix.Export.GridExport {
 
 			// Lowercased so ".CSV" and ".csv" pick the same branch.
 			var ext = Path.GetExtension(ofd.SafeFileName).ToLower();
-			GridHeadersVisibility hetype = GridHeadersVisibility.Column;
+			GridHeadersVisibility headersVisibility = GridHeadersVisibility.Column;
 			GridRowColRanges tgtColRanges = new("");
 			// Only rows marked visible are exported, starting from row "0".
 			GridRowColRanges tgtRowRanges = new("0", GridRowColRangesOptions.IsVisible);
@@ -69,20 +69,20 @@ namespace Prisarix.Export.GridExport {
 			try {
 				switch (ext) {
 					case ".csv":
-						await TgtGrid.SaveAsync(ofd.FileName, sheetName, GrapeCity.Documents.Excel.SaveFileFormat.Csv, tgtColRanges, tgtRowRanges, hetype, condiionalFormat, isExportSelection, preview);
+						await TgtGrid.SaveAsync(ofd.FileName, sheetName, GrapeCity.Documents.Excel.SaveFileFormat.Csv, tgtColRanges, tgtRowRanges, headersVisibility, condiionalFormat, isExportSelection, preview);
 						break;
 					case ".htm":
 					case ".html":
-						await TgtGrid.SaveAsync(ofd.FileName, sheetName, GrapeCity.Documents.Excel.SaveFileFormat.Html, tgtColRanges, tgtRowRanges, hetype, condiionalFormat, isExportSelection, preview);
+						await TgtGrid.SaveAsync(ofd.FileName, sheetName, GrapeCity.Documents.Excel.SaveFileFormat.Html, tgtColRanges, tgtRowRanges, headersVisibility, condiionalFormat, isExportSelection, preview);
 						break;
 					case ".pdf":
-						await TgtGrid.SaveAsync(ofd.FileName, sheetName, GrapeCity.Documents.Excel.SaveFileFormat.Pdf, tgtColRanges, tgtRowRanges, hetype, condiionalFormat, isExportSelection, preview);
+						await TgtGrid.SaveAsync(ofd.FileName, sheetName, GrapeCity.Documents.Excel.SaveFileFormat.Pdf, tgtColRanges, tgtRowRanges, headersVisibility, condiionalFormat, isExportSelection, preview);
 						break;
 					case ".xlsx":
-						await TgtGrid.SaveAsync(ofd.FileName, sheetName, GrapeCity.Documents.Excel.SaveFileFormat.Xlsx, tgtColRanges, tgtRowRanges, hetype, condiionalFormat, isExportSelection, preview);
+						await TgtGrid.SaveAsync(ofd.FileName, sheetName, GrapeCity.Documents.Excel.SaveFileFormat.Xlsx, tgtColRanges, tgtRowRanges, headersVisibility, condiionalFormat, isExportSelection, preview);
 						break;
 					case ".xlsm":
-						await TgtGrid.SaveAsync(ofd.FileName, sheetName, GrapeCity.Documents.Excel.SaveFileFormat.Xlsm, tgtColRanges, tgtRowRanges, hetype, condiionalFormat, isExportSelection, preview);
+						await TgtGrid.SaveAsync(ofd.FileName, sheetName, GrapeCity.Documents.Excel.SaveFileFormat.Xlsm, tgtColRanges, tgtRowRanges, headersVisibility, condiionalFormat, isExportSelection, preview);
 						break;
 					// A name typed without a listed extension lands here and nothing is saved.
 					default:

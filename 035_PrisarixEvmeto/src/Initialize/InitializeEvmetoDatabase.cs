@@ -95,8 +95,8 @@ namespace Prisarix.Evmeto.Initialize
             foreach (TyuuinTypeItem item in TyuuinTypes)
             {
                 // The new row is added to the context through EntityAddRemove and only wrapped
-                // here; tmp is not read again, and the added entity is what gets saved.
-                TyuuinType tmp = new(new EntityAddRemove(context).AddAndWithoutSave(table, InfoTypes.H))
+                // here; tyuuinType is not read again, and the added entity is what gets saved.
+                TyuuinType tyuuinType = new(new EntityAddRemove(context).AddAndWithoutSave(table, InfoTypes.H))
                 {
                     順番 = item.順番,
                     名称 = item.名称,
@@ -143,7 +143,7 @@ namespace Prisarix.Evmeto.Initialize
             //解析した情報を更新する。
             foreach (NenkiTypeItem item in NenkiTypes)
             {
-                NenkiType tmp = new(new EntityAddRemove(context).AddAndWithoutSave(table, InfoTypes.I))
+                NenkiType nenkiType = new(new EntityAddRemove(context).AddAndWithoutSave(table, InfoTypes.I))
                 {
                     順番 = item.順番,
                     名称 = item.名称,
@@ -185,19 +185,19 @@ namespace Prisarix.Evmeto.Initialize
             {
                 // The CSV columns go into the generic Int, Text and Check slots; this slot order
                 // is what later readers of the table depend on.
-                InfoInterface tmp = entityAddRemove.AddAndWithoutSave(table, InfoTypes.J);
+                InfoInterface warekiInfo = entityAddRemove.AddAndWithoutSave(table, InfoTypes.J);
 
-                tmp.Int1 = item.ユリウス日;
-                tmp.Int2 = item.グレゴリオ暦;
-                tmp.Int3 = item.計算用年;
-                tmp.Text1 = item.元号;
-                tmp.Int4 = item.元号年;
-                tmp.Check1 = item.閏月;
-                tmp.Int5 = item.月;
-                tmp.Int6 = item.日;
-                tmp.Check2 = item.月最終;
-                tmp.Text2 = item.南朝元号;
-                tmp.Int7 = item.南朝元号年;
+                warekiInfo.Int1 = item.ユリウス日;
+                warekiInfo.Int2 = item.グレゴリオ暦;
+                warekiInfo.Int3 = item.計算用年;
+                warekiInfo.Text1 = item.元号;
+                warekiInfo.Int4 = item.元号年;
+                warekiInfo.Check1 = item.閏月;
+                warekiInfo.Int5 = item.月;
+                warekiInfo.Int6 = item.日;
+                warekiInfo.Check2 = item.月最終;
+                warekiInfo.Text2 = item.南朝元号;
+                warekiInfo.Int7 = item.南朝元号年;
                 EntityUtils.ModifyEntities(context);
                 // Saving inside the loop writes one row at a time, so a failing row still leaves
                 // the earlier rows stored.
