@@ -423,8 +423,7 @@ public class ReportSettingMain : NotifyBase
     {
         try
         {
-            var tmpImageSource = _bitmapUtils.GetImageSource();
-            this.ConvertToPngAndUpload(tmpImageSource, "Pasted");
+            this.ConvertToPngAndUpload(_bitmapUtils.GetImageSource(), "Pasted");
         }
         catch (Exception exp)
         {

@@ -317,8 +317,7 @@ namespace Prisarix.PostalCode
                     addressList = await GetAddressListFromPostalCodeOnPostalAPIAsync(postalCode);
                     return SelectAddress(postalCode, addressList);
                 }
-                var addressList1 = GetAddressListFromPostalCodeOnExternalAPI(postalCode);
-                return SelectAddress(postalCode, addressList1);
+                return SelectAddress(postalCode, GetAddressListFromPostalCodeOnExternalAPI(postalCode));
             }
             catch (Exception)
             {
