@@ -1355,7 +1355,7 @@ namespace Prisarix.Report
         }
 
         /// <summary>
-        /// Disabled terms are skipped, except the three whose Name enum value is 226, 227 or 228;
+        /// Disabled terms are skipped, except BaseId, BaseManyId and BaseOneId (226 to 228);
         /// those are always included. Terms are returned in their Order sequence.
         /// </summary>
         private static List<Term> GetTermDictWithSystemEntity(InfoTypes infoType)
@@ -1373,19 +1373,19 @@ namespace Prisarix.Report
                     continue;
                 }
 
-                if ((int)term.Name == 226)
+                if (term.Name == TermNames.BaseId)
                 {
                     termList.Add(term);
                     continue;
                 }
 
-                if ((int)term.Name == 228)
+                if (term.Name == TermNames.BaseOneId)
                 {
                     termList.Add(term);
                     continue;
                 }
 
-                if ((int)term.Name == 227)
+                if (term.Name == TermNames.BaseManyId)
                 {
                     termList.Add(term);
                     continue;
