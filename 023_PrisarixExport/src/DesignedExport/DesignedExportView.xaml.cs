@@ -32,7 +32,7 @@ namespace Prisarix.Export.DesignedExport
         /// The grid is registered as its own drop target, so a drag started here can only end as a
         /// reorder within the same list.
         /// </summary>
-        private readonly C1DragDropManager dd = new C1DragDropManager();
+        private readonly C1DragDropManager dragDropManager = new C1DragDropManager();
         /// <summary>
         /// Last grid hit test seen while the left button was held; DD_DragDrop reads its row as the
         /// drop position.
@@ -149,10 +149,10 @@ namespace Prisarix.Export.DesignedExport
         /// </summary>
         private void DragDropInitialize()
         {
-            dd.RegisterDropTarget(DesignedExportFieldListDataGrid, true);
-            dd.DragDrop += DD_DragDrop;
-            dd.TargetMarker.Visibility = Visibility.Collapsed;
-            dd.SourceMarker.Visibility = Visibility.Collapsed;
+            dragDropManager.RegisterDropTarget(DesignedExportFieldListDataGrid, true);
+            dragDropManager.DragDrop += DD_DragDrop;
+            dragDropManager.TargetMarker.Visibility = Visibility.Collapsed;
+            dragDropManager.SourceMarker.Visibility = Visibility.Collapsed;
         }
 
         /// <summary>
@@ -203,7 +203,7 @@ namespace Prisarix.Export.DesignedExport
                         draggedRow = DesignedExportFieldListDataGrid.Selection == null ? 0 : DesignedExportFieldListDataGrid.Selection.Row;
 
                         // セル間ドラッグ操作を開始する
-                        dd.DoDragDrop(DesignedExportFieldListDataGrid, e, DragDropEffect.Move);
+                        dragDropManager.DoDragDrop(DesignedExportFieldListDataGrid, e, DragDropEffect.Move);
                     }
 
                     // Marked handled even when the click lands outside any cell, so a Ctrl+click
