@@ -86,8 +86,8 @@ namespace Prisarix.Evmeto.EraSelector
                 }
                 // The parameter is the grid's selected item; a value that is not an
                 // EraHistoricalPeriodItem throws here and is reported through the error dialog.
-                EraHistoricalPeriodItem records = (EraHistoricalPeriodItem)x;
-                Model.SelectedEraText = records.Category;
+                EraHistoricalPeriodItem period = (EraHistoricalPeriodItem)x;
+                Model.SelectedEraText = period.Category;
             }
             catch (Exception ex)
             {
