@@ -30,10 +30,10 @@ public class MenuItemViewModel : NotifyBase
         DisplayName = menuItemType.DisplayName;
         
         // toolTip.Shortcutあればそのまま表示に使う
-        string tt = (string.IsNullOrEmpty(menuItemType.ToolTip))? menuItemType.DisplayName : menuItemType.ToolTip;
+        string toolTipText = (string.IsNullOrEmpty(menuItemType.ToolTip))? menuItemType.DisplayName : menuItemType.ToolTip;
         // With no tooltip the caption stands in; a shortcut is appended in parentheses, e.g.
         // tooltip "Copy" and shortcut "Ctrl+C" give "Copy (Ctrl+C)".
-        ToolTip = (string.IsNullOrEmpty(menuItemType.Shortcut))? tt : $"{tt} ({menuItemType.Shortcut})";
+        ToolTip = (string.IsNullOrEmpty(menuItemType.Shortcut))? toolTipText : $"{toolTipText} ({menuItemType.Shortcut})";
 
         // BitmapTemplate設定
         var factory = new FrameworkElementFactory(typeof(C1BitmapIcon));

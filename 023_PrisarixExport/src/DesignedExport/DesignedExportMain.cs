@@ -506,10 +506,10 @@ public class DesignedExportMain : NotifyBase
     {
         // The header reads quoting from SelectedSetting and headers from HeaderFieldList, not from
         // the root and list passed to WriteStream, so both must describe the same setting.
-        var hf = SelectedSetting ?? throw new Exception("GetHeaderStringで、SelectedSettingがnullでした。");
+        var selectedSetting = SelectedSetting ?? throw new Exception("GetHeaderStringで、SelectedSettingがnullでした。");
 
         var sb = new StringBuilder();
-        var hasQuote = hf.IsEnabledQuotation;
+        var hasQuote = selectedSetting.IsEnabledQuotation;
         var comma = hasQuote ? "" : ",";
 
         foreach (var headerItem in headerItemIdxList)
