@@ -1548,28 +1548,28 @@ namespace Prisarix.Report
         {
             using (var context = new PrisarixEntities())
             {
-                var txt = context.ReportItems.Find(reportItem.Id);
-                if (txt == null)
+                var storedReportItem = context.ReportItems.Find(reportItem.Id);
+                if (storedReportItem == null)
                 {
                     return;
                 }
 
-                if (txt.ReportFileTemplate != null && txt.ReportExportType == ReportExportTypes.FlexReport)
+                if (storedReportItem.ReportFileTemplate != null && storedReportItem.ReportExportType == ReportExportTypes.FlexReport)
                 {
                     // The item being edited is remembered so that SaveFlexReport, called back
                     // through IReportMain, knows which template to update. A later designer launch
                     // replaces it.
-                    reportItemOnDesigner = txt;
+                    reportItemOnDesigner = storedReportItem;
                     MainManager mainManager = new MainManager((IReportMain)this);
                     Window designerWindow = new MainView(new MainViewModel(mainManager));
                     designerWindow.Show();
 
-                    MemoryStream memoryStram = new MemoryStream(txt.ReportFileTemplate.FileContent);
+                    MemoryStream memoryStram = new MemoryStream(storedReportItem.ReportFileTemplate.FileContent);
                     StreamReader streamReader = new StreamReader(memoryStram);
                     var xmlBody = streamReader.ReadToEnd();
                     streamReader.Close();
                     // The designer window is shown before the layout is loaded into it.
-                    mainManager.Load(xmlBody, txt.ReportFileTemplate.Name);
+                    mainManager.Load(xmlBody, storedReportItem.ReportFileTemplate.Name);
                 }
                 else
                 {
