@@ -39,12 +39,12 @@ public static class CategoryUtils
     private static ObservableCollection<Category> GetComboBoxItems(CategorySet categorySet)
     {
         ObservableCollection<Category> list = [];
-        var list1 = categorySet.Categorys.ToList();
+        var categories = categorySet.Categorys.ToList();
 
-        var list2 = CategoryMain.Instance.CategorySetCategoryIdsList[categorySet.Id];
+        var orderedCategoryIds = CategoryMain.Instance.CategorySetCategoryIdsList[categorySet.Id];
 
-        var list3 = list1.OrderBy(d => list2.IndexOf(d.Id)).ToList();
-        foreach (var d in list3)
+        var orderedCategories = categories.OrderBy(d => orderedCategoryIds.IndexOf(d.Id)).ToList();
+        foreach (var d in orderedCategories)
         {
             list.Add(d);
         }
@@ -55,238 +55,238 @@ public static class CategoryUtils
     // 依存性カテゴリの場合に呼ばれる
     public static ObservableCollection<Category>? GetComboBoxDependercyItems(InfoTypes infoType, CategoryNames categoryName, InfoInterface info, PrisarixEntities context)
     {
-        var num = (int)infoType;
-        var num2 = num * 20 + (int)categoryName;
-        var num3 = CategoryMain.Instance.CategorySetDict[num2].Id;
-        var num4 = CategoryMain.Instance.CategorySetDict[num2].DependercyTargetCategorySetId;
-        if (num4 == -1) return null;
+        var infoTypeIndex = (int)infoType;
+        var slotKey = infoTypeIndex * 20 + (int)categoryName;
+        var categorySetId = CategoryMain.Instance.CategorySetDict[slotKey].Id;
+        var targetCategorySetId = CategoryMain.Instance.CategorySetDict[slotKey].DependercyTargetCategorySetId;
+        if (targetCategorySetId == -1) return null;
 
         // Slot keys for this info type run from base + 1 to base + 20, one per
         // Category1..Category20. For infoType 2 they are 41..60.
-        var num5 = num * 20;
-        var num6 = num5 + 1;
-        var num7 = num5 + 2;
-        var num8 = num5 + 3;
-        var num9 = num5 + 4;
-        var num10 = num5 + 5;
-        var num11 = num5 + 6;
-        var num12 = num5 + 7;
-        var num13 = num5 + 8;
-        var num14 = num5 + 9;
-        var num15 = num5 + 10;
-        var num16 = num5 + 11;
-        var num17 = num5 + 12;
-        var num18 = num5 + 13;
-        var num19 = num5 + 14;
-        var num20 = num5 + 15;
-        var num21 = num5 + 16;
-        var num22 = num5 + 17;
-        var num23 = num5 + 18;
-        var num24 = num5 + 19;
-        var num25 = num5 + 20;
+        var slotBase = infoTypeIndex * 20;
+        var slotKey1 = slotBase + 1;
+        var slotKey2 = slotBase + 2;
+        var slotKey3 = slotBase + 3;
+        var slotKey4 = slotBase + 4;
+        var slotKey5 = slotBase + 5;
+        var slotKey6 = slotBase + 6;
+        var slotKey7 = slotBase + 7;
+        var slotKey8 = slotBase + 8;
+        var slotKey9 = slotBase + 9;
+        var slotKey10 = slotBase + 10;
+        var slotKey11 = slotBase + 11;
+        var slotKey12 = slotBase + 12;
+        var slotKey13 = slotBase + 13;
+        var slotKey14 = slotBase + 14;
+        var slotKey15 = slotBase + 15;
+        var slotKey16 = slotBase + 16;
+        var slotKey17 = slotBase + 17;
+        var slotKey18 = slotBase + 18;
+        var slotKey19 = slotBase + 19;
+        var slotKey20 = slotBase + 20;
         var dictionary = CategoryMain.Instance.CategorySetDict;
-        // A slot with no set gets a null id. A null id never equals num4, so such slots are never
+        // A slot with no set gets a null id. A null id never equals targetCategorySetId, so such slots are never
         // picked.
-        var num26 = dictionary.ContainsKey(num6) ? dictionary[num6]?.Id : (int?)null;
-        var num27 = dictionary.ContainsKey(num7) ? dictionary[num7]?.Id : (int?)null;
-        var num28 = dictionary.ContainsKey(num8) ? dictionary[num8]?.Id : (int?)null;
-        var num29 = dictionary.ContainsKey(num9) ? dictionary[num9]?.Id : (int?)null;
-        var num30 = dictionary.ContainsKey(num10) ? dictionary[num10]?.Id : (int?)null;
-        var num31 = dictionary.ContainsKey(num11) ? dictionary[num11]?.Id : (int?)null;
-        var num32 = dictionary.ContainsKey(num12) ? dictionary[num12]?.Id : (int?)null;
-        var num33 = dictionary.ContainsKey(num13) ? dictionary[num13]?.Id : (int?)null;
-        var num34 = dictionary.ContainsKey(num14) ? dictionary[num14]?.Id : (int?)null;
-        var num35 = dictionary.ContainsKey(num15) ? dictionary[num15]?.Id : (int?)null;
-        var num36 = dictionary.ContainsKey(num16) ? dictionary[num16]?.Id : (int?)null;
-        var num37 = dictionary.ContainsKey(num17) ? dictionary[num17]?.Id : (int?)null;
-        var num38 = dictionary.ContainsKey(num18) ? dictionary[num18]?.Id : (int?)null;
-        var num39 = dictionary.ContainsKey(num19) ? dictionary[num19]?.Id : (int?)null;
-        var num40 = dictionary.ContainsKey(num20) ? dictionary[num20]?.Id : (int?)null;
-        var num41 = dictionary.ContainsKey(num21) ? dictionary[num21]?.Id : (int?)null;
-        var num42 = dictionary.ContainsKey(num22) ? dictionary[num22]?.Id : (int?)null;
-        var num43 = dictionary.ContainsKey(num23) ? dictionary[num23]?.Id : (int?)null;
-        var num44 = dictionary.ContainsKey(num24) ? dictionary[num24]?.Id : (int?)null;
-        var num45 = dictionary.ContainsKey(num25) ? dictionary[num25]?.Id : (int?)null;
-        // Stays -1 when no slot's set id equals num4. The filter below then keeps only items whose
+        var setId1 = dictionary.ContainsKey(slotKey1) ? dictionary[slotKey1]?.Id : (int?)null;
+        var setId2 = dictionary.ContainsKey(slotKey2) ? dictionary[slotKey2]?.Id : (int?)null;
+        var setId3 = dictionary.ContainsKey(slotKey3) ? dictionary[slotKey3]?.Id : (int?)null;
+        var setId4 = dictionary.ContainsKey(slotKey4) ? dictionary[slotKey4]?.Id : (int?)null;
+        var setId5 = dictionary.ContainsKey(slotKey5) ? dictionary[slotKey5]?.Id : (int?)null;
+        var setId6 = dictionary.ContainsKey(slotKey6) ? dictionary[slotKey6]?.Id : (int?)null;
+        var setId7 = dictionary.ContainsKey(slotKey7) ? dictionary[slotKey7]?.Id : (int?)null;
+        var setId8 = dictionary.ContainsKey(slotKey8) ? dictionary[slotKey8]?.Id : (int?)null;
+        var setId9 = dictionary.ContainsKey(slotKey9) ? dictionary[slotKey9]?.Id : (int?)null;
+        var setId10 = dictionary.ContainsKey(slotKey10) ? dictionary[slotKey10]?.Id : (int?)null;
+        var setId11 = dictionary.ContainsKey(slotKey11) ? dictionary[slotKey11]?.Id : (int?)null;
+        var setId12 = dictionary.ContainsKey(slotKey12) ? dictionary[slotKey12]?.Id : (int?)null;
+        var setId13 = dictionary.ContainsKey(slotKey13) ? dictionary[slotKey13]?.Id : (int?)null;
+        var setId14 = dictionary.ContainsKey(slotKey14) ? dictionary[slotKey14]?.Id : (int?)null;
+        var setId15 = dictionary.ContainsKey(slotKey15) ? dictionary[slotKey15]?.Id : (int?)null;
+        var setId16 = dictionary.ContainsKey(slotKey16) ? dictionary[slotKey16]?.Id : (int?)null;
+        var setId17 = dictionary.ContainsKey(slotKey17) ? dictionary[slotKey17]?.Id : (int?)null;
+        var setId18 = dictionary.ContainsKey(slotKey18) ? dictionary[slotKey18]?.Id : (int?)null;
+        var setId19 = dictionary.ContainsKey(slotKey19) ? dictionary[slotKey19]?.Id : (int?)null;
+        var setId20 = dictionary.ContainsKey(slotKey20) ? dictionary[slotKey20]?.Id : (int?)null;
+        // Stays -1 when no slot's set id equals targetCategorySetId. The filter below then keeps only items whose
         // TargetCategoryId is -1.
         var selectedDependercyCategoryId = -1;
-        int num46;
+        int categoryId;
         Category? category;
         // Checked in slot order from 1 to 20. If two slots share the target set id, the lower slot
         // wins.
-        if (num4 == num26)
+        if (targetCategorySetId == setId1)
         {
             // No choice in the depended-on slot means nothing is offered, not the whole set.
             if (info.Category1Id == null) return null;
 
             category = info.Category1;
-            num46 = category.Id;
-            selectedDependercyCategoryId = num46;
+            categoryId = category.Id;
+            selectedDependercyCategoryId = categoryId;
         }
-        else if (num4 == num27)
+        else if (targetCategorySetId == setId2)
         {
             if (info.Category2Id == null) return null;
 
             category = info.Category2;
-            num46 = category.Id;
-            selectedDependercyCategoryId = num46;
+            categoryId = category.Id;
+            selectedDependercyCategoryId = categoryId;
         }
-        else if (num4 == num28)
+        else if (targetCategorySetId == setId3)
         {
             if (info.Category3Id == null) return null;
 
             category = info.Category3;
-            num46 = category.Id;
-            selectedDependercyCategoryId = num46;
+            categoryId = category.Id;
+            selectedDependercyCategoryId = categoryId;
         }
-        else if (num4 == num29)
+        else if (targetCategorySetId == setId4)
         {
             if (info.Category4Id == null) return null;
 
             category = info.Category4;
-            num46 = category.Id;
-            selectedDependercyCategoryId = num46;
+            categoryId = category.Id;
+            selectedDependercyCategoryId = categoryId;
         }
-        else if (num4 == num30)
+        else if (targetCategorySetId == setId5)
         {
             if (info.Category5Id == null) return null;
 
             category = info.Category5;
-            num46 = category.Id;
-            selectedDependercyCategoryId = num46;
+            categoryId = category.Id;
+            selectedDependercyCategoryId = categoryId;
         }
-        else if (num4 == num31)
+        else if (targetCategorySetId == setId6)
         {
             if (info.Category6Id == null) return null;
 
             category = info.Category6;
-            num46 = category.Id;
-            selectedDependercyCategoryId = num46;
+            categoryId = category.Id;
+            selectedDependercyCategoryId = categoryId;
         }
-        else if (num4 == num32)
+        else if (targetCategorySetId == setId7)
         {
             if (info.Category7Id == null) return null;
 
             category = info.Category7;
-            num46 = category.Id;
-            selectedDependercyCategoryId = num46;
+            categoryId = category.Id;
+            selectedDependercyCategoryId = categoryId;
         }
-        else if (num4 == num33)
+        else if (targetCategorySetId == setId8)
         {
             if (info.Category8Id == null) return null;
 
             category = info.Category8;
-            num46 = category.Id;
-            selectedDependercyCategoryId = num46;
+            categoryId = category.Id;
+            selectedDependercyCategoryId = categoryId;
         }
-        else if (num4 == num34)
+        else if (targetCategorySetId == setId9)
         {
             if (info.Category9Id == null) return null;
 
             category = info.Category9;
-            num46 = category.Id;
-            selectedDependercyCategoryId = num46;
+            categoryId = category.Id;
+            selectedDependercyCategoryId = categoryId;
         }
-        else if (num4 == num35)
+        else if (targetCategorySetId == setId10)
         {
             if (info.Category10Id == null) return null;
 
             category = info.Category10;
-            num46 = category.Id;
-            selectedDependercyCategoryId = num46;
+            categoryId = category.Id;
+            selectedDependercyCategoryId = categoryId;
         }
-        else if (num4 == num36)
+        else if (targetCategorySetId == setId11)
         {
             if (info.Category11Id == null) return null;
 
             category = info.Category11;
-            num46 = category.Id;
-            selectedDependercyCategoryId = num46;
+            categoryId = category.Id;
+            selectedDependercyCategoryId = categoryId;
         }
-        else if (num4 == num37)
+        else if (targetCategorySetId == setId12)
         {
             if (info.Category12Id == null) return null;
 
             category = info.Category12;
-            num46 = category.Id;
-            selectedDependercyCategoryId = num46;
+            categoryId = category.Id;
+            selectedDependercyCategoryId = categoryId;
         }
-        else if (num4 == num38)
+        else if (targetCategorySetId == setId13)
         {
             if (info.Category13Id == null) return null;
 
             category = info.Category13;
-            num46 = category.Id;
-            selectedDependercyCategoryId = num46;
+            categoryId = category.Id;
+            selectedDependercyCategoryId = categoryId;
         }
-        else if (num4 == num39)
+        else if (targetCategorySetId == setId14)
         {
             if (info.Category14Id == null) return null;
 
             category = info.Category14;
-            num46 = category.Id;
-            selectedDependercyCategoryId = num46;
+            categoryId = category.Id;
+            selectedDependercyCategoryId = categoryId;
         }
-        else if (num4 == num40)
+        else if (targetCategorySetId == setId15)
         {
             if (info.Category15Id == null) return null;
 
             category = info.Category15;
-            num46 = category.Id;
-            selectedDependercyCategoryId = num46;
+            categoryId = category.Id;
+            selectedDependercyCategoryId = categoryId;
         }
-        else if (num4 == num41)
+        else if (targetCategorySetId == setId16)
         {
             if (info.Category16Id == null) return null;
 
             category = info.Category16;
-            num46 = category.Id;
-            selectedDependercyCategoryId = num46;
+            categoryId = category.Id;
+            selectedDependercyCategoryId = categoryId;
         }
-        else if (num4 == num42)
+        else if (targetCategorySetId == setId17)
         {
             if (info.Category17Id == null) return null;
 
             category = info.Category17;
-            num46 = category.Id;
-            selectedDependercyCategoryId = num46;
+            categoryId = category.Id;
+            selectedDependercyCategoryId = categoryId;
         }
-        else if (num4 == num43)
+        else if (targetCategorySetId == setId18)
         {
             if (info.Category18Id == null) return null;
 
             category = info.Category18;
-            num46 = category.Id;
-            selectedDependercyCategoryId = num46;
+            categoryId = category.Id;
+            selectedDependercyCategoryId = categoryId;
         }
-        else if (num4 == num44)
+        else if (targetCategorySetId == setId19)
         {
             if (info.Category19Id == null) return null;
 
             category = info.Category19;
-            num46 = category.Id;
-            selectedDependercyCategoryId = num46;
+            categoryId = category.Id;
+            selectedDependercyCategoryId = categoryId;
         }
-        else if (num4 == num45)
+        else if (targetCategorySetId == setId20)
         {
             if (info.Category20Id == null) return null;
 
             category = info.Category20;
-            num46 = category.Id;
-            selectedDependercyCategoryId = num46;
+            categoryId = category.Id;
+            selectedDependercyCategoryId = categoryId;
         }
 
         var list = new ObservableCollection<Category>();
         // Each dependency item pairs a choice in the target slot (TargetCategoryId) with a
         // category this slot may offer (SourceCategoryId).
-        var list1 = CategoryMain.Instance.CategorySetDict[num2].DependercyCategoryItemList.Where(x => x.TargetCategoryId == selectedDependercyCategoryId).ToList(); ;
-        var list2 = CategoryMain.Instance.CategorySetDict[num2].Id;
-        var list3 = CategoryMain.Instance.CategorySetCategoryIdsList[list2];
-        var ids = list1.Select(x => x.SourceCategoryId).ToList();
+        var dependercyItems = CategoryMain.Instance.CategorySetDict[slotKey].DependercyCategoryItemList.Where(x => x.TargetCategoryId == selectedDependercyCategoryId).ToList(); ;
+        var sourceCategorySetId = CategoryMain.Instance.CategorySetDict[slotKey].Id;
+        var orderedCategoryIds = CategoryMain.Instance.CategorySetCategoryIdsList[sourceCategorySetId];
+        var ids = dependercyItems.Select(x => x.SourceCategoryId).ToList();
         // ToList runs the query first, because ordering by IndexOf on an in-memory list cannot be
         // turned into SQL. The Contains filter still runs in the database.
-        var list4 = context.Categorys.Where(x => ids.Contains(x.Id)).ToList().OrderBy(d => list3.IndexOf(d.Id)).ToList();
-        foreach (var d in list4)
+        var categories = context.Categorys.Where(x => ids.Contains(x.Id)).ToList().OrderBy(d => orderedCategoryIds.IndexOf(d.Id)).ToList();
+        foreach (var d in categories)
         {
             list.Add(d);
         }
