@@ -395,13 +395,13 @@ public class EntityAddRemove
         {
             if (addedInfoTypeList.Count(x => x == item) <= 1)
             {
-                var aaa = AddOneWithoutSave(item, cls);
+                var addedInfo = AddOneWithoutSave(item, cls);
                 addedInfoTypeList.Add(item);
 
                 // Recursion is entered only for types that have one-to-one relations of their own.
-                if (_tableMain.TableOrderedList[(int)aaa.Type].Ex.OneToOneRelationTableList.Count > 0)
+                if (_tableMain.TableOrderedList[(int)addedInfo.Type].Ex.OneToOneRelationTableList.Count > 0)
                 {
-                    AddWithaddedInfoTypeList_DELETE(aaa.Type, addedInfoTypeList, aaa);
+                    AddWithaddedInfoTypeList_DELETE(addedInfo.Type, addedInfoTypeList, addedInfo);
                 }
             }
         }

@@ -136,8 +136,8 @@ namespace Prisarix.Core.Utils
                 // Prepending digit zeros and keeping the last digit characters pads on the left.
                 // With digit 5, "42" becomes "0000042" and then "00042". Values already at least
                 // digit long are left unchanged, never cut.
-                var tmp = new string('0', digit) + autoNumberValue;
-                autoNumberValue = tmp.Substring(tmp.Length - digit);
+                var padded = new string('0', digit) + autoNumberValue;
+                autoNumberValue = padded.Substring(padded.Length - digit);
             }
             return ReplaceAutoNumberDate(table.Ex.AutoNumberSetting.AutoNumberPrefix) + autoNumberValue + ReplaceAutoNumberDate(table.Ex.AutoNumberSetting.AutoNumberSuffix);
         }
@@ -227,8 +227,8 @@ namespace Prisarix.Core.Utils
             int digit = table.Ex.AutoNumberSetting.AutoNumberDigit;
             if (ret.Length < digit)
             {
-                var tmp = new string('0', digit) + ret;
-                ret = tmp.Substring(tmp.Length - digit);
+                var padded = new string('0', digit) + ret;
+                ret = padded.Substring(padded.Length - digit);
             }
 
             return prefix + ret;
