@@ -28,8 +28,7 @@ public static class CategoryUtils
         // 依存カテゴリは別処理
         if (cateSet.DependercyTargetCategorySetId != -1)
         {
-            var list = GetComboBoxDependercyItems(infoType, categoryName, info, info.Context);
-            return list;
+            return GetComboBoxDependercyItems(infoType, categoryName, info, info.Context);
         }
 
         return GetComboBoxItems(cateSet);

@@ -32,8 +32,7 @@ public static class EntityCRUD
     public static InfoInterface AddManyManyItemWithoutSave_Delete(InfoTypes infoType, PrisarixEntities context)
     {
         // Creates one entry with its own Base and no related entries. Nothing is saved.
-        var info = AddOnly_DELETE(infoType, context);
-        return info;
+        return AddOnly_DELETE(infoType, context);
     }
 
     /// <summary>
