@@ -86,26 +86,26 @@ public static class CategoryUtils
         var dictionary = CategoryMain.Instance.CategorySetDict;
         // A slot with no set gets a null id. A null id never equals targetCategorySetId, so such slots are never
         // picked.
-        var setId1 = dictionary.ContainsKey(slotKey1) ? dictionary[slotKey1]?.Id : (int?)null;
-        var setId2 = dictionary.ContainsKey(slotKey2) ? dictionary[slotKey2]?.Id : (int?)null;
-        var setId3 = dictionary.ContainsKey(slotKey3) ? dictionary[slotKey3]?.Id : (int?)null;
-        var setId4 = dictionary.ContainsKey(slotKey4) ? dictionary[slotKey4]?.Id : (int?)null;
-        var setId5 = dictionary.ContainsKey(slotKey5) ? dictionary[slotKey5]?.Id : (int?)null;
-        var setId6 = dictionary.ContainsKey(slotKey6) ? dictionary[slotKey6]?.Id : (int?)null;
-        var setId7 = dictionary.ContainsKey(slotKey7) ? dictionary[slotKey7]?.Id : (int?)null;
-        var setId8 = dictionary.ContainsKey(slotKey8) ? dictionary[slotKey8]?.Id : (int?)null;
-        var setId9 = dictionary.ContainsKey(slotKey9) ? dictionary[slotKey9]?.Id : (int?)null;
-        var setId10 = dictionary.ContainsKey(slotKey10) ? dictionary[slotKey10]?.Id : (int?)null;
-        var setId11 = dictionary.ContainsKey(slotKey11) ? dictionary[slotKey11]?.Id : (int?)null;
-        var setId12 = dictionary.ContainsKey(slotKey12) ? dictionary[slotKey12]?.Id : (int?)null;
-        var setId13 = dictionary.ContainsKey(slotKey13) ? dictionary[slotKey13]?.Id : (int?)null;
-        var setId14 = dictionary.ContainsKey(slotKey14) ? dictionary[slotKey14]?.Id : (int?)null;
-        var setId15 = dictionary.ContainsKey(slotKey15) ? dictionary[slotKey15]?.Id : (int?)null;
-        var setId16 = dictionary.ContainsKey(slotKey16) ? dictionary[slotKey16]?.Id : (int?)null;
-        var setId17 = dictionary.ContainsKey(slotKey17) ? dictionary[slotKey17]?.Id : (int?)null;
-        var setId18 = dictionary.ContainsKey(slotKey18) ? dictionary[slotKey18]?.Id : (int?)null;
-        var setId19 = dictionary.ContainsKey(slotKey19) ? dictionary[slotKey19]?.Id : (int?)null;
-        var setId20 = dictionary.ContainsKey(slotKey20) ? dictionary[slotKey20]?.Id : (int?)null;
+        var setId1 = dictionary.ContainsKey(slotKey1) ? dictionary[slotKey1]?.Id : null;
+        var setId2 = dictionary.ContainsKey(slotKey2) ? dictionary[slotKey2]?.Id : null;
+        var setId3 = dictionary.ContainsKey(slotKey3) ? dictionary[slotKey3]?.Id : null;
+        var setId4 = dictionary.ContainsKey(slotKey4) ? dictionary[slotKey4]?.Id : null;
+        var setId5 = dictionary.ContainsKey(slotKey5) ? dictionary[slotKey5]?.Id : null;
+        var setId6 = dictionary.ContainsKey(slotKey6) ? dictionary[slotKey6]?.Id : null;
+        var setId7 = dictionary.ContainsKey(slotKey7) ? dictionary[slotKey7]?.Id : null;
+        var setId8 = dictionary.ContainsKey(slotKey8) ? dictionary[slotKey8]?.Id : null;
+        var setId9 = dictionary.ContainsKey(slotKey9) ? dictionary[slotKey9]?.Id : null;
+        var setId10 = dictionary.ContainsKey(slotKey10) ? dictionary[slotKey10]?.Id : null;
+        var setId11 = dictionary.ContainsKey(slotKey11) ? dictionary[slotKey11]?.Id : null;
+        var setId12 = dictionary.ContainsKey(slotKey12) ? dictionary[slotKey12]?.Id : null;
+        var setId13 = dictionary.ContainsKey(slotKey13) ? dictionary[slotKey13]?.Id : null;
+        var setId14 = dictionary.ContainsKey(slotKey14) ? dictionary[slotKey14]?.Id : null;
+        var setId15 = dictionary.ContainsKey(slotKey15) ? dictionary[slotKey15]?.Id : null;
+        var setId16 = dictionary.ContainsKey(slotKey16) ? dictionary[slotKey16]?.Id : null;
+        var setId17 = dictionary.ContainsKey(slotKey17) ? dictionary[slotKey17]?.Id : null;
+        var setId18 = dictionary.ContainsKey(slotKey18) ? dictionary[slotKey18]?.Id : null;
+        var setId19 = dictionary.ContainsKey(slotKey19) ? dictionary[slotKey19]?.Id : null;
+        var setId20 = dictionary.ContainsKey(slotKey20) ? dictionary[slotKey20]?.Id : null;
         // Stays -1 when no slot's set id equals targetCategorySetId. The filter below then keeps only items whose
         // TargetCategoryId is -1.
         var selectedDependercyCategoryId = -1;

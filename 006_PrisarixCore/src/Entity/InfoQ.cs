@@ -2449,7 +2449,7 @@ public class InfoQ : InfoBase, InfoInterface, ISystemProperty
     /// Bindings re-read it when ChangeItemSourceBinding is called with "1".
     /// </summary>
     [NotMapped]
-    public ObservableCollection<Category> Category1Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category1, (InfoInterface)this);
+    public ObservableCollection<Category> Category1Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category1, this);
 
     private int? _category2Id;
 
@@ -2473,7 +2473,7 @@ public class InfoQ : InfoBase, InfoInterface, ISystemProperty
     /// follow the same number-to-name rule.
     /// </summary>
     [NotMapped]
-    public ObservableCollection<Category> Category2Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category2, (InfoInterface)this);
+    public ObservableCollection<Category> Category2Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category2, this);
 
     private int? _category3Id;
 
@@ -2493,7 +2493,7 @@ public class InfoQ : InfoBase, InfoInterface, ISystemProperty
     }
 
     [NotMapped]
-    public ObservableCollection<Category> Category3Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category3, (InfoInterface)this);
+    public ObservableCollection<Category> Category3Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category3, this);
 
     private int? _category4Id;
 
@@ -2513,7 +2513,7 @@ public class InfoQ : InfoBase, InfoInterface, ISystemProperty
     }
 
     [NotMapped]
-    public ObservableCollection<Category> Category4Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category4, (InfoInterface)this);
+    public ObservableCollection<Category> Category4Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category4, this);
 
     private int? _category5Id;
 
@@ -2533,7 +2533,7 @@ public class InfoQ : InfoBase, InfoInterface, ISystemProperty
     }
 
     [NotMapped]
-    public ObservableCollection<Category> Category5Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category5, (InfoInterface)this);
+    public ObservableCollection<Category> Category5Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category5, this);
 
     private int? _category6Id;
 
@@ -2553,7 +2553,7 @@ public class InfoQ : InfoBase, InfoInterface, ISystemProperty
     }
 
     [NotMapped]
-    public ObservableCollection<Category> Category6Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category6, (InfoInterface)this);
+    public ObservableCollection<Category> Category6Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category6, this);
 
     private int? _category7Id;
 
@@ -2573,7 +2573,7 @@ public class InfoQ : InfoBase, InfoInterface, ISystemProperty
     }
 
     [NotMapped]
-    public ObservableCollection<Category> Category7Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category7, (InfoInterface)this);
+    public ObservableCollection<Category> Category7Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category7, this);
 
     private int? _category8Id;
 
@@ -2593,7 +2593,7 @@ public class InfoQ : InfoBase, InfoInterface, ISystemProperty
     }
 
     [NotMapped]
-    public ObservableCollection<Category> Category8Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category8, (InfoInterface)this);
+    public ObservableCollection<Category> Category8Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category8, this);
 
     private int? _category9Id;
 
@@ -2613,7 +2613,7 @@ public class InfoQ : InfoBase, InfoInterface, ISystemProperty
     }
 
     [NotMapped]
-    public ObservableCollection<Category> Category9Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category9, (InfoInterface)this);
+    public ObservableCollection<Category> Category9Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category9, this);
 
     private int? _category10Id;
 
@@ -2634,7 +2634,7 @@ public class InfoQ : InfoBase, InfoInterface, ISystemProperty
     }
 
     [NotMapped]
-    public ObservableCollection<Category> Category10Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category10, (InfoInterface)this);
+    public ObservableCollection<Category> Category10Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category10, this);
 
     private int? _category11Id;
 
@@ -2654,7 +2654,7 @@ public class InfoQ : InfoBase, InfoInterface, ISystemProperty
     }
 
     [NotMapped]
-    public ObservableCollection<Category> Category11Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category11, (InfoInterface)this);
+    public ObservableCollection<Category> Category11Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category11, this);
 
     private int? _category12Id;
 
@@ -2674,7 +2674,7 @@ public class InfoQ : InfoBase, InfoInterface, ISystemProperty
     }
 
     [NotMapped]
-    public ObservableCollection<Category> Category12Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category12, (InfoInterface)this);
+    public ObservableCollection<Category> Category12Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category12, this);
 
     private int? _category13Id;
 
@@ -2694,7 +2694,7 @@ public class InfoQ : InfoBase, InfoInterface, ISystemProperty
     }
 
     [NotMapped]
-    public ObservableCollection<Category> Category13Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category13, (InfoInterface)this);
+    public ObservableCollection<Category> Category13Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category13, this);
 
     private int? _category14Id;
 
@@ -2714,7 +2714,7 @@ public class InfoQ : InfoBase, InfoInterface, ISystemProperty
     }
 
     [NotMapped]
-    public ObservableCollection<Category> Category14Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category14, (InfoInterface)this);
+    public ObservableCollection<Category> Category14Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category14, this);
 
     private int? _category15Id;
 
@@ -2734,7 +2734,7 @@ public class InfoQ : InfoBase, InfoInterface, ISystemProperty
     }
 
     [NotMapped]
-    public ObservableCollection<Category> Category15Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category15, (InfoInterface)this);
+    public ObservableCollection<Category> Category15Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category15, this);
 
     private int? _category16Id;
 
@@ -2754,7 +2754,7 @@ public class InfoQ : InfoBase, InfoInterface, ISystemProperty
     }
 
     [NotMapped]
-    public ObservableCollection<Category> Category16Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category16, (InfoInterface)this);
+    public ObservableCollection<Category> Category16Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category16, this);
 
     private int? _category17Id;
 
@@ -2774,7 +2774,7 @@ public class InfoQ : InfoBase, InfoInterface, ISystemProperty
     }
 
     [NotMapped]
-    public ObservableCollection<Category> Category17Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category17, (InfoInterface)this);
+    public ObservableCollection<Category> Category17Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category17, this);
 
     private int? _category18Id;
 
@@ -2794,7 +2794,7 @@ public class InfoQ : InfoBase, InfoInterface, ISystemProperty
     }
 
     [NotMapped]
-    public ObservableCollection<Category> Category18Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category18, (InfoInterface)this);
+    public ObservableCollection<Category> Category18Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category18, this);
 
     private int? _category19Id;
 
@@ -2814,7 +2814,7 @@ public class InfoQ : InfoBase, InfoInterface, ISystemProperty
     }
 
     [NotMapped]
-    public ObservableCollection<Category> Category19Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category19, (InfoInterface)this);
+    public ObservableCollection<Category> Category19Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category19, this);
 
     private int? _category20Id;
 
@@ -2834,7 +2834,7 @@ public class InfoQ : InfoBase, InfoInterface, ISystemProperty
     }
 
     [NotMapped]
-    public ObservableCollection<Category> Category20Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category20, (InfoInterface)this);
+    public ObservableCollection<Category> Category20Items => CategoryUtils.GetComboBoxItems(InfoTypes.Q, CategoryNames.Category20, this);
 
     /// <summary>
     /// Stored in column period1 and written by the Date1 setter from Date1.GetPeriod(), which makes

@@ -3408,7 +3408,7 @@ namespace Prisarix.Core.Entity
                     // from the raw value passed in. A null date gives a null period. The
                     // assignment goes through the Period1 property, so the result is also passed
                     // through ValueForSet with key 5620 and raises Period1's own notification.
-                    Period1 = _date1 != null ? DateUtils.GetPeriod(_date1.Value) : (int?)null;
+                    Period1 = _date1 != null ? DateUtils.GetPeriod(_date1.Value) : null;
                     // When Base is null, Base.Date is left untouched. Otherwise Base.Date takes
                     // the date, and clearing Date1 writes CreatedAt instead of keeping the old
                     // date, so this line never copies a null into Base.Date.

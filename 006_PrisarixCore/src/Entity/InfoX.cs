@@ -2734,7 +2734,7 @@ namespace Prisarix.Core.Entity
                     // in, so it matches what the term rule kept. Clearing the date clears Period1.
                     // The assignment goes through the Period1 property, so it also passes through
                     // its own term rule (code 7120) and raises its own change.
-                    this.Period1 = _date1 is not null ? DateUtils.GetPeriod(_date1.Value) : (int?)null;
+                    this.Period1 = _date1 is not null ? DateUtils.GetPeriod(_date1.Value) : null;
                     // With no Base, Period1 is still updated but no base date is written.
                     if (this.Base is not null)
                     {

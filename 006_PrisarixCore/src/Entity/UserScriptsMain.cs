@@ -184,7 +184,7 @@ public object? RunScriptItemScript(int no, GlobalParamsObject para)
         try
         {
             // Each call compiles and loads a new assembly.
-            return (IRunnable)Activator.CreateInstance((Type)((Script<object>)CSharpScript.Create(ascriptString, scriptOptions)).RunAsync().Result.ReturnValue);
+            return (IRunnable)Activator.CreateInstance((Type)CSharpScript.Create(ascriptString, scriptOptions).RunAsync().Result.ReturnValue);
         }
         catch (CompilationErrorException e)
         {
@@ -238,7 +238,7 @@ return typeof(ScriptsAll);";
 
         try
         {
-            return (IRunnable)Activator.CreateInstance((Type)((Script<object>)CSharpScript.Create(noIntegratedScriptString, scriptOptions)).RunAsync().Result.ReturnValue);
+            return (IRunnable)Activator.CreateInstance((Type)CSharpScript.Create(noIntegratedScriptString, scriptOptions).RunAsync().Result.ReturnValue);
         }
         catch (CompilationErrorException e)
         {
@@ -289,9 +289,9 @@ return typeof(ScriptsAll);
             var scriptOptions = GetOptions();
 
             // The instance is created only to force compilation and is then discarded.
-            _ = (IRunnable)Activator.CreateInstance((Type)((Script<object>)CSharpScript.Create(
+            _ = (IRunnable)Activator.CreateInstance((Type)CSharpScript.Create(
                 code: integratedScriptCode,
-                scriptOptions)).RunAsync().Result.ReturnValue);
+                scriptOptions).RunAsync().Result.ReturnValue);
 
             // This method never returns false, because any compile or runtime error propagates to
             // the caller.
