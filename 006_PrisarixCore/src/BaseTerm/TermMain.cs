@@ -269,12 +269,12 @@ namespace Prisarix.Core.BaseTerm
 
                 //---区分のタームリスト---
                 TermsEnabledOfInfoType termsEnabledOf = new();
-                foreach (var item2 in termList)
+                foreach (var term in termList)
                 {
                     // Flags exist only for Text, Num, Int, Check, Date and Time 1 to 10, and
                     // Category 1 to 20. Slots 11 to 20, Period1 and the record columns set
                     // nothing, and any other name falls through silently.
-                    switch (item2.Name)
+                    switch (term.Name)
                     {
                         case TermNames.Text1: termsEnabledOf.IsEnabledText1 = true; break;
 
@@ -693,7 +693,7 @@ namespace Prisarix.Core.BaseTerm
 
             // Only enabled display sets are kept. DisplayTerms is included because the script loop
             // below reads it.
-            var list2 = db.DisplaySets.Include(x => x.DisplayTerms).Where(x => x.IsEnabled).ToList();
+            var enabledDisplaySets = db.DisplaySets.Include(x => x.DisplayTerms).Where(x => x.IsEnabled).ToList();
 
             DisplaySetDict.Clear();
 
@@ -701,14 +701,14 @@ namespace Prisarix.Core.BaseTerm
             // term Id.
             Prisarix.Core.Entity.UserScriptsMain.Instance.ResetDisplayTermsVariables();
 
-            foreach (var item in list2)
+            foreach (var item in enabledDisplaySets)
             {
-                foreach (var item2 in item.DisplayTerms)
+                foreach (var displayTerm in item.DisplayTerms)
                 {
                     // A display term's script is registered only when IsEnabledScript is set.
-                    if (item2.IsEnabledScript)
+                    if (displayTerm.IsEnabledScript)
                     {
-                        Core.Entity.UserScriptsMain.Instance.SetDisplayTermScripts(item2.Id, item2.Script);
+                        Core.Entity.UserScriptsMain.Instance.SetDisplayTermScripts(displayTerm.Id, displayTerm.Script);
                     }
                 }
 

@@ -846,17 +846,17 @@ public class EntityAddRemove
 
         if (term.IsEnabledExpressionOnNew)
         {
-            var retVal2 = CalcExpression.GetValue(term,term.CompiledExpressionOnNew, infoAZ, value);
+            var expressionValue = CalcExpression.GetValue(term,term.CompiledExpressionOnNew, infoAZ, value);
             if (term.IsEnabledScriptOnNew)
             {
                 // The result is cast, not converted. The returned object must already be of the
                 // field's type, or null where the field allows null. For example, a boxed int will
                 // not unbox into a decimal field and throws InvalidCastException.
-                return (T)UserScripts.Run(term.CompiledScriptOnNew, infoAZ, termNo, ScriptTimingTypes.TermNew, retVal2, context);
+                return (T)UserScripts.Run(term.CompiledScriptOnNew, infoAZ, termNo, ScriptTimingTypes.TermNew, expressionValue, context);
             }
             else
             {
-                return (T)retVal2;
+                return (T)expressionValue;
             }
         }
         else

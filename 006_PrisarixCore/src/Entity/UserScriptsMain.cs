@@ -327,9 +327,9 @@ return typeof(ScriptsAll);
             .AddReferences(assembly);
 
         // The Prisarix assembly must already be loaded for scripts to reference its types.
-        var assembly2 = AppDomain.CurrentDomain.GetAssemblies().SingleOrDefault(assembly => assembly.GetName().Name == "Prisarix");
+        var prisarixAssembly = AppDomain.CurrentDomain.GetAssemblies().SingleOrDefault(assembly => assembly.GetName().Name == "Prisarix");
 
-        scriptOptions = scriptOptions.AddReferences(assembly2);
+        scriptOptions = scriptOptions.AddReferences(prisarixAssembly);
 
         return scriptOptions;
     }
