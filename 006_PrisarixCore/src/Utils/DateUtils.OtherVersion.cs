@@ -32,8 +32,8 @@ public static class DateUtils
         int day = PeriodMain.Instance.PeriodSetting.Day;
         // Dates before this start day belong to the previous year: a start of April 1 puts
         // 2024-03-31 in 2023. A start of February 29 throws in common years.
-        DateTime sixgatsu1 = new DateTime(year, month, day);
-        if (d < sixgatsu1)
+        DateTime businessYearStart = new DateTime(year, month, day);
+        if (d < businessYearStart)
             return year - 1;
         else
         {
