@@ -676,10 +676,10 @@ namespace Prisarix.Core.BaseTerm
             //---渡し用有効区分リスト---
             foreach (var item in isEnabledInfoTypeList)
             {
-                var v = infoTermList.Where(x => x.InfoType == item && x.IsEnabled)
+                var termList = infoTermList.Where(x => x.InfoType == item && x.IsEnabled)
                     .OrderBy(x => x.Order)
                     .ToList();
-                TermListOfEnabledTypeDict.Add((int)item, v);
+                TermListOfEnabledTypeDict.Add((int)item, termList);
             }
         }
 
