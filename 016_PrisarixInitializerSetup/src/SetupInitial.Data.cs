@@ -81,7 +81,7 @@ public partial class SetupDatabase : ISetupDatabase
     /// Adds one enabled term for each field slot of the kind, from Text1 to Period1 in TermNames
     /// order, titled by its type and number ("テキスト1", "数値1" ...). The category slots 1 to 3 point
     /// at the category sets 1 to 3 that SetupCategorys seeds. Then the system terms, UpdatedAt to
-    /// BaseOneId, as the older seeding in SetupDatabase.2.cs adds them after the period.
+    /// BaseOneId, as the older seeding in SetupDatabase.OldTermSeeding.cs adds them after the period.
     /// </summary>
     private static void SetTerms(PrisarixEntities context, InfoTypes infoType)
     {
