@@ -67,16 +67,16 @@ namespace Prisarix.Config.TotalConfig
 
                 // True when the user cancels the removal. The button has already flipped on click,
                 // so its state is restored from the model.
-                bool tmp = false;
+                bool toggleStatusGoBack = false;
                 if (vm.CurrentTotalEntity.Value.UIEx?.LabelProperty != null)
                 {
                     var md = vm.Model.DialogService.ShowQuestionOKCancelCustomCaptionDialogOnWindow("ラベルプロパティを削除しますか？", "削除する", "キャンセル");
                     if (md != MessageBoxResult.OK)
                     {
-                        tmp = true;
+                        toggleStatusGoBack = true;
                     }
                 }
-                if (tmp)
+                if (toggleStatusGoBack)
                 {
                     ((ToggleButton)sender).IsChecked = !(vm.CurrentTotalEntity.Value.UIEx.LabelProperty == null);
                 }
@@ -99,16 +99,16 @@ namespace Prisarix.Config.TotalConfig
             {
                 if (vm.CurrentTotalEntity.Value == null) { return; }
 
-                bool tmp = false;
+                bool toggleStatusGoBack = false;
                 if (vm.CurrentTotalEntity.Value.UIEx?.TextBoxProperty != null)
                 {
                     var md = vm.Model.DialogService.ShowQuestionOKCancelCustomCaptionDialogOnWindow("テキストボックスプロパティを削除しますか？", "削除する", "キャンセル");
                     if (md != MessageBoxResult.OK)
                     {
-                        tmp = true;
+                        toggleStatusGoBack = true;
                     }
                 }
-                if (tmp)
+                if (toggleStatusGoBack)
                 {
                     ((ToggleButton)sender).IsChecked = !(vm.CurrentTotalEntity.Value.UIEx.TextBoxProperty == null);
                 }

@@ -74,12 +74,12 @@ namespace Prisarix.Import.Allocation
                 // With no selected setting nothing can count as used, so the item stays black.
                 if (AllocationMain.Current.SelectedSetting is not null)
                 {
-                    foreach (var tmp in AllocationMain.Current.AllocationHeaderFieldList)
+                    foreach (var headerField in AllocationMain.Current.AllocationHeaderFieldList)
                     {
                         // ヘッダー名を登録していたら
                         if (AllocationMain.Current.SelectedSetting.IsEnabledHeader)
                         {
-                            if (tmp.IsComparedField(Header))
+                            if (headerField.IsComparedField(Header))
                             {
                                 ret = true;
                                 break;
@@ -87,7 +87,7 @@ namespace Prisarix.Import.Allocation
                         }
                         else
                         {
-                            if (tmp.IsComparedField(columnNoString))
+                            if (headerField.IsComparedField(columnNoString))
                             {
                                 ret = true;
                                 break;
