@@ -61,57 +61,57 @@ namespace Prisarix.Utilities
                 switch (analyzingOne.ToString())
                 {
                     case "OneA":
-                        info = (InfoInterface?)infoAZ.Base.AOne; break;
+                        info = infoAZ.Base.AOne; break;
                     case "OneB":
-                        info = (InfoInterface?)infoAZ.Base.BOne; break;
+                        info = infoAZ.Base.BOne; break;
                     case "OneC":
-                        info = (InfoInterface?)infoAZ.Base.COne; break;
+                        info = infoAZ.Base.COne; break;
                     case "OneD":
-                        info = (InfoInterface?)infoAZ.Base.DOne; break;
+                        info = infoAZ.Base.DOne; break;
                     case "OneE":
-                        info = (InfoInterface?)infoAZ.Base.EOne; break;
+                        info = infoAZ.Base.EOne; break;
                     case "OneF":
-                        info = (InfoInterface?)infoAZ.Base.FOne; break;
+                        info = infoAZ.Base.FOne; break;
                     case "OneG":
-                        info = (InfoInterface?)infoAZ.Base.GOne; break;
+                        info = infoAZ.Base.GOne; break;
                     case "OneH":
-                        info = (InfoInterface?)infoAZ.Base.HOne; break;
+                        info = infoAZ.Base.HOne; break;
                     case "OneI":
-                        info = (InfoInterface?)infoAZ.Base.IOne; break;
+                        info = infoAZ.Base.IOne; break;
                     case "OneJ":
-                        info = (InfoInterface?)infoAZ.Base.JOne; break;
+                        info = infoAZ.Base.JOne; break;
                     case "OneK":
-                        info = (InfoInterface?)infoAZ.Base.KOne; break;
+                        info = infoAZ.Base.KOne; break;
                     case "OneL":
-                        info = (InfoInterface?)infoAZ.Base.LOne; break;
+                        info = infoAZ.Base.LOne; break;
                     case "OneM":
-                        info = (InfoInterface?)infoAZ.Base.MOne; break;
+                        info = infoAZ.Base.MOne; break;
                     case "OneN":
-                        info = (InfoInterface?)infoAZ.Base.NOne; break;
+                        info = infoAZ.Base.NOne; break;
                     case "OneO":
-                        info = (InfoInterface?)infoAZ.Base.OOne; break;
+                        info = infoAZ.Base.OOne; break;
                     case "OneP":
-                        info = (InfoInterface?)infoAZ.Base.POne; break;
+                        info = infoAZ.Base.POne; break;
                     case "OneQ":
-                        info = (InfoInterface?)infoAZ.Base.QOne; break;
+                        info = infoAZ.Base.QOne; break;
                     case "OneR":
-                        info = (InfoInterface?)infoAZ.Base.ROne; break;
+                        info = infoAZ.Base.ROne; break;
                     case "OneS":
-                        info = (InfoInterface?)infoAZ.Base.SOne; break;
+                        info = infoAZ.Base.SOne; break;
                     case "OneT":
-                        info = (InfoInterface?)infoAZ.Base.TOne; break;
+                        info = infoAZ.Base.TOne; break;
                     case "OneU":
-                        info = (InfoInterface?)infoAZ.Base.UOne; break;
+                        info = infoAZ.Base.UOne; break;
                     case "OneV":
-                        info = (InfoInterface?)infoAZ.Base.VOne; break;
+                        info = infoAZ.Base.VOne; break;
                     case "OneW":
-                        info = (InfoInterface?)infoAZ.Base.WOne; break;
+                        info = infoAZ.Base.WOne; break;
                     case "OneX":
-                        info = (InfoInterface?)infoAZ.Base.XOne; break;
+                        info = infoAZ.Base.XOne; break;
                     case "OneY":
-                        info = (InfoInterface?)infoAZ.Base.YOne; break;
+                        info = infoAZ.Base.YOne; break;
                     case "OneZ":
-                        info = (InfoInterface?)infoAZ.Base.ZOne; break;
+                        info = infoAZ.Base.ZOne; break;
                     default:
                         return analyzingString;
                 }
@@ -122,7 +122,7 @@ namespace Prisarix.Utilities
                     //置換できないので空文字を返す処理
                     return "";
                 }
-                else if (ConvertTermNameToContentObject(analyzingClass, (InfoInterface)info, ref contentObject))
+                else if (ConvertTermNameToContentObject(analyzingClass, info, ref contentObject))
                 {
                     return contentObject;
                 }
@@ -148,57 +148,57 @@ namespace Prisarix.Utilities
                 switch (analyzingMany.ToString())
                 {
                     case "ManyAs":
-                        info = (InfoInterface?)infoAZ.Base.ManyAs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyAs[analyzingManyIndex]; break;
                     case "ManyBs":
-                        info = (InfoInterface?)infoAZ.Base.ManyBs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyBs[analyzingManyIndex]; break;
                     case "ManyCs":
-                        info = (InfoInterface?)infoAZ.Base.ManyCs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyCs[analyzingManyIndex]; break;
                     case "ManyDs":
-                        info = (InfoInterface?)infoAZ.Base.ManyDs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyDs[analyzingManyIndex]; break;
                     case "ManyEs":
-                        info = (InfoInterface?)infoAZ.Base.ManyEs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyEs[analyzingManyIndex]; break;
                     case "ManyFs":
-                        info = (InfoInterface?)infoAZ.Base.ManyFs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyFs[analyzingManyIndex]; break;
                     case "ManyGs":
-                        info = (InfoInterface?)infoAZ.Base.ManyGs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyGs[analyzingManyIndex]; break;
                     case "ManyHs":
-                        info = (InfoInterface?)infoAZ.Base.ManyHs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyHs[analyzingManyIndex]; break;
                     case "ManyIs":
-                        info = (InfoInterface?)infoAZ.Base.ManyIs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyIs[analyzingManyIndex]; break;
                     case "ManyJs":
-                        info = (InfoInterface?)infoAZ.Base.ManyJs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyJs[analyzingManyIndex]; break;
                     case "ManyKs":
-                        info = (InfoInterface?)infoAZ.Base.ManyKs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyKs[analyzingManyIndex]; break;
                     case "ManyLs":
-                        info = (InfoInterface?)infoAZ.Base.ManyLs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyLs[analyzingManyIndex]; break;
                     case "ManyMs":
-                        info = (InfoInterface?)infoAZ.Base.ManyMs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyMs[analyzingManyIndex]; break;
                     case "ManyNs":
-                        info = (InfoInterface?)infoAZ.Base.ManyNs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyNs[analyzingManyIndex]; break;
                     case "ManyOs":
-                        info = (InfoInterface?)infoAZ.Base.ManyOs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyOs[analyzingManyIndex]; break;
                     case "ManyPs":
-                        info = (InfoInterface?)infoAZ.Base.ManyPs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyPs[analyzingManyIndex]; break;
                     case "ManyQs":
-                        info = (InfoInterface?)infoAZ.Base.ManyQs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyQs[analyzingManyIndex]; break;
                     case "ManyRs":
-                        info = (InfoInterface?)infoAZ.Base.ManyRs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyRs[analyzingManyIndex]; break;
                     case "ManySs":
-                        info = (InfoInterface?)infoAZ.Base.ManySs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManySs[analyzingManyIndex]; break;
                     case "ManyTs":
-                        info = (InfoInterface?)infoAZ.Base.ManyTs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyTs[analyzingManyIndex]; break;
                     case "ManyUs":
-                        info = (InfoInterface?)infoAZ.Base.ManyUs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyUs[analyzingManyIndex]; break;
                     case "ManyVs":
-                        info = (InfoInterface?)infoAZ.Base.ManyVs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyVs[analyzingManyIndex]; break;
                     case "ManyWs":
-                        info = (InfoInterface?)infoAZ.Base.ManyWs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyWs[analyzingManyIndex]; break;
                     case "ManyXs":
-                        info = (InfoInterface?)infoAZ.Base.ManyXs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyXs[analyzingManyIndex]; break;
                     case "ManyYs":
-                        info = (InfoInterface?)infoAZ.Base.ManyYs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyYs[analyzingManyIndex]; break;
                     case "ManyZs":
-                        info = (InfoInterface?)infoAZ.Base.ManyZs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyZs[analyzingManyIndex]; break;
                     default:
                         return analyzingString;
                 }
@@ -208,7 +208,7 @@ namespace Prisarix.Utilities
                     //置換できないので空文字を返す処理
                     return "";
                 }
-                else if (ConvertTermNameToContentObject(analyzingClass, (InfoInterface)info, ref contentObject))
+                else if (ConvertTermNameToContentObject(analyzingClass, info, ref contentObject))
                 {
                     return contentObject;
                 }
@@ -228,57 +228,57 @@ namespace Prisarix.Utilities
                 switch (analyzingMany.ToString())
                 {
                     case "ManyManyAs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyAs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyAs[analyzingManyIndex]; break;
                     case "ManyManyBs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyBs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyBs[analyzingManyIndex]; break;
                     case "ManyManyCs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyCs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyCs[analyzingManyIndex]; break;
                     case "ManyManyDs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyDs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyDs[analyzingManyIndex]; break;
                     case "ManyManyEs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyEs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyEs[analyzingManyIndex]; break;
                     case "ManyManyFs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyFs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyFs[analyzingManyIndex]; break;
                     case "ManyManyGs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyGs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyGs[analyzingManyIndex]; break;
                     case "ManyManyHs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyHs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyHs[analyzingManyIndex]; break;
                     case "ManyManyIs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyIs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyIs[analyzingManyIndex]; break;
                     case "ManyManyJs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyJs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyJs[analyzingManyIndex]; break;
                     case "ManyManyKs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyKs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyKs[analyzingManyIndex]; break;
                     case "ManyManyLs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyLs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyLs[analyzingManyIndex]; break;
                     case "ManyManyMs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyMs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyMs[analyzingManyIndex]; break;
                     case "ManyManyNs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyNs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyNs[analyzingManyIndex]; break;
                     case "ManyManyOs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyOs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyOs[analyzingManyIndex]; break;
                     case "ManyManyPs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyPs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyPs[analyzingManyIndex]; break;
                     case "ManyManyQs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyQs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyQs[analyzingManyIndex]; break;
                     case "ManyManyRs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyRs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyRs[analyzingManyIndex]; break;
                     case "ManyManySs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManySs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManySs[analyzingManyIndex]; break;
                     case "ManyManyTs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyTs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyTs[analyzingManyIndex]; break;
                     case "ManyManyUs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyUs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyUs[analyzingManyIndex]; break;
                     case "ManyManyVs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyVs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyVs[analyzingManyIndex]; break;
                     case "ManyManyWs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyWs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyWs[analyzingManyIndex]; break;
                     case "ManyManyXs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyXs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyXs[analyzingManyIndex]; break;
                     case "ManyManyYs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyYs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyYs[analyzingManyIndex]; break;
                     case "ManyManyZs":
-                        info = (InfoInterface?)infoAZ.Base.ManyManyZs[analyzingManyIndex]; break;
+                        info = infoAZ.Base.ManyManyZs[analyzingManyIndex]; break;
                     default:
                         return analyzingString;
                 }
@@ -288,7 +288,7 @@ namespace Prisarix.Utilities
                     //置換できないので空文字を返す処理
                     return "";
                 }
-                else if (ConvertTermNameToContentObject(analyzingClass, (InfoInterface)info, ref contentObject))
+                else if (ConvertTermNameToContentObject(analyzingClass, info, ref contentObject))
                 {
                     return contentObject;
                 }
@@ -370,57 +370,57 @@ namespace Prisarix.Utilities
                 switch (analyzingManyMany.ToString())
                 {
                     case "PManyManyAs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyAs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyAs[analyzingManyManyIndex]; break;
                     case "PManyManyBs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyBs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyBs[analyzingManyManyIndex]; break;
                     case "PManyManyCs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyCs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyCs[analyzingManyManyIndex]; break;
                     case "PManyManyDs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyDs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyDs[analyzingManyManyIndex]; break;
                     case "PManyManyEs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyEs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyEs[analyzingManyManyIndex]; break;
                     case "PManyManyFs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyFs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyFs[analyzingManyManyIndex]; break;
                     case "PManyManyGs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyGs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyGs[analyzingManyManyIndex]; break;
                     case "PManyManyHs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyHs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyHs[analyzingManyManyIndex]; break;
                     case "PManyManyIs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyIs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyIs[analyzingManyManyIndex]; break;
                     case "PManyManyJs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyJs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyJs[analyzingManyManyIndex]; break;
                     case "PManyManyKs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyKs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyKs[analyzingManyManyIndex]; break;
                     case "PManyManyLs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyLs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyLs[analyzingManyManyIndex]; break;
                     case "PManyManyMs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyMs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyMs[analyzingManyManyIndex]; break;
                     case "PManyManyNs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyNs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyNs[analyzingManyManyIndex]; break;
                     case "PManyManyOs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyOs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyOs[analyzingManyManyIndex]; break;
                     case "PManyManyPs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyPs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyPs[analyzingManyManyIndex]; break;
                     case "PManyManyQs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyQs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyQs[analyzingManyManyIndex]; break;
                     case "PManyManyRs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyRs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyRs[analyzingManyManyIndex]; break;
                     case "PManyManySs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManySs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManySs[analyzingManyManyIndex]; break;
                     case "PManyManyTs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyTs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyTs[analyzingManyManyIndex]; break;
                     case "PManyManyUs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyUs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyUs[analyzingManyManyIndex]; break;
                     case "PManyManyVs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyVs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyVs[analyzingManyManyIndex]; break;
                     case "PManyManyWs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyWs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyWs[analyzingManyManyIndex]; break;
                     case "PManyManyXs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyXs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyXs[analyzingManyManyIndex]; break;
                     case "PManyManyYs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyYs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyYs[analyzingManyManyIndex]; break;
                     case "PManyManyZs":
-                        info = (InfoInterface?)infoAZ.Base.PManyManyZs[analyzingManyManyIndex]; break;
+                        info = infoAZ.Base.PManyManyZs[analyzingManyManyIndex]; break;
                     default:
                         return analyzingString;
                 }
@@ -429,7 +429,7 @@ namespace Prisarix.Utilities
                     //置換できないので空文字を返す処理
                     return "";
                 }
-                else if (ConvertTermNameToContentObject(analyzingClass, (InfoInterface)info, ref contentObject))
+                else if (ConvertTermNameToContentObject(analyzingClass, info, ref contentObject))
                 {
                     return contentObject;
                 }

@@ -607,7 +607,7 @@ public class EvmetoUtils
                     if (isComparedGregorian == false)
                     {
                         var _年忌計算用年 = GetYearCalcFromEraEraCorr(kozin.和暦_没_元号, kozin.和暦_没_年.Value, context);
-                        kozin.z_回忌算出基準年 = (Decimal)_年忌計算用年;
+                        kozin.z_回忌算出基準年 = _年忌計算用年;
                     }
                     _gregorian没 = new DateOnly(1, 1, 1);
                     _nenkiYearCalc = Decimal.ToInt32(kozin.z_回忌算出基準年.Value);
@@ -994,11 +994,11 @@ public class EvmetoUtils
         {
             if (tgt != "Birthday")
             {
-                kozin.z_没_元旦時点の西暦年 = result == "" ? (Decimal?)null : (Decimal)result_西暦年;
+                kozin.z_没_元旦時点の西暦年 = result == "" ? null : (Decimal)result_西暦年;
             }
             else
             {
-                kozin.z_生_元旦時点の西暦年 = result == "" ? (Decimal?)null : (Decimal)result_西暦年;
+                kozin.z_生_元旦時点の西暦年 = result == "" ? null : (Decimal)result_西暦年;
             }
         }
         else
@@ -1013,7 +1013,7 @@ public class EvmetoUtils
                 {
                     using var context = new PrisarixEntities();
                     var _西暦年基準 = GetYearCalcFromEraEraCorr(eraName, eraYear.Value, context);
-                    kozin.z_没_元旦時点の西暦年 = (Decimal)_西暦年基準;
+                    kozin.z_没_元旦時点の西暦年 = _西暦年基準;
                 }
             }
             else
@@ -1026,7 +1026,7 @@ public class EvmetoUtils
                 {
                     using var context = new PrisarixEntities();
                     var _西暦年基準 = GetYearCalcFromEraEraCorr(eraName, eraYear.Value, context);
-                    kozin.z_生_元旦時点の西暦年 = (Decimal)_西暦年基準;
+                    kozin.z_生_元旦時点の西暦年 = _西暦年基準;
                 }
             }
         }

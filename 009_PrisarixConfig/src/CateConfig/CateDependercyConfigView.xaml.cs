@@ -61,7 +61,7 @@ public partial class CateDependercyConfigView : Window
             return;
         }
 
-        var panel = ((ContentControl)scrollViewer).Content as GridControlPanel;
+        var panel = scrollViewer.Content as GridControlPanel;
         // Adds 20 units of space below the rows inside the grid's scroll area.
         panel.Margin = new Thickness(0, 0, 0, 20);
 

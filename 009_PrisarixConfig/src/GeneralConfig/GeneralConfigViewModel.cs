@@ -127,7 +127,7 @@ namespace Prisarix.Config.GeneralConfig
 			{
 				// Assumes a section is selected; a null selection throws and is caught below,
 				// showing the error dialog.
-				switch ((SelectedNaviItem.Value as ListBoxItem)!.Name)
+				switch (SelectedNaviItem.Value!.Name)
 				{
 					case "Input":
 						CoreUtil.OpenBrowser("https://help.example/customer/help2/general-input-config/");

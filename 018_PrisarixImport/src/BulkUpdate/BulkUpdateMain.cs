@@ -137,7 +137,7 @@ namespace Prisarix.Import.BulkUpdate
                 case TermTypes.Decimal:
                     if (this.ParameterNumber != null)
                     {
-                        para = (decimal?)this.ParameterNumber;
+                        para = this.ParameterNumber;
                     }
                     break;
                 case TermTypes.Check:
@@ -158,13 +158,13 @@ namespace Prisarix.Import.BulkUpdate
                 case TermTypes.Date:
                     if (this.ParameterDatePicked != null)
                     {
-                        para = (DateTime?)this.ParameterDatePicked;
+                        para = this.ParameterDatePicked;
                     }
                     break;
                 case TermTypes.Time:
                     if (this.ParameterTimeSpan != null)
                     {
-                        para = (TimeSpan?)this.ParameterTimeSpan;
+                        para = this.ParameterTimeSpan;
                     }
                     break;
             }
