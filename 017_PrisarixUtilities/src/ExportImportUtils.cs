@@ -926,8 +926,7 @@ namespace Prisarix.Utilities
             var name = fi.Name;
             var size = fi.Length;
             var type = fi.Extension;
-            var reportFile = this.UploadToReportFile(fs, name, size, type, context);
-            return reportFile;
+            return this.UploadToReportFile(fs, name, size, type, context);
         }
         public void ImportReportFile(PrisarixEntities context, string filename, bool isRemove)
         {

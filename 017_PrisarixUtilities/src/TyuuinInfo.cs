@@ -147,8 +147,7 @@ public class TyuuinInfo
             }.DateTimeFormat;
 
             // The shortest Japanese day name is a single character, for example "月" for Monday.
-            var dow = dfi.GetShortestDayName(((DateTime)中陰日付_自動).DayOfWeek);
-            return dow;
+            return dfi.GetShortestDayName(((DateTime)中陰日付_自動).DayOfWeek);
         }
     }
     #endregion
@@ -230,8 +229,7 @@ public class TyuuinInfo
                 }
             }.DateTimeFormat;
 
-            var dow = dfi.GetShortestDayName(((DateTime)逮夜日付_自動).DayOfWeek);
-            return dow;
+            return dfi.GetShortestDayName(((DateTime)逮夜日付_自動).DayOfWeek);
         }
     }
     #endregion

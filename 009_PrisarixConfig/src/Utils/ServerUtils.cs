@@ -254,8 +254,7 @@ public class ServerUtils
 				command.Parameters.AddWithValue("datname", (object)databaseName ?? DBNull.Value);
 				// ExecuteScalar returns null when no row matches, so non-null means the database
 				// exists.
-				bool isFirstTime = command.ExecuteScalar() != null;
-				return isFirstTime;
+				return command.ExecuteScalar() != null;
 			}
 		}
 	}
@@ -295,8 +294,7 @@ public class ServerUtils
 	/// </summary>
 	public string GetDefaultDatabaseSettingPath(string creatingDatabaseName)
 	{
-		var defaultDir = Path.Combine(Path.GetDirectoryName(Environment.ProcessPath), "DatabaseSettings/" + creatingDatabaseName) ?? "";
-		return defaultDir;
+		return Path.Combine(Path.GetDirectoryName(Environment.ProcessPath), "DatabaseSettings/" + creatingDatabaseName) ?? "";
 	}
 
 	/// <summary>

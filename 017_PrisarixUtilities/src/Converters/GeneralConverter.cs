@@ -20,8 +20,7 @@ namespace Prisarix.Utilities.Converters
       {
          try
          {
-            var str = (string)value;
-            return str;
+            return (string)value;
          }
          catch (Exception)
          {

@@ -186,9 +186,7 @@ namespace Prisarix.Import.ScriptUpdate
             scriptOptions = scriptOptions.AddReferences(typeof(PrisarixEntities).Assembly);  //Prisarix.Core.dll
             scriptOptions = scriptOptions.AddReferences(typeof(ScriptUpdateMain).Assembly);
             scriptOptions = scriptOptions.AddReferences(typeof(DateUtils).Assembly);
-            var compiledScript = CSharpScript.Create<object>(script, options: scriptOptions, globalsType: typeof(GlobalParamsScriptUpdateItem));
-
-            return compiledScript;
+            return CSharpScript.Create<object>(script, options: scriptOptions, globalsType: typeof(GlobalParamsScriptUpdateItem));
         }
 
         #region IDisposable Support
