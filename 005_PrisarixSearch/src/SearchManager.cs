@@ -441,11 +441,11 @@ namespace Prisarix.Search
                                 break;
 
                             case ExpressionDateTypes.NDaysBefore:
-                                int pdn1 = (int)conditionItem.ParameterDateNumber;
+                                int pdn1 = conditionItem.ParameterDateNumber;
                                 dt = dtToday.AddDays(-pdn1);
                                 break;
                             case ExpressionDateTypes.NDaysAfter:
-                                int pdn2 = (int)conditionItem.ParameterDateNumber;
+                                int pdn2 = conditionItem.ParameterDateNumber;
                                 dt = dtToday.AddDays(pdn2);
                                 break;
                             case ExpressionDateTypes.NWeeksBefore:
