@@ -1299,9 +1299,9 @@ public class EvmetoUtils
     )
     {
         var kozin = new KozinInfo(info);
-        var sins = DateTime.Now;
+        var now = DateTime.Now;
 
-        var nowYear = sins.Year;
+        var nowYear = now.Year;
         if (kozin.西暦_没_年 is null)
         {
             return "没年月日の和暦から、没年月日の西暦年を算出できなかったため、西暦基準では算出できませんでした。";

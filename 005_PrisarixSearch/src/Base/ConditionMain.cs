@@ -110,7 +110,7 @@ namespace Prisarix.Search.Base
             SearchRelationList.Clear();
             // BuildSearchRelationList finds entries with First by Type, so each relation type must
             // appear here exactly once.
-            var ane = new (SearchRelationTypes Type, string Title, SolidColorBrush Color)[]
+            var relationEntries = new (SearchRelationTypes Type, string Title, SolidColorBrush Color)[]
             {
                 (SearchRelationTypes.None, "関連テーブル無し", Brushes.Black),
                 (SearchRelationTypes.ChildOne, "1 to 1 の子", Brushes.Gray),
@@ -120,7 +120,7 @@ namespace Prisarix.Search.Base
                 (SearchRelationTypes.ParentMany, "1 - 複 の親",Brushes.Gray),
                 (SearchRelationTypes.ParentManyMany, "複 - 複 の親",Brushes.Gray)
             };
-            foreach (var item in ane)
+            foreach (var item in relationEntries)
             {
                 SearchRelationList.Add(new SearchRelationItem()
                 {
