@@ -625,8 +625,8 @@ namespace Prisarix.Report
                 var manyCsvFilePrefixName = "Many" + manyTable.InfoType;
                 var manyCsvFilePath = Path.Combine(folderPath, manyCsvFilePrefixName + ".csv");
                 exportCSVPathSheetNameList.Add((manyCsvFilePath, manyCsvFilePrefixName));
-                List<HeaderFieldItem> headerFieldItems2 = new List<HeaderFieldItem>();
-                headerFieldItems2 = GetHeaderFieldList(manyTable, reportItemExtra.IsEnabledValidTermOnly, reportItemExtra.IsEnabledHeaderTermName, reportItemExtra.IsEnabledHeaderInfoType, false);
+                List<HeaderFieldItem> manyHeaderFieldItems = new List<HeaderFieldItem>();
+                manyHeaderFieldItems = GetHeaderFieldList(manyTable, reportItemExtra.IsEnabledValidTermOnly, reportItemExtra.IsEnabledHeaderTermName, reportItemExtra.IsEnabledHeaderInfoType, false);
                 // OrderBy(string) comes from System.Linq.Dynamic.Core, so this must be a valid
                 // dynamic-LINQ ordering expression over the child entity, or the query throws.
                 var orderString = manyTable.Ex.OrderPropertySet.OrderString;
@@ -799,7 +799,7 @@ namespace Prisarix.Report
                     }
                 }
 
-                _exportUtils.ExecuteDesignedExport(reportItem, manyCsvFilePath, manyTable, baseInfoOtherIds, headerFieldItems2, reportItemExtra.ChildRepeatCount, reportItemExtra.IsEnabledHeader, reportItemExtra.IsEnabledQuotation, reportItemExtra.IsEnabledTitleHeader);
+                _exportUtils.ExecuteDesignedExport(reportItem, manyCsvFilePath, manyTable, baseInfoOtherIds, manyHeaderFieldItems, reportItemExtra.ChildRepeatCount, reportItemExtra.IsEnabledHeader, reportItemExtra.IsEnabledQuotation, reportItemExtra.IsEnabledTitleHeader);
             }
             #endregion
 
@@ -813,8 +813,8 @@ namespace Prisarix.Report
                 var manyManyCsvFilePath = Path.Combine(folderPath, manyCsvFilePrefixName + ".csv");
                 exportCSVPathSheetNameList.Add((manyManyCsvFilePath, manyCsvFilePrefixName));
 
-                List<HeaderFieldItem> headerFieldItems3 = new List<HeaderFieldItem>();
-                headerFieldItems3 = GetHeaderFieldList(manyManyTable, reportItemExtra.IsEnabledValidTermOnly, reportItemExtra.IsEnabledHeaderTermName, reportItemExtra.IsEnabledHeaderInfoType, false);
+                List<HeaderFieldItem> manyManyHeaderFieldItems = new List<HeaderFieldItem>();
+                manyManyHeaderFieldItems = GetHeaderFieldList(manyManyTable, reportItemExtra.IsEnabledValidTermOnly, reportItemExtra.IsEnabledHeaderTermName, reportItemExtra.IsEnabledHeaderInfoType, false);
 
                 var baseInfoOtherIds = new List<int>();
                 var basesForManyMany = new List<BaseBase>();
@@ -982,7 +982,7 @@ namespace Prisarix.Report
                         }
                 }
 
-                _exportUtils.ExecuteDesignedExport(reportItem, manyManyCsvFilePath, manyManyTable, baseInfoOtherIds, headerFieldItems3, reportItemExtra.ChildRepeatCount, reportItemExtra.IsEnabledHeader, reportItemExtra.IsEnabledQuotation, reportItemExtra.IsEnabledTitleHeader);
+                _exportUtils.ExecuteDesignedExport(reportItem, manyManyCsvFilePath, manyManyTable, baseInfoOtherIds, manyManyHeaderFieldItems, reportItemExtra.ChildRepeatCount, reportItemExtra.IsEnabledHeader, reportItemExtra.IsEnabledQuotation, reportItemExtra.IsEnabledTitleHeader);
 
                 //BaseBases用のマップ処理
                 var csvBaseBasesFileName = $"BaseBases{item.InfoType}.csv";
@@ -1260,7 +1260,6 @@ namespace Prisarix.Report
                         ? GetTermDictWithSystemEntity(table.InfoType)
                         : GetTermDictWithSystemEntity(table.InfoType);
 
-            //#139
             header = isEnabledHeaderInfoType ? table.InfoType + " " : "";
             foreach (Term term in termList)
             {
@@ -1275,7 +1274,6 @@ namespace Prisarix.Report
             }
 
             //OneTable
-            //#139
             foreach (OneRelationTable item in table.Ex.OneRelationTableList)
             {
                 header = isEnabledHeaderInfoType ? item.InfoType + " One " : "";
@@ -1357,7 +1355,7 @@ namespace Prisarix.Report
         }
 
         /// <summary>
-        /// Disabled terms are skipped, except the three whose Name enum value is 226, 227 or 228;
+        /// Disabled terms are skipped, except BaseId, BaseManyId and BaseOneId (226 to 228);
         /// those are always included. Terms are returned in their Order sequence.
         /// </summary>
         private static List<Term> GetTermDictWithSystemEntity(InfoTypes infoType)
@@ -1375,19 +1373,19 @@ namespace Prisarix.Report
                     continue;
                 }
 
-                if ((int)term.Name == 226)
+                if (term.Name == TermNames.BaseId)
                 {
                     termList.Add(term);
                     continue;
                 }
 
-                if ((int)term.Name == 228)
+                if (term.Name == TermNames.BaseOneId)
                 {
                     termList.Add(term);
                     continue;
                 }
 
-                if ((int)term.Name == 227)
+                if (term.Name == TermNames.BaseManyId)
                 {
                     termList.Add(term);
                     continue;
@@ -1550,28 +1548,28 @@ namespace Prisarix.Report
         {
             using (var context = new PrisarixEntities())
             {
-                var txt = context.ReportItems.Find(reportItem.Id);
-                if (txt == null)
+                var storedReportItem = context.ReportItems.Find(reportItem.Id);
+                if (storedReportItem == null)
                 {
                     return;
                 }
 
-                if (txt.ReportFileTemplate != null && txt.ReportExportType == ReportExportTypes.FlexReport)
+                if (storedReportItem.ReportFileTemplate != null && storedReportItem.ReportExportType == ReportExportTypes.FlexReport)
                 {
                     // The item being edited is remembered so that SaveFlexReport, called back
                     // through IReportMain, knows which template to update. A later designer launch
                     // replaces it.
-                    reportItemOnDesigner = txt;
+                    reportItemOnDesigner = storedReportItem;
                     MainManager mainManager = new MainManager((IReportMain)this);
                     Window designerWindow = new MainView(new MainViewModel(mainManager));
                     designerWindow.Show();
 
-                    MemoryStream memoryStram = new MemoryStream(txt.ReportFileTemplate.FileContent);
+                    MemoryStream memoryStram = new MemoryStream(storedReportItem.ReportFileTemplate.FileContent);
                     StreamReader streamReader = new StreamReader(memoryStram);
                     var xmlBody = streamReader.ReadToEnd();
                     streamReader.Close();
                     // The designer window is shown before the layout is loaded into it.
-                    mainManager.Load(xmlBody, txt.ReportFileTemplate.Name);
+                    mainManager.Load(xmlBody, storedReportItem.ReportFileTemplate.Name);
                 }
                 else
                 {

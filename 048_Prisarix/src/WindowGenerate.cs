@@ -96,10 +96,10 @@ namespace Prisarix {
 			clsLlist.Add(new Term { 順番 = 1, 内部名称 = "", 用語 = "チェック", LabelCtrlName = "lbFamilyCheck1", inputCtrlName = "checkBoxFamily1", 表示 = "表示", CtrlType = "CheckBox", 大きさ = "中", ElementName = "", Path = "date", Mode = "OneWay", ValidatesOnExceptions = true, NotifyOnValidationError = true, IsReadOnlyPropertyLock連動 = true });
 
 			CategoryLists.Category300List = new List<Category300>();
-			Category300 hoge1 = new Category300 { 名前 = "項目１", ID = 1 };
-			Category300 hoge2 = new Category300 { 名前 = "項目2", ID = 1 };
-			CategoryLists.Category300List.Add(hoge1);
-			CategoryLists.Category300List.Add(hoge2);
+			Category300 項目1 = new Category300 { 名前 = "項目１", ID = 1 };
+			Category300 項目2 = new Category300 { 名前 = "項目2", ID = 1 };
+			CategoryLists.Category300List.Add(項目1);
+			CategoryLists.Category300List.Add(項目2);
 
 		}
 
@@ -731,9 +731,9 @@ namespace Prisarix {
 
 
 						//TextBoxのマージンが狭ければ、ボタンのマージンも狭くする
-						var tmp = rightMargin - 5 - btnFontSize;
-						tmp = tmp < 0 ? 0 : tmp;
-						txtSelectorBtm.Margin = new Thickness(0, 0, tmp, 0);     //TextBoxの赤いマージンにサイズを合わせる
+						var btnRightMargin = rightMargin - 5 - btnFontSize;
+						btnRightMargin = btnRightMargin < 0 ? 0 : btnRightMargin;
+						txtSelectorBtm.Margin = new Thickness(0, 0, btnRightMargin, 0);     //TextBoxの赤いマージンにサイズを合わせる
 
 
 						if (newGroupMemoW != null)   //団体メモ編集から呼び出され
@@ -872,9 +872,9 @@ namespace Prisarix {
 					//TextBoxのマージンが狭ければ、ボタンのマージンも狭くする
 					var rightMargin2 = conCmbo.Margin.Right;
 					conCmbo.Margin = new Thickness(0, 0, 5, 0);
-					var tmp2 = rightMargin2 - 5 - btnFontSize2;
-					tmp2 = tmp2 < 0 ? 0 : tmp2;
-					ctgrSelectorBtm.Margin = new Thickness(0, 0, tmp2, 0);     //TextBoxの赤いマージンにサイズを合わせる
+					var btnRightMargin2 = rightMargin2 - 5 - btnFontSize2;
+					btnRightMargin2 = btnRightMargin2 < 0 ? 0 : btnRightMargin2;
+					ctgrSelectorBtm.Margin = new Thickness(0, 0, btnRightMargin2, 0);     //TextBoxの赤いマージンにサイズを合わせる
 
 
 					// Only the first non-null host in this order receives the click handler.

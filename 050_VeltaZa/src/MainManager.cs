@@ -345,14 +345,12 @@ namespace VeltaZa
 				// テキストボックス
 				if (item is FlexTextBox)
 				{
-					var tmpTextField = CreateTextField(item);
-					section.Fields.Add(tmpTextField);
+					section.Fields.Add(CreateTextField(item));
 				}
 				// 画像
 				else if (item is FlexImage)
 				{
-					var tmpImageField = CreateImageField(item);
-					section.Fields.Add(tmpImageField);
+					section.Fields.Add(CreateImageField(item));
 				}
 			}
 			return returnValue;
@@ -1088,7 +1086,7 @@ namespace VeltaZa
 		/// </summary>
 		/// <param name="srs"></param>
 		/// <returns></returns>
-		public static System.Drawing.Bitmap BitmapSourceToBitmap2(System.Windows.Media.Imaging.BitmapSource srs)
+		public static System.Drawing.Bitmap BitmapSourceToBitmap(System.Windows.Media.Imaging.BitmapSource srs)
 		{
 			int width = srs.PixelWidth;
 			int height = srs.PixelHeight;

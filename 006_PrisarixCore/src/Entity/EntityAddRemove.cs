@@ -395,13 +395,13 @@ public class EntityAddRemove
         {
             if (addedInfoTypeList.Count(x => x == item) <= 1)
             {
-                var aaa = AddOneWithoutSave(item, cls);
+                var addedInfo = AddOneWithoutSave(item, cls);
                 addedInfoTypeList.Add(item);
 
                 // Recursion is entered only for types that have one-to-one relations of their own.
-                if (_tableMain.TableOrderedList[(int)aaa.Type].Ex.OneToOneRelationTableList.Count > 0)
+                if (_tableMain.TableOrderedList[(int)addedInfo.Type].Ex.OneToOneRelationTableList.Count > 0)
                 {
-                    AddWithaddedInfoTypeList_DELETE(aaa.Type, addedInfoTypeList, aaa);
+                    AddWithaddedInfoTypeList_DELETE(addedInfo.Type, addedInfoTypeList, addedInfo);
                 }
             }
         }
@@ -846,17 +846,17 @@ public class EntityAddRemove
 
         if (term.IsEnabledExpressionOnNew)
         {
-            var retVal2 = CalcExpression.GetValue(term,term.CompiledExpressionOnNew, infoAZ, value);
+            var expressionValue = CalcExpression.GetValue(term,term.CompiledExpressionOnNew, infoAZ, value);
             if (term.IsEnabledScriptOnNew)
             {
                 // The result is cast, not converted. The returned object must already be of the
                 // field's type, or null where the field allows null. For example, a boxed int will
                 // not unbox into a decimal field and throws InvalidCastException.
-                return (T)UserScripts.Run(term.CompiledScriptOnNew, infoAZ, termNo, ScriptTimingTypes.TermNew, retVal2, context);
+                return (T)UserScripts.Run(term.CompiledScriptOnNew, infoAZ, termNo, ScriptTimingTypes.TermNew, expressionValue, context);
             }
             else
             {
-                return (T)retVal2;
+                return (T)expressionValue;
             }
         }
         else

@@ -112,9 +112,9 @@ namespace C1.Report
 
 		protected C1ReportSerializer m_serializer = new C1ReportSerializer();
 
-		private bool showHeaders = true;
-		private bool showFooters = true;
-		private bool isDirty;
+		private bool doEventsValue = true;
+		private bool ignoreScriptErrorsValue = true;
+		private bool exposeScriptObjectsValue;
 		private FieldCollection2 fields;
 
 		private SectionCollection sections;
@@ -128,19 +128,19 @@ namespace C1.Report
 
 		private string reportNameValue;
 
-		internal int pageWidthValue;
-		internal string headerTextValue;
-		internal string footerTextValue;
-		internal string pageHeaderTextValue;
-		internal string pageFooterTextValue;
-		internal string titleTextValue;
-		internal string subtitleTextValue;
+		internal int maxPagesValue;
+		internal string onOpenValue;
+		internal string onCloseValue;
+		internal string onNoDataValue;
+		internal string onPageValue;
+		internal string onErrorValue;
+		internal string globalScriptsValue;
 
 		private bool autoPaginate = true;
-		private object renderLock;
-		private int pageCountValue;
+		private object tagValue;
+		private int labelOffsetValue;
 		private GrowShrinkModeEnum growShrinkMode;
-		private int copyCountValue;
+		private int recordsPerPageValue;
 		private NetworkCredential networkCredentialValue;
 		private string dataSourceName;
 		private CultureInfo cultureInfoValue;
@@ -162,21 +162,21 @@ namespace C1.Report
 		private DataHandler dataHandler;
 		private GroupNodeList groupNodeList;
 		private DataSource activeDataSource;
-		private DataScope LicenseHelper;
-		private GroupAreaNode BookmarkState;
-		private IBrickSink RenderItem;
-		private object IReportContainer;
-		private RenderedPageSet ReportStateInfo;
-		private RenderedPageSet DataScopeRestorer;
-		private RenderedPageSet footerHolder;
-		private RenderedPageSet pagesHolder;
+		private DataScope reportDataScope;
+		private GroupAreaNode currentGroupArea;
+		private IBrickSink brickSink;
+		private object renderLock;
+		private RenderedPageSet paginatedPageSet;
+		private RenderedPageSet unpaginatedPageSet;
+		private RenderedPageSet loadedPageSet;
+		private RenderedPageSet renderingPageSet;
 		private PageLayout currentPageLayout;
 		private PageDescriptor currentDescriptor;
 		private int currentColumnIndex;
 		private int currentGroupIndex;
 		private PageColumnMode columnMode;
 		private double bottomPosition;
-		private double EmptyDataHandler;
+		private double currentY;
 		private double maxBottom;
 		private double currentX;
 		private bool BreakMode;
@@ -572,7 +572,7 @@ namespace C1.Report
         }
 
         /// <summary>
-        /// Turns one laid-out chunk into C1Page objects under IReportContainer, all sharing the
+        /// Turns one laid-out chunk into C1Page objects under renderLock, all sharing the
         /// first body section; each page is drawn from the bottom layer up as watermark, content,
         /// then overlay.
         /// </summary>
@@ -580,29 +580,29 @@ namespace C1.Report
         {
             int pageIndex;
 
-            lock (IReportContainer)
+            lock (renderLock)
             {
                 RenderSection section;
 
-                if (this.pagesHolder.Document.Body.Sections.Count > 0)
+                if (this.renderingPageSet.Document.Body.Sections.Count > 0)
                 {
-                    section = this.pagesHolder.Document.Body.Sections[0];
+                    section = this.renderingPageSet.Document.Body.Sections[0];
                 }
                 else
                 {
                     section = new RenderSection();
-                    this.pagesHolder.Document.Body.Sections.Add(section);
+                    this.renderingPageSet.Document.Body.Sections.Add(section);
                 }
 
                 // pageIndex is the index of the first page added here, and is reported to
                 // OnPagesLoaded after the lock is released.
-                pageIndex = this.pagesHolder.Pages.Count;
+                pageIndex = this.renderingPageSet.Pages.Count;
 
                 foreach (PageDescriptor row in chunk.Columns)
                 {
                     C1Page page = new C1Page(RenderDocument);
                     page.Owner = this;
-                    page.PageIndex = this.pagesHolder.Pages.Count;
+                    page.PageIndex = this.renderingPageSet.Pages.Count;
 
                     page.X = row.X;
                     page.Y = chunk.Y;
@@ -646,7 +646,7 @@ namespace C1.Report
                     }
 
                     // add page to full chunk:
-                    this.pagesHolder.Pages.Add(page);
+                    this.renderingPageSet.Pages.Add(page);
                 }
             }
 
@@ -662,9 +662,9 @@ namespace C1.Report
 
         private void RenderFooterSection(Section a, double x0, double y0, double x1, double y1)
         {
-            // The footer renders in the LicenseHelper data scope, and the previous scope is put
+            // The footer renders in the report data scope, and the previous scope is put
             // back afterwards.
-            DataScope sds0 = scriptContext.SetDataScope(LicenseHelper);
+            DataScope sds0 = scriptContext.SetDataScope(reportDataScope);
 
             ExecuteOnPrintScript(a);
 
@@ -682,7 +682,7 @@ namespace C1.Report
         /// Places group footers that print at the page bottom, stacked upward from FooterTop,
         /// working from the innermost spec outward and stopping at the first footer without
         /// PrintAtPageBottom; the remaining footers from the outer side are then placed downward
-        /// from EmptyDataHandler while space remains.
+        /// from currentY while space remains.
         /// </summary>
         private void RenderBottomSections()
         {
@@ -725,7 +725,7 @@ namespace C1.Report
             {
                 // Stops once the flowing position reaches the space already taken by the
                 // bottom-anchored footers.
-                if (!FC.L(EmptyDataHandler, posForAbsoluteFooter)) break;
+                if (!FC.L(currentY, posForAbsoluteFooter)) break;
                 ColumnSpec gi = columnSpecs[j];
                 if (gi.Sizing == ColumnSizing.Expanded)
                 {
@@ -743,8 +743,8 @@ namespace C1.Report
 
                         footer.ApplyStyle(row);
 
-                        PlaceSection(row, currentDescriptor, currentX, EmptyDataHandler, currentX + currentPageLayout.ColumnWidth, EmptyDataHandler + footer.RenderHeight);
-                        EmptyDataHandler = row.Bottom;
+                        PlaceSection(row, currentDescriptor, currentX, currentY, currentX + currentPageLayout.ColumnWidth, currentY + footer.RenderHeight);
+                        currentY = row.Bottom;
                         ApplyContainerOffsets(row);
                     }
                     scriptContext.SetDataScope(oldScope);
@@ -758,7 +758,7 @@ namespace C1.Report
                 maxBottom = System.Math.Max(maxBottom, currentPageLayout.MaxBottom);
                 return;
             }
-            maxBottom = System.Math.Max(maxBottom, EmptyDataHandler);
+            maxBottom = System.Math.Max(maxBottom, currentY);
         }
 
         /// <summary>
@@ -1039,17 +1039,17 @@ namespace C1.Report
 
                     if (currentPageLayout.ColumnCount > 1 && pageHeader.UseColumnLayout)
                     {
-                        PlaceSection(row, currentDescriptor, currentX, EmptyDataHandler, currentX + currentPageLayout.ColumnWidth, EmptyDataHandler + add);
-                        this.EmptyDataHandler += add;
+                        PlaceSection(row, currentDescriptor, currentX, currentY, currentX + currentPageLayout.ColumnWidth, currentY + add);
+                        this.currentY += add;
                     }
                     else 
                     {
-                        RenderBodySection(row, this.EmptyDataHandler, EmptyDataHandler + add);
+                        RenderBodySection(row, this.currentY, currentY + add);
                         // A full-width header pushes the body top down, so later rows start below
                         // it.
                         this.currentPageLayout.Top += add;
-                        this.EmptyDataHandler += add;
-                        this.bottomPosition = this.EmptyDataHandler;
+                        this.currentY += add;
+                        this.bottomPosition = this.currentY;
                     }
 
                     ApplyContainerOffsets(row);

@@ -273,15 +273,15 @@ namespace C1.Report
         [EditorBrowsable(EditorBrowsableState.Never)]
         protected override void InternalGenerate(IExecutionContext context)
         {
-            // Paginated output renders into ReportStateInfo, otherwise into DataScopeRestorer.
+            // Paginated output renders into paginatedPageSet, otherwise into unpaginatedPageSet.
             // InternalExport makes the same choice, but from the exporter.
-            RenderedPageSet pageSet = base.Paginated ? this.ReportStateInfo : this.DataScopeRestorer;
+            RenderedPageSet pageSet = base.Paginated ? this.paginatedPageSet : this.unpaginatedPageSet;
             // Both holders are swapped under the lock the Document getter takes, so a reader never
             // sees them half-updated.
-            lock (this.IReportContainer)
+            lock (this.renderLock)
             {
-                this.footerHolder = pageSet;
-                this.pagesHolder = pageSet;
+                this.loadedPageSet = pageSet;
+                this.renderingPageSet = pageSet;
             }
             try
             {
@@ -295,17 +295,17 @@ namespace C1.Report
                     RenderReport(context);
                 }
                 // Reached only when rendering did not throw. InternalSetupExporter and
-                // InternalExport treat a set whose c is still true differently from one where it
+                // InternalExport treat a set whose IsNew is still true differently from one where it
                 // is false.
                 pageSet.IsNew = false;
             }
             finally
             {
-                // pagesHolder is cleared even on failure. footerHolder keeps the set, so Document
+                // renderingPageSet is cleared even on failure. loadedPageSet keeps the set, so Document
                 // returns its document after generation.
-                lock (this.IReportContainer)
+                lock (this.renderLock)
                 {
-                    this.pagesHolder = null;
+                    this.renderingPageSet = null;
                 }
             }
         }
@@ -314,11 +314,11 @@ namespace C1.Report
         protected override void InternalSetupExporter(C1.Document.Export.ExportFilter exporter)
         {
             base.InternalSetupExporter(exporter);
-            // A page count is passed only for an existing ReportStateInfo whose c is false.
+            // A page count is passed only for an existing paginatedPageSet whose IsNew is false.
             // Otherwise the exporter gets no upper bound.
-            if (this.ReportStateInfo != null && !this.ReportStateInfo.IsNew)
+            if (this.paginatedPageSet != null && !this.paginatedPageSet.IsNew)
             {
-                exporter.MaxPageNumber = this.ReportStateInfo.Pages.Count;
+                exporter.MaxPageNumber = this.paginatedPageSet.Pages.Count;
             }
             else
             {
@@ -334,12 +334,12 @@ namespace C1.Report
             progress.End = 0.5;
             bool paginated = exporter.IsPaginated();
             // Chosen by the exporter's own pagination, not by the report's Paginated setting.
-            RenderedPageSet pageSet = paginated ? this.ReportStateInfo : this.DataScopeRestorer;
+            RenderedPageSet pageSet = paginated ? this.paginatedPageSet : this.unpaginatedPageSet;
             // The report is rendered again into a new RenderedPageSet used only for this export.
-            // footerHolder, and so Document, stay as they were.
+            // loadedPageSet, and so Document, stay as they were.
             if (pageSet.IsNew)
             {
-                this.pagesHolder = new RenderedPageSet(CreateDocument());
+                this.renderingPageSet = new RenderedPageSet(CreateDocument());
                 try
                 {
                     this.hasPagesLoaded = false;
@@ -351,12 +351,12 @@ namespace C1.Report
                     {
                         RenderReport(progress);
                     }
-                    // The temporary set is taken before the finally clears pagesHolder.
-                    pageSet = this.pagesHolder;
+                    // The temporary set is taken before the finally clears renderingPageSet.
+                    pageSet = this.renderingPageSet;
                 }
                 finally
                 {
-                    this.pagesHolder = null;
+                    this.renderingPageSet = null;
                 }
             }
             exporter.Pages = pageSet.Pages;
@@ -628,9 +628,9 @@ namespace C1.Report
                 {
                     return rightToLeftOverride.Value;
                 }
-                else if (this.RenderItem != null)
+                else if (this.brickSink != null)
                 {
-                    return this.RenderItem.gww;
+                    return this.brickSink.gww;
                 }
                 else
                 {
@@ -660,7 +660,7 @@ namespace C1.Report
                     // Without pagination the height has no limit.
                     return double.MaxValue;
                 }
-                return this.currentPageLayout.Bottom - this.EmptyDataHandler;
+                return this.currentPageLayout.Bottom - this.currentY;
             }
         }
 
@@ -795,9 +795,9 @@ namespace C1.Report
             {
                 C1.Document.C1Document result;
                 // Uses the same lock as the holder swap in InternalGenerate.
-                lock (IReportContainer)
+                lock (renderLock)
                 {
-                    result = ((this.footerHolder == null) ? null : this.footerHolder.Document);
+                    result = ((this.loadedPageSet == null) ? null : this.loadedPageSet.Document);
                 }
                 return result;
             }
@@ -1007,15 +1007,15 @@ namespace C1.Report
         {
             get
             {
-                return renderLock;
+                return tagValue;
             }
             set
             {
                 // This is a reference comparison, so assigning an equal but distinct object, such
                 // as a newly boxed number, still raises the change notification.
-                if (renderLock != value)
+                if (tagValue != value)
                 {
-                    renderLock = value;
+                    tagValue = value;
                     OnReportDefinitionChanged();
                 }
             }
@@ -1152,15 +1152,15 @@ namespace C1.Report
         {
             get
             {
-                return pageWidthValue;
+                return maxPagesValue;
             }
             set
             {
-                if (pageWidthValue == value)
+                if (maxPagesValue == value)
                 {
                     return;
                 }
-                pageWidthValue = value;
+                maxPagesValue = value;
                 OnReportDefinitionChanged();
             }
         }
@@ -1173,11 +1173,11 @@ namespace C1.Report
         {
             get
             {
-                return showHeaders;
+                return doEventsValue;
             }
             set
             {
-                this.showHeaders = value;
+                this.doEventsValue = value;
             }
         }
         // <summary>
@@ -1211,12 +1211,12 @@ namespace C1.Report
         {
             get
             {
-                return headerTextValue;
+                return onOpenValue;
             }
             // The script setters raise no change notification, unlike most settings here.
             set
             {
-                this.headerTextValue = value;
+                this.onOpenValue = value;
             }
         }
         // Gets or sets the script that runs when the report finishes rendering.
@@ -1228,11 +1228,11 @@ namespace C1.Report
         {
             get
             {
-                return footerTextValue;
+                return onCloseValue;
             }
             set
             {
-                this.footerTextValue = value;
+                this.onCloseValue = value;
             }
         }
         //Gets or sets the script that runs if the report has no data.
@@ -1244,11 +1244,11 @@ namespace C1.Report
         {
             get
             {
-                return pageHeaderTextValue;
+                return onNoDataValue;
             }
             set
             {
-                this.pageHeaderTextValue = value;
+                this.onNoDataValue = value;
             }
         }
         // Gets or sets the script that runs when a new page is created.
@@ -1260,11 +1260,11 @@ namespace C1.Report
         {
             get
             {
-                return pageFooterTextValue;
+                return onPageValue;
             }
             set
             {
-                this.pageFooterTextValue = value;
+                this.onPageValue = value;
             }
         }
         //  Gets or sets the script that runs if an error occurs.
@@ -1276,11 +1276,11 @@ namespace C1.Report
         {
             get
             {
-                return titleTextValue;
+                return onErrorValue;
             }
             set
             {
-                this.titleTextValue = value;
+                this.onErrorValue = value;
             }
         }
         // Gets or sets the script module where global (within the current report) scripts can be defined.
@@ -1293,11 +1293,11 @@ namespace C1.Report
         {
             get
             {
-                return subtitleTextValue;
+                return globalScriptsValue;
             }
             set
             {
-                this.subtitleTextValue = value;
+                this.globalScriptsValue = value;
             }
         }
     }

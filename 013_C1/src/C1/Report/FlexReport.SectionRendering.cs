@@ -33,7 +33,7 @@ namespace C1.Report
 			{
 				scriptContext.SetDataScope(item.Scope);
 				item.Handler.SetBookmark(item.Bookmark);
-				BookmarkState = item.GroupArea;
+				currentGroupArea = item.GroupArea;
 				// The stored column count is clamped to the current columnSpecs count, which may
 				// have shrunk since the section was queued.
 				columnSpecs.ActiveIndex = System.Math.Min(item.ColumnIndex, columnSpecs.Count);
@@ -54,9 +54,9 @@ namespace C1.Report
 		/// <summary>Initializes a report.</summary>
 		protected virtual void InitializeRendering(IExecutionContext context)
 		{
-			lock (IReportContainer)
+			lock (renderLock)
 			{
-				pagesHolder.Reset();
+				renderingPageSet.Reset();
 			}
 			isFirstPass = false;
 			m_measureContext = new C1TextMeasurementContext();
@@ -138,14 +138,14 @@ namespace C1.Report
 		{
 			// Page headers and footers are kept out of the group area range; each open group node
 			// on the stack has its end area extended to this fragment.
-			if (BookmarkState != null && brick.k != SectionTypeEnum.PageHeader && brick.k != SectionTypeEnum.PageFooter)
+			if (currentGroupArea != null && brick.k != SectionTypeEnum.PageHeader && brick.k != SectionTypeEnum.PageFooter)
 			{
-				if (BookmarkState.StartArea == null)
+				if (currentGroupArea.StartArea == null)
 				{
-					BookmarkState.StartArea = brick.RenderFragment;
+					currentGroupArea.StartArea = brick.RenderFragment;
 				}
-				BookmarkState.EndArea = brick.RenderFragment;
-				for (GroupAreaNode node = BookmarkState.Next; node != null; node = node.Next)
+				currentGroupArea.EndArea = brick.RenderFragment;
+				for (GroupAreaNode node = currentGroupArea.Next; node != null; node = node.Next)
 				{
 					node.EndArea = brick.RenderFragment;
 				}
@@ -172,30 +172,30 @@ namespace C1.Report
 		{
 			if (currentPageLayout.ColumnCount > 1 && columnMode != brick.m)
 			{
-				EmptyDataHandler = maxBottom;
+				currentY = maxBottom;
 				currentX = currentPageLayout.Columns[0].MarginLeft;
 				columnMode = brick.m;
 				currentColumnIndex = 1;
 			}
-			// Mode a spans every column, so its width is at least column width times column count.
+			// Normal mode spans every column, so its width is at least column width times column count.
 			// For example, 3 columns of 2.0 give 6.0, unless the brick is wider.
-			if (columnMode == LayoutMode.a)
+			if (columnMode == LayoutMode.Normal)
 			{
-				PlaceSectionOnCanvas(brick, currentX, EmptyDataHandler, System.Math.Max(currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount, brick.Width));
+				PlaceSectionOnCanvas(brick, currentX, currentY, System.Math.Max(currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount, brick.Width));
 			}
 			else
 			{
-				PlaceSectionOnCanvas(brick, currentX, EmptyDataHandler, currentPageLayout.ColumnWidth);
+				PlaceSectionOnCanvas(brick, currentX, currentY, currentPageLayout.ColumnWidth);
 			}
 			// Snaking columns place the next brick beside the last one and wrap below the tallest
 			// one after the last column. Other modes stack bricks downward.
-			if (columnMode == LayoutMode.c && layout.Columns > 1)
+			if (columnMode == PageColumnMode.PageBreak && layout.Columns > 1)
 			{
 				maxBottom = System.Math.Max(maxBottom, brick.Bottom);
 				if (currentColumnIndex >= currentPageLayout.ColumnCount)
 				{
 					currentColumnIndex = 1;
-					EmptyDataHandler = maxBottom;
+					currentY = maxBottom;
 					currentX = currentPageLayout.Columns[0].MarginLeft;
 					BreakMode = false;
 				}
@@ -207,11 +207,11 @@ namespace C1.Report
 			}
 			else
 			{
-				EmptyDataHandler = brick.Bottom;
-				maxBottom = EmptyDataHandler;
-				if (columnMode == LayoutMode.a)
+				currentY = brick.Bottom;
+				maxBottom = currentY;
+				if (columnMode == LayoutMode.Normal)
 				{
-					bottomPosition = EmptyDataHandler;
+					bottomPosition = currentY;
 				}
 			}
 			ApplyContainerOffsets(brick);
@@ -289,10 +289,10 @@ namespace C1.Report
 			// Group levels map to section type values from level*2+6. Running sums in fields at
 			// this level or deeper, and in Detail fields, are reset once the group's footer data
 			// is complete.
-			int num = level * 2 + 6;
+			int footerSectionType = level * 2 + 6;
 			foreach (FieldBase item in fields)
 			{
-				if ((int)item.Section >= num || item.Section == SectionTypeEnum.Detail)
+				if ((int)item.Section >= footerSectionType || item.Section == SectionTypeEnum.Detail)
 				{
 					item.ResetRunningSum();
 				}
@@ -311,16 +311,16 @@ namespace C1.Report
 
 		private void RenderDetailRecords(IExecutionContext context, DataHandler handler, RecordProgress progress)
 		{
-			int num = 0;
-			int num2 = RecordsPerPage;
+			int renderedCount = 0;
+			int recordsPerPage = RecordsPerPage;
 			Section detail = sections.Detail;
 			handler.MoveFirst();
 			// Keeps rendering while records remain or until RecordsPerPage rows exist, so blank
 			// detail rows pad out the count when data runs short.
-			while (!handler.EOF() || num < num2)
+			while (!handler.EOF() || renderedCount < recordsPerPage)
 			{
 				RenderSectionElement(detail);
-				num++;
+				renderedCount++;
 				progress.SectionIndex++;
 				// Progress is reported only within the known record count; it maps to 0.1 to 0.9
 				// of the whole operation.
@@ -334,13 +334,13 @@ namespace C1.Report
 
 		private void BuildRenderPage()
 		{
-			lock (IReportContainer)
+			lock (renderLock)
 			{
 				PageDescriptor descriptor = currentPageLayout.Columns[0];
 				C1Page c1Page;
 				RenderSection renderSection;
 				RenderSectionFragment val;
-				if (pagesHolder.Pages.Count <= 0)
+				if (renderingPageSet.Pages.Count <= 0)
 				{
 					c1Page = new C1Page(RenderDocument);
 					c1Page.Owner = (IC1PageOwner)this;
@@ -351,14 +351,14 @@ namespace C1.Report
 					c1Page.PageCount = descriptor.PageCount;
 					c1Page.Margins = new Thickness(0.0, 0.0, 0.0, 0.0);
 					renderSection = new RenderSection();
-					pagesHolder.Document.Body.Sections.Add(renderSection);
+					renderingPageSet.Document.Body.Sections.Add(renderSection);
 					val = new RenderSectionFragment(renderSection);
 					c1Page.Fragments.Add(val);
 				}
 				else
 				{
-					c1Page = pagesHolder.Pages[0];
-					renderSection = pagesHolder.Document.Body.Sections[0];
+					c1Page = renderingPageSet.Pages[0];
+					renderSection = renderingPageSet.Document.Body.Sections[0];
 					val = (RenderSectionFragment)c1Page.Fragments[0];
 				}
 				c1Page.FullWidth = System.Math.Max(pageSizeValue.Width, currentDescriptor.PageWidth);
@@ -388,7 +388,7 @@ namespace C1.Report
 				{
 					renderSection.PageLayouts.Default.Watermark = val2.RenderObject;
 				}
-				pagesHolder.Pages.Add(c1Page);
+				renderingPageSet.Pages.Add(c1Page);
 			}
 			if (hasPagesLoaded)
 			{
@@ -418,24 +418,24 @@ namespace C1.Report
 				};
 				currentDescriptor.InitUnpaged(layout);
 				currentPageLayout.Columns.Add(currentDescriptor);
-				EmptyDataHandler = currentPageLayout.Top;
-				bottomPosition = EmptyDataHandler;
+				currentY = currentPageLayout.Top;
+				bottomPosition = currentY;
 				maxBottom = currentPageLayout.Top;
 				currentX = currentDescriptor.MarginLeft;
 				currentColumnIndex = 1;
 				ExecuteOnPageScript();
 				currentPageLayout.InitUnpaged(layout);
 				currentDescriptor.InitUnpaged(layout);
-				EmptyDataHandler = currentPageLayout.Top;
+				currentY = currentPageLayout.Top;
 				maxBottom = currentPageLayout.Top;
 				currentX = currentDescriptor.MarginLeft;
 				MoveDataToFirstRecord();
-				bool flag2 = false;
-				bool flag = RenderSectionElement(sections.Header);
+				bool withReportFooter = false;
+				bool withReportHeader = RenderSectionElement(sections.Header);
 				context.LongOperationThrowIfCancelled(0.05);
 				// The report header result decides whether a page header marked NotWithReportHdr
 				// is suppressed.
-				RenderHeaderFooter(sections.PageHeader, layout.PageHeader, flag, flag2);
+				RenderHeaderFooter(sections.PageHeader, layout.PageHeader, withReportHeader, withReportFooter);
 				context.LongOperationThrowIfCancelled(0.1);
 				// With no data, Detail is rendered once so that static content still appears.
 				if (dataHandler == global::EmptyDataHandler.Instance)
@@ -464,8 +464,8 @@ namespace C1.Report
 					}
 				}
 				MoveDataToLastRecord();
-				flag2 = RenderSectionElement(sections.Footer);
-				RenderHeaderFooter(sections.PageFooter, layout.PageFooter, flag, flag2);
+				withReportFooter = RenderSectionElement(sections.Footer);
+				RenderHeaderFooter(sections.PageFooter, layout.PageFooter, withReportHeader, withReportFooter);
 				// The whole flow result is built as one page; deferred actions run only after it
 				// exists.
 				BuildRenderPage();
@@ -482,7 +482,7 @@ namespace C1.Report
 				FinalizeRendering();
 				currentPageLayout = null;
 				currentDescriptor = null;
-				BookmarkState = null;
+				currentGroupArea = null;
 				postRenderSteps = null;
 				defaultStyle = null;
 				groupFooterStyle = null;
@@ -492,38 +492,39 @@ namespace C1.Report
 
 		private bool CanFitDeferredSections(List<DeferredSectionQueue.DeferredSection> items)
 		{
-			double num = 0.0;
-			double num2 = currentPageLayout.Bottom - EmptyDataHandler;
+			double totalHeight = 0.0;
+			double availableHeight = currentPageLayout.Bottom - currentY;
 			int i = 0;
 			while (i < items.Count)
 			{
-				DeferredSectionQueue.DeferredSection a2 = items[i];
-				if (!a2.Visible)
+				DeferredSectionQueue.DeferredSection item = items[i];
+				if (!item.Visible)
 				{
 					i++;
 					continue;
 				}
-				num += a2.Height;
-				if (FC.G(num, num2))
+				totalHeight += item.Height;
+				if (FC.G(totalHeight, availableHeight))
 				{
 					return false;
 				}
 				i++;
-				// Skips ahead to the next item with c set, so the checks below compare the item
+				// Skips ahead to the next visible item, so the checks below compare the item
 				// just added with the following counted item, if there is one.
 				for (; i < items.Count && !items[i].Visible; i++)
 				{
 				}
-				// The last counted item fails only when e is set without f; an earlier one fails
-				// when d or e is set, since more content must still follow it on the same page.
+				// The last counted item fails only when AnySubPrintAtBottom is set without
+				// SubPrintAtBottom; an earlier one fails when PrintAtBottom or AnySubPrintAtBottom is
+				// set, since more content must still follow it on the same page.
 				if (i >= items.Count)
 				{
-					if (a2.AnySubPrintAtBottom && !a2.SubPrintAtBottom)
+					if (item.AnySubPrintAtBottom && !item.SubPrintAtBottom)
 					{
 						return false;
 					}
 				}
-				else if (a2.PrintAtBottom || a2.AnySubPrintAtBottom)
+				else if (item.PrintAtBottom || item.AnySubPrintAtBottom)
 				{
 					return false;
 				}
@@ -560,8 +561,8 @@ namespace C1.Report
 				activeDataSource = null;
 				dataHandler = global::EmptyDataHandler.Instance;
 				groupNodeList = null;
-				LicenseHelper = new ReportDataScope(this);
-				scriptContext.SetDataScope(LicenseHelper);
+				reportDataScope = new ReportDataScope(this);
+				scriptContext.SetDataScope(reportDataScope);
 				ExecuteOnOpenScript();
 			}
 			else
@@ -572,8 +573,8 @@ namespace C1.Report
 					DoOnError(new DataAccessException(string.Format(Strings.DataSourceNotFound, dataSourceName)), true);
 					dataHandler = global::EmptyDataHandler.Instance;
 					groupNodeList = null;
-					LicenseHelper = new ReportDataScope(this);
-					scriptContext.SetDataScope(LicenseHelper);
+					reportDataScope = new ReportDataScope(this);
+					scriptContext.SetDataScope(reportDataScope);
 					ExecuteOnOpenScript();
 				}
 				else
@@ -582,8 +583,8 @@ namespace C1.Report
 					{
 						activeDataSource.Open(openArgument);
 						dataHandler = activeDataSource.DataHandler;
-						LicenseHelper = new ReportDataScope(this);
-						scriptContext.SetDataScope(LicenseHelper);
+						reportDataScope = new ReportDataScope(this);
+						scriptContext.SetDataScope(reportDataScope);
 						ExecuteOnOpenScript();
 						// Grouping errors that are not data errors are wrapped with a grouping
 						// message. The outer catch then reports every failure, falls back to an
@@ -609,8 +610,8 @@ namespace C1.Report
 						DoOnError(new DataAccessException(string.Format(Strings.DataSourceCanNotOpen, dataSourceName, ex.Message), ex), true);
 						dataHandler = global::EmptyDataHandler.Instance;
 						groupNodeList = null;
-						LicenseHelper = new ReportDataScope(this);
-						scriptContext.SetDataScope(LicenseHelper);
+						reportDataScope = new ReportDataScope(this);
+						scriptContext.SetDataScope(reportDataScope);
 					}
 				}
 			}
@@ -635,15 +636,15 @@ namespace C1.Report
 
 		private void PushSectionStack(GroupAreaNode node)
 		{
-			node.Next = BookmarkState;
-			BookmarkState = node;
+			node.Next = currentGroupArea;
+			currentGroupArea = node;
 		}
 
 		private void PopSectionStack()
 		{
-			GroupAreaNode next = BookmarkState.Next;
-			BookmarkState.Next = null;
-			BookmarkState = next;
+			GroupAreaNode next = currentGroupArea.Next;
+			currentGroupArea.Next = null;
+			currentGroupArea = next;
 		}
 
 		private void MoveDataToFirstRecord()
@@ -672,8 +673,8 @@ namespace C1.Report
 
 		/// <summary>
 		/// Ends the current page, or moves to the next column, and sets up a new page. In column
-		/// mode b with nextColumn set, it only moves to the next free column, keeping the page and
-		/// footers. It throws once MaxPages is reached.
+		/// mode Columns with nextColumn set, it only moves to the next free column, keeping the page
+		/// and footers. It throws once MaxPages is reached.
 		/// </summary>
 		private void StartNewPage(bool nextColumn, RenderedBrick brick)
 		{
@@ -681,8 +682,8 @@ namespace C1.Report
 			int pageNo;
 			if (currentPageLayout != null)
 			{
-				double num5;
-				if (currentPageLayout.ColumnCount > 1 && columnMode == LayoutMode.b)
+				double footerTop;
+				if (currentPageLayout.ColumnCount > 1 && columnMode == LayoutMode.Columns)
 				{
 					RenderBottomSections();
 					// A column move resets the top to bottomPosition, the level below full-width
@@ -691,7 +692,7 @@ namespace C1.Report
 					{
 						currentColumnIndex++;
 						currentX += currentPageLayout.ColumnWidth;
-						EmptyDataHandler = bottomPosition;
+						currentY = bottomPosition;
 						RenderRepeatingHeaders(false, brick);
 						for (int i = 0; i < columnSpecs.Count; i++)
 						{
@@ -706,16 +707,16 @@ namespace C1.Report
 					}
 					// For columns, the page footer goes below the tallest column (maxBottom), not
 					// the last one used.
-					num5 = maxBottom;
+					footerTop = maxBottom;
 				}
 				else
 				{
-					num5 = EmptyDataHandler;
+					footerTop = currentY;
 				}
-				RenderPageFooters(num5);
+				RenderPageFooters(footerTop);
 				AddPages(currentPageLayout);
 				OnEndPage(currentPageLayout.Columns[currentPageLayout.Columns.Count - 1].PageNo);
-				if (MaxPages > 0 && pagesHolder.Pages.Count >= MaxPages)
+				if (MaxPages > 0 && renderingPageSet.Pages.Count >= MaxPages)
 				{
 					throw new MaxPagesExceededException();
 				}
@@ -742,8 +743,8 @@ namespace C1.Report
 			};
 			currentDescriptor.Init(layout);
 			currentPageLayout.Columns.Add(currentDescriptor);
-			EmptyDataHandler = currentPageLayout.Top;
-			bottomPosition = EmptyDataHandler;
+			currentY = currentPageLayout.Top;
+			bottomPosition = currentY;
 			maxBottom = currentPageLayout.Top;
 			// Geometry is set up once before the OnPage script and again after it, because the
 			// script may change layout values or page settings.
@@ -752,7 +753,7 @@ namespace C1.Report
 			ExecuteOnPageScript();
 			currentPageLayout.Init(layout);
 			currentDescriptor.Init(layout);
-			EmptyDataHandler = currentPageLayout.Top;
+			currentY = currentPageLayout.Top;
 			maxBottom = currentPageLayout.Top;
 			currentX = currentDescriptor.MarginLeft;
 			if (!hasKeepTogether && (!isLastPage || layout.PageHeader == HdrFtrEnum.AllPages || layout.PageHeader == HdrFtrEnum.NotWithReportHdr))
@@ -760,18 +761,18 @@ namespace C1.Report
 				sections.PageHeader.ComputeLayoutHeight(false, true);
 				if (sections.PageHeader.Visible)
 				{
-					double num4 = sections.PageHeader.RenderHeight;
+					double pageHeaderHeight = sections.PageHeader.RenderHeight;
 					if (BehaviorOptions.AllowHorizontalSplitting)
 					{
-						RenderFooterSection(sections.PageHeader, currentDescriptor.MarginLeft, currentPageLayout.MarginTop, currentDescriptor.PageWidth - currentDescriptor.MarginRight, num4);
+						RenderFooterSection(sections.PageHeader, currentDescriptor.MarginLeft, currentPageLayout.MarginTop, currentDescriptor.PageWidth - currentDescriptor.MarginRight, pageHeaderHeight);
 					}
 					else
 					{
-						RenderFooterSection(sections.PageHeader, currentDescriptor.MarginLeft, currentPageLayout.MarginTop, currentDescriptor.MarginLeft + currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount, num4);
+						RenderFooterSection(sections.PageHeader, currentDescriptor.MarginLeft, currentPageLayout.MarginTop, currentDescriptor.MarginLeft + currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount, pageHeaderHeight);
 					}
-					EmptyDataHandler += num4;
-					bottomPosition = EmptyDataHandler;
-					currentPageLayout.Top += num4;
+					currentY += pageHeaderHeight;
+					bottomPosition = currentY;
+					currentPageLayout.Top += pageHeaderHeight;
 				}
 			}
 			RenderRepeatingHeaders(true, brick);
@@ -779,11 +780,11 @@ namespace C1.Report
 			Section footer = sections.Footer;
 			// The footer visibility script is evaluated in report scope, and the previous scope is
 			// restored afterward.
-			DataScope dataScope = scriptContext.SetDataScope(LicenseHelper);
+			DataScope dataScope = scriptContext.SetDataScope(reportDataScope);
 			pageFooter.ComputeLayoutHeight(false, true);
 			scriptContext.SetDataScope(dataScope);
 			// The page footer height and the repeating report footer height are reserved by
-			// lowering the limits h and i, so body content stops above them.
+			// lowering the limits MaxBottom and Bottom, so body content stops above them.
 			if (pageFooter.Visible && (!hasKeepTogether || layout.PageFooter == HdrFtrEnum.AllPages || layout.PageFooter == HdrFtrEnum.NotWithReportFtr) && (!isLastPage || layout.PageFooter == HdrFtrEnum.AllPages || layout.PageFooter == HdrFtrEnum.NotWithReportHdr))
 			{
 				currentPageLayout.IsLast = true;
@@ -796,8 +797,8 @@ namespace C1.Report
 				currentPageLayout.MaxBottom -= footer.RenderHeight;
 				currentPageLayout.Bottom -= footer.RenderHeight;
 			}
-			// Column sizing kind b reserves its height from both limits, while kind c reserves it
-			// only from h.
+			// Column sizing Collapsed reserves its height from both limits, while Expanded reserves
+			// it only from Bottom.
 			foreach (ColumnSpec current in columnSpecs)
 			{
 				switch (current.Sizing)
@@ -840,8 +841,8 @@ namespace C1.Report
 			sections.PageHeader.ComputeLayoutHeight(false, true);
 			if (sections.PageHeader.Visible)
 			{
-				double num = sections.PageHeader.RenderHeight;
-				RenderFooterSection(sections.PageHeader, currentDescriptor.MarginLeft, currentPageLayout.MarginTop, currentDescriptor.PageWidth - currentDescriptor.MarginRight, num);
+				double pageHeaderHeight = sections.PageHeader.RenderHeight;
+				RenderFooterSection(sections.PageHeader, currentDescriptor.MarginLeft, currentPageLayout.MarginTop, currentDescriptor.PageWidth - currentDescriptor.MarginRight, pageHeaderHeight);
 			}
 		}
 
@@ -861,16 +862,16 @@ namespace C1.Report
 			{
 				return brick.Height;
 			}
-			double num = 0.0;
+			double height = 0.0;
 			for (int i = 0; i < brick.l.Count; i++)
 			{
-				num += brick.l[i].Height;
+				height += brick.l[i].Height;
 				if (brick.l[i].PrintAtPageBottom)
 				{
 					break;
 				}
 			}
-			return num;
+			return height;
 		}
 
 		private void LayoutBricks(RenderedBrick brick, int start, int end, ref double offset)
@@ -891,46 +892,46 @@ namespace C1.Report
 			// to the bottom of the client area when they fit.
 			if (brick.p_a)
 			{
-				double num2 = System.Math.Min(bottom - top, brick.Height);
-				brick.Bounds = new Rect(left, bottom - num2, right - left, num2);
-				double d2 = 0.0;
-				LayoutBricks(brick, 0, brick.l.Count, ref d2);
+				double height = System.Math.Min(bottom - top, brick.Height);
+				brick.Bounds = new Rect(left, bottom - height, right - left, height);
+				double offset = 0.0;
+				LayoutBricks(brick, 0, brick.l.Count, ref offset);
 			}
 			else
 			{
-				double num = 0.0;
-				int num3 = 0;
-				while (num3 < brick.l.Count && !brick.l[num3].PrintAtPageBottom)
+				double topHeight = 0.0;
+				int bottomIndex = 0;
+				while (bottomIndex < brick.l.Count && !brick.l[bottomIndex].PrintAtPageBottom)
 				{
-					num += brick.l[num3].Height;
-					num3++;
+					topHeight += brick.l[bottomIndex].Height;
+					bottomIndex++;
 				}
-				if (num3 >= brick.l.Count)
+				if (bottomIndex >= brick.l.Count)
 				{
 					brick.Bounds = new Rect(left, top, right - left, brick.Height);
-					double d3 = 0.0;
-					LayoutBricks(brick, 0, brick.l.Count, ref d3);
+					double offset = 0.0;
+					LayoutBricks(brick, 0, brick.l.Count, ref offset);
 				}
 				else
 				{
 					brick.Bounds = new Rect(left, top, right - left, bottom - top);
-					double d4 = 0.0;
-					LayoutBricks(brick, 0, num3, ref d4);
+					double offset = 0.0;
+					LayoutBricks(brick, 0, bottomIndex, ref offset);
 					double clientHeight = brick.ClientHeight;
 					// The bottom group moves down only when it is shorter than the space left, and
 					// it never moves up.
-					if (FC.L(brick.l[num3].Height, clientHeight - d4))
+					if (FC.L(brick.l[bottomIndex].Height, clientHeight - offset))
 					{
-						d4 = clientHeight - brick.l[num3].Height;
+						offset = clientHeight - brick.l[bottomIndex].Height;
 					}
-					LayoutBricks(brick, num3, brick.l.Count, ref d4);
+					LayoutBricks(brick, bottomIndex, brick.l.Count, ref offset);
 				}
 			}
 			descriptor.Bricks.Add(brick);
 			RegisterRenderedSection(brick);
 			if (brick.k != SectionTypeEnum.PageFooter && brick.k != SectionTypeEnum.PageHeader)
 			{
-				// After body content is placed, every column spec's e flag is cleared.
+				// After body content is placed, every column spec's Visible flag is cleared.
 				foreach (ColumnSpec spec in columnSpecs)
 				{
 					spec.Visible = false;
@@ -940,7 +941,7 @@ namespace C1.Report
 
 		private void RenderSectionInColumns(RenderedBrick brick)
 		{
-			if (FC.G(GetSectionHeight(brick), currentPageLayout.Bottom - EmptyDataHandler) && !BreakMode)
+			if (FC.G(GetSectionHeight(brick), currentPageLayout.Bottom - currentY) && !BreakMode)
 			{
 				StartNewPage(false, brick);
 			}
@@ -948,12 +949,12 @@ namespace C1.Report
 			brick.j.ApplyStyle((SectionRenderBrick)brick);
 			pageDataScope = CurrentDataScope;
 			bookmarkIndex = dataHandler.GetBookmark();
-			PlaceSection(brick, currentPageLayout.Columns[0], currentX, EmptyDataHandler, currentX + currentPageLayout.ColumnWidth, currentPageLayout.Bottom);
+			PlaceSection(brick, currentPageLayout.Columns[0], currentX, currentY, currentX + currentPageLayout.ColumnWidth, currentPageLayout.Bottom);
 			maxBottom = System.Math.Max(maxBottom, brick.Bottom);
 			if (currentColumnIndex >= currentPageLayout.ColumnCount)
 			{
 				currentColumnIndex = 1;
-				EmptyDataHandler = maxBottom;
+				currentY = maxBottom;
 				currentX = currentPageLayout.Columns[0].MarginLeft;
 				BreakMode = false;
 			}
@@ -966,7 +967,7 @@ namespace C1.Report
 
 		private void PlaceSectionAt(RenderedBrick brick, double top, double bottom)
 		{
-			if (columnMode == LayoutMode.a)
+			if (columnMode == LayoutMode.Normal)
 			{
 				RenderBodySection(brick, top, bottom);
 			}
@@ -975,15 +976,15 @@ namespace C1.Report
 				PlaceSection(brick, currentPageLayout.Columns[0], currentX, top, currentX + currentPageLayout.ColumnWidth, bottom);
 			}
 			// BreakMode is cleared only once content actually moves the top downward.
-			if (FC.G(brick.Bottom, EmptyDataHandler))
+			if (FC.G(brick.Bottom, currentY))
 			{
 				BreakMode = false;
 			}
-			EmptyDataHandler = brick.Bottom;
-			maxBottom = System.Math.Max(maxBottom, EmptyDataHandler);
-			if (columnMode == LayoutMode.a)
+			currentY = brick.Bottom;
+			maxBottom = System.Math.Max(maxBottom, currentY);
+			if (columnMode == LayoutMode.Normal)
 			{
-				bottomPosition = EmptyDataHandler;
+				bottomPosition = currentY;
 			}
 		}
 
@@ -996,21 +997,21 @@ namespace C1.Report
 		{
 			// Keeps the OnPrint script and the bookmark capture to one run per brick, however many
 			// pieces the brick is split into.
-			bool flag = true;
+			bool isFirstPiece = true;
 			SplitContext splitContext = new SplitContext(this);
 			SplitPositionBase splitPositionBase;
 			while (true)
 			{
-				double num = currentPageLayout.Bottom - EmptyDataHandler;
+				double availableHeight = currentPageLayout.Bottom - currentY;
 				// Explicit breaks that fall inside the remaining room are tried first, in order,
 				// and the first one that gives a split position wins.
-				if (breaksList.Count > 0 && FC.LEQ(breaksList[0].Position, num))
+				if (breaksList.Count > 0 && FC.LEQ(breaksList[0].Position, availableHeight))
 				{
 					int i = 0;
 					splitPositionBase = null;
-					for (; i < breaksList.Count && FC.LEQ(breaksList[i].Position, num); i++)
+					for (; i < breaksList.Count && FC.LEQ(breaksList[i].Position, availableHeight); i++)
 					{
-						splitPositionBase = brick.VFindSplitPosition(new RequestedSplitPosition(breaksList[i], num - breaksList[i].Position), splitContext);
+						splitPositionBase = brick.VFindSplitPosition(new RequestedSplitPosition(breaksList[i], availableHeight - breaksList[i].Position), splitContext);
 						if (splitPositionBase != null)
 						{
 							break;
@@ -1018,16 +1019,16 @@ namespace C1.Report
 					}
 					if (splitPositionBase != null)
 					{
-						if (flag)
+						if (isFirstPiece)
 						{
 							ExecuteOnPrintScript(brick.j);
 							brick.j.ApplyStyle((SectionRenderBrick)brick);
-							flag = false;
+							isFirstPiece = false;
 							pageDataScope = CurrentDataScope;
 							bookmarkIndex = dataHandler.GetBookmark();
 						}
-						RenderedBrick a2 = (RenderedBrick)brick.VSplit(splitPositionBase);
-						PlaceSectionAt(a2, EmptyDataHandler, currentPageLayout.Bottom);
+						RenderedBrick piece = (RenderedBrick)brick.VSplit(splitPositionBase);
+						PlaceSectionAt(piece, currentY, currentPageLayout.Bottom);
 						// A column break moves to the next column, while a page break starts a new
 						// page. The break list is then rebuilt against what is left of the brick,
 						// because positions are relative to its top.
@@ -1040,52 +1041,52 @@ namespace C1.Report
 					// When the last usable break lands exactly on the available height and nothing
 					// split, the brick fits only if a fresh page or column was just begun;
 					// otherwise a new one is begun and the loop tries again.
-					if (FC.EQ(breaksList[i - 1].Position, num))
+					if (FC.EQ(breaksList[i - 1].Position, availableHeight))
 					{
 						if (BreakMode)
 						{
-							if (flag)
+							if (isFirstPiece)
 							{
 								ExecuteOnPrintScript(brick.j);
 								brick.j.ApplyStyle((SectionRenderBrick)brick);
-								flag = false;
+								isFirstPiece = false;
 								pageDataScope = CurrentDataScope;
 								bookmarkIndex = dataHandler.GetBookmark();
 							}
-							PlaceSectionAt(brick, EmptyDataHandler, currentPageLayout.Bottom);
+							PlaceSectionAt(brick, currentY, currentPageLayout.Bottom);
 							return;
 						}
 						StartNewPage(true, brick);
 						continue;
 					}
 				}
-				if (brick.m_b(num))
+				if (brick.m_b(availableHeight))
 				{
-					if (flag)
+					if (isFirstPiece)
 					{
 						ExecuteOnPrintScript(brick.j);
 						brick.j.ApplyStyle((SectionRenderBrick)brick);
-						flag = false;
+						isFirstPiece = false;
 						pageDataScope = CurrentDataScope;
 						bookmarkIndex = dataHandler.GetBookmark();
 					}
-					PlaceSectionAt(brick, EmptyDataHandler, currentPageLayout.Bottom);
+					PlaceSectionAt(brick, currentY, currentPageLayout.Bottom);
 					return;
 				}
 				// With no explicit break, the brick is split at the available height.
-				splitPositionBase = brick.VFindSplitPosition(new RequestedSplitPosition(num, 0.0), splitContext);
+				splitPositionBase = brick.VFindSplitPosition(new RequestedSplitPosition(availableHeight, 0.0), splitContext);
 				if (splitPositionBase != null)
 				{
-					if (flag)
+					if (isFirstPiece)
 					{
 						ExecuteOnPrintScript(brick.j);
 						brick.j.ApplyStyle((SectionRenderBrick)brick);
-						flag = false;
+						isFirstPiece = false;
 						pageDataScope = CurrentDataScope;
 						bookmarkIndex = dataHandler.GetBookmark();
 					}
-					RenderedBrick a3 = (RenderedBrick)brick.VSplit(splitPositionBase);
-					PlaceSectionAt(a3, EmptyDataHandler, currentPageLayout.Bottom);
+					RenderedBrick piece = (RenderedBrick)brick.VSplit(splitPositionBase);
+					PlaceSectionAt(piece, currentY, currentPageLayout.Bottom);
 					StartNewPage(true, brick);
 					breaksList.Clear();
 					brick.VBuildBreaks(this, breaksList, brick.Height, 0.0, 0.0, brick.Height);
@@ -1113,15 +1114,15 @@ namespace C1.Report
 					StartNewPage(true, brick);
 				}
 			}
-			if (flag)
+			if (isFirstPiece)
 			{
 				ExecuteOnPrintScript(brick.j);
 				brick.j.ApplyStyle((SectionRenderBrick)brick);
-				flag = false;
+				isFirstPiece = false;
 				pageDataScope = CurrentDataScope;
 				bookmarkIndex = dataHandler.GetBookmark();
 			}
-			PlaceSectionAt(brick, EmptyDataHandler, currentPageLayout.Bottom);
+			PlaceSectionAt(brick, currentY, currentPageLayout.Bottom);
 		}
 
 		private bool RenderSectionLayout(RenderedBrick brick)
@@ -1129,7 +1130,7 @@ namespace C1.Report
 			formatter.m_g(brick);
 			if (currentPageLayout.ColumnCount > 1 && columnMode != brick.m)
 			{
-				EmptyDataHandler = maxBottom;
+				currentY = maxBottom;
 				currentX = currentPageLayout.Columns[0].MarginLeft;
 				columnMode = brick.m;
 				currentColumnIndex = 1;
@@ -1167,7 +1168,7 @@ namespace C1.Report
 			}
 			// Snaking columns in multi-column layouts place each section whole into the next
 			// column slot and never split it.
-			if (columnMode == LayoutMode.c && layout.Columns > 1)
+			if (columnMode == PageColumnMode.PageBreak && layout.Columns > 1)
 			{
 				RenderSectionInColumns(brick);
 			}

@@ -261,7 +261,7 @@ namespace C1.Report
 			// columns and offset 7, it skips 2 rows of detail height and starts in column 2.
 			int newOffset = this.LabelOffset / Layout.Columns;
 			currentColumnIndex = (this.LabelOffset % Layout.Columns) + 1;
-			EmptyDataHandler   += this.Sections.Detail.Height * newOffset;
+			currentY   += this.Sections.Detail.Height * newOffset;
 			currentX           += this.Layout.Width * (currentColumnIndex - 1);
 			this.BreakMode      = (newOffset <= 0);
 			columnMode          = LayoutMode.Columns;
@@ -313,7 +313,7 @@ namespace C1.Report
 							double renderHeight = pageHeaderSection.RenderHeight;
 							// When the header does not fit in the first segment's remaining space,
 							// the page header is dropped for every segment on this page.
-							if (iSegment == 0 && FC.L(currentPageLayout.Bottom - EmptyDataHandler, renderHeight))
+							if (iSegment == 0 && FC.L(currentPageLayout.Bottom - currentY, renderHeight))
 							{
 								pageHeaderRendered = false;
 								break; // break for segment loop
@@ -321,14 +321,14 @@ namespace C1.Report
 
 							if (BehaviorOptions.AllowHorizontalSplitting)
 							{
-								RenderFooterSection(pageHeaderSection, currentDescriptor.MarginLeft, EmptyDataHandler,
-									currentDescriptor.PageWidth - currentDescriptor.MarginRight, EmptyDataHandler + renderHeight);
+								RenderFooterSection(pageHeaderSection, currentDescriptor.MarginLeft, currentY,
+									currentDescriptor.PageWidth - currentDescriptor.MarginRight, currentY + renderHeight);
 							}
 							else
 							{
 								RenderFooterSection(pageHeaderSection,
-									currentDescriptor.MarginLeft, EmptyDataHandler,
-									currentDescriptor.MarginLeft + (currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount), EmptyDataHandler + renderHeight);
+									currentDescriptor.MarginLeft, currentY,
+									currentDescriptor.MarginLeft + (currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount), currentY + renderHeight);
 							}
 							maxRenderHeight = Math.Max(maxRenderHeight, renderHeight);
 						}
@@ -337,9 +337,9 @@ namespace C1.Report
 					{
 						// The tallest header across all segments sets the common body start, so
 						// the segments stay aligned.
-						EmptyDataHandler += maxRenderHeight;
-						bottomPosition = EmptyDataHandler;
-						maxBottom = EmptyDataHandler;
+						currentY += maxRenderHeight;
+						bottomPosition = currentY;
+						maxBottom = currentY;
 						currentPageLayout.Top += maxRenderHeight;
 					}
 				}
@@ -383,7 +383,7 @@ namespace C1.Report
 					isLastPage = false;
 				}
 
-				RenderPageFooters(EmptyDataHandler);
+				RenderPageFooters(currentY);
 				AddPages(currentPageLayout);
 				OnEndPage(currentPageLayout.Columns[currentPageLayout.Columns.Count - 1].PageNo);
 
@@ -414,7 +414,7 @@ namespace C1.Report
 				pendingBreaks = null;
 				columnSpecs = null;
 				postRenderSteps = null;
-				BookmarkState = null;
+				currentGroupArea = null;
 				defaultStyle = null;
 				groupFooterStyle = null;
 				detailStyle = null;
@@ -435,7 +435,7 @@ namespace C1.Report
 					context.Bricks.Add(brick);
 					if (context.Bricks.Count >= Layout.Columns)
 					{
-						RenderItem.AddBrick(BrickLayout.CombineColumns(context.Bricks, Layout.Width));
+						brickSink.AddBrick(BrickLayout.CombineColumns(context.Bricks, Layout.Width));
 						context.Position++;
 						context.Bricks = new BrickCollection<RenderedBrick>();
 					}
@@ -446,11 +446,11 @@ namespace C1.Report
 					// output order is preserved.
 					if (context.Bricks.Count > 0)
 					{
-						RenderItem.AddBrick(BrickLayout.CombineColumns(context.Bricks, Layout.Width));
+						brickSink.AddBrick(BrickLayout.CombineColumns(context.Bricks, Layout.Width));
 						context.Position++;
 						context.Bricks = new BrickCollection<RenderedBrick>();
 					}
-					RenderItem.AddBrick(brick);
+					brickSink.AddBrick(brick);
 					context.Position++;
 				}
 				// Every open group block is extended to the current brick count. Nested groups
@@ -636,7 +636,7 @@ namespace C1.Report
 		{
 			// A report already attached to a render target answers from its live data handler and
 			// does not reopen the source.
-			if (RenderItem != null)
+			if (brickSink != null)
 			{
 				return dataHandler != null && !dataHandler.Empty;
 			}
@@ -713,7 +713,7 @@ namespace C1.Report
 				// would be dropped.
 				if (renderContext.Bricks.Count > 0)
 				{
-					RenderItem.AddBrick(BrickLayout.CombineColumns(renderContext.Bricks, Layout.Width));
+					brickSink.AddBrick(BrickLayout.CombineColumns(renderContext.Bricks, Layout.Width));
 				}
 			}
 			finally
@@ -722,7 +722,7 @@ namespace C1.Report
 				scriptEngine.Reset();
 				scriptContext.Reset();
 				CloseDataSource();
-				BookmarkState = null;
+				currentGroupArea = null;
 				foreach (Section section in sections)
 				{
 					section.AfterRender();
@@ -787,7 +787,7 @@ namespace C1.Report
 
 		internal GroupAreaNode CurrentSectionBinding
 		{
-			get { return BookmarkState; }
+			get { return currentGroupArea; }
 		}
 
 		internal DataHandler ActiveDataHandler
@@ -812,34 +812,34 @@ namespace C1.Report
 
 		internal List<C1Page> MasterPages
 		{
-			get { return MasterReport?.pagesHolder?.Pages; }
+			get { return MasterReport?.renderingPageSet?.Pages; }
 		}
 
 		protected override List<C1Page> Pages
 		{
-			get { return MasterReport.footerHolder.Pages; }
+			get { return MasterReport.loadedPageSet.Pages; }
 		}
 
 		public C1Document RenderDocument
 		{
-			get { return MasterReport?.pagesHolder?.Document; }
+			get { return MasterReport?.renderingPageSet?.Document; }
 		}
 
 		public FlexReport MasterReport
 		{
-			// Walks up through RenderItem parents until it reaches a report with no RenderItem.
+			// Walks up through brickSink parents until it reaches a report with no brickSink.
 			get
 			{
-				if (RenderItem == null)
+				if (brickSink == null)
 					return this;
-				return RenderItem.ParentReport.MasterReport;
+				return brickSink.ParentReport.MasterReport;
 			}
 		}
 
 		internal IBrickSink RenderTracker
 		{
-			get { return RenderItem; }
-			set { RenderItem = value; }
+			get { return brickSink; }
+			set { brickSink = value; }
 		}
 
 		internal static bool IsVersionValid()
@@ -886,13 +886,13 @@ namespace C1.Report
 		internal void RunGlobalScripts()
 		{
 			OnStartReport();
-			scriptContext.Execute(new Script(subtitleTextValue, c_ScriptNameGlobalScripts, true), true);
+			scriptContext.Execute(new Script(globalScriptsValue, c_ScriptNameGlobalScripts, true), true);
 		}
 
 		internal void CloseReportScripts()
 		{
 			OnEndReport();
-			scriptContext.Execute(footerTextValue, c_ScriptNameOnClose, true);
+			scriptContext.Execute(onCloseValue, c_ScriptNameOnClose, true);
 		}
 
 		internal void ExecuteOnPrintScript(Section section)
@@ -952,13 +952,13 @@ namespace C1.Report
 			// only non-fatal errors are absorbed.
 			if (!OnReportError(currentDescriptor == null ? 0 : currentDescriptor.PageNo, exception, fatal))
 				throw exception;
-			scriptContext.Execute(titleTextValue, c_ScriptNameReportOnError, false);
+			scriptContext.Execute(onErrorValue, c_ScriptNameReportOnError, false);
 		}
 
 		internal void NotifyNoReportData()
 		{
 			OnNoReportData();
-			scriptContext.Execute(pageHeaderTextValue, c_ScriptNameReportOnNoData, true);
+			scriptContext.Execute(onNoDataValue, c_ScriptNameReportOnNoData, true);
 		}
 
 		public override bool OnLongOperation(double complete, bool canCancel)
@@ -1047,10 +1047,10 @@ namespace C1.Report
 				return;
 			// The dirty flag on the shared page holder is set under the same lock that page
 			// readers use.
-			lock (IReportContainer)
+			lock (renderLock)
 			{
-				if(footerHolder != null)
-					footerHolder.IsNew = true;
+				if(loadedPageSet != null)
+					loadedPageSet.IsNew = true;
 			}
 			Dirty = true;
 			if (ReportDefinitionChanged != null)
@@ -1069,7 +1069,7 @@ namespace C1.Report
 			scriptEngine    = CreateScriptEngine();
 			scriptContext   = new ReportScriptContext(this);
 
-			IReportContainer = new object();
+			renderLock = new object();
 			fields          = new FieldCollection2(this);
 			sections        = new SectionCollection(this);
 			groups          = new GroupCollection(this);
@@ -1084,11 +1084,11 @@ namespace C1.Report
 			overlayValue    = new Watermark(this);
 			reportInfo      = new ReportInfo();
 			reportInfo.PropertyChanged += OnRightToLeftPropertyChanged;
-			ReportStateInfo = new RenderedPageSet(CreateDocument());
-			DataScopeRestorer = new RenderedPageSet(CreateDocument());
-			showHeaders     = true;
-			isDirty         = false;
-			showFooters     = true;
+			paginatedPageSet = new RenderedPageSet(CreateDocument());
+			unpaginatedPageSet = new RenderedPageSet(CreateDocument());
+			doEventsValue     = true;
+			exposeScriptObjectsValue         = false;
+			ignoreScriptErrorsValue     = true;
 			// One section pair is created per existing group, so sections and groups stay in step.
 			sections.AddGroupSections(groups.Count);
 		}
@@ -1172,10 +1172,10 @@ namespace C1.Report
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		protected override C1BookmarkPosition InternalGetLinkTargetPosition(C1LinkTargetBase linkTarget, IExecutionContext context)
 		{
-			lock (IReportContainer)
+			lock (renderLock)
 			{
-				// Rendered pages are preferred, and footerHolder is used when none exist.
-				var doc = (pagesHolder != null) ? pagesHolder : footerHolder;
+				// Rendered pages are preferred, and loadedPageSet is used when none exist.
+				var doc = (renderingPageSet != null) ? renderingPageSet : loadedPageSet;
 				var lt = linkTarget as C1LinkTarget;
 				if (lt != null)
 					return FindBookmarkPosition(doc, lt.Bookmark);
@@ -1187,9 +1187,9 @@ namespace C1.Report
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		protected override C1Page InternalGetPage(int pageIndex, IExecutionContext context)
 		{
-			lock (IReportContainer)
+			lock (renderLock)
 			{
-				var doc = footerHolder;
+				var doc = loadedPageSet;
 				// A null holder yields null. An index outside the page list throws.
 				return doc == null ? null : doc.Pages[pageIndex];
 			}
