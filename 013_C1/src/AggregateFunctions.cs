@@ -243,7 +243,7 @@ internal abstract class AggregateFunctionBase
     if (Descriptor.HasArgument)
       return GetAggregate(context, arg1, arg2, arg4, arg3);
     else
-      return GetAggregate(context, arg1, null, arg3, arg2);
+      return GetAggregate(context, arg1, null, arg2, arg3);
   }
 
   /// <summary>
