@@ -27,18 +27,13 @@ class WeightedAverageFunction : AggregateFunctionBase
                 { bLeftOk = true; }
                 double dbl2;
                 if (ScriptEngine.TryToDbl(v2, context.Culture, false, out dbl2))
-                {
-                    bRightOk = true;
-                    // The weight is added to the denominator even when the value in that row is
-                    // not numeric. Such rows therefore lower the result without adding to the
-                    // numerator.
-                    denom += dbl2;
-                }
+                { bRightOk = true; }
 
                 if (bLeftOk && bRightOk)
                 {
                     n++;
                     num += dbl1 * dbl2;
+                    denom += dbl2;
                 }
             }
 
