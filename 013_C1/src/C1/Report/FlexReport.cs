@@ -813,10 +813,10 @@ namespace C1.Report
                         continue;
                     }
                     // A break exactly at the available width means the rest fits, so it is placed
-                    // between the body top and bottom instead of y0 and y1.
+                    // between y0 and y1.
                     if (FC.EQ(pendingBreaks[j - 1].Position, pos))
                     {
-                        PlaceSection(row, currentDescriptor, currentDescriptor.MarginLeft, currentPageLayout.Top, currentDescriptor.PageWidth - currentDescriptor.MarginRight, currentPageLayout.Bottom);
+                        PlaceSection(row, currentDescriptor, currentDescriptor.MarginLeft, y0, currentDescriptor.PageWidth - currentDescriptor.MarginRight, y1);
                         placed = true;
                         break;
                     }
