@@ -162,11 +162,11 @@ namespace Prisarix.Core.Migrations
             // TblMainPara is the only table here whose integer key has no value-generation
             // annotation. The database never fills ID in, so every row needs its ID set
             // explicitly. An entity left at the CLR default is written with ID 0, and a second
-            // such insert fails on PK_TblMainPara. SJW is flagged as a row version, so EF Core
-            // treats it as a concurrency token that it never writes itself. Its loaded value goes
-            // into the WHERE clause of every UPDATE and DELETE. If the stored SJW no longer
-            // matches, SaveChanges throws DbUpdateConcurrencyException instead of overwriting the
-            // row. ExtraInfo is NOT NULL in this table, so a row cannot be inserted without an
+            // such insert fails on PK_TblMainPara. SJW is the row version on PostgreSQL's xmin
+            // system column, which Npgsql does not create and the server changes on every write;
+            // EF Core never writes it itself. Its loaded value goes into the WHERE clause of every
+            // UPDATE and DELETE. If the stored SJW no longer matches, SaveChanges throws
+            // DbUpdateConcurrencyException instead of overwriting the row. ExtraInfo is NOT NULL in this table, so a row cannot be inserted without an
             // InfoExtra object. Because the column is jsonb, PostgreSQL parses the document on
             // write and does not keep key order or duplicate keys. Stored documents keep the shape
             // they were written with, and changing the members of InfoExtra does not rewrite
@@ -225,7 +225,7 @@ namespace Prisarix.Core.Migrations
                     QXMM = table.Column<int>(type: "integer", nullable: false),
                     ZYR = table.Column<int>(type: "integer", nullable: false),
                     GLR = table.Column<int>(type: "integer", nullable: false),
-                    SJW = table.Column<uint>(type: "xid", rowVersion: true, nullable: false),
+                    SJW = table.Column<uint>(name: "xmin", type: "xid", rowVersion: true, nullable: false),
                     ExtraInfo = table.Column<Prisarix.Core.Entity.InfoExtra>(type: "jsonb", nullable: false),
                     CreateId = table.Column<int>(type: "integer", nullable: false),
                     ModifyId = table.Column<int>(type: "integer", nullable: true),
@@ -576,7 +576,7 @@ namespace Prisarix.Core.Migrations
                     Type = table.Column<int>(type: "integer", nullable: false),
                     DTUpdate = table.Column<DateTime>(type: "timestamp with time zone", nullable: false),
                     State = table.Column<int>(type: "integer", nullable: false),
-                    SJW = table.Column<uint>(type: "xid", rowVersion: true, nullable: false),
+                    SJW = table.Column<uint>(name: "xmin", type: "xid", rowVersion: true, nullable: false),
                     ExtraInfo = table.Column<Prisarix.Core.Entity.InfoExtra>(type: "jsonb", nullable: true),
                     CreateId = table.Column<int>(type: "integer", nullable: false),
                     ModifyId = table.Column<int>(type: "integer", nullable: true),
