@@ -98,7 +98,7 @@ namespace Prisarix
         {
             // option 1 はConnectionCoreで使用
             // option 2 & 3はEntityConfigurationで使用
-            string sthread = "<<置き換え>>;trustservercertificate=True;application name=\"Microsoft SQL Server Data Tools, SQL Server Object Explorer\"";
+            string sthread = "<<置き換え>>;application name=\"Microsoft SQL Server Data Tools, SQL Server Object Explorer\"";
             string sthread2 = @"metadata=res://*/PrisarixDBModel.csdl|res://*/PrisarixDBModel.ssdl|res://*/PrisarixDBModel.msl;provider=System.Data.SqlClient;provider connection string='<<置き換えString2>>'";
             
             // ソースコードで「;MultipleActiveResultSets=False」を追記するとうまくいくため。
