@@ -61,6 +61,16 @@ internal class BinarySchedulePersister : SchedulePersisterBase
                     string.Format("{0}, {1}", typeName, assemblyName));
             }
 
+            // Only the schedule's own types, its brush, the Guid of their ids and the appointment
+            // list are read; any other type the stream names is refused (null would let the
+            // formatter resolve it itself).
+            if (typeToDeserialize == null || (typeToDeserialize.Assembly != Assembly.GetExecutingAssembly()
+                && typeToDeserialize != C1BrushFactory.C1BrushType && typeToDeserialize != typeof(Guid)
+                && typeToDeserialize != typeof(List<Appointment>)))
+            {
+                throw new SerializationException(string.Format("The type {0} is not part of a schedule.", typeName));
+            }
+
             return typeToDeserialize;
         }
     }
