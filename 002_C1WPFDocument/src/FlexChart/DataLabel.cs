@@ -64,7 +64,7 @@ namespace C1.WPF.Document.FlexChart
         }
 
 		/// <summary>
-		/// These settings have no public property and the inherited AssignFrom does not copy them,
+		/// These settings have no public property and AssignFrom does not copy them,
 		/// so a copy keeps its own values.
 		/// </summary>
 		LabelOverlapping overlapping;
@@ -121,6 +121,18 @@ namespace C1.WPF.Document.FlexChart
 		}
 
 		#region ICloneable
+		/// <summary>
+		/// Copies the properties of the specified object to this object.
+		/// </summary>
+		/// <param name="source">The source object.</param>
+		public override void AssignFrom(object source)
+		{
+			base.AssignFrom(source);
+			var dl = source as DataLabel;
+			if (dl != null)
+				Position = dl.Position;
+		}
+
 		/// <summary>
 		/// Creates a new instance of the object that is the same type as the current instance.
 		/// </summary>
