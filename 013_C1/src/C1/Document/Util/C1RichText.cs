@@ -148,16 +148,16 @@ namespace C1.Document.Util
 
 			if (!double.IsInfinity(height))
 			{
-				// The reported height is clipped to the available height. AllCharsFitted turns
-				// false only when the content is taller than that height.
+				// Content taller than the available height is clipped to it, and AllCharsFitted
+				// turns false.
 				if (measuredSize.Height > (float)height)
 				{
 					allCharsFitted = false;
+					measuredSize.Height = (float)height;
 				}
-				measuredSize.Height = (float)height;
 			}
 
-			// This count is the clipped height converted to pixels.
+			// This count is the (clipped) height converted to pixels.
 			fittedCharsCount = (int)C1.Document.Unit.Convert(measuredSize.Height, UnitTypeEnum.Twips, UnitTypeEnum.Pixel);
 		}
 
