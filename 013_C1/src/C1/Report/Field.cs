@@ -2204,9 +2204,9 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
         qrCode.Mask = Legacy.Utils.ReadEnum<QRCodeMask>(node, "Mask", qrCode.Mask);
         qrCode.Connection = Legacy.Utils.ReadBool(node, "Connection", qrCode.Connection);
         qrCode.ConnectionNumber = Legacy.Utils.ReadInt(node, "ConnectionNumber", qrCode.ConnectionNumber);
-        // The code page is read from the same ConnectionNumber attribute as the line above. When
-        // the attribute is missing, the current encoding is kept.
-        int ienc = Legacy.Utils.ReadInt(node, "ConnectionNumber", qrCode.Encoding.CodePage);
+        // The code page is read from the Encoding entry. When the entry is missing, the current
+        // encoding is kept.
+        int ienc = Legacy.Utils.ReadInt(node, "Encoding", qrCode.Encoding.CodePage);
         qrCode.Encoding = System.Text.Encoding.GetEncoding(ienc);
     }
 
