@@ -57,9 +57,8 @@ namespace C1.Report.FlexChart
         /// <summary>Creates a copy of this instance.</summary>
         public override object CreateSame()
         {
-            // Passes a null chart field; whether the base constructor accepts null is decided
-            // there.
-            return new DataLabel(null);
+            // The base constructor reads the field's font, so the owning field is passed.
+            return new DataLabel(Owner as FlexChartField);
         }
 
         /// <summary>
