@@ -1109,12 +1109,13 @@ namespace Prisarix.Search
             {
                 case ComparisonTypes.Equal:
                     // Category ids 0 and 1 are both treated as the standard category, which a null
-                    // column also stands for, so Equal becomes "x.CId == null || x.CId == 1" and
+                    // column also stands for, so Equal becomes "(x.CId == null || x.CId == 1)",
+                    // in parentheses so that a condition joined to it by And applies to both, and
                     // NotEqual becomes "x.CId != null && x.CId != 1".
                     if (rightString == "0" || rightString == "1")
                     {
                         //0, 1は、「標準」のことなので、nullでもそのように扱いたいから、こう書く。結果は同じ。
-                        leftOperatorRightString = leftLeftString + leftString + $" == null || " + leftString + $" == 1";
+                        leftOperatorRightString = leftLeftString + "(" + leftString + $" == null || " + leftString + $" == 1)";
                     }
                     else
                     {

@@ -145,4 +145,47 @@ public class SearchManagerTests
 
         Assert.Contains("x.Text1.Contains(\"株式会社\\\"山田\\\"\")", log);
     }
+
+    /// <summary>
+    /// 分類1 equal to the standard category, joined by And to 氏名 equals 山田: the standard
+    /// category's two alternatives stay together, so a 佐藤 of the standard category is not found.
+    /// </summary>
+    [Fact]
+    public void A_standard_category_joined_by_and_keeps_the_other_condition()
+    {
+        var container = new Container();
+        container.Register<PeriodMain>(Reuse.Singleton);
+        container.RegisterInstance<IDialogService>(null);
+        container.RegisterInstance<ConditionHelper>(null);
+        ContainerLocator.Container = container;
+        var text1 = new Term { Id = 1, InfoType = InfoTypes.A, Name = TermNames.Text1, TermType = TermTypes.Text };
+        var category1 = new Term { Id = 201, InfoType = InfoTypes.A, Name = TermNames.Category1, TermType = TermTypes.Category };
+        List<ConditionItemEx> conditions =
+        [
+            new ConditionItemEx((ConditionMain)null)
+            {
+                No = 1, IsFirstExpression = true, RootInfoType = InfoTypes.A, TgtInfoType = InfoTypes.A,
+                SearchRelationType = SearchRelationTypes.None, Term = text1, TermId = text1.Id,
+                TextComparisonType = ComparisonTypes.Equal, ParameterText = "山田",
+            },
+            new ConditionItemEx((ConditionMain)null)
+            {
+                No = 2, RootInfoType = InfoTypes.A, TgtInfoType = InfoTypes.A, ParameterAndOrType = ComparisonTypes.And,
+                SearchRelationType = SearchRelationTypes.None, Term = category1, TermId = category1.Id,
+                CategoryComparisonType = ComparisonTypes.Equal, CategoryId = 1,
+            },
+        ];
+
+        var log = "";
+        try
+        {
+            new SearchManager().ExecuteSearch(new ConditionRoot { Title = "山田" }, conditions, ref log);
+        }
+        catch (Exception)
+        {
+            // Without a database the script fails when it runs; the code it ran is logged first.
+        }
+
+        Assert.Contains("x => x.Text1.Equals(\"山田\") && (x.Category1Id == null || x.Category1Id == 1))", log);
+    }
 }
