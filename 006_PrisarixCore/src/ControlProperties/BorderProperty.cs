@@ -111,10 +111,9 @@ namespace Prisarix.Core.ControlProperties
             get => _heightS; 
             set {
                 _heightS = value;
-                // Throws on null or on text that is not a number, so a saved null HeightS fails
-                // the load. Sizes are written in the invariant culture, so 32.5 is stored as
-                // "32.5" and reads back the same under any culture, as does text written before
-                // under the current culture.
+                // Null reads as 0; text that is not a number throws, and fails the load. Sizes are
+                // written in the invariant culture, so 32.5 is stored as "32.5" and reads back the
+                // same under any culture, as does text written before under the current culture.
                 _height = PropertyUtils.ParseSize(value);
             }
         }

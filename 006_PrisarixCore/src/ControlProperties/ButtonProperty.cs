@@ -107,8 +107,8 @@ namespace Prisarix.Core.ControlProperties
             get => _fontSizeS; 
             set {
                 _fontSizeS = value;
-                // Throws on null or non-numeric text. There is no empty-text fallback as in
-                // IconHeightS, so a saved null or "" fails the load.
+                // Throws on non-numeric text. There is no empty-text fallback as in IconHeightS,
+                // so a saved "" fails the load; null reads as 0.
                 _fontSize = PropertyUtils.ParseSize(value);
             }
         }

@@ -104,7 +104,7 @@ namespace Prisarix.Core.ControlProperties
             get => _fontSizeS; 
             set {
                 _fontSizeS = value;
-                // Throws on null or non-numeric text, so a saved null FontSizeS fails the load.
+                // Null reads as 0; non-numeric text throws, so a saved "" fails the load.
                 // Sizes are written in the invariant culture; text that the current culture wrote
                 // before still reads.
                 _fontSize = PropertyUtils.ParseSize(value);

@@ -135,7 +135,7 @@ namespace Prisarix.Core.ControlProperties
             get => _heightS; 
             set {
                 _heightS = value;
-                // Throws on null or non-numeric text, so a saved null HeightS fails the load.
+                // Null reads as 0; non-numeric text throws, so a saved "" fails the load.
                 // Written in the invariant culture; text that the current culture wrote before
                 // still reads.
                 _height = PropertyUtils.ParseSize(value);

@@ -177,9 +177,9 @@ namespace Prisarix.Core.ControlProperties
             set
             {
                 _heightS = value;
-                // A null, empty or non-numeric string throws here, as ArgumentNullException or
-                // FormatException. A stored HeightS must therefore hold a number or the NaN or
-                // infinity text. The null-forgiving operator only silences the compiler.
+                // An empty or non-numeric string throws here, as FormatException; null reads as 0.
+                // A stored HeightS must therefore hold a number, the NaN or infinity text, or null.
+                // The null-forgiving operator only silences the compiler.
                 _height = PropertyUtils.ParseSize(value!);
             }
         }

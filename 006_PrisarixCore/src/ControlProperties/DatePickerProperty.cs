@@ -161,8 +161,8 @@ public class DatePickerProperty : NotifyBase
         set
         {
             _fontSizeS = value;
-            // double.Parse throws on null, empty or non-numeric text, and a failed parse still
-            // leaves the new text stored. Text written before under the current culture still reads.
+            // The parse throws on empty or non-numeric text (null reads as 0), and a failed parse
+            // still leaves the new text stored. Text written before under the current culture still reads.
             _fontSize = PropertyUtils.ParseSize(value);
         }
     }

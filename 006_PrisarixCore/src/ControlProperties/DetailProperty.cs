@@ -111,8 +111,8 @@ public class DetailProperty : NotifyBase
         set
         {
             _fontSizeS = value;
-            // double.Parse throws on null or non-numeric text, and by then the text has already
-            // been replaced. Parsing tries the invariant culture first, then the current culture.
+            // The parse throws on non-numeric text (null reads as 0), and by then the text has
+            // already been replaced. Parsing tries the invariant culture first, then the current culture.
             _fontSize = PropertyUtils.ParseSize(value);
         }
     }

@@ -150,8 +150,8 @@ namespace Prisarix.Core.ControlProperties
         /// Each double with an S twin follows this pattern. Setting the double writes its
         /// invariant-culture text into the twin, and setting the twin parses it back through
         /// PropertyUtils.ParseSize, which also reads text written before under the current culture.
-        /// A null, empty or non-numeric twin makes the parse throw, so a twin cannot be cleared,
-        /// only replaced by another number.
+        /// An empty or non-numeric twin makes the parse throw and a null one reads as 0, so a twin
+        /// cannot be cleared, only replaced by another number.
         /// </summary>
         private double _columnHeaderFontSize;
         private string _columnHeaderFontSizeS;

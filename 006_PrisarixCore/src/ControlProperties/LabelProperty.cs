@@ -76,7 +76,7 @@ namespace Prisarix.Core.ControlProperties
         [JsonIgnore]
         public double FontSize { get { return _fontSize; } set { _fontSize = value; _fontSizeS = value.ToString(CultureInfo.InvariantCulture); } }
         /// <summary>
-        /// The parse throws on null or empty text. FontSizeS holds a number written in the
+        /// The parse throws on empty text; null reads as 0. FontSizeS holds a number written in the
         /// invariant culture, or one that the current culture wrote before.
         /// </summary>
         public string FontSizeS { get { return _fontSizeS; } set { _fontSizeS = value; _fontSize = PropertyUtils.ParseSize(value); } }
