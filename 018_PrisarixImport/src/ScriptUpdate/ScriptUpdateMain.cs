@@ -118,19 +118,20 @@ namespace Prisarix.Import.ScriptUpdate
 
             var infoType = InfoGridModel.Type;
             // Each record gets its own context and SaveChanges, so a failure on one record shows a
-            // dialog and the loop goes on; records saved before it stay saved.
+            // dialog and the loop goes on; records saved before it stay saved. A script that does not
+            // compile throws on the first record and is left to the caller.
             foreach (int baseId in baseIds)
             {
                 using (PrisarixEntities context = new PrisarixEntities())
                 {
                     Prisarix.Core.Entity.InfoInterface info = Prisarix.Core.Utils.EntityUtils.GetInfoInterfaceOnBaseId(context, baseId, infoType);
-                    ExecuteScript(context, info, compiledScript);
                     try
                     {
+                        ExecuteScript(context, info, compiledScript);
                         Core.Utils.EntityUtils.ModifyEntities(context);
                         context.SaveChanges();
                     }
-                    catch (Exception ex2)
+                    catch (Exception ex2) when (ex2 is not CompilationErrorException)
                     {
                         Mouse.OverrideCursor = null;
                         MessageEx.ShowDialog("データ更新中にエラーが発生しました。", ex2.Message, MessageBoxButton.OK, MessageBoxImage.Error);
