@@ -43,9 +43,10 @@ public partial class SetupDatabase : ISetupDatabase
     /// Builds the field definitions for record kinds A and B. Both kinds use the same Name and
     /// Order values, so InfoType is what tells a pair apart. Orders are grouped by type in steps of
     /// 20 (text 0–1, value 100–101, int 120–121, check 140–141, date 160–161, time 180–181,
-    /// category 200–202). For kind B, every second field of each type is disabled.
+    /// category 200–202). For kind B, every second field of each type is disabled. The terms, with
+    /// their totals, are added to the context.
     /// </summary>
-    private void SetTermDict()
+    private void SetTermDict(PrisarixEntities context)
     {
         var termList = new List<Term>();
 
@@ -622,6 +623,7 @@ public partial class SetupDatabase : ISetupDatabase
         #endregion
 
         termList.AddRange(termBs);
+        context.Terms.AddRange(termList);
     }
 
     #endregion
