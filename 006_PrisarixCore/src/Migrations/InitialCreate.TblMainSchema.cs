@@ -166,7 +166,8 @@ namespace Prisarix.Core.Migrations
             // system column, which Npgsql does not create and the server changes on every write;
             // EF Core never writes it itself. Its loaded value goes into the WHERE clause of every
             // UPDATE and DELETE. If the stored SJW no longer matches, SaveChanges throws
-            // DbUpdateConcurrencyException instead of overwriting the row. ExtraInfo is NOT NULL in this table, so a row cannot be inserted without an
+            // DbUpdateConcurrencyException instead of overwriting the row. ExtraInfo is NOT NULL in
+            // this table, so a row cannot be inserted without an
             // InfoExtra object. Because the column is jsonb, PostgreSQL parses the document on
             // write and does not keep key order or duplicate keys. Stored documents keep the shape
             // they were written with, and changing the members of InfoExtra does not rewrite
