@@ -147,7 +147,7 @@ public class SearchManagerTests
     }
 
     /// <summary>
-    /// 分類1 equal to the standard category, joined by And to 氏名 equals 山田: the standard
+    /// 分類1 equal to the standard category, joined by And to テキスト1 equals 山田: the standard
     /// category's two alternatives stay together, so a 佐藤 of the standard category is not found.
     /// </summary>
     [Fact]
