@@ -518,7 +518,9 @@ namespace C1.WPF.Document.Util
 
 			public void Dispose()
 			{
-				_gcIPath?.Dispose();
+				// The drawing path belongs to the PdfPath, which is still filled, drawn or clipped
+				// after its sink is closed, and disposes it itself.
+				_gcIPath = null;
 			}
 		}
 
