@@ -610,11 +610,9 @@ namespace C1.Schedule
 					{
 						bool inRange;
 						RecurrencePattern pattern = app.GetRecurrencePattern();
-						// A recurring pattern counts as in range when its start lies in [start,
-						// end).
-						inRange =
-							pattern.PatternStartDate >= start &&
-								pattern.PatternStartDate < end;
+						// A recurring pattern counts as in range when it starts before end: in the
+						// window, or before it and possibly still running.
+						inRange = pattern.PatternStartDate < end;
 						// A pattern with an end date, no occurrence count and an end before the
 						// window is out of range, even if it started inside the window.
 						if (!pattern.NoEndDate && pattern.Occurrences == 0 &&
