@@ -69,11 +69,11 @@ namespace C1.WPF.Grid
                             totalSquared += val * val;
                         }
                     }
-                }
 
-                // Every row is counted, including null and empty cells, so Average divides by all
-                // rows: 2, 4 and one empty cell give 6 / 3 = 2.
-                count++;
+                    // Null and empty cells are not counted, so Average divides by the filled
+                    // cells only: 2, 4 and one empty cell give 6 / 2 = 3.
+                    count++;
+                }
             }
 
             // With no rows the mean is zero rather than a division by zero.
@@ -100,7 +100,7 @@ namespace C1.WPF.Grid
                     return total;
                 case GridAggregate.VarPop:
                     // Population variance is the mean of squares minus the squared mean: for 1, 2,
-                    // 3 that is 14/3 − 4 ≈ 0.667. Fewer than two rows give zero.
+                    // 3 that is 14/3 − 4 ≈ 0.667. Fewer than two counted cells give zero.
                     return count <= 1 ? decimal.Zero : (totalSquared / count) - (mean * mean);
                 case GridAggregate.StdPop:
                     // The square root goes through double, so the result carries only double
