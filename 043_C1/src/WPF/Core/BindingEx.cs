@@ -88,6 +88,13 @@ namespace C1.WPF.Core
                 // Removes any earlier binding on dp before the new one is attached.
                 BindingOperations.ClearBinding(target, dp);
             }
+            // Clear previously set values to enable binding to trigger
+            if (!overwriteIfAlreadySet && StyleContainsDP(target.Style, dp))
+            {
+                // Runs before SetBinding: clearing dp after it would remove the new binding and
+                // leave the style's value.
+                target.ClearValue(dp);
+            }
             target.SetBinding(dp, new Binding()
             {
                 Path = new PropertyPath(sourcePropertyName),
@@ -97,14 +104,6 @@ namespace C1.WPF.Core
                 Converter = converter,
                 ConverterParameter = _bindingMarker // mark binding as auto-generated in case we needed to overwrite
             });
-
-            // Clear previously set values to enable binding to trigger
-            if (!overwriteIfAlreadySet && StyleContainsDP(target.Style, dp))
-            {
-                // Runs after SetBinding; clearing dp here is what the code relies on to let the
-                // binding trigger when the style also sets dp.
-                target.ClearValue(dp);
-            }
         }
 
         /// <summary>
