@@ -541,12 +541,10 @@ namespace C1.WPF.Grid
             }
             set
             {
-                // The outgoing manager is refreshed while it is still attached to this grid, and
-                // only then detached. If the order were reversed, the refresh would run without
-                // the old manager's grid link.
+                // The outgoing manager is detached, and the grid is refreshed once the new one is
+                // attached, so the cells take the new manager's merging.
                 if (_mergeManager != null)
                 {
-                    Refresh();
                     _mergeManager.Grid = null;
                 }
                 // A null value is replaced with a default GridMergeManager, so the getter never
@@ -555,6 +553,7 @@ namespace C1.WPF.Grid
                 // The back-reference is set on every assignment, including the default instance
                 // created for null.
                 _mergeManager.Grid = this;
+                Refresh();
             }
         }
         /// <summary>
