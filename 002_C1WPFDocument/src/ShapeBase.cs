@@ -259,19 +259,20 @@ namespace C1.WPF.Document
 						sink.Close();
 					}
 
-					if (penDashStyle != DashStyle.None)
-					{
-						graphics.DrawPath(path, penColor, penWidth, penDashStyle);
-					}
 					if (!brushIsNoColor)
 					{
 						// Filling is done by clipping to the path and then filling the whole rect.
 						// This keeps gradients laid out over the bounding rect instead of the
-						// path.
+						// path. The outline is drawn after the fill, so the fill does not cover
+						// its inner half.
 						using (graphics.SetClip(graphics.CreateClipRegion(path)))
 						{
 							graphics.FillRectangle(brush, rect);
 						}
+					}
+					if (penDashStyle != DashStyle.None)
+					{
+						graphics.DrawPath(path, penColor, penWidth, penDashStyle);
 					}
 				}
 			}
