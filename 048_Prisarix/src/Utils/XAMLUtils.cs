@@ -680,7 +680,7 @@ namespace Prisarix.Utils
         /// </summary>
         public static string GetTimeEditorTextBoxXAML(DisplayTerm term, string controlProperty, bool isFlexGridUse = false, bool isTextBlock = false)
         {
-            // Unlike GetTimeSpanTextBox, these are separate quoted Binding attributes, because
+            // As in GetTimeSpanTextBox, these are separate quoted Binding attributes, because
             // here the Binding is written in element syntax.
             var target = string.IsNullOrEmpty(term.TargetNullValue) ? "" : $" TargetNullValue=\"{term.TargetNullValue}\"";
             var fallback = string.IsNullOrEmpty(term.FallbackValue) ? "" : $" FallbackValue=\"{term.FallbackValue}\"";
@@ -728,11 +728,10 @@ namespace Prisarix.Utils
         /// </summary>
         public static string GetTimeSpanTextBox(DisplayTerm term, string controlProperty, bool isFlexGridUse = false, bool isTextBlock = false)
         {
-            // These begin with a comma and hold an unquoted value, as used by markup-extension
-            // syntax. They are spliced straight after the quoted Path attribute of an
-            // element-syntax Binding, so the resulting text may not parse as XAML attributes.
-            var target = string.IsNullOrEmpty(term.TargetNullValue) ? "" : $", TargetNullValue=" + term.TargetNullValue;
-            var fallback = string.IsNullOrEmpty(term.FallbackValue) ? "" : $", FallbackValue=" + term.FallbackValue;
+            // Quoted Binding attributes, as in GetTimeEditorTextBoxXAML: the Binding here is
+            // written in element syntax too.
+            var target = string.IsNullOrEmpty(term.TargetNullValue) ? "" : $" TargetNullValue=\"{term.TargetNullValue}\"";
+            var fallback = string.IsNullOrEmpty(term.FallbackValue) ? "" : $" FallbackValue=\"{term.FallbackValue}\"";
 
             var (readOnly, path) = GetReadOnlyBinding(term, isFlexGridUse);
             string converterParameter = !string.IsNullOrEmpty(term.StringFormat) ? $" ConverterParameter=\"{term.StringFormat}\"" : "";
