@@ -112,12 +112,16 @@ public class PhoneUtils
                     }
                 case TermTypes.Int:
                     {
-                        // int.TryParse fails for numbers over 2147483647, so longer numbers add no
-                        // condition for Num terms.
+                        // int.TryParse fails for numbers over 2147483647, which no Int term holds,
+                        // so longer numbers add a condition that matches no record.
+                        if (expression.Length > 0) expression.Append(" && ");
                         if (int.TryParse(telNumberDigit, out var number))
                         {
-                            if (expression.Length > 0) expression.Append(" && ");
                             expression.Append($"x.{term.Name} == {number}");
+                        }
+                        else
+                        {
+                            expression.Append("false");
                         }
                         break;
                     }
