@@ -17,8 +17,7 @@ namespace Prisarix
     {
         public static void SetDataGridSort(SortTarget tgt, C1DataGrid referanceDataGrid)
         {
-            // A grid with no columns yet cannot be matched to sort items, so nothing is applied or
-            // cached.
+            // A grid with no columns yet cannot be matched to sort items, so nothing is applied.
             if (referanceDataGrid.Columns.Count() == 0)
             {
                 return;
@@ -27,36 +26,21 @@ namespace Prisarix
             switch (tgt)
             {
                 case SortTarget.Group:
-                    // Column pairs are built once per target and cached; later calls reuse them,
-                    // even for a different grid instance.
-                    if (GridSortParameters.GroupSortParameters == null)
-                    {
-                        GridSortParameters.GroupSortParameters = GridSortParameters.SetParameters(referanceDataGrid, GridSortItemList.GroupGridSortItemList);
-                    }
+                    // Column pairs are built from this grid on every call: a reopened window has a
+                    // new grid, and the sort item lists can be replaced.
+                    GridSortParameters.GroupSortParameters = GridSortParameters.SetParameters(referanceDataGrid, GridSortItemList.GroupGridSortItemList);
                     sortPatameters = GridSortParameters.GroupSortParameters; break;
                 case SortTarget.Memo:
-                    if (GridSortParameters.MemoSortParameters == null)
-                    {
-                        GridSortParameters.MemoSortParameters = GridSortParameters.SetParameters(referanceDataGrid, GridSortItemList.MemoGridSortItemList);
-                    }
+                    GridSortParameters.MemoSortParameters = GridSortParameters.SetParameters(referanceDataGrid, GridSortItemList.MemoGridSortItemList);
                     sortPatameters = GridSortParameters.MemoSortParameters; break;
                 case SortTarget.Person:
-                    if (GridSortParameters.PersonSortParameters == null)
-                    {
-                        GridSortParameters.PersonSortParameters = GridSortParameters.SetParameters(referanceDataGrid, GridSortItemList.PersonGridSortItemList);
-                    }
+                    GridSortParameters.PersonSortParameters = GridSortParameters.SetParameters(referanceDataGrid, GridSortItemList.PersonGridSortItemList);
                     sortPatameters = GridSortParameters.PersonSortParameters; break;
                 case SortTarget.InfoA:
-                    if (GridSortParameters.InfoASortParameters == null)
-                    {
-                        GridSortParameters.InfoASortParameters = GridSortParameters.SetParameters(referanceDataGrid, GridSortItemList.InfoAGridSortItemList);
-                    }
+                    GridSortParameters.InfoASortParameters = GridSortParameters.SetParameters(referanceDataGrid, GridSortItemList.InfoAGridSortItemList);
                     sortPatameters = GridSortParameters.InfoASortParameters; break;
                 case SortTarget.InfoB:
-                    if (GridSortParameters.InfoBSortParameters == null)
-                    {
-                        GridSortParameters.InfoBSortParameters = GridSortParameters.SetParameters(referanceDataGrid, GridSortItemList.InfoBGridSortItemList);
-                    }
+                    GridSortParameters.InfoBSortParameters = GridSortParameters.SetParameters(referanceDataGrid, GridSortItemList.InfoBGridSortItemList);
                     sortPatameters = GridSortParameters.InfoBSortParameters; break;
                 default:
                     break;
