@@ -145,7 +145,7 @@ namespace Prisarix.Export.OneNoteExport
                     IsNewOutlineStart = true,
                     OEProperty = new OneNoteHelper.OEProperty()
                     {
-                        TList = [$"<h2><b>{pageName}</b></h2>"]
+                        TList = [$"<h2><b>{ReplaceSpecialChar(pageName)}</b></h2>"]
                     }
                 });
                 GenerateOEChildrenPropertyOneItem(targetInfo, context, ref oEChildrenProperties);
@@ -219,7 +219,7 @@ namespace Prisarix.Export.OneNoteExport
                             IsNewOutlineStart = true,
                             OEProperty = new OneNoteHelper.OEProperty()
                             {
-                                TList = [$"<h2><b>{pageName}</b></h2>"]
+                                TList = [$"<h2><b>{ReplaceSpecialChar(pageName)}</b></h2>"]
                             }
                         });
                         GenerateOEChildrenPropertyOneItem(manyRelationRecord, context, ref oEChildrenProperties);
@@ -248,7 +248,7 @@ namespace Prisarix.Export.OneNoteExport
                             IsNewOutlineStart = true,
                             OEProperty = new OneNoteHelper.OEProperty()
                             {
-                                TList = [$"<h2><b>{pageName}</b></h2>"]
+                                TList = [$"<h2><b>{ReplaceSpecialChar(pageName)}</b></h2>"]
                             }
                         });
                         GenerateOEChildrenPropertyOneItem(manyManyRelationRecord, context, ref oEChildrenProperties);
@@ -278,7 +278,7 @@ namespace Prisarix.Export.OneNoteExport
                             IsNewOutlineStart = true,
                             OEProperty = new OneNoteHelper.OEProperty()
                             {
-                                TList = [$"<h2><b>{pageName}</b></h2>"]
+                                TList = [$"<h2><b>{ReplaceSpecialChar(pageName)}</b></h2>"]
                             }
                         });
                         GenerateOEChildrenPropertyOneItem(pManyManyRelationRecord, context, ref oEChildrenProperties);
@@ -344,9 +344,9 @@ namespace Prisarix.Export.OneNoteExport
                 // skipped CheckCondition term still advances j, so two written rows can share the
                 // same background.
                 var s = j % 2 == 0 ? "" : $" style='background:{bgColor};'";//横縞の背景に変更
-                // Titles and values go into the HTML as they are; only category titles pass
-                // through ReplaceSpecialChar.
-                _ = sb.Append($"<tr{s}><td><b>{x.Title}</b></td><td>{content}</td></tr>");
+                // Titles, texts, names and category titles pass through ReplaceSpecialChar;
+                // numbers, dates and checks go in as they are.
+                _ = sb.Append($"<tr{s}><td><b>{ReplaceSpecialChar(x.Title)}</b></td><td>{content}</td></tr>");
             }
             _ = sb.Append("</table></body></html>");
             oEChildrenProperties.Add(new OneNoteHelper.OEChildrenProperty()
@@ -588,9 +588,9 @@ namespace Prisarix.Export.OneNoteExport
                 TermNames.Category20 => GetCategoryRun(info.Category20Id),
                 TermNames.Period1 => info.Period1.ToString(),
                 TermNames.UpdatedAt => GetDateTimeStringFormat(info.UpdatedAt, displayTerm.StringFormat),
-                TermNames.UpdatedBy => ContainerLocator.Container.Resolve<IAccountMain>().AccountDict[info.UpdatedBy].Name,
+                TermNames.UpdatedBy => ReplaceSpecialChar(ContainerLocator.Container.Resolve<IAccountMain>().AccountDict[info.UpdatedBy].Name),
                 TermNames.CreatedAt => GetDateTimeStringFormat(info.CreatedAt, displayTerm.StringFormat),
-                TermNames.CreatedBy => ContainerLocator.Container.Resolve<IAccountMain>().AccountDict[info.CreatedBy].Name,
+                TermNames.CreatedBy => ReplaceSpecialChar(ContainerLocator.Container.Resolve<IAccountMain>().AccountDict[info.CreatedBy].Name),
                 TermNames.BaseId => GetNumberStringFormat(info.BaseId, displayTerm.StringFormat),
                 TermNames.BaseManyId => GetNumberStringFormat(info.BaseManyId, displayTerm.StringFormat),
                 TermNames.BaseOneId => GetNumberStringFormat(info.BaseOneId, displayTerm.StringFormat),
@@ -606,9 +606,9 @@ namespace Prisarix.Export.OneNoteExport
         private static string ShortenText(string text, DisplayTerm displayTerm)
         {
             // The display term is not used; null becomes empty and everything else is returned
-            // whole.
+            // whole, escaped for the page HTML.
             if (text == null) { return ""; }
-            return text;
+            return ReplaceSpecialChar(text);
         }
         /// <summary>
         /// OneNoteに登録するにあたり、禁則文字を置き換える。
