@@ -190,6 +190,16 @@ namespace Unclassified.Net
                 this.stream = tcpClient.GetStream();
 
                 //--------------------------------------------------
+                //  切断されたときの状態
+                //  whileの下だと切断終了後に実行されるので
+                //  切断前に再度接続されたときに実行されて
+                //  index.html側が更新されてしまう。
+                //  つまりTask.IsCompletedがonになる場所が違う
+                // Made before the read task starts, so a close that the task sees at once
+                // completes this one and not the previous connection's.
+                this.closedTcs = new TaskCompletionSource<bool>();
+
+                //--------------------------------------------------
                 // 非同期TCPクライアント受信処理
                 var networkReadTask = Task.Run(async () =>
                 {
@@ -258,14 +268,6 @@ namespace Unclassified.Net
                         await this.OnReceivedAsync(count);
                     }
                 });
-
-                //--------------------------------------------------
-                //  切断されたときの状態
-                //  whileの下だと切断終了後に実行されるので
-                //  切断前に再度接続されたときに実行されて
-                //  index.html側が更新されてしまう。
-                //  つまりTask.IsCompletedがonになる場所が違う
-                this.closedTcs = new TaskCompletionSource<bool>();
 
                 //--------------------------------------------------
                 // 別スレッドでサーバー通信をして、非同期クラスはベースクラスのの処理を継続して行う
