@@ -217,6 +217,10 @@ namespace Prisarix.Import.Allocation
         }
 
         bool IsValidWhenChecked;
+        // The file, the setting and its mapping rows that the last passed check ran over.
+        string checkedState;
+        private string GetCheckState() => AllocationtFilePath + AllocationCSVInstance.FileLastWriteTime.Ticks
+            + JsonSerializer.Serialize(SelectedSetting, Globals.JsonOptions) + JsonSerializer.Serialize(AllocationHeaderFieldList, Globals.JsonOptions);
         public void ExecuteAllocationImport()
         {
             if (DialogService.ShowQuestionOKCancelCustomCaptionDialogOnWindow("インポートを実行しますか？\r\n" +
@@ -234,9 +238,10 @@ namespace Prisarix.Import.Allocation
                     LoadCSV();
 
                     // A full check runs again before import when the last check failed, was never
-                    // done, or the CSV changed since; a row range always forces a recheck, because
-                    // a passed check on one range says nothing about another.
-                    if (!IsValidWhenChecked || this.IsSetRows)
+                    // done, or the CSV, its file, the setting or its mapping changed since; a row
+                    // range always forces a recheck, because a passed check on one range says
+                    // nothing about another.
+                    if (!IsValidWhenChecked || this.IsSetRows || checkedState != GetCheckState())
                     {
                         Mouse.OverrideCursor = Cursors.Wait;
                         if (!CheckAndImport(true))
@@ -442,7 +447,9 @@ namespace Prisarix.Import.Allocation
                 else
                 {
                     Mouse.OverrideCursor = null;
-                    this.IsValidWhenChecked = true;
+                    // Only a check over the whole file stands for a later import of the whole file.
+                    this.IsValidWhenChecked = !this.IsSetRows;
+                    this.checkedState = GetCheckState();
                     return true;
                 }
             }

@@ -291,6 +291,8 @@ namespace Prisarix.Import
 
         private StringBuilder resultMessage = new StringBuilder();
         private bool IsValidWhenChecked;
+        // The file, the setting and its mapping rows that the last passed check ran over.
+        private string checkedState;
 
         #endregion
 
@@ -426,11 +428,12 @@ namespace Prisarix.Import
 
                 LoadCSV();
 
-                // Import skips its own check only when the last check passed and no row range is
-                // set. LoadCSV above clears IsValidWhenChecked when the file's write time changed,
+                // Import skips its own check only when the last check passed over the whole file,
+                // no row range is set, and the file, the setting and its mapping are as checked.
+                // LoadCSV above clears IsValidWhenChecked when the file's write time changed,
                 // so an edited file is always checked again. With a range set, the check always
                 // runs over the current range first.
-                if (!IsValidWhenChecked || IsSetRows)
+                if (!IsValidWhenChecked || IsSetRows || checkedState != GetCheckState())
                 {
                     if (!CheckAndImport(true))
                     {
@@ -454,6 +457,16 @@ namespace Prisarix.Import
                   System.Windows.MessageBoxButton.OK,
                   System.Windows.MessageBoxImage.Error
                   );
+            }
+        }
+
+        private string GetCheckState()
+        {
+            using (StringWriter writer = new StringWriter())
+            {
+                new XmlSerializer(typeof(AllocationRoot)).Serialize(writer, SelectedSetting);
+                new XmlSerializer(typeof(List<AllocationHeaderFieldItem>)).Serialize(writer, AllocationHeaderFieldList.ToList());
+                return AllocationtFilePath + AllocationCSVInstance.FileLastWriteTime.Ticks + writer;
             }
         }
 
@@ -699,8 +712,10 @@ namespace Prisarix.Import
                 }
                 System.Windows.Input.Mouse.OverrideCursor = null;
 
-                // Import skips its own check only while this stays true.
-                IsValidWhenChecked = true;
+                // Import skips its own check only while this stays true and checkedState holds;
+                // a check over a row range stands for no later import of the whole file.
+                IsValidWhenChecked = !IsSetRows;
+                checkedState = GetCheckState();
                 MessageEx.ShowDialog(
                         "データの整合性が確認できました。",
                         "",
