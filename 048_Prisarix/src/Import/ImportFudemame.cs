@@ -68,15 +68,22 @@ namespace Prisarix.Import
             // The finally block below clears this override whether the save works or fails.
             Mouse.OverrideCursor = Cursors.Wait;
 
+            // Members are numbered on after the highest existing 順番, or from 1 on an empty table.
+            int max = 0;
             if (context.People.Count() != 0)
             {
-                var max = context.People.Max(x => x.順番);
+                max = context.People.Max(x => x.順番);
             }
 
             foreach (var item in csvInfo)
             {
                 var ImportPersonOnlyList = new List<ImportGroupPerson>();
-                AddGroupItem(dt, item, ref ImportPersonOnlyList);
+                var group = AddGroupItem(dt, item, ref ImportPersonOnlyList);
+                Grp grp = AddContextOnImportGroupPerson.AddGroupItem(dt, group, context);
+                foreach (var person in ImportPersonOnlyList)
+                {
+                    AddContextOnImportGroupPerson.AddPersonItem(dt, person, ++max, grp, context);
+                }
             }
 
             try
