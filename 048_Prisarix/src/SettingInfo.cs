@@ -1364,7 +1364,7 @@ namespace Prisarix
 			UserFolderPathExpression = xs.UserFolderPathExpression;
 			IsAvailableGroupCopy = xs.IsAvailableGroupCopy;
 			GroupCopyExpression = xs.GroupCopyExpression;
-			PersonCopyTitle = xs.GroupCopyExpression;
+			PersonCopyTitle = xs.PersonCopyTitle;
 			IsAvailablePersonCopy = xs.IsAvailablePersonCopy;
 			PersonCopyExpression = xs.PersonCopyExpression;
 			IsAvailableGroupSearchHome = xs.IsAvailableGroupSearchHome;
@@ -1723,6 +1723,7 @@ namespace Prisarix
 				IsAvailableGroupCopy = IsAvailableGroupCopy,
 				GroupCopyExpression = GroupCopyExpression,
 				IsAvailablePersonCopy = IsAvailablePersonCopy,
+				PersonCopyTitle = PersonCopyTitle,
 				PersonCopyExpression = PersonCopyExpression,
 				IsAvailableGroupSearchHome = IsAvailableGroupSearchHome,
 				IsAvailablePersonSearchHome = IsAvailablePersonSearchHome,

@@ -52,6 +52,7 @@ namespace Prisarix
         public string GroupCopyExpression { get; set; } = "<<郵便番号>>" + "\r\n" + "<<印刷住所>>" + "\r\n" + "<<印刷宛名>>" + "\r\n" + "<<印刷連名>>";
         
         public bool IsAvailablePersonCopy { get; set; } = true;
+        public string PersonCopyTitle { get; set; } = "";
         public string PersonCopyExpression { get; set; } = "<<姓>> <<名>>" + "\r\n" + "<<姓フリガナ>> <<名フリガナ>>";
 
         /// <summary>連番の利用</summary>
