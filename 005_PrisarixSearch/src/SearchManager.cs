@@ -590,7 +590,7 @@ namespace Prisarix.Search
 
             var leftString = "";
             var leftLeftString = "";
-            var rightString = (value == null ? "" : value.ToString());
+            var rightString = (value == null ? "" : Convert.ToString(value, CultureInfo.InvariantCulture));
             var leftOperatorRightString = "";
 
             switch (term.TermType)

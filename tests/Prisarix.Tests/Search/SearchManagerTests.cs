@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using DryIoc;
 using Microsoft.EntityFrameworkCore;
@@ -187,5 +188,44 @@ public class SearchManagerTests
         }
 
         Assert.Contains("x => x.Text1.Equals(\"山田\") && (x.Category1Id == null || x.Category1Id == 1))", log);
+    }
+
+    /// <summary>
+    /// 数値1 greater than 2.5 on a machine whose culture writes a comma as the decimal separator:
+    /// the number goes into the script with a decimal point, so the script compiles.
+    /// </summary>
+    [Fact]
+    public void A_fractional_number_is_written_with_a_decimal_point_under_a_comma_culture()
+    {
+        var container = new Container();
+        container.Register<PeriodMain>(Reuse.Singleton);
+        container.RegisterInstance<IDialogService>(null);
+        container.RegisterInstance<ConditionHelper>(null);
+        ContainerLocator.Container = container;
+        var num1 = new Term { Id = 100, InfoType = InfoTypes.A, Name = TermNames.Num1, TermType = TermTypes.Decimal };
+        var condition = new ConditionItemEx((ConditionMain)null)
+        {
+            No = 1, IsFirstExpression = true, RootInfoType = InfoTypes.A, TgtInfoType = InfoTypes.A,
+            SearchRelationType = SearchRelationTypes.None, Term = num1, TermId = num1.Id,
+            NumberComparisonType = ComparisonTypes.GreaterThan, ParameterNumber = 2.5,
+        };
+
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        var log = "";
+        try
+        {
+            new SearchManager().ExecuteSearch(new ConditionRoot { Title = "数値" }, [condition], ref log);
+        }
+        catch (Exception)
+        {
+            // Without a database the script fails when it runs; the code it ran is logged first.
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
+
+        Assert.Contains("x => x.Num1 > (decimal)2.5)", log);
     }
 }
