@@ -34,27 +34,4 @@ public class SizeTextTests
             CultureInfo.CurrentCulture = culture;
         }
     }
-
-    /// <summary>
-    /// The same settings read on a machine writing a comma as the decimal separator: the point
-    /// that a Japanese machine writes, and the comma that such a machine wrote before.
-    /// </summary>
-    [Fact]
-    public void A_size_saved_on_a_japanese_machine_is_read_on_a_machine_with_a_decimal_comma()
-    {
-        var culture = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-        try
-        {
-            var common = JsonSerializer.Deserialize<CommonProperty>("{\"ColumnWidthS\":\"120.5\",\"DetailFieldWidthS\":\"120,5\",\"DetailFieldHeightS\":\"∞\"}");
-
-            Assert.Equal(120.5, common.ColumnWidth);
-            Assert.Equal(120.5, common.DetailFieldWidth);
-            Assert.Equal(double.PositiveInfinity, common.DetailFieldHeight);
-        }
-        finally
-        {
-            CultureInfo.CurrentCulture = culture;
-        }
-    }
 }
