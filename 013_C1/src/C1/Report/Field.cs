@@ -2375,9 +2375,11 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
     subNode = node.SelectSingleNode("BarcodeOptions");
     if (subNode != null)
     {
-          // The getter creates the options only when BarCode is set. Because BarCode is read
-          // earlier in Import, options on a non-barcode field reach ReadBarcodeOptions as null.
-          ReadBarcodeOptions(subNode, BarcodeOptions);
+          // The options are created whatever the barcode setting, as the PropsTable reader does;
+          // the getter would give null for a field whose BarCode is None.
+          if (_barcodeOptions == null)
+            _barcodeOptions = new C1.Document.BarcodeOptions();
+          ReadBarcodeOptions(subNode, _barcodeOptions);
     }
   }
   #endregion
