@@ -2537,10 +2537,9 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
       });
       this.RegisterProp(propSubreport, (w, o) =>
       {
-        FlexReport fl = o._subrpt;
+        object fl = w.Serializer.RootObject;
         // The subreport is written with itself as the serializer root, and the previous root is
-        // restored afterwards. The saved value is taken from o._subrpt, the same object, so the
-        // root is left as the subreport.
+        // restored afterwards.
         w.Serializer.RootObject = o._subrpt;
         w.WriteSubreport(propSubreport, o._subrpt);
         w.Serializer.RootObject = fl;
