@@ -1322,6 +1322,8 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
       _format = fld._format;
       _chkbox = fld._chkbox;
       _barcode = fld._barcode;
+      if (fld._barcodeOptions != null && _barcode != C1.Document.BarCodeEnum.None)
+        BarcodeOptions.AssignFrom(fld._barcodeOptions);
       _align = fld._align;
       _foreColor = fld._foreColor;
       PictureHolder.Assign(ref _picture, fld._picture);
