@@ -744,9 +744,9 @@ public class Field : FieldBase, IBrickSink, GrapeCity.Documents.Barcode.INotify
 
   void MeasureBarcode(string text, System.Nullable<double> width, System.Nullable<double> height, out double sWidth, out double sHeight)
   {
-    // The barcode measures the field's Text property, not the text passed in, so a calculated
-    // value does not change the measured barcode size.
-    base.MeasureBarcode(this.Text, this.BarCode, base.CreateDefaultTextFormat(Font), this.BarcodeOptions, width, height, out sWidth, out sHeight);
+    // The barcode measures the formatted value that RefreshBarcodeBrick encodes, so a calculated
+    // field is sized for its value and not for its expression.
+    base.MeasureBarcode(text, this.BarCode, base.CreateDefaultTextFormat(Font), this.BarcodeOptions, width, height, out sWidth, out sHeight);
   }
 
   /// <summary>
