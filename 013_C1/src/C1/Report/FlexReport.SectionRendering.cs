@@ -28,7 +28,8 @@ namespace C1.Report
 		{
 			// The data position is saved and restored, because each deferred section moves to its
 			// own stored scope, bookmark and running values before it renders.
-			int bookmark = scriptContext.DataScope.DataHandler.GetBookmark();
+			DataScope dataScope = scriptContext.DataScope;
+			int bookmark = dataScope.DataHandler.GetBookmark();
 			foreach (DeferredSectionQueue.DeferredSection item in queue.Entries)
 			{
 				scriptContext.SetDataScope(item.Scope);
@@ -48,7 +49,8 @@ namespace C1.Report
 			}
 			queue.Entries.Clear();
 			queue.SectionType = SectionTypeEnum.Undefined;
-			scriptContext.DataScope.DataHandler.SetBookmark(bookmark);
+			scriptContext.SetDataScope(dataScope);
+			dataScope.DataHandler.SetBookmark(bookmark);
 		}
 
 		/// <summary>Initializes a report.</summary>
