@@ -996,7 +996,7 @@ namespace C1.Report
                                 currentDescriptor.MarginLeft,
                                 currentPageLayout.PageHeight - currentPageLayout.MarginBottom - sections.PageFooter.RenderHeight,
                                 currentDescriptor.PageWidth - currentDescriptor.MarginRight,
-                                pageFooterTop);
+                                currentPageLayout.PageHeight - currentPageLayout.MarginBottom);
                             pageFooterTop -= sections.PageFooter.RenderHeight;
                         }
                     }
