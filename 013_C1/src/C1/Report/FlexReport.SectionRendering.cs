@@ -766,11 +766,11 @@ namespace C1.Report
 					double pageHeaderHeight = sections.PageHeader.RenderHeight;
 					if (BehaviorOptions.AllowHorizontalSplitting)
 					{
-						RenderFooterSection(sections.PageHeader, currentDescriptor.MarginLeft, currentPageLayout.MarginTop, currentDescriptor.PageWidth - currentDescriptor.MarginRight, pageHeaderHeight);
+						RenderFooterSection(sections.PageHeader, currentDescriptor.MarginLeft, currentPageLayout.MarginTop, currentDescriptor.PageWidth - currentDescriptor.MarginRight, currentPageLayout.MarginTop + pageHeaderHeight);
 					}
 					else
 					{
-						RenderFooterSection(sections.PageHeader, currentDescriptor.MarginLeft, currentPageLayout.MarginTop, currentDescriptor.MarginLeft + currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount, pageHeaderHeight);
+						RenderFooterSection(sections.PageHeader, currentDescriptor.MarginLeft, currentPageLayout.MarginTop, currentDescriptor.MarginLeft + currentPageLayout.ColumnWidth * currentPageLayout.ColumnCount, currentPageLayout.MarginTop + pageHeaderHeight);
 					}
 					currentY += pageHeaderHeight;
 					bottomPosition = currentY;
@@ -844,7 +844,7 @@ namespace C1.Report
 			if (sections.PageHeader.Visible)
 			{
 				double pageHeaderHeight = sections.PageHeader.RenderHeight;
-				RenderFooterSection(sections.PageHeader, currentDescriptor.MarginLeft, currentPageLayout.MarginTop, currentDescriptor.PageWidth - currentDescriptor.MarginRight, pageHeaderHeight);
+				RenderFooterSection(sections.PageHeader, currentDescriptor.MarginLeft, currentPageLayout.MarginTop, currentDescriptor.PageWidth - currentDescriptor.MarginRight, currentPageLayout.MarginTop + pageHeaderHeight);
 			}
 		}
 
