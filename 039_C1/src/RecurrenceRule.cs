@@ -419,13 +419,10 @@ internal class RecurrenceRule
                 {
                     // A monthly rule with several BYDAY entries and no set position becomes one
                     // state per day, each with its own ordinal. For example, "1MO,3FR" gives two
-                    // states, and the second one is MonthlyNth.
+                    // MonthlyNth states, the first Monday and the third Friday.
                     item.DayOfWeekMask = RecurrenceRule.ToWeekDays(rule.byDays[0].Day);
                     item.Instance = (WeekOfMonthEnum)rule.byDays[0].Ordinal;
-                    if (item.Instance != WeekOfMonthEnum.First)
-                    {
-                        item.RecurrenceType = RecurrenceTypeEnum.MonthlyNth;
-                    }
+                    item.RecurrenceType = RecurrenceTypeEnum.MonthlyNth;
                     // Entries are consumed as they are turned into states, so the rule object is
                     // not reused after this method.
                     rule.byDays.RemoveAt(0);
@@ -467,10 +464,7 @@ internal class RecurrenceRule
                 {
                     item.DayOfWeekMask = RecurrenceRule.ToWeekDays(rule.byDays[0].Day);
                     item.Instance = (WeekOfMonthEnum)rule.byDays[0].Ordinal;
-                    if (item.Instance != WeekOfMonthEnum.First)
-                    {
-                        item.RecurrenceType = RecurrenceTypeEnum.YearlyNth;
-                    }
+                    item.RecurrenceType = RecurrenceTypeEnum.YearlyNth;
                     rule.byDays.RemoveAt(0);
                     while (rule.byDays.Count > 0)
                     {
