@@ -312,12 +312,14 @@ internal class RecurrenceState
 					b = isInstanceRecurring(dt);
 				break;
 		}
-		// Each newly matched date uses up one remaining occurrence; when the count reaches 0 the
-		// Occurrences rule stops adding to the list, so later matches no longer decrement.
+		// Each newly matched date uses up one remaining occurrence; the date that uses up the last
+		// one becomes the pattern end, so later dates fail the end date check above.
 		if (b && Occurrences > 0 && !NoEndDate)
 		{
 			m_patternDateList.Add(dt.Date);
 			m_occurrences -= 1; 
+			if (m_occurrences == 0)
+				m_patternEndDate = dt.Date;
 		}
 		return b;
 	}

@@ -59,4 +59,14 @@ public class RecurrenceRuleTests
         Assert.False(Occurs(state, new DateTime(2027, 11, 1)));
     }
 
+    [Fact]
+    public void TimeZoneRuleWithACountStopsAfterItsLastOccurrence()
+    {
+        var state = ReadTimeZonePeriod("DTSTART:20070311T020000\r\nRRULE:FREQ=YEARLY;BYMONTH=3;BYDAY=2SU;COUNT=2\r\n"
+            + "TZOFFSETFROM:-0500\r\nTZOFFSETTO:-0400\r\nEND:DAYLIGHT\r\n");
+
+        Assert.True(Occurs(state, new DateTime(2007, 3, 11)));
+        Assert.True(Occurs(state, new DateTime(2008, 3, 9)));
+        Assert.False(Occurs(state, new DateTime(2009, 3, 8)));
+    }
 }
