@@ -1,3 +1,4 @@
+using C1.Document;
 using C1.Report;
 using Xunit;
 
@@ -9,7 +10,7 @@ public class FieldCopyTests
     public void A_copied_barcode_field_keeps_its_barcode_options()
     {
         // The copy that Fields.Add makes of a field taken from another report.
-        var field = new Field { Name = "会員番号", Text = "0312345678", BarCode = C1.Document.BarCodeEnum.QRCode };
+        var field = new Field { Name = "会員番号", Text = "0312345678", BarCode = BarCodeEnum.QRCode };
         field.BarcodeOptions.CheckSumEnabled = true;
 
         var copy = (Field)field.Clone();

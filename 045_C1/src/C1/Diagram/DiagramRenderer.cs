@@ -196,16 +196,16 @@ namespace C1.Diagram
             // pin/minzero
             if (diagram.LayoutSettings != null)
             {
-                // Every pinned node must already be in _nodeMap, so GetGeomGraph has to run before
-                // this; a missing node throws KeyNotFoundException.
-                var frontNodes = diagram.LayoutSettings.MinLayerNodes.Select(n => _nodeMap[n]);
+                // _nodeMap is filled by GetGeomGraph, so it has to run before this; a pinned node
+                // that is not in it (a hidden one) is skipped, as edges to it are.
+                var frontNodes = diagram.LayoutSettings.MinLayerNodes.Where(_nodeMap.ContainsKey).Select(n => _nodeMap[n]);
 
                 if (frontNodes.Count() > 0)
                 {
                     settings.PinNodesToMinLayer(frontNodes.ToArray());
                 }
 
-                var backNodes = diagram.LayoutSettings.MaxLayerNodes.Select(n => _nodeMap[n]);
+                var backNodes = diagram.LayoutSettings.MaxLayerNodes.Where(_nodeMap.ContainsKey).Select(n => _nodeMap[n]);
 
                 if (backNodes.Count() > 0)
                 {
