@@ -400,6 +400,7 @@ namespace C1.WPF.PropertyGrid
         public void SetValue<T>(T value, IValueConverter converter)
         {
             var attr = GetTypeConverterAttribute();
+            object newValue = value;
             // The type converter runs only when the value does not already fit the property type;
             // a null value never goes through it.
             if (!PropertyInfo.PropertyType.IsAssignableFrom(value?.GetType() ?? typeof(object)) && attr != null)
@@ -409,7 +410,7 @@ namespace C1.WPF.PropertyGrid
                 {
                     if (Activator.CreateInstance(converterType) is TypeConverter converter2 && value != null && converter2.CanConvertFrom(value.GetType()))
                     {
-                        value = (T)converter2.ConvertFrom((object)value);
+                        newValue = converter2.ConvertFrom((object)value);
                     }
                 }
             }
@@ -418,11 +419,11 @@ namespace C1.WPF.PropertyGrid
                 // converter must not be null here; PropertyGroup always passes one.
                 PropertyInfo.SetValue(
                     SelectedObject,
-                    converter.Convert(value, PropertyInfo.PropertyType, null, System.Globalization.CultureInfo.InvariantCulture));
+                    converter.Convert(newValue, PropertyInfo.PropertyType, null, System.Globalization.CultureInfo.InvariantCulture));
             }
             else
             {
-                SelectedObject.SetPropertyValue(MemberName, value, converter);
+                SelectedObject.SetPropertyValue(MemberName, newValue, converter);
             }
         }
         #endregion
