@@ -176,19 +176,19 @@ namespace C1.WebStandards.Css
         }
 
         /// <summary>
-        /// Determines whether two instances are of the same kind.
+        /// Determines whether two instances are of the same kind and write the same value.
         /// </summary>
         public static bool operator ==(CssBackgroundImage c1, CssBackgroundImage c2)
         {
-            // Equality compares only Kind. Two different gradients of the same kind are therefore
-            // equal.
+            // Equality compares Kind and the written value, so two keywords, or two gradients
+            // with different stops or directions, are not equal.
             if (object.ReferenceEquals(c1, c2)) return true;
             if (c1 is null || c2 is null) return false;
-            return c1.Kind == c2.Kind;
+            return c1.Kind == c2.Kind && c1.ToString() == c2.ToString();
         }
 
         /// <summary>
-        /// Determines whether two instances are of different kinds.
+        /// Determines whether two instances differ in kind or value.
         /// </summary>
         public static bool operator !=(CssBackgroundImage c1, CssBackgroundImage c2)
         {
@@ -196,17 +196,16 @@ namespace C1.WebStandards.Css
         }
 
         /// <summary>
-        /// Consistent with ==, this compares Kind only. The hash uses Kind alone, so many values
-        /// share one hash code.
+        /// Consistent with ==, this compares Kind and the written value, and the hash uses both.
         /// </summary>
         public override bool Equals(object obj)
         {
-            return obj is CssBackgroundImage c && c.Kind == this.Kind;
+            return obj is CssBackgroundImage c && c.Kind == this.Kind && c.ToString() == this.ToString();
         }
 
         public override int GetHashCode()
         {
-            return this.Kind.GetHashCode();
+            return this.Kind.GetHashCode() ^ (this.ToString()?.GetHashCode() ?? 0);
         }
 
         public override string ToString()
