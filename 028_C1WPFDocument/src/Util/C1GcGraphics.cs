@@ -895,13 +895,26 @@ namespace C1.WPF.Document.Util
 			{
 				var off = offsets[offsets.Length - 1];
 			}
-			var matrix = this._matrix == Matrix3x2.Identity ? new System.Numerics.Matrix3x2() : new System.Numerics.Matrix3x2(_matrix.M11, _matrix.M12, _matrix.M21, _matrix.M22, _matrix.M31, _matrix.M32);
+			// As in DrawGlyphRun, glyphs are drawn in em units, flipped vertically and placed at pt,
+			// under the current matrix (the identity when none is set).
+			var matrix = System.Numerics.Matrix3x2.CreateScale(emSize, -emSize) * System.Numerics.Matrix3x2.CreateTranslation((float)pt.X, (float)pt.Y)
+				* (this._matrix == Matrix3x2.Identity ? System.Numerics.Matrix3x2.Identity : new System.Numerics.Matrix3x2(_matrix.M11, _matrix.M12, _matrix.M21, _matrix.M22, _matrix.M31, _matrix.M32));
 			var glyphIndices = new List<ushort>();
 			foreach (var i in indices)
 			{
 				glyphIndices.Add((ushort)i);
 			}
-			NativeGraphics.DrawGlyphs(null, glyphIndices.ToArray(), advances, null, indices.Length, color, matrix);
+			var emAdvances = advances == null ? null : new float[advances.Length];
+			for (int i = 0; emAdvances != null && i < emAdvances.Length; i++)
+			{
+				emAdvances[i] = advances[i] / emSize;
+			}
+			if (!this._fontFaces.TryGetValue(subset.FontFileName, out var fontface))
+			{
+				fontface = GrapeCity.Documents.Text.Font.FromArray(new FontBuilder().GetFontData(subset), false);
+				this._fontFaces[subset.FontFileName] = fontface;
+			}
+			NativeGraphics.DrawGlyphs(fontface, glyphIndices.ToArray(), emAdvances, null, indices.Length, color, matrix);
 		}
 
 		public override void DrawGlyphRun(double baselineOriginX, double baselineOriginY, int glyphCount,
