@@ -1755,11 +1755,15 @@ Background=""{backgroundColorRow}""
             {
                 return integ.Value.ToString();
             }
-            else
+            else if (stringFormat.StartsWith('{'))
             {
                 // A format with a placeholder index above 0 throws FormatException, because only
                 // one argument is supplied.
                 return string.Format(stringFormat, integ.Value);
+            }
+            else
+            {
+                return integ.Value.ToString(stringFormat);
             }
         }
 

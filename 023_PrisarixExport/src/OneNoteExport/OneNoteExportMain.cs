@@ -661,9 +661,10 @@ namespace Prisarix.Export.OneNoteExport
         {
             if (integ == null) { return ""; }
             if (string.IsNullOrEmpty(stringFormat)) { return integ.Value.ToString(); }
-            // stringFormat must be a composite format such as "{0:N0}"; a plain pattern would be
-            // written out literally.
-            return string.Format(stringFormat, integ);
+            // A composite format such as "{0:N0}" goes through string.Format; a plain pattern
+            // such as "#,##0" is the number's own format.
+            if (stringFormat.StartsWith('{')) { return string.Format(stringFormat, integ); }
+            return integ.Value.ToString(stringFormat);
         }
         /// <summary>
         /// 決められた書式で数値を出力する。

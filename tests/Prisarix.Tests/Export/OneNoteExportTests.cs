@@ -34,4 +34,10 @@ public class OneNoteExportTests
 
         Assert.Equal("山田商事 &amp; &lt;本店&gt;", content);
     }
+
+    [Fact]
+    public void An_integer_term_is_written_in_its_plain_display_format()
+    {
+        Assert.Equal("12,800円", OneNoteExportMain.GetNumberStringFormat((int?)12800, "#,##0'円'"));
+    }
 }
