@@ -346,8 +346,10 @@ namespace Prisarix.Import
         /// </summary>
         public void ShowWindow()
         {
-            AllocationMainViewInstance.Show();
-            AllocationMainViewInstance.Activate();
+            // Read once, as in ShowHeaderSelectorView: the shown window is not loaded yet.
+            var view = AllocationMainViewInstance;
+            view.Show();
+            view.Activate();
         }
 
         /// <summary>
@@ -1898,10 +1900,13 @@ namespace Prisarix.Import
         /// </summary>
         public void ShowHeaderSelectorView()
         {
-            HeaderSelectorViewInstance.Show();
-            HeaderSelectorViewInstance.Activate();
+            // The property is read once: a window just shown is not loaded until the dispatcher
+            // runs, so a second read would make another window for Activate and Owner.
+            var view = HeaderSelectorViewInstance;
+            view.Show();
+            view.Activate();
 
-            HeaderSelectorViewInstance.Owner = AllocationMainViewInstance;
+            view.Owner = AllocationMainViewInstance;
         }
 
         /// <summary>
