@@ -237,9 +237,10 @@ namespace Prisarix.Import
             item.個人携帯電話 = r.個人携帯電話;
             item.個人Email = r.個人Email;
             item.個人URL = r.個人URL;
-            // The birthday and birth-month fields treat only "" as absent. Date and number fields
-            // further down treat both null and "" as absent.
-            item.個人誕生日 = r.個人誕生日=="" ? (DateTime?)null : DateTime.Parse(r.個人誕生日);
+            // A birthday the current culture cannot read, "" included, is left empty; the
+            // birth-month field treats only "" as absent. Date and number fields further down
+            // treat both null and "" as absent.
+            item.個人誕生日 = DateTime.TryParse(r.個人誕生日, out var 誕生日) ? 誕生日 : (DateTime?)null;
             item.個人誕生月 = r.個人誕生月 == "" ? (int?)null : int.Parse(r.個人誕生月);
             item.個人チェック1 = CheckUtils.GetBool(r.個人チェック1) ;
             item.個人チェック2 = CheckUtils.GetBool(r.個人チェック2);

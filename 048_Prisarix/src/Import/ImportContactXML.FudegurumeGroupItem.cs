@@ -379,9 +379,10 @@ namespace Prisarix.Import
                 p1.名 = tgtMei;
                 p1.名フリガナ = tgtSeiF;
                 p1.個人誕生日 = postalcode1;
-                // The birthday is parsed with the current culture, and an unparsable value throws.
-                // The month is stored without padding, so "1980/04/05" gives "4".
-                p1.個人誕生月 = postalcode1 == "" ? "" : DateTime.Parse(postalcode1).Month.ToString();
+                // The birthday is parsed with the current culture, and a value it cannot read
+                // leaves the month empty. The month is stored without padding, so "1980/04/05"
+                // gives "4".
+                p1.個人誕生月 = DateTime.TryParse(postalcode1, out var birthday) ? birthday.Month.ToString() : "";
                 p1.性別 = ImportUtil.GetGender(seibetsu);
                 p1.個人テキスト1 = personal_info3;
                 p1.分類100 = "";
