@@ -327,9 +327,9 @@ internal abstract class AggregateFunctionBase
       // evaluated fresh.
       DropCellFunctionState(scriptContext);
       double item;
-      // Values that are not numeric are skipped and do not count. Parsing uses the invariant
-      // culture here, while the other aggregates use the report culture.
-      if (PassesFilter(condition) && ScriptEngine.TryToDbl(arg1.Evaluate(), CultureInfo.InvariantCulture, false, out item))
+      // Values that are not numeric are skipped and do not count. Parsing uses the report
+      // culture, as the other aggregates do.
+      if (PassesFilter(condition) && ScriptEngine.TryToDbl(arg1.Evaluate(), scriptContext.Culture, false, out item))
       {
         // number
         itemCount++;
