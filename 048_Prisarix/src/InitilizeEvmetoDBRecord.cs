@@ -88,7 +88,7 @@ namespace Prisarix
         }
 
         /// <summary>
-        /// Empties the tables that hold references to categories. All four deletes commit together
+        /// Empties the tables that hold references to categories. All six deletes commit together
         /// or not at all.
         /// </summary>
         static void Postgres_DeleteRecordsofTables()
@@ -100,6 +100,8 @@ namespace Prisarix
                 dataContext.Database.ExecuteSqlCommand("DELETE FROM \"InfoB\"");
                 dataContext.Database.ExecuteSqlCommand("DELETE FROM \"GroupMemo\""); 
                 dataContext.Database.ExecuteSqlCommand("DELETE FROM \"Hist\"");
+                dataContext.Database.ExecuteSqlCommand("DELETE FROM \"Person\"");
+                dataContext.Database.ExecuteSqlCommand("DELETE FROM \"Grp\"");
 
                 // SaveChanges has no tracked changes here; only ts.Commit makes the raw deletes
                 // permanent.
@@ -206,7 +208,7 @@ namespace Prisarix
 
         #region SQLServer
         /// <summary>
-        /// SQL Server counterpart of Postgres_DeleteRecordsofTables. It empties the same four
+        /// SQL Server counterpart of Postgres_DeleteRecordsofTables. It empties the same six
         /// tables in one transaction.
         /// </summary>
         private static void DeleteRecordsofTables()
@@ -218,6 +220,8 @@ namespace Prisarix
                 dataContext.Database.ExecuteSqlCommand("DELETE FROM [dbo].[InfoB]");
                 dataContext.Database.ExecuteSqlCommand("DELETE FROM [dbo].[GroupMemo]");
                 dataContext.Database.ExecuteSqlCommand("DELETE FROM [dbo].[Hist]");
+                dataContext.Database.ExecuteSqlCommand("DELETE FROM [dbo].[Person]");
+                dataContext.Database.ExecuteSqlCommand("DELETE FROM [dbo].[Grp]");
 
                 dataContext.SaveChanges();
                 ts.Commit();
