@@ -1232,7 +1232,14 @@ namespace Prisarix.Import
             using (StringWriter writer = new StringWriter())
             {
                 serializer.Serialize(writer, ars);
-                SetSearchXMLSetting(writer.ToString());
+                if (!SetSearchXMLSetting(writer.ToString()))
+                {
+                    MessageEx.ShowDialog("設定の保存に失敗しました。",
+                        "",
+                        System.Windows.MessageBoxButton.OK,
+                        System.Windows.MessageBoxImage.Error
+                        );
+                }
             }
         }
 
@@ -1260,13 +1267,17 @@ namespace Prisarix.Import
             {
                 using (PrisarixEntities prisarix = PrisarixEntities.Create())
                 {
-                    // First throws when the row is missing. That, and any error while saving, ends
-                    // up as false. The row is never created here, and Save does not look at the
-                    // result.
+                    // The row is added on the first save when it is missing. Any error while
+                    // saving ends up as false, and Save then shows it.
                     var confing =
                         prisarix.Configs.
                             Where(x => x.名前 == "AllocationXMLSetting").
-                            First();
+                            FirstOrDefault();
+                    if (confing == null)
+                    {
+                        DateTime dt = Utils.GetDateTimeNowShort();
+                        confing = prisarix.Configs.Add(new Config { 名前 = "AllocationXMLSetting", CreatedAt = dt, CreatedBy = LoginUser.Name, UpdatedAt = dt, UpdatedBy = LoginUser.Name });
+                    }
 
                     confing.値 = xmlSetting;
                     prisarix.SaveChanges();
