@@ -299,6 +299,9 @@ namespace Prisarix {
 				// 大きさにOption:可変の文字列が入っていない場合　★StackPanel
 				if (cls.大きさ == null || !cls.大きさ.Contains("Option:可変"))
 				{
+					// A term with no size text is laid out as one with an empty size text.
+					cls.大きさ = cls.大きさ ?? "";
+
 					// 追加用のStackPanelを作る
 					StackPanel spAdd = new StackPanel();
 
