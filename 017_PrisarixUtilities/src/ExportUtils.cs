@@ -541,7 +541,7 @@ namespace Prisarix.Utilities
                 case RelationTypes.Many:
                     // no - 1 turns the 1-based repetition number into a list index. Repetition 1
                     // is element 0. A base with fewer related records than the repetition count
-                    // fails at this index.
+                    // gets null here (ManyDict returns null for a missing number), and the cell is empty.
                     returnInfoOneA = infotype switch
                     {
                         InfoTypes.A => context.Bases.Local.First(x => x.Id == item.Id).ManyAs[no - 1],
