@@ -803,8 +803,8 @@ namespace C1.WPF.Document.Util
 				PathClipRegion pathClipRegion = (PathClipRegion)clipRegion;
 				var path = pathClipRegion.Path;
 				// Each pushed clip is stored under its region, so that InternalRemoveClip can
-				// dispose that same clip. Setting the same region twice throws, because
-				// Dictionary.Add rejects duplicate keys.
+				// dispose that same clip. Setting the same region again before it is removed
+				// throws, because Dictionary.Add rejects duplicate keys.
 				_dic.Add(clipRegion, NativeGraphics.PushClip(path._gcIPath));
 				var pts = new PointF[path.Points.Length];
 				for (int i = 0; i < pts.Length; i++)
@@ -842,8 +842,9 @@ namespace C1.WPF.Document.Util
 		protected override void InternalRemoveClip(IClipRegion clipRegion)
 		{
 			// This throws KeyNotFoundException for a region that was never set through
-			// InternalSetClip.
+			// InternalSetClip. The entry is removed, so the same region can be set again.
 			_dic[clipRegion].Dispose();
+			_dic.Remove(clipRegion);
 		}
 
 		protected override void InternalDrawImage(INativeImage image, C1.Interop.Rect dstRect)
