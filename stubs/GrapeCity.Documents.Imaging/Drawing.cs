@@ -234,7 +234,7 @@ namespace GrapeCity.Documents.Drawing
         {
         }
 
-        public virtual void DrawPath(IPath path, System.Drawing.Color color)
+        public virtual void DrawPath(IPath path, Pen pen)
         {
         }
 

@@ -770,7 +770,8 @@ namespace C1.WPF.Document.Util
 				{
 					pen.DashStyle = ToDashStyle(penStyle.DashStyle);
 				}
-				NativeGraphics.DrawPath((path as PdfPath)._gcIPath, color);
+				var p = ToGcPen(pen, penStyle);
+				NativeGraphics.DrawPath((path as PdfPath)._gcIPath, p);
 			}
 			EndTransform();
 		}
