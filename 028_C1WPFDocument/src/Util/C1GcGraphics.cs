@@ -655,7 +655,7 @@ namespace C1.WPF.Document.Util
 			else
 			{
 				// For brushes other than solid ones, the area is painted with an image of the
-				// brush, drawn over the bounds.
+				// brush, drawn over the bounds and clipped to the ellipse.
 				using (var path = new PdfPath(NativeGraphics))
 				{
 					using (var ps = path.Open())
@@ -670,7 +670,10 @@ namespace C1.WPF.Document.Util
 						ps.EndFigure(C1.Document.Util.FigureEnd.Closed);
 						// The brush image is rendered at 96 × 96 dpi with the size of the bounds.
 						var image = this.GetBrushImage(brush, new C1.Interop.Point(96, 96), new C1.Interop.Size(bounds.Width, bounds.Height));
-						DrawImage(image, bounds, bounds, C1.Document.ImageAlign.Default);
+						using (NativeGraphics.PushClip(path._gcIPath))
+						{
+							DrawImage(image, bounds, bounds, C1.Document.ImageAlign.Default);
+						}
 					}
 				}
 			}
