@@ -642,6 +642,26 @@ namespace C1.WPF.Document.Util
 				PdfPath pdfPath = (PdfPath)path;
 				NativeGraphics.FillPath(pdfPath._gcIPath, new GrapeCity.Documents.Drawing.SolidBrush(((C1.Document.C1SolidBrush)brush).Color));
 			}
+			else
+			{
+				// As for an ellipse, other brushes paint an image of the brush, drawn over the
+				// bounds of the path's points and clipped to the path. An empty path paints nothing.
+				PdfPath pdfPath = (PdfPath)path;
+				var points = pdfPath.Points;
+				if (points.Length > 0)
+				{
+					var bounds = new C1.Interop.Rect(points[0].X, points[0].Y, 0, 0);
+					for (int i = 1; i < points.Length; i++)
+					{
+						bounds = C1.Interop.Rect.Union(bounds, new C1.Interop.Rect(points[i].X, points[i].Y, 0, 0));
+					}
+					var image = this.GetBrushImage(brush, new C1.Interop.Point(96, 96), new C1.Interop.Size(bounds.Width, bounds.Height));
+					using (NativeGraphics.PushClip(pdfPath._gcIPath))
+					{
+						DrawImage(image, bounds, bounds, C1.Document.ImageAlign.Default);
+					}
+				}
+			}
 			EndTransform();
 		}
 
