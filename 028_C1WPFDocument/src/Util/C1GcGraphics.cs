@@ -1000,10 +1000,10 @@ namespace C1.WPF.Document.Util
 					double offsety = (double)(origin.Y * (1 - c) - origin.X * s);
 					var t = new System.Numerics.Matrix3x2((float)c, (float)-s, (float)s, (float)c, (float)offsetx, (float)offsety);
 				}
-				// Glyphs are drawn in em units, flipped vertically and placed at the baseline
-				// origin. That is why each advance is divided by the em size below. For example,
-				// an advance of 6 at a size of 12 becomes 0.5.
-				var transformMatrix = System.Numerics.Matrix3x2.CreateScale(format.FontEmSize, -format.FontEmSize) * System.Numerics.Matrix3x2.CreateTranslation((float)baselineOriginX, (float)baselineOriginY);
+				// Glyphs are drawn in em units, flipped vertically and placed at the origin (moved
+				// back above for a right-to-left run). That is why each advance is divided by the em
+				// size below. For example, an advance of 6 at a size of 12 becomes 0.5.
+				var transformMatrix = System.Numerics.Matrix3x2.CreateScale(format.FontEmSize, -format.FontEmSize) * System.Numerics.Matrix3x2.CreateTranslation((float)origin.X, (float)origin.Y);
 				var glyphIndices1 = new List<ushort>();
 				var strings = new List<string>();
 				var index = 0;
