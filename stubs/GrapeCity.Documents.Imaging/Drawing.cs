@@ -222,7 +222,7 @@ namespace GrapeCity.Documents.Drawing
         {
         }
 
-        public virtual void DrawLine(float x1, float y1, float x2, float y2, System.Drawing.Color color, float width)
+        public virtual void DrawLine(float x1, float y1, float x2, float y2, Pen pen)
         {
         }
 

@@ -734,7 +734,8 @@ namespace C1.WPF.Document.Util
 					pen.DashStyle = ToDashStyle(penStyle.DashStyle);
 				}
 
-				NativeGraphics.DrawLine(System.Convert.ToSingle(x1), System.Convert.ToSingle(y1), System.Convert.ToSingle(x2), System.Convert.ToSingle(y2), lineColor, System.Convert.ToSingle(lineWidth));
+				var p = ToGcPen(pen, penStyle);
+				NativeGraphics.DrawLine(System.Convert.ToSingle(x1), System.Convert.ToSingle(y1), System.Convert.ToSingle(x2), System.Convert.ToSingle(y2), p);
 			}
 			EndTransform();
 		}
