@@ -403,7 +403,7 @@ namespace C1.WPF.PropertyGrid
             object newValue = value;
             // The type converter runs only when the value does not already fit the property type;
             // a null value never goes through it.
-            if (!PropertyInfo.PropertyType.IsAssignableFrom(value?.GetType() ?? typeof(object)) && attr != null)
+            if (attr != null && !PropertyInfo.PropertyType.IsAssignableFrom(value?.GetType() ?? typeof(object)))
             {
                 var converterType = Type.GetType(attr.ConverterTypeName);
                 if (converterType != null)
@@ -453,7 +453,7 @@ namespace C1.WPF.PropertyGrid
         private TypeConverterAttribute GetTypeConverterAttribute()
         {
             // A converter declared on the property overrides one declared on the property type.
-            return PropertyInfo.GetCustomAttribute<TypeConverterAttribute>() ?? PropertyInfo.PropertyType?.GetCustomAttribute<TypeConverterAttribute>();
+            return PropertyInfo?.GetCustomAttribute<TypeConverterAttribute>() ?? PropertyInfo?.PropertyType?.GetCustomAttribute<TypeConverterAttribute>();
         }
         #endregion
     }
