@@ -85,6 +85,7 @@ class FlowchartParser
         NodeStyleNames.Clear();
         EdgeStyleNames.Clear();
         _linkStyleDefault = "";
+        Title = null;
     }
 
     /// <summary>
