@@ -621,47 +621,45 @@ namespace C1.WPF.Grid
             // and print paginator
             var dp = pp.PrintFactory?.CreatePrintPaginator(pageSize, printingPages, pp, rowBreaks, colBreaks, zoom) ?? CreatePrintPaginator(pageSize, printingPages, pp, rowBreaks, colBreaks, zoom);
 
-            // The viewer reads the fixed document from this package, which is disposed as the
-            // using block ends, while the window can stay open.
-            using (var doc = new XpsDocument(fileName, FileAccess.ReadWrite))
+            // The viewer reads the fixed document from this package, so it stays open while the
+            // window is open and is closed with it.
+            var doc = new XpsDocument(fileName, FileAccess.ReadWrite);
+            var writer = XpsDocument.CreateXpsDocumentWriter(doc);
+
+            if (pp.PrintTicket != null)
             {
-                var writer = XpsDocument.CreateXpsDocumentWriter(doc);
-
-                if (pp.PrintTicket != null)
-                {
-                    writer.Write(dp, pp.PrintTicket);
-                }
-                else
-                {
-                    writer.Write(dp);
-                }
-
-                // custom viewer with header and footer
-                var dv = new CustomDocumentViewer
-                {
-                    Document = doc.GetFixedDocumentSequence(),
-                    CustomPrintParameters = pp,
-                };
-
-                // show document in window
-                var dw = new Window
-                {
-                    Title = pp.DocumentName ?? C1.WPF.Grid.Resources.Resources.PrintPreview,
-                    Content = dv,
-                };
-
-                // The handler is attached after the window is shown. This works for a modeless
-                // Show, but an override that shows the window modally would return after closing,
-                // so the cleanup would never run.
-                ShowPrintPreviewWindow(dw);
-                dw.Closed += (s, e) =>
-                {
-                    // Page images stay alive while the preview is open, and are released only when
-                    // its window closes.
-                    DisposePrintingCellsPanel();
-                    printingPages.Clear();
-                };
+                writer.Write(dp, pp.PrintTicket);
             }
+            else
+            {
+                writer.Write(dp);
+            }
+
+            // custom viewer with header and footer
+            var dv = new CustomDocumentViewer
+            {
+                Document = doc.GetFixedDocumentSequence(),
+                CustomPrintParameters = pp,
+            };
+
+            // show document in window
+            var dw = new Window
+            {
+                Title = pp.DocumentName ?? C1.WPF.Grid.Resources.Resources.PrintPreview,
+                Content = dv,
+            };
+
+            // The handler is attached before the window is shown, so the cleanup runs both for a
+            // modeless Show and for an override that shows the window modally.
+            dw.Closed += (s, e) =>
+            {
+                // Page images and the package stay alive while the preview is open, and are
+                // released only when its window closes.
+                DisposePrintingCellsPanel();
+                printingPages.Clear();
+                doc.Close();
+            };
+            ShowPrintPreviewWindow(dw);
         }
 
         /// <summary>
