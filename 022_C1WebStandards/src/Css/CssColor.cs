@@ -1316,13 +1316,14 @@ namespace C1.WebStandards.Css
     /// <returns>true if obj is an equivalent CssColor; otherwise, false.</returns>
     public override bool Equals(object o)
     {
-      // Equality compares only the four components and ignores Kind. Red and FromArgb(255,255,0,0)
-      // are therefore equal. Transparent, CurrentColor and any global value all have zero
-      // components, so they are equal to one another.
+      // Equality compares the four components and ignores Kind, so Red and
+      // FromArgb(255,255,0,0) are equal. Transparent, CurrentColor and the global values all have
+      // zero components, so when either side is one of them the keywords must match as well.
       if (o is CssColor)
       {
         var c = (CssColor)o;
-        return (c.R == R && c.G == G && c.B == B && c.A == A);
+        var keyword = Kind == CssColorKind.SpecialKeyword || Kind == CssColorKind.Global || c.Kind == CssColorKind.SpecialKeyword || c.Kind == CssColorKind.Global;
+        return (c.R == R && c.G == G && c.B == B && c.A == A && (!keyword || c.Keyword == Keyword));
       }
       else
         return false;
@@ -1366,7 +1367,7 @@ namespace C1.WebStandards.Css
       if ((object)color1 == null || (object)color2 == null)
         return false;
 
-      return (color1.R == color2.R && color1.G == color2.G && color1.B == color2.B && color1.A == color2.A);
+      return color1.Equals(color2);
     }
 
     /// <summary>

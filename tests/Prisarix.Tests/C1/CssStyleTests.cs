@@ -15,4 +15,15 @@ public class CssStyleTests
 
         Assert.Equal("background-image:linear-gradient(to bottom,white 10%,green);", style.ToString());
     }
+
+    [Fact]
+    public void An_inherited_background_color_replaces_a_transparent_one()
+    {
+        var style = new CssStyle();
+        style.BackgroundColor = CssColor.Transparent;
+
+        style.BackgroundColor = "inherit";
+
+        Assert.Equal("background-color:inherit;", style.ToString());
+    }
 }
