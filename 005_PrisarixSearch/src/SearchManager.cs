@@ -625,7 +625,7 @@ namespace Prisarix.Search
             }
 
             string joinedLeftString = leftLeftString + leftString;
-            leftOperatorRightString = GetLeftOperatorRightString(conditionItem, leftOperatorRightString, joinedLeftString);
+            leftOperatorRightString = GetLeftOperatorRightString(conditionItem, term, leftOperatorRightString, joinedLeftString);
 
             return leftOperatorRightString;
         }
@@ -1311,8 +1311,11 @@ namespace Prisarix.Search
         /// "x.Base.Xs.Count() &gt;= 3"; Total with "&gt; 100" gives "x.Base.Xs.Sum(b =&gt; b.N)
         /// &gt; 100". For other relation types the string is returned unchanged.
         /// </summary>
-        private string GetLeftOperatorRightString(ConditionItem conditionItem, string leftOperatorRightString, string joinedLeftString)
+        private string GetLeftOperatorRightString(ConditionItem conditionItem, Term term, string leftOperatorRightString, string joinedLeftString)
         {
+            // An aggregate of a decimal term is a decimal, which compares only with a decimal, so
+            // its many-parameter gets the same "(decimal)" prefix as the per-item number.
+            var aggregatePrefix = term.TermType == TermTypes.Decimal ? "(decimal)" : "";
             if (conditionItem.SearchRelationType == SearchRelationTypes.ChildMany || conditionItem.SearchRelationType == SearchRelationTypes.ChildManyMany || conditionItem.SearchRelationType == SearchRelationTypes.ParentManyMany)
             {
                 switch (conditionItem.ManyOperatorType)
@@ -1337,16 +1340,16 @@ namespace Prisarix.Search
                     case ManyOperatorTypes.Average:
                         // For the aggregates the builder produced only "x.Base.Xs.Avg(b => b.N"
                         // with no comparison, so ")" closes the aggregate call before comparing.
-                        leftOperatorRightString += GetComparisonString(conditionItem.ManyNumberComparisonType, (joinedLeftString + ")"), FormatManyParameter(conditionItem.ManyParameterText));
+                        leftOperatorRightString += GetComparisonString(conditionItem.ManyNumberComparisonType, (joinedLeftString + ")"), aggregatePrefix + FormatManyParameter(conditionItem.ManyParameterText));
                         break;
                     case ManyOperatorTypes.Max:
-                        leftOperatorRightString += GetComparisonString(conditionItem.ManyNumberComparisonType, (joinedLeftString + ")"), FormatManyParameter(conditionItem.ManyParameterText));
+                        leftOperatorRightString += GetComparisonString(conditionItem.ManyNumberComparisonType, (joinedLeftString + ")"), aggregatePrefix + FormatManyParameter(conditionItem.ManyParameterText));
                         break;
                     case ManyOperatorTypes.Min:
-                        leftOperatorRightString += GetComparisonString(conditionItem.ManyNumberComparisonType, (joinedLeftString + ")"), FormatManyParameter(conditionItem.ManyParameterText));
+                        leftOperatorRightString += GetComparisonString(conditionItem.ManyNumberComparisonType, (joinedLeftString + ")"), aggregatePrefix + FormatManyParameter(conditionItem.ManyParameterText));
                         break;
                     case ManyOperatorTypes.Sum:
-                        leftOperatorRightString += GetComparisonString(conditionItem.ManyNumberComparisonType, (joinedLeftString + ")"), FormatManyParameter(conditionItem.ManyParameterText));
+                        leftOperatorRightString += GetComparisonString(conditionItem.ManyNumberComparisonType, (joinedLeftString + ")"), aggregatePrefix + FormatManyParameter(conditionItem.ManyParameterText));
                         break;
                     default:
                         break;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using DryIoc;
+using Microsoft.CodeAnalysis.Scripting;
 using Microsoft.EntityFrameworkCore;
 using Prisarix.Core;
 using Prisarix.Core.BaseTerm;
@@ -227,5 +228,31 @@ public class SearchManagerTests
         }
 
         Assert.Contains("x => x.Num1 > (decimal)2.5)", log);
+    }
+
+    /// <summary>
+    /// 情報A whose 情報B's 数値1 sum to more than 12.5: the decimal sum is compared with a decimal,
+    /// so the script compiles (here it then fails only when it runs, without WPF).
+    /// </summary>
+    [Fact]
+    public void A_decimal_sum_compared_with_a_fractional_value_compiles()
+    {
+        var container = new Container();
+        container.Register<PeriodMain>(Reuse.Singleton);
+        container.RegisterInstance<IDialogService>(null);
+        container.RegisterInstance<ConditionHelper>(null);
+        ContainerLocator.Container = container;
+        var num1 = new Term { Id = 100, InfoType = InfoTypes.B, Name = TermNames.Num1, TermType = TermTypes.Decimal };
+        var condition = new ConditionItemEx((ConditionMain)null)
+        {
+            No = 1, IsFirstExpression = true, RootInfoType = InfoTypes.A, TgtInfoType = InfoTypes.B,
+            SearchRelationType = SearchRelationTypes.ChildMany, Term = num1, TermId = num1.Id,
+            ManyOperatorType = ManyOperatorTypes.Sum, ManyNumberComparisonType = ComparisonTypes.GreaterThan, ManyParameterText = "12.5",
+        };
+
+        var log = "";
+        var error = Record.Exception(() => new SearchManager().ExecuteSearch(new ConditionRoot { Title = "数値" }, [condition], ref log));
+
+        Assert.IsNotType<CompilationErrorException>(error?.GetBaseException());
     }
 }
